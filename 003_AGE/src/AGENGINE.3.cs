@@ -1,0 +1,12 @@
+// Ignore Spelling: necessario
+
+namespace AGE
+{
+    using OSGeo.OGR;
+    using OSGeo.OSR;
+    using static AGE.AGENGINE;
+
+    public static partial class AGENGINE
+    {
+    }
+}

@@ -1,0 +1,8 @@
+// Ignore Spelling: atributos obtida metodo informacoes TEC Adquire informacao Infos nao obtida teltano
+
+namespace AGE
+{
+    public static partial class AGENGINE
+    {
+    }
+}

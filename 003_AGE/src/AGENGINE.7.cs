@@ -1,0 +1,6 @@
+namespace AGE
+{
+    public static partial class AGENGINE
+    {
+    }
+}

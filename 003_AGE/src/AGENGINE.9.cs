@@ -1,0 +1,8 @@
+namespace AGE
+{
+    using static AGE.AGENGINE;
+
+    public static partial class AGENGINE
+    {
+    }
+}

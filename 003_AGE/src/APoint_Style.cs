@@ -1,0 +1,9 @@
+namespace AGE
+{
+    /// <summary>
+    /// Not partial and declares no members, so it holds no settings.
+    /// </summary>
+    public class APoint_Style
+    {
+    }
+}

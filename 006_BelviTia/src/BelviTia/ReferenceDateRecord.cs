@@ -1,0 +1,81 @@
+// V2 Reference Date
+using System;
+using BelviTia;
+
+namespace BelviTia
+{
+	/// <summary>
+	/// Fixed-point date stored as year × 10000, so 20245000 is about the middle of 2024.
+	/// </summary>
+	internal class ReferenceDateRecord
+	{
+		protected ushort Version;
+
+		protected uint ScaledDate;
+
+		protected V2_ReferenceDateType DateType;
+
+		protected byte Flag;
+
+		protected byte[] Extra;
+
+		public double GetVersion()
+		{
+			return Version;
+		}
+
+		public void SetVersion(double value)
+		{
+			Version = (ushort)value;
+		}
+
+		public DateTime GetDate()
+		{
+			// 307584000000000 ticks is 356 days, so the year fraction is scaled over 356 days, not
+			// 365.
+			double num = (double)ScaledDate * 0.0001;
+			int num2 = (int)num;
+			double fraction = num - (double)num2;
+			long num3 = (long)(307584000000000.0 * fraction);
+			DateTime result = new DateTime(num2, 1, 1);
+			result = result.AddTicks(num3);
+			return result;
+		}
+
+		public void SetDate(DateTime date)
+		{
+			// The divisor decimal also holds 307584000000000 ticks, with scale 1, so the fraction
+			// is elapsed ticks over 30758400000000.0. SetDate always sets the type to fixed.
+			decimal num = (decimal)(date - new DateTime(date.Year, 1, 1)).Ticks / new decimal(-829030400, 716149, 0, isNegative: false, 1);
+			ScaledDate = (uint)(((decimal)date.Year + num) * new decimal(10000));
+			SetDateType(BelviTia.CNHV2ReferenceDateType.CNHV2FixedDate);
+		}
+
+		public V2_ReferenceDateType GetDateType()
+		{
+			return DateType;
+		}
+
+		public void SetDateType(BelviTia.CNHV2ReferenceDateType type)
+		{
+			DateType = (V2_ReferenceDateType)type;
+		}
+
+		public byte GetFlag()
+		{
+			return Flag;
+		}
+		
+		public void SetFlag(bool value)
+		{
+			// Stored as 0 or 1.
+			Flag = (byte)((value ? 1 : 0) & 1);
+		}
+
+		public enum V2_ReferenceDateType : byte
+		{
+			FixedDate,
+			CurrentDate,
+		}
+	}
+}

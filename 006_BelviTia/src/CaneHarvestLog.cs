@@ -1,0 +1,50 @@
+using System.IO;
+
+/// <summary>
+/// Holds cane harvest records.
+/// </summary>
+class CaneHarvestLog : DataFile
+{
+    public CaneHarvestLog(string path, bool readOnly) : base(path, readOnly)
+    {
+        RecordType = V2Record.V2RecTypes.CaneHarvestLog;
+    }
+    private CaneHarvestLog(string path)
+    {
+        FilePath = path;
+        IsReadOnly = false;
+        IsLoaded = true;
+        RecordType = V2Record.V2RecTypes.CaneHarvestLog;
+    }
+
+    /// <summary>
+    /// Copies the records into a new file with the same name under path.
+    /// </summary>
+    public override DataFile Duplicate(string path, bool reload = true)
+    {
+        CaneHarvestLog dst = new CaneHarvestLog(Path.Combine(path, GetFileName()));
+        dst.CopyRecordsFrom(this);
+        return dst;
+    }
+
+    public override int EstimatedRecordSize()
+    {
+        return 17;
+    }
+
+    /// <summary>
+    /// Returns null when index is out of range or the record is deleted. A record of another type
+    /// makes the cast throw.
+    /// </summary>
+    public CaneHarvestLogRecord GetCaneHarvest(int index)
+    {
+        int nCount = GetRecordCount();
+        if (index < 0 || index >= nCount) return null;
+        CaneHarvestLogRecord rec = (CaneHarvestLogRecord)this.Records[index];
+        if (!rec.IsDeleted())
+        {
+            return rec;
+        }
+        return null;
+    }
+}

@@ -1,0 +1,5 @@
+internal struct IndexRange
+{
+	public int Start;
+	public int Length;
+}

@@ -1,0 +1,13 @@
+using AgGateway.ADAPT.ApplicationDataModel.ADM;
+using AgGateway.ADAPT.ApplicationDataModel.ReferenceLayers;
+using System.Collections.Generic;
+using RallaRia.CommonDataFramework.ObjectModel.Setup;
+
+namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers {
+    /// <summary>
+    /// Produces ADAPT reference layers from flag sessions held in the setup model.
+    /// </summary>
+    public interface IFlagSessionMapper {
+        IEnumerable<ReferenceLayer> Map(ISetupModel setupModel, Catalog catalog);
+    }
+}

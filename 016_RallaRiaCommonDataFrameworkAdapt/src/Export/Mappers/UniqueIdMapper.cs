@@ -1,0 +1,21 @@
+using AgGateway.ADAPT.ApplicationDataModel.Common;
+using System;
+
+namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
+{
+    public class UniqueIdMapper : IUniqueIdMapper
+    {
+        public UniqueId Map<T>(T id) => new UniqueId
+        {
+            Id = id.ToString(),
+            IdType = GetCompoundIdentifierType(id),
+            Source = "http://www.vendor.example",
+            SourceType = IdSourceTypeEnum.URI
+        };
+
+        /// <summary>
+        /// Only Guid ids get UUID; every other type, including numeric ids, is typed String.
+        /// </summary>
+        private IdTypeEnum GetCompoundIdentifierType<T>(T id) => typeof(T) == typeof(Guid) ? IdTypeEnum.UUID : IdTypeEnum.String;
+    }
+}

@@ -1,0 +1,13 @@
+using RallaRia.CommonDataFramework.HidExtractor.Hid;
+using RallaRia.CommonDataFramework.ObjectModel.Setup;
+
+namespace RallaRia.CommonDataFramework.HidExtractor.Import
+{
+    public interface IClientMapper
+    {
+        /// <summary>
+        /// Receives only a session's first module, or null when the group is empty.
+        /// </summary>
+        Client Map(HidModule hidModule);
+    }
+}

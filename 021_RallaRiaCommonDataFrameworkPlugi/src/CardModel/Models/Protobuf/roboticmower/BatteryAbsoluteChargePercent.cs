@@ -1,0 +1,21 @@
+namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.Models.Protobuf.roboticmower
+{
+  [global::ProtoBuf.ProtoContractAttribute(Name=@"BatteryAbsoluteChargePercent")]
+  public class BatteryAbsoluteChargePercent : global::ProtoBuf.IExtensible
+  {
+    private uint? _uint32_value;
+    /// <summary>
+    /// Nothing here limits the value to 0 through 100. Any uint32 is accepted on read and written
+    /// back unchanged.
+    /// </summary>
+    [global::ProtoBuf.ProtoMemberAttribute(1, IsRequired = false, Name=@"uint32_value", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public uint? uint32_value
+    {
+      get { return _uint32_value; }
+      set { _uint32_value = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      => global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+  }
+}

@@ -1,0 +1,21 @@
+namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.Models.Protobuf.roboticmower
+{
+  [global::ProtoBuf.ProtoContractAttribute(Name=@"BatteryCurrent")]
+  public class BatteryCurrent : global::ProtoBuf.IExtensible
+  {
+    private uint? _uint32_value;
+    /// <summary>
+    /// Unsigned, so this field cannot carry a negative reading. 4294967295 is the largest value and
+    /// takes five varint bytes.
+    /// </summary>
+    [global::ProtoBuf.ProtoMemberAttribute(1, IsRequired = false, Name=@"uint32_value", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public uint? uint32_value
+    {
+      get { return _uint32_value; }
+      set { _uint32_value = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      => global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+  }
+}

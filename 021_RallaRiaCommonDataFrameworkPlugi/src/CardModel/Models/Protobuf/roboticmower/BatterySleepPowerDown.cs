@@ -1,0 +1,20 @@
+namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.Models.Protobuf.roboticmower
+{
+  [global::ProtoBuf.ProtoContractAttribute(Name=@"BatterySleepPowerDown")]
+  public class BatterySleepPowerDown : global::ProtoBuf.IExtensible
+  {
+    private bool? _bool_value;
+    /// <summary>
+    /// A set bool costs two bytes on the wire: tag 0x08, then 0x00 or 0x01. Null costs none.
+    /// </summary>
+    [global::ProtoBuf.ProtoMemberAttribute(1, IsRequired = false, Name=@"bool_value", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public bool? bool_value
+    {
+      get { return _bool_value; }
+      set { _bool_value = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      => global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+  }
+}

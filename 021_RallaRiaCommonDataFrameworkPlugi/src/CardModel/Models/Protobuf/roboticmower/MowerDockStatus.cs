@@ -1,0 +1,21 @@
+namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.Models.Protobuf.roboticmower
+{
+  [global::ProtoBuf.ProtoContractAttribute(Name=@"MowerDockStatus")]
+  public class MowerDockStatus : global::ProtoBuf.IExtensible
+  {
+    private bool? _bool_value;
+    [global::ProtoBuf.ProtoMemberAttribute(1, IsRequired = false, Name=@"bool_value", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public bool? bool_value
+    {
+      get { return _bool_value; }
+      set { _bool_value = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    /// <summary>
+    /// protobuf-net asks for this store when it meets an unknown field while reading, and again
+    /// when writing, to append what was kept.
+    /// </summary>
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      => global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+  }
+}

@@ -1,0 +1,30 @@
+namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.SetupModel
+{
+    using System.CodeDom.Compiler;
+    using System.Collections.Generic;
+using System.Xml;
+    using System.Xml.Serialization;
+    using RallaRia.CommonDataFramework.ObjectModel;
+    using System;
+    using System.ComponentModel;
+    
+	[Serializable()]
+	[GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+	[TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+	[DesignerCategoryAttribute("code")]
+	[XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
+	public class Inputs
+	{
+        [XmlElementAttribute("Products")]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+        public virtual Products Products { get; set; }
+
+        [XmlElementAttribute("ProductMix")]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<ProductMix>))]
+        public virtual List<ProductMix> ProductMix { get; set; }
+
+        [XmlAnyAttribute()]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<XmlAttribute>))]
+		public virtual List<XmlAttribute> AnyAttr { get; set; }
+	}
+}

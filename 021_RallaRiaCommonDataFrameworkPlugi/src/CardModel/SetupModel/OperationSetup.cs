@@ -1,0 +1,34 @@
+namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.SetupModel
+{
+    using System.Collections.Generic;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "urn:schemas-rallaria-com:Setup")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.ComponentModel.TypeConverter(typeof(ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+    public class OperationSetup
+    {
+        [System.Xml.Serialization.XmlElementAttribute("OperationClass")]
+        [System.ComponentModel.TypeConverter(typeof(ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+        public virtual DefinedValueRepresentation _OperationClass { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute("OperationInput")]
+        [System.ComponentModel.TypeConverter(typeof(ObjectModel.CollectionConverter<OperationInput>))]
+        public virtual List<OperationInput> OperationInput { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Namespace = "urn:schemas-rallaria-com:SetupCore")]
+        [System.ComponentModel.TypeConverter(typeof(ObjectModel.CollectionConverter<string>))]
+        public virtual List<string> VersionDelimiter { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute("VersionsEnd", Namespace = "urn:schemas-rallaria-com:SetupCore")]
+        public string VersionsEnd { get; set; }
+
+        [System.Xml.Serialization.XmlAttributeAttribute("Id")]
+        public int Id { get; set; }
+
+        [System.Xml.Serialization.XmlAnyAttributeAttribute()]
+        [System.ComponentModel.TypeConverter(typeof(ObjectModel.CollectionConverter<System.Xml.XmlAttribute>))]
+        public virtual List<System.Xml.XmlAttribute> AnyAttr { get; set; }
+    }
+}

@@ -1,0 +1,26 @@
+namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.SetupModel
+{
+    using System.Collections.Generic;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "urn:schemas-rallaria-com:Setup")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.ComponentModel.TypeConverter(typeof(ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+    public class Operator : UniqueNamedEntity
+    {
+        [System.Xml.Serialization.XmlElementAttribute("CurrentLicense", Order = 0)]
+        public string CurrentLicense { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Namespace = "urn:schemas-rallaria-com:SetupCore", Order = 1)]
+        [System.ComponentModel.TypeConverter(typeof(ObjectModel.CollectionConverter<string>))]
+        public virtual List<string> VersionDelimiter { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute("VersionsEnd", Namespace = "urn:schemas-rallaria-com:SetupCore", Order = 2)]
+        public string VersionsEnd { get; set; }
+
+        [System.Xml.Serialization.XmlAnyAttributeAttribute()]
+        [System.ComponentModel.TypeConverter(typeof(ObjectModel.CollectionConverter<System.Xml.XmlAttribute>))]
+        public virtual List<System.Xml.XmlAttribute> AnyAttr3 { get; set; }
+    }
+}

@@ -1,0 +1,47 @@
+namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.SetupModel
+{
+    using System.Collections.Generic;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "urn:schemas-rallaria-com:Setup")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.ComponentModel.TypeConverter(typeof(ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+    public class PrescriptionLayer : UniqueNamedEntity
+    {
+        [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Namespace = "urn:schemas-rallaria-com:SetupCore", Order = 0)]
+        [System.ComponentModel.TypeConverter(typeof(ObjectModel.CollectionConverter<string>))]
+        public virtual List<string> VersionDelimiter { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute("VersionsEnd", Namespace = "urn:schemas-rallaria-com:SetupCore", Order = 1)]
+        public string VersionsEnd { get; set; }
+
+        [System.Xml.Serialization.XmlAttributeAttribute("RateColumnName")]
+        public string RateColumnName { get; set; }
+
+        [System.Xml.Serialization.XmlAttributeAttribute("SourceUnit")]
+        public string SourceUnit { get; set; }
+
+        [System.Xml.Serialization.XmlAttributeAttribute("Representation")]
+        public string Representation { get; set; }
+
+        [System.Xml.Serialization.XmlAttributeAttribute("CropInputRef")]
+        public string CropInputRef { get; set; }
+
+        [System.Xml.Serialization.XmlAttributeAttribute("OutOfAreaRate")]
+        public double OutOfAreaRate { get; set; }
+
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool OutOfAreaRateSpecified { get; set; }
+
+        [System.Xml.Serialization.XmlAttributeAttribute("LossOfGPSRate")]
+        public double LossOfGPSRate { get; set; }
+
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool LossOfGPSRateSpecified { get; set; }
+
+        [System.Xml.Serialization.XmlAnyAttributeAttribute()]
+        [System.ComponentModel.TypeConverter(typeof(ObjectModel.CollectionConverter<System.Xml.XmlAttribute>))]
+        public virtual List<System.Xml.XmlAttribute> AnyAttr3 { get; set; }
+    }
+}

@@ -1,0 +1,30 @@
+namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.SetupModel
+{
+    using System.Collections.Generic;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "urn:schemas-rallaria-com:Setup")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.ComponentModel.TypeConverter(typeof(ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+    public class ProductMixComponent
+    {
+        [System.Xml.Serialization.XmlElementAttribute("SolutionRate")]
+        [System.ComponentModel.TypeConverter(typeof(ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+        public virtual VariableNumberRepresentation _SolutionRate { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Namespace = "urn:schemas-rallaria-com:SetupCore")]
+        [System.ComponentModel.TypeConverter(typeof(ObjectModel.CollectionConverter<string>))]
+        public virtual List<string> VersionDelimiter { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute("VersionsEnd", Namespace = "urn:schemas-rallaria-com:SetupCore")]
+        public string VersionsEnd { get; set; }
+
+        [System.Xml.Serialization.XmlAttributeAttribute("ProductRef")]
+        public string ProductRef { get; set; }
+
+        [System.Xml.Serialization.XmlAnyAttributeAttribute()]
+        [System.ComponentModel.TypeConverter(typeof(ObjectModel.CollectionConverter<System.Xml.XmlAttribute>))]
+        public virtual List<System.Xml.XmlAttribute> AnyAttr { get; set; }
+    }
+}

@@ -1,0 +1,51 @@
+namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.SetupModel
+{
+    using System.Xml.Serialization;
+    using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel;
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.ComponentModel.TypeConverter(typeof(global::RallaRia.CommonDataFramework.ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+    public class SpatialProjection {
+        
+        [System.Xml.Serialization.XmlElementAttribute("ProjectionType")]
+        [System.ComponentModel.TypeConverter(typeof(global::RallaRia.CommonDataFramework.ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+        public virtual DefinedValueRepresentation _ProjectionType {
+            get;
+            set;
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute("ElevationReferencePoint")]
+        [System.ComponentModel.TypeConverter(typeof(global::RallaRia.CommonDataFramework.ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+        public virtual VariableNumberRepresentation _ElevationReferencePoint {
+            get;
+            set;
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Namespace="urn:schemas-rallaria-com:SetupCore")]
+        [System.ComponentModel.TypeConverter(typeof(global::RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<string>))]
+        public virtual System.Collections.Generic.List<string> VersionDelimiter {
+            get;
+            set;
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Namespace="urn:schemas-rallaria-com:SetupCore")]
+        public string VersionsEnd {
+            get;
+            set;
+        }
+        
+        [System.Xml.Serialization.XmlAnyAttributeAttribute()]
+        [System.ComponentModel.TypeConverter(typeof(global::RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<System.Xml.XmlAttribute>))]
+        public virtual System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttr {
+            get;
+            set;
+        }
+
+        public SpatialProjection()
+        {
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using RallaRia.CommonDataFramework.ObjectModel.Setup;
+using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.SetupModel;
+
+namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Export.SetupModelMappers
+{
+    /// <summary>
+    /// Builds card chemicals from the product set, with the setup model passed in as well.
+    /// </summary>
+    public interface IChemicalMapper
+    {
+        List<CardModel.SetupModel.Chemical> Map(Products products, ISetupModel gen4SetupModel);
+    }
+}

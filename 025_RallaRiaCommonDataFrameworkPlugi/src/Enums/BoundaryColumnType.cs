@@ -1,0 +1,14 @@
+namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
+{
+    /// <summary>
+    /// Explicit values fix each column type's integer; keep them when reordering members.
+    /// </summary>
+    public enum BoundaryColumnType
+    {
+        Type = 0,
+        NameID = 1,
+        ParentNameID = 2,
+        HeadlandLookupID = 3,
+        SignalType = 4
+    }
+}

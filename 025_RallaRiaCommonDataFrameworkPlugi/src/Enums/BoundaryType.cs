@@ -1,0 +1,38 @@
+namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
+{
+    /// <summary>
+    /// Represents a boundary type.
+    /// </summary>
+    public enum BoundaryType : byte
+    {
+        /// <summary>
+        /// Indicates the instance polygon is an eterior boundary.
+        /// </summary>
+        Exterior = 0,
+
+        /// <summary>
+        /// Indicates the instance polygon is an exterior headland that was offset generated.
+        /// </summary>
+        OffsetGeneratedExteriorHeadland = 1,
+
+        /// <summary>
+        /// Indicates the instance polygon is an interior boundary.
+        /// </summary>
+        Interior = 2,
+
+        /// <summary>
+        /// Indicates the instance polygon is an interior headland that was offset generated.
+        /// </summary>
+        OffsetGeneratedInteriorHeadland = 3,
+
+        /// <summary>
+        /// Indicates the instance polygon is an exterior headland that was driven. 
+        /// </summary>
+        DrivenExteriorHeadland = 4,
+
+        /// <summary>
+        /// Indicates the instance polygon is an interior headland that was driven. 
+        /// </summary>
+        DrivenInteriorHeadland = 5
+    }
+}

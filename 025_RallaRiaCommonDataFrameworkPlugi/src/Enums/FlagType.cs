@@ -1,0 +1,23 @@
+namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
+{
+    /// <summary>
+    /// Represents a flag type.
+    /// </summary>
+    public enum FlagType
+    {
+        /// <summary>
+        /// Represents a point flag.
+        /// </summary>
+        Point,
+
+        /// <summary>
+        /// Represents a line flag.
+        /// </summary>
+        Line,
+
+        /// <summary>
+        /// Represents a area flag.
+        /// </summary>
+        Area
+    }
+}

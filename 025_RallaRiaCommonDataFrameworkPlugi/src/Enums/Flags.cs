@@ -1,0 +1,18 @@
+namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
+{
+    /// <summary>
+    /// Represents a flag type.
+    /// </summary>
+    public enum Flags
+    {
+        /// <summary>
+        /// Indicates a flag represents an obsitcle.
+        /// </summary>
+        Rocks,
+
+        /// <summary>
+        /// Indicates a flag represents an obsitcle.
+        /// </summary>
+        Weeds
+    }
+}

@@ -1,0 +1,31 @@
+namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
+{
+    /// <summary>
+    /// Represents a machine type.
+    /// </summary>
+    public enum MachineType
+    {
+        /// <summary>
+        /// Implicit values; CaneHarvester, declared last, is 9.
+        /// </summary>
+        Combine,
+
+        CottonPicker,
+
+        CottonStripper,
+
+        Other,
+
+        PickupTruck,
+
+        SPFH,
+
+        Sprayer,
+
+        Tractor,
+
+        UtilityVehicle,
+
+        CaneHarvester,
+    }
+}

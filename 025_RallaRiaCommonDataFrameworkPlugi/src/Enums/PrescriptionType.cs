@@ -1,0 +1,25 @@
+namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
+{
+    /// <summary>
+    /// Deinfes an RX (Prescription) Type
+    /// </summary>
+    public enum PrescriptionType
+    {
+        /// <summary>
+        /// Defines an application by volume prescription type
+        /// </summary>
+        ApplicationByVolume,
+        /// <summary>
+        /// Defines an application by mass prescription type.
+        /// </summary>
+        ApplicationByMass,
+        /// <summary>
+        /// Defines a seeding by rate prescription type.
+        /// </summary>
+        SeedingByRate,
+        /// <summary>
+        /// Defines a seeding by mass prescription type.
+        /// </summary>
+        SeedingByMass
+    }
+}

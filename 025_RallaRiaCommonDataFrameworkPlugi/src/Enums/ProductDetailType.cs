@@ -1,0 +1,18 @@
+namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
+{
+    /// <summary>
+    /// Implicit values run from BufferZone at 0 to GmoInformation at 8.
+    /// </summary>
+    public enum ProductDetailType
+    {
+        BufferZone,
+        WaitingTime,
+        Content,
+        ActiveIngredient,
+        Indication,
+        ThousandCropWeight,
+        PrimingInformation,
+        GerminationRate,
+        GmoInformation
+    }
+}

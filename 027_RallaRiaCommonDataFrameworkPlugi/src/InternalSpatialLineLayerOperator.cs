@@ -1,0 +1,22 @@
+using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Interfaces;
+using RallaRia.Representation.UnitSystem;
+
+namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools
+{
+    internal class InternalSpatialLineLayerOperator : InternalShapeLayerOperator
+    {
+        public InternalSpatialLineLayerOperator(ISpatialShapeLayer shapeLayer)
+            : base(shapeLayer)
+        {
+        }
+
+        /// <summary>
+        /// Lines have no area of their own; this returns null, while the inherited ComputeArea
+        /// returns zero.
+        /// </summary>
+        public override INumber ComputeShapeArea()
+        {
+            return null;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using RallaRia.CommonDataFramework.ObjectModel.Setup;
+using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup;
+
+namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Setup
+{
+    /// <summary>
+    /// Maps one implement's offsets into the target form; no setup is needed.
+    /// </summary>
+    public interface IImplementOffsetsMapper
+    {
+        IImplementOffsets Map(ImplementOffsets cdfImplementOffsets);
+    }
+}

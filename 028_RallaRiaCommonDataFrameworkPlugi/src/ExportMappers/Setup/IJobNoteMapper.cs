@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using RallaRia.CommonDataFramework.ObjectModel.Setup;
+using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup;
+
+namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Setup
+{
+    /// <summary>
+    /// Builds job notes from the job instructions in the source model.
+    /// </summary>
+    public interface IJobNoteMapper
+    {
+        IList<IJobNote> Map(IList<JobInstruction> jonJobInstructions, ISetup setup);
+    }
+}

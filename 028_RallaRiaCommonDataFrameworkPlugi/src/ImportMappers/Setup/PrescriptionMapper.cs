@@ -1,0 +1,6 @@
+namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ImportMappers.Setup
+{
+    public class PrescriptionMapper
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using RallaRia.CommonDataFramework.ObjectModel.Setup;
+
+namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ImportMappers.Spatial
+{
+	/// <summary>
+	/// Loads shape file prescriptions from the card at the given path.
+	/// </summary>
+	public interface IShapeFilePrescriptionMapper
+	{
+		IList<Prescription> Map(string cardPath);
+	}
+}

@@ -1,0 +1,152 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using RallaRia.CommonDataFramework.ObjectModel.Utilities;
+using RallaRia.CommonDataFramework.Plugins.ShapefileIO.Models;
+using RallaRia.CommonDataFramework.Plugins.ShapefileIO.Utilities;
+
+namespace RallaRia.CommonDataFramework.Plugins.ShapefileIO.Export
+{
+    public class DbfColumnConverter : IDbfColumnConverter
+    {
+        private readonly BinaryConverter _binaryConverter;
+        private readonly IStringBinaryConverter _stringBinaryConverter;
+        private readonly char[] _stringTypes = new[] { 'B', 'M', 'G', 'C'};
+
+        public DbfColumnConverter()
+            : this(new BinaryConverter(), new StringBinaryConverter())
+        {
+        }
+
+        public DbfColumnConverter(BinaryConverter binaryConverter, IStringBinaryConverter stringBinaryConverter)
+        {
+            _binaryConverter = binaryConverter;
+            _stringBinaryConverter = stringBinaryConverter;
+        }
+
+        public byte[] ConvertRow(Dictionary<string, object> row, IColumnCollection columns, Encoding encoding)
+        {
+            // The extra byte before the fields holds the dBase deletion flag; a space marks the
+            // record as not deleted.
+            var dbBytes = new byte[columns.Sum(c => c.Length) + 1];
+            dbBytes[0] = (byte)' ';
+
+            var position = 0;
+            foreach (var column in columns)
+            {
+                // BytePosition counts from the first field, so one is added to skip the flag byte.
+                position = column.BytePosition + 1;
+
+                object currentValue;
+                // A missing key leaves the value null; text and 'F'/'N' columns then become
+                // blanks, but the casts for other types throw.
+                row.TryGetValue(column.Name, out currentValue);
+
+                // Exactly column.Length bytes are copied, so each converter must return at least
+                // that many; a one-byte 'L' value in a wider column, or an unhandled type's empty
+                // array, makes the copy throw.
+                Array.Copy(GetValueAsBytes(column, currentValue, encoding), 0, dbBytes, position, column.Length);
+            }
+            return dbBytes;
+        }
+
+        private byte[] GetValueAsBytes(IColumn column, object currentValue, Encoding encoding)
+        {
+            var data = new byte[] { };
+
+            if (_stringTypes.Contains(column.ColumnType))
+            {
+                data = ConvertString(column, currentValue, encoding);
+            }
+            else if (column.ColumnType == 'O')
+            {
+                data = ConvertDouble(currentValue);
+            }
+            else if (column.ColumnType == 'I' || column.ColumnType == '+')
+            {
+                data = ConvertInt(currentValue);
+            }
+            else if (column.ColumnType == 'L')
+            {
+                data = ConvertBool(currentValue);
+            }
+            else if (column.ColumnType == 'D')
+            {
+                data = ConvertDate(currentValue);
+            }
+            else if (column.ColumnType == '@')
+            {
+                data = ConvertTimeStamp(currentValue);
+            }
+            else if (column.ColumnType == 'F' || column.ColumnType == 'N')
+            {
+                var value = GetNumericString(column, currentValue);
+                data = ConvertString(column, value, encoding);
+            }
+
+            return data;
+        }
+
+        private byte[] ConvertDate(object currentValue)
+        {
+            var date = (DateTime)currentValue;
+            return _binaryConverter.GetBytes(date.ToString("yyyyMMdd"), 8);
+        }
+
+        private static byte[] ConvertBool(object currentValue)
+        {
+            return new[] { (byte) ((bool) currentValue ? 'T' : 'F') };
+        }
+
+        private byte[] ConvertInt(object currentValue)
+        {
+            return _binaryConverter.GetBytes((int) currentValue, Endian.Little);
+        }
+
+        private byte[] ConvertDouble(object currentValue)
+        {
+            return _binaryConverter.GetBytes((double)currentValue, Endian.Little);
+        }
+
+        private byte[] ConvertString(IColumn column, object currentValue, Encoding encoding)
+        {
+            currentValue = currentValue ?? String.Empty;
+            return _stringBinaryConverter.StringToBytes(currentValue.ToString(), column.Length, encoding);
+        }
+
+        private byte[] ConvertTimeStamp(object currentValue)
+        {
+            var date = (DateTime)currentValue;
+            // "hh" and "tt" give a 12-hour time with the current culture's AM/PM marker, so
+            // 14:05:09 becomes "02:05:09PM".
+            return _binaryConverter.GetBytes(date.ToString("hh:mm:sstt"), 10);
+        }
+
+        private string GetNumericString(IColumn column, object currentValue)
+        {
+            // Any non-double value, including an int or null, is written as blanks.
+            if (!(currentValue is double))
+            {
+                return GetSpaces(column.Length);
+            }
+
+            var value = (double)currentValue;
+            // Rounding and the invariant culture give a '.' separator; 3.14159 with two decimals
+            // in an 8-wide column becomes "    3.14".
+            value = Math.Round(value, column.DecimalCount);
+            var valueString = value.ToString(CultureInfo.InvariantCulture);
+            if (valueString.Length < column.Length)
+            {
+                valueString = GetSpaces(column.Length - valueString.Length) + valueString;
+            }
+            return valueString;
+        }
+
+        private string GetSpaces(int spaces)
+        {
+            return String.Join("", Enumerable.Repeat(" ", spaces));
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace RallaRia.CommonDataFramework.Plugins.ShapefileIO.Import
+{
+    public interface ITextFileReader
+    {
+        string Read(string path);
+    }
+}
