@@ -6,6 +6,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Core.IO
     public enum Endian
     {
         Big = 0,
-        Little = 1
+        Little = 1,
+        LittleEndian = Little
     }
 }

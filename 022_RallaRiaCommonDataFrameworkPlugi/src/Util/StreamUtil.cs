@@ -61,7 +61,11 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Core.Util
             }
         }
 
-        public static Int16 ExtractInt16(Stream stream, Endian endian)
+        /// <summary>
+        /// Without an order it reads little-endian, the order of the RCD log files whose Skip
+        /// methods call it that way.
+        /// </summary>
+        public static Int16 ExtractInt16(this Stream stream, Endian endian = Endian.Little)
         {
             // Always reads from the stream's current position; offset 0 refers to the result
             // array, not the stream.
@@ -78,7 +82,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Core.Util
             return ConverterUtil.ToInt64(ExtractBytes(stream, 0, 8), 0, endian);
         }
 
-        public static byte[] ExtractBytes(Stream stream, int offset, int count)
+        public static byte[] ExtractBytes(this Stream stream, int offset, int count)
         {
             // Needs a seekable stream that reports Length; fewer than count bytes left raises
             // EndOfStreamException before anything is read.
