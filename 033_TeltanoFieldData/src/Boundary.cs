@@ -24,7 +24,8 @@ namespace Teltano.FieldData
             /// <summary>
             /// Internal boundary
             /// </summary>
-            Internal
+            Internal,
+            EXTERNAL = External, INTERNAL = Internal, Exterior = External, Interior = Internal, Circuit = External, Irregular = Internal
         }
     }
 }

@@ -20,7 +20,7 @@ namespace Teltano.FieldData
         /// </summary>
         public static double Angle(this Point P1, Point P2)
         {
-            if (!Licensing.Licensing.ValidateFeature("FIELDDATA")) return 0;
+            if (!Licensing.ValidateFeature("FIELDDATA")) return 0;
             double deltaY = P2.Y - P1.Y;
             double deltaX = P2.X - P1.X;
             // The value is taken to degrees so the negative half of Atan2's (-180°, 180°] range
@@ -41,7 +41,7 @@ namespace Teltano.FieldData
         /// </summary>
         public static double Distance(this Point P1, Point P2)
         {
-            if (!Licensing.Licensing.ValidateFeature("FIELDDATA")) return 0;
+            if (!Licensing.ValidateFeature("FIELDDATA")) return 0;
             double dist = 0;
             // This Euclidean result is only returned for grid input. For lat/long input it is
             // recomputed after projection below.
@@ -73,7 +73,7 @@ namespace Teltano.FieldData
         /// </summary>
         public static double Length(this List<Point> LPoints)
         {
-            if (!Licensing.Licensing.ValidateFeature("FIELDDATA")) return 0;
+            if (!Licensing.ValidateFeature("FIELDDATA")) return 0;
             bool llCoord = true;
             double sumDist = 0;
             double dist = 0;
@@ -130,7 +130,7 @@ namespace Teltano.FieldData
         /// </summary>
         public static double Area(this List<Point> LPoints)
         {
-            if (!Licensing.Licensing.ValidateFeature("FIELDDATA")) return 0;
+            if (!Licensing.ValidateFeature("FIELDDATA")) return 0;
             bool llCoord = true;
 
             double sumArea = 0;
@@ -234,7 +234,7 @@ namespace Teltano.FieldData
         /// </summary>
         public static int ClosestPoint(this Point point, List<Point> LPoints, out double distance)
         {
-            if (!Licensing.Licensing.ValidateFeature("FIELDDATA"))
+            if (!Licensing.ValidateFeature("FIELDDATA"))
             {
                 distance = 0;
                 return 0;
@@ -278,7 +278,7 @@ namespace Teltano.FieldData
             // Angle is in radians, counter-clockwise from +X. Without refPt the offset is taken
             // from the origin. Returns null when the licence check fails, and callers such as
             // ToCoverage would then fail on the null point.
-            if (!Licensing.Licensing.ValidateFeature("FIELDDATA")) return null;
+            if (!Licensing.ValidateFeature("FIELDDATA")) return null;
             Point newPt = new Point();
             if (refPt == null)
             {
@@ -302,7 +302,7 @@ namespace Teltano.FieldData
         {
             // Both out points are null when the licence check fails. Min and Max on an empty list
             // throw InvalidOperationException.
-            if (!Licensing.Licensing.ValidateFeature("FIELDDATA"))
+            if (!Licensing.ValidateFeature("FIELDDATA"))
             {
                 Minimum = Maximum = null;
                 return;
@@ -326,7 +326,7 @@ namespace Teltano.FieldData
             // The four corners are returned in the order (minX,minY), (minX,maxY), (maxX,maxY),
             // (maxX,minY), an unclosed ring. The zone checks in the Espacamento methods walk these
             // corners in this order.
-            if (!Licensing.Licensing.ValidateFeature("FIELDDATA")) return null;
+            if (!Licensing.ValidateFeature("FIELDDATA")) return null;
             double minimoX = LPoints.Min(x => x.X);
             double maximoX = LPoints.Max(x => x.X);
             double minimoY = LPoints.Min(x => x.Y);
@@ -370,7 +370,7 @@ namespace Teltano.FieldData
         /// <param name="DMAX"></param>
         public static List<Point> Espacamento_Minimo(this List<Point> COORDS, double DMAX)
         {
-            if (!Licensing.Licensing.ValidateFeature("FIELDDATA")) return null;
+            if (!Licensing.ValidateFeature("FIELDDATA")) return null;
             bool doubledZones = false;
             List<Point> nPOINTS = new List<Point>();
             bool utmCoordinates = true;
@@ -495,7 +495,7 @@ namespace Teltano.FieldData
         /// <param name="DMAX"></param>
         public static List<List<Point>> Espacamento_Minimo(this List<Point> COORDS, double DMAX, double VMAX)
         {
-            if (!Licensing.Licensing.ValidateFeature("FIELDDATA")) return null;
+            if (!Licensing.ValidateFeature("FIELDDATA")) return null;
             bool doubledZones = false;
             bool utmCoordinates = true;
 
@@ -661,7 +661,7 @@ namespace Teltano.FieldData
         /// <param name="DMAX"></param>
         public static List<Point> Espacamento_Minimo_Line(this List<Point> COORDS, double DMAX)
         {
-            if (!Licensing.Licensing.ValidateFeature("FIELDDATA")) return null;
+            if (!Licensing.ValidateFeature("FIELDDATA")) return null;
             bool doubledZones = false;
             List<Point> nPOINTS = new List<Point>();
             bool utmCoordinates = true;
@@ -768,7 +768,7 @@ namespace Teltano.FieldData
         /// <param name="DMAX"></param>
         public static List<Point> Espacamento_Minimo_Obstacle(this List<Point> COORDS, double DMAX)
         {
-            if (!Licensing.Licensing.ValidateFeature("FIELDDATA")) return null;
+            if (!Licensing.ValidateFeature("FIELDDATA")) return null;
             bool doubledZones = false;
             List<Point> nPOINTS = new List<Point>();
             bool utmCoordinates = true;
@@ -902,7 +902,7 @@ namespace Teltano.FieldData
         /// <param name="DMAX"></param>
         public static List<List<Point>> Espacamento_WELVEDEX(this List<Point> COORDS, double DMAX)
         {
-            if (!Licensing.Licensing.ValidateFeature("FIELDDATA")) return null;
+            if (!Licensing.ValidateFeature("FIELDDATA")) return null;
             bool doubledZones = false;
             bool utmCoordinates = true;
 
@@ -1239,7 +1239,7 @@ namespace Teltano.FieldData
         /// <returns>Lista de retângulos</returns>
         public static List<List<Point>> ToCoverage(this List<Point> LPoints, double width, double? maxDist = null)
         {
-            if (!Licensing.Licensing.ValidateFeature("FIELDDATA")) return null;
+            if (!Licensing.ValidateFeature("FIELDDATA")) return null;
             // A run of points is closed and drawn once its heading drifts 25° or more from the
             // run's first heading, or once 15 grid units have been travelled since the last close.
             // Each run then spreads its total turn evenly across its quads.
@@ -1570,7 +1570,7 @@ namespace Teltano.FieldData
         /// <returns>Lista de retângulos</returns>
         public static List<List<Point>> ToCoverage(this List<Point> LPoints, List<double> LWidth, double? maxDist = null)
         {
-            if (!Licensing.Licensing.ValidateFeature("FIELDDATA")) return null;
+            if (!Licensing.ValidateFeature("FIELDDATA")) return null;
             double MAXDIST = 15;
             double MINANGLE = 25;
             double maximumDistance = double.MaxValue;
@@ -1862,7 +1862,7 @@ namespace Teltano.FieldData
         /// <returns>Lista de retângulos</returns>
         public static List<List<Point>> ToCoverage_old(this List<Point> LPoints, double width, double? maxDist = null)
         {
-            if (!Licensing.Licensing.ValidateFeature("FIELDDATA")) return null;
+            if (!Licensing.ValidateFeature("FIELDDATA")) return null;
             double maximumDistance = double.MaxValue;
             if (maxDist.HasValue && maxDist.Value > 0)
             {
@@ -2074,9 +2074,9 @@ namespace Teltano.FieldData
         /// Duplicate removal is delegated to Comparers.RemoveDuplicate through a round trip to
         /// double lists. Two points within 1e-7 of each other then collapse to one.
         /// </summary>
-        public static List<Point> RemoveDuplicate(this List<Point> points, bool closedObj = false, bool sequencedOnly = false)
+        public static List<Point> RemoveDuplicate(this List<Point> points, bool checkIfClosed = false, bool trim0 = false)
         {
-            var limpo = Comparers.RemoveDuplicate(points.ToDouble(), closedObj, sequencedOnly).ToPoint();
+            var limpo = Comparers.RemoveDuplicate(points.ToDouble(), checkIfClosed, trim0).ToPoint();
             // If exactly two points remain and they are practically the same, the second is
             // dropped so a degenerate pair becomes a single point. The Distance used here projects
             // lat/long input.
