@@ -24,7 +24,8 @@ namespace AGK_Translation_Loader
         public static void Load()
         {
             language = Teltano.LicenseSystem.GetLanguage(LanguageFile).Item1;
-            string file = Path.Combine(Path.GetDirectoryName(typeof(I18n).Assembly.Location), "AGK_Translation.txt");
+            string folder = Path.GetDirectoryName(new Uri(typeof(I18n).Assembly.CodeBase).LocalPath); // where it was loaded from, even if shadow-copied
+            string file = Path.Combine(folder, "AGK_Translation.txt");
             texts.Clear();
             foreach (string line in File.ReadAllLines(file, encoding))
             {
