@@ -1,0 +1,16 @@
+using System;
+using Teltano;
+
+namespace Seeding_Cleaner {
+    internal static class Utils {
+        /// <summary>
+        /// Licence check of the program for the product named by its switch ("/AGROCAD"): asks for the login
+        /// through Teltano.LicenseSystem; without a session the login is refused and the program ends.
+        /// </summary>
+        internal static void ChecaLogin(string product) {
+            LicenseSystem.StartLicenseSystem(product.TrimStart('/'));
+            if (!LicenseSystem.CheckLogin())
+                Environment.Exit(1);
+        }
+    }
+}
