@@ -1,3 +1,5 @@
+// Stand-in for the licence check that the form calls and that is defined nowhere: it asks Teltano.LicenseSystem,
+// whose client (stubs/AgroCADBaselib) always refuses, so the program ends.
 using System;
 using Teltano;
 
