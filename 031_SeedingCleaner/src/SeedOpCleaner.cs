@@ -151,7 +151,7 @@ namespace Seeding_Cleaner {
 								else if(!pares && n > 0) {
 									Pto prox1 = p[n - 1];
 									prox = new Coordinate(prox1.X, prox1.Y, z);
-									coord = new Coordinate((pp.X + prox.X) / 2, (pp.Y + prox.Y) / 2, pp.Z);
+									coord = new Coordinate((pp.X + prox.X) / 2, (pp.Y + prox.Y) / 2, z);
 								}
 
 								linha.Add(coord);
