@@ -161,7 +161,7 @@ namespace Teltano.GeoAPI
         /// <param name="features">List of two features. They are passed as objects because for some reason
         /// when passing each feature individually they lose their attributes.</param>
         /// <returns>The list of features with the added fields.</returns>
-        public static List<object> AddMissingFields(List<dynamic> features)
+        public static List<object> AddMissingFields(this List<dynamic> features)
         {
             // Field set and order come from first appearance across the features, so the first
             // feature's attributes lead and every feature ends up in this same order. Only the

@@ -6,10 +6,10 @@ using System.Globalization;
 using System.Linq;
 using DotSpatial.Data;
 using DotSpatial.Projections;
-using DotSpatial.Serialization;
 using DotSpatial.Topology;
 using Teltano.FieldData;
 using Teltano.Utils;
+using Field = Teltano.FieldData.Field;
 
 namespace Teltano.GeoAPI
 {
