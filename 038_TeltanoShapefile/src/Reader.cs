@@ -6,6 +6,9 @@ using Teltano.GeoAPI;
 using Teltano.Utils;
 using DotSpatial.Data;
 using DotSpatial.Topology;
+using Point = DotSpatial.Topology.Point;
+using Polygon = DotSpatial.Topology.Polygon;
+using MultiPolygon = DotSpatial.Topology.MultiPolygon;
 
 namespace Teltano.Shapefile
 {

@@ -8,9 +8,9 @@ using DotSpatial.Projections;
 using DotSpatial.Topology;
 using Teltano.GeoAPI;
 using Teltano.IO;
-using NGeoAPI = GeoAPI;
 using GeometryFactory = NetTopologySuite.Geometries.GeometryFactory;
 using NIFeature = NetTopologySuite.Features.IFeature;
+using Feature = Teltano.GeoAPI.Feature;
 
 namespace Teltano.Shapefile
 {
@@ -45,7 +45,7 @@ namespace Teltano.Shapefile
             // Fields are filled in before the columns are copied, so every feature has a value for
             // each column.
             fs_Teltano.Features.AddMissingFields();
-            var type = fs_Teltano.GeometryType.GetGeoType();
+            var type = DSExtensions.GetGeoType(fs_Teltano.GeometryType);
             // A geometry type with no shapefile equivalent stops the export before any file is
             // created.
             if (type == FeatureType.Unspecified) // Check type
@@ -175,7 +175,7 @@ namespace Teltano.Shapefile
             if (fs_Teltano == null | string.IsNullOrEmpty(shpFile))
                 return false;
             fs_Teltano.Features.AddMissingFields();
-            var type = fs_Teltano.GeometryType.GetGeoType();
+            var type = DSExtensions.GetGeoType(fs_Teltano.GeometryType);
             if (type == FeatureType.Unspecified) // Check type
                 return false;
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using DotSpatial.Topology;
 using Teltano.FieldData;
+using Point = Teltano.FieldData.Point;
 
 namespace Teltano.PRIVEREX
 {
