@@ -1,0 +1,83 @@
+// Stand-in for AgGateway ADAPT: ApplicationDataModel.Common, written from its callers (035, 037, 016, 004).
+using System;
+using System.Collections.Generic;
+using System.Threading;
+
+namespace AgGateway.ADAPT.ApplicationDataModel.Common
+{
+    /// <summary>Identity of a model object: a reference id unique in this process plus outside ids.</summary>
+    public class CompoundIdentifier
+    {
+        public CompoundIdentifier(int referenceId) { ReferenceId = referenceId; UniqueIds = new List<UniqueId>(); }
+        public int ReferenceId { get; set; }
+        public List<UniqueId> UniqueIds { get; set; }
+    }
+
+    public class CompoundIdentifierFactory
+    {
+        private static int _last;
+        public static CompoundIdentifierFactory Instance { get; } = new CompoundIdentifierFactory();
+        public CompoundIdentifier Create() { return new CompoundIdentifier(Interlocked.Decrement(ref _last)); }
+    }
+
+    public class UniqueId
+    {
+        public string Id { get; set; }
+        public IdTypeEnum IdType { get; set; }
+        public string Source { get; set; }
+        public IdSourceTypeEnum SourceType { get; set; }
+    }
+
+    public enum IdTypeEnum { UUID, String, LongInt, URI }
+    public enum IdSourceTypeEnum { URI, GLN }
+
+    public class TimeScope
+    {
+        public CompoundIdentifier Id { get; set; } = CompoundIdentifierFactory.Instance.Create();
+        public string Description { get; set; }
+        public DateTime? TimeStamp1 { get; set; }
+        public DateTime? TimeStamp2 { get; set; }
+        public DateContextEnum DateContext { get; set; }
+        public TimeSpan? Duration { get; set; }
+        public Location Location1 { get; set; }
+        public Location Location2 { get; set; }
+    }
+
+    public enum DateContextEnum
+    {
+        Unknown, Season, Actual, Effective, Growing, Planted, EntityLastModified, GreenwichMeanTime, LAST_MODIFIED,
+        LastModified, LoggedDataCompletion, LoggedDataCropInclusion, LoggedDataLastChange, LoggedDataStart, Modified,
+        RecordedTime, TimeLog, TimeSpan, ProposedStart, ProposedEnd, Approval, Creation, Expiration
+    }
+
+    public class Location
+    {
+        public Shapes.Point Position { get; set; }
+        public Logistics.GpsSource GpsSource { get; set; }
+    }
+
+    public class ContextItem
+    {
+        public string Code { get; set; }
+        public string Value { get; set; }
+        public List<ContextItem> NestedItems { get; set; } = new List<ContextItem>();
+        public ContextItemTimeStamp TimeStamp { get; set; }
+    }
+
+    public class ContextItemTimeStamp
+    {
+        public DateTime? TimeStamp { get; set; }
+    }
+
+    public enum UnitOfMeasureDimensionEnum { Unknown, Length, LINEAR = Length, Area, Volume, Mass, Time, Temperature, Angle, Ratio, Pressure, Power, Speed, Count, Energy, Frequency, Other }
+
+    /// <summary>A unit: value in the unit's reference unit = (value + Offset) * Scale.</summary>
+    public class UnitOfMeasure
+    {
+        public string Code { get; set; }
+        public UnitOfMeasureDimensionEnum Dimension { get; set; }
+        public bool IsReferenceForDimension { get; set; }
+        public double Scale { get; set; }
+        public double Offset { get; set; }
+    }
+}

@@ -1,0 +1,72 @@
+// Stand-in for AgGateway ADAPT: ApplicationDataModel.Logistics, written from its callers.
+using System.Collections.Generic;
+using AgGateway.ADAPT.ApplicationDataModel.Common;
+using AgGateway.ADAPT.ApplicationDataModel.Representations;
+
+namespace AgGateway.ADAPT.ApplicationDataModel.Logistics
+{
+    public class Grower
+    {
+        public CompoundIdentifier Id { get; private set; } = CompoundIdentifierFactory.Instance.Create();
+        public string Name { get; set; }
+        public ContactInfo ContactInfo { get; set; }
+        public List<ContextItem> ContextItems { get; set; } = new List<ContextItem>();
+    }
+
+    public class Farm
+    {
+        public CompoundIdentifier Id { get; private set; } = CompoundIdentifierFactory.Instance.Create();
+        public string Description { get; set; }
+        public int? GrowerId { get; set; }
+        public ContactInfo ContactInfo { get; set; }
+        public List<TimeScope> TimeScopes { get; set; } = new List<TimeScope>();
+        public List<ContextItem> ContextItems { get; set; } = new List<ContextItem>();
+    }
+
+    public class Field
+    {
+        public CompoundIdentifier Id { get; private set; } = CompoundIdentifierFactory.Instance.Create();
+        public string Description { get; set; }
+        public int? FarmId { get; set; }
+        public int? GrowerId { get; set; }
+        public int? ActiveBoundaryId { get; set; }
+        public NumericRepresentationValue Area { get; set; }
+        public List<int> GuidanceGroupIds { get; set; } = new List<int>();
+        public List<TimeScope> TimeScopes { get; set; } = new List<TimeScope>();
+        public List<ContextItem> ContextItems { get; set; } = new List<ContextItem>();
+    }
+
+    public class GpsSource
+    {
+        public GpsSourceEnum SourceType { get; set; }
+        public string EstimatedPrecision { get; set; }
+        public NumericRepresentationValue HorizontalAccuracy { get; set; }
+        public NumericRepresentationValue VerticalAccuracy { get; set; }
+        public int? NumberOfSatellites { get; set; }
+        public System.DateTime? GpsUtcTime { get; set; }
+    }
+
+    public enum GpsSourceEnum
+    {
+        Unknown, Drawn, Calculated, ManualInput, SimulateMode, EstDRmode, FieldMapped, Other, Sextant,
+        RTK, RTKX, SF1, SF2, WAAS, WelveliaRTK, WelveliaRTKX, WelveliaSF1, WelveliaSF2, WelveliaWAAS,
+        GNSSfix, DGNSSfix, PreciseGNSS, RTKFixedInteger, RTKFloat, DesktopGenerated, MobileGenerated
+    }
+
+    public class ContactInfo
+    {
+        public CompoundIdentifier Id { get; private set; } = CompoundIdentifierFactory.Instance.Create();
+        public string AddressLine1 { get; set; }
+        public string City { get; set; }
+        public string Country { get; set; }
+        public List<Contact> Contacts { get; set; } = new List<Contact>();
+    }
+
+    public class Contact
+    {
+        public string Number { get; set; }
+        public ContactTypeEnum Type { get; set; }
+    }
+
+    public enum ContactTypeEnum { Email, Fax, FixedPhone, MobilePhone, WebSite }
+}
