@@ -60,6 +60,7 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Common
     {
         public string Code { get; set; }
         public string Value { get; set; }
+        public string ValueUOM { get; set; }
         public List<ContextItem> NestedItems { get; set; } = new List<ContextItem>();
         public ContextItemTimeStamp TimeStamp { get; set; }
     }
@@ -79,5 +80,15 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Common
         public bool IsReferenceForDimension { get; set; }
         public double Scale { get; set; }
         public double Offset { get; set; }
+    }
+}
+
+namespace AgGateway.ADAPT.ApplicationDataModel.Common
+{
+    public enum OperationTypeEnum
+    {
+        Unknown, Fertilizing, SowingAndPlanting, CropProtection, Tillage, Baling, Mowing, Wrapping, Harvesting,
+        ForageHarvesting, Transport, Swathing, Irrigation, DataCollection, Seeding, Planting, SiloUnload, Prescription,
+        UserToolData, Configuration
     }
 }

@@ -22,8 +22,8 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Guidance
         public int? NumbersOfSwathsLeft { get; set; }
         public int? NumbersOfSwathsRight { get; set; }
         public NumericRepresentationValue SwathWidth { get; set; }
-        public NumericRepresentationValue EastShiftComponent { get; set; }
-        public NumericRepresentationValue NorthShiftComponent { get; set; }
+        public double? EastShiftComponent { get; set; }
+        public double? NorthShiftComponent { get; set; }
         public string OriginalEpsgCode { get; set; }
         public MultiPolygon BoundingPolygon { get; set; }
         public List<TimeScope> TimeScopes { get; set; } = new List<TimeScope>();
@@ -45,6 +45,18 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Guidance
         public double? Heading { get; set; }
         public List<LineString> Shape { get; set; } = new List<LineString>();
     }
+
+    public class PivotGuidancePattern : GuidancePattern
+    {
+        public PivotGuidancePattern() { GuidancePatternType = GuidancePatternTypeEnum.CenterPivot; }
+        public Point Center { get; set; }
+        public Point StartPoint { get; set; }
+        public Point EndPoint { get; set; }
+        public NumericRepresentationValue Radius { get; set; }
+        public PivotGuidanceDefinitionEnum DefinitionMethod { get; set; }
+    }
+
+    public enum PivotGuidanceDefinitionEnum { PivotGuidancePatternStartEndCenter, PivotGuidancePatternCenterRadius, PivotGuidancePatternThreePoints }
 
     public class GuidanceGroup
     {

@@ -70,3 +70,53 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Logistics
 
     public enum ContactTypeEnum { Email, Fax, FixedPhone, MobilePhone, WebSite }
 }
+
+namespace AgGateway.ADAPT.ApplicationDataModel.Logistics
+{
+    public class Brand
+    {
+        public CompoundIdentifier Id { get; private set; } = CompoundIdentifierFactory.Instance.Create();
+        public string Description { get; set; }
+        public int? ManufacturerId { get; set; }
+        public List<ContextItem> ContextItems { get; set; } = new List<ContextItem>();
+    }
+
+    public class Manufacturer
+    {
+        public CompoundIdentifier Id { get; private set; } = CompoundIdentifierFactory.Instance.Create();
+        public string Description { get; set; }
+        public List<ContextItem> ContextItems { get; set; } = new List<ContextItem>();
+    }
+
+    public class Person
+    {
+        public CompoundIdentifier Id { get; private set; } = CompoundIdentifierFactory.Instance.Create();
+        public string FirstName { get; set; }
+        public string MiddleName { get; set; }
+        public string LastName { get; set; }
+        public string CombinedName { get; set; }
+        public int? ContactInfoId { get; set; }
+        public List<ContextItem> ContextItems { get; set; } = new List<ContextItem>();
+    }
+
+    public class PersonRole
+    {
+        public CompoundIdentifier Id { get; private set; } = CompoundIdentifierFactory.Instance.Create();
+        public int PersonId { get; set; }
+        public int? GrowerId { get; set; }
+        public Representations.EnumeratedValue Role { get; set; }
+        public List<TimeScope> TimeScopes { get; set; } = new List<TimeScope>();
+    }
+
+    public class CropZone
+    {
+        public CompoundIdentifier Id { get; private set; } = CompoundIdentifierFactory.Instance.Create();
+        public string Description { get; set; }
+        public int FieldId { get; set; }
+        public int? CropId { get; set; }
+        public Shapes.MultiPolygon BoundingRegion { get; set; }
+        public List<int> GuidanceGroupIds { get; set; } = new List<int>();
+        public List<TimeScope> TimeScopes { get; set; } = new List<TimeScope>();
+        public List<Notes.Note> Notes { get; set; } = new List<Notes.Note>();
+    }
+}

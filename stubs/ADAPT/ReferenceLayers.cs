@@ -13,6 +13,7 @@ namespace AgGateway.ADAPT.ApplicationDataModel.ReferenceLayers
         public string Description { get; set; }
         public ReferenceLayerTypeEnum LayerType { get; set; }
         public List<int> FieldIds { get; set; } = new List<int>();
+        public List<int> CropZoneIds { get; set; } = new List<int>();
         public Polygon BoundingPolygon { get; set; }
         public List<TimeScope> TimeScopes { get; set; } = new List<TimeScope>();
         public List<ContextItem> ContextItems { get; set; } = new List<ContextItem>();
@@ -36,5 +37,66 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Prescriptions
         public CompoundIdentifier Id { get; private set; } = CompoundIdentifierFactory.Instance.Create();
         public string Description { get; set; }
         public int FieldId { get; set; }
+        public int? CropZoneId { get; set; }
+        public OperationTypeEnum OperationType { get; set; }
+        public List<int> ProductIds { get; set; } = new List<int>();
+        public List<RxProductLookup> RxProductLookups { get; set; } = new List<RxProductLookup>();
+    }
+}
+
+namespace AgGateway.ADAPT.ApplicationDataModel.ReferenceLayers
+{
+    /// <summary>A grid of values, row by row.</summary>
+    public class RasterData<TRepresentation, TValue>
+    {
+        public TRepresentation Representation { get; set; }
+        public TValue[,] Values { get; set; }
+    }
+
+    public class RasterReferenceLayer : ReferenceLayer
+    {
+        public Point Origin { get; set; }
+        public int RowCount { get; set; }
+        public int ColumnCount { get; set; }
+        public Representations.NumericRepresentationValue CellWidth { get; set; }
+        public Representations.NumericRepresentationValue CellHeight { get; set; }
+        public List<RasterData<Representations.EnumeratedRepresentation, Representations.EnumerationMember>> EnumeratedRasterValues { get; set; } = new List<RasterData<Representations.EnumeratedRepresentation, Representations.EnumerationMember>>();
+        public List<RasterData<Representations.StringRepresentation, string>> StringRasterValues { get; set; } = new List<RasterData<Representations.StringRepresentation, string>>();
+        public List<RasterData<Representations.NumericRepresentation, Representations.NumericRepresentationValue>> NumericRasterValues { get; set; } = new List<RasterData<Representations.NumericRepresentation, Representations.NumericRepresentationValue>>();
+    }
+}
+
+namespace AgGateway.ADAPT.ApplicationDataModel.Prescriptions
+{
+    public class RxProductLookup
+    {
+        public CompoundIdentifier Id { get; private set; } = CompoundIdentifierFactory.Instance.Create();
+        public int? ProductId { get; set; }
+        public Representations.NumericRepresentation Representation { get; set; }
+        public UnitOfMeasure UnitOfMeasure { get; set; }
+    }
+
+    public class RxRate
+    {
+        public double Rate { get; set; }
+        public int RxProductLookupId { get; set; }
+    }
+
+    public class RxCellLookup
+    {
+        public List<RxRate> RxRates { get; set; } = new List<RxRate>();
+    }
+
+    public class RasterGridPrescription : Prescription
+    {
+        public Point Origin { get; set; }
+        public int RowCount { get; set; }
+        public int ColumnCount { get; set; }
+        public Representations.NumericRepresentationValue CellWidth { get; set; }
+        public Representations.NumericRepresentationValue CellHeight { get; set; }
+        public List<RxCellLookup> Rates { get; set; } = new List<RxCellLookup>();
+        public BoundingBox BoundingBox { get; set; }
+        public Representations.NumericRepresentationValue OutOfFieldRate { get; set; }
+        public Representations.NumericRepresentationValue LossOfGpsRate { get; set; }
     }
 }

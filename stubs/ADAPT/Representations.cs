@@ -43,3 +43,35 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Representations
         public NumericValue Value { get; set; }
     }
 }
+
+namespace AgGateway.ADAPT.ApplicationDataModel.Representations
+{
+    public class EnumeratedRepresentation : Representation
+    {
+        public List<EnumerationMember> EnumeratedMembers { get; set; } = new List<EnumerationMember>();
+    }
+
+    public class StringRepresentation : Representation
+    {
+        public int MinCharacters { get; set; }
+        public int MaxCharacters { get; set; }
+    }
+
+    public class EnumerationMember
+    {
+        public int Code { get; set; }
+        public string Value { get; set; }
+    }
+
+    public class EnumeratedValue : RepresentationValue
+    {
+        public EnumeratedRepresentation Representation { get; set; }
+        public EnumerationMember Value { get; set; }
+    }
+
+    public class StringValue : RepresentationValue
+    {
+        public StringRepresentation Representation { get; set; }
+        public string Value { get; set; }
+    }
+}

@@ -57,4 +57,12 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Shapes
         public List<Polygon> Polygons { get; set; } = new List<Polygon>();
         public override ShapeTypeEnum Type => ShapeTypeEnum.MultiPolygon;
     }
+
+    public class BoundingBox
+    {
+        public Representations.NumericRepresentationValue MinX { get; set; }
+        public Representations.NumericRepresentationValue MinY { get; set; }
+        public Representations.NumericRepresentationValue MaxX { get; set; }
+        public Representations.NumericRepresentationValue MaxY { get; set; }
+    }
 }
