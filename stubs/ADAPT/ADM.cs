@@ -56,6 +56,8 @@ namespace AgGateway.ADAPT.ApplicationDataModel.ADM
         public IEnumerable<WorkItemOperation> WorkItemOperations { get; set; } = new List<WorkItemOperation>();
         public IEnumerable<LoggedData.LoggedData> LoggedData { get; set; } = new List<LoggedData.LoggedData>();
         public IEnumerable<Load> Loads { get; set; } = new List<Load>();
+        public IEnumerable<Summary> Summaries { get; set; } = new List<Summary>();
+        public IEnumerable<WorkRecord> WorkRecords { get; set; } = new List<WorkRecord>();
     }
 
     /// <summary>A plug-in that reads and writes one data-card format.</summary>

@@ -92,3 +92,15 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Common
         UserToolData, Configuration
     }
 }
+
+// Types that 004 names only in using lines (alias and using static).
+namespace AgGateway.ADAPT.ApplicationDataModel.Common
+{
+    public class Attribute { }
+    public class ProductRate { }
+}
+
+namespace AgGateway.ADAPT.ApplicationDataModel.LoggedData
+{
+    public class Client { }
+}

@@ -52,6 +52,33 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Documents
         public List<int> EquipmentConfigurationIds { get; set; } = new List<int>();
     }
 
+    public class Summary
+    {
+        public CompoundIdentifier Id { get; private set; } = CompoundIdentifierFactory.Instance.Create();
+        public string Description { get; set; }
+        public List<TimeScope> TimeScopes { get; set; } = new List<TimeScope>();
+        public IEnumerable<StampedMeteredValues> SummaryData { get; set; } = new List<StampedMeteredValues>();
+    }
+
+    /// <summary>Values metered over one time stamp.</summary>
+    public class StampedMeteredValues
+    {
+        public TimeScope Stamp { get; set; }
+        public IEnumerable<MeteredValue> Values { get; set; } = new List<MeteredValue>();
+    }
+
+    public class MeteredValue
+    {
+        public int? DeviceConfigurationId { get; set; }
+        public RepresentationValue Value { get; set; }
+    }
+
+    public class WorkRecord
+    {
+        public CompoundIdentifier Id { get; private set; } = CompoundIdentifierFactory.Instance.Create();
+        public string Description { get; set; }
+    }
+
     public class StatusUpdate
     {
         public WorkStatusEnum Status { get; set; }

@@ -19,6 +19,7 @@ namespace AgGateway.ADAPT.ApplicationDataModel.LoggedData
         public int? FieldId { get; set; }
         public int? CropZoneId { get; set; }
         public int? SummaryId { get; set; }
+        public int? WorkRecordId { get; set; }
         public List<int> WorkItemIds { get; set; } = new List<int>();
         public List<int> PersonRoleIds { get; set; } = new List<int>();
         public List<int> EquipmentConfigurationGroupIds { get; set; } = new List<int>();
@@ -54,7 +55,7 @@ namespace AgGateway.ADAPT.ApplicationDataModel.LoggedData
     public class SpatialRecord
     {
         private readonly Dictionary<WorkingData, RepresentationValue> _values = new Dictionary<WorkingData, RepresentationValue>();
-        public Shape Geometry { get; set; }
+        public Point Geometry { get; set; }
         public DateTime Timestamp { get; set; }
         public EnumeratedValue SignalType { get; set; }
         public void SetMeterValue(WorkingData meter, RepresentationValue value) { _values[meter] = value; }

@@ -39,6 +39,8 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Products
         public List<int> TraitIds { get; set; } = new List<int>();
     }
 
+    public class HarvestedCommodityProduct : Product { public int CropId { get; set; } }
+
     public class ProductComponent
     {
         public int IngredientId { get; set; }

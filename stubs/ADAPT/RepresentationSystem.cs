@@ -160,6 +160,17 @@ namespace AgGateway.ADAPT.Representation.RepresentationSystem.ExtensionMethods
             };
         }
 
+        /// <summary>The catalogue representation with the model representation's code, or null.</summary>
+        public static EnumeratedRepresentation ToInternalRepresentation(this Model.EnumeratedRepresentation representation)
+        {
+            return RepresentationManager.Instance.Representations[representation.Code] as EnumeratedRepresentation;
+        }
+
+        public static NumericRepresentation ToInternalRepresentation(this Model.NumericRepresentation representation)
+        {
+            return RepresentationManager.Instance.Representations[representation.Code] as NumericRepresentation;
+        }
+
         public static Model.EnumerationMember ToModelEnumMember(this EnumerationMember member)
         {
             return new Model.EnumerationMember { Code = member.DomainTag, Value = member.Name };

@@ -105,5 +105,10 @@ namespace AgGateway.ADAPT.Representation.UnitSystem.ExtensionMethods
         {
             return new UnitOfMeasureConverter().Convert(value.UnitOfMeasure.ToInternalUom(), target, value.Value);
         }
+
+        public static double ConvertToUnit(this NumericRepresentationValue value, UnitOfMeasure target)
+        {
+            return value.Value.ConvertToUnit(target);
+        }
     }
 }
