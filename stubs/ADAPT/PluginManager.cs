@@ -42,10 +42,12 @@ namespace AgGateway.ADAPT.PluginManager
         /// <summary>Names of the plug-ins found, as GetPlugin takes them.</summary>
         public List<string> AvailablePlugins => _plugins.Keys.ToList();
 
-        /// <summary>A new instance of the named plug-in, or null when the folder holds none of that name.</summary>
+        /// <summary>A new instance of the named plug-in; throws when the folder holds none of that name.</summary>
         public IPlugin GetPlugin(string pluginName)
         {
-            return _plugins.TryGetValue(pluginName, out var type) ? (IPlugin)Activator.CreateInstance(type) : null;
+            if (!_plugins.TryGetValue(pluginName, out var type))
+                throw new InvalidOperationException("No ADAPT plug-in named '" + pluginName + "' in " + _folder);
+            return (IPlugin)Activator.CreateInstance(type);
         }
 
         private static IEnumerable<Type> PublicTypes(Assembly assembly)
