@@ -1,3 +1,4 @@
+using BelviTia;
 /// <summary>
 /// Common constants.
 /// </summary>

@@ -1,3 +1,4 @@
+using BelviTia;
 using System;
 using System.Collections.Generic;
 using System.Text;

@@ -1,3 +1,4 @@
+using BelviTia;
 /// <summary>
 /// GPS fix record with signed raw coordinates, a packed status byte, age, dilution, an 8-byte ASCII
 /// code and an 18-byte station name.

@@ -1,3 +1,4 @@
+using BelviTia;
 /// <summary>
 /// User handshake record: one flag byte and a five-character ASCII label, six bytes in all.
 /// </summary>

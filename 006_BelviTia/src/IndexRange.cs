@@ -1,3 +1,4 @@
+using BelviTia;
 internal struct IndexRange
 {
 	public int Start;

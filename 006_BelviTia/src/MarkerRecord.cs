@@ -1,3 +1,4 @@
+using BelviTia;
 /// <summary>
 /// Field marker record: 18-byte name, kind, index and flag byte, 21 bytes in all.
 /// </summary>

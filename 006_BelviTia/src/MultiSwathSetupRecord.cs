@@ -1,3 +1,4 @@
+using BelviTia;
 /// <summary>
 /// Multi-swath guidance setup. Version 1 carries the full setup and version 2 only the reference
 /// point, swath number, a 32-byte block and the polygon; both end with the boundary polygon.

@@ -1,3 +1,4 @@
+using BelviTia;
 /// <summary>
 /// Crop-analysis sensor record: format byte, constituent count and one entry per constituent.
 /// </summary>

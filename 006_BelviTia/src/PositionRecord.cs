@@ -1,3 +1,4 @@
+using BelviTia;
 /// <summary>
 /// One position sample: quality byte, 18-byte identifier, mode, six-byte timestamp and four raw
 /// unsigned values; the serialized body is 42 bytes.

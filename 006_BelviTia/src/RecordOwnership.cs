@@ -1,3 +1,4 @@
+using BelviTia;
 /// <summary>
 /// Process-wide flag used as the own argument when swath setup files are written. It affects every
 /// caller.

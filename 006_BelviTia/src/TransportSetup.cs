@@ -1,3 +1,4 @@
+using BelviTia;
 using System.IO;
 
 /// <summary>

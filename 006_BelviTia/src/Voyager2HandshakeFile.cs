@@ -1,3 +1,4 @@
+using BelviTia;
 using System;
 
 internal class Voyager2HandshakeFile : DataFile {

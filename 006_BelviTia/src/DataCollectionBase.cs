@@ -1,0 +1,36 @@
+using BelviTia;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// Base of the library's collections: a list of items, read 0-based through Entry/get_Entry and
+/// 1-based through the indexer, as the collection interfaces describe.
+/// </summary>
+internal class DataCollectionBase<T> : IEnumerable
+{
+	protected List<T> lo = new List<T>();
+
+	public int Count => lo.Count;
+
+	public T this[int Index] => lo[Index - 1];
+
+	public T Entry(int Index)
+	{
+		return lo[Index];
+	}
+
+	public T get_Entry(int Index)
+	{
+		return lo[Index];
+	}
+
+	public void Add(T item)
+	{
+		lo.Add(item);
+	}
+
+	public IEnumerator GetEnumerator()
+	{
+		return lo.GetEnumerator();
+	}
+}
