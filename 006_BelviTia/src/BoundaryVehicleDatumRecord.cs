@@ -77,7 +77,7 @@ class BoundaryVehicleDatumRecord : DatumItem
     protected override int ByteBufferLength()
     {
         // Size depends on entryCount, not on entries.Count, so the two must agree before writing.
-        return (56 + (48 * this.entryCount));
+        return (8 + (48 * this.entryCount));
     }
 
     protected override void BuildByteBuffer(ref byte[] byteBuffer)

@@ -10,6 +10,10 @@ internal class ContainerRecord : OpaqueRecord
     {
     }
 
+    public ContainerRecord(string id, string name) : base(id, name, V2RecTypes.ContainerSetup)
+    {
+    }
+
     public ContainerRecord(RecordHeader ted, BinaryReader br) : base(ted, br)
     {
     }

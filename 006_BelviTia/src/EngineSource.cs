@@ -14,6 +14,18 @@ internal class EngineSource : OpaqueRecord
     {
     }
 
+    protected ExtendedSummary summary;
+
+    /// <summary>
+    /// Ties this trip point to the extended trip setup it belongs to.
+    /// </summary>
+    public void Update(ref ExtendedSummary rec)
+    {
+        summary = rec;
+    }
+
+    public ExtendedSummary GetSummary() => summary;
+
     public override V2Record Duplicate()
     {
         EngineSource r = new EngineSource();

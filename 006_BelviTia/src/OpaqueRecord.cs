@@ -15,6 +15,15 @@ internal abstract class OpaqueRecord : V2Record
 	{
 	}
 
+	/// <summary>
+	/// A new record with a string id and an empty body.
+	/// </summary>
+	protected OpaqueRecord(string id, string name, V2RecTypes type)
+	{
+		InitFromString(id, name, type);
+		idType = V2IDTypes.IDAsstring;
+	}
+
 	protected OpaqueRecord(RecordHeader ted, BinaryReader br)
 	{
 		header = ted;

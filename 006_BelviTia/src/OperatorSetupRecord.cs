@@ -10,6 +10,10 @@ internal class OperatorSetupRecord : OpaqueRecord
     {
     }
 
+    public OperatorSetupRecord(string id, string name) : base(id, name, V2RecTypes.OperatorSetup)
+    {
+    }
+
     public OperatorSetupRecord(RecordHeader ted, BinaryReader br) : base(ted, br)
     {
     }

@@ -1,16 +1,49 @@
 using BelviTia;
+using System;
 using System.IO;
 
 /// <summary>
-/// PrescriptionSetup record; its body layout is not known from this source and is kept as read (OpaqueRecord).
+/// Prescription header record: type (1 byte), origin latitude and longitude (doubles, degrees; 200
+/// means not set yet) and the number of polygons or raster cells (4 bytes), 21 bytes.
 /// </summary>
-internal class PrescriptionSetupRecord : OpaqueRecord
+internal class PrescriptionSetupRecord : V2Record
 {
-    public PrescriptionSetupRecord()
+    /// <summary>Stored prescription type; the values of CNHV2PrescriptionType.</summary>
+    public enum V2_PrescriptionTypes : byte
     {
+        PT_Grid = 0,
+        PT_Raster = 1,
+        PT_Undefined = 255
     }
 
-    public PrescriptionSetupRecord(RecordHeader ted, BinaryReader br) : base(ted, br)
+    protected V2_PrescriptionTypes type = V2_PrescriptionTypes.PT_Undefined;
+    protected double originLatitude = 200;
+    protected double originLongitude = 200;
+    protected uint itemCount;
+
+    public PrescriptionSetupRecord(RecordHeader ted, BinaryReader br)
+    {
+        header = ted;
+        idType = V2IDTypes.IDAsstring;
+        if (!SupportsRecVersion(ted.RecVersion))
+        {
+            br.BaseStream.Seek(ted.RecLength, SeekOrigin.Current);
+            return;
+        }
+        type = (V2_PrescriptionTypes)br.ReadByte();
+        originLatitude = br.ReadDouble();
+        originLongitude = br.ReadDouble();
+        itemCount = br.ReadUInt32();
+    }
+
+    public PrescriptionSetupRecord(string id, string name, V2_PrescriptionTypes type)
+    {
+        InitFromString(id, name, V2RecTypes.PrescriptionSetup);
+        idType = V2IDTypes.IDAsstring;
+        this.type = type;
+    }
+
+    protected PrescriptionSetupRecord()
     {
     }
 
@@ -20,5 +53,57 @@ internal class PrescriptionSetupRecord : OpaqueRecord
         V2Record t = this;
         r.Copy(ref t);
         return r;
+    }
+
+    public override void Copy(ref V2Record rRecIn)
+    {
+        base.Copy(ref rRecIn);
+        PrescriptionSetupRecord other = (PrescriptionSetupRecord)rRecIn;
+        type = other.type;
+        originLatitude = other.originLatitude;
+        originLongitude = other.originLongitude;
+        itemCount = other.itemCount;
+    }
+
+    public V2_PrescriptionTypes GetPrescriptionType() => type;
+
+    public double GetOriginLatitude() => originLatitude;
+
+    public void SetOriginLatitude(double value)
+    {
+        originLatitude = value;
+        Stamp();
+    }
+
+    public double GetOriginLongitude() => originLongitude;
+
+    public void SetOriginLongitude(double value)
+    {
+        originLongitude = value;
+        Stamp();
+    }
+
+    public uint GetItemCount() => itemCount;
+
+    public void SetItemCount(int value)
+    {
+        itemCount = (uint)value;
+        Stamp();
+    }
+
+    protected override byte GetDefaultRecVersion() => 1;
+
+    protected override bool SupportsRecVersion(int Version) => Version == 1;
+
+    protected override int ByteBufferLength() => 21;
+
+    protected override void BuildByteBuffer(ref byte[] buffer)
+    {
+        if (buffer.Length < ByteBufferLength())
+            return;
+        buffer[0] = (byte)type;
+        BitConverter.GetBytes(originLatitude).CopyTo(buffer, 1);
+        BitConverter.GetBytes(originLongitude).CopyTo(buffer, 9);
+        BitConverter.GetBytes(itemCount).CopyTo(buffer, 17);
     }
 }

@@ -61,6 +61,8 @@ internal class RecordHeader
 	public byte e => RecVersion;
 	public uint recLength => RecLength;
 	public uint rl => RecLength;
+	public byte V2_RecVersion => RecVersion;
+	public uint V2_RecordLength => RecLength;
 
 	public int GetSizeOf()
 	{

@@ -10,6 +10,10 @@ internal class TagSetupRecord : OpaqueRecord
     {
     }
 
+    public TagSetupRecord(string id, string name) : base(id, name, V2RecTypes.TagSetup)
+    {
+    }
+
     public TagSetupRecord(RecordHeader ted, BinaryReader br) : base(ted, br)
     {
     }

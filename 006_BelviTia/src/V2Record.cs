@@ -427,7 +427,7 @@ internal abstract class V2Record
 
                     case V2RecTypes.TransportSetup:
                         {
-                            rRecord = new TransportSetupRecord(ted, br);
+                            rRecord = new BinTransportSetup(ted, br);
                         }
                         break;
 
