@@ -1,3 +1,4 @@
+using BelviTia;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -426,7 +427,7 @@ internal abstract class V2Record
 
                     case V2RecTypes.TransportSetup:
                         {
-                            rRecord = new TransportSetupRecord(ted, br);
+                            rRecord = new BinTransportSetup(ted, br);
                         }
                         break;
 
