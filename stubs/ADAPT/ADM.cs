@@ -80,7 +80,6 @@ namespace AgGateway.ADAPT.ApplicationDataModel.ADM
         string Id { get; set; }
         string Source { get; set; }
         string Description { get; set; }
-        string StackTrace { get; set; }
     }
 
     public class Error : IError
@@ -88,7 +87,6 @@ namespace AgGateway.ADAPT.ApplicationDataModel.ADM
         public string Id { get; set; }
         public string Source { get; set; }
         public string Description { get; set; }
-        public string StackTrace { get; set; }
     }
 
     /// <summary>Named string settings handed to a plug-in.</summary>

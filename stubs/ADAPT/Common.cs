@@ -28,8 +28,8 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Common
         public IdSourceTypeEnum SourceType { get; set; }
     }
 
-    public enum IdTypeEnum { UUID, String, LongInt, URI }
-    public enum IdSourceTypeEnum { URI, GLN }
+    public enum IdTypeEnum { UUID, String, LongInt }
+    public enum IdSourceTypeEnum { URI }
 
     public class TimeScope
     {
@@ -38,22 +38,11 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Common
         public DateTime? TimeStamp1 { get; set; }
         public DateTime? TimeStamp2 { get; set; }
         public DateContextEnum DateContext { get; set; }
-        public TimeSpan? Duration { get; set; }
-        public Location Location1 { get; set; }
-        public Location Location2 { get; set; }
     }
 
     public enum DateContextEnum
     {
-        Unknown, Season, Actual, Effective, Growing, Planted, EntityLastModified, GreenwichMeanTime, LAST_MODIFIED,
-        LastModified, LoggedDataCompletion, LoggedDataCropInclusion, LoggedDataLastChange, LoggedDataStart, Modified,
-        RecordedTime, TimeLog, TimeSpan, ProposedStart, ProposedEnd, Approval, Creation, Expiration
-    }
-
-    public class Location
-    {
-        public Shapes.Point Position { get; set; }
-        public Logistics.GpsSource GpsSource { get; set; }
+        Season, Actual, Effective, Growing, Planted, EntityLastModified, GreenwichMeanTime, LAST_MODIFIED, LastModified, LoggedDataCompletion, LoggedDataCropInclusion, LoggedDataLastChange, LoggedDataStart, Modified, RecordedTime, TimeLog, TimeSpan
     }
 
     public class ContextItem
@@ -61,16 +50,10 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Common
         public string Code { get; set; }
         public string Value { get; set; }
         public string ValueUOM { get; set; }
-        public List<ContextItem> NestedItems { get; set; } = new List<ContextItem>();
-        public ContextItemTimeStamp TimeStamp { get; set; }
     }
 
-    public class ContextItemTimeStamp
-    {
-        public DateTime? TimeStamp { get; set; }
-    }
 
-    public enum UnitOfMeasureDimensionEnum { Unknown, Length, LINEAR = Length, Area, Volume, Mass, Time, Temperature, Angle, Ratio, Pressure, Power, Speed, Count, Energy, Frequency, Other }
+    public enum UnitOfMeasureDimensionEnum { Length, LINEAR = Length, Area, Volume, Mass, Time, Temperature, Angle, Ratio, Speed, Count }
 
     /// <summary>A unit: value in the unit's reference unit = (value + Offset) * Scale.</summary>
     public class UnitOfMeasure
@@ -87,9 +70,7 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Common
 {
     public enum OperationTypeEnum
     {
-        Unknown, Fertilizing, SowingAndPlanting, CropProtection, Tillage, Baling, Mowing, Wrapping, Harvesting,
-        ForageHarvesting, Transport, Swathing, Irrigation, DataCollection, Seeding, Planting, SiloUnload, Prescription,
-        UserToolData, Configuration
+        Unknown, Fertilizing, SowingAndPlanting, CropProtection, Tillage, Harvesting, ForageHarvesting, DataCollection, Seeding, Planting, SiloUnload, Prescription, UserToolData, Configuration
     }
 }
 

@@ -5,7 +5,7 @@ using AgGateway.ADAPT.ApplicationDataModel.Representations;
 
 namespace AgGateway.ADAPT.ApplicationDataModel.Documents
 {
-    public enum WorkStatusEnum { Unknown, Proposed, Scheduled, Assigned, Available, InProgress, Paused, Completed, Canceled, Cancelled = Canceled, PartiallyCompleted }
+    public enum WorkStatusEnum { Unknown, Scheduled, Assigned, Available, InProgress, Paused, Completed, Canceled, Cancelled = Canceled }
 
     public class WorkOrder
     {
@@ -17,7 +17,6 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Documents
         public List<int> CropZoneIds { get; set; } = new List<int>();
         public List<int> WorkItemIds { get; set; } = new List<int>();
         public List<int> PersonRoleIds { get; set; } = new List<int>();
-        public List<int> EquipmentConfigurationGroupIds { get; set; } = new List<int>();
         public List<StatusUpdate> StatusUpdates { get; set; } = new List<StatusUpdate>();
         public List<TimeScope> TimeScopes { get; set; } = new List<TimeScope>();
         public List<Notes.Note> Notes { get; set; } = new List<Notes.Note>();
@@ -31,12 +30,8 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Documents
         public int? FarmId { get; set; }
         public int? FieldId { get; set; }
         public int? CropZoneId { get; set; }
-        public int? ParentWorkItemId { get; set; }
         public List<int> WorkOrderIds { get; set; } = new List<int>();
-        public int? WorkItemPriority { get; set; }
         public List<int> WorkItemOperationIds { get; set; } = new List<int>();
-        public List<int> PeopleRoleIds { get; set; } = new List<int>();
-        public List<int> EquipmentConfigurationGroupIds { get; set; } = new List<int>();
         public List<StatusUpdate> StatusUpdates { get; set; } = new List<StatusUpdate>();
         public List<TimeScope> TimeScopes { get; set; } = new List<TimeScope>();
         public List<Notes.Note> Notes { get; set; } = new List<Notes.Note>();
@@ -47,7 +42,6 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Documents
         public CompoundIdentifier Id { get; private set; } = CompoundIdentifierFactory.Instance.Create();
         public string Description { get; set; }
         public OperationTypeEnum OperationType { get; set; }
-        public int? PrescriptionId { get; set; }
         public List<int> ProductIds { get; set; } = new List<int>();
         public List<int> EquipmentConfigurationIds { get; set; } = new List<int>();
     }
@@ -63,7 +57,6 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Documents
     /// <summary>Values metered over one time stamp.</summary>
     public class StampedMeteredValues
     {
-        public TimeScope Stamp { get; set; }
         public IEnumerable<MeteredValue> Values { get; set; } = new List<MeteredValue>();
     }
 
@@ -93,7 +86,6 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Notes
     {
         public string Description { get; set; }
         public EnumeratedValue Value { get; set; }
-        public List<int> SpatialContextIds { get; set; } = new List<int>();
         public List<TimeScope> TimeStamps { get; set; } = new List<TimeScope>();
     }
 }

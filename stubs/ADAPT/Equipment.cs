@@ -6,7 +6,7 @@ using AgGateway.ADAPT.ApplicationDataModel.Representations;
 namespace AgGateway.ADAPT.ApplicationDataModel.Equipment
 {
     public enum HitchTypeEnum { Unknown, TwoPoint, ThreePoint, RearTwoPoint, Drawbar, RearPivotWagonHitch, Other }
-    public enum DeviceElementTypeEnum { Machine, Implement, Bin, Function, Section, Unit, Connector, Navigation, PhysicalElement }
+    public enum DeviceElementTypeEnum { Machine, Implement, PhysicalElement }
     public enum OriginAxleLocationEnum { Front, Rear }
     public enum ConnectorTypeEnum { Unknown, Drawbar, Pivot, ThreePointLinkage, TwoPointLinkage }
 
@@ -26,7 +26,6 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Equipment
         public string SerialNumber { get; set; }
         public int DeviceModelId { get; set; }
         public int BrandId { get; set; }
-        public int ParentDeviceId { get; set; }
         public DeviceElementTypeEnum DeviceElementType { get; set; }
         public EnumeratedValue DeviceClassification { get; set; }
         public List<ContextItem> ContextItems { get; set; } = new List<ContextItem>();
@@ -98,12 +97,8 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Equipment
         public string Description { get; set; }
         public int Connector1Id { get; set; }
         public int? Connector2Id { get; set; }
-        public List<DataLogTrigger> DataLogTriggers { get; set; } = new List<DataLogTrigger>();
     }
 
-    public class DataLogTrigger
-    {
-    }
 
     public class EquipmentConfigurationGroup
     {
@@ -120,8 +115,6 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Equipment
         public int OperationDataId { get; set; }
         public int Depth { get; set; }
         public int Order { get; set; }
-        public NumericRepresentationValue TotalDistanceTravelled { get; set; }
-        public NumericRepresentationValue TotalElapsedTime { get; set; }
         public System.Func<IEnumerable<LoggedData.WorkingData>> GetWorkingDatas { get; set; } = () => new List<LoggedData.WorkingData>();
     }
 }

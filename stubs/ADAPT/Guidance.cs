@@ -7,7 +7,7 @@ using AgGateway.ADAPT.ApplicationDataModel.Shapes;
 
 namespace AgGateway.ADAPT.ApplicationDataModel.Guidance
 {
-    public enum GuidancePatternTypeEnum { AbLine, AB_LINE = AbLine, AbCurve, AB_CURVE = AbCurve, APlus, CenterPivot, Spiral, AdaptiveCurve }
+    public enum GuidancePatternTypeEnum { AbLine, AB_LINE = AbLine, AbCurve, AB_CURVE = AbCurve, CenterPivot, AdaptiveCurve }
     public enum GuidanceExtensionEnum { None, FromA, FromB, FromBothAAndB, RFU4 }
     public enum PropagationDirectionEnum { None, BothDirections, LeftOnly, RightOnly, NoPropagation, FromPivotOutward, NorthSouth }
 
@@ -52,11 +52,8 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Guidance
         public Point Center { get; set; }
         public Point StartPoint { get; set; }
         public Point EndPoint { get; set; }
-        public NumericRepresentationValue Radius { get; set; }
-        public PivotGuidanceDefinitionEnum DefinitionMethod { get; set; }
     }
 
-    public enum PivotGuidanceDefinitionEnum { PivotGuidancePatternStartEndCenter, PivotGuidancePatternCenterRadius, PivotGuidancePatternThreePoints }
 
     public class GuidanceGroup
     {

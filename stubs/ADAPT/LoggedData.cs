@@ -8,7 +8,7 @@ using AgGateway.ADAPT.ApplicationDataModel.Shapes;
 
 namespace AgGateway.ADAPT.ApplicationDataModel.LoggedData
 {
-    public enum LoadTypeEnum { Unknown, Grain, Cotton, Forage, Sugar, Other }
+    public enum LoadTypeEnum { Grain }
 
     public class LoggedData
     {
@@ -22,11 +22,8 @@ namespace AgGateway.ADAPT.ApplicationDataModel.LoggedData
         public int? WorkRecordId { get; set; }
         public List<int> WorkItemIds { get; set; } = new List<int>();
         public List<int> PersonRoleIds { get; set; } = new List<int>();
-        public List<int> EquipmentConfigurationGroupIds { get; set; } = new List<int>();
         public EquipmentConfigurationGroup EquipmentConfigurationGroup { get; set; }
-        public List<int> GuidanceAllocationIds { get; set; } = new List<int>();
         public List<int> ProductIds { get; set; } = new List<int>();
-        public List<int> TimeScopeIds { get; set; } = new List<int>();
         public List<TimeScope> TimeScopes { get; set; } = new List<TimeScope>();
         public List<Notes.Note> Notes { get; set; } = new List<Notes.Note>();
         public IEnumerable<OperationData> OperationData { get; set; } = new List<OperationData>();
@@ -38,9 +35,6 @@ namespace AgGateway.ADAPT.ApplicationDataModel.LoggedData
         public CompoundIdentifier Id { get; private set; } = CompoundIdentifierFactory.Instance.Create();
         public string Description { get; set; }
         public int? LoadId { get; set; }
-        public int? PrescriptionId { get; set; }
-        public int? VarietyLocatorId { get; set; }
-        public int? WorkItemOperationId { get; set; }
         public OperationTypeEnum OperationType { get; set; }
         public int MaxDepth { get; set; }
         public int SpatialRecordCount { get; set; }
@@ -86,7 +80,6 @@ namespace AgGateway.ADAPT.ApplicationDataModel.LoggedData
         public CompoundIdentifier Id { get; private set; } = CompoundIdentifierFactory.Instance.Create();
         public string Description { get; set; }
         public LoadTypeEnum LoadType { get; set; }
-        public NumericRepresentationValue LoadQuantity { get; set; }
         public string LoadNumber { get; set; }
     }
 }

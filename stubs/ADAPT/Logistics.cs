@@ -39,36 +39,18 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Logistics
     public class GpsSource
     {
         public GpsSourceEnum SourceType { get; set; }
-        public string EstimatedPrecision { get; set; }
-        public NumericRepresentationValue HorizontalAccuracy { get; set; }
-        public NumericRepresentationValue VerticalAccuracy { get; set; }
-        public int? NumberOfSatellites { get; set; }
-        public System.DateTime? GpsUtcTime { get; set; }
     }
 
     public enum GpsSourceEnum
     {
-        Unknown, Drawn, Calculated, ManualInput, SimulateMode, EstDRmode, FieldMapped, Other, Sextant,
-        RTK, RTKX, SF1, SF2, WAAS, WelveliaRTK, WelveliaRTKX, WelveliaSF1, WelveliaSF2, WelveliaWAAS,
-        GNSSfix, DGNSSfix, PreciseGNSS, RTKFixedInteger, RTKFloat, DesktopGenerated, MobileGenerated
+        Unknown, Drawn, Calculated, ManualInput, SimulateMode, EstDRmode, FieldMapped, Other, Sextant, RTK, RTKX, SF1, SF2, WAAS, WelveliaRTK, WelveliaRTKX, WelveliaSF1, WelveliaSF2, WelveliaWAAS, GNSSfix, DGNSSfix, PreciseGNSS, RTKFixedInteger, RTKFloat, DesktopGenerated
     }
 
     public class ContactInfo
     {
         public CompoundIdentifier Id { get; private set; } = CompoundIdentifierFactory.Instance.Create();
-        public string AddressLine1 { get; set; }
-        public string City { get; set; }
-        public string Country { get; set; }
-        public List<Contact> Contacts { get; set; } = new List<Contact>();
     }
 
-    public class Contact
-    {
-        public string Number { get; set; }
-        public ContactTypeEnum Type { get; set; }
-    }
-
-    public enum ContactTypeEnum { Email, Fax, FixedPhone, MobilePhone, WebSite }
 }
 
 namespace AgGateway.ADAPT.ApplicationDataModel.Logistics
@@ -95,7 +77,6 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Logistics
         public string MiddleName { get; set; }
         public string LastName { get; set; }
         public string CombinedName { get; set; }
-        public int? ContactInfoId { get; set; }
         public List<ContextItem> ContextItems { get; set; } = new List<ContextItem>();
     }
 
@@ -114,7 +95,6 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Logistics
         public string Description { get; set; }
         public int FieldId { get; set; }
         public int? CropId { get; set; }
-        public Shapes.MultiPolygon BoundingRegion { get; set; }
         public List<int> GuidanceGroupIds { get; set; } = new List<int>();
         public List<TimeScope> TimeScopes { get; set; } = new List<TimeScope>();
         public List<Notes.Note> Notes { get; set; } = new List<Notes.Note>();

@@ -5,10 +5,10 @@ using AgGateway.ADAPT.ApplicationDataModel.Representations;
 
 namespace AgGateway.ADAPT.ApplicationDataModel.Products
 {
-    public enum ProductTypeEnum { Generic, Mix, Crop, Variety, Fertilizer, Chemical, Seed, CropProtection, Other }
-    public enum ProductFormEnum { Unknown, Gas, Liquid, Solid, Particle, Other }
+    public enum ProductTypeEnum { Mix, Crop, Variety, Fertilizer, Chemical, Seed, CropProtection }
+    public enum ProductFormEnum { Unknown, Gas, Liquid, Solid, Particle }
     public enum ProductStatusEnum { Active, Inactive }
-    public enum CategoryEnum { Unknown, Seed, Additive, Adjuvant, Carrier, CarrierDilutant, Defoliant, Fungicide, GrowthRegulator, Herbicide, Insecticide, Manure, Nitrogen, NitrogenStabilizer, Other }
+    public enum CategoryEnum { Seed, Additive, Adjuvant, Carrier, CarrierDilutant, Defoliant, Fungicide, GrowthRegulator, Herbicide, Insecticide, Manure, Nitrogen, NitrogenStabilizer, Other }
 
     public abstract class Product
     {
@@ -20,15 +20,12 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Products
         public CategoryEnum Category { get; set; }
         public int? BrandId { get; set; }
         public int? ManufacturerId { get; set; }
-        public bool HasCropProtection { get; set; }
-        public bool HasCropNutrition { get; set; }
         public bool HasCropVariety { get; set; }
         public NumericRepresentationValue Density { get; set; }
         public List<ProductComponent> ProductComponents { get; set; } = new List<ProductComponent>();
         public List<ContextItem> ContextItems { get; set; } = new List<ContextItem>();
     }
 
-    public class GenericProduct : Product { }
     public class MixProduct : Product { public NumericRepresentationValue TotalQuantity { get; set; } public bool IsTemporary { get; set; } }
     public class CropProtectionProduct : Product { }
     public class CropNutritionProduct : Product { public bool IsManure { get; set; } }
@@ -36,7 +33,6 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Products
     {
         public int CropId { get; set; }
         public bool GeneticallyEnhanced { get; set; }
-        public List<int> TraitIds { get; set; } = new List<int>();
     }
 
     public class HarvestedCommodityProduct : Product { public int CropId { get; set; } }
@@ -56,7 +52,6 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Products
         public List<ContextItem> ContextItems { get; set; } = new List<ContextItem>();
     }
 
-    public class ActiveIngredient : Ingredient { }
     public class CropNutritionIngredient : Ingredient { }
 
     public class Crop

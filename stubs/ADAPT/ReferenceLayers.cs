@@ -5,7 +5,7 @@ using AgGateway.ADAPT.ApplicationDataModel.Shapes;
 
 namespace AgGateway.ADAPT.ApplicationDataModel.ReferenceLayers
 {
-    public enum ReferenceLayerTypeEnum { Unknown, Variety, Yield, SoilType, Other }
+    public enum ReferenceLayerTypeEnum { Variety }
 
     public abstract class ReferenceLayer
     {
@@ -60,9 +60,7 @@ namespace AgGateway.ADAPT.ApplicationDataModel.ReferenceLayers
         public int ColumnCount { get; set; }
         public Representations.NumericRepresentationValue CellWidth { get; set; }
         public Representations.NumericRepresentationValue CellHeight { get; set; }
-        public List<RasterData<Representations.EnumeratedRepresentation, Representations.EnumerationMember>> EnumeratedRasterValues { get; set; } = new List<RasterData<Representations.EnumeratedRepresentation, Representations.EnumerationMember>>();
         public List<RasterData<Representations.StringRepresentation, string>> StringRasterValues { get; set; } = new List<RasterData<Representations.StringRepresentation, string>>();
-        public List<RasterData<Representations.NumericRepresentation, Representations.NumericRepresentationValue>> NumericRasterValues { get; set; } = new List<RasterData<Representations.NumericRepresentation, Representations.NumericRepresentationValue>>();
     }
 }
 

@@ -17,7 +17,6 @@ namespace AgGateway.ADAPT.Representation.RepresentationSystem
 
     public class NumericRepresentation : Representation
     {
-        public string UnitOfMeasureCode { get; set; }
     }
 
     public class EnumeratedRepresentation : Representation
@@ -35,33 +34,33 @@ namespace AgGateway.ADAPT.Representation.RepresentationSystem
 
     public static class RepresentationInstanceList
     {
-        public static readonly NumericRepresentation vrDistanceTraveled = new NumericRepresentation { DomainId = "vrDistanceTraveled", Description = "DistanceTraveled", UnitOfMeasureCode = "m" };
-        public static readonly NumericRepresentation vrEastShiftComponent = new NumericRepresentation { DomainId = "vrEastShiftComponent", Description = "EastShiftComponent", UnitOfMeasureCode = "m" };
-        public static readonly NumericRepresentation vrHarvestWetMassFlow = new NumericRepresentation { DomainId = "vrHarvestWetMassFlow", Description = "HarvestWetMassFlow", UnitOfMeasureCode = "kg1s-1" };
-        public static readonly NumericRepresentation vrHeading = new NumericRepresentation { DomainId = "vrHeading", Description = "Heading", UnitOfMeasureCode = "arcdeg" };
-        public static readonly NumericRepresentation vrImplementFrontOffset = new NumericRepresentation { DomainId = "vrImplementFrontOffset", Description = "ImplementFrontOffset", UnitOfMeasureCode = "m" };
-        public static readonly NumericRepresentation vrImplementLength = new NumericRepresentation { DomainId = "vrImplementLength", Description = "ImplementLength", UnitOfMeasureCode = "m" };
-        public static readonly NumericRepresentation vrImplementVerticalReceiverToCuttingEdgeOffset = new NumericRepresentation { DomainId = "vrImplementVerticalReceiverToCuttingEdgeOffset", Description = "ImplementVerticalReceiverToCuttingEdgeOffset", UnitOfMeasureCode = "m" };
-        public static readonly NumericRepresentation vrInlineConnectionPointToReceiverOffset = new NumericRepresentation { DomainId = "vrInlineConnectionPointToReceiverOffset", Description = "InlineConnectionPointToReceiverOffset", UnitOfMeasureCode = "m" };
-        public static readonly NumericRepresentation vrInlineOffset = new NumericRepresentation { DomainId = "vrInlineOffset", Description = "InlineOffset", UnitOfMeasureCode = "m" };
-        public static readonly NumericRepresentation vrInlineRearConnectionPointToConnectionPointOffset = new NumericRepresentation { DomainId = "vrInlineRearConnectionPointToConnectionPointOffset", Description = "InlineRearConnectionPointToConnectionPointOffset", UnitOfMeasureCode = "m" };
-        public static readonly NumericRepresentation vrLateralConnectionPointToReceiverOffset = new NumericRepresentation { DomainId = "vrLateralConnectionPointToReceiverOffset", Description = "LateralConnectionPointToReceiverOffset", UnitOfMeasureCode = "m" };
-        public static readonly NumericRepresentation vrLateralOffset = new NumericRepresentation { DomainId = "vrLateralOffset", Description = "LateralOffset", UnitOfMeasureCode = "m" };
-        public static readonly NumericRepresentation vrLateralRearConnectionPointToConnectionPointOffset = new NumericRepresentation { DomainId = "vrLateralRearConnectionPointToConnectionPointOffset", Description = "LateralRearConnectionPointToConnectionPointOffset", UnitOfMeasureCode = "m" };
-        public static readonly NumericRepresentation vrLatitude = new NumericRepresentation { DomainId = "vrLatitude", Description = "Latitude", UnitOfMeasureCode = "arcdeg" };
-        public static readonly NumericRepresentation vrLongitude = new NumericRepresentation { DomainId = "vrLongitude", Description = "Longitude", UnitOfMeasureCode = "arcdeg" };
-        public static readonly NumericRepresentation vrMachineTurnRadius = new NumericRepresentation { DomainId = "vrMachineTurnRadius", Description = "MachineTurnRadius", UnitOfMeasureCode = "m" };
-        public static readonly NumericRepresentation vrNorthShiftComponent = new NumericRepresentation { DomainId = "vrNorthShiftComponent", Description = "NorthShiftComponent", UnitOfMeasureCode = "m" };
-        public static readonly NumericRepresentation vrProductIndex = new NumericRepresentation { DomainId = "vrProductIndex", Description = "ProductIndex", UnitOfMeasureCode = "count" };
-        public static readonly NumericRepresentation vrRowWidth = new NumericRepresentation { DomainId = "vrRowWidth", Description = "RowWidth", UnitOfMeasureCode = "m" };
-        public static readonly NumericRepresentation vrVerticalOffset = new NumericRepresentation { DomainId = "vrVerticalOffset", Description = "VerticalOffset", UnitOfMeasureCode = "m" };
-        public static readonly NumericRepresentation vrYieldWetMassFlow = new NumericRepresentation { DomainId = "vrYieldWetMassFlow", Description = "YieldWetMassFlow", UnitOfMeasureCode = "kg1s-1" };
-        public static readonly NumericRepresentation vrReportedFieldArea = new NumericRepresentation { DomainId = "vrReportedFieldArea", Description = "ReportedFieldArea", UnitOfMeasureCode = "m2" };
-        public static readonly NumericRepresentation vrHeadlandOffset = new NumericRepresentation { DomainId = "vrHeadlandOffset", Description = "HeadlandOffset", UnitOfMeasureCode = "m" };
-        public static readonly NumericRepresentation vrElevation = new NumericRepresentation { DomainId = "vrElevation", Description = "Elevation", UnitOfMeasureCode = "m" };
-        public static readonly NumericRepresentation vrSectionWidth = new NumericRepresentation { DomainId = "vrSectionWidth", Description = "SectionWidth", UnitOfMeasureCode = "m" };
-        public static readonly NumericRepresentation vrSeedRateMassMetered = new NumericRepresentation { DomainId = "vrSeedRateMassMetered", Description = "SeedRateMassMetered", UnitOfMeasureCode = "kg1ha-1" };
-        public static readonly NumericRepresentation vrDeltaTV2 = new NumericRepresentation { DomainId = "vrDeltaTV2", Description = "DeltaTV2", UnitOfMeasureCode = "prcnt" };
+        public static readonly NumericRepresentation vrDistanceTraveled = new NumericRepresentation { DomainId = "vrDistanceTraveled", Description = "DistanceTraveled" };
+        public static readonly NumericRepresentation vrEastShiftComponent = new NumericRepresentation { DomainId = "vrEastShiftComponent", Description = "EastShiftComponent" };
+        public static readonly NumericRepresentation vrHarvestWetMassFlow = new NumericRepresentation { DomainId = "vrHarvestWetMassFlow", Description = "HarvestWetMassFlow" };
+        public static readonly NumericRepresentation vrHeading = new NumericRepresentation { DomainId = "vrHeading", Description = "Heading" };
+        public static readonly NumericRepresentation vrImplementFrontOffset = new NumericRepresentation { DomainId = "vrImplementFrontOffset", Description = "ImplementFrontOffset" };
+        public static readonly NumericRepresentation vrImplementLength = new NumericRepresentation { DomainId = "vrImplementLength", Description = "ImplementLength" };
+        public static readonly NumericRepresentation vrImplementVerticalReceiverToCuttingEdgeOffset = new NumericRepresentation { DomainId = "vrImplementVerticalReceiverToCuttingEdgeOffset", Description = "ImplementVerticalReceiverToCuttingEdgeOffset" };
+        public static readonly NumericRepresentation vrInlineConnectionPointToReceiverOffset = new NumericRepresentation { DomainId = "vrInlineConnectionPointToReceiverOffset", Description = "InlineConnectionPointToReceiverOffset" };
+        public static readonly NumericRepresentation vrInlineOffset = new NumericRepresentation { DomainId = "vrInlineOffset", Description = "InlineOffset" };
+        public static readonly NumericRepresentation vrInlineRearConnectionPointToConnectionPointOffset = new NumericRepresentation { DomainId = "vrInlineRearConnectionPointToConnectionPointOffset", Description = "InlineRearConnectionPointToConnectionPointOffset" };
+        public static readonly NumericRepresentation vrLateralConnectionPointToReceiverOffset = new NumericRepresentation { DomainId = "vrLateralConnectionPointToReceiverOffset", Description = "LateralConnectionPointToReceiverOffset" };
+        public static readonly NumericRepresentation vrLateralOffset = new NumericRepresentation { DomainId = "vrLateralOffset", Description = "LateralOffset" };
+        public static readonly NumericRepresentation vrLateralRearConnectionPointToConnectionPointOffset = new NumericRepresentation { DomainId = "vrLateralRearConnectionPointToConnectionPointOffset", Description = "LateralRearConnectionPointToConnectionPointOffset" };
+        public static readonly NumericRepresentation vrLatitude = new NumericRepresentation { DomainId = "vrLatitude", Description = "Latitude" };
+        public static readonly NumericRepresentation vrLongitude = new NumericRepresentation { DomainId = "vrLongitude", Description = "Longitude" };
+        public static readonly NumericRepresentation vrMachineTurnRadius = new NumericRepresentation { DomainId = "vrMachineTurnRadius", Description = "MachineTurnRadius" };
+        public static readonly NumericRepresentation vrNorthShiftComponent = new NumericRepresentation { DomainId = "vrNorthShiftComponent", Description = "NorthShiftComponent" };
+        public static readonly NumericRepresentation vrProductIndex = new NumericRepresentation { DomainId = "vrProductIndex", Description = "ProductIndex" };
+        public static readonly NumericRepresentation vrRowWidth = new NumericRepresentation { DomainId = "vrRowWidth", Description = "RowWidth" };
+        public static readonly NumericRepresentation vrVerticalOffset = new NumericRepresentation { DomainId = "vrVerticalOffset", Description = "VerticalOffset" };
+        public static readonly NumericRepresentation vrYieldWetMassFlow = new NumericRepresentation { DomainId = "vrYieldWetMassFlow", Description = "YieldWetMassFlow" };
+        public static readonly NumericRepresentation vrReportedFieldArea = new NumericRepresentation { DomainId = "vrReportedFieldArea", Description = "ReportedFieldArea" };
+        public static readonly NumericRepresentation vrHeadlandOffset = new NumericRepresentation { DomainId = "vrHeadlandOffset", Description = "HeadlandOffset" };
+        public static readonly NumericRepresentation vrElevation = new NumericRepresentation { DomainId = "vrElevation", Description = "Elevation" };
+        public static readonly NumericRepresentation vrSectionWidth = new NumericRepresentation { DomainId = "vrSectionWidth", Description = "SectionWidth" };
+        public static readonly NumericRepresentation vrSeedRateMassMetered = new NumericRepresentation { DomainId = "vrSeedRateMassMetered", Description = "SeedRateMassMetered" };
+        public static readonly NumericRepresentation vrDeltaTV2 = new NumericRepresentation { DomainId = "vrDeltaTV2", Description = "DeltaTV2" };
         public static readonly EnumeratedRepresentation dtRecordingStatus = new EnumeratedRepresentation { DomainId = "dtRecordingStatus", Description = "RecordingStatus", EnumerationMembers = { DefinedTypeEnumerationInstanceList.dtiRecordingStatusOn, DefinedTypeEnumerationInstanceList.dtiRecordingStatusOff } };
         public static readonly EnumeratedRepresentation dtNonSteeringAxleLocation = new EnumeratedRepresentation { DomainId = "dtNonSteeringAxleLocation", Description = "NonSteeringAxleLocation", EnumerationMembers = { DefinedTypeEnumerationInstanceList.dtiFrontAxle, DefinedTypeEnumerationInstanceList.dtiRearAxle } };
         public static readonly EnumeratedRepresentation dtPersonRole = new EnumeratedRepresentation { DomainId = "dtPersonRole", Description = "PersonRole", EnumerationMembers = { DefinedTypeEnumerationInstanceList.dtiPersonRoleOperator } };

@@ -4,7 +4,7 @@ using AgGateway.ADAPT.ApplicationDataModel.Common;
 
 namespace AgGateway.ADAPT.ApplicationDataModel.Representations
 {
-    public enum RepresentationCodeSourceEnum { Unknown, ADAPT, ISO11783_DDI, GPS }
+    public enum RepresentationCodeSourceEnum { Unknown, ADAPT }
 
     public abstract class Representation
     {
@@ -18,7 +18,6 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Representations
     {
         public int DecimalDigits { get; set; }
         public double? MinValue { get; set; }
-        public double? MaxValue { get; set; }
     }
 
     public class NumericValue
@@ -53,8 +52,6 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Representations
 
     public class StringRepresentation : Representation
     {
-        public int MinCharacters { get; set; }
-        public int MaxCharacters { get; set; }
     }
 
     public class EnumerationMember
@@ -67,11 +64,5 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Representations
     {
         public EnumeratedRepresentation Representation { get; set; }
         public EnumerationMember Value { get; set; }
-    }
-
-    public class StringValue : RepresentationValue
-    {
-        public StringRepresentation Representation { get; set; }
-        public string Value { get; set; }
     }
 }
