@@ -57,10 +57,6 @@ namespace AgGateway.ADAPT.Representation.RepresentationSystem
         public static readonly NumericRepresentation vrYieldWetMassFlow = new NumericRepresentation { DomainId = "vrYieldWetMassFlow", Description = "YieldWetMassFlow" };
         public static readonly NumericRepresentation vrReportedFieldArea = new NumericRepresentation { DomainId = "vrReportedFieldArea", Description = "ReportedFieldArea" };
         public static readonly NumericRepresentation vrHeadlandOffset = new NumericRepresentation { DomainId = "vrHeadlandOffset", Description = "HeadlandOffset" };
-        public static readonly NumericRepresentation vrElevation = new NumericRepresentation { DomainId = "vrElevation", Description = "Elevation" };
-        public static readonly NumericRepresentation vrSectionWidth = new NumericRepresentation { DomainId = "vrSectionWidth", Description = "SectionWidth" };
-        public static readonly NumericRepresentation vrSeedRateMassMetered = new NumericRepresentation { DomainId = "vrSeedRateMassMetered", Description = "SeedRateMassMetered" };
-        public static readonly NumericRepresentation vrDeltaTV2 = new NumericRepresentation { DomainId = "vrDeltaTV2", Description = "DeltaTV2" };
         public static readonly EnumeratedRepresentation dtRecordingStatus = new EnumeratedRepresentation { DomainId = "dtRecordingStatus", Description = "RecordingStatus", EnumerationMembers = { DefinedTypeEnumerationInstanceList.dtiRecordingStatusOn, DefinedTypeEnumerationInstanceList.dtiRecordingStatusOff } };
         public static readonly EnumeratedRepresentation dtNonSteeringAxleLocation = new EnumeratedRepresentation { DomainId = "dtNonSteeringAxleLocation", Description = "NonSteeringAxleLocation", EnumerationMembers = { DefinedTypeEnumerationInstanceList.dtiFrontAxle, DefinedTypeEnumerationInstanceList.dtiRearAxle } };
         public static readonly EnumeratedRepresentation dtPersonRole = new EnumeratedRepresentation { DomainId = "dtPersonRole", Description = "PersonRole", EnumerationMembers = { DefinedTypeEnumerationInstanceList.dtiPersonRoleOperator } };
