@@ -26,14 +26,16 @@ namespace Tests
             return dir;
         }
 
-        /// <summary>Starts <paramref name="exe"/> under Mono with HOME=<paramref name="home"/>; returns its exit code and output.</summary>
-        public static (int code, string output) Run(string exe, string args, string home, string tmp = null, int timeoutMs = 120000, Action<Process> whileRunning = null)
+        /// <summary>Starts <paramref name="exe"/> under Mono with HOME=<paramref name="home"/> (HKLM and drive C inside it too),
+        /// <paramref name="input"/> as its standard input; returns its exit code and output.</summary>
+        public static (int code, string output) Run(string exe, string args, string home, string tmp = null, int timeoutMs = 120000, Action<Process> whileRunning = null, string input = null)
         {
             var psi = new ProcessStartInfo(Mono, "--debug \"" + exe + "\" " + args)
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
                 RedirectStandardError = true,
+                RedirectStandardInput = input != null,
                 WorkingDirectory = home,
             };
             psi.EnvironmentVariables["HOME"] = home;
@@ -41,11 +43,14 @@ namespace Tests
             psi.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(home, ".config");
             psi.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(home, ".local", "share");
             psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+            psi.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(home, ".mono", "registry");
+            psi.EnvironmentVariables["ACAD_DRIVE_C"] = Path.Combine(home, "c");
             Directory.CreateDirectory(psi.EnvironmentVariables["TMPDIR"]);
             using (var p = Process.Start(psi))
             {
                 var err = p.StandardError.ReadToEndAsync();
                 var outp = p.StandardOutput.ReadToEndAsync();
+                if (input != null) { p.StandardInput.Write(input); p.StandardInput.Close(); }
                 whileRunning?.Invoke(p);
                 if (!p.WaitForExit(timeoutMs)) { p.Kill(); throw new TimeoutException(exe + " " + args); }
                 return (p.ExitCode, outp.Result + err.Result);

@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -24,6 +26,26 @@ namespace Tests
             Assert.Equal(1, code);
             Assert.Contains("ERROR", output);
             Assert.Contains("AutoCAD Civil 3D is not installed", output);
+        }
+
+        // The README's setup step (the stand-in's installer part), then IntCAD alone: it finds the host through the registry
+        // and starts it with intcad.scr; the host runs the script, then the lines typed on its standard input.
+        [Fact]
+        public void StartsTheHostWithItsScriptAndTheHostRunsTypedCommands()
+        {
+            string home = Child.NewFolder(), bin = AppDomain.CurrentDomain.BaseDirectory;
+            string root = Path.GetFullPath(Path.Combine(bin, "..", "..", ".."));
+            string builds = string.Concat(Directory.GetDirectories(root).Select(d => Path.Combine(d, "bin", "Debug")).Where(Directory.Exists).Select(d => " \"" + d + "\""));
+            var (setup, installed) = Child.Run(Path.Combine(bin, "acad.exe"), "/setup \"" + Path.Combine(root, "015_IntCAD", "intcad.scr") + "\"" + builds, home);
+            Assert.True(setup == 0, installed);
+
+            var (code, output) = Child.Run(Path.Combine(bin, "IntCAD.exe"), "", home, input: "PLINE\n0,0\n100,0\n100,50\nC\nLIST\nQUIT\n");
+            Assert.True(code == 0, output);
+            Assert.Contains(@"Command: NETLOAD c:\teltano\agrocad\dlls\AGE.dll", output);
+            Assert.Contains("LWPOLYLINE  Layer: \"0\"", output);
+            Assert.Contains("area   2500.0000", output);
+            Assert.Contains("perimeter  261.8034", output);
+            Assert.Contains("at point  X=  100.0000  Y=   50.0000  Z=    0.0000", output);
         }
     }
 }
