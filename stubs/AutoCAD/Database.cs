@@ -264,6 +264,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             return r;
         }
         public void UpdateExt(bool bestFit) { }
+        public DatabaseSummaryInfo SummaryInfo { get; set; } = new DatabaseSummaryInfoBuilder().ToDatabaseSummaryInfo();
 
         public ObjectId GetObjectId(bool createIfNotFound, Handle objHandle, int identifier) =>
             objects.TryGetValue(objHandle.Value, out var o) ? o.ObjectId : throw new AcException(ErrorStatus.InvalidInput);

@@ -11,10 +11,8 @@ namespace Autodesk.AutoCAD.GraphicsInterface
         public int PitchAndFamily { get; }
     }
 }
-namespace Autodesk.AutoCAD.Windows { }
 namespace Autodesk.AutoCAD.Interop { }
 namespace Autodesk.AutoCAD.Interop.Common { }
-namespace Autodesk.AutoCAD.Internal { }
 namespace Autodesk.AutoCAD.LayerManager { }
 namespace Autodesk.AutoCAD.PlottingServices { }
 namespace Autodesk.AutoCAD.GraphicsSystem { }
