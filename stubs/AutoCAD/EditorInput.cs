@@ -231,7 +231,13 @@ namespace Autodesk.AutoCAD.EditorInput
         public bool IsDragging => false;
         public bool UseCommandLineInterface => true;
 
-        public void WriteMessage(string message) { Console.Write(message); Console.Out.Flush(); }
+        public void WriteMessage(string message)
+        {
+            if (string.IsNullOrEmpty(message)) return;
+            Console.Write(message);
+            Console.Out.Flush();
+            CommandLine.midLine = !message.EndsWith("\n");
+        }
         public void WriteMessage(string message, params object[] parameter) => WriteMessage(parameter == null || parameter.Length == 0 ? message : string.Format(message, parameter));
 
         static string Message(PromptOptions o) => o.Message + (o.AppendKeywordsToMessage && o.Keywords.Count > 0 && !o.Message.Contains("[") ? " " + o.Keywords.GetDisplayString(true) : "");
