@@ -24,11 +24,9 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
         };
         public static DocumentCollection DocumentManager { get; } = new DocumentCollection();
         public static object AcadApplication => null;
-        public static IWin32Window MainWindow => null;
         public static string Version => "24.0";
         public static event EventHandler BeginQuit;
-        public static event EventHandler QuitWillStart;
-        internal static void Quit() { BeginQuit?.Invoke(null, EventArgs.Empty); QuitWillStart?.Invoke(null, EventArgs.Empty); }
+        internal static void Quit() => BeginQuit?.Invoke(null, EventArgs.Empty);
 
         /// <summary>A system variable: the drawing's own ones come from its database, the others from the host's table.</summary>
         public static object GetSystemVariable(string name)
@@ -78,7 +76,6 @@ namespace Autodesk.AutoCAD.ApplicationServices
     {
         public static DocumentCollection DocumentManager => CoreApp.DocumentManager;
         public static object AcadApplication => CoreApp.AcadApplication;
-        public static IWin32Window MainWindow => CoreApp.MainWindow;
         public static string Version => CoreApp.Version;
         public static event EventHandler BeginQuit { add => CoreApp.BeginQuit += value; remove => CoreApp.BeginQuit -= value; }
         public static object GetSystemVariable(string name) => CoreApp.GetSystemVariable(name);
@@ -96,16 +93,11 @@ namespace Autodesk.AutoCAD.ApplicationServices
     {
         readonly List<Document> docs = new List<Document>();
         public Document MdiActiveDocument { get; internal set; }
-        public Document CurrentDocument => MdiActiveDocument;
         public int Count => docs.Count;
-        public bool IsApplicationContext => false;
         internal Document Add(Document d) { docs.Add(d); MdiActiveDocument = d; HostApplicationServices.WorkingDatabase = d.Database; return d; }
         public Document Add(string templateFileName) => Add(new Document(new Database(true, false), "Drawing" + (docs.Count + 1) + ".dwg"));
         public DocumentLock LockDocument() => new DocumentLock();
         public IEnumerator GetEnumerator() => docs.GetEnumerator();
-        public event EventHandler DocumentActivated;
-        public event EventHandler DocumentCreated;
-        public event EventHandler DocumentToBeDestroyed;
     }
 
     public class Document
@@ -116,26 +108,16 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public Editor Editor { get; }
         public string Name { get; }
         public bool IsNamedDrawing => false;
-        public bool IsReadOnly => false;
-        public bool IsActive => true;
-        public Hashtable UserData { get; } = new Hashtable();
         public DatabaseServices.TransactionManager TransactionManager => Database.TransactionManager;
-        public string CommandInProgress { get; internal set; } = "";
         public DocumentLock LockDocument() => new DocumentLock();
-        public DocumentLock LockDocument(DocumentLockMode mode, string globalCommandName, string localCommandName, bool promptIfFails) => new DocumentLock();
         /// <summary>A Lisp symbol's value: string, int, double, Point3d, or null for nil.</summary>
         public object GetLispSymbol(string name) => lisp.TryGetValue(name, out var v) ? v : null;
         public void SetLispSymbol(string name, object value) { if (value == null) lisp.Remove(name); else lisp[name] = value; }
         /// <summary>Queues the text as command-line input, run once the current command ends.</summary>
         public void SendStringToExecute(string command, bool activate, bool wrapUpInactiveDoc, bool echoCommand) => Host.CommandLine.Send(command);
-        public void CloseAndDiscard() { }
         public event EventHandler ViewChanged;
-        public event EventHandler CommandEnded;
-        public event EventHandler CommandWillStart;
-        internal void OnCommand(bool start) { (start ? CommandWillStart : CommandEnded)?.Invoke(this, EventArgs.Empty); }
     }
 
-    public enum DocumentLockMode { NotLocked = 0, Read = 1, ProtectedAutoWrite = 2, AutoWrite = 4, Write = 8, ExclusiveWrite = 16 }
 
     public sealed class DocumentLock : IDisposable
     {

@@ -15,11 +15,8 @@ namespace Autodesk.AutoCAD.Colors
         public byte Green { get; }
         public byte Blue { get; }
         public bool IsByLayer => ColorMethod == ColorMethod.ByLayer;
-        public bool IsByBlock => ColorMethod == ColorMethod.ByBlock;
-        public bool IsByAci => ColorMethod == ColorMethod.ByAci;
-        public bool IsByColor => ColorMethod == ColorMethod.ByColor;
         public System.Drawing.Color ColorValue => System.Drawing.Color.FromArgb(Red, Green, Blue);
-        public string ColorNameForDisplay => IsByLayer ? "BYLAYER" : IsByBlock ? "BYBLOCK" : IsByAci ? ColorIndex.ToString() : Red + "," + Green + "," + Blue;
+        public string ColorNameForDisplay => IsByLayer ? "BYLAYER" : ColorMethod == ColorMethod.ByBlock ? "BYBLOCK" : ColorMethod == ColorMethod.ByAci ? ColorIndex.ToString() : Red + "," + Green + "," + Blue;
         public EntityColor EntityColor => new EntityColor(ColorMethod, ColorIndex, Red, Green, Blue);
 
         public static Color FromColorIndex(ColorMethod method, short index)
@@ -30,8 +27,6 @@ namespace Autodesk.AutoCAD.Colors
             return new Color(method, index, (byte)(rgb >> 16), (byte)(rgb >> 8), (byte)rgb);
         }
         public static Color FromRgb(byte red, byte green, byte blue) => new Color(ColorMethod.ByColor, EntityColor.LookUpAci(red, green, blue), red, green, blue);
-        public static Color FromColor(System.Drawing.Color c) => FromRgb(c.R, c.G, c.B);
-        public static Color FromEntityColor(EntityColor c) => c.ColorMethod == ColorMethod.ByColor ? FromRgb(c.Red, c.Green, c.Blue) : FromColorIndex(c.ColorMethod, c.ColorIndex);
         public override bool Equals(object o) => o is Color c && c.ColorMethod == ColorMethod && c.ColorIndex == ColorIndex && c.Red == Red && c.Green == Green && c.Blue == Blue;
         public override int GetHashCode() => (int)ColorMethod ^ (ColorIndex << 8) ^ (Red << 16);
         public override string ToString() => ColorNameForDisplay;

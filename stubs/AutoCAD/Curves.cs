@@ -58,7 +58,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         /// <summary>The points that outline the entity (arcs sampled), for extents and for NetTopologySuite.</summary>
         internal abstract IEnumerable<Point3d> Points();
         public abstract void TransformBy(Matrix3d transform);
-        public Entity GetTransformedCopy(Matrix3d transform) { var c = (Entity)Clone(); c.TransformBy(transform); return c; }
         public void SetDatabaseDefaults() => SetDatabaseDefaults(HostApplicationServices.WorkingDatabase);
         public void SetDatabaseDefaults(Database db)
         {
@@ -70,7 +69,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public void Unhighlight() { }
         public void Draw() { }
         public void RecordGraphicsModified(bool setModified) { }
-        public virtual void Explode(DBObjectCollection entitySet) => throw new AcException(ErrorStatus.NotApplicable);
 
         public void IntersectWith(Entity entity, Intersect intersectType, Point3dCollection points, IntPtr thisGsMarker, IntPtr otherGsMarker) =>
             IntersectWith(entity, intersectType, points, 0L, 0L);
@@ -421,16 +419,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
             }
             Elevation = new Point3d(0, 0, Elevation).TransformBy(m).Z;
         }
-        public override void Explode(DBObjectCollection entitySet)
-        {
-            foreach (var s in Segs())
-            {
-                Curve c = s.Arc ? (Curve)(s.Sweep > 0 ? new Arc(s.C, s.R, s.A0, s.A0 + s.Sweep) : new Arc(s.C, s.R, s.A0 + s.Sweep, s.A0)) : new Line(s.A, s.B);
-                c.CopyLook(this);
-                entitySet.Add(c);
-            }
-        }
-        public void ConvertFrom(Entity entity, bool transferId) { }
         public bool IsClockwise => Segs().Sum(s => s.DoubleArea) + (EndPoint.X * StartPoint.Y - StartPoint.X * EndPoint.Y) < 0;
 
         internal override IEnumerable<string> ListLines()

@@ -33,7 +33,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public bool IsNull => obj == null;
         public bool IsValid => obj != null && obj.Database != null;
         public bool IsErased => obj != null && obj.IsErased;
-        public bool IsEffectivelyErased => IsErased;
         public Handle Handle => obj?.Handle ?? new Handle(0);
         public Database Database => obj?.Database;
         public RXClass ObjectClass => obj == null ? null : RXClass.GetClass(obj.GetType());
@@ -83,14 +82,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public ObjectId OwnerId { get; internal set; }
         public bool IsErased => erased;
         public bool IsNewObject => Database == null;
-        public bool IsWriteEnabled => true;
-        public bool IsReadEnabled => true;
-        public bool IsModified => true;
         public ObjectId ExtensionDictionary { get; internal set; }
 
         internal void Track() { Database?.TransactionManager.TopTransaction?.Track(this); }
         public void UpgradeOpen() { Track(); }
-        public void DowngradeOpen() { }
         public void Erase() => Erase(true);
         public void Erase(bool erasing) { Track(); erased = erasing; }
         public void Close() { }
@@ -183,7 +178,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             UcsTableId = Register(new UcsTable());
             var nod = new DBDictionary();
             NamedObjectsDictionaryId = Register(nod);
-            GroupDictionaryId = nod.SetAt("ACAD_GROUP", new DBDictionary());
+            nod.SetAt("ACAD_GROUP", new DBDictionary());
             LayoutDictionaryId = nod.SetAt("ACAD_LAYOUT", new DBDictionary());
             TableStyleDictionaryId = nod.SetAt("ACAD_TABLESTYLE", new DBDictionary());
             Tablestyle = ((DBDictionary)TableStyleDictionaryId.obj).SetAt("Standard", new TableStyle());
@@ -226,7 +221,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public ObjectId ViewportTableId { get; }
         public ObjectId UcsTableId { get; }
         public ObjectId NamedObjectsDictionaryId { get; }
-        public ObjectId GroupDictionaryId { get; }
         public ObjectId LayoutDictionaryId { get; }
         public ObjectId TableStyleDictionaryId { get; }
         public ObjectId PlotSettingsDictionaryId { get; }
@@ -237,7 +231,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public ObjectId Tablestyle { get; set; }
         public Handle Handseed => new Handle(handseed);
         public string Filename { get; internal set; } = "";
-        public string OriginalFileName => Filename;
         public int Pdmode { get => Var("PDMODE", 0); set => vars["PDMODE"] = value; }
         public double Pdsize { get => Var("PDSIZE", 0.0); set => vars["PDSIZE"] = value; }
         public double Ltscale { get => Var("LTSCALE", 1.0); set => vars["LTSCALE"] = value; }
@@ -293,7 +286,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public class HostServices
         {
             public string MachineRegistryProductRootKey => @"Software\Autodesk\AutoCAD\R24.0\ACAD-7101:409";
-            public string UserRegistryProductRootKey => MachineRegistryProductRootKey;
             public bool UserBreak() => false;
         }
     }
@@ -301,14 +293,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public static class SymbolUtilityServices
     {
         public static ObjectId GetBlockModelSpaceId(Database db) => ((BlockTable)db.BlockTableId.obj)[BlockTableRecord.ModelSpace];
-        public static ObjectId GetBlockPaperSpaceId(Database db) => ((BlockTable)db.BlockTableId.obj)[BlockTableRecord.PaperSpace];
         public static string GetBlockNameFromInsertPathName(string path) => System.IO.Path.GetFileNameWithoutExtension(path.Replace('\\', '/'));
-        public static void ValidateSymbolName(string name, bool allowVerticalBar)
-        {
-            if (string.IsNullOrEmpty(name) || name.IndexOfAny("<>/\\\":;?*=`".ToCharArray()) >= 0 || (!allowVerticalBar && name.Contains("|")))
-                throw new AcException(ErrorStatus.InvalidInput);
-        }
-        public static bool IsCompatibilityMode(Database db) => false;
     }
 
     public class TransactionManager : RXObject
@@ -387,8 +372,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public abstract class SymbolTableRecord : DBObject
     {
         public string Name { get; set; } = "";
-        public bool IsDependent => Name.Contains("|");
-        public bool IsResolved => true;
     }
 
     /// <summary>A table of named records, looked up by name without regard to case.</summary>
@@ -412,7 +395,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
             records.Add(id);
             return id;
         }
-        public SymbolTable IncludingErased => this;
         public IEnumerator<ObjectId> GetEnumerator() => Live.ToList().GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
@@ -435,11 +417,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         internal override DBObject Snapshot() { var s = (BlockTableRecord)base.Snapshot(); s.entities = new List<ObjectId>(entities); return s; }
         public Point3d Origin { get; set; }
         public string Comments { get; set; } = "";
-        public bool IsLayout => Name.StartsWith("*Model_Space", StringComparison.OrdinalIgnoreCase) || Name.StartsWith("*Paper_Space", StringComparison.OrdinalIgnoreCase);
-        public bool IsAnonymous => Name.StartsWith("*") && !IsLayout;
-        public bool IsFromExternalReference => false;
         public bool HasAttributeDefinitions => entities.Any(e => !e.IsErased && e.obj is AttributeDefinition);
-        public ObjectId LayoutId { get; set; }
         public ObjectId DrawOrderTableId => ObjectId.Null;
         public ObjectId AppendEntity(Entity entity)
         {
@@ -450,8 +428,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
             entities.Add(id);
             return id;
         }
-        public ObjectIdCollection GetBlockReferenceIds(bool directOnly, bool forceValidity) =>
-            new ObjectIdCollection(Database.Objects.OfType<BlockReference>().Where(b => !b.IsErased && b.BlockTableRecord == ObjectId).Select(b => b.ObjectId).ToArray());
         public IEnumerator<ObjectId> GetEnumerator() => entities.Where(e => !e.IsErased).ToList().GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
@@ -462,9 +438,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public bool IsFrozen { get; set; }
         public bool IsOff { get; set; }
         public bool IsLocked { get; set; }
-        public bool IsHidden { get; set; }
-        public bool IsPlottable { get; set; } = true;
-        public bool IsUsed => Database != null && Database.Objects.OfType<Entity>().Any(e => !e.IsErased && string.Equals(e.Layer, Name, StringComparison.OrdinalIgnoreCase));
         public string Description { get; set; } = "";
         public ObjectId LinetypeObjectId { get; set; }
         public LineWeight LineWeight { get; set; } = LineWeight.ByLineWeightDefault;

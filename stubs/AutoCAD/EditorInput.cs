@@ -54,7 +54,6 @@ namespace Autodesk.AutoCAD.EditorInput
         public KeywordCollection Keywords { get; } = new KeywordCollection();
         public bool AppendKeywordsToMessage { get; set; } = true;
         public bool IsReadOnly => false;
-        public void SetMessageAndKeywords(string messageAndKeywords, string globalKeywords) { Message = messageAndKeywords; Keywords.Clear(); foreach (var k in globalKeywords.Split(' ')) Keywords.Add(k); }
     }
     public abstract class PromptEditorOptions : PromptOptions
     {
@@ -70,7 +69,6 @@ namespace Autodesk.AutoCAD.EditorInput
         public Point3d BasePoint { get; set; }
         public bool UseBasePoint { get; set; }
         public bool UseDashedLine { get; set; }
-        public bool LimitsChecked { get; set; }
     }
     public class PromptPointOptions : PromptCornerOptionsBase { public PromptPointOptions(string m) : base(m) { } public PromptPointOptions(string m, string k) : base(m, k) { } }
     public class PromptCornerOptions : PromptCornerOptionsBase { public PromptCornerOptions(string m, Point3d basePoint) : base(m) { BasePoint = basePoint; UseBasePoint = true; } }
@@ -96,7 +94,6 @@ namespace Autodesk.AutoCAD.EditorInput
         public Point3d BasePoint { get; set; }
         public bool UseBasePoint { get; set; }
         public bool UseDashedLine { get; set; }
-        public bool Only2d { get; set; }
     }
     public class PromptAngleOptions : PromptDoubleOptions { public PromptAngleOptions(string m) : base(m) { } public Point3d BasePoint { get; set; } public bool UseBasePoint { get; set; } }
     public class PromptIntegerOptions : PromptNumericalOptions
@@ -127,25 +124,18 @@ namespace Autodesk.AutoCAD.EditorInput
         public PromptEntityOptions(string m) : base(m) { }
         public PromptEntityOptions(string m, string k) : base(m, k) { }
         public string RejectMessage { get; private set; }
-        public bool AllowObjectOnLockedLayer { get; set; }
         public void SetRejectMessage(string message) { RejectMessage = message; }
         public void AddAllowedClass(Type type, bool exactMatch) => allowed.Add(type);
-        public void RemoveAllowedClass(Type type) => allowed.Remove(type);
         internal bool Allows(object o) => allowed.Count == 0 || allowed.Any(t => t.IsInstanceOfType(o));
     }
     public class PromptSelectionOptions
     {
         public string MessageForAdding { get; set; } = "Select objects";
-        public string MessageForRemoval { get; set; } = "Remove objects";
         public bool SingleOnly { get; set; }
         public bool SinglePickInSpace { get; set; }
         public bool AllowDuplicates { get; set; }
-        public bool RejectObjectsOnLockedLayers { get; set; }
-        public bool RejectObjectsFromNonCurrentSpace { get; set; }
-        public bool AllowSubSelections { get; set; }
         public KeywordCollection Keywords { get; } = new KeywordCollection();
         public void PrepareOptionalDetails() { }
-        public event EventHandler KeywordInput;
     }
 
     public enum SelectionMethod { Unavailable = -1, NonGraphical = 0, PickPoint = 1, Window = 2, Crossing = 3, Fence = 4, SubEntity = 5 }
@@ -227,9 +217,6 @@ namespace Autodesk.AutoCAD.EditorInput
         public Document Document => doc;
         public Matrix3d CurrentUserCoordinateSystem { get; set; } = Matrix3d.Identity;
         public ObjectId ActiveViewportId => ((ViewportTable)doc.Database.ViewportTableId.obj).First();
-        public bool IsQuiescent => true;
-        public bool IsDragging => false;
-        public bool UseCommandLineInterface => true;
 
         public void WriteMessage(string message)
         {
@@ -398,10 +385,6 @@ namespace Autodesk.AutoCAD.EditorInput
         public PromptSelectionResult SelectImplied() => implied.Length == 0 ? new PromptSelectionResult(PromptStatus.Error, null) : Result(implied.Select(i => (Entity)i.obj), null, SelectionMethod.PickPoint);
         public void SetImpliedSelection(ObjectId[] selectedObjects) { implied = selectedObjects ?? new ObjectId[0]; }
         public void SetImpliedSelection(SelectionSet selectionSet) => SetImpliedSelection(selectionSet?.GetObjectIds());
-        public PromptSelectionResult SelectLast() => Result(Space().Reverse().Take(1), null, SelectionMethod.NonGraphical);
-        public PromptSelectionResult SelectPrevious() => Result(previous.Where(i => !i.IsErased).Select(i => (Entity)i.obj), null, SelectionMethod.NonGraphical);
-        public PromptSelectionResult SelectWindow(Point3d pt1, Point3d pt2) => Result(InWindow(pt1, pt2, false), null, SelectionMethod.Window);
-        public PromptSelectionResult SelectWindow(Point3d pt1, Point3d pt2, SelectionFilter filter) => Result(InWindow(pt1, pt2, false), filter, SelectionMethod.Window);
         public PromptSelectionResult SelectCrossingWindow(Point3d pt1, Point3d pt2) => Result(InWindow(pt1, pt2, true), null, SelectionMethod.Crossing);
         public PromptSelectionResult SelectCrossingWindow(Point3d pt1, Point3d pt2, SelectionFilter filter) => Result(InWindow(pt1, pt2, true), filter, SelectionMethod.Crossing);
         PromptSelectionResult ByShape(Point3dCollection pts, bool closed, bool crossing, SelectionFilter filter)
@@ -412,8 +395,6 @@ namespace Autodesk.AutoCAD.EditorInput
         }
         public PromptSelectionResult SelectCrossingPolygon(Point3dCollection polygon) => ByShape(polygon, true, true, null);
         public PromptSelectionResult SelectCrossingPolygon(Point3dCollection polygon, SelectionFilter filter) => ByShape(polygon, true, true, filter);
-        public PromptSelectionResult SelectWindowPolygon(Point3dCollection polygon) => ByShape(polygon, true, false, null);
-        public PromptSelectionResult SelectWindowPolygon(Point3dCollection polygon, SelectionFilter filter) => ByShape(polygon, true, false, filter);
         public PromptSelectionResult SelectFence(Point3dCollection fence) => ByShape(fence, false, true, null);
         public PromptSelectionResult SelectFence(Point3dCollection fence, SelectionFilter filter) => ByShape(fence, false, true, filter);
 
@@ -447,10 +428,8 @@ namespace Autodesk.AutoCAD.EditorInput
         public void SetCurrentView(ViewTableRecord value) { }
         public void Regen() { }
         public void UpdateScreen() { }
-        public void UpdateTiledViewportsFromDatabase() { }
         public void SwitchToModelSpace() { }
         public void SwitchToPaperSpace() { }
-        public void PostCommandPrompt() { }
         /// <summary>Runs the command and its answers now, as typed input.</summary>
         public void Command(params object[] parameter) => CommandLine.RunNow(parameter);
         public event EventHandler<PointMonitorEventArgs> PointMonitor;

@@ -167,8 +167,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Scale3d ScaleFactors { get; set; } = new Scale3d(1);
         public Vector3d Normal { get; set; } = Vector3d.ZAxis;
         public AttributeCollection AttributeCollection { get; } = new AttributeCollection();
-        public bool IsDynamicBlock => false;
-        public ObjectId DynamicBlockTableRecord => BlockTableRecord;
         public Matrix3d BlockTransform => Matrix3d.Displacement(Position.GetAsVector()) * Matrix3d.Rotation(Rotation, Vector3d.ZAxis, Point3d.Origin)
             * new Matrix3d(new double[] { ScaleFactors.X, 0, 0, 0, 0, ScaleFactors.Y, 0, 0, 0, 0, ScaleFactors.Z, 0, 0, 0, 0, 1 })
             * Matrix3d.Displacement(-((BlockTableRecord.obj as BlockTableRecord)?.Origin ?? Point3d.Origin).GetAsVector());
@@ -182,11 +180,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         {
             var d = new Point3d(Math.Cos(Rotation), Math.Sin(Rotation), 0).TransformBy(m) - Point3d.Origin.TransformBy(m);
             Position = Position.TransformBy(m); Rotation = Math.Atan2(d.Y, d.X);
-        }
-        public override void Explode(DBObjectCollection entitySet)
-        {
-            foreach (var id in (BlockTableRecord)BlockTableRecord.obj)
-                if (id.obj is Entity e && !(e is AttributeDefinition)) entitySet.Add(e.GetTransformedCopy(BlockTransform));
         }
         internal override IEnumerable<string> ListLines()
         {

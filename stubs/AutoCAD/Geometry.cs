@@ -27,7 +27,6 @@ namespace Autodesk.AutoCAD.Geometry
         public Point2d Subtract(Vector2d v) => new Point2d(X - v.X, Y - v.Y);
         public bool IsEqualTo(Point2d p) => GetDistanceTo(p) <= Tolerance.Global.EqualPoint;
         public bool IsEqualTo(Point2d p, Tolerance t) => GetDistanceTo(p) <= t.EqualPoint;
-        public Point2d TransformBy(Matrix2d m) => m.Apply(this);
         public double[] ToArray() => new[] { X, Y };
         public static Point2d operator +(Point2d p, Vector2d v) => p.Add(v);
         public static Point2d operator -(Point2d p, Vector2d v) => p.Subtract(v);
@@ -81,7 +80,6 @@ namespace Autodesk.AutoCAD.Geometry
         /// <summary>Angle from the X axis, 0 to 2 pi.</summary>
         public double Angle { get { double a = Math.Atan2(Y, X); return a < 0 ? a + 2 * Math.PI : a; } }
         public Vector2d GetNormal() => Length == 0 ? this : new Vector2d(X / Length, Y / Length);
-        public Vector2d GetPerpendicularVector() => new Vector2d(-Y, X);
         public double DotProduct(Vector2d v) => X * v.X + Y * v.Y;
         public double GetAngleTo(Vector2d v) => Math.Acos(Math.Max(-1, Math.Min(1, DotProduct(v) / (Length * v.Length))));
         public Vector2d RotateBy(double a) => new Vector2d(X * Math.Cos(a) - Y * Math.Sin(a), X * Math.Sin(a) + Y * Math.Cos(a));
@@ -106,7 +104,6 @@ namespace Autodesk.AutoCAD.Geometry
         public Vector3d GetNormal() => Length == 0 ? this : this / Length;
         public double DotProduct(Vector3d v) => X * v.X + Y * v.Y + Z * v.Z;
         public Vector3d CrossProduct(Vector3d v) => new Vector3d(Y * v.Z - Z * v.Y, Z * v.X - X * v.Z, X * v.Y - Y * v.X);
-        public Vector3d Negate() => -this;
         public Vector2d Convert2d(Plane plane) => new Vector2d(X, Y);
         /// <summary>Unsigned angle between the two vectors, 0 to pi.</summary>
         public double GetAngleTo(Vector3d v) => Math.Acos(Math.Max(-1, Math.Min(1, DotProduct(v) / (Length * v.Length))));
@@ -126,17 +123,6 @@ namespace Autodesk.AutoCAD.Geometry
         public static Vector3d operator -(Vector3d a) => new Vector3d(-a.X, -a.Y, -a.Z);
     }
 
-    /// <summary>2D affine matrix (rows of 3).</summary>
-    public struct Matrix2d
-    {
-        readonly double[] m;
-        Matrix2d(double[] v) { m = v; }
-        public static Matrix2d Identity => new Matrix2d(new double[] { 1, 0, 0, 0, 1, 0 });
-        public static Matrix2d Displacement(Vector2d v) => new Matrix2d(new double[] { 1, 0, v.X, 0, 1, v.Y });
-        public static Matrix2d Rotation(double a, Point2d c) => new Matrix2d(new double[] { Math.Cos(a), -Math.Sin(a), c.X - Math.Cos(a) * c.X + Math.Sin(a) * c.Y, Math.Sin(a), Math.Cos(a), c.Y - Math.Sin(a) * c.X - Math.Cos(a) * c.Y });
-        internal Point2d Apply(Point2d p) { var v = m ?? Identity.m; return new Point2d(v[0] * p.X + v[1] * p.Y + v[2], v[3] * p.X + v[4] * p.Y + v[5]); }
-    }
-
     /// <summary>3D affine matrix, row-major 4x4.</summary>
     public struct Matrix3d
     {
@@ -147,14 +133,6 @@ namespace Autodesk.AutoCAD.Geometry
         public static Matrix3d Identity => new Matrix3d(new double[] { 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1 });
         public static Matrix3d Displacement(Vector3d v) => new Matrix3d(new double[] { 1, 0, 0, v.X, 0, 1, 0, v.Y, 0, 0, 1, v.Z, 0, 0, 0, 1 });
         public static Matrix3d Scaling(double f, Point3d c) => new Matrix3d(new double[] { f, 0, 0, c.X * (1 - f), 0, f, 0, c.Y * (1 - f), 0, 0, f, c.Z * (1 - f), 0, 0, 0, 1 });
-        public static Matrix3d Mirroring(Line3d line)
-        {
-            var d = (line.EndPoint - line.StartPoint).GetNormal();
-            double a = Math.Atan2(d.Y, d.X), c = Math.Cos(2 * a), s = Math.Sin(2 * a);
-            var r = new Matrix3d(new double[] { c, s, 0, 0, s, -c, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1 });
-            var o = line.StartPoint.GetAsVector();
-            return Displacement(o) * r * Displacement(-o);
-        }
         /// <summary>Rotation by <paramref name="angle"/> about <paramref name="axis"/> through <paramref name="center"/> (Rodrigues).</summary>
         public static Matrix3d Rotation(double angle, Vector3d axis, Point3d center)
         {
@@ -177,16 +155,7 @@ namespace Autodesk.AutoCAD.Geometry
             return new Matrix3d(new double[] { ax.X, ay.X, n.X, 0, ax.Y, ay.Y, n.Y, 0, ax.Z, ay.Z, n.Z, 0, 0, 0, 0, 1 });
         }
         public static Matrix3d PlaneToWorld(Plane plane) => Displacement(plane.Origin.GetAsVector()) * PlaneToWorld(plane.Normal);
-        public static Matrix3d WorldToPlane(Vector3d normal) => PlaneToWorld(normal).Inverse();
-        public static Matrix3d AlignCoordinateSystem(Point3d fromOrigin, Vector3d fromX, Vector3d fromY, Vector3d fromZ, Point3d toOrigin, Vector3d toX, Vector3d toY, Vector3d toZ)
-        {
-            var from = new Matrix3d(new double[] { fromX.X, fromY.X, fromZ.X, fromOrigin.X, fromX.Y, fromY.Y, fromZ.Y, fromOrigin.Y, fromX.Z, fromY.Z, fromZ.Z, fromOrigin.Z, 0, 0, 0, 1 });
-            var to = new Matrix3d(new double[] { toX.X, toY.X, toZ.X, toOrigin.X, toX.Y, toY.Y, toZ.Y, toOrigin.Y, toX.Z, toY.Z, toZ.Z, toOrigin.Z, 0, 0, 0, 1 });
-            return to * from.Inverse();
-        }
         public CoordinateSystem3d CoordinateSystem3d => new CoordinateSystem3d(new Point3d(V[3], V[7], V[11]), new Vector3d(V[0], V[4], V[8]), new Vector3d(V[1], V[5], V[9]));
-        public Matrix3d PreMultiplyBy(Matrix3d left) => left * this;
-        public Matrix3d PostMultiplyBy(Matrix3d right) => this * right;
         public static Matrix3d operator *(Matrix3d a, Matrix3d b)
         {
             var r = new double[16];
@@ -317,10 +286,4 @@ namespace Autodesk.AutoCAD.Geometry
         public double Length => UpperBound - LowerBound;
     }
 
-    public class Line3d
-    {
-        public Line3d(Point3d start, Point3d end) { StartPoint = start; EndPoint = end; }
-        public Point3d StartPoint { get; }
-        public Point3d EndPoint { get; }
-    }
 }

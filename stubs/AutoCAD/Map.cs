@@ -60,7 +60,6 @@ namespace Autodesk.Gis.Map.Utilities
     public class MapUtility
     {
         public FieldDefinitions NewODFieldDefinitions() => new FieldDefinitions();
-        public FieldDefinition NewODFieldDefinition() => new FieldDefinition();
     }
 
     public class MapValue
@@ -184,7 +183,6 @@ namespace Autodesk.Gis.Map.ObjectData
     public class Tables : IEnumerable<string>
     {
         readonly List<Table> list = new List<Table>();
-        public int TablesCount => list.Count;
         public Table this[string name] => list.FirstOrDefault(t => t.Name.Equals(name, StringComparison.OrdinalIgnoreCase)) ?? throw new MapException(ErrorCode.ErrorTableNotFound);
         public bool IsTableDefined(string name) => list.Any(t => t.Name.Equals(name, StringComparison.OrdinalIgnoreCase));
         public void Add(string name, FieldDefinitions fields, string description, bool xdFlag)

@@ -13,7 +13,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
 {
     public enum CellAlignment { TopLeft = 1, TopCenter = 2, TopRight = 3, MiddleLeft = 4, MiddleCenter = 5, MiddleRight = 6, BottomLeft = 7, BottomCenter = 8, BottomRight = 9 }
     [Flags] public enum CellMargins { Top = 1, Left = 2, Bottom = 4, Right = 8, HorizontalSpacing = 16, VerticalSpacing = 32 }
-    [Flags] public enum RowType { DataRow = 1, TitleRow = 2, HeaderRow = 4 }
     [Flags] public enum TableBreakOptions { None = 0, EnableBreaking = 1, RepeatTopLabels = 2, RepeatBottomLabels = 4, AllowManualPositions = 8, AllowManualHeights = 16 }
 
     public class Cell
@@ -110,9 +109,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public void SetAlignment(int row, int column, CellAlignment alignment) => At(row, column).alignment = alignment;
         public void SetAlignment(CellAlignment alignment, int rowTypes) { foreach (var c in cells) c.alignment = alignment; }
         public void SetMargin(int row, int column, CellMargins margins, double value) => At(row, column);
-        public void SetBackgroundColor(int row, int column, Color color) => At(row, column).background = color;
         public void MergeCells(CellRange range) => merged.Add(range);
-        public bool IsMergedCell(int row, int column) => merged.Any(m => row >= m.TopRow && row <= m.BottomRow && column >= m.LeftColumn && column <= m.RightColumn);
         public void GenerateLayout() { }
         public double Width => columns.Sum(c => c.width);
         public double Height => rows.Sum(r => r.height);
@@ -138,8 +135,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
         internal readonly Dictionary<string, string> custom = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         public string Title { get; } public string Subject { get; } public string Author { get; } public string Keywords { get; } public string Comments { get; }
-        public int NumCustomInfo => custom.Count;
-        public IDictionaryEnumerator CustomProperties => new Hashtable(custom).GetEnumerator();
     }
 
     public class DatabaseSummaryInfoBuilder
@@ -159,15 +154,12 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public class RasterImageDef : DBObject
     {
         public string SourceFileName { get; set; } = "";
-        public string ActiveFileName => SourceFileName;
         public bool IsLoaded { get; private set; }
         public void Load() { IsLoaded = System.IO.File.Exists(Host.CommandLine.MapPath(SourceFileName)); }
         public void Unload(bool modifyDatabase) { IsLoaded = false; }
         public string LocateActivePath() => SourceFileName;
         public static ObjectId GetImageDictionary(Database db) =>
             ((DBDictionary)db.NamedObjectsDictionaryId.obj).Contains("ACAD_IMAGE_DICT") ? ((DBDictionary)db.NamedObjectsDictionaryId.obj).GetAt("ACAD_IMAGE_DICT") : ObjectId.Null;
-        public static ObjectId CreateImageDictionary(Database db) =>
-            GetImageDictionary(db) is var id && !id.IsNull ? id : ((DBDictionary)db.NamedObjectsDictionaryId.obj).SetAt("ACAD_IMAGE_DICT", new DBDictionary());
     }
 }
 
@@ -186,12 +178,8 @@ namespace Autodesk.AutoCAD.Runtime
         internal RegistryKey(Microsoft.Win32.RegistryKey k) { key = k; }
         public RegistryKey OpenSubKey(string name) => OpenSubKey(name, false);
         public RegistryKey OpenSubKey(string name, bool writable) { var k = key.OpenSubKey(name, writable); return k == null ? null : new RegistryKey(k); }
-        public RegistryKey CreateSubKey(string name) => new RegistryKey(key.CreateSubKey(name));
         public object GetValue(string name) => key.GetValue(name);
         public object GetValue(string name, object defaultValue) => key.GetValue(name, defaultValue);
-        public void SetValue(string name, object value) => key.SetValue(name, value);
-        public string[] GetSubKeyNames() => key.GetSubKeyNames();
-        public string[] GetValueNames() => key.GetValueNames();
         public void Close() => key.Close();
         public void Dispose() => key.Dispose();
     }

@@ -1,4 +1,4 @@
-// Stand-in for the AutoCAD API: namespaces the add-ins import, with the few members they use.
+// Stand-in for the AutoCAD API (Autodesk.AutoCAD.GraphicsInterface): the font description of text styles.
 namespace Autodesk.AutoCAD.GraphicsInterface
 {
     public struct FontDescriptor
@@ -11,9 +11,3 @@ namespace Autodesk.AutoCAD.GraphicsInterface
         public int PitchAndFamily { get; }
     }
 }
-namespace Autodesk.AutoCAD.Interop { }
-namespace Autodesk.AutoCAD.Interop.Common { }
-namespace Autodesk.AutoCAD.LayerManager { }
-namespace Autodesk.AutoCAD.PlottingServices { }
-namespace Autodesk.AutoCAD.GraphicsSystem { }
-namespace Autodesk.AutoCAD.BoundaryRepresentation { }
