@@ -330,7 +330,9 @@ namespace Autodesk.AutoCAD.EditorInput
             }
         }
 
-        IEnumerable<Entity> Space() => ((BlockTableRecord)doc.Database.CurrentSpaceId.obj).Select(id => id.obj).OfType<Entity>().Where(e => !e.IsErased);
+        /// <summary>The current space's entities on thawed layers (on layers that are also on, unless <paramref name="all"/>).</summary>
+        IEnumerable<Entity> Space(bool all = false) => ((BlockTableRecord)doc.Database.CurrentSpaceId.obj).Select(id => id.obj).OfType<Entity>()
+            .Where(e => !e.IsErased && !(((LayerTable)doc.Database.LayerTableId.obj)[e.Layer].obj is LayerTableRecord l && (l.IsFrozen || (l.IsOff && !all))));
         /// <summary>The entity nearest to the point within the pick box (a hundredth of the drawing's size).</summary>
         Entity Pick(Point3d p)
         {
@@ -369,7 +371,7 @@ namespace Autodesk.AutoCAD.EditorInput
                 if (a == null) return new PromptSelectionResult(PromptStatus.Cancel, null);
                 if (a == "") break;
                 string u = a.ToUpperInvariant();
-                if (u == "ALL") found.AddRange(Space());
+                if (u == "ALL") found.AddRange(Space(true));
                 else if (u == "L") { var last = Space().LastOrDefault(); if (last != null) found.Add(last); }
                 else if (u == "P") found.AddRange(previous.Where(i => !i.IsErased).Select(i => (Entity)i.obj));
                 else if ((u == "W" || u == "C") && TryPoint(Ask("First corner:") ?? "", out var c1) && TryPoint(Ask("Opposite corner:") ?? "", out var c2))
@@ -380,8 +382,10 @@ namespace Autodesk.AutoCAD.EditorInput
             }
             return Result(found, filter, SelectionMethod.PickPoint);
         }
-        public PromptSelectionResult SelectAll() => Result(Space(), null, SelectionMethod.NonGraphical);
-        public PromptSelectionResult SelectAll(SelectionFilter filter) => Result(Space(), filter, SelectionMethod.NonGraphical);
+        /// <summary>Every entity of the space, whatever its layer (as ssget "X").</summary>
+        IEnumerable<Entity> Everything() => ((BlockTableRecord)doc.Database.CurrentSpaceId.obj).Select(id => id.obj).OfType<Entity>().Where(e => !e.IsErased);
+        public PromptSelectionResult SelectAll() => Result(Everything(), null, SelectionMethod.NonGraphical);
+        public PromptSelectionResult SelectAll(SelectionFilter filter) => Result(Everything(), filter, SelectionMethod.NonGraphical);
         public PromptSelectionResult SelectImplied() => implied.Length == 0 ? new PromptSelectionResult(PromptStatus.Error, null) : Result(implied.Select(i => (Entity)i.obj), null, SelectionMethod.PickPoint);
         public void SetImpliedSelection(ObjectId[] selectedObjects) { implied = selectedObjects ?? new ObjectId[0]; }
         public void SetImpliedSelection(SelectionSet selectionSet) => SetImpliedSelection(selectionSet?.GetObjectIds());
