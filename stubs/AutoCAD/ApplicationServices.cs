@@ -15,12 +15,9 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
     {
         internal static readonly Dictionary<string, object> SystemVariables = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
         {
-            { "ACADVER", "24.0s (LMS Tech)" }, { "CMDECHO", (short)1 }, { "FILEDIA", (short)1 }, { "OSMODE", (short)0 }, { "ORTHOMODE", (short)0 },
-            { "DWGNAME", "Drawing1.dwg" }, { "DWGPREFIX", "" }, { "DWGTITLED", (short)0 }, { "LUNITS", (short)2 }, { "LUPREC", (short)4 },
-            { "AUNITS", (short)0 }, { "AUPREC", (short)0 }, { "ANGBASE", 0.0 }, { "ANGDIR", (short)0 }, { "PICKBOX", (short)3 }, { "PICKFIRST", (short)1 },
-            { "SECURELOAD", (short)1 }, { "LISPSYS", (short)1 }, { "TEXTSIZE", 2.5 }, { "DIMSCALE", 1.0 }, { "INSUNITS", (short)6 }, { "MEASUREMENT", (short)1 },
-            { "NOMUTT", (short)0 }, { "EXPERT", (short)0 }, { "HPASSOC", (short)1 }, { "PROXYNOTICE", (short)1 }, { "TILEMODE", (short)1 },
-            { "VIEWSIZE", 10.0 }, { "SCREENSIZE", new Geometry.Point2d(800, 600) }, { "TEMPPREFIX", System.IO.Path.GetTempPath() },
+            { "CMDECHO", (short)1 }, { "FILEDIA", (short)1 }, { "OSMODE", (short)4133 }, { "PICKBOX", (short)3 }, { "PICKADD", (short)2 },
+            { "PICKDRAG", (short)2 }, { "COLORTHEME", (short)0 }, { "OLEFRAME", (short)2 }, { "LWDISPLAY", (short)0 }, { "CVPORT", (short)2 },
+            { "ATTMODE", (short)1 }, { "SECURELOAD", (short)1 }, { "LISPSYS", (short)1 }, { "DWGNAME", "Drawing1.dwg" }, { "DWGPREFIX", "" },
         };
         public static DocumentCollection DocumentManager { get; } = new DocumentCollection();
         public static object AcadApplication => null;
