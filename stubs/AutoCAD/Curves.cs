@@ -74,13 +74,21 @@ namespace Autodesk.AutoCAD.DatabaseServices
             IntersectWith(entity, intersectType, points, 0L, 0L);
         public void IntersectWith(Entity entity, Intersect intersectType, Point3dCollection points, long thisGsMarker, long otherGsMarker)
         {
-            var a = Geo.Shape(this, intersectType == Intersect.ExtendThis || intersectType == Intersect.ExtendBoth);
-            var b = Geo.Shape(entity, intersectType == Intersect.ExtendArgument || intersectType == Intersect.ExtendBoth);
-            foreach (var c in a.Intersection(b).Coordinates)
+            bool extThis = intersectType == Intersect.ExtendThis || intersectType == Intersect.ExtendBoth;
+            bool extOther = intersectType == Intersect.ExtendArgument || intersectType == Intersect.ExtendBoth;
+            var found = new List<Point3d>();
+            if (this is Curve c1 && entity is Curve c2)
             {
-                var p = new Point3d(c.X, c.Y, double.IsNaN(c.Z) ? 0 : c.Z);
-                if (!points.Any(q => q.DistanceTo(p) < 1e-9)) points.Add(p);
+                // Pieces against pieces, exactly; a Line or an Arc is extended to its whole line or circle on request.
+                foreach (var a in c1.Segs())
+                    foreach (var b in c2.Segs())
+                        found.AddRange(Seg.Cross(a, b, extThis && (this is Line || this is Arc), extOther && (entity is Line || entity is Arc)));
             }
+            else
+                foreach (var c in Geo.Shape(this, extThis).Intersection(Geo.Shape(entity, extOther)).Coordinates)
+                    found.Add(new Point3d(c.X, c.Y, double.IsNaN(c.Z) ? 0 : c.Z));
+            foreach (var p in found)
+                if (!points.Any(q => q.DistanceTo(p) < 1e-9)) points.Add(p);
         }
         public void IntersectWith(Entity entity, Intersect intersectType, Plane projectionPlane, Point3dCollection points, IntPtr thisGsMarker, IntPtr otherGsMarker) =>
             IntersectWith(entity, intersectType, points, 0L, 0L);
@@ -144,6 +152,54 @@ namespace Autodesk.AutoCAD.DatabaseServices
             return At(0).DistanceTo(p) <= At(1).DistanceTo(p) ? 0 : 1;
         }
         static double Mod(double a) { a %= 2 * Math.PI; return a < 0 ? a + 2 * Math.PI : a; }
+        /// <summary>Whether the point at angle <paramref name="a"/> on the circle lies on the arc (always, for <paramref name="whole"/>).</summary>
+        bool OnArc(double a, bool whole)
+        {
+            if (whole || Math.Abs(Sweep) >= 2 * Math.PI - 1e-12) return true;
+            double t = Sweep > 0 ? Mod(a - A0) : Mod(A0 - a);
+            return t <= Math.Abs(Sweep) + 1e-9 || t >= 2 * Math.PI - 1e-9;
+        }
+        /// <summary>Where two pieces cross (in the XY plane); <paramref name="extA"/>/<paramref name="extB"/> take a line or circle whole.</summary>
+        public static IEnumerable<Point3d> Cross(Seg a, Seg b, bool extA, bool extB)
+        {
+            const double eps = 1e-9;
+            if (a.Arc && !b.Arc) return Cross(b, a, extB, extA);
+            var r = new List<Point3d>();
+            double dx = a.B.X - a.A.X, dy = a.B.Y - a.A.Y;
+            bool InA(double t) => extA || (t >= -eps && t <= 1 + eps);
+            if (!a.Arc && !b.Arc)
+            {
+                double ex = b.B.X - b.A.X, ey = b.B.Y - b.A.Y, den = dx * ey - dy * ex;
+                if (Math.Abs(den) < 1e-15) return r;
+                double t = ((b.A.X - a.A.X) * ey - (b.A.Y - a.A.Y) * ex) / den, u = ((b.A.X - a.A.X) * dy - (b.A.Y - a.A.Y) * dx) / den;
+                if (InA(t) && (extB || (u >= -eps && u <= 1 + eps))) r.Add(a.At(t));
+            }
+            else if (!a.Arc)
+            {
+                double fx = a.A.X - b.C.X, fy = a.A.Y - b.C.Y, qa = dx * dx + dy * dy, qb = 2 * (fx * dx + fy * dy), qc = fx * fx + fy * fy - b.R * b.R;
+                double disc = qb * qb - 4 * qa * qc;
+                if (qa == 0 || disc < -1e-12 * qa * b.R * b.R) return r;
+                disc = Math.Sqrt(Math.Max(0, disc));
+                foreach (var t in disc == 0 ? new[] { -qb / (2 * qa) } : new[] { (-qb - disc) / (2 * qa), (-qb + disc) / (2 * qa) })
+                {
+                    var p = a.At(t);
+                    if (InA(t) && b.OnArc(Math.Atan2(p.Y - b.C.Y, p.X - b.C.X), extB)) r.Add(p);
+                }
+            }
+            else
+            {
+                double cx = b.C.X - a.C.X, cy = b.C.Y - a.C.Y, d = Math.Sqrt(cx * cx + cy * cy);
+                if (d == 0 || d > a.R + b.R + eps || d < Math.Abs(a.R - b.R) - eps) return r;
+                double l = (a.R * a.R - b.R * b.R + d * d) / (2 * d), h = Math.Sqrt(Math.Max(0, a.R * a.R - l * l));
+                double mx = a.C.X + l * cx / d, my = a.C.Y + l * cy / d;
+                foreach (var sgn in h == 0 ? new[] { 0.0 } : new[] { 1.0, -1.0 })
+                {
+                    var p = new Point3d(mx - sgn * h * cy / d, my + sgn * h * cx / d, a.C.Z);
+                    if (a.OnArc(Math.Atan2(p.Y - a.C.Y, p.X - a.C.X), extA) && b.OnArc(Math.Atan2(p.Y - b.C.Y, p.X - b.C.X), extB)) r.Add(p);
+                }
+            }
+            return r;
+        }
         /// <summary>Twice the signed area between the chord-fan from the origin and the piece.</summary>
         public double DoubleArea => (A.X * B.Y - B.X * A.Y) + (Arc ? R * R * (Sweep - Math.Sin(Sweep)) : 0);
         public IEnumerable<Point3d> Sample()
