@@ -145,6 +145,16 @@ namespace Tests
         }
 
         [Fact]
+        public void SeparateFieldsAreJoinedIntoOneOutline()
+        {
+            var joined = new List<List<FPoint>> { Square(0, 0, 10).OuterRing, Square(30, 0, 10).OuterRing, Square(15, 0, 5).OuterRing }.conecta_talhoes2();
+            var outline = new NetTopologySuite.Geometries.GeometryFactory().CreatePolygon(joined.ToCoordinateList_NTS().ToArray());
+            Assert.Equal(225, outline.Area, 2);
+            Assert.Equal(new[] { 0.0, 40.0 }, new[] { Math.Round(joined.Min(p => p.X), 3), Math.Round(joined.Max(p => p.X), 3) });
+            Assert.Null(NTSExtensions.conecta_talhoes(new List<NetTopologySuite.Geometries.MultiPolygon>()));
+        }
+
+        [Fact]
         public void AddMissingFieldsGivesEveryFeatureTheSameColumns()
         {
             var a = new Point { point = new FPoint(0, 0) };
