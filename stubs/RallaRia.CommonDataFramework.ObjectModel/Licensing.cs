@@ -1,0 +1,57 @@
+// Stand-in for the licence check of the RallaRia common data framework. It always refuses: no plug-in
+// and no feature is licensed, whatever application id it is given (the program's licence checks stay
+// in force; see README).
+using System;
+
+namespace RallaRia.CommonDataFramework.ObjectModel.Licensing
+{
+    public enum LicenseFeature
+    {
+        Cloudsteer,
+        Guidance,
+        EngineersInterfaceCheck,
+        SurfaceWaterManagement,
+        Prescriptions,
+        RateProductDetails,
+        JobsAndOperators,
+        JobNotes,
+        JobInstructions,
+        Jobs,
+        Profile,
+        ANAA2010013
+    }
+
+    public sealed class LicenseManager
+    {
+        public static LicenseManager Instance { get; } = new LicenseManager();
+
+        private LicenseManager()
+        {
+        }
+
+        /// <summary>The id of the host application; empty until Initialize is called.</summary>
+        public Guid ApplicationId { get; private set; }
+
+        public void Initialize(Guid applicationId) => ApplicationId = applicationId;
+
+        /// <summary>Always false: there is no licence to grant one.</summary>
+        public bool IsPluginSupported(string pluginName) => false;
+
+        /// <summary>Always false: there is no licence to grant one.</summary>
+        public bool IsFeatureSupported(LicenseFeature feature) => false;
+    }
+
+    public class LicenseRequiredException : Exception
+    {
+        public LicenseRequiredException(string message) : base(message)
+        {
+        }
+
+        public LicenseRequiredException(LicenseFeature feature) : base($"A licence for {feature} is required.")
+        {
+            Feature = feature;
+        }
+
+        public LicenseFeature? Feature { get; }
+    }
+}

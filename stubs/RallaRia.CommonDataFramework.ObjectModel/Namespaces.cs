@@ -1,0 +1,6 @@
+// Stand-in: namespaces of the RallaRia object model that callers import but take nothing from yet;
+// a namespace exists in an assembly only through a type.
+namespace RallaRia.CommonDataFramework.ObjectModel.References { internal static class Namespace { } }
+namespace RallaRia.CommonDataFramework.ObjectModel.StorageContainer { internal static class Namespace { } }
+namespace RallaRia.CommonDataFramework.ObjectModel.RasterToolkit { internal static class Namespace { } }
+namespace RallaRia.CommonDataFramework.ObjectModel.Setup.Enums { internal static class Namespace { } }
