@@ -59,6 +59,15 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Log
         public List<FileFixerContext> FileFixerDetails { get; set; } = new List<FileFixerContext>();
     }
 
+    /// <summary>Who the crop was grown for, and the gin it went to (cotton).</summary>
+    public class Producer : UniqueEntity
+    {
+    }
+
+    public class Gin : UniqueEntity
+    {
+    }
+
     public class SimplePlantingContext
     {
         public Guid? CropId { get; set; }
@@ -492,6 +501,9 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Log
         SerialNumber,
         ModuleId,
         Uuid,
+        UniqueCustomerValue,
+        TaskId,
+        Value,
         Other
     }
 

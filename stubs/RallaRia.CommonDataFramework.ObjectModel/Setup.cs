@@ -107,14 +107,6 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public string License { get; set; }
     }
 
-    public class Producer : UniqueEntity
-    {
-    }
-
-    public class Gin : UniqueEntity
-    {
-    }
-
     public class Brand : ReferencedEntity
     {
         public string Description { get; set; }
