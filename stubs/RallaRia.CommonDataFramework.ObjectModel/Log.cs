@@ -29,6 +29,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Log
     public class SessionContext
     {
         public Guid Id { get; set; }
+        public string Name { get; set; }
         public DateTime StartTime { get; set; }
         public long EndTimeDelta { get; set; }
         public int TimeInterval { get; set; }
@@ -92,7 +93,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Log
         public long? LeadFrameID { get; set; }
         public WorkingStateSource? WorkingStateSource { get; set; }
         public List<Frame> Frames { get; set; } = new List<Frame>();
-        public List<GPS> GPSUnits { get; set; } = new List<GPS>();
+        public IEnumerable<GPS> GPSUnits { get; set; } = new List<GPS>();
         public List<ConnectionRelationship> ConnectionRelationships { get; set; } = new List<ConnectionRelationship>();
         public List<DeviceInformation> DeviceInformations { get; set; } = new List<DeviceInformation>();
     }
@@ -206,6 +207,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Log
         public bool IsLastSession { get; set; }
         public long? SequenceNumber { get; set; }
         public Func<long> StreamStartOffset { get; set; }
+        public StreamView StreamView { get; set; } = new StreamView();
         public EquipmentDynamicsSettings EquipmentDynamicsSettings { get; set; }
         public List<long> PropertyDataId { get; set; } = new List<long>();
         public IEnumerable<PropertyData> PropertyDatas { get; set; } = new List<PropertyData>();
@@ -327,6 +329,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Log
     /// <summary>What product, crop and equipment data a working function applied.</summary>
     public class ProductAllocation
     {
+        public StreamView StreamView { get; set; } = new StreamView();
         public WorkingFunction WorkingFunction { get; set; }
         public Crop Crop { get; set; }
         public Products Products { get; set; }
@@ -412,9 +415,40 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Log
 
     public class SpatialLocation
     {
-        public double Latitude { get; set; }
-        public double Longitude { get; set; }
-        public double? Elevation { get; set; }
+        public Point Point { get; set; }
+        public VariableNumber Elevation { get; set; }
+        public VariableNumber Heading { get; set; }
+        public VariableNumber VerticalAccuracy { get; set; }
+    }
+
+    /// <summary>The values of all logged data at one time (milliseconds from the session start).</summary>
+    public class SpatialRow
+    {
+        public SpatialRow(long time) { Time = time; }
+        public long Time { get; set; }
+        public long CumulativeTime => Time;
+        public SpatialLocation Location { get; set; }
+        public VariableNumber DistanceTraveled { get; set; }
+        public DefinedTypeValue SignalType { get; set; }
+        public List<WorkingElementItem> Sections { get; set; } = new List<WorkingElementItem>();
+        public List<WorkingElementItem> Rows { get; set; } = new List<WorkingElementItem>();
+        public List<ValueItem> ValueItems { get; set; } = new List<ValueItem>();
+    }
+
+    public class WorkingElementItem
+    {
+        public long Id { get; set; }
+        public long Time { get; set; }
+        public bool State { get; set; }
+        public VariableNumber Width { get; set; }
+        public VariableNumber LateralOffset { get; set; }
+        public UniqueEntity Product { get; set; }
+    }
+
+    /// <summary>The logged rows of a working function, in time order.</summary>
+    public class StreamView
+    {
+        public IEnumerable<SpatialRow> SpatialRows { get; set; } = new List<SpatialRow>();
     }
 
     public class EventItem : IDataItem
@@ -486,13 +520,6 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Log
     {
         public long Id { get; set; }
         public IEnumerable<EventItem> DataItems { get; set; } = new List<EventItem>();
-    }
-
-    public class SpatialRow
-    {
-        public long SessionElapsedTime { get; set; }
-        public Point Point { get; set; }
-        public List<ValueItem> Values { get; set; } = new List<ValueItem>();
     }
 
     public enum EventIdentifierType

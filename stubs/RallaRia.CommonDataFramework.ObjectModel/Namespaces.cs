@@ -4,3 +4,9 @@ namespace RallaRia.CommonDataFramework.ObjectModel.References { internal static 
 namespace RallaRia.CommonDataFramework.ObjectModel.StorageContainer { internal static class Namespace { } }
 namespace RallaRia.CommonDataFramework.ObjectModel.RasterToolkit { internal static class Namespace { } }
 namespace RallaRia.CommonDataFramework.ObjectModel.Setup.Enums { internal static class Namespace { } }
+namespace RallaRia.CommonDataFramework.ObjectModel.Setup.Interfaces { internal static class Namespace { } }
+namespace RallaRia.CommonDataFramework.ObjectModel.Representations { internal static class Namespace { } }
+namespace RallaRia.CommonDataFramework.ObjectModel.Representations.RepresentationWrappers.Setup { internal static class Namespace { } }
+namespace RallaRia.CommonDataFramework.ObjectModel.Common { internal static class Namespace { } }
+namespace RallaRia.CommonDataFramework.ObjectModel.AuditLog { internal static class Namespace { } }
+namespace RallaRia.CommonDataFramework.ObjectModel.OperationData { internal static class Namespace { } }

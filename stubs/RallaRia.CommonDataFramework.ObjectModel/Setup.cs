@@ -55,6 +55,9 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
     public enum DateContextEnum
     {
         Undefined,
+        Actual,
+        Effective,
+        Growing,
         EntityLastModified,
         GreenwichMeanTime,
         LAST_MODIFIED,
@@ -124,9 +127,15 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
     {
         Unknown,
         NotApplicable,
+        None,
         Seed,
         Fertilizer,
         Chemical,
+        PesticideOrChemical,
+        Dry,
+        Liquid,
+        Solid,
+        Gas,
         Other
     }
 
@@ -136,8 +145,14 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public VariableNumber Value { get; set; }
     }
 
-    public class Crop : UniqueEntity
+    /// <summary>A crop, known by a number (the out-of-box crops keep theirs).</summary>
+    public class Crop
     {
+        public long Id { get; set; }
+        public string Name { get; set; }
+        public bool Active { get; set; }
+        public DateTime? LastModified { get; set; }
+        public string SourceNode { get; set; }
         public int? LegacyId { get; set; }
         public bool LegacyIdSpecified { get; set; }
         public VariableNumber Weight { get; set; }
@@ -159,7 +174,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
     }
 
     /// <summary>A registered product (chemical or fertilizer).</summary>
-    public abstract class EpaProduct : ReferencedEntity
+    public class EpaProduct : ReferencedEntity
     {
         public Brand Brand { get; set; }
         public string EpaRegistrationNumber { get; set; }
@@ -232,6 +247,35 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
 
     public class MachineDefinition
     {
+        public MachineSettings MachineSettings { get; set; }
+        public MachineAutomationSettings MachineAutomationSettings { get; set; }
+        public List<OperationConfig> OperationConfigs { get; set; } = new List<OperationConfig>();
+    }
+
+    public class OperationConfig
+    {
+        public int Id { get; set; }
+        public DefinedTypeValue OperationClass { get; set; }
+    }
+
+    public class MachineSettings
+    {
+        public DefinedTypeValue HitchType { get; set; }
+        public MachineOffsets Offsets { get; set; }
+    }
+
+    public class MachineOffsets
+    {
+        public VariableNumber GPSToNonSteeringAxleOffset { get; set; }
+        public VariableNumber ReceiverOffset { get; set; }
+        public VariableNumber MachineReceiverVerticalOffset { get; set; }
+        public DefinedTypeValue LateralOffsetType { get; set; }
+        public DefinedTypeValue NonSteeringAxleLocation { get; set; }
+    }
+
+    public class MachineAutomationSettings
+    {
+        public VariableNumber TurnRadius { get; set; }
     }
 
     public class MachineModel : UniqueEntity
@@ -256,6 +300,88 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
 
     public class ImplementDefinition
     {
+        public ImplementSettings ImplementSettings { get; set; }
+        public ImplementAutomationSettings ImplementAutomationSettings { get; set; }
+        public ImplementSwathSettings SwathSettings { get; set; }
+        public List<OperationConfig> OperationConfigs { get; set; } = new List<OperationConfig>();
+    }
+
+    public class ImplementSettings
+    {
+        public DefinedTypeValue HitchType { get; set; }
+        public DistanceChoice ImplementWidth { get; set; }
+        public DistanceChoice TrackSpacing { get; set; }
+        public VariableNumber PhysicalImplementWidth { get; set; }
+        public VariableNumber InGroundTurnRadius { get; set; }
+        public ImplementOffsets Offsets { get; set; }
+    }
+
+    /// <summary>A width given either as a distance or as rows of a width.</summary>
+    public abstract class DistanceChoice
+    {
+        public VariableNumber Width { get; set; }
+    }
+
+    public class RowDistance : DistanceChoice
+    {
+        public VariableNumber NumberOfRows { get; set; }
+    }
+
+    public class Distance : DistanceChoice
+    {
+    }
+
+    public class ImplementOffsets
+    {
+        public VariableNumber FrontOffset { get; set; }
+        public VariableNumber ImplementLength { get; set; }
+        public VariableNumber VerticalCuttingEdgeToInGroundOffset { get; set; }
+        public ReferencePoint ControlPoint { get; set; }
+        public ReferencePoint RearConnectionPointOffset { get; set; }
+        public ImplementOffsetReceiverPoint ReceiverPoint { get; set; }
+    }
+
+    public class ReferencePoint
+    {
+        public VariableNumber InlineOffset { get; set; }
+        public VariableNumber LateralOffset { get; set; }
+        public DefinedTypeValue LateralOffsetType { get; set; }
+    }
+
+    public class ImplementOffsetReceiverPoint
+    {
+        public VariableNumber InlineOffset { get; set; }
+        public VariableNumber LateralOffset { get; set; }
+        public VariableNumber VerticalReceiverToCuttingEdgeOffset { get; set; }
+    }
+
+    public class ImplementAutomationSettings
+    {
+        public VariableNumber TurnRadius { get; set; }
+        public DefinedTypeValue HeadLandCoverageSetting { get; set; }
+        public DefinedTypeValue PassibleCoverageSetting { get; set; }
+        public AutomationSettingsBoundarySequence BoundarySequence { get; set; }
+    }
+
+    /// <summary>What an implement does on entering and leaving headland and passable boundaries.</summary>
+    public class AutomationSettingsBoundarySequence
+    {
+        public BoundarySequence Headland { get; set; }
+        public BoundarySequence Passable { get; set; }
+    }
+
+    public class BoundarySequence
+    {
+        public VariableNumber EnterSequenceDistanceOffset { get; set; }
+        public VariableNumber ExitSequenceDistanceOffset { get; set; }
+        public SequenceDefinition EnterSequence { get; set; }
+        public SequenceDefinition ExitSequence { get; set; }
+    }
+
+    public class ImplementSwathSettings
+    {
+        public VariableNumber SwathWidth { get; set; }
+        public VariableNumber Overlap { get; set; }
     }
 
     public class ImplementModel : UniqueEntity
@@ -305,7 +431,22 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         ACTIVE,
         COMPLETED,
         CANCELED,
-        MIXED
+        MIXED,
+        NotSet,
+        NotApplicable,
+        Created,
+        Planned,
+        Ready,
+        Assigned,
+        Started,
+        InProgress,
+        Interrupted,
+        Amended,
+        IncompleteSkipped,
+        Complete,
+        Completed,
+        Closed,
+        Canceled
     }
 
     public class JobInstruction : UniqueEntity
@@ -333,6 +474,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public string ExternalReferenceId { get; set; }
         public List<string> Flags { get; set; } = new List<string>();
         public List<WorkAssignment> WorkAssignments { get; set; } = new List<WorkAssignment>();
+        public WorkLocation WorkLocation { get; set; }
     }
 
     public class Job : UniqueEntity
@@ -393,16 +535,104 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
 
     public class HeadlandOffsets
     {
-        public int Id { get; set; }
-        public VariableNumber Offset { get; set; }
+        public long OffsetId { get; set; }
+        public VariableNumber OffsetValue { get; set; }
+        public bool IsTurnPredictor { get; set; }
+        public bool UseDriven { get; set; }
+        public string Erid { get; set; }
+        public DateTime LastModified { get; set; }
+        public bool LastModifiedSpecified { get; set; }
     }
 
+    public class TopBottomOffsets
+    {
+        public VariableNumber TopOffset { get; set; }
+        public VariableNumber BottomOffset { get; set; }
+        public VariableNumber Heading { get; set; }
+    }
+
+    public class DatumRange
+    {
+        public int DatumId { get; set; }
+        public int StartPointIndex { get; set; }
+        public int EndPointIndex { get; set; }
+    }
+
+    public class LocationSourceRange
+    {
+        public DefinedTypeValue LocationSource { get; set; }
+        public int StartPointIndex { get; set; }
+        public int EndPointIndex { get; set; }
+    }
+
+    public class SignalTypeRange
+    {
+        public DefinedTypeValue SignalType { get; set; }
+        public int StartPointIndex { get; set; }
+        public int EndPointIndex { get; set; }
+    }
+
+    public class GPSDatumReference
+    {
+        public uint DatumId { get; set; }
+        public GPSDatum GPSDatum { get; set; }
+    }
+
+    public class ThreeDPoint
+    {
+        public double X { get; set; }
+        public double Y { get; set; }
+        public double Z { get; set; }
+    }
+
+    public class GPSDatum
+    {
+        public string DatumUuid { get; set; }
+        public string SerialNumber { get; set; }
+        public DefinedTypeValue CurrentActiveDatum { get; set; }
+        public DefinedTypeValue ReferenceDatum { get; set; }
+        public DefinedTypeValue Status { get; set; }
+        public VariableNumber CurrentActiveEpochTime { get; set; }
+        public VariableNumber DatumCreationTime { get; set; }
+        public VariableNumber ReferenceEpochTime { get; set; }
+        public ThreeDPoint BaseLocation { get; set; }
+        public ThreeDPoint ReferencePositionOffsets { get; set; }
+        public int? HorizontalUncertaintyMM { get; set; }
+        public bool HorizontalUncertaintyMMSpecified { get; set; }
+        public int? VerticalUncertaintyMM { get; set; }
+        public bool VerticalUncertaintyMMSpecified { get; set; }
+    }
+
+    /// <summary>One ring or line of a boundary (an exterior, a hole, a headland ...), with how it was made.</summary>
     public class BoundaryFeature
     {
         public int Id { get; set; }
         public string Name { get; set; }
-        public DefinedTypeValue FeatureType { get; set; }
+        public bool Active { get; set; }
+        public BoundaryType BoundaryType { get; set; }
+        public bool IsPassable { get; set; }
+        public int OffsetId { get; set; }
+        public bool OffsetIdSpecified { get; set; }
+        public int ParentId { get; set; }
+        public bool ParentIdSpecified { get; set; }
+        public DefinedTypeValue CreationMethod { get; set; }
+        public DefinedTypeValue SimplificationAlgorithm { get; set; }
+        public VariableNumber MaxDistanceSnap { get; set; }
+        public List<VariableNumber> HorizontalErrorEstimates { get; set; } = new List<VariableNumber>();
+        public List<DatumRange> Datums { get; set; } = new List<DatumRange>();
+        public List<LocationSourceRange> LocationSources { get; set; } = new List<LocationSourceRange>();
+        public List<SignalTypeRange> SignalTypes { get; set; } = new List<SignalTypeRange>();
         public List<Geometry> GeometryCollection { get; set; } = new List<Geometry>();
+        private static readonly BoundaryType[] Headlands =
+        {
+            BoundaryType.Headland, BoundaryType.ConstantOffsetHeadland, BoundaryType.OffsetHeadland, BoundaryType.DrivenHeadland,
+            BoundaryType.DrivenExteriorHeadland, BoundaryType.DrivenInteriorHeadland, BoundaryType.NonDrivenExteriorHeadland,
+            BoundaryType.NonDrivenInteriorHeadland, BoundaryType.OffsetGeneratedExteriorHeadland, BoundaryType.OffsetGeneratedInteriorHeadland,
+            BoundaryType.HeadlandExteriorOffset, BoundaryType.HeadlandInteriorOffset, BoundaryType.WorkedHeadland
+        };
+        public bool IsHeadLandFeature() => Headlands.Contains(BoundaryType);
+        public bool IsDrivenHeadLandFeature() =>
+            BoundaryType == BoundaryType.DrivenHeadland || BoundaryType == BoundaryType.DrivenExteriorHeadland || BoundaryType == BoundaryType.DrivenInteriorHeadland;
     }
 
     /// <summary>A field boundary: its rings, headlands and features.</summary>
@@ -414,12 +644,157 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public UniqueEntity TaggedEntity { get; set; }
         public MBR Mbr { get; set; }
         public List<Geometry> GeometryCollection { get; set; } = new List<Geometry>();
+        public List<GPSDatumReference> DatumReference { get; set; } = new List<GPSDatumReference>();
         public List<HeadlandOffsets> HeadlandOffsets { get; set; } = new List<HeadlandOffsets>();
         public List<BoundaryFeature> BoundaryFeature { get; set; } = new List<BoundaryFeature>();
         /// <summary>The next id not yet used by a feature of this boundary.</summary>
         public int GetNextFeatureId() => BoundaryFeature.Count == 0 ? 1 : BoundaryFeature.Max(f => f.Id) + 1;
         /// <summary>The next id not yet used by a headland offset of this boundary.</summary>
-        public int GetNextOffsetId() => HeadlandOffsets.Count == 0 ? 1 : HeadlandOffsets.Max(h => h.Id) + 1;
+        public int GetNextOffsetId() => HeadlandOffsets.Count == 0 ? 1 : (int)HeadlandOffsets.Max(h => h.OffsetId) + 1;
+    }
+
+    public enum BoundaryType
+    {
+        Unknown,
+        Exterior,
+        Interior,
+        Obstacle,
+        ConstantOffsetHeadland,
+        Headland,
+        OffsetHeadland,
+        DrivenHeadland,
+        DrivenExteriorHeadland,
+        DrivenInteriorHeadland,
+        NonDriven,
+        NonDrivenExteriorHeadland,
+        NonDrivenInteriorHeadland,
+        OffsetGeneratedExteriorHeadland,
+        OffsetGeneratedInteriorHeadland,
+        HeadlandExteriorOffset,
+        HeadlandInteriorOffset,
+        WorkedHeadland,
+        ExcludedHeadlandBoundary,
+        TramLines,
+        Tramline,
+        NormalBypass,
+        OffsetBypass,
+        Arbitrary,
+        Outline,
+        Unworked,
+        BoundaryOuter,
+        DrivingBoundary,
+        InteriorBoundary,
+        InternalFieldBoundary,
+        InternalExceptionField,
+        InternalExterior,
+        InternalInterior,
+        ExternalExterior,
+        ExternalInterior
+    }
+
+    public enum FlagType
+    {
+        NotApplicable,
+        Point,
+        Line,
+        Area,
+        Flag,
+        FlagPoint,
+        FlagLine,
+        FlagSwath,
+        AB,
+        Trap
+    }
+
+    /// <summary>An AB line: two points and its heading, with the shift applied to it.</summary>
+    public class ABLine : UniqueEntity
+    {
+        public UniqueEntity TaggedEntity { get; set; }
+        public Point APoint { get; set; }
+        public Point BPoint { get; set; }
+        public VariableNumber Heading { get; set; }
+        public double Slope { get; set; }
+        public VariableNumber EastShiftComponent { get; set; }
+        public VariableNumber NorthShiftComponent { get; set; }
+        public DefinedTypeValue SignalType { get; set; }
+        public DefinedTypeValue SaveMethod { get; set; }
+        public MBR Mbr { get; set; }
+        public List<Geometry> GeometryCollection { get; set; } = new List<Geometry>();
+    }
+
+    public class ABCurve : UniqueEntity
+    {
+        public UniqueEntity TaggedEntity { get; set; }
+        public Point APoint { get; set; }
+        public Point BPoint { get; set; }
+        public VariableNumber Heading { get; set; }
+        public VariableNumber EastShiftComponent { get; set; }
+        public VariableNumber NorthShiftComponent { get; set; }
+        public DefinedTypeValue SignalType { get; set; }
+        public int NumberOfSegments { get; set; }
+        public MBR Mbr { get; set; }
+        public List<Geometry> GeometryCollection { get; set; } = new List<Geometry>();
+        /// <summary>The curves offset to the left and to the right of the reference curve.</summary>
+        public List<Geometry> LeftProjections { get; set; } = new List<Geometry>();
+        public List<Geometry> RightProjections { get; set; } = new List<Geometry>();
+        public List<Geometry> GetLeftProjections() => LeftProjections;
+        public List<Geometry> GetRightProjections() => RightProjections;
+    }
+
+    public class CircleTrack : UniqueEntity
+    {
+        public UniqueEntity TaggedEntity { get; set; }
+        public Point CenterPoint { get; set; }
+        public VariableNumber CircleEdgeRadius { get; set; }
+        public VariableNumber RadialHeading { get; set; }
+        public VariableNumber RadialShift { get; set; }
+        public VariableNumber RadiusOffset { get; set; }
+        public DefinedTypeValue SaveMethod { get; set; }
+        public DefinedTypeValue SignalType { get; set; }
+    }
+
+    public class CurvedTrackedLine : UniqueEntity
+    {
+        public UniqueEntity TaggedEntity { get; set; }
+        public VariableNumber ReferenceLatitude { get; set; }
+        public VariableNumber ReferenceLongitude { get; set; }
+        public VariableNumber EastShiftComponent { get; set; }
+        public VariableNumber NorthShiftComponent { get; set; }
+        public DefinedTypeValue SignalType { get; set; }
+        public MBR Mbr { get; set; }
+        public List<Geometry> GeometryCollection { get; set; } = new List<Geometry>();
+    }
+
+    public class Guidance
+    {
+        public List<ABLine> ABLines { get; set; } = new List<ABLine>();
+        public List<ABCurve> AbCurves { get; set; } = new List<ABCurve>();
+        public List<CircleTrack> CircleTracks { get; set; } = new List<CircleTrack>();
+        public List<CurvedTrackedLine> CurvedTrackedLines { get; set; } = new List<CurvedTrackedLine>();
+    }
+
+    public class FlagCategory : UniqueEntity
+    {
+    }
+
+    public class FlagInstance : UniqueEntity
+    {
+        public UniqueEntity TaggedEntity { get; set; }
+        public FlagCategory FlagCategory { get; set; }
+        public FlagType FlagType { get; set; }
+        public VariableNumber Width { get; set; }
+        public MBR Mbr { get; set; }
+        public List<Geometry> GeometryCollection { get; set; } = new List<Geometry>();
+    }
+
+    public class SequenceDefinition : UniqueEntity
+    {
+        public List<DefinedTypeValue> Sequence { get; set; } = new List<DefinedTypeValue>();
+    }
+
+    public class WorkLocation
+    {
+        public string FieldRef { get; set; }
     }
 
 }

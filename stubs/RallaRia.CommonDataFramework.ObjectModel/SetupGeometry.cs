@@ -21,7 +21,9 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         Polygon,
         MultiPolygon,
         Grid,
-        RasterGrid
+        RasterGrid,
+        Raster,
+        Shape
     }
 
     /// <summary>One shape and its kind.</summary>

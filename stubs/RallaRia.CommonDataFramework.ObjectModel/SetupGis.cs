@@ -61,6 +61,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup.Gis
         bool IsPointInsideRing(UtmPoint point, UtmMultipoint ring);
         bool IsPointOnRing(UtmPoint point, UtmMultipoint ring);
         bool DoesExteriorContainInterior(UtmMultipoint exterior, UtmMultipoint interior);
+        bool DoesExteriorContainInterior(MultiPoint exterior, MultiPoint interior);
     }
 
     public class RingCalculator : IRingCalculator
@@ -98,6 +99,15 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup.Gis
         /// <summary>True when every point of the interior lies inside the exterior or on it.</summary>
         public bool DoesExteriorContainInterior(UtmMultipoint exterior, UtmMultipoint interior) =>
             interior.Points.Count > 0 && interior.Points.All(p => IsPointInsideRing(p, exterior) || IsPointOnRing(p, exterior));
+
+        /// <summary>The same test on latitude/longitude rings, both projected into the UTM zone of the exterior's first point.</summary>
+        public bool DoesExteriorContainInterior(MultiPoint exterior, MultiPoint interior)
+        {
+            if (exterior?.Points == null || exterior.Points.Count == 0 || interior?.Points == null) return false;
+            var zone = exterior.Points[0].ToUtmPoint().Zone;
+            UtmMultipoint Project(MultiPoint ring) => new UtmMultipoint(ring.Points.Select(p => p.ToUtmPoint(null, zone)).ToList());
+            return DoesExteriorContainInterior(Project(exterior), Project(interior));
+        }
 
         private static double DistanceToSegment(UtmPoint p, UtmPoint a, UtmPoint b)
         {

@@ -16,6 +16,10 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         List<Farm> Farms { get; set; }
         List<Field> Fields { get; set; }
         List<Boundary> OperationalBoundaries { get; set; }
+        Guidance Guidance { get; set; }
+        List<FlagInstance> Flags { get; set; }
+        List<FlagCategory> FlagCategories { get; set; }
+        List<SequenceDefinition> SequenceDefinitions { get; set; }
         List<Crop> Crops { get; set; }
         Products Products { get; set; }
         List<ProductType> ChemicalTypes { get; set; }
@@ -70,6 +74,10 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public List<Farm> Farms { get; set; } = new List<Farm>();
         public List<Field> Fields { get; set; } = new List<Field>();
         public List<Boundary> OperationalBoundaries { get; set; } = new List<Boundary>();
+        public Guidance Guidance { get; set; } = new Guidance();
+        public List<FlagInstance> Flags { get; set; } = new List<FlagInstance>();
+        public List<FlagCategory> FlagCategories { get; set; } = new List<FlagCategory>();
+        public List<SequenceDefinition> SequenceDefinitions { get; set; } = new List<SequenceDefinition>();
         public List<Crop> Crops { get; set; } = new List<Crop>();
         public Products Products { get; set; } = new Products();
         public List<ProductType> ChemicalTypes { get; set; } = new List<ProductType>();
