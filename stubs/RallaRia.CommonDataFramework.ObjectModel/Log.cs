@@ -72,6 +72,19 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Log
     public class SimplePlantingContext
     {
         public Guid? CropId { get; set; }
+        public List<VarietyAssignment> VarietyAssignments { get; set; } = new List<VarietyAssignment>();
+    }
+
+    /// <summary>Which variety was planted by which row units, and the colour it is shown in.</summary>
+    public class VarietyAssignment
+    {
+        public CropVariety CropVariety { get; set; }
+        public Crop Crop { get; set; }
+        public Brand Brand { get; set; }
+        public string Color { get; set; }
+        public long ColorSpace { get; set; }
+        public WorkingFunction WorkingFunction { get; set; }
+        public IEnumerable<WorkingElement> RowElements { get; set; } = new List<WorkingElement>();
     }
 
     public class FileFixerContext

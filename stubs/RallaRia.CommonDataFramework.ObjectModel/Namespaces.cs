@@ -10,3 +10,5 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Representations.Representatio
 namespace RallaRia.CommonDataFramework.ObjectModel.Common { internal static class Namespace { } }
 namespace RallaRia.CommonDataFramework.ObjectModel.AuditLog { internal static class Namespace { } }
 namespace RallaRia.CommonDataFramework.ObjectModel.OperationData { internal static class Namespace { } }
+namespace RallaRia.CommonDataFramework.ObjectModel.Resources { internal static class Namespace { } }
+namespace RallaRia.CommonDataFramework.ObjectModel.Locations { internal static class Namespace { } }

@@ -9,17 +9,28 @@ using RallaRia.Representation.UnitSystem;
 
 namespace RallaRia.CommonDataFramework.ObjectModel.Setup
 {
-    /// <summary>What every setup entity has: an id, a name, whether it is active, and where it came from.</summary>
-    public abstract class UniqueEntity
+    /// <summary>What every setup entity has: a name, whether it is active, when it changed, and where it came from.</summary>
+    public abstract class Entity
     {
-        private string _stringGuid;
-        public Guid Id { get; set; }
         public string Name { get; set; }
         public bool Active { get; set; }
         public DateTime? LastModified { get; set; }
         public string SourceNode { get; set; }
+    }
+
+    /// <summary>An entity known by a Guid.</summary>
+    public abstract class UniqueEntity : Entity
+    {
+        private string _stringGuid;
+        public Guid Id { get; set; }
         /// <summary>The id as text, unless another text was given.</summary>
         public string StringGuid { get => _stringGuid ?? Id.ToString(); set => _stringGuid = value; }
+    }
+
+    /// <summary>An entity known by a number.</summary>
+    public abstract class DefinedEntity : Entity
+    {
+        public long Id { get; set; }
     }
 
     /// <summary>An entity that also carries the number the display knows it by.</summary>
@@ -133,6 +144,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         Chemical,
         PesticideOrChemical,
         Dry,
+        DryMaterial,
         Liquid,
         Solid,
         Gas,
@@ -146,13 +158,8 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
     }
 
     /// <summary>A crop, known by a number (the out-of-box crops keep theirs).</summary>
-    public class Crop
+    public class Crop : DefinedEntity
     {
-        public long Id { get; set; }
-        public string Name { get; set; }
-        public bool Active { get; set; }
-        public DateTime? LastModified { get; set; }
-        public string SourceNode { get; set; }
         public int? LegacyId { get; set; }
         public bool LegacyIdSpecified { get; set; }
         public VariableNumber Weight { get; set; }
@@ -352,6 +359,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
     {
         public VariableNumber InlineOffset { get; set; }
         public VariableNumber LateralOffset { get; set; }
+        public DefinedTypeValue LateralOffsetType { get; set; }
         public VariableNumber VerticalReceiverToCuttingEdgeOffset { get; set; }
     }
 
@@ -423,6 +431,34 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public int Id { get; set; }
         public int GroupId { get; set; }
         public DefinedTypeValue OperationClass { get; set; }
+        public ProductUse ProductUse { get; set; }
+        public List<OperationValue> OperationValues { get; set; } = new List<OperationValue>();
+    }
+
+    public class OperationValue
+    {
+        public VariableNumber VariableNumber { get; set; }
+        public DefinedTypeValue DefinedValue { get; set; }
+        public UserDefinedTypeInstance UserDefinedTypeInstance { get; set; }
+    }
+
+    public class ProductUse
+    {
+        public UniqueEntity Product { get; set; }
+        public ProductInfo ProductInfo { get; set; }
+    }
+
+    public class ProductInfo
+    {
+        public UniqueEntity Product { get; set; }
+        public byte Color { get; set; }
+        public List<RowRange> RowRanges { get; set; } = new List<RowRange>();
+    }
+
+    public class RowRange
+    {
+        public int Start { get; set; }
+        public int End { get; set; }
     }
 
     public enum JobStatus
@@ -658,6 +694,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         Unknown,
         Exterior,
         Interior,
+        DrivenExterior,
         Obstacle,
         ConstantOffsetHeadland,
         Headland,
@@ -714,6 +751,8 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public Point BPoint { get; set; }
         public VariableNumber Heading { get; set; }
         public double Slope { get; set; }
+        public TramLineAttribute TramLineAttributes { get; set; }
+        public SpatialProjection SpatialProjection { get; set; }
         public VariableNumber EastShiftComponent { get; set; }
         public VariableNumber NorthShiftComponent { get; set; }
         public DefinedTypeValue SignalType { get; set; }
@@ -732,6 +771,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public VariableNumber NorthShiftComponent { get; set; }
         public DefinedTypeValue SignalType { get; set; }
         public int NumberOfSegments { get; set; }
+        public TramLineAttribute TramLineAttribute { get; set; }
         public MBR Mbr { get; set; }
         public List<Geometry> GeometryCollection { get; set; } = new List<Geometry>();
         /// <summary>The curves offset to the left and to the right of the reference curve.</summary>
@@ -751,6 +791,8 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public VariableNumber RadiusOffset { get; set; }
         public DefinedTypeValue SaveMethod { get; set; }
         public DefinedTypeValue SignalType { get; set; }
+        public bool IsFlipped { get; set; }
+        public TramLineAttribute TramLineAttributes { get; set; }
     }
 
     public class CurvedTrackedLine : UniqueEntity
@@ -789,7 +831,38 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
 
     public class SequenceDefinition : UniqueEntity
     {
-        public List<DefinedTypeValue> Sequence { get; set; } = new List<DefinedTypeValue>();
+        public List<FunctionDefinition> FunctionDefinitions { get; set; } = new List<FunctionDefinition>();
+    }
+
+    public class FunctionDefinition
+    {
+        public DefinedTypeValue FunctionType { get; set; }
+        public DefinedTypeValue FunctionAction { get; set; }
+        public VariableNumber FunctionValue { get; set; }
+        public VariableNumber FunctionActivationTime { get; set; }
+        public VariableNumber FunctionActivationDistance { get; set; }
+    }
+
+    public class TramLineAttribute
+    {
+        public int Offset { get; set; }
+        public int Spacing { get; set; }
+    }
+
+    public class SpatialProjection
+    {
+        public DefinedTypeValue ProjectionType { get; set; }
+        public VariableNumber ElevationReferencePoint { get; set; }
+    }
+
+    public class SurfaceWaterManagement : UniqueEntity
+    {
+    }
+
+    public class ReferenceLayer : UniqueEntity
+    {
+        public UniqueEntity TaggedEntity { get; set; }
+        public List<Geometry> GeometryCollection { get; set; } = new List<Geometry>();
     }
 
     public class WorkLocation

@@ -20,6 +20,8 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         List<FlagInstance> Flags { get; set; }
         List<FlagCategory> FlagCategories { get; set; }
         List<SequenceDefinition> SequenceDefinitions { get; set; }
+        List<SurfaceWaterManagement> SurfaceWaterManagements { get; set; }
+        List<ReferenceLayer> ReferenceLayers { get; set; }
         List<Crop> Crops { get; set; }
         Products Products { get; set; }
         List<ProductType> ChemicalTypes { get; set; }
@@ -54,6 +56,8 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         ImplementModel FindImplementModel(Guid id);
         Operator FindOperator(Guid id);
         Brand FindBrand(Guid id);
+        FlagCategory FindFlagCategory(Guid id);
+        SequenceDefinition FindSequenceDefinition(Guid id);
         Chemical FindChemical(Guid id);
         Fertilizer FindFertilizer(Guid id);
         ProductMix FindProductMix(Guid id);
@@ -78,6 +82,8 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public List<FlagInstance> Flags { get; set; } = new List<FlagInstance>();
         public List<FlagCategory> FlagCategories { get; set; } = new List<FlagCategory>();
         public List<SequenceDefinition> SequenceDefinitions { get; set; } = new List<SequenceDefinition>();
+        public List<SurfaceWaterManagement> SurfaceWaterManagements { get; set; } = new List<SurfaceWaterManagement>();
+        public List<ReferenceLayer> ReferenceLayers { get; set; } = new List<ReferenceLayer>();
         public List<Crop> Crops { get; set; } = new List<Crop>();
         public Products Products { get; set; } = new Products();
         public List<ProductType> ChemicalTypes { get; set; } = new List<ProductType>();
@@ -114,6 +120,8 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public ImplementModel FindImplementModel(Guid id) => Find(ImplementModels, id);
         public Operator FindOperator(Guid id) => Find(Operators, id);
         public Brand FindBrand(Guid id) => Find(Brands, id);
+        public FlagCategory FindFlagCategory(Guid id) => Find(FlagCategories, id);
+        public SequenceDefinition FindSequenceDefinition(Guid id) => Find(SequenceDefinitions, id);
         public Chemical FindChemical(Guid id) => Find(Products?.Chemicals, id);
         public Fertilizer FindFertilizer(Guid id) => Find(Products?.Fertilizers, id);
         public ProductMix FindProductMix(Guid id) => Find(Products?.ProductMixes, id);
