@@ -30,6 +30,11 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Log
     {
         public Guid Id { get; set; }
         public string Name { get; set; }
+        public SourceType SourceType { get; set; }
+        public string SourceSerialNumber { get; set; }
+        public long? SourceMajorVersion { get; set; }
+        public long? SourceMinorVersion { get; set; }
+        public long? SourceSoftwareMajorVersion { get; set; }
         public DateTime StartTime { get; set; }
         public long EndTimeDelta { get; set; }
         public int TimeInterval { get; set; }
@@ -87,10 +92,14 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Log
         public IEnumerable<WorkingElement> RowElements { get; set; } = new List<WorkingElement>();
     }
 
+    /// <summary>A repair a file fixer made to the session's files.</summary>
     public class FileFixerContext
     {
-        public string Description { get; set; }
-        public DateTime? TimeStamp { get; set; }
+        public Guid FileFixerId { get; set; }
+        public string FileFixerVersion { get; set; }
+        public DateTime? FixDateTime { get; set; }
+        public string ReasonForFix { get; set; }
+        public string DetailsOfChange { get; set; }
     }
 
     public class Property
@@ -113,21 +122,26 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Log
 
     public class ConnectionRelationship
     {
-        public long Id { get; set; }
-        public long? ParentFrameId { get; set; }
-        public long? ChildFrameId { get; set; }
-        public long? ParentConnectionId { get; set; }
-        public long? ChildConnectionId { get; set; }
+        public long? SourceFrameId { get; set; }
+        public long? SourceConnectionId { get; set; }
+        public long? TargetFrameId { get; set; }
+        public long? TargetConnectionId { get; set; }
     }
 
+    /// <summary>A device (controller, display ...) that took part in a session, and its place on the bus.</summary>
     public class DeviceInformation
     {
-        public long Id { get; set; }
-        public string Name { get; set; }
-        public string SerialNumber { get; set; }
-        public string SoftwareVersion { get; set; }
-        public string HardwareVersion { get; set; }
-        public string PartNumber { get; set; }
+        public string DeviceInstanceUuid { get; set; }
+        public string EntityProfileUuid { get; set; }
+        public string ProfileName { get; set; }
+        public string StructureLabel { get; set; }
+        public string HexFormattedDeviceIsoName { get; set; }
+        public string Gen4ModularEquipmentFrameworkPluginId { get; set; }
+        public string PreferredUpstreamConnectionEntityProfileUuid { get; set; }
+        public string PreferredUpstreamConnectionHexFormattedIsoName { get; set; }
+        public DeviceState? DeviceState { get; set; }
+        public List<string> SupportedModes { get; set; } = new List<string>();
+        public List<Device> Devices { get; set; } = new List<Device>();
     }
 
     public class Connection
@@ -297,10 +311,8 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Log
 
     public class WorkingSubDatum
     {
-        public long Id { get; set; }
-        public string Name { get; set; }
-        public long? BitOffset { get; set; }
-        public long? BitSize { get; set; }
+        public long? ValueIndex { get; set; }
+        public long? WorkingDataId { get; set; }
     }
 
     /// <summary>One logged quantity (a representation in a unit) and its stream of values.</summary>
@@ -351,10 +363,19 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Log
         public IEnumerable<OpEquipmentDataUse> EquipmentDataUses { get; set; } = new List<OpEquipmentDataUse>();
     }
 
-    public class ControlUse
+    /// <summary>How a working function's rate was controlled (prescription, fixed rate ...).</summary>
+    public class ControlUse : UniqueEntity
     {
-        public long Id { get; set; }
-        public string Name { get; set; }
+        public int? ControlMode { get; set; }
+        public string PrescriptionName { get; set; }
+        public string RxResourceFileId { get; set; }
+        public string RxColumnDef { get; set; }
+        public double? RxFileRateMultiplier { get; set; }
+        public double? FixedRate { get; set; }
+        public double? OutOfAreaRate { get; set; }
+        public double? LossOfGpsRate { get; set; }
+        public long? LookAheadTime { get; set; }
+        public string Uom { get; set; }
     }
 
     public class OpEquipmentDataUse
@@ -889,6 +910,39 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Log
         public UserDefinedTypeInstance LoadName { get; set; }
         public Guid LoadDestinationID { get; set; }
         public UserDefinedTypeInstance LoadDestination { get; set; }
+    }
+
+}
+
+namespace RallaRia.CommonDataFramework.ObjectModel.Log
+{
+    public class Device
+    {
+        public uint? DeviceId { get; set; }
+        public DeviceType? DeviceType { get; set; }
+    }
+
+    public enum DeviceType
+    {
+        Frame,
+        WorkingFunction
+    }
+
+    public enum DeviceState
+    {
+        Real,
+        Virtual,
+        Cached
+    }
+
+    /// <summary>The equipment a frame stands for, as the display knows it.</summary>
+    public class Equipment : UniqueEntity
+    {
+        public uint? EquipmentId { get; set; }
+        public string Model { get; set; }
+        public string SerialNumber { get; set; }
+        public string CallSign { get; set; }
+        public string HexFormattedFrameIsoName { get; set; }
     }
 
 }

@@ -14,12 +14,19 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
     {
         public string Name { get; set; }
         public bool Active { get; set; }
+        public bool Archived { get; set; }
         public DateTime? LastModified { get; set; }
+        public DateTime? CreationDate { get; set; }
+        public string Creator { get; set; }
+        public string LastModifier { get; set; }
+        public string LastModifiedNode { get; set; }
+        public string LastModifiedSystem { get; set; }
         public string SourceNode { get; set; }
+        public string SourceSystem { get; set; }
     }
 
     /// <summary>An entity known by a Guid.</summary>
-    public abstract class UniqueEntity : Entity
+    public class UniqueEntity : Entity
     {
         private string _stringGuid;
         public Guid Id { get; set; }
@@ -28,13 +35,13 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
     }
 
     /// <summary>An entity known by a number.</summary>
-    public abstract class DefinedEntity : Entity
+    public class DefinedEntity : Entity
     {
         public long Id { get; set; }
     }
 
     /// <summary>An entity that also carries the number the display knows it by.</summary>
-    public abstract class ReferencedEntity : UniqueEntity
+    public class UniqueReferenceEntity : UniqueEntity
     {
         public int? ReferenceId { get; set; }
         public bool ReferenceIdSpecified { get; set; }
@@ -121,13 +128,13 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public string License { get; set; }
     }
 
-    public class Brand : ReferencedEntity
+    public class Brand : UniqueReferenceEntity
     {
         public string Description { get; set; }
         public int? ManufacturerId { get; set; }
     }
 
-    public class ProductType : ReferencedEntity
+    public class ProductType : UniqueReferenceEntity
     {
         /// <summary>A type whose products carry a mix (water, for example).</summary>
         public bool IsCarrier { get; set; }
@@ -168,7 +175,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public bool IsActive => Active;
     }
 
-    public class CropVariety : ReferencedEntity
+    public class CropVariety : Product
     {
         public Crop Crop { get; set; }
         public Brand Brand { get; set; }
@@ -180,8 +187,12 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public List<ProductDetails> ProductDetails { get; set; } = new List<ProductDetails>();
     }
 
+    public class Product : UniqueReferenceEntity
+    {
+    }
+
     /// <summary>A registered product (chemical or fertilizer).</summary>
-    public class EpaProduct : ReferencedEntity
+    public class EpaProduct : Product
     {
         public Brand Brand { get; set; }
         public string EpaRegistrationNumber { get; set; }
@@ -237,17 +248,17 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
             Chemicals.Cast<EpaProduct>().Concat(Fertilizers).Where(p => p.IsCarrier == true).ToList();
     }
 
-    public class UserDefinedType : ReferencedEntity
+    public class UserDefinedType : UniqueReferenceEntity
     {
         public UserDefinedType Parent { get; set; }
         public List<UserDefinedTypeInstance> UserDefinedTypeInstances { get; set; } = new List<UserDefinedTypeInstance>();
     }
 
-    public class UserDefinedTypeInstance : ReferencedEntity
+    public class UserDefinedTypeInstance : UniqueReferenceEntity
     {
     }
 
-    public class MachineType : ReferencedEntity
+    public class MachineType : UniqueReferenceEntity
     {
         public List<ImplementType> ImplementTypes { get; set; } = new List<ImplementType>();
     }
@@ -263,6 +274,9 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
     {
         public int Id { get; set; }
         public DefinedTypeValue OperationClass { get; set; }
+        public DefinedValueRepresentation _OperationClass { get; set; }
+        public DistanceChoice WorkingWidth { get; set; }
+        public ReferencePoint WorkPoint { get; set; }
     }
 
     public class MachineSettings
@@ -273,6 +287,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
 
     public class MachineOffsets
     {
+        public List<ConnectionDistance> ConnectionDistances { get; set; } = new List<ConnectionDistance>();
         public VariableNumber GPSToNonSteeringAxleOffset { get; set; }
         public VariableNumber ReceiverOffset { get; set; }
         public VariableNumber MachineReceiverVerticalOffset { get; set; }
@@ -293,15 +308,20 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public List<DefinedTypeValue> FunctionTypeChoices { get; set; } = new List<DefinedTypeValue>();
     }
 
-    public class Machine : UniqueEntity
+    /// <summary>A machine or an implement.</summary>
+    public class Equipment : UniqueEntity
     {
         public string SerialNumber { get; set; }
+    }
+
+    public class Machine : Equipment
+    {
         public MachineType MachineType { get; set; }
         public MachineModel MachineModel { get; set; }
         public MachineDefinition MachineDefinition { get; set; }
     }
 
-    public class ImplementType : ReferencedEntity
+    public class ImplementType : UniqueReferenceEntity
     {
     }
 
@@ -399,22 +419,12 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public ImplementDefinition ImplementDefinition { get; set; }
     }
 
-    public class Implement : UniqueEntity
+    public class Implement : Equipment
     {
-        public string SerialNumber { get; set; }
         public string ISOName { get; set; }
         public ImplementType ImplementType { get; set; }
         public ImplementModel ImplementModel { get; set; }
         public ImplementDefinition ImplementDefinition { get; set; }
-    }
-
-    public class Equipment
-    {
-        public uint? EquipmentId { get; set; }
-        public string Model { get; set; }
-        public string SerialNumber { get; set; }
-        public string CallSign { get; set; }
-        public string HexFormattedFrameIsoName { get; set; }
     }
 
     public class Task : UniqueEntity
@@ -499,8 +509,10 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public List<string> Implements { get; set; } = new List<string>();
     }
 
-    public class WorkDefinition
+    public class WorkDefinition : UniqueEntity
     {
+        public GuidanceUse Guidance { get; set; }
+        public List<OperationSetup> Operations { get; set; } = new List<OperationSetup>();
         public int Sequence { get; set; }
         public JobStatus Status { get; set; }
         public string WorkDescription { get; set; }
@@ -527,12 +539,10 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public List<WorkDefinition> WorkDefinitions { get; set; } = new List<WorkDefinition>();
     }
 
-    public class VarietyLocator : UniqueEntity
+    public class VarietyLocator : SpatialItem
     {
         public string CropSeason { get; set; }
-        public UniqueEntity TaggedEntity { get; set; }
         public MBR Mbr { get; set; }
-        public DefinedTypeValue SignalType { get; set; }
         public List<Geometry> GeometryCollection { get; set; } = new List<Geometry>();
         public List<VarietyInfo> Varieties { get; set; } = new List<VarietyInfo>();
     }
@@ -543,7 +553,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public CropVariety Variety { get; set; }
     }
 
-    public class PrescriptionLayer : UniqueEntity
+    public class PrescriptionLayer : SpatialItem
     {
         public string ProductRef { get; set; }
         public string RateColummName { get; set; }
@@ -554,7 +564,6 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public VariableNumber OutOfFieldRate { get; set; }
         public VariableNumber MinimumRate { get; set; }
         public VariableNumber MaximumRate { get; set; }
-        public DefinedTypeValue SignalType { get; set; }
         public MBR Mbr { get; set; }
         public IList<double> Rates { get; set; } = new List<double>();
         public List<Geometry> GeometryCollection { get; set; } = new List<Geometry>();
@@ -571,6 +580,8 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
 
     public class HeadlandOffsets
     {
+        /// <summary>Either a TopBottomOffsets or a VariableNumberRepresentation.</summary>
+        public object Item { get; set; }
         public long OffsetId { get; set; }
         public VariableNumber OffsetValue { get; set; }
         public bool IsTurnPredictor { get; set; }
@@ -614,11 +625,8 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public GPSDatum GPSDatum { get; set; }
     }
 
-    public class ThreeDPoint
+    public class ThreeDPoint : Point
     {
-        public double X { get; set; }
-        public double Y { get; set; }
-        public double Z { get; set; }
     }
 
     public class GPSDatum
@@ -672,12 +680,11 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
     }
 
     /// <summary>A field boundary: its rings, headlands and features.</summary>
-    public class Boundary : UniqueEntity
+    public class Boundary : SpatialItem
     {
-        public DefinedTypeValue SignalType { get; set; }
         public DefinedTypeValue OperationType { get; set; }
+        public DefinedValueRepresentation _OperationType { get; set; }
         public long? CropId { get; set; }
-        public UniqueEntity TaggedEntity { get; set; }
         public MBR Mbr { get; set; }
         public List<Geometry> GeometryCollection { get; set; } = new List<Geometry>();
         public List<GPSDatumReference> DatumReference { get; set; } = new List<GPSDatumReference>();
@@ -692,6 +699,9 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
     public enum BoundaryType
     {
         Unknown,
+        cutting,
+        offsetCutting,
+        offsetPassive,
         Exterior,
         Interior,
         DrivenExterior,
@@ -744,32 +754,27 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
     }
 
     /// <summary>An AB line: two points and its heading, with the shift applied to it.</summary>
-    public class ABLine : UniqueEntity
+    public class ABLine : TrackData
     {
-        public UniqueEntity TaggedEntity { get; set; }
         public Point APoint { get; set; }
         public Point BPoint { get; set; }
         public VariableNumber Heading { get; set; }
         public double Slope { get; set; }
         public TramLineAttribute TramLineAttributes { get; set; }
-        public SpatialProjection SpatialProjection { get; set; }
         public VariableNumber EastShiftComponent { get; set; }
         public VariableNumber NorthShiftComponent { get; set; }
-        public DefinedTypeValue SignalType { get; set; }
         public DefinedTypeValue SaveMethod { get; set; }
         public MBR Mbr { get; set; }
         public List<Geometry> GeometryCollection { get; set; } = new List<Geometry>();
     }
 
-    public class ABCurve : UniqueEntity
+    public class ABCurve : TrackData
     {
-        public UniqueEntity TaggedEntity { get; set; }
         public Point APoint { get; set; }
         public Point BPoint { get; set; }
         public VariableNumber Heading { get; set; }
         public VariableNumber EastShiftComponent { get; set; }
         public VariableNumber NorthShiftComponent { get; set; }
-        public DefinedTypeValue SignalType { get; set; }
         public int NumberOfSegments { get; set; }
         public TramLineAttribute TramLineAttribute { get; set; }
         public MBR Mbr { get; set; }
@@ -779,36 +784,45 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public List<Geometry> RightProjections { get; set; } = new List<Geometry>();
         public List<Geometry> GetLeftProjections() => LeftProjections;
         public List<Geometry> GetRightProjections() => RightProjections;
+        /// <summary>Drops, from each line of the curve, the repeats of its A point after the first, and gives the curve back.</summary>
+        public ABCurve RemoveDuplicateAPoints()
+        {
+            if (APoint == null) return this;
+            foreach (var line in GeometryCollection.Select(g => g?.Shape).OfType<MultiPoint>())
+            {
+                var first = line.Points.FindIndex(p => p.Latitude == APoint.Latitude && p.Longitude == APoint.Longitude);
+                if (first >= 0) line.Points = line.Points.Where((p, i) => i <= first || p.Latitude != APoint.Latitude || p.Longitude != APoint.Longitude).ToList();
+            }
+            return this;
+        }
     }
 
-    public class CircleTrack : UniqueEntity
+    public class CircleTrack : TrackData
     {
-        public UniqueEntity TaggedEntity { get; set; }
         public Point CenterPoint { get; set; }
         public VariableNumber CircleEdgeRadius { get; set; }
         public VariableNumber RadialHeading { get; set; }
         public VariableNumber RadialShift { get; set; }
         public VariableNumber RadiusOffset { get; set; }
         public DefinedTypeValue SaveMethod { get; set; }
-        public DefinedTypeValue SignalType { get; set; }
         public bool IsFlipped { get; set; }
+        public VariableNumberRepresentation _OriginalTrackSpacing { get; set; }
         public TramLineAttribute TramLineAttributes { get; set; }
     }
 
-    public class CurvedTrackedLine : UniqueEntity
+    public class CurvedTrackedLine : TrackData
     {
-        public UniqueEntity TaggedEntity { get; set; }
         public VariableNumber ReferenceLatitude { get; set; }
         public VariableNumber ReferenceLongitude { get; set; }
         public VariableNumber EastShiftComponent { get; set; }
         public VariableNumber NorthShiftComponent { get; set; }
-        public DefinedTypeValue SignalType { get; set; }
         public MBR Mbr { get; set; }
         public List<Geometry> GeometryCollection { get; set; } = new List<Geometry>();
     }
 
     public class Guidance
     {
+        public List<TrackSet> TrackSets { get; set; } = new List<TrackSet>();
         public List<ABLine> ABLines { get; set; } = new List<ABLine>();
         public List<ABCurve> AbCurves { get; set; } = new List<ABCurve>();
         public List<CircleTrack> CircleTracks { get; set; } = new List<CircleTrack>();
@@ -819,9 +833,8 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
     {
     }
 
-    public class FlagInstance : UniqueEntity
+    public class FlagInstance : SpatialItem
     {
-        public UniqueEntity TaggedEntity { get; set; }
         public FlagCategory FlagCategory { get; set; }
         public FlagType FlagType { get; set; }
         public VariableNumber Width { get; set; }
@@ -868,6 +881,148 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
     public class WorkLocation
     {
         public string FieldRef { get; set; }
+        public string BoundaryRef { get; set; }
+    }
+
+    /// <summary>A named spatial item of a field (guidance line, flag ...), tagged to its field.</summary>
+    public class SpatialItem : UniqueEntity
+    {
+        public UniqueEntity TaggedEntity { get; set; }
+        public DefinedTypeValue SignalType { get; set; }
+    }
+
+    /// <summary>A guidance track and how it is projected.</summary>
+    public class TrackData : SpatialItem
+    {
+        public SpatialProjection SpatialProjection { get; set; }
+        public VariableNumber OriginalTrackSpacing { get; set; }
+    }
+
+    public class TrackSet : UniqueEntity
+    {
+        public List<string> OrderedTracks { get; set; } = new List<string>();
+    }
+
+    public class GuidanceUse
+    {
+        public List<string> Tracks { get; set; } = new List<string>();
+        public List<string> TrackSets { get; set; } = new List<string>();
+    }
+
+    public class ConnectionDistance
+    {
+        public DefinedTypeValue ConnectionType { get; set; }
+        public VariableNumber NonSteeringAxleToConnectionOffset { get; set; }
+    }
+
+    public class VariableNumberRepresentation
+    {
+        public string Representation { get; set; }
+        public string SourceUnit { get; set; }
+        public double Value { get; set; }
+    }
+
+    public class DefinedValueRepresentation
+    {
+        public string Representation { get; set; }
+        public string Value { get; set; }
+    }
+
+    public enum ItemChoiceType
+    {
+        Crop,
+        Product,
+        ProductMix
+    }
+
+    public enum ItemChoiceType1
+    {
+        FieldRef,
+        LocalizedTrackRef,
+        TrackRef
+    }
+
+    public class OperationSetup
+    {
+        public int Id { get; set; }
+        public DefinedTypeValue OperationClass { get; set; }
+        public List<OperationInput> OperationInput { get; set; } = new List<OperationInput>();
+    }
+
+    public class OperationInput
+    {
+        public OperationProduct OperationProduct { get; set; }
+        public OperationPrescription OperationPrescription { get; set; }
+    }
+
+    /// <summary>The product an operation uses: Item is its reference, of the kind ItemElementName names.</summary>
+    public class OperationProduct
+    {
+        public object Item { get; set; }
+        public ItemChoiceType ItemElementName { get; set; }
+    }
+
+    /// <summary>Item is a PrescriptionUse or a VariableNumberRepresentation (a fixed rate).</summary>
+    public class OperationPrescription
+    {
+        public object Item { get; set; }
+    }
+
+    public class PrescriptionUse
+    {
+        public string PrescriptionLayer { get; set; }
+        public string CropInputRef { get; set; }
+        public VariableNumber RateMultiplier { get; set; }
+        public VariableNumber LookAheadTime { get; set; }
+    }
+
+    public class RTKAssignment
+    {
+        public DateTime AssignmentDateTime { get; set; }
+        public string RTKBaseStationRef { get; set; }
+        public string Item { get; set; }
+        public ItemChoiceType1 ItemElementName { get; set; }
+    }
+
+    /// <summary>An RTK base station; Item is its RTKRadio or its RTKBaseStationIOTConnection.</summary>
+    public class RTKBaseStation : UniqueEntity
+    {
+        public object Item { get; set; }
+    }
+
+    public class RTKRadio
+    {
+        public VariableNumber Frequency { get; set; }
+        public DefinedTypeValue RadioType { get; set; }
+        public DefinedTypeValue OperatingMode { get; set; }
+        public ushort Channel { get; set; }
+        public bool ChannelSpecified { get; set; }
+        public ushort NetworkId { get; set; }
+        public ushort TimeSlot { get; set; }
+        public bool TimeSlotSpecified { get; set; }
+    }
+
+    public class RTKBaseStationIOTConnection
+    {
+        public string BaseDiagnosticsTopic { get; set; }
+        public string RoverLocationsTopic { get; set; }
+        public string RTKCorrectionsTopic { get; set; }
+    }
+
+    public class Season : UniqueEntity
+    {
+        public DateTime StartDate { get; set; }
+        public DateTime EndDate { get; set; }
+    }
+
+    public class SettingsConfiguration : UniqueEntity
+    {
+        public List<FileObject> SettingsConfigurationFiles { get; set; } = new List<FileObject>();
+    }
+
+    public class RowSense : UniqueEntity
+    {
+        public FileObject RowSenseFile { get; set; }
     }
 
 }

@@ -22,6 +22,12 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         List<SequenceDefinition> SequenceDefinitions { get; set; }
         List<SurfaceWaterManagement> SurfaceWaterManagements { get; set; }
         List<ReferenceLayer> ReferenceLayers { get; set; }
+        List<RTKAssignment> RTKAssignments { get; set; }
+        List<RTKBaseStation> RTKBaseStations { get; set; }
+        List<Season> Seasons { get; set; }
+        List<SettingsConfiguration> SettingsConfigurations { get; set; }
+        List<TrackSet> TrackSets { get; set; }
+        List<RowSense> RowSenses { get; set; }
         List<Crop> Crops { get; set; }
         Products Products { get; set; }
         List<ProductType> ChemicalTypes { get; set; }
@@ -84,6 +90,12 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public List<SequenceDefinition> SequenceDefinitions { get; set; } = new List<SequenceDefinition>();
         public List<SurfaceWaterManagement> SurfaceWaterManagements { get; set; } = new List<SurfaceWaterManagement>();
         public List<ReferenceLayer> ReferenceLayers { get; set; } = new List<ReferenceLayer>();
+        public List<RTKAssignment> RTKAssignments { get; set; } = new List<RTKAssignment>();
+        public List<RTKBaseStation> RTKBaseStations { get; set; } = new List<RTKBaseStation>();
+        public List<Season> Seasons { get; set; } = new List<Season>();
+        public List<SettingsConfiguration> SettingsConfigurations { get; set; } = new List<SettingsConfiguration>();
+        public List<TrackSet> TrackSets { get; set; } = new List<TrackSet>();
+        public List<RowSense> RowSenses { get; set; } = new List<RowSense>();
         public List<Crop> Crops { get; set; } = new List<Crop>();
         public Products Products { get; set; } = new Products();
         public List<ProductType> ChemicalTypes { get; set; } = new List<ProductType>();
