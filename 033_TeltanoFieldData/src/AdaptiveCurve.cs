@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace Teltano.FieldData
 {
@@ -25,6 +26,29 @@ namespace Teltano.FieldData
                 .GroupBy(c => c.Name)
                 .OrderByDescending(g => g.Count())
                 .FirstOrDefault()?.Key;
+        }
+
+        /// <summary>
+        /// The adaptive group of the curve <paramref name="name"/> of a field, kept in <paramref name="fields"/>
+        /// (the field is added when missing). A name the field already holds keeps its group; a new name takes
+        /// the group number that the exports append to it ("Rows 02" is group "02"), else the field's next group.
+        /// </summary>
+        public static (List<Field> Fields, string Group) ExtractAdaptiveGroupNumber(this List<Field> fields, string client, string farm, string field, string name)
+        {
+            Field target = fields.FirstOrDefault(f => f.ClientName == client && f.FarmName == farm && f.FieldName == field);
+            if (target == null)
+            {
+                target = new Field { ClientName = client, FarmName = farm, FieldName = field };
+                fields.Add(target);
+            }
+            AdaptiveCurve known = target.Adaptives.FirstOrDefault(c => c.Name == name);
+            if (known != null)
+                return (fields, known.Group);
+
+            Match number = Regex.Match(name ?? string.Empty, @"\s(\d{2})$");
+            string group = number.Success ? number.Groups[1].Value : target.Adaptives.Select(c => c.Group).Distinct().Count().ToString("00");
+            target.Adaptives.Add(new AdaptiveCurve { Name = name, Group = group, Points = new List<Point>() });
+            return (fields, group);
         }
     }
 }

@@ -364,6 +364,14 @@ namespace Teltano.FieldData
         }
 
         /// <summary>
+        /// Gets the minimal spacing at 18 m, the spacing the guidance exports resample to (037, 004).
+        /// </summary>
+        public static List<Point> Espacamento_Minimo(this List<Point> COORDS)
+        {
+            return COORDS.Espacamento_Minimo(18);
+        }
+
+        /// <summary>
         /// Gets the minimal spacing.
         /// </summary>
         /// <param name="COORDS"></param>

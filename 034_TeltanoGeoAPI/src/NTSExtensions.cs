@@ -1078,7 +1078,7 @@ namespace Teltano.GeoAPI
         /// conecta_talhoes. The merged geometry's coordinates come back as a flat point list, so
         /// the rings of a result with holes or several parts are run together.
         /// </summary>
-        public static List<FieldData.Point> conecta_talhoes2(List<List<FieldData.Point>> LTAL)
+        public static List<FieldData.Point> conecta_talhoes2(this List<List<FieldData.Point>> LTAL)
         {
             List<NetTopologySuite.Geometries.MultiPolygon> LTALGeo = new List<NetTopologySuite.Geometries.MultiPolygon>();
             foreach (List<FieldData.Point> t in LTAL)

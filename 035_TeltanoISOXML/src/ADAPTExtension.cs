@@ -40,7 +40,7 @@ namespace Teltano.ISOXML
         /// Returns null when no farm has that reference id; if several match, the first one in the
         /// list is returned.
         /// </summary>
-        internal static Farm GetFarm(int id, Catalog _catalog)
+        internal static Farm GetFarm(this int id, Catalog _catalog)
         {
             // finds the farm with the matching id
             return _catalog.Farms.Find(x => x.Id.ReferenceId == id);
@@ -50,7 +50,7 @@ namespace Teltano.ISOXML
         /// Returns null when no grower has that reference id; if several match, the first one in
         /// the list is returned.
         /// </summary>
-        internal static Grower GetGrower(int id, Catalog _catalog)
+        internal static Grower GetGrower(this int id, Catalog _catalog)
         {
             // finds the grower with the matching id
             return _catalog.Growers.Find(x => x.Id.ReferenceId == id);

@@ -16,6 +16,8 @@ using Teltano.GeoAPI;
 using Teltano.Licensing;
 using Field = Teltano.FieldData.Field;
 using Headland = Teltano.FieldData.Headland;
+using Polygon = AgGateway.ADAPT.ApplicationDataModel.Shapes.Polygon;
+using MultiPolygon = AgGateway.ADAPT.ApplicationDataModel.Shapes.MultiPolygon;
 
 namespace Teltano.ISOXML
 {

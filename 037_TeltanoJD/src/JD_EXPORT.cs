@@ -20,6 +20,8 @@ using Teltano.JD;
 using Field = Teltano.FieldData.Field;
 using Point = Teltano.FieldData.Point;
 using Headland = Teltano.FieldData.Headland;
+using Polygon = AgGateway.ADAPT.ApplicationDataModel.Shapes.Polygon;
+using MultiPolygon = AgGateway.ADAPT.ApplicationDataModel.Shapes.MultiPolygon;
 
 namespace Teltano.JD
 {
