@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Linq;
+using System.Xml.Linq;
+using Teltano.FieldData;
+using Teltano.ISOXML;
+using Xunit;
+
+namespace Tests
+{
+    // No licence for ISOXML-EXP can be had: the export is refused at its check; the other tests begin behind
+    // it (the check's result, stored by the constructor, is set as a granted licence would set it).
+    public class ISOXMLTests
+    {
+        /// <summary>bin/Plugins at the repository root, where the build puts the ISOv4 plug-in.</summary>
+        internal static string PluginFolder()
+        {
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "All.slnx")))
+                dir = dir.Parent;
+            return Path.Combine(dir.FullName, "bin", "Plugins");
+        }
+
+        internal static List<Point> Square(double x, double y, double side) => new List<Point>
+            { new Point(x, y), new Point(x + side, y), new Point(x + side, y + side), new Point(x, y + side), new Point(x, y) };
+
+        /// <summary>A field near 47° W 22° S: a boundary with a hole, an AB line and an AB curve.</summary>
+        internal static Field NewField(string name, double x)
+        {
+            var field = new Field { ClientName = "Client", FarmName = "Farm", FieldName = name };
+            field.Boundaries.Add(new Boundary { Name = name + " ext", Points = Square(x, -22, 0.01) });
+            field.Boundaries.Add(new Boundary { Name = name + " hole", Type = Boundary.BoundaryType.Internal, Points = Square(x + 0.004, -21.996, 0.002) });
+            field.ABLines.Add(new ABLine { Name = name + " AB", A = new Point(x, -22), B = new Point(x, -21.99) });
+            field.ABCurves.Add(new ABCurve { Name = name + " curve", Points = new List<Point> { new Point(x, -22), new Point(x + 0.002, -21.995), new Point(x + 0.001, -21.99) } });
+            return field;
+        }
+
+        static void Licensed(ISOXML_EXPORT export) => typeof(ISOXML_EXPORT).GetProperty("authorized").SetValue(export, true);
+
+        // Child: exports fields behind the licence checks of 035 (ISOXML-EXP) and 033 (FIELDDATA, cached for the
+        // process once granted). args: folder, then one "name,x[,adaptive]" a field; "ipts" interpolates.
+        static int Drive_ISOXMLExport(string[] args)
+        {
+            typeof(Field).Assembly.GetType("Teltano.FieldData.Licensing").GetProperty("authorized", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
+            var fields = new List<Field>();
+            foreach (var spec in args.Skip(1).Where(a => a != "ipts").Select(a => a.Split(',')))
+            {
+                var field = NewField(spec[0], double.Parse(spec[1], CultureInfo.InvariantCulture));
+                if (spec.Length > 2)
+                {
+                    double x = field.ABLines[0].A.X;
+                    field.Adaptives.Add(new AdaptiveCurve { Name = "Rows", Group = "00", Points = new List<Point> { new Point(x + 0.001, -22), new Point(x + 0.001, -21.99) } });
+                    field.Adaptives.Add(new AdaptiveCurve { Name = "Rows", Group = "00", Points = new List<Point> { new Point(x + 0.002, -22), new Point(x + 0.002, -21.99) } });
+                    field.Adaptives.Add(new AdaptiveCurve { Name = "Rows", Group = "01", Points = new List<Point> { new Point(x + 0.003, -22), new Point(x + 0.003, -21.99) } });
+                }
+                fields.Add(field);
+            }
+            var export = new ISOXML_EXPORT("secret", PluginFolder(), args[0]);
+            Licensed(export);
+            bool done = export.ExportISOXML(fields, args.Contains("ipts"));
+            Console.WriteLine(done ? "EXPORTED" : export._exception.ToString());
+            return done ? 0 : 1;
+        }
+
+        static XDocument Export(string folder, params string[] fields)
+        {
+            var (code, output) = Child.Run(Child.Exe, "ISOXMLExport \"" + folder + "\" " + string.Join(" ", fields), folder);
+            Assert.True(code == 0, output);
+            return XDocument.Load(Path.Combine(folder, "TASKDATA", "TASKDATA.XML"));
+        }
+
+        static string[] Coordinates(XElement lineString) =>
+            lineString.Elements("PNT").Select(p => (string)p.Attribute("D") + " " + (string)p.Attribute("C")).ToArray();
+
+        [Fact]
+        public void ExportRefusedWithoutLicence()
+        {
+            var export = new ISOXML_EXPORT("secret", PluginFolder(), Child.NewFolder());
+            Assert.False(export.ExportISOXML(new List<Field> { NewField("North", -47) }, false));
+            Assert.Contains("ISOXML-EXP", export._exception.Message);
+        }
+
+        [Fact]
+        public void ExportWritesPartfieldsPolygonsAndGuidance()
+        {
+            string folder = Child.NewFolder();
+            var xml = Export(folder, "North,-47", "South,-46.9");
+
+            var root = xml.Root;
+            Assert.Equal("TELTANO", (string)root.Attribute("ManagementSoftwareManufacturer"));
+            Assert.Equal(new[] { "Client" }, root.Elements("CTR").Select(c => (string)c.Attribute("B")));
+            Assert.Equal(new[] { "Farm" }, root.Elements("FRM").Select(c => (string)c.Attribute("B")));
+            var partfields = root.Elements("PFD").ToList();
+            Assert.Equal(new[] { "North", "South" }, partfields.Select(p => (string)p.Attribute("C")));
+
+            var north = partfields[0];
+            Assert.InRange((double)north.Attribute("D"), 1.09e6, 1.11e6); // m², the hole taken out
+            var polygon = Assert.Single(north.Elements("PLN"));
+            Assert.Equal(new[] { "1", "2" }, polygon.Elements("LSG").Select(l => (string)l.Attribute("A")));
+            Assert.Equal(new[] { "-47 -22", "-46.99 -22", "-46.99 -21.99", "-47 -21.99", "-47 -22" }, Coordinates(polygon.Elements("LSG").First()));
+            Assert.Equal("-46.996 -21.996", Coordinates(polygon.Elements("LSG").Last())[0]);
+
+            var groups = north.Elements("GGP").ToList();
+            Assert.Equal(new[] { "North AB", "North curve" }, groups.Select(g => (string)g.Attribute("B")));
+            var abLine = groups[0].Element("GPN");
+            Assert.Equal("1", (string)abLine.Attribute("C"));
+            Assert.Equal(new[] { "-47 -22", "-47 -21.99" }, Coordinates(abLine.Element("LSG")));
+            Assert.Equal(new[] { "6", "7" }, abLine.Descendants("PNT").Select(p => (string)p.Attribute("A")));
+            var abCurve = groups[1].Element("GPN");
+            Assert.Equal("3", (string)abCurve.Attribute("C"));
+            Assert.Equal(3, abCurve.Descendants("PNT").Count());
+            Assert.Equal("-46.9 -22", Coordinates(partfields[1].Element("PLN").Element("LSG"))[0]);
+        }
+    }
+}
