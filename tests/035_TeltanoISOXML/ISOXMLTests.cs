@@ -46,7 +46,7 @@ namespace Tests
         {
             typeof(Field).Assembly.GetType("Teltano.FieldData.Licensing").GetProperty("authorized", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
             var fields = new List<Field>();
-            foreach (var spec in args.Skip(1).Where(a => a != "ipts").Select(a => a.Split(',')))
+            foreach (var spec in args.Skip(1).Where(a => a != "ipts" && a != "/LP").Select(a => a.Split(',')))
             {
                 var field = NewField(spec[0], double.Parse(spec[1], CultureInfo.InvariantCulture));
                 if (spec.Length > 2)
@@ -55,10 +55,11 @@ namespace Tests
                     field.Adaptives.Add(new AdaptiveCurve { Name = "Rows", Group = "00", Points = new List<Point> { new Point(x + 0.001, -22), new Point(x + 0.001, -21.99) } });
                     field.Adaptives.Add(new AdaptiveCurve { Name = "Rows", Group = "00", Points = new List<Point> { new Point(x + 0.002, -22), new Point(x + 0.002, -21.99) } });
                     field.Adaptives.Add(new AdaptiveCurve { Name = "Rows", Group = "01", Points = new List<Point> { new Point(x + 0.003, -22), new Point(x + 0.003, -21.99) } });
+                    field.Flags.Add(new Flag { Name = "Rock", Point = new Point(x + 0.005, -21.995) });
                 }
                 fields.Add(field);
             }
-            var export = new ISOXML_EXPORT("secret", PluginFolder(), args[0]);
+            var export = args.Contains("/LP") ? new ISOXML_EXPORT("secret", PluginFolder(), args[0], "/LP") : new ISOXML_EXPORT("secret", PluginFolder(), args[0]);
             Licensed(export);
             bool done = export.ExportISOXML(fields, args.Contains("ipts"));
             Console.WriteLine(done ? "EXPORTED" : export._exception.ToString());
@@ -113,6 +114,32 @@ namespace Tests
             Assert.Equal("3", (string)abCurve.Attribute("C"));
             Assert.Equal(3, abCurve.Descendants("PNT").Count());
             Assert.Equal("-46.9 -22", Coordinates(partfields[1].Element("PLN").Element("LSG"))[0]);
+        }
+
+        // A field with adaptive curves in two groups, a flag and the AB curve interpolated (ipts): a later export to
+        // the same folder reads the card back and merges it, the adaptive groups (told apart by the group number the
+        // export appends to a repeated name) kept apart; /LP does not read the card.
+        [Fact]
+        public void ReExportMergesTheCardKeepingAdaptiveGroupsAndFlags()
+        {
+            string folder = Child.NewFolder();
+            var first = Export(folder, "North,-47,adaptive", "ipts");
+            var north = first.Root.Element("PFD");
+            string[] Groups(XElement partfield) => partfield.Elements("GGP").Select(g => (string)g.Attribute("B") ?? "P094=" + (string)g.Attribute("P094_GuidanceGroupType")
+                + ":" + string.Join("+", g.Elements("GPN").Select(p => (string)p.Attribute("B")))).ToArray();
+            Assert.Equal(new[] { "North AB", "North curve", "P094=1:Rows+Rows", "P094=1:Rows 01" }, Groups(north));
+            var curve = north.Elements("GGP").ElementAt(1).Descendants("PNT").ToList();
+            Assert.Equal(new[] { "6", "7" }, new[] { curve.First(), curve.Last() }.Select(p => (string)p.Attribute("A")));
+            Assert.InRange(curve.Count, 65, 68); // 1.15 km, a point 18 m apart at most
+            var flag = Assert.Single(north.Elements("PNT"));
+            Assert.Equal(new[] { "2", "Rock", "-21.995", "-46.995", "PNT1" }, new[] { "A", "B", "C", "D", "G" }.Select(a => (string)flag.Attribute(a)));
+
+            var merged = Export(folder, "South,-46.9").Root.Elements("PFD").ToList();
+            Assert.Equal(new[] { "North", "South" }, merged.Select(p => (string)p.Attribute("C")));
+            Assert.Equal(Groups(north), Groups(merged[0]));
+            Assert.Equal(new[] { "1", "2" }, merged[0].Element("PLN").Elements("LSG").Select(l => (string)l.Attribute("A")));
+
+            Assert.Equal(new[] { "West" }, Export(folder, "West,-47.1", "/LP").Root.Elements("PFD").Select(p => (string)p.Attribute("C")));
         }
     }
 }
