@@ -41,7 +41,7 @@ namespace Tests
         static void Licensed(ISOXML_EXPORT export) => typeof(ISOXML_EXPORT).GetProperty("authorized").SetValue(export, true);
 
         // Child: exports fields behind the licence checks of 035 (ISOXML-EXP) and 033 (FIELDDATA, cached for the
-        // process once granted). args: folder, then one "name,x[,adaptive]" a field; "ipts" interpolates.
+        // process once granted). args: folder, then one "name,x[,adaptive][,headland]" a field; "ipts" interpolates.
         static int Drive_ISOXMLExport(string[] args)
         {
             typeof(Field).Assembly.GetType("Teltano.FieldData.Licensing").GetProperty("authorized", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
@@ -49,13 +49,19 @@ namespace Tests
             foreach (var spec in args.Skip(1).Where(a => a != "ipts" && a != "/LP").Select(a => a.Split(',')))
             {
                 var field = NewField(spec[0], double.Parse(spec[1], CultureInfo.InvariantCulture));
-                if (spec.Length > 2)
+                if (spec.Contains("adaptive"))
                 {
                     double x = field.ABLines[0].A.X;
                     field.Adaptives.Add(new AdaptiveCurve { Name = "Rows", Group = "00", Points = new List<Point> { new Point(x + 0.001, -22), new Point(x + 0.001, -21.99) } });
                     field.Adaptives.Add(new AdaptiveCurve { Name = "Rows", Group = "00", Points = new List<Point> { new Point(x + 0.002, -22), new Point(x + 0.002, -21.99) } });
                     field.Adaptives.Add(new AdaptiveCurve { Name = "Rows", Group = "01", Points = new List<Point> { new Point(x + 0.003, -22), new Point(x + 0.003, -21.99) } });
                     field.Flags.Add(new Flag { Name = "Rock", Point = new Point(x + 0.005, -21.995) });
+                }
+                if (spec.Contains("headland"))
+                {
+                    double x = field.ABLines[0].A.X;
+                    field.Headlands.Add(new Headland { Name = spec[0] + " head", Points = Square(x + 0.0005, -21.9995, 0.009) });
+                    field.Boundaries.Add(new Boundary { Name = spec[0] + " wet", Passable = true, Type = Boundary.BoundaryType.Internal, Points = Square(x + 0.007, -21.993, 0.001) });
                 }
                 fields.Add(field);
             }
@@ -140,6 +146,18 @@ namespace Tests
             Assert.Equal(new[] { "1", "2" }, merged[0].Element("PLN").Elements("LSG").Select(l => (string)l.Attribute("A")));
 
             Assert.Equal(new[] { "West" }, Export(folder, "West,-47.1", "/LP").Root.Elements("PFD").Select(p => (string)p.Attribute("C")));
+        }
+
+        // Each polygon is typed and named from the boundary it stands for: exterior 1, headland 10, passable inner
+        // boundary 8 (an impassable one is a hole of the exterior); /LP makes every inner boundary a hole and prefixes
+        // the names with the type.
+        [Fact]
+        public void PolygonsAreTypedAndNamedByBoundaryKind()
+        {
+            string[] Polygons(XDocument xml) => xml.Root.Element("PFD").Elements("PLN").Select(p => p.Attribute("A").Value + " " + p.Attribute("B").Value
+                + " " + string.Join("", p.Elements("LSG").Select(l => l.Attribute("A").Value))).ToArray();
+            Assert.Equal(new[] { "1 North ext 12", "10 North head 1", "8 North wet 1" }, Polygons(Export(Child.NewFolder(), "North,-47,headland")));
+            Assert.Equal(new[] { "1 1_North ext 122", "10 10_North ext_Ext_Head 1" }, Polygons(Export(Child.NewFolder(), "North,-47,headland", "/LP")));
         }
     }
 }

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using AgGateway.ADAPT.ApplicationDataModel.ADM;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -55,6 +57,46 @@ namespace Tests
             Assert.Equal(new[] { "<?xml version=\"1.0\" encoding=\"utf-8\"?>", "<Setup>", "<bt:Synchronization>", "</bt:Synchronization>",
                 "<Participant>", "<Client id=\"2\" name=\"New\"/>", "<Farm id=\"3\"/>", "<Field id=\"4\">", "<Area v=\"5\"/>", "</Field>",
                 "</Participant>", "<Product id=\"7\"/>", "</Setup>" }, File.ReadAllLines(exported));
+        }
+
+        static void Set(JD_EXPORT export, string name, object value) =>
+            typeof(JD_EXPORT).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(export, value);
+
+        // Child: behind the licence checks of 037 (JD-EXP) and 033 (FIELDDATA, cached for the process once granted),
+        // the boundary of a field of two parts with a hole is built into the catalog as ExportJD builds it; prints it.
+        static int Drive_JDBoundary(string[] args)
+        {
+            typeof(Field).Assembly.GetType("Teltano.FieldData.Licensing").GetProperty("authorized", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
+            var export = new JD_EXPORT("secret", args[0], args[0]);
+            var catalog = new Catalog();
+            Set(export, "_dataModel", new ApplicationDataModel { Catalog = catalog });
+            Set(export, "_catalog", catalog);
+            Set(export, "_units", (JD_EXPORT.Units)Enum.Parse(typeof(JD_EXPORT.Units), args[1]));
+            var field = ISOXMLTests.NewField("North", -47);
+            var exterior = new Boundary { Name = "North east", Points = ISOXMLTests.Square(-46.985, -22, 0.01) };
+            var adaptField = Call(export, "CFFSetup", "Client", "Farm", "North");
+            Call(export, "AddBoundary", adaptField, catalog, new List<Boundary> { field.Boundaries[0], exterior }, new List<Boundary> { field.Boundaries[1] },
+                new List<Headland>(), new List<Headland>(), JD_EXPORT.JDFormat.GS3_2630);
+
+            var boundary = catalog.FieldBoundaries.Single();
+            var polygon = boundary.SpatialData.Polygons.Single();
+            var xs = polygon.ExteriorRing.Points.Select(p => p.X).ToList();
+            var area = catalog.Fields.Single().Area;
+            Console.WriteLine("BOUNDARY " + boundary.Description + "; x " + Math.Round(xs.Min(), 6) + " to " + Math.Round(xs.Max(), 6) + "; holes " + string.Join(",", boundary.InteriorBoundaryAttributes.Select(a => a.Description + " " + a.IsPassable))
+                + "; area " + Math.Round(area.Value.Value, 1) + " " + area.UserProvidedUnitOfMeasure.Code);
+            return 0;
+        }
+
+        // Both parts of the exterior become one ring (conecta_talhoes2), the hole an interior ring with its name, and
+        // the area (of the exterior parts) is written in hectares or acres.
+        [Fact]
+        public void BoundaryJoinsExteriorPartsKeepsHolesAndWritesTheArea()
+        {
+            string folder = Child.NewFolder();
+            var (code, output) = Child.Run(Child.Exe, "JDBoundary \"" + folder + "\" Metric", folder);
+            Assert.True(code == 0, output);
+            Assert.Contains("BOUNDARY North ext; x -47 to -46.975; holes North hole False; area 228.7 ha", output);
+            Assert.Contains("; area 565.2 ac", Child.Run(Child.Exe, "JDBoundary \"" + folder + "\" Imperial", folder).output);
         }
     }
 }
