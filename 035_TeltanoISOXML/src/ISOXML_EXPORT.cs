@@ -784,7 +784,7 @@ namespace Teltano.ISOXML
 
             var abLine = new AbLine()
             {
-                Description = line.Name,
+                Description = abName,
                 A = new AgGateway.ADAPT.ApplicationDataModel.Shapes.Point()
                 {
                     X = line.A.X,

@@ -41,7 +41,7 @@ namespace Tests
         static void Licensed(ISOXML_EXPORT export) => typeof(ISOXML_EXPORT).GetProperty("authorized").SetValue(export, true);
 
         // Child: exports fields behind the licence checks of 035 (ISOXML-EXP) and 033 (FIELDDATA, cached for the
-        // process once granted). args: folder, then one "name,x[,adaptive][,headland]" a field; "ipts" interpolates.
+        // process once granted). args: folder, then one "name,x[,adaptive][,headland][,twice]" a field; "ipts" interpolates.
         static int Drive_ISOXMLExport(string[] args)
         {
             typeof(Field).Assembly.GetType("Teltano.FieldData.Licensing").GetProperty("authorized", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
@@ -62,6 +62,11 @@ namespace Tests
                     double x = field.ABLines[0].A.X;
                     field.Headlands.Add(new Headland { Name = spec[0] + " head", Points = Square(x + 0.0005, -21.9995, 0.009) });
                     field.Boundaries.Add(new Boundary { Name = spec[0] + " wet", Passable = true, Type = Boundary.BoundaryType.Internal, Points = Square(x + 0.007, -21.993, 0.001) });
+                }
+                if (spec.Contains("twice"))
+                {
+                    field.ABLines.Add(field.ABLines[0]);
+                    field.ABCurves.Add(field.ABCurves[0]);
                 }
                 fields.Add(field);
             }
@@ -158,6 +163,15 @@ namespace Tests
                 + " " + string.Join("", p.Elements("LSG").Select(l => l.Attribute("A").Value))).ToArray();
             Assert.Equal(new[] { "1 North ext 12", "10 North head 1", "8 North wet 1" }, Polygons(Export(Child.NewFolder(), "North,-47,headland")));
             Assert.Equal(new[] { "1 1_North ext 122", "10 10_North ext_Ext_Head 1" }, Polygons(Export(Child.NewFolder(), "North,-47,headland", "/LP")));
+        }
+
+        // A guidance name met again in a field is numbered, in its group and in its pattern alike.
+        [Fact]
+        public void RepeatedGuidanceNamesAreNumbered()
+        {
+            var groups = Export(Child.NewFolder(), "North,-47,twice").Root.Element("PFD").Elements("GGP");
+            Assert.Equal(new[] { "North AB/North AB", "North AB 2/North AB 2", "North curve/North curve", "North curve 2/North curve 2" },
+                groups.Select(g => g.Attribute("B").Value + "/" + g.Element("GPN").Attribute("B").Value));
         }
     }
 }
