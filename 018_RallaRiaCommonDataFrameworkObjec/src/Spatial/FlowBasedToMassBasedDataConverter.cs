@@ -3,7 +3,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Utilities.Spatial
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Log;
+    using CommonDataFramework.ObjectModel.Log;
     using Representation.RepresentationSystem;
     using Representation.UnitSystem;
     using VariableRepresentation = Representation.RepresentationSystem.VariableRepresentation;
