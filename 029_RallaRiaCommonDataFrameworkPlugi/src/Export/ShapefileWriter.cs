@@ -168,11 +168,11 @@ namespace RallaRia.CommonDataFramework.Plugins.ShapefileIO.Export
 
         private void UpdateBoundingBox(BoundingBox box)
         {
-            // The first box is kept by reference, so later widening also changes that shape's own
-            // box.
+            // The first box is copied, so widening it leaves that shape's own box as it was.
             if (_boundingBox == null)
             {
-                _boundingBox = box;
+                _boundingBox = new BoundingBox { MinPoint = new PointModel { Longitude = box.MinPoint.Longitude, Latitude = box.MinPoint.Latitude },
+                    MaxPoint = new PointModel { Longitude = box.MaxPoint.Longitude, Latitude = box.MaxPoint.Latitude } };
                 return;
             }
 
