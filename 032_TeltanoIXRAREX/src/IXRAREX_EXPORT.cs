@@ -354,18 +354,18 @@ namespace Teltano.IXRAREX
                                 {
                                     case ProductType.SEED:
                                     case ProductType.NOTDEFINED:
-                                        setProduct.Form = CNHV2ProductForm.ProductForm_Seed;
-                                        setProduct.Usage = CNHV2ProductUsage.ProductUsage_Population;
+                                        setProduct.Form = CNHV2ProductForm.CNHV2ProductFormSeed;
+                                        setProduct.Usage = CNHV2ProductUsage.CNHV2ProductUsageSeedPlant;
                                         setProduct.Name = I18n.TXT("@ProductSEED");
                                         break;
                                     case ProductType.LIQUID:
-                                        setProduct.Form = CNHV2ProductForm.ProductForm_Liquid;
-                                        setProduct.Usage = CNHV2ProductUsage.ProductUsage_Variable;
+                                        setProduct.Form = CNHV2ProductForm.CNHV2ProductFormLiquid;
+                                        setProduct.Usage = CNHV2ProductUsage.CNHV2ProductUsageGeneric;
                                         setProduct.Name = I18n.TXT("@ProductSPRAY");
                                         break;
                                     case ProductType.DRY:
-                                        setProduct.Form = CNHV2ProductForm.ProductForm_Dry;
-                                        setProduct.Usage = CNHV2ProductUsage.ProductUsage_Applied_Area;
+                                        setProduct.Form = CNHV2ProductForm.CNHV2ProductFormDryGranular;
+                                        setProduct.Usage = CNHV2ProductUsage.CNHV2ProductUsageFertilizer;
                                         setProduct.Name = I18n.TXT("@ProductSPREAD");
                                         break;
                                     default:
@@ -405,7 +405,7 @@ namespace Teltano.IXRAREX
                                     Boundary _b = LExtBnds[j];
 
                                     bndIndex++;
-                                    ICNHV2SetupBoundaryPolygon spatialPolygon = CNFieldBnd.NewSetupBoundaryPolygon(CNHV2PolygonType.POLYGON_External);
+                                    ICNHV2SetupBoundaryPolygon spatialPolygon = CNFieldBnd.NewSetupBoundaryPolygon(CNHV2PolygonType.CNHV2PolygonTypePolygonOuter);
                                     string boundaryName = _b.Name;
 
                                     if (!string.IsNullOrEmpty(boundaryName))
@@ -504,8 +504,8 @@ namespace Teltano.IXRAREX
                                     headlandIndex++;
 
                                     ICNHV2SpatialPointColl CNSpatialPointCollectionExt = null;
-                                    ICNHV2SetupBoundaryPolygon spatialPolygon = CNFieldHeadland.NewSetupBoundaryPolygon(CNHV2PolygonType.POLYGON_External);
-                                    spatialPolygon.BoundaryType = CNHV2BoundaryObstacleType.BoundaryObstacleType_Boundary;
+                                    ICNHV2SetupBoundaryPolygon spatialPolygon = CNFieldHeadland.NewSetupBoundaryPolygon(CNHV2PolygonType.CNHV2PolygonTypePolygonOuter);
+                                    spatialPolygon.BoundaryType = CNHV2BoundaryObstacleType.CNHV2BoundaryObstacleTypeOther;
                                     string headlandAreaName = _h.Name;
                                     if (!string.IsNullOrEmpty(headlandAreaName))
                                     {
@@ -548,7 +548,7 @@ namespace Teltano.IXRAREX
                             try
                             {
                                 int bndIndex = 0;
-                                ICNHV2SetupObstacleColl setupFieldObsCollection = fieldCN.GetAdditionalInterface(CNHV2DAdditionalInterface.DAdditionalInterface_Obstacle);
+                                ICNHV2SetupObstacleColl setupFieldObsCollection = (ICNHV2SetupObstacleColl)fieldCN.GetAdditionalInterface(CNHV2DAdditionalInterface.CNHV2AdditionalInterfaceSetupObstacle);
                                 ICNHV2SetupBoundary CNFieldBnds = fieldCN.SetupBoundary;
 
                                 string bndName = I18n.TXT("@IXRAREX_Gravacao_LimiteInt_Nome");
@@ -570,9 +570,9 @@ namespace Teltano.IXRAREX
                                     }
                                     if (passable)
                                     {
-                                        ICNHV2SetupObstacle setupobstacle1 = setupFieldObsCollection.NewSetupObstacle(CNHV2PolygonType.POLYGON_Internal);
-                                        setupobstacle1.ObstacleType = CNHV2ObstacleType.ObstacleType_Temporary;
-                                        setupobstacle1.ObstacleSubType = CNHV2BoundaryObstacleType.BoundaryObstacleType_Boundary;
+                                        ICNHV2SetupObstacle setupobstacle1 = setupFieldObsCollection.NewSetupObstacle(CNHV2PolygonType.CNHV2PolygonTypePolygonInner);
+                                        setupobstacle1.ObstacleType = CNHV2ObstacleType.CNHV2ObstacleTypeWarning;
+                                        setupobstacle1.ObstacleSubType = CNHV2BoundaryObstacleType.CNHV2BoundaryObstacleTypeOther;
                                         string boundaryName = _b.Name;
 
                                         if (!string.IsNullOrEmpty(boundaryName))
@@ -644,21 +644,21 @@ namespace Teltano.IXRAREX
                                         // field boundary.
                                         if (passable)
                                         {
-                                            spatialPolygonInBndColl = CNFieldBnds.NewSetupBoundaryPolygon(CNHV2PolygonType.POLYGON_Internal);
+                                            spatialPolygonInBndColl = CNFieldBnds.NewSetupBoundaryPolygon(CNHV2PolygonType.CNHV2PolygonTypePolygonInner);
                                         }
                                         else
                                         {
                                             if (hasExtBnd)// cria interno automatico + "outraboundarycollection"
                                             {
-                                                spatialPolygonInBndColl = CNFieldBnds.NewSetupBoundaryPolygon(CNHV2PolygonType.POLYGON_Internal);
+                                                spatialPolygonInBndColl = CNFieldBnds.NewSetupBoundaryPolygon(CNHV2PolygonType.CNHV2PolygonTypePolygonInner);
 
                                             }
                                             else// cria externo
                                             {
-                                                spatialPolygonInBndColl = CNFieldBnds.NewSetupBoundaryPolygon(CNHV2PolygonType.POLYGON_External);
+                                                spatialPolygonInBndColl = CNFieldBnds.NewSetupBoundaryPolygon(CNHV2PolygonType.CNHV2PolygonTypePolygonOuter);
                                             }
                                         }
-                                        spatialPolygonInBndColl.BoundaryType = CNHV2BoundaryObstacleType.BoundaryObstacleType_Boundary;
+                                        spatialPolygonInBndColl.BoundaryType = CNHV2BoundaryObstacleType.CNHV2BoundaryObstacleTypeOther;
                                         string boundaryName = _b.Name;
                                         if (!string.IsNullOrEmpty(boundaryName))
                                         {
@@ -747,8 +747,8 @@ namespace Teltano.IXRAREX
                                     Headland _h = LIntHeadlands[j];
                                     headlandIndex++;
 
-                                    ICNHV2SetupBoundaryPolygon spatialPolygon = CNFieldHeadland.NewSetupBoundaryPolygon(CNHV2PolygonType.POLYGON_Internal);
-                                    spatialPolygon.BoundaryType = CNHV2BoundaryObstacleType.BoundaryObstacleType_Boundary;
+                                    ICNHV2SetupBoundaryPolygon spatialPolygon = CNFieldHeadland.NewSetupBoundaryPolygon(CNHV2PolygonType.CNHV2PolygonTypePolygonInner);
+                                    spatialPolygon.BoundaryType = CNHV2BoundaryObstacleType.CNHV2BoundaryObstacleTypeOther;
                                     // Internal headlands always get the default name plus a
                                     // running number starting at 1. Input names are ignored,
                                     // unlike the other sections.
@@ -862,7 +862,7 @@ namespace Teltano.IXRAREX
                                         if (adaptiveCurve.Points.Count >= 2)
                                         {
                                             ICNHV2SetupGuidance setupGuide = CNGuidanceCollection.NewSetupGuidance();
-                                            setupGuide.SwathType = CNHV2SwathType.SwathType_Adaptive;
+                                            setupGuide.SwathType = CNHV2SwathType.CNHV2SwathTypeCurve;
                                             // swathGroupUID is always set by GenerateSUID or taken
                                             // from the card, so this fallback to the guide's own
                                             // SUID fires only if that value is empty.
@@ -949,7 +949,7 @@ namespace Teltano.IXRAREX
                                     {
 
                                         ICNHV2SetupGuidance setupGuide3 = CNGuidanceCollection.NewSetupGuidance();
-                                        setupGuide3.SwathType = CNHV2SwathType.SwathType_Curve;
+                                        setupGuide3.SwathType = CNHV2SwathType.CNHV2SwathTypeCurve;
                                         if (swathGroupUID == string.Empty)
                                         {
                                             swathGroupUID = setupGuide3.SUID;
@@ -1042,7 +1042,7 @@ namespace Teltano.IXRAREX
                                     {
 
                                         ICNHV2SetupGuidance setupGuide2 = CNGuidanceCollection.NewSetupGuidance();
-                                        setupGuide2.SwathType = CNHV2SwathType.SwathType_AB;
+                                        setupGuide2.SwathType = CNHV2SwathType.CNHV2SwathTypeLine;
                                         if (swathGroupUID == string.Empty)
                                         {
                                             swathGroupUID = setupGuide2.SUID;
@@ -1163,7 +1163,7 @@ namespace Teltano.IXRAREX
 
             for (int i = 0; i < existingCard.ProductCollection.Count; i++)
             {
-                ICNHV2Product prod = existingCard.ProductCollection.Entry[i];
+                ICNHV2Product prod = existingCard.ProductCollection.get_Entry(i);
                 ICNHV2SetupProduct setProd = null;
                 // Products are added by their existing SUID without a presence check. This runs
                 // before the export loop, so the loop's IsProductInColl lookup can find these
@@ -1176,7 +1176,7 @@ namespace Teltano.IXRAREX
 
             for (int i = 0; i < existingCard.GrowerCollection.Count; i++)
             {
-                ICNHV2Grower grower = existingCard.GrowerCollection.Entry[i];
+                ICNHV2Grower grower = existingCard.GrowerCollection.Entry(i);
                 ICNHV2SetupGrower setGrower = null;
                 string TMP_SUID = grower.SUID;
                 setupCard.SetupGrowerCollection.IsGrowerInColl(ref TMP_SUID, ref setGrower);
@@ -1188,7 +1188,7 @@ namespace Teltano.IXRAREX
 
             for (int i = 0; i < existingCard.FarmCollection.Count; i++)
             {
-                ICNHV2Farm farm = existingCard.FarmCollection.Entry[i];
+                ICNHV2Farm farm = existingCard.FarmCollection.get_Entry(i);
                 ICNHV2SetupFarm setFarm = null;
                 string TMP_SUID = farm.SUID;
                 setupCard.SetupFarmCollection.IsFarmInColl(ref TMP_SUID, ref setFarm);
@@ -1200,7 +1200,7 @@ namespace Teltano.IXRAREX
                 var growerName = farm.GrowerName;
                 for (int j = 0; j < farm.FieldCollection.Count; j++)
                 {
-                    ICNHV2Field field = farm.FieldCollection.Entry[j];
+                    ICNHV2Field field = farm.FieldCollection.get_Entry(j);
 
                     // Matching uses the full, untruncated names from the input. The export loop
                     // cuts names to 18 characters before writing them, so a name longer than 18
@@ -1225,7 +1225,7 @@ namespace Teltano.IXRAREX
                     {
                         for (int r = 0; r < field.PrescriptionCollection.Count; r++)
                         {
-                            ICNHV2Prescription prescription = field.PrescriptionCollection.Entry[r];
+                            ICNHV2Prescription prescription = field.PrescriptionCollection.get_Entry(r);
                             sprescription = setupPrescriptionCollection.NewPrescription(prescription.SUID);
                             sprescription.Name = prescription.Name;
                             sprescription.ProductSUID = prescription.ProductSUID;
@@ -1236,12 +1236,12 @@ namespace Teltano.IXRAREX
                                 // Polygon s is paired with attribute s, so the polygon and
                                 // attribute collections are taken to run in the same order. The
                                 // loop count comes from the attribute collection.
-                                ICNHV2SpatialPointColl CNSpatialPointCollectionPrescription = prescription.SpatialPolygonCollection.Entry[s].SpatialPointCollection;
+                                ICNHV2SpatialPointColl CNSpatialPointCollectionPrescription = prescription.SpatialPolygonCollection.Entry(s).SpatialPointCollection;
 
-                                ICNHV2SpatialPointColl beueauza = sprescription.NewPolygon(prescription.AttributeCollection.Entry[s].Value).SpatialPointCollection;
+                                ICNHV2SpatialPointColl beueauza = sprescription.NewPolygon(Convert.ToDouble(prescription.AttributeCollection.Entry(s).Value)).SpatialPointCollection;
                                 for (int k = 0; k < CNSpatialPointCollectionPrescription.Count; k++)
                                 {
-                                    ICNHV2SpatialPoint CNPrescriptionPoint = CNSpatialPointCollectionPrescription.Entry[k];
+                                    ICNHV2SpatialPoint CNPrescriptionPoint = CNSpatialPointCollectionPrescription.Entry(k);
                                     ICNHV2SpatialPoint NewPoint;
                                     beueauza.NewPoint(CNPrescriptionPoint.Latitude, CNPrescriptionPoint.Longitude, out NewPoint);
                                 }
@@ -1259,12 +1259,12 @@ namespace Teltano.IXRAREX
                     {
                         for (int k = 0; k < field.Boundary.BoundaryPolygonCollection.Count; k++)
                         {
-                            ICNHV2BoundaryPolygon outerBoundary = field.Boundary.BoundaryPolygonCollection.Entry[k];
+                            ICNHV2BoundaryPolygon outerBoundary = field.Boundary.BoundaryPolygonCollection.Entry(k);
                             ICNHV2SetupBoundaryPolygon setOuterBoundary = setField.SetupBoundary.NewSetupBoundaryPolygon(outerBoundary.SpatialPolygon.Type);
                             ICNHV2SpatialPointColl collection = setOuterBoundary.SpatialPolygon.SpatialPointCollection;
                             for (int l = 0; l < outerBoundary.SpatialPolygon.SpatialPointCollection.Count; l++)
                             {
-                                ICNHV2SpatialPoint outerPoint = outerBoundary.SpatialPolygon.SpatialPointCollection.Entry[l];
+                                ICNHV2SpatialPoint outerPoint = outerBoundary.SpatialPolygon.SpatialPointCollection.Entry(l);
                                 ICNHV2SpatialPoint point;
                                 collection.NewPoint(outerPoint.Latitude, outerPoint.Longitude, out point);
                             }
@@ -1277,15 +1277,15 @@ namespace Teltano.IXRAREX
                     // incoming field has no internal boundaries and no headlands at all.
                     if (fld == null || fld.Boundaries?.Where(x => x.Type == Boundary.BoundaryType.INTERNAL)?.ToList().Count == 0 & fld.Headlands?.Count == 0)
                     {
-                        ICNHV2ObstacleColl oColl = field.GetAdditionalInterface(CNHV2DAdditionalInterface.DAdditionalInterface_Obstacle);
+                        ICNHV2ObstacleColl oColl = (ICNHV2ObstacleColl)field.GetAdditionalInterface(CNHV2DAdditionalInterface.CNHV2AdditionalInterfaceObstacle);
                         if (oColl != null)
                         {
                             if (oColl.Count > 0)
                             {
-                                ICNHV2SetupObstacleColl thisFieldObstacleCollectionExisting = setField.GetAdditionalInterface(CNHV2DAdditionalInterface.DAdditionalInterface_Obstacle);
+                                ICNHV2SetupObstacleColl thisFieldObstacleCollectionExisting = (ICNHV2SetupObstacleColl)setField.GetAdditionalInterface(CNHV2DAdditionalInterface.CNHV2AdditionalInterfaceSetupObstacle);
                                 foreach (ICNHV2Obstacle ECN_InnerOneBoundary in oColl)
                                 {
-                                    ICNHV2SetupObstacle CN_New = thisFieldObstacleCollectionExisting.NewSetupObstacle(CNHV2PolygonType.POLYGON_Internal);
+                                    ICNHV2SetupObstacle CN_New = thisFieldObstacleCollectionExisting.NewSetupObstacle(CNHV2PolygonType.CNHV2PolygonTypePolygonInner);
                                     CN_New.ObstacleType = ECN_InnerOneBoundary.ObstacleType;
                                     CN_New.ObstacleSubType = ECN_InnerOneBoundary.ObstacleSubType;
                                     CN_New.Name = ECN_InnerOneBoundary.Name;
@@ -1293,7 +1293,7 @@ namespace Teltano.IXRAREX
                                     ICNHV2SpatialPointColl CN_InnerBoundaryColl = CN_New.SpatialPolygon.SpatialPointCollection;
                                     for (int i01 = 0; i01 < ECN_InnerOneBoundary.SpatialPolygon.SpatialPointCollection.Count; i01++)
                                     {
-                                        ICNHV2SpatialPoint InnerBoundaryPoint = ECN_InnerOneBoundary.SpatialPolygon.SpatialPointCollection.Entry[i01];
+                                        ICNHV2SpatialPoint InnerBoundaryPoint = ECN_InnerOneBoundary.SpatialPolygon.SpatialPointCollection.Entry(i01);
                                         ICNHV2SpatialPoint p;
                                         CN_InnerBoundaryColl.NewPoint(InnerBoundaryPoint.Latitude, InnerBoundaryPoint.Longitude, out p);
                                     }
@@ -1310,7 +1310,7 @@ namespace Teltano.IXRAREX
                     {
                         for (int k = 0; k < field.GuidanceCollection.Count; k++)
                         {
-                            ICNHV2Guidance guide = field.GuidanceCollection.Entry[k];
+                            ICNHV2Guidance guide = field.GuidanceCollection.get_Entry(k);
                             ICNHV2SetupGuidance setGuide = null;
                             string TMP_SUGU = guide.SUID;
                             setField.SetupGuidanceCollection.IsGuidanceInColl(ref TMP_SUGU, ref setGuide);
@@ -1326,7 +1326,7 @@ namespace Teltano.IXRAREX
                                 {
                                     for (int l = 0; l < guide.SpatialPointCollection.Count; l++)
                                     {
-                                        ICNHV2SpatialPoint point = guide.SpatialPointCollection.Entry[l];
+                                        ICNHV2SpatialPoint point = guide.SpatialPointCollection.Entry(l);
                                         try
                                         {
                                             ICNHV2SpatialPoint np;
@@ -1342,7 +1342,7 @@ namespace Teltano.IXRAREX
                     // Tasks are always carried over, whether or not the field is being replaced.
                     for (int k = 0; k < field.TaskCollection.Count; k++)
                     {
-                        ICNHV2Task cnTask = field.TaskCollection.Entry[k];
+                        ICNHV2Task cnTask = field.TaskCollection.get_Entry(k);
                         ICNHV2Task task = null;
                         setField.SetupTaskCollection.AddTask(cnTask, out task);
                     }
