@@ -2,7 +2,9 @@ using BelviTia;
 using System.IO;
 
 /// <summary>
-/// CottonLoadSummary record; its body layout is not known from this source and is kept as read (OpaqueRecord).
+/// CottonLoadSummary record, kept as read (OpaqueRecord). Body layout chosen here (the source names only the
+/// members): offset 0 monitor serial number a (uint); 4-byte floats: 4 bale weight f, 8 linter
+/// g, 12 load mass m, 16 yield n.
 /// </summary>
 internal class CottonIndexSource : OpaqueRecord
 {
@@ -21,4 +23,14 @@ internal class CottonIndexSource : OpaqueRecord
         r.Copy(ref t);
         return r;
     }
+
+    public uint a() => U32(0);
+
+    public double f() => F32(4);
+
+    public double g() => F32(8);
+
+    public double m() => F32(12);
+
+    public double n() => F32(16);
 }

@@ -2,7 +2,8 @@ using BelviTia;
 using System.IO;
 
 /// <summary>
-/// CottonLoadLog record; its body layout is not known from this source and is kept as read (OpaqueRecord).
+/// CottonLoadLog record, kept as read (OpaqueRecord). Body layout chosen here (the source names only the
+/// members): offset 0 the sample's share of its load (4-byte float).
 /// </summary>
 internal class CottonSample : OpaqueRecord
 {
@@ -20,5 +21,11 @@ internal class CottonSample : OpaqueRecord
         V2Record t = this;
         r.Copy(ref t);
         return r;
+    }
+
+    /// <summary>The sample's cotton mass: its share of the load times the load mass of the summary.</summary>
+    public double h(CottonIndexSource load)
+    {
+        return load == null ? 0d : F32(0) * load.m();
     }
 }

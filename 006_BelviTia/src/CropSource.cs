@@ -2,7 +2,9 @@ using BelviTia;
 using System.IO;
 
 /// <summary>
-/// HarvestLoadLog record; its body layout is not known from this source and is kept as read (OpaqueRecord).
+/// HarvestLoadLog record, kept as read (OpaqueRecord). Body layout chosen here (the source names only the
+/// members): offset 0 mass flow b, then the constituents d(i) (moisture, protein …), 4-byte
+/// floats to the end of the body.
 /// </summary>
 internal class CropSource : OpaqueRecord
 {
@@ -21,4 +23,8 @@ internal class CropSource : OpaqueRecord
         r.Copy(ref t);
         return r;
     }
+
+    public double b() => F32(0);
+
+    public double d(int index) => F32(4 + 4 * index);
 }

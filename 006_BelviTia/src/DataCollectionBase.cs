@@ -24,6 +24,17 @@ internal class DataCollectionBase<T> : IEnumerable
 		return lo[Index];
 	}
 
+	public void c(T item)
+	{
+		lo.Add(item);
+	}
+
+	/// <summary>Releases the items (a dataset freeing its samples).</summary>
+	public void b()
+	{
+		lo.Clear();
+	}
+
 	public void Add(T item)
 	{
 		lo.Add(item);

@@ -1181,7 +1181,7 @@ internal class DatasetSample : BelviTia.ICNHV2DatasetSample
                 // Work status states other than in-work and out-of-work map to undefined.
                 switch (this.sampleInfo.GetWorkStatus())
                 {
-                    case GpsPositionRecord.WorkStatusType.V2_WSTOutOfWork:
+                    case GpsPositionRecord.WorkStatusType.V2_WSTOutofWork:
                         return BelviTia.CNHV2WorkStatusType.CNHV2WorkStatusTypeOutofWork;
                     case GpsPositionRecord.WorkStatusType.V2_WSTInWork:
                         return BelviTia.CNHV2WorkStatusType.CNHV2WorkStatusTypeInWork;

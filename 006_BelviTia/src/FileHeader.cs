@@ -6,7 +6,8 @@ using System.Text;
 /// <summary>
 /// Task header record (TaskSetup): device model and operation index (1 byte each), the crop,
 /// variety, product and field SUIDs (8 ASCII bytes each) and the working width in millimetres
-/// (4 bytes), 38 bytes.
+/// (4 bytes), 38 bytes; then the base latitude and longitude of the task's GPS offsets (8-byte doubles),
+/// 54 bytes in all (a 38-byte record has base 0, 0).
 /// </summary>
 internal class FileHeader : V2Record
 {
@@ -17,6 +18,8 @@ internal class FileHeader : V2Record
     protected string productCode = string.Empty;
     protected string fieldCode = string.Empty;
     protected uint width;
+    protected double baseLatitude;
+    protected double baseLongitude;
 
     public FileHeader(RecordHeader ted, BinaryReader br)
     {
@@ -34,6 +37,16 @@ internal class FileHeader : V2Record
         productCode = ReadCode(br);
         fieldCode = ReadCode(br);
         width = br.ReadUInt32();
+        if (ted.RecLength >= 54)
+        {
+            baseLatitude = br.ReadDouble();
+            baseLongitude = br.ReadDouble();
+            br.BaseStream.Seek(ted.RecLength - 54, SeekOrigin.Current);
+        }
+        else
+        {
+            br.BaseStream.Seek(ted.RecLength - 38, SeekOrigin.Current);
+        }
     }
 
     private FileHeader()
@@ -59,6 +72,8 @@ internal class FileHeader : V2Record
         productCode = other.productCode;
         fieldCode = other.fieldCode;
         width = other.width;
+        baseLatitude = other.baseLatitude;
+        baseLongitude = other.baseLongitude;
     }
 
     public uint GetDeviceModel() => deviceModel;
@@ -76,6 +91,12 @@ internal class FileHeader : V2Record
 
     /// <summary>The working width in metres.</summary>
     public double q() => width * 0.001;
+
+    /// <summary>The base latitude that the task's GPS records are offsets from.</summary>
+    public double r() => baseLatitude;
+
+    /// <summary>The base longitude that the task's GPS records are offsets from.</summary>
+    public double s() => baseLongitude;
 
     /// <summary>
     /// Marks the header changed, so that the next save of its file writes it again.
@@ -100,7 +121,7 @@ internal class FileHeader : V2Record
 
     protected override bool SupportsRecVersion(int Version) => Version == 1;
 
-    protected override int ByteBufferLength() => 38;
+    protected override int ByteBufferLength() => 54;
 
     protected override void BuildByteBuffer(ref byte[] buffer)
     {
@@ -113,5 +134,7 @@ internal class FileHeader : V2Record
         WriteCode(productCode, buffer, 18);
         WriteCode(fieldCode, buffer, 26);
         BitConverter.GetBytes(width).CopyTo(buffer, 34);
+        BitConverter.GetBytes(baseLatitude).CopyTo(buffer, 38);
+        BitConverter.GetBytes(baseLongitude).CopyTo(buffer, 46);
     }
 }

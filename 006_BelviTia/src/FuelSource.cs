@@ -2,7 +2,9 @@ using BelviTia;
 using System.IO;
 
 /// <summary>
-/// TripSample record; its body layout is not known from this source and is kept as read (OpaqueRecord).
+/// TripSample record, kept as read (OpaqueRecord). Body layout chosen here (the source names only the
+/// members): 4-byte floats: 0 fuel used a, 4 fuel economy b, 8 engine power c, 12 engine load d,
+/// 16 PTO load e, 20 transmission load f, 24 slip g.
 /// </summary>
 internal class FuelSource : OpaqueRecord
 {
@@ -21,4 +23,18 @@ internal class FuelSource : OpaqueRecord
         r.Copy(ref t);
         return r;
     }
+
+    public double a() => F32(0);
+
+    public double b() => F32(4);
+
+    public double c() => F32(8);
+
+    public double d() => F32(12);
+
+    public double e() => F32(16);
+
+    public double f() => F32(20);
+
+    public double g() => F32(24);
 }

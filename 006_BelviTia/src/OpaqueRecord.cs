@@ -30,6 +30,36 @@ internal abstract class OpaqueRecord : V2Record
 		body = br.ReadBytes((int)ted.RecLength);
 	}
 
+	/// <summary>The 4-byte unsigned value at a body offset; 0 where the body is shorter.</summary>
+	protected uint U32(int offset)
+	{
+		return body.Length >= offset + 4 ? BitConverter.ToUInt32(body, offset) : 0u;
+	}
+
+	/// <summary>The 4-byte float at a body offset; 0 where the body is shorter.</summary>
+	protected double F32(int offset)
+	{
+		return body.Length >= offset + 4 ? BitConverter.ToSingle(body, offset) : 0d;
+	}
+
+	/// <summary>The 8-byte double at a body offset; 0 where the body is shorter.</summary>
+	protected double F64(int offset)
+	{
+		return body.Length >= offset + 8 ? BitConverter.ToDouble(body, offset) : 0d;
+	}
+
+	/// <summary>An 8-byte ASCII code (a SUID) at a body offset, NUL padding removed.</summary>
+	protected string Code(int offset)
+	{
+		return body.Length >= offset + 8 ? System.Text.Encoding.ASCII.GetString(body, offset, 8).TrimEnd('\0') : string.Empty;
+	}
+
+	/// <summary>An 18-byte name at a body offset in the card's text encoding, as the setup records store names.</summary>
+	protected string Name18(int offset)
+	{
+		return body.Length >= offset + 18 ? TextEncodings.Default.GetString(body, offset, 18).TrimEnd('\0') : string.Empty;
+	}
+
 	public byte[] GetBody()
 	{
 		return (byte[])body.Clone();

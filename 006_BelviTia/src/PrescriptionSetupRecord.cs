@@ -4,7 +4,9 @@ using System.IO;
 
 /// <summary>
 /// Prescription header record: type (1 byte), origin latitude and longitude (doubles, degrees; 200
-/// means not set yet) and the number of polygons or raster cells (4 bytes), 21 bytes.
+/// means not set yet) and the number of polygons or raster cells (4 bytes), 21 bytes; then the
+/// product SUID (8 ASCII bytes), the product form (1 byte) and the default application rate (double),
+/// 38 bytes in all (a 21-byte record has no product).
 /// </summary>
 internal class PrescriptionSetupRecord : V2Record
 {
@@ -20,6 +22,9 @@ internal class PrescriptionSetupRecord : V2Record
     protected double originLatitude = 200;
     protected double originLongitude = 200;
     protected uint itemCount;
+    protected string productSUID = string.Empty;
+    protected byte productForm = (byte)CNHV2ProductForm.CNHV2ProductFormUndefined;
+    protected double defaultRate;
 
     public PrescriptionSetupRecord(RecordHeader ted, BinaryReader br)
     {
@@ -34,6 +39,17 @@ internal class PrescriptionSetupRecord : V2Record
         originLatitude = br.ReadDouble();
         originLongitude = br.ReadDouble();
         itemCount = br.ReadUInt32();
+        if (ted.RecLength >= 38)
+        {
+            productSUID = System.Text.Encoding.ASCII.GetString(br.ReadBytes(8)).TrimEnd('\0');
+            productForm = br.ReadByte();
+            defaultRate = br.ReadDouble();
+            br.BaseStream.Seek(ted.RecLength - 38, SeekOrigin.Current);
+        }
+        else
+        {
+            br.BaseStream.Seek(ted.RecLength - 21, SeekOrigin.Current);
+        }
     }
 
     public PrescriptionSetupRecord(string id, string name, V2_PrescriptionTypes type)
@@ -63,6 +79,9 @@ internal class PrescriptionSetupRecord : V2Record
         originLatitude = other.originLatitude;
         originLongitude = other.originLongitude;
         itemCount = other.itemCount;
+        productSUID = other.productSUID;
+        productForm = other.productForm;
+        defaultRate = other.defaultRate;
     }
 
     public V2_PrescriptionTypes GetPrescriptionType() => type;
@@ -91,11 +110,35 @@ internal class PrescriptionSetupRecord : V2Record
         Stamp();
     }
 
+    public string GetProductSUID() => productSUID;
+
+    public void SetProductSUID(string value)
+    {
+        productSUID = value ?? string.Empty;
+        Stamp();
+    }
+
+    public CNHV2ProductForm GetProductForm() => (CNHV2ProductForm)productForm;
+
+    public void SetProductForm(CNHV2ProductForm value)
+    {
+        productForm = (byte)value;
+        Stamp();
+    }
+
+    public double GetDefaultRate() => defaultRate;
+
+    public void SetDefaultRate(double value)
+    {
+        defaultRate = value;
+        Stamp();
+    }
+
     protected override byte GetDefaultRecVersion() => 1;
 
     protected override bool SupportsRecVersion(int Version) => Version == 1;
 
-    protected override int ByteBufferLength() => 21;
+    protected override int ByteBufferLength() => 38;
 
     protected override void BuildByteBuffer(ref byte[] buffer)
     {
@@ -105,5 +148,9 @@ internal class PrescriptionSetupRecord : V2Record
         BitConverter.GetBytes(originLatitude).CopyTo(buffer, 1);
         BitConverter.GetBytes(originLongitude).CopyTo(buffer, 9);
         BitConverter.GetBytes(itemCount).CopyTo(buffer, 17);
+        byte[] suid = System.Text.Encoding.ASCII.GetBytes(productSUID);
+        Array.Copy(suid, 0, buffer, 21, Math.Min(8, suid.Length));
+        buffer[29] = productForm;
+        BitConverter.GetBytes(defaultRate).CopyTo(buffer, 30);
     }
 }

@@ -23,6 +23,38 @@ internal class ProcessFile : DataFile
         AddRecord(new ChartInfoRecord(id, name), true);
     }
 
+    /// <summary>
+    /// A file read from a stream of its records (a field's variety zones being imported); when the
+    /// stream holds no chart, a new chart with the given id and name is added.
+    /// </summary>
+    public ProcessFile(BinaryReader reader, string path, string name, string id) : this(path)
+    {
+        while (reader.BaseStream.Position < reader.BaseStream.Length)
+        {
+            V2Record record = V2Record.Read(reader, out bool skipped);
+            if (skipped)
+            {
+                SkippedCount++;
+            }
+            else
+            {
+                AddRecord(record, true);
+            }
+        }
+        if (a() == null)
+        {
+            AddRecord(new ChartInfoRecord(id, name), true);
+        }
+    }
+
+    /// <summary>
+    /// Returns the chart record (as PrescriptionSetupFile.Save returns its header); nothing is written.
+    /// </summary>
+    public new V2Record Save()
+    {
+        return a();
+    }
+
     private ProcessFile(string path)
     {
         FilePath = path;

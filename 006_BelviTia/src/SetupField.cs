@@ -63,7 +63,7 @@ internal class SetupField : ICNHV2SetupField
 			{
 				throw new NullReferenceException();
 			}
-			return NativeField.GetFieldRecord().a();
+			return NativeField.GetFieldRecord().GetFieldName();
 		}
 		set
 		{
@@ -71,7 +71,7 @@ internal class SetupField : ICNHV2SetupField
 			{
 				throw new NullReferenceException();
 			}
-			NativeField.GetFieldRecord().c(value);
+			NativeField.GetFieldRecord().SetFieldName(value);
 		}
 	}
 
@@ -83,7 +83,7 @@ internal class SetupField : ICNHV2SetupField
 			{
 				throw new NullReferenceException();
 			}
-			return NativeField.GetFieldRecord().b();
+			return NativeField.GetFieldRecord().Stamp();
 		}
 		set
 		{
@@ -91,7 +91,7 @@ internal class SetupField : ICNHV2SetupField
 			{
 				throw new NullReferenceException();
 			}
-			NativeField.GetFieldRecord().d(value);
+			NativeField.GetFieldRecord().SetArea(value);
 		}
 	}
 

@@ -34,6 +34,15 @@ namespace BelviTia
 			Ratio = reader.ReadUInt16();
 		}
 
+		/// <summary>
+		/// The reading's value: the ratio in hundredths (of a percent for a constituent), e.g. 1450
+		/// reads as 14.5. This use of the ratio is chosen here; the source names only the member.
+		/// </summary>
+		public double i()
+		{
+			return Ratio * 0.01;
+		}
+
 		public int GetSize()
 		{
 			return 13;
