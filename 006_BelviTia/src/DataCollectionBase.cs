@@ -24,6 +24,20 @@ internal class DataCollectionBase<T> : IEnumerable
 		return lo[Index];
 	}
 
+	/// <summary>The first item that matches; found is left as it was when there is none.</summary>
+	protected bool Find(System.Func<T, bool> match, ref T found)
+	{
+		foreach (T item in lo)
+		{
+			if (match(item))
+			{
+				found = item;
+				return true;
+			}
+		}
+		return false;
+	}
+
 	public void c(T item)
 	{
 		lo.Add(item);
