@@ -128,14 +128,14 @@ internal class FieldRecord : ICNHV2Field
 
     public ICNHV2Farm Farm => ParentFarm;
 
-    /// <summary>The field's obstacles (ICNHV2ObstacleColl); any other request gives null.</summary>
+    /// <summary>
+    /// The field's obstacles (ICNHV2ObstacleColl), null when it has no obstacle file; any other
+    /// request gives null.
+    /// </summary>
     public object GetAdditionalInterface(CNHV2DAdditionalInterface interface_type)
     {
-        if (interface_type == CNHV2DAdditionalInterface.CNHV2AdditionalInterfaceObstacle)
-        {
-            return new ObstacleItem(Native.GetSettingsFile(false), this);
-        }
-        return null;
+        ObstacleCollectionNative file = interface_type == CNHV2DAdditionalInterface.CNHV2AdditionalInterfaceObstacle ? Native.GetSettingsFile(false) : null;
+        return file == null ? null : new ObstacleItem(file, this);
     }
 
     /// <summary>Null when the field has no variety zone file.</summary>

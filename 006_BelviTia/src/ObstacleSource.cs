@@ -66,7 +66,7 @@ internal class ObstacleItem : DataCollectionBase<ICNHV2Obstacle>, ICNHV2Obstacle
 {
     public ObstacleItem(ObstacleCollectionNative file, FieldRecord field)
     {
-        int count = file == null ? 0 : file.GetRecordCount();
+        int count = file.GetRecordCount();
         for (int i = 0; i < count; i++)
         {
             ObstacleNative obstacle = file.a(i);
