@@ -462,7 +462,7 @@ namespace GEOJSON_CORE
         /// Exports a field-data object as a GeoJSON feature, dispatching on its runtime class name,
         /// and always writes 2D coordinates. Unrecognised types return null.
         /// </summary>
-        public static GeoJSON.Net.Feature.Feature ToGeoJsonFeature(dynamic FieldDataObj)
+        public static GeoJSON.Net.Feature.Feature ToGeoJsonFeature(this object FieldDataObj)
         {
             if (FieldDataObj == null)
                 return null;

@@ -11,6 +11,7 @@ using Teltano.GeoAPI;
 using Teltano.Licensing;
 using static GEOJSON_CORE.ShapefileExtensions;
 using static GEOJSON_CORE.TeltanoExtensions;
+using Feature = GeoJSON.Net.Feature.Feature;
 
 namespace Teltano.GeoJson
 {
