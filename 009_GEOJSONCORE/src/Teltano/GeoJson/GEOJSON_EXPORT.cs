@@ -174,6 +174,7 @@ namespace Teltano.GeoJson
                     // Curves are grouped by Group and ordered by key, and each group becomes one
                     // feature.
                     IEnumerable<IGrouping<string, AdaptiveCurve>> LAdaptiveCurvesGroup = FieldShp.Adaptives.GroupBy(x => x.Group).OrderBy(x => x.Key);
+                    adaptiveGroups = LAdaptiveCurvesGroup.Count();
                     foreach (IGrouping<string, AdaptiveCurve> group in LAdaptiveCurvesGroup.ToList())
                     {
                         AddAdaptiveCurve(fc, group.ToList());
