@@ -364,6 +364,8 @@ namespace DotSpatial.Data
         {
             if (!overwrite && File.Exists(fileName))
                 throw new IOException("File exists: " + fileName);
+            // The folder is made when it is missing (036 writes into a tree that nothing else makes).
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(fileName)));
             var columns = DataTable.Columns.Cast<DataColumn>().ToList();
             var options = new ShapefileWriterOptions(ShapeTypeOfSet(), columns.Select(DbfFieldOf).ToArray())
             {
