@@ -147,5 +147,50 @@ namespace Tests
             Assert.Equal(new[] { "Pass", "Pass 02" }, Names(Export(field)).Skip(6).Take(2));
             Assert.Equal("Pass 02", field.Adaptives[2].Name);
         }
+
+        [Fact]
+        public void NamesAreMadeUniqueWithinEachKindOfEachFieldAndWrittenBack()
+        {
+            var field = new Field { ClientName = "C", FarmName = "F", FieldName = "N" };
+            foreach (var name in new[] { "Row", "Row", "Row", null, "" })
+                field.ABLines.Add(new ABLine { Name = name, A = new Point(0, 0), B = new Point(1, 1) });
+            field.ABCurves.Add(new ABCurve { Points = Points(0, 0, 1, 1) });
+            foreach (var name in new[] { "Rock", "rock", "Rock", "Row" })
+                field.Flags.Add(new Flag { Name = name, Point = new Point(0, 0) });
+
+            Assert.Equal(new[] { "Row", "Row 2", "Row 3", "AB Line", "AB Line 2", "AB Curve", "Rock", "rock 1", "Rock 2", "Row" }, Names(Export(field)));
+            Assert.Equal("Row 3", field.ABLines[2].Name);
+            Assert.Equal("Rock 2", field.Flags[2].Name);
+        }
+
+        [Fact]
+        public void UnnamedFieldsAreSkippedRepeatedOnesMergedAndInternalBoundariesNeedAnExternalOne()
+        {
+            var unnamed = new Field { FieldName = "" };
+            unnamed.Flags.Add(new Flag { Name = "X", Point = new Point(0, 0) });
+            Assert.Equal((false, null), Behind(new GEOJSON_EXPORT("", GEOJSON_EXPORT.OutputFormat.STRING)).ExportGeoJSON(new List<Field> { unnamed }));
+
+            var older = new Field { FieldName = "North" };
+            older.Flags.Add(new Flag { Name = "Old", Point = new Point(0, 0) });
+            var newer = new Field { FieldName = "north " };
+            newer.Flags.Add(new Flag { Name = "New", Point = new Point(0, 0) });
+            var holes = NewField();
+            holes.FieldName = "South";
+            holes.Boundaries.RemoveAt(0);
+            holes.ABLines.Clear(); holes.ABCurves.Clear(); holes.Adaptives.Clear(); holes.Flags.Clear();
+            Assert.Equal(new[] { "New" }, Names(Export(unnamed, older, newer, holes)));
+        }
+
+        [Fact]
+        public void ImportTakesASingleFeatureAndRefusesWhatIsNotGeoJson()
+        {
+            var import = Behind(new GEOJSON_IMPORT("", null, GEOJSON_IMPORT.OutputFormat.Teltano_Featureset));
+            // A position written with a leading -7000000 is read without it.
+            var set = ((List<Featureset>)import.GeoJson_Converter(
+                "{\"type\":\"Feature\",\"geometry\":{\"type\":\"Point\",\"coordinates\":[-7000000,-47.5,-22.25]},\"properties\":{\"Name\":\"P\"}}")).Single();
+            Assert.Equal("P", Name(set.Features.Single()));
+            Assert.Equal("-47.5,-22.25", Xy(new[] { (Point)set.Features[0].point }));
+            Assert.Equal(false, import.GeoJson_Converter("not GeoJSON"));
+        }
     }
 }
