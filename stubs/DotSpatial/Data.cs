@@ -199,7 +199,7 @@ namespace DotSpatial.Data
             catch (Exception ex)
             {
                 set._loadError = ex;
-                shapes = set.Load(fileName, GeometryBuilderMode.IgnoreInvalidShapes);
+                shapes = set.Load(fileName, GeometryBuilderMode.FixInvalidShapes);
             }
             if (set._loadError == null)
                 foreach (var shape in shapes)

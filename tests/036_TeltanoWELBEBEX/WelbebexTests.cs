@@ -113,5 +113,30 @@ namespace Tests
             Assert.StartsWith("False", output);
             Assert.Equal("", Files(dir));
         }
+
+        [Fact]
+        public void FixRebuildsAShapefileWhoseShapesCannotBeRead()
+        {
+            var fs = new FeatureSet(DotSpatial.Topology.FeatureType.Polygon);
+            fs.DataTable.Columns.Add("NAME", typeof(string));
+            fs.AddFeature(new DotSpatial.Topology.Polygon(new[] { 0.0, 1, 1, 0 }.Zip(new[] { 0.0, 0, 1, 1 }, (x, y) => new DotSpatial.Topology.Coordinate(x, y)))).DataRow["NAME"] = "a";
+            fs.AddFeature(new DotSpatial.Topology.Polygon(new[] { 2.0, 3, 3, 2 }.Zip(new[] { 0.0, 0, 1, 1 }, (x, y) => new DotSpatial.Topology.Coordinate(x, y)))).DataRow["NAME"] = "b";
+            string file = Path.Combine(Child.NewFolder(), "damaged.shp");
+            fs.SaveAs(file, true);
+            // The first ring's last vertex (x at byte 220: file header 100, record header 8, shape 44, part 4, four vertices)
+            // no longer closes it.
+            var bytes = File.ReadAllBytes(file);
+            BitConverter.GetBytes(0.5).CopyTo(bytes, 220);
+            File.WriteAllBytes(file, bytes);
+            Assert.ThrowsAny<Exception>(() => FeatureSet.Open(file).Features.Count);
+
+            var import = GeoJsonTests.Behind(new WELBEBEX_IMPORT("", Child.NewFolder()));
+            Assert.True(import.WelbebexFix(file), import._exception?.ToString());
+            var fixedSet = FeatureSet.Open(import._fileConverted);
+            Assert.Equal("a b", Column(fixedSet, "NAME"));
+            Assert.Equal(2, fixedSet.Features.Count);
+            Assert.Equal(6, fixedSet.GetFeature(0).Coordinates.Count);
+            Assert.Equal(5, fixedSet.GetFeature(1).Coordinates.Count);
+        }
     }
 }
