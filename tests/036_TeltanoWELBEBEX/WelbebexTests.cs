@@ -13,8 +13,8 @@ namespace Tests
     public class WelbebexTests
     {
         // Child: the export behind its licence checks (038's writer has its own). args: output folder, then
-        // "field" for GeoJsonTests.NewField as it is, or a farm name for a field of that farm with only what follows:
-        // "adaptives", "internal" (an internal boundary alone).
+        // "field" for GeoJsonTests.NewField as it is, or a farm name for a field of that farm with an adaptive curve of one
+        // point and only what follows: "adaptives", "internal" (an internal boundary alone).
         static int Drive_WelbebexExport(string[] args)
         {
             GeoJsonTests.BehindShapefileLicence();
