@@ -151,5 +151,13 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools
     #endregion
 
     public int Count { get { return _points.Count; } }
+
+    /// <summary>
+    /// Like the other Def shapes, removes no point and returns 0.
+    /// </summary>
+    public int Simplify(double tolerance)
+    {
+      return 0;
+    }
   }
 }

@@ -129,7 +129,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools
 			}
 		}
 
-		public Representation Representation { get { return _variableRepresentation; } }
+		public global::RallaRia.Representation.RepresentationSystem.Representation Representation { get { return _variableRepresentation; } }
 
 		public UnitOfMeasure SourceUnitOfMeasure
 		{

@@ -208,6 +208,9 @@ namespace RallaRia.Representation.RepresentationSystem
         public new VariableNumber Divide(double divisor) => (VariableNumber)base.Divide(divisor);
 
         public override string ToString() => $"{Representation.DomainId}: {base.ToString()}";
+
+        /// <summary>The product of two numbers (see BaseNumber.Multiply), with the representation given.</summary>
+        public VariableNumber Multiply(INumber other, Representation representation) => new VariableNumber(representation, base.Multiply(other));
     }
 
     /// <summary>A value of an enumerated representation: one of its members.</summary>

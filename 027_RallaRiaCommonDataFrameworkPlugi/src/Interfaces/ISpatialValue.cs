@@ -68,7 +68,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Interfaces
 	/// </summary>
 	public interface ISpatialValueRepresentation: ISpatialValueType
 	{
-		Representation Representation { get; }
+		global::RallaRia.Representation.RepresentationSystem.Representation Representation { get; }
 	}
 	/// <summary>
 	/// This combines a representation with unit conversion. Value carries the variable number.

@@ -7,6 +7,7 @@ using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Interfaces;
 using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Processor;
 using RallaRia.Representation.RepresentationSystem;
 using RallaRia.Representation.UnitSystem;
+using SpatialLayerType = RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Processor.SpatialLayerType;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.ImportExport.RCD
 {

@@ -19,7 +19,10 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Parsers.RCD.Log
 		Undefined = 0,
 		Choice = 1,
 		Base = 2,
-		Double = 3
+		Double = 3,
+		// The two redefinitions of a delta column, by the names the data row iterator uses.
+		Delta = Base,
+		DeltaAndChoice = Double
 	}
 	/// <summary>
 	/// The row type decides how the following bytes are read: definition, data, redefinition, or

@@ -6,7 +6,7 @@ using RallaRia.CommonDataFramework.Plugins.RCD.Core.IO;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Parsers.RCD.Log
 {
-    using SpatialTools = global::RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Resources.SpatialTools;
+    using SpatialTools = global::RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.SpatialTools;
 
     public sealed class LogBlockDataRowIterator :
         IEnumerator<LogBlockDataRow>, IEnumerable<LogBlockDataRow>, ICloneable

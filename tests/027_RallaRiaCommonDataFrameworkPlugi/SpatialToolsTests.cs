@@ -1,0 +1,231 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools;
+using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.ImportExport.RCD;
+using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Interfaces;
+using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Parsers.RCD.Log;
+using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Processor;
+using RallaRia.Representation.RepresentationSystem;
+using RallaRia.Representation.UnitSystem;
+using Xunit;
+using SpatialLayerType = RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Processor.SpatialLayerType;
+
+namespace Tests
+{
+    public class SpatialToolsTests
+    {
+        private static UnitOfMeasure Uom(string code) => UnitSystemManager.Instance.UnitOfMeasures[code];
+
+        [Fact]
+        public void PointLayerWithValuesIsExportedAndImportedBack()
+        {
+            var points = new[] { (x: -93.125, y: 41.5, elevation: 300.25, passes: 3, slope: 1.5), (x: -93.25, y: 41.625, elevation: 310.5, passes: 7, slope: 2.25) };
+            var layer = new DefPointShapeLayer(Uom("arcdeg"), Uom("arcdeg"));
+            var elevation = layer.AddSpatialValueRepresentationNumber(RepresentationInstanceList.vrElevation, Uom("m"), Uom("m"));
+            var passes = layer.AddSpatialValueInt32();
+            ISpatialValueDouble slope = layer.AddSpatialValueDouble();
+            foreach (var p in points)
+            {
+                layer.NewShape().NewPart().NewPoint().SetXY(p.x, p.y);
+                elevation.Value = new VariableNumber(RepresentationInstanceList.vrElevation, Uom("m"), p.elevation);
+                passes.Value = p.passes;
+                slope.Value = p.slope;
+            }
+            string path = Path.Combine(Child.NewFolder(), "points.shp");
+            RCDSpatialLayerExporter.ExportShapeLayer(path, layer, new[] { DataPlaneDefinition.CreateDataPlane(elevation, "ELEV"), DataPlaneDefinition.CreateDataPlane(passes, "PASS") },
+                SpatialShapeLayerType.point, true, ref slope);
+
+            var planes = new DataPlaneDefinition[] { new DataPlaneDefinitionInt32("PASS"), new DataPlaneDefinitionVariableRepresentation("ELEV", Uom("m"), Uom("m"), RepresentationInstanceList.vrElevation) };
+            ISpatialValueDouble importedSlope = null;
+            var imported = RCDSpatialLayerImporter.ImportShapeLayer(path, planes, SpatialShapeLayerType.point, true, ref importedSlope);
+
+            Assert.Equal(2, imported.ShapeCount);
+            imported.ResetShapeCursor();
+            foreach (var p in points)
+            {
+                Assert.True(imported.MoveToNextShape());
+                var point = (IPoint)imported.CurrentShape;
+                Assert.Equal(p.x, point.X.SourceValue);
+                Assert.Equal(p.y, point.Y.SourceValue);
+                Assert.Equal(p.passes, ((ISpatialValueInt32)planes[0].SpatialValue).Value);
+                Assert.Equal(p.elevation, ((ISpatialValueRepresentationNumber)planes[1].SpatialValue).Value.SourceValue);
+                Assert.Equal(p.slope, importedSlope.Value);
+            }
+            Assert.False(imported.MoveToNextShape());
+        }
+
+        [Fact]
+        public void RasterLayerIsExportedAndImportedBackCellByCell()
+        {
+            var extent = new DefSpatialExtent
+            {
+                North = new VariableNumber(RepresentationInstanceList.vrLatitude, "arcdeg", 41.75),
+                South = new VariableNumber(RepresentationInstanceList.vrLatitude, "arcdeg", 41.5),
+                East = new VariableNumber(RepresentationInstanceList.vrLongitude, "arcdeg", -93.0),
+                West = new VariableNumber(RepresentationInstanceList.vrLongitude, "arcdeg", -93.5)
+            };
+            var grid = new DefRasterGridLayer(extent, 3, 2);
+            var rate = grid.AddSpatialValue(Uom("t1ha-1"), Uom("t1ha-1"));
+            for (int row = 0; row < 2; row++)
+                for (int column = 0; column < 3; column++)
+                {
+                    grid.SetCurrentCell(column, row);
+                    rate.Value = new BaseNumber(Uom("t1ha-1"), 10 * row + column + 0.5);
+                }
+            string path = Path.Combine(Child.NewFolder(), "rx.rcd");
+            RCDSpatialLayerExporter.ExportRasterLayer(path, grid, new[] { DataPlaneDefinition.CreateDataPlane(rate, "RATE") });
+
+            var plane = new DataPlaneDefinitionNumber("rate", Uom("t1ha-1"), Uom("t1ha-1"));
+            var imported = RCDSpatialLayerImporter.ImportRasterLayer(path, new DataPlaneDefinition[] { plane });
+
+            Assert.Equal(3, imported.CellColumnCount);
+            Assert.Equal(2, imported.CellRowCount);
+            Assert.Equal(41.75, imported.Extent.North.SourceValue);
+            Assert.Equal(-93.5, imported.Extent.West.SourceValue);
+            for (int row = 0; row < 2; row++)
+                for (int column = 0; column < 3; column++)
+                {
+                    imported.SetCurrentCell(column, row);
+                    Assert.Equal(10 * row + column + 0.5, ((ISpatialValueNumber)plane.SpatialValue).Value.SourceValue);
+                }
+            // A shape layer import refuses the raster grid file.
+            ISpatialValueDouble slope = null;
+            Assert.Throws<ArgumentException>(() => RCDSpatialLayerImporter.ImportShapeLayer(path, null, SpatialShapeLayerType.point, false, ref slope));
+        }
+
+        [Fact]
+        public void ShapeFileKeepsShapesPartsAndPointsInEitherByteOrderAndRefusesATruncatedFile()
+        {
+            string path = Path.Combine(Child.NewFolder(), "lines.shp");
+            var shapes = new[] { new[] { new[] { (1.0, 2.0, 0.5), (3.0, 4.0, 0.25) }, new[] { (5.0, 6.0, 0.0) } }, new[] { new[] { (-7.5, 8.5, 99.9) } } };
+            var writer = new ShapeWriter();
+            writer.Open(path, true, shapes.Length);
+            Assert.Throws<InvalidOperationException>(() => writer.WritePart(1));
+            foreach (var shape in shapes)
+            {
+                writer.WriteShape(shape.Length);
+                foreach (var part in shape)
+                {
+                    writer.WritePart(part.Length);
+                    foreach (var (x, y, s) in part) writer.WritePoint(new RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Processor.SpatialPoint(x, y, s));
+                }
+            }
+            writer.Close();
+            byte[] bytes = File.ReadAllBytes(path);
+            Assert.Equal(13 + 16 + 2 * 8 + 3 * 8 + 4 * 24, bytes.Length);
+            Assert.Equal(new byte[] { 0, 0, 0, 0, 0 }, new ArraySegment<byte>(bytes, 0, 5));
+
+            var reader = new ShapeReader();
+            reader.Open(path);
+            Assert.Equal(SpatialLayerType.SHAPE_LAYER_TYPE, reader.SpatialHeader.LayerType);
+            foreach (var shape in shapes)
+            {
+                Assert.True(reader.ReadShape());
+                foreach (var part in shape)
+                {
+                    Assert.True(reader.ReadPart());
+                    foreach (var (x, y, s) in part)
+                    {
+                        var point = reader.ReadPoint();
+                        Assert.Equal((x, y, s), (point.X, point.Y, point.Slope));
+                    }
+                    Assert.Null(reader.ReadPoint());
+                }
+                Assert.False(reader.ReadPart());
+            }
+            Assert.False(reader.ReadShape());
+            reader.Close();
+
+            File.WriteAllBytes(path, new ArraySegment<byte>(bytes, 0, bytes.Length - 50).ToArray());
+            reader.Open(path);
+            Assert.True(reader.ReadShape() && reader.ReadPart());
+            reader.ReadPoint();
+            reader.ReadPoint();
+            Assert.True(reader.ReadPart());
+            Assert.Throws<InvalidDataException>(() => reader.ReadPoint());
+            reader.Close();
+        }
+
+        [Fact]
+        public void ColumnFileKeepsEachTypeInItsSizeAndExtendsTheSignOfSignedTypes()
+        {
+            string path = Path.Combine(Child.NewFolder(), "layer.shp");
+            var writer = new ColumnWriter();
+            writer.Open(path, false, 4);
+            writer.WriteColumn("U1", SpatialColumnType.CT_U1, 2);
+            writer.WriteRow(new SpatialRowValue { UInt8_T_Val = 255 });
+            writer.WriteRow(new SpatialRowValue { SInt8_T_Val = 1 });
+            writer.WriteColumn("I2", SpatialColumnType.CT_I2, 1);
+            writer.WriteRow(new SpatialRowValue { UInt16_T_Val = 0xFFFE });
+            writer.WriteColumn("U4", SpatialColumnType.CT_U4, 1);
+            writer.WriteRow(new SpatialRowValue { UInt32_T_Val = 4000000000 });
+            writer.WriteColumn("Rate é", SpatialColumnType.CT_R8, 1);
+            writer.WriteRow(new SpatialRowValue { Float64_T_Val = Math.PI });
+            writer.Close();
+            Assert.Equal(13 + 4 + (4 * 10 + 2 + 2 + 2 + 7) + (2 * 1 + 2 + 4 + 8), new FileInfo(Path.ChangeExtension(path, ".atd")).Length);
+
+            var reader = new ColumnReader();
+            reader.Open(path);
+            Assert.Equal("U1", reader.ReadColumn().ColumnID);
+            Assert.Equal(255, reader.ReadRow().SInt32_T_Val);
+            Assert.Equal(1, reader.ReadRow().UInt8_T_Val);
+            Assert.Null(reader.ReadRow());
+            Assert.Equal(SpatialColumnType.CT_I2, reader.ReadColumn().ColumnType);
+            Assert.Equal(-2, reader.ReadRow().SInt32_T_Val);
+            reader.ReadColumn();
+            Assert.Equal(4000000000, reader.ReadRow().UInt32_T_Val);
+            Assert.Equal("Rate é", reader.ReadColumn().ColumnID);
+            Assert.Equal(Math.PI, reader.ReadRow().Float64_T_Val);
+            Assert.Null(reader.ReadColumn());
+            reader.Close();
+        }
+
+        // One log block (ASCII, no internal logging) with columns Speed (Delta16, precision 0.1,
+        // base 10), Crop (Choice: Corn, Soy) and Target (Delta8, precision 1, base 100, infrequently
+        // changing), three data rows, a redefinition after the second, and the final row.
+        private static byte[] LogBytes()
+        {
+            var stream = new MemoryStream();
+            var w = new BinaryWriter(stream);
+            void Text(string s) { w.Write((short)s.Length); w.Write(Encoding.ASCII.GetBytes(s)); }
+            void Column(short type, string name, bool infrequent) { w.Write(type); w.Write(type); Text(name); w.Write(infrequent); }
+            void Masks(bool redefinitionNext, byte nulls, byte duplicates, byte redefined) { w.Write((short)2); w.Write(redefinitionNext); w.Write(nulls); w.Write(duplicates); w.Write(redefined); }
+            w.Write((short)1); w.Write((short)157);
+            Text(Guid.NewGuid().ToString()); w.Write(false); w.Write((short)1); w.Write((short)0);
+            for (int i = 0; i < 3; i++) Text(Guid.NewGuid().ToString());
+            w.Write((short)1); w.Write((short)0); w.Write((short)3);
+            Column(3, "Speed", false); w.Write((short)0); w.Write(0.1); w.Write(100.0); w.Write(10.0);
+            Column(1, "Crop", false); w.Write((short)2); w.Write((short)0); Text("Corn"); Text("Soy");
+            Column(2, "Target", true); w.Write((short)0); w.Write(1.0); w.Write(100.0); w.Write(100.0);
+            Masks(false, 0, 0, 0); w.Write((short)25); w.Write((short)1); w.Write((sbyte)-3);
+            Masks(true, 4, 2, 4); w.Write((short)-5);
+            w.Write((short)3); w.Write((short)0); w.Write((byte)0); w.Write((short)2); w.Write((short)8); w.Write(120.0);
+            Masks(false, 0, 0, 0); w.Write((short)10); w.Write((short)0); w.Write((sbyte)5);
+            w.Write((short)4);
+            return stream.ToArray();
+        }
+
+        [Fact]
+        public void LogBlockRowsDecodeDeltasChoicesDuplicatesAndRedefinitions()
+        {
+            var rows = new List<LogBlockDataRow>();
+            foreach (LogBlock block in new LogFileParser(LogBytes()).Parse())
+            {
+                Assert.Equal(new[] { "Speed", "Crop", "Target" }, block.DefinitionRow.Columns.Select(c => c.Name));
+                foreach (LogBlockDataRow row in block.DataRows) rows.Add(row);
+            }
+            Assert.Equal(3, rows.Count);
+            Assert.Equal(new[] { 12.5, 12.0, 13.0 }, rows.Select(r => Math.Round(r.GetDouble("Speed"), 9)));
+            Assert.Equal(new[] { "Soy", "Soy", "Corn" }, rows.Select(r => r.GetString("Crop")));
+            // The Base redefinition sets the null Target of its row and, the column changing
+            // infrequently, the row before it; the next delta builds on it.
+            Assert.Equal(new[] { 120.0, 120.0, 125.0 }, rows.Select(r => r.GetDouble("Target")));
+
+            Assert.Equal(3, new LogFileParser(LogBytes()).Parse(true).DataRowCount);
+        }
+    }
+
+}
