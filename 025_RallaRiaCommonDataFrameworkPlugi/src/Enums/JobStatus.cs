@@ -28,6 +28,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         /// <summary>
         /// The job has been canceled.
         /// </summary>
-        Canceled
+        Canceled,
+        Deactivated
     }
 }

@@ -23,6 +23,9 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         /// <summary>
         /// Represents a `material classification` name of liquid.
         /// </summary>
-        Liquid
+        Liquid,
+        Unknown,
+        NotApplicable,
+        DryMaterial = Dry
     }
 }

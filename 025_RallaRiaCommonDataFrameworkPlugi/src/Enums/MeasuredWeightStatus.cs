@@ -18,6 +18,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         /// <summary>
         /// Indicates there is no measured weight available.
         /// </summary>
-        NotAvailable
+        NotAvailable,
+        NA = NotAvailable
     }
 }

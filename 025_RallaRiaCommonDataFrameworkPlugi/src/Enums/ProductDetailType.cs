@@ -13,6 +13,13 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         ThousandCropWeight,
         PrimingInformation,
         GerminationRate,
-        GmoInformation
+        GmoInformation,
+        // The names 026 uses for product contents and limit indications, and the seed details.
+        Germination,
+        FieldPerformance,
+        PestResistant,
+        Yield,
+        ProductContent = Content,
+        ProductLimitIndication = Indication
     }
 }

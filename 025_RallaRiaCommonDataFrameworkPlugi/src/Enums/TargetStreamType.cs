@@ -56,5 +56,12 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         /// Transport
         /// </summary>
         Transport,
+        // The names 026's catalog streams give their kinds.
+        CatalogMgr_Spatial_Field_AB = FieldABCurve,
+        FieldFlagCatalog = FieldFlag,
+        GlobalSpatialCatalog = GlobalABCurve,
+        SpatialCatalog = Global,
+        IEA_Field = FieldImportExport,
+        SurfaceWaterManagementStream = SurfaceWaterManagement,
     }
 }

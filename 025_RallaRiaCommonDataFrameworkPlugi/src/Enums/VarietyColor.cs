@@ -32,6 +32,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         /// <summary>
         /// Row Not Planting
         /// </summary>
-        RowNotPlanting= 255
+        RowNotPlanting= 255,
+        NotPlanting = RowNotPlanting
     }
 }

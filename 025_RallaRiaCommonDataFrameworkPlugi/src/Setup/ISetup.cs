@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using RallaRia.Representation.RepresentationSystem;
+using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup
 {

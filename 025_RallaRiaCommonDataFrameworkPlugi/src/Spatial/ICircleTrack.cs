@@ -1,5 +1,6 @@
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums;
 using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Common;
+using IPoint = RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Common.IPoint;
 using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Interfaces;
 using RallaRia.Representation.RepresentationSystem;
 using System;

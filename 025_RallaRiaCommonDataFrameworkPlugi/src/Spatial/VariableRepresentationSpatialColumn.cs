@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using RallaRia.CommonDataFramework.Plugins.RCD.Core.RCD;
 using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Interfaces;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial

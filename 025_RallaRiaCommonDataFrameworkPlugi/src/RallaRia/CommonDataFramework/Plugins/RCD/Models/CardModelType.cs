@@ -12,6 +12,16 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models
         Rcd,
         RcdProfile,
         RcdHashedProfile,
-        RcdHybridHashedProfile
+        RcdHybridHashedProfile,
+        // The names 026 uses for these card layouts: GS2 cards (profile 2), GS3 2630 and
+        // Command Center profile cards (profile 3), cooperator (hashed) cards and hybrid cards
+        // (profile 4).
+        Display4240 = Rcd,
+        Profile2 = Rcd,
+        Display2630 = RcdProfile,
+        Profile3 = RcdProfile,
+        Cooperator = RcdHashedProfile,
+        Display4630 = RcdHybridHashedProfile,
+        Profile4 = RcdHybridHashedProfile
     }
 }

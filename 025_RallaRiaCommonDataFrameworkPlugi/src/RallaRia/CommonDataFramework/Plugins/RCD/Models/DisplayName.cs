@@ -13,6 +13,14 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models
         GS2_2600,
         GS3_2630,
         GS3_2630_Cooperator,
-        Command_Center
+        Command_Center,
+        // The names 026 uses for the same displays, and the displays it adds.
+        GS2 = GS2_2600,
+        GS3 = GS3_2630,
+        CommandCenter = Command_Center,
+        Current_Command_Center = Command_Center,
+        GS2_2600_Cooperator,
+        GS3T,
+        GS3HD
     }
 }
