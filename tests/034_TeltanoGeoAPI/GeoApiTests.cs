@@ -5,7 +5,6 @@ using DotSpatial.Data;
 using Teltano.FieldData;
 using Teltano.GeoAPI;
 using Xunit;
-using Attribute = Teltano.GeoAPI.Attribute;
 using Feature = Teltano.GeoAPI.Feature;
 using Field = Teltano.FieldData.Field;
 using FPoint = Teltano.FieldData.Point;
@@ -16,6 +15,8 @@ using DS = DotSpatial.Topology;
 
 namespace Tests
 {
+    // Inside the namespace, so that it is not taken for 006's Attribute in the global namespace.
+    using Attribute = Teltano.GeoAPI.Attribute;
     // No licence for GEOAPI (nor FIELDDATA) can be had: reprojection answers null or 0; the conversions
     // between the feature model, DotSpatial and NTS are not licensed and work.
     public class GeoApiTests

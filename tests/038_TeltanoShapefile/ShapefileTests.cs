@@ -4,7 +4,6 @@ using DotSpatial.Data;
 using Teltano.GeoAPI;
 using Teltano.Shapefile;
 using Xunit;
-using Attribute = Teltano.GeoAPI.Attribute;
 using Feature = Teltano.GeoAPI.Feature;
 using FPoint = Teltano.FieldData.Point;
 using Point = Teltano.GeoAPI.Point;
@@ -13,6 +12,8 @@ using MultiPolygon = Teltano.GeoAPI.MultiPolygon;
 
 namespace Tests
 {
+    // Inside the namespace, so that it is not taken for 006's Attribute in the global namespace.
+    using Attribute = Teltano.GeoAPI.Attribute;
     // No licence for SHP-EXP or SHP-IMP can be had: SaveAsSHP answers false and ReadSHP null. The NTS
     // writer and ReadSHPFirstCoordinate are not licensed; the file is read back through the same
     // DotSpatial conversion that ReadSHP hands it to.
