@@ -273,6 +273,14 @@ namespace Autodesk.AutoCAD.DatabaseServices
             ReadDwgFile(fileName, System.IO.FileShare.Read, allowCPConversion, password);
         public void CloseInput(bool closeFile) { }
         public override void Dispose() { base.Dispose(); }
+        /// <summary>A new block named <paramref name="blockName"/> holding copies of the source drawing's model space.</summary>
+        public ObjectId Insert(string blockName, Database dataBase, bool preserveSourceDatabase)
+        {
+            var block = new BlockTableRecord { Name = blockName };
+            var id = ((BlockTable)BlockTableId.obj).Add(block);
+            foreach (var e in (BlockTableRecord)SymbolUtilityServices.GetBlockModelSpaceId(dataBase).obj) block.AppendEntity((Entity)e.obj.Clone());
+            return id;
+        }
     }
 
     public enum FileOpenMode { OpenForReadAndReadShare = 1, OpenForReadAndWriteNoShare = 2, OpenForReadAndAllShare = 3, OpenTryForReadShare = 4 }

@@ -27,6 +27,7 @@ namespace Autodesk.Gis.Map
             if (!projects.TryGetValue(db, out var p)) projects[db] = p = new ProjectModel();
             return p;
         }
+        public ImportExport.Importer Importer { get; } = new ImportExport.Importer();
     }
 
     public enum ErrorCode { OK = 0, ErrorInvalidArgument = 2, ErrorObjectNotFound = 5, ErrorTableNotFound = 1002, ErrorTableAlreadyExists = 1003 }
