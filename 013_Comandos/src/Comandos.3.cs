@@ -7,6 +7,7 @@ using Autodesk.Civil.DatabaseServices;
 using Autodesk.Civil.DatabaseServices.Styles;
 using AGK_Translation_Loader;
 using Microsoft.VisualBasic;
+using OpenMode = Autodesk.AutoCAD.DatabaseServices.OpenMode;
 using Microsoft.VisualBasic.CompilerServices;
 using System.IO;
 using System.Linq;

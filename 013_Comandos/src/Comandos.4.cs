@@ -6,6 +6,7 @@ using Autodesk.Civil;
 using Autodesk.Civil.ApplicationServices;
 using Autodesk.Civil.DatabaseServices;
 using Microsoft.VisualBasic;
+using OpenMode = Autodesk.AutoCAD.DatabaseServices.OpenMode;
 using Microsoft.VisualBasic.CompilerServices;
 using System;
 using System.Collections.Generic;

@@ -18,6 +18,7 @@ using Autodesk.Gis.Map;
 using Autodesk.Gis.Map.ImportExport;
 using Autodesk.Gis.Map.Constants;
 using Microsoft.VisualBasic;
+using OpenMode = Autodesk.AutoCAD.DatabaseServices.OpenMode;
 using Microsoft.VisualBasic.CompilerServices;
 
 namespace Comandos
@@ -350,17 +351,17 @@ namespace Comandos
             Editor ed = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Editor;
             try
             {
-                Importer shpImp = null;
+                Importer shpImp = HostMapApplicationServices.Application.Importer;
                 shpImp.Init("SHP", "f:\\coverage.shp");
                 shpImp.ImportPolygonsAsClosedPolylines = true;
                 shpImp.AuditClassifiedAfterImport = false;
-                InputLayer myCurve = null;
+                InputLayer myCurve = shpImp[0];
                 myCurve.ImportFromInputLayerOn = true;
                 shpImp.Import(true);
             }
             catch (MapImportExportException ex)
             {
-                ed.WriteMessage(Conversions.ToString(Conversions.ToDouble("Erro = ") + ex.ErrorCode));
+                ed.WriteMessage("Erro = " + Conversions.ToString(ex.ErrorCode));
             }
         }
 

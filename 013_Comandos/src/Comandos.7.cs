@@ -13,6 +13,7 @@ using Autodesk.Civil.DatabaseServices;
 using Teltano;
 using Autodesk.AutoCAD.DatabaseServices;
 using Microsoft.VisualBasic;
+using OpenMode = Autodesk.AutoCAD.DatabaseServices.OpenMode;
 using Microsoft.VisualBasic.CompilerServices;
 using System.Windows.Forms;
 

@@ -10,7 +10,6 @@ using Autodesk.AutoCAD.Internal;
 using Comandos;
 using Microsoft.VisualBasic.CompilerServices;
 using Microsoft.VisualBasic;
-using Utils;
 
 namespace Comandos
 {

@@ -12,6 +12,7 @@ using Autodesk.Civil.DatabaseServices;
 using Autodesk.Civil.DatabaseServices.Styles;
 using Microsoft.Win32;
 using Microsoft.VisualBasic;
+using OpenMode = Autodesk.AutoCAD.DatabaseServices.OpenMode;
 using System.IO;
 using Teltano;
 using System.Windows.Forms;
@@ -20,7 +21,7 @@ using AGK_Translation_Loader;
 
 namespace Comandos
 {
-    public class Comandos
+    public partial class Comandos
     {
         /// <summary>
         /// Reports through the LISP symbol HASURF whether the drawing has a surface the user can
