@@ -18,8 +18,13 @@ namespace Comandos
 
 			private static Editor AcadEditor => Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor;
 
+			/// <summary>
+			/// Loads the program's texts (I18n), which the commands read; the add-in's Main, which
+			/// also does this, is not called by AutoCAD.
+			/// </summary>
 			public void Initialize()
 			{
+				AGK_Translation_Loader.I18n.Load();
 			}
 
 			public void Terminate()
