@@ -147,6 +147,9 @@ namespace Tests
                         c.AgkSChu_old();
                         var sinks = ((BlockTableRecord)SymbolUtilityServices.GetBlockModelSpaceId(db).GetObject(OpenMode.ForRead)).Cast<ObjectId>().Select(i => i.GetObject(OpenMode.ForRead)).OfType<DBPoint>().Where(p => p.Color.ColorValue.B == 255).ToList();
                         Console.WriteLine("SINKS " + sinks.Count + " FARTHEST " + Num(sinks.Max(p => Math.Sqrt((p.Position.X - 20) * (p.Position.X - 20) + (p.Position.Y - 20) * (p.Position.Y - 20)))));
+                        Comandos.Comandos.oSurface_Shared = First(); // K56h354: the gradual rain of SCHUVA, 100 triangles a click
+                        var chuva = new Comandos.SCHUVA();
+                        Console.WriteLine("GRADUAL " + typeof(Comandos.SCHUVA).GetMethod("Chover", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(chuva, null) + " OF " + First().Triangles.Count);
                         break;
                     case "volume": // AgkVolBag: base and comparison surfaces from the points picked, then the volume surface
                         AddPoints(db, Grid(3, 5).Select(p => new Point3d(p.Item1, p.Item2, 0)));
@@ -156,7 +159,7 @@ namespace Tests
                         AddPoints(db, Grid(3, 5).Select(q => new Point3d(q.Item1, q.Item2, q.Item1 / 5 - 1)));
                         var second = c.AgkSupComparison();
                         var vol = ((TinVolumeSurface)TinVolumeSurface.Create(Comandos.Comandos.TXT("@cmd_string37"), first, second).GetObject(OpenMode.ForWrite)).GetVolumeProperties();
-                        Console.WriteLine("FILL " + Num(vol.AdjustedFillVolume) + " CUT " + Num(vol.AdjustedCutVolume));
+                        Console.WriteLine("FILL " + Num(vol.AdjustedFillVolume) + " CUT " + Num(vol.AdjustedCutVolume) + " " + Comandos.Comandos.TXT("@cmd_string37"));
                         break;
                     case "grid": // AgkMATV's cells: its layer, and the elevation found at each cell (false off the surface)
                         Surface(db, (x, y) => 100 + 0.1 * x);
@@ -221,13 +224,15 @@ namespace Tests
         [Fact]
         public void WaterRunsToTheBottomOfTheBowl()
         {
-            var m = Regex.Match(Job("waterdrop"), @"SINKS (\d+) FARTHEST ([\d.]+)");
+            var o = Job("waterdrop");
+            Assert.Contains("GRADUAL 32 OF 32", o);
+            var m = Regex.Match(o, @"SINKS (\d+) FARTHEST ([\d.]+)");
             Assert.True(int.Parse(m.Groups[1].Value) > 0, m.Value);
             Assert.True(double.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture) < 2, m.Value);
         }
 
         [Fact]
-        public void VolumeBetweenTwoSurfaces() => Assert.Contains("FILL 25 CUT 25", Job("volume", null, "ALL||ALL|"));
+        public void VolumeBetweenTwoSurfaces() => Assert.Contains("FILL 25 CUT 25 cmd string37", Job("volume", null, "ALL||ALL|"));
 
         [Fact]
         public void GridCellsTakeTheSurfaceElevation()
