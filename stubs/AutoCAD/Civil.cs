@@ -1,5 +1,5 @@
 // Stand-in for the Civil 3D API (Autodesk.Civil.*, assembly AeccDbMgd): TIN surfaces that triangulate for real
-// (Delaunay through NetTopologySuite), with boundaries, breaklines and contours as added vertices, natural-neighbour
+// (Delaunay through NetTopologySuite), with boundaries, breaklines as triangle edges, contours as added vertices, natural-neighbour
 // and kriging smoothing, simplification, properties, waterdrop paths, border and grid extraction and volumes between
 // two surfaces. Styles and analysis ranges are plain settings (nothing is drawn). Only the members the add-ins call.
 using System;
@@ -203,13 +203,11 @@ namespace Autodesk.Civil.DatabaseServices
     public class SurfaceAnalysis
     {
         readonly TinSurface s;
-        internal SurfaceAnalysisElevationData[] elevations = new SurfaceAnalysisElevationData[0];
-        internal SurfaceAnalysisSlopeData[] slopes = new SurfaceAnalysisSlopeData[0];
         internal SurfaceAnalysis(TinSurface s) { this.s = s; }
-        public SurfaceAnalysisElevationData[] GetElevationData() => elevations;
-        public void SetElevationData(SurfaceAnalysisElevationData[] data) { s.Track(); elevations = data; }
-        public SurfaceAnalysisSlopeData[] GetSlopeData() => slopes;
-        public void SetSlopeData(SurfaceAnalysisSlopeData[] data) { s.Track(); slopes = data; }
+        public SurfaceAnalysisElevationData[] GetElevationData() => s.elevations;
+        public void SetElevationData(SurfaceAnalysisElevationData[] data) { s.Track(); s.elevations = data; }
+        public SurfaceAnalysisSlopeData[] GetSlopeData() => s.slopes;
+        public void SetSlopeData(SurfaceAnalysisSlopeData[] data) { s.Track(); s.slopes = data; }
 
         /// <summary>The path of a drop of water let fall at <paramref name="location"/>: it runs down the steepest slope of each
         /// triangle until it reaches a low point or leaves the surface. One 3D polyline, added to model space; none when the
@@ -287,16 +285,24 @@ namespace Autodesk.Civil.DatabaseServices
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
-    /// <summary>Breaklines: their vertices become surface points (at the surface's elevation where they have none).</summary>
+    /// <summary>Non-destructive breaklines: their vertices, at the surface's elevation, become surface points and their
+    /// segments edges of the triangulation (triangles they cross are split; the new points take the line's elevation).</summary>
     public class SurfaceDefinitionBreaklines
     {
         readonly TinSurface s;
         internal SurfaceDefinitionBreaklines(TinSurface s) { this.s = s; }
         public void AddNonDestructiveBreaklines(ObjectIdCollection entities, double midOrdinateDistance)
         {
-            foreach (ObjectId id in entities) s.AddVertices(new Point2dCollection(((Entity)id.obj).Points().Select(p => new Point2d(p.X, p.Y)).ToArray()));
+            foreach (ObjectId id in entities) AddNonDestructiveBreaklines(new Point2dCollection(((Entity)id.obj).Points().Select(p => new Point2d(p.X, p.Y)).ToArray()), midOrdinateDistance);
         }
-        public void AddNonDestructiveBreaklines(Point2dCollection points, double midOrdinateDistance) => s.AddVertices(points);
+        public void AddNonDestructiveBreaklines(Point2dCollection points, double midOrdinateDistance)
+        {
+            var on = new Point3dCollection();
+            foreach (var p in points) { var t = s.Tin.Find(p.X, p.Y); if (t != null) on.Add(new Point3d(p.X, p.Y, t.Z(p.X, p.Y))); }
+            s.AddVertices(on);
+            for (int i = 0; i + 1 < on.Count; i++) if (on[i].X != on[i + 1].X || on[i].Y != on[i + 1].Y) s.breaklines.Add((on[i], on[i + 1]));
+            s.Invalidate();
+        }
     }
 
     /// <summary>Contours: their vertices become surface points at the contour's elevation.</summary>
@@ -441,18 +447,35 @@ namespace Autodesk.Civil.DatabaseServices
         double x0, y0, size = 1;
         public double MeanEdge;
 
-        public Tin(IList<Point3d> points, Func<Tri, bool> keep)
+        public Tin(IList<Point3d> points, Func<Tri, bool> keep, IList<(Point3d, Point3d)> breaklines = null)
         {
             if (points.Count < 3) return;
-            var b = new DelaunayTriangulationBuilder();
-            b.SetSites(points.Select(p => new CoordinateZ(p.X, p.Y, p.Z)).ToArray());
+            var f = new GeometryFactory();
             var z = new Dictionary<(double, double), double>();
             foreach (var p in points) z[(p.X, p.Y)] = p.Z;
-            var g = b.GetTriangles(new GeometryFactory());
+            var sites = points.Select(p => new CoordinateZ(p.X, p.Y, p.Z)).ToArray();
+            var lines = (breaklines ?? new (Point3d, Point3d)[0]).Where(l => z.ContainsKey((l.Item1.X, l.Item1.Y)) && z.ContainsKey((l.Item2.X, l.Item2.Y))).ToList();
+            Geometry g;
+            if (lines.Count == 0) { var b = new DelaunayTriangulationBuilder(); b.SetSites(sites); g = b.GetTriangles(f); }
+            else
+            {
+                var b = new ConformingDelaunayTriangulationBuilder();
+                b.SetSites(f.CreateMultiPointFromCoords(sites));
+                b.Constraints = f.CreateMultiLineString(lines.Select(l => f.CreateLineString(new[] { new Coordinate(l.Item1.X, l.Item1.Y), new Coordinate(l.Item2.X, l.Item2.Y) })).ToArray());
+                g = b.GetTriangles(f);
+            }
+            // A point the breaklines added lies on one of them: it takes the line's elevation there.
+            double Z(Coordinate k)
+            {
+                if (z.TryGetValue((k.X, k.Y), out var v)) return v;
+                var (a, e) = lines.OrderBy(l => new LineSegment(l.Item1.X, l.Item1.Y, l.Item2.X, l.Item2.Y).Distance(k)).First();
+                double t = new LineSegment(a.X, a.Y, e.X, e.Y).ProjectionFactor(k);
+                return z[(k.X, k.Y)] = a.Z + Math.Max(0, Math.Min(1, t)) * (e.Z - a.Z);
+            }
             for (int i = 0; i < g.NumGeometries; i++)
             {
                 var c = g.GetGeometryN(i).Coordinates;
-                Point3d P(Coordinate k) => new Point3d(k.X, k.Y, z[(k.X, k.Y)]);
+                Point3d P(Coordinate k) => new Point3d(k.X, k.Y, Z(k));
                 var t = new Tri { A = P(c[0]), B = P(c[1]), C = P(c[2]) };
                 if (t.Area2d > 0 && keep(t)) Tris.Add(t);
             }
@@ -509,6 +532,9 @@ namespace Autodesk.Civil.DatabaseServices
     {
         internal List<Point3d> points = new List<Point3d>();
         internal List<SurfaceOperationAddBoundary> boundaries = new List<SurfaceOperationAddBoundary>();
+        internal List<(Point3d, Point3d)> breaklines = new List<(Point3d, Point3d)>();
+        internal SurfaceAnalysisElevationData[] elevations = new SurfaceAnalysisElevationData[0];
+        internal SurfaceAnalysisSlopeData[] slopes = new SurfaceAnalysisSlopeData[0];
         Tin tin;
         public TinSurface()
         {
@@ -520,8 +546,7 @@ namespace Autodesk.Civil.DatabaseServices
         internal override DBObject Snapshot()
         {
             var c = (TinSurface)base.Snapshot();
-            c.points = new List<Point3d>(points); c.boundaries = new List<SurfaceOperationAddBoundary>(boundaries);
-            c.Analysis.elevations = Analysis.elevations; c.Analysis.slopes = Analysis.slopes;
+            c.points = new List<Point3d>(points); c.boundaries = new List<SurfaceOperationAddBoundary>(boundaries); c.breaklines = new List<(Point3d, Point3d)>(breaklines);
             return c;
         }
         public static ObjectId Create(string surfaceName, ObjectId styleId) => Create(new TinSurface(), surfaceName, styleId);
@@ -559,7 +584,7 @@ namespace Autodesk.Civil.DatabaseServices
                     if (BuildOptions.UseMaximumTriangleLength && BuildOptions.MaximumTriangleLength > 0 && t.MaxEdge > BuildOptions.MaximumTriangleLength) return false;
                     if (outer.Count > 0 && !In(outer, c.X, c.Y)) return false;
                     return hide.Count == 0 || !In(hide, c.X, c.Y);
-                });
+                }, breaklines);
             }
         }
         public override void Rebuild() => Invalidate();
