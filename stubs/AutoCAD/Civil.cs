@@ -775,7 +775,7 @@ namespace Autodesk.Civil.DatabaseServices
             var sites = Used.ToList();
             var f = new GeometryFactory();
             var env = new Envelope(sites.Min(p => p.X), sites.Max(p => p.X), sites.Min(p => p.Y), sites.Max(p => p.Y));
-            env.ExpandBy(Math.Max(env.Width, env.Height));
+            env.ExpandBy(100 * Math.Max(env.Width, env.Height));
             Dictionary<(double, double), Geometry> Cells(IEnumerable<Coordinate> c)
             {
                 var vb = new VoronoiDiagramBuilder { ClipEnvelope = env };
