@@ -35,6 +35,28 @@ namespace Tests
         [CommandMethod("TESTODTABLE")]
         public void OdTable() => Autodesk.Gis.Map.HostMapApplicationServices.Application.ActiveProject.ODTables.Add("coverage", new Autodesk.Gis.Map.ObjectData.FieldDefinitions(), "", true);
 
+        [CommandMethod("TESTODPOINTS")]
+        public void OdPoints()
+        {
+            var tables = Autodesk.Gis.Map.HostMapApplicationServices.Application.ActiveProject.ODTables;
+            var fields = new Autodesk.Gis.Map.ObjectData.FieldDefinitions();
+            fields.Add("LARGURA", "", Autodesk.Gis.Map.Constants.DataType.Real, 0);
+            tables.Add("LARGURAS", fields, "", true);
+            var db = HostApplicationServices.WorkingDatabase;
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                foreach (ObjectId id in (BlockTableRecord)SymbolUtilityServices.GetBlockModelSpaceId(db).GetObject(OpenMode.ForRead))
+                    if (id.GetObject(OpenMode.ForRead) is DBPoint)
+                    {
+                        var record = Autodesk.Gis.Map.ObjectData.Record.Create();
+                        tables["LARGURAS"].InitRecord(record);
+                        record[0].Assign(2.0);
+                        tables["LARGURAS"].AddRecord(record, id);
+                    }
+                tr.Commit();
+            }
+        }
+
         [CommandMethod("TESTLAYEROFF")]
         public void LayerOff()
         {
@@ -83,7 +105,7 @@ namespace Tests
             {
                 "HASURFACES", "(setq A HASURF)", "RemoveTable", "NETLOAD " + Path.Combine(bin, "Tests.exe"), "TESTODTABLE", "RemoveTable", "RemoveTable",
                 "PLINE 0,0 100,0", "", "k9611b ALL", "", "4", "30",
-                "POINT 0,0,1", "POINT 10,0,2", "POINT 20,5,3", "k9611 ALL", "", "2", "50", "0", "LIST",
+                "POINT 0,0,1", "POINT 10,0,2", "POINT 20,5,3", "TESTODPOINTS", "k9611 ALL", "", "0", "50", "0", "LIST",
                 "TESTTIN", "HASURFACES", "(setq B HASURF)", "TESTLAYEROFF", "HASURFACES", "(setq C HASURF)",
             }.Concat(gated).Concat(new[] { "QUIT", "" }));
             File.WriteAllText(Path.Combine(home, "input.txt"), input);
@@ -95,7 +117,8 @@ namespace Tests
             Assert.Contains("Command: (setq C HASURF)\n\"0\"", output);
             Assert.Equal(2, Regex.Matches(output, "The table doesn't exist").Count);
             Assert.Single(Regex.Matches(output, "The table is removed successfully"));
-            // k9611b: the 100 long line in 3 steps of 33.33, a strip 4 wide round each; k9611: a strip 2 wide from point to point.
+            // k9611b: the 100 long line in 3 steps of 33.33, a strip 4 wide round each; k9611: from point to point a strip as wide
+            // as the object data of the points says (2).
             Assert.Contains("at point  X=   33.3333  Y=    2.0000", output);
             Assert.Contains("at point  X=  100.0000  Y=   -2.0000", output);
             Assert.Contains("at point  X=   19.5528  Y=    5.8944", output);
