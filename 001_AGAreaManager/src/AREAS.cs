@@ -255,7 +255,7 @@ namespace AGAreaManager
             {
                 Description = str_no_description;
             }
-            bool Ret = DBase.SetArea(LLPoints, Description, EPSG_IN);
+            bool Ret = DBase.SetArea(LLPoints, Description, EPSG_IN, false);
             return Ret;
         }
 

@@ -18,6 +18,8 @@ using Teltano.GeoAPI;
 using Teltano.MapAPI;
 using NetTopologySuite.Geometries;
 using Environment = Autodesk.AutoCAD.ApplicationServices.Core.Application;
+using OpenMode = Autodesk.AutoCAD.DatabaseServices.OpenMode;
+using Table = Autodesk.AutoCAD.DatabaseServices.Table;
 using Autodesk.AutoCAD.Colors;
 using AGK_Translation_Loader;
 

@@ -25,7 +25,7 @@ namespace AGE
         /// Opens and commits its own transaction. When called inside another open transaction it is
         /// nested, so aborting the outer transaction also discards this text.
         /// </summary>
-        public static void CriaTexto(string TEXTO, double ALTURA, Point3d POSI, double ROTACAO, TextHorizontalMode TH, TextVerticalMode TV)
+        public static ObjectId CriaTexto(string TEXTO, double ALTURA, Point3d POSI, double ROTACAO, TextHorizontalMode TH, TextVerticalMode TV)
         {
             Database acCurDB = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Database;
             using (Transaction acTrans = acCurDB.TransactionManager.StartTransaction())
@@ -44,9 +44,10 @@ namespace AGE
                 // Placement relies on AlignmentPoint, which AutoCAD only uses when the modes are
                 // not left and base. Callers here pass centred modes.
                 new_Text.AlignmentPoint = POSI;
-                acBlkTblRec.AppendEntity(new_Text);
+                ObjectId id = acBlkTblRec.AppendEntity(new_Text);
                 acTrans.AddNewlyCreatedDBObject(new_Text, true);
                 acTrans.Commit();
+                return id;
             }
 
         }

@@ -12,7 +12,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-[assembly: ExtensionApplication(null)]
+[assembly: ExtensionApplication(typeof(AGE.InitializationTest))]
 namespace AGE
 {
     public partial class AUTOCAD

@@ -21,6 +21,7 @@ using static AGE.AGENGINE;
 using BitMiracle.LibTiff.Classic;
 using Teltano.GeoAPI;
 using Teltano.Utils;
+using Database = Autodesk.AutoCAD.DatabaseServices.Database;
 
 namespace AGE
 {

@@ -14,7 +14,7 @@ using static AGE.AGENGINE;
 
 namespace AGE
 {
-    public class AUTOCAD
+    public partial class AUTOCAD
     {
         /// <summary>
         /// Refreshes the terrain drawing. Surface data is rebuilt first when UPD_SURFACE is set.

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 using Autodesk.Gis.Map.ObjectData;
 using Autodesk.Gis.Map.Constants;
 using Autodesk.Gis.Map.Project;
-using Autodesk.Gis.Map.HostMapApplicationServices;
+using static Autodesk.Gis.Map.HostMapApplicationServices;
 
 using Teltano.GeoAPI;
 using Teltano.FieldData;

@@ -273,6 +273,15 @@ namespace Autodesk.AutoCAD.DatabaseServices
             ReadDwgFile(fileName, System.IO.FileShare.Read, allowCPConversion, password);
         public void CloseInput(bool closeFile) { }
         public override void Dispose() { base.Dispose(); }
+        /// <summary>Copies the model space of source into a new block named blockName (a drawing inserted as a block).</summary>
+        public ObjectId Insert(string blockName, Database source, bool preserveSourceDatabase)
+        {
+            var btr = new BlockTableRecord { Name = blockName };
+            var id = ((BlockTable)BlockTableId.obj).Add(btr);
+            foreach (var e in (BlockTableRecord)((BlockTable)source.BlockTableId.obj)[BlockTableRecord.ModelSpace].obj)
+                btr.AppendEntity((Entity)e.obj.Clone());
+            return id;
+        }
     }
 
     public enum FileOpenMode { OpenForReadAndReadShare = 1, OpenForReadAndWriteNoShare = 2, OpenForReadAndAllShare = 3, OpenTryForReadShare = 4 }
