@@ -41,5 +41,15 @@ namespace Tests
             Assert.Contains("Login failed", login);
             Assert.DoesNotContain("Select objects", login);
         }
+
+        // GOCEN marks the centroid (AGE_CENTROID) of a closed outline: for this L shape the area's centre, which is
+        // neither a vertex nor the centre of its vertices or of its box.
+        [Fact]
+        public void CentroidOfAnLShapedFieldIsTheAreaCentre()
+        {
+            string output = Host("PLINE\n0,0\n10,0\n10,2\n2,2\n2,10\n0,10\nC\nGOCEN\nALL\n\nLIST\nALL\n\nQUIT\n");
+            string point = output.Split(new[] { "POINT  Layer" }, StringSplitOptions.None).Last();
+            Assert.Contains("X=    3.2222  Y=    3.2222", point);
+        }
     }
 }
