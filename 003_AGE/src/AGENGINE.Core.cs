@@ -170,10 +170,9 @@ namespace AGE
             var kept = new List<Coordinate> { line[0] };
             for (int i = 1; i < line.Count; i++)
             {
-                if (line[i].Distance(kept[kept.Count - 1]) >= min) kept.Add(line[i]);
-                else if (i == line.Count - 1) kept[kept.Count - 1 == 0 ? 0 : kept.Count - 1] = line[i];
+                if (line[i].Distance(kept[kept.Count - 1]) >= min || kept.Count == 1 && i == line.Count - 1) kept.Add(line[i]);
+                else if (i == line.Count - 1) kept[kept.Count - 1] = line[i];
             }
-            if (kept.Count == 1 && line.Count > 1) kept.Add(line[line.Count - 1]);
             var res = new List<Coordinate> { kept[0] };
             for (int i = 1; i < kept.Count; i++)
             {

@@ -1,6 +1,9 @@
 using System;
 using System.IO;
+using System.Globalization;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 namespace Tests
@@ -15,13 +18,38 @@ namespace Tests
             return Autodesk.AutoCAD.Host.CommandLine.Main(new[] { "/b", @"c:\teltano\agrocad\temp\intcad.scr" });
         }
 
-        static string Host(string input)
+        // Child: as above, but the engine's number box (AGE_PROMPT) is answered as a user would: the first time by its
+        // pick button, then by typing 5 more than it shows and OK. Other boxes are printed and closed.
+        static int Drive_AGEPrompt(string[] args)
+        {
+            int shown = 0;
+            var t = new System.Windows.Forms.Timer { Interval = 200 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (f.Controls.Find("num", false).FirstOrDefault() is NumericUpDown num)
+                    {
+                        Console.WriteLine("PROMPT: " + f.Text + " = " + num.Value.ToString(CultureInfo.InvariantCulture));
+                        if (shown++ == 0) ((Button)f.Controls.Find("pick", false)[0]).PerformClick();
+                        else { num.Value += 5; ((Button)f.Controls.Find("ok", false)[0]).PerformClick(); }
+                        continue;
+                    }
+                    Console.WriteLine("BOX: " + f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f));
+                    f.Close();
+                }
+            };
+            t.Start();
+            return Autodesk.AutoCAD.Host.CommandLine.Main(new[] { "/b", @"c:\teltano\agrocad\temp\intcad.scr" });
+        }
+
+        static string Host(string input, string driver = "AGEHost")
         {
             string home = Child.NewFolder(), bin = AppDomain.CurrentDomain.BaseDirectory;
             string root = Path.GetFullPath(Path.Combine(bin, "..", "..", ".."));
             var (setup, installed) = Child.Run(Path.Combine(bin, "acad.exe"), "/setup \"" + Path.Combine(root, "015_IntCAD", "intcad.scr") + "\" \"" + Path.Combine(root, "003_AGE", "bin", "Debug") + "\"", home);
             Assert.True(setup == 0, installed);
-            var (code, output) = Child.Run(Child.Exe, "AGEHost", home, input: input);
+            var (code, output) = Child.Run(Child.Exe, driver, home, input: input);
             Assert.True(code == 0, output);
             return output;
         }
@@ -31,7 +59,7 @@ namespace Tests
         [Fact]
         public void LoadsRunsAFreeCommandAndStopsALicensedOneAtTheLogin()
         {
-            string output = Host("PLINE\n0,0\n10,0\n\nPLINE\n10,0\n10,5\n\nAGK-CON\nALL\n\nLIST\nALL\n\nGORPT\nQUIT\n");
+            string output = Host("PLINE\n0,0\n10,0\n\nPLINE\n10,0\n10,5\n\nAGK-CON\nALL\n\nLIST\nGORPT\nQUIT\n");
             Assert.Contains("Loaded AGE: 115 commands.", output);
             Assert.Contains("Options Loaded.", output);
             string joined = output.Split(new[] { "LWPOLYLINE" }, StringSplitOptions.None).Last();
@@ -47,9 +75,37 @@ namespace Tests
         [Fact]
         public void CentroidOfAnLShapedFieldIsTheAreaCentre()
         {
-            string output = Host("PLINE\n0,0\n10,0\n10,2\n2,2\n2,10\n0,10\nC\nGOCEN\nALL\n\nLIST\nALL\n\nQUIT\n");
+            string output = Host("PLINE\n0,0\n10,0\n10,2\n2,2\n2,10\n0,10\nC\nGOCEN\nALL\n\nLIST\nQUIT\n");
             string point = output.Split(new[] { "POINT  Layer" }, StringSplitOptions.None).Last();
             Assert.Contains("X=    3.2222  Y=    3.2222", point);
+        }
+
+        // CCX colours each tested polyline by AGE_CHECK against the picked limit (1 m tolerance, 80 %): green (3) when at
+        // least 80 % of its area (closed) or length (open) lies inside, red (1) otherwise.
+        [Fact]
+        public void CheckColoursWhatLiesMostlyInsideTheLimit()
+        {
+            string output = Host("PLINE\n0,0\n100,0\n100,100\n0,100\nC\n" +
+                "PLINE\n10,10\n50,10\n50,50\n10,50\nC\n" +     // closed, all inside
+                "PLINE\n90,20\n130,20\n130,60\n90,60\nC\n" +   // closed, a quarter inside
+                "PLINE\n10,80\n95,80\n\n" +                     // open, all inside
+                "PLINE\n50,90\n150,90\n\n" +                    // open, half inside
+                "CCX\n0,50\nALL\n\nLIST\nQUIT\n");
+            string[] polylines = output.Substring(output.LastIndexOf("Command: LIST")).Split(new[] { "LWPOLYLINE" }, StringSplitOptions.None).Skip(1).ToArray();
+            Assert.Equal(5, polylines.Length);
+            string[] colours = polylines.Select(p => p.Substring(p.IndexOf("Color: ") + 7).Split('\n')[0].Trim()).ToArray();
+            Assert.Equal(new[] { "3", "3", "1", "3", "1" }, colours);
+        }
+
+        // AETST asks a number through AGE_PROMPT: its pick button goes back to the drawing for a distance (25), which the
+        // box then shows; the typed value comes back to the command, which shows it.
+        [Fact]
+        public void PromptTakesAPickedDistanceAndReturnsTheTypedValue()
+        {
+            string output = Host("AETST\n25\nQUIT\n", "AGEPrompt");
+            Assert.Contains("= 300", output);
+            Assert.Contains("= 25", output);
+            Assert.Contains("BOX: 30", output);
         }
     }
 }
