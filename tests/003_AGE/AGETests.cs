@@ -107,5 +107,18 @@ namespace Tests
             Assert.Contains("= 25", output);
             Assert.Contains("BOX: 30", output);
         }
+
+        // ITAB lays its example table out with PolarPoints from the picked corner: 200 wide to the right (angle 0) and
+        // 100 high downwards (-90 degrees).
+        [Fact]
+        public void TableFrameRunsRightAndDownFromThePick()
+        {
+            string output = Host("ITAB\n10,20\nLIST\nQUIT\n");
+            string frame = output.Split(new[] { "LWPOLYLINE" }, StringSplitOptions.None)[1];
+            Assert.Contains("X=   10.0000  Y=   20.0000", frame);
+            Assert.Contains("X=  210.0000  Y=   20.0000", frame);
+            Assert.Contains("X=  210.0000  Y=  -80.0000", frame);
+            Assert.Contains("X=   10.0000  Y=  -80.0000", frame);
+        }
     }
 }
