@@ -15,7 +15,7 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Equipment
         public CompoundIdentifier Id { get; private set; } = CompoundIdentifierFactory.Instance.Create();
         public string Description { get; set; }
         public int BrandId { get; set; }
-        public int? SeriesId { get; set; }
+        public int SeriesId { get; set; }
         public List<ContextItem> ContextItems { get; set; } = new List<ContextItem>();
     }
 

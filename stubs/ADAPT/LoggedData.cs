@@ -27,7 +27,7 @@ namespace AgGateway.ADAPT.ApplicationDataModel.LoggedData
         public List<TimeScope> TimeScopes { get; set; } = new List<TimeScope>();
         public List<Notes.Note> Notes { get; set; } = new List<Notes.Note>();
         public IEnumerable<OperationData> OperationData { get; set; } = new List<OperationData>();
-        public virtual void ReleaseSpatialData() { }
+        public Action ReleaseSpatialData { get; set; } = () => { };
     }
 
     public class OperationData

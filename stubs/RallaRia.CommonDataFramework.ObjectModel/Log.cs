@@ -477,6 +477,8 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Log
         public VariableNumber Width { get; set; }
         public VariableNumber LateralOffset { get; set; }
         public UniqueEntity Product { get; set; }
+        /// <summary>The work states of all the items of one record, in item order.</summary>
+        public StateItem Consolidated { get; set; }
     }
 
     /// <summary>The logged rows of a working function, in time order.</summary>

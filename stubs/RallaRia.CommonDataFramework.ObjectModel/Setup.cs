@@ -56,40 +56,6 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public string SourceApplicationNodeID { get; set; }
     }
 
-    public class ContextItem
-    {
-        public string Code { get; set; }
-        public string Value { get; set; }
-        public string ValueUOM { get; set; }
-    }
-
-    public class TimeScope
-    {
-        public DateContextEnum DateContext { get; set; }
-        public DateTime? TimeStamp1 { get; set; }
-        public DateTime? TimeStamp2 { get; set; }
-    }
-
-    public enum DateContextEnum
-    {
-        Undefined,
-        Actual,
-        Effective,
-        Growing,
-        EntityLastModified,
-        GreenwichMeanTime,
-        LAST_MODIFIED,
-        LastModified,
-        LoggedDataCompletion,
-        LoggedDataCropInclusion,
-        LoggedDataLastChange,
-        LoggedDataStart,
-        Modified,
-        RecordedTime,
-        TimeLog,
-        TimeSpan
-    }
-
     public class FileObject
     {
         public string Path { get; set; }
@@ -98,7 +64,6 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
 
     public class Client : UniqueEntity
     {
-        public List<ContextItem> ContextItems { get; set; } = new List<ContextItem>();
     }
 
     public class Farm : UniqueEntity
@@ -106,8 +71,6 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public Client Client { get; set; }
         public string Description { get; set; }
         public int? GrowerId { get; set; }
-        public List<ContextItem> ContextItems { get; set; } = new List<ContextItem>();
-        public List<TimeScope> TimeScopes { get; set; } = new List<TimeScope>();
     }
 
     public class Field : UniqueEntity
@@ -119,8 +82,6 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public VariableNumber Area { get; set; }
         public int? FarmId { get; set; }
         public List<int> GuidanceGroupIds { get; set; } = new List<int>();
-        public List<ContextItem> ContextItems { get; set; } = new List<ContextItem>();
-        public List<TimeScope> TimeScopes { get; set; } = new List<TimeScope>();
     }
 
     public class Operator : UniqueEntity
@@ -171,7 +132,6 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public bool LegacyIdSpecified { get; set; }
         public VariableNumber Weight { get; set; }
         public VariableNumber StandardPayableMoisture { get; set; }
-        public List<ContextItem> ContextItems { get; set; } = new List<ContextItem>();
         public bool IsActive => Active;
     }
 
@@ -246,6 +206,9 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         /// <summary>The chemicals and fertilizers marked as carriers.</summary>
         public List<EpaProduct> GetCarrierProducts() =>
             Chemicals.Cast<EpaProduct>().Concat(Fertilizers).Where(p => p.IsCarrier == true).ToList();
+        public UniqueEntity FindProduct(string name) =>
+            (UniqueEntity)Chemicals.FirstOrDefault(p => p.Name == name) ?? (UniqueEntity)Fertilizers.FirstOrDefault(p => p.Name == name) ??
+            (UniqueEntity)ProductMixes.FirstOrDefault(p => p.Name == name) ?? CropVarieties.FirstOrDefault(p => p.Name == name);
     }
 
     public class UserDefinedType : UniqueReferenceEntity

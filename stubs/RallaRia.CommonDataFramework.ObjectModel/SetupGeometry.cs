@@ -153,11 +153,4 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public VariableNumber East { get; set; }
         public VariableNumber West { get; set; }
     }
-
-    /// <summary>A shape of a variety locator or prescription, found by its id.</summary>
-    public class ShapeLookup
-    {
-        public int Id { get; set; }
-        public Shape Shape { get; set; }
-    }
 }

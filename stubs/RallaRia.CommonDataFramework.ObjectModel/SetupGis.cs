@@ -17,7 +17,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup.Gis
             Zone = zone;
         }
 
-        public double Easting { get; }
+        public double Easting { get; set; }
         public double Northing { get; }
         public int Zone { get; }
 

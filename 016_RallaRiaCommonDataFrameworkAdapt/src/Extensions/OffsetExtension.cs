@@ -6,7 +6,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Extensions
 {
     public static class OffsetExtension
     {
-        public static NumericRepresentationValue GetOffset(this List<NumericRepresentationValue> offsets, Representation representation)
+        public static NumericRepresentationValue GetOffset(this List<NumericRepresentationValue> offsets, global::AgGateway.ADAPT.ApplicationDataModel.Representations.Representation representation)
         {
             // SingleOrDefault throws if two offsets share a code, and returns null when the list
             // is null or nothing matches.

@@ -81,7 +81,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
         /// Unlike the curve mapper, heading here is read from the target value rather than the
         /// source value.
         /// </summary>
-        private static double? GetSourceValueOrNull(Representation.RepresentationSystem.VariableNumber value)
+        private static double? GetSourceValueOrNull(global::RallaRia.Representation.RepresentationSystem.VariableNumber value)
         {
             return value == null
                        ? (double?)null
@@ -91,7 +91,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
         /// <summary>
         /// Shifts are normalised to metres; null stays null.
         /// </summary>
-        private static double? GetShiftSourceValueOrNull(Representation.RepresentationSystem.VariableNumber value)
+        private static double? GetShiftSourceValueOrNull(global::RallaRia.Representation.RepresentationSystem.VariableNumber value)
         {
             if (value == null)
             {
@@ -99,7 +99,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
             }
 
             // This sets the target unit on the caller's value object, not on a copy.
-            value.SetTarget(Representation.UnitSystem.UnitSystemManager.Instance.UnitOfMeasures["m"]);
+            value.SetTarget(global::RallaRia.Representation.UnitSystem.UnitSystemManager.Instance.UnitOfMeasures["m"]);
             return value.TargetValue;
         }
     }

@@ -185,14 +185,14 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
         /// <summary>
         /// Returns the source value, without converting units.
         /// </summary>
-        private double? GetSourceValueOrNull(Representation.RepresentationSystem.VariableNumber value)
+        private double? GetSourceValueOrNull(global::RallaRia.Representation.RepresentationSystem.VariableNumber value)
         {
             return value == null 
                 ? (double?) null 
                 : value.SourceValue;
         }
 
-        private GpsSource CreateGpsSource(Representation.RepresentationSystem.DefinedTypeValue signalType)
+        private GpsSource CreateGpsSource(global::RallaRia.Representation.RepresentationSystem.DefinedTypeValue signalType)
         {
             return new GpsSource
             {
@@ -203,7 +203,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
         /// <summary>
         /// Shifts are converted to metres before reading, so a 10 ft shift exports as about 3.048.
         /// </summary>
-        private double? GetShiftSourceValueOrNull(Representation.RepresentationSystem.VariableNumber value)
+        private double? GetShiftSourceValueOrNull(global::RallaRia.Representation.RepresentationSystem.VariableNumber value)
         {
             if (value == null)
             {
@@ -211,7 +211,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
             }
 
             // SetTarget changes the target unit on the passed value object itself.
-            value.SetTarget(Representation.UnitSystem.UnitSystemManager.Instance.UnitOfMeasures["m"]);
+            value.SetTarget(global::RallaRia.Representation.UnitSystem.UnitSystemManager.Instance.UnitOfMeasures["m"]);
             return value.TargetValue;
         }
     }

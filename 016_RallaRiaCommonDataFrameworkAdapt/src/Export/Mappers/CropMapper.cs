@@ -4,7 +4,6 @@ using AgGateway.ADAPT.ApplicationDataModel.ADM;
 using AgGateway.ADAPT.ApplicationDataModel.Common;
 using AgGateway.ADAPT.ApplicationDataModel.Products;
 using RallaRia.CommonDataFramework.AdaptMapper.Extensions;
-using RallaRia.CommonDataFramework.AdaptMapper.Mappers.Common;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using Crop = AgGateway.ADAPT.ApplicationDataModel.Products.Crop;
 using Catalog = AgGateway.ADAPT.ApplicationDataModel.ADM.Catalog;
@@ -47,7 +46,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
 
             // Reuse a catalog crop whose RallaRia long id equals this record's Id, so that
             // repeated exports do not add the same crop twice.
-            var existingCrop = catalog.FindBy(crops => crops.FirstOrDefault(c => c.Id.FindRallaRiaLongId() == cdfCrop.Id));
+            var existingCrop = catalog.FindBy<Crop>(crops => crops.FirstOrDefault(c => c.Id.FindRallaRiaLongId() == cdfCrop.Id));
             if (existingCrop != null)
             {
                 // The existing crop is returned unchanged, and this record's name, weight and

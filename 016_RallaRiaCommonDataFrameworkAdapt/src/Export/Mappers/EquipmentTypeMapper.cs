@@ -1,6 +1,7 @@
 using AgGateway.ADAPT.ApplicationDataModel.Representations;
 using AgGateway.ADAPT.Representation.RepresentationSystem.ExtensionMethods;
 using RallaRia.CommonDataFramework.ObjectModel.Log;
+using RepresentationSystem = AgGateway.ADAPT.Representation.RepresentationSystem;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
 {

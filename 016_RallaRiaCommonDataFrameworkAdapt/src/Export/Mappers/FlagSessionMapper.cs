@@ -1,6 +1,5 @@
 using AgGateway.ADAPT.ApplicationDataModel.Common;
 using AgGateway.ADAPT.ApplicationDataModel.ReferenceLayers;
-using RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers.Interfaces;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using System;
 using System.Collections.Generic;
@@ -9,6 +8,7 @@ using System.Linq;
 using ADM = AgGateway.ADAPT.ApplicationDataModel.ADM;
 using Logistics = AgGateway.ADAPT.ApplicationDataModel.Logistics;
 using Setup = RallaRia.CommonDataFramework.ObjectModel.Setup;
+using ReferenceLayer = AgGateway.ADAPT.ApplicationDataModel.ReferenceLayers.ReferenceLayer;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
 {

@@ -1,6 +1,5 @@
 using AgGateway.ADAPT.ApplicationDataModel.Common;
 using AgGateway.ADAPT.ApplicationDataModel.Logistics;
-using RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers.Interfaces;
 using RallaRia.CommonDataFramework.AdaptMapper.Extensions;
 using System;
 using System.Collections.Generic;

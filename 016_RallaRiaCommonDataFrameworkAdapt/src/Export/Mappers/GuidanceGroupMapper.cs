@@ -1,11 +1,9 @@
 using AgGateway.ADAPT.ApplicationDataModel.Guidance;
-using RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers.Interfaces;
 using RallaRia.CommonDataFramework.AdaptMapper.Extensions;
 using ADM = AgGateway.ADAPT.ApplicationDataModel.ADM;
 using Logistics = AgGateway.ADAPT.ApplicationDataModel.Logistics;
 using Setup = RallaRia.CommonDataFramework.ObjectModel.Setup;
 using System.Collections.Generic;
-using RallaRia.CommonDataFramework.AdaptMapper.Masters;
 using System.Linq;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers

@@ -1,5 +1,7 @@
 using AgGateway.ADAPT.ApplicationDataModel.Shapes;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
+using Polygon = AgGateway.ADAPT.ApplicationDataModel.Shapes.Polygon;
+using MultiPolygon = AgGateway.ADAPT.ApplicationDataModel.Shapes.MultiPolygon;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
 {

@@ -2,6 +2,7 @@ using AgGateway.ADAPT.ApplicationDataModel.ADM;
 using AgGateway.ADAPT.ApplicationDataModel.ReferenceLayers;
 using System.Collections.Generic;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
+using ReferenceLayer = AgGateway.ADAPT.ApplicationDataModel.ReferenceLayers.ReferenceLayer;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers {
     /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers.Interfaces;
 using RallaRia.CommonDataFramework.AdaptMapper.Extensions;
 using RallaRia.CommonDataFramework.ObjectModel.Log;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
@@ -8,6 +7,7 @@ using AgGateway.ADAPT.ApplicationDataModel.ADM;
 using AgGateway.ADAPT.ApplicationDataModel.Common;
 using AgGateway.ADAPT.ApplicationDataModel.Equipment;
 using AgGateway.ADAPT.ApplicationDataModel.Representations;
+using ReferencePoint = AgGateway.ADAPT.ApplicationDataModel.Equipment.ReferencePoint;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
 {
@@ -118,14 +118,14 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
             // merger are then handed nulls for each value.
             var implementSettings = implementDefinition?.ImplementSettings;
             matchingImplementConfigFromSetup.ControlPoint = GetControlPoint(implementSettings?.Offsets, matchingImplementConfigFromSetup);
-            matchingImplementConfigFromSetup.ImplementLength = _valueMerger.Merge<NumericRepresentationValue>(matchingImplementConfigFromSetup.ImplementLength, GetImplementLength(implementSettings?.Offsets));
-            matchingImplementConfigFromSetup.InGroundTurnRadius = _valueMerger.Merge<NumericRepresentationValue>(matchingImplementConfigFromSetup.InGroundTurnRadius, _numericRepresentationValueMapper.Map(implementSettings?.InGroundTurnRadius));
-            matchingImplementConfigFromSetup.PhysicalWidth = _valueMerger.Merge<NumericRepresentationValue>(matchingImplementConfigFromSetup.PhysicalWidth, _numericRepresentationValueMapper.Map(implementSettings?.PhysicalImplementWidth));
-            matchingImplementConfigFromSetup.TrackSpacing = _valueMerger.Merge<NumericRepresentationValue>(matchingImplementConfigFromSetup.TrackSpacing, GetTrackSpacing(implementSettings));
-            matchingImplementConfigFromSetup.VerticalCuttingEdgeZOffset = _valueMerger.Merge<NumericRepresentationValue>(matchingImplementConfigFromSetup.VerticalCuttingEdgeZOffset, GetVerticalCuttingEdgeZOffset(implementSettings?.Offsets));
-            matchingImplementConfigFromSetup.Width = _valueMerger.Merge<NumericRepresentationValue>(matchingImplementConfigFromSetup.Width, GetWidth(implementSettings));
-            matchingImplementConfigFromSetup.YOffset = _valueMerger.Merge<NumericRepresentationValue>(matchingImplementConfigFromSetup.YOffset, GetYOffset(implementSettings?.Offsets));
-            matchingImplementConfigFromSetup.GPSReceiverZOffset = _valueMerger.Merge<NumericRepresentationValue>(matchingImplementConfigFromSetup.GPSReceiverZOffset, GetGpsReceiverZOffset(implementSettings?.Offsets));
+            matchingImplementConfigFromSetup.ImplementLength = _valueMerger.Merge(matchingImplementConfigFromSetup.ImplementLength, GetImplementLength(implementSettings?.Offsets));
+            matchingImplementConfigFromSetup.InGroundTurnRadius = _valueMerger.Merge(matchingImplementConfigFromSetup.InGroundTurnRadius, _numericRepresentationValueMapper.Map(implementSettings?.InGroundTurnRadius));
+            matchingImplementConfigFromSetup.PhysicalWidth = _valueMerger.Merge(matchingImplementConfigFromSetup.PhysicalWidth, _numericRepresentationValueMapper.Map(implementSettings?.PhysicalImplementWidth));
+            matchingImplementConfigFromSetup.TrackSpacing = _valueMerger.Merge(matchingImplementConfigFromSetup.TrackSpacing, GetTrackSpacing(implementSettings));
+            matchingImplementConfigFromSetup.VerticalCuttingEdgeZOffset = _valueMerger.Merge(matchingImplementConfigFromSetup.VerticalCuttingEdgeZOffset, GetVerticalCuttingEdgeZOffset(implementSettings?.Offsets));
+            matchingImplementConfigFromSetup.Width = _valueMerger.Merge(matchingImplementConfigFromSetup.Width, GetWidth(implementSettings));
+            matchingImplementConfigFromSetup.YOffset = _valueMerger.Merge(matchingImplementConfigFromSetup.YOffset, GetYOffset(implementSettings?.Offsets));
+            matchingImplementConfigFromSetup.GPSReceiverZOffset = _valueMerger.Merge(matchingImplementConfigFromSetup.GPSReceiverZOffset, GetGpsReceiverZOffset(implementSettings?.Offsets));
             matchingImplementConfigFromSetup.Offsets = MergeOffsets(matchingImplementConfigFromSetup.Offsets, implementSettings?.Offsets);
 
             return matchingImplementConfigFromSetup;

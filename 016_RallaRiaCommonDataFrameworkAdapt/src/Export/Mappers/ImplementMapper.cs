@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using AgGateway.ADAPT.ApplicationDataModel.ADM;
+using AgGateway.ADAPT.ApplicationDataModel.Common;
 using AgGateway.ADAPT.ApplicationDataModel.Equipment;
 using AgGateway.ADAPT.ApplicationDataModel.Representations;
 using RallaRia.CommonDataFramework.AdaptMapper.Export.Converters;
@@ -121,7 +122,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
 
         private static DeviceElement FindDeviceElement(Guid uniqueFrameId, Catalog catalog, Context isSetupOrDoc)
         {
-            return catalog.FindBy(elements => elements.FirstOrDefault(x => x.Id.FindRallaRiaId() == uniqueFrameId && x.ContextItems.Any(ci => ci.Code == ContextItemCodes.IsSetupOrDoc && ci.Value == isSetupOrDoc.ToString())));
+            return catalog.FindBy<DeviceElement>(elements => elements.FirstOrDefault(x => x.Id.FindRallaRiaId() == uniqueFrameId && x.ContextItems.Any(ci => ci.Code == ContextItemCodes.IsSetupOrDoc && ci.Value == isSetupOrDoc.ToString())));
         }
 
         private int? FindAndMapImplementModel(Frame frame, Guid uniqueFrameId, Catalog catalog)

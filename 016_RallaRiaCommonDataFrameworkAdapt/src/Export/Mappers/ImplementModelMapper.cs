@@ -50,7 +50,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
             if (cdfImplementModel == null) return null;
             // Models are deduplicated by identifier; a match is returned unchanged and its
             // description is not updated.
-            var existingAdaptImplementModel = catalog.FindBy(models => models.FirstOrDefault(m => m.Id.FindRallaRiaId() == cdfImplementModel.Id));
+            var existingAdaptImplementModel = catalog.FindBy<DeviceModel>(models => models.FirstOrDefault(m => m.Id.FindRallaRiaId() == cdfImplementModel.Id));
             if (existingAdaptImplementModel != null) return existingAdaptImplementModel;
 
             var adaptDeviceModel = new DeviceModel { Description = cdfImplementModel.Name };

@@ -27,7 +27,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
         public Ingredient Map(Catalog catalog, ProductDetails productDetails)
         {
             if (productDetails == null) return null;
-            var existingAdaptIngredient = catalog.FindBy(ingredients => ingredients.FirstOrDefault(i => i.Id.FindRallaRiaId() == productDetails.Id));
+            var existingAdaptIngredient = catalog.FindBy<Ingredient>(ingredients => ingredients.FirstOrDefault(i => i.Id.FindRallaRiaId() == productDetails.Id));
             // A matching ingredient is returned as is, without refreshing its description.
             if (existingAdaptIngredient != null) return existingAdaptIngredient;
 

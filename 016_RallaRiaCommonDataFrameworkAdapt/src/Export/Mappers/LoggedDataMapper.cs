@@ -9,8 +9,6 @@ using AgGateway.ADAPT.ApplicationDataModel.LoggedData;
 using AgGateway.ADAPT.ApplicationDataModel.Logistics;
 using AgGateway.ADAPT.ApplicationDataModel.Notes;
 using RallaRia.CommonDataFramework.AdaptMapper.Extensions;
-using RallaRia.CommonDataFramework.AdaptMapper.Infos;
-using RallaRia.CommonDataFramework.AdaptMapper.Interfaces;
 using RallaRia.CommonDataFramework.ObjectModel;
 using RallaRia.CommonDataFramework.ObjectModel.Log;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;

@@ -7,8 +7,6 @@ using AgGateway.ADAPT.ApplicationDataModel.Equipment;
 using AgGateway.ADAPT.ApplicationDataModel.LoggedData;
 using AgGateway.ADAPT.ApplicationDataModel.Products;
 using RallaRia.CommonDataFramework.AdaptMapper.Export.Converters;
-using RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers.Common;
-using RallaRia.CommonDataFramework.AdaptMapper.IDHandlers;
 using RallaRia.CommonDataFramework.ObjectModel.Log;
 using RallaRia.Representation.RepresentationSystem;
 
@@ -187,7 +185,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
                 }
                 else
                 {
-                    yield return Map(catalog, sessionContext.Id, productAllocation, null, startTime, frames, loadId);
+                    yield return Map(catalog, sessionContext.Id, productAllocation, (Product)null, startTime, frames, loadId);
                 }
             }
         }

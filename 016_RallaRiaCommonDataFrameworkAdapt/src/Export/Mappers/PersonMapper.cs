@@ -89,7 +89,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
         private Person FindExistingPerson(Operator @operator, Catalog catalog)
         {
             // If several persons carry the same id, the first one in the catalog is returned.
-            return catalog.FindBy(soylentGreen => soylentGreen.FirstOrDefault(s => s.Id.FindRallaRiaId() == @operator.Id));
+            return catalog.FindBy<Person>(soylentGreen => soylentGreen.FirstOrDefault(s => s.Id.FindRallaRiaId() == @operator.Id));
         }
         #endregion Private Helpers
     }

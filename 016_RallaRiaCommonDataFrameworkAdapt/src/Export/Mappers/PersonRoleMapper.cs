@@ -64,11 +64,11 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
         {
             // Roles are found through their person. If no person matches the operator Id, the
             // caller creates both the person and the role.
-            var matchingPerson = catalog.FindBy(soylentGreen => soylentGreen.FirstOrDefault(s => s.Id.FindRallaRiaId() == @operator.Id));
+            var matchingPerson = catalog.FindBy<Person>(soylentGreen => soylentGreen.FirstOrDefault(s => s.Id.FindRallaRiaId() == @operator.Id));
             if (matchingPerson == null) return null;
 
             // Any role pointing at that person is returned, whatever its Role value.
-            return catalog.FindBy(roles => roles.FirstOrDefault(r => r.PersonId == matchingPerson.Id.ReferenceId));
+            return catalog.FindBy<PersonRole>(roles => roles.FirstOrDefault(r => r.PersonId == matchingPerson.Id.ReferenceId));
         }
     }
 }

@@ -12,6 +12,7 @@ using RallaRia.Representation.UnitSystem;
 using VariableNumber = RallaRia.Representation.RepresentationSystem.VariableNumber;
 using RepresentationInstanceList = AgGateway.ADAPT.Representation.RepresentationSystem.RepresentationInstanceList;
 using DefinedTypeEnumerationInstanceList = AgGateway.ADAPT.Representation.RepresentationSystem.DefinedTypeEnumerationInstanceList;
+using WorkingData = AgGateway.ADAPT.ApplicationDataModel.LoggedData.WorkingData;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
 {
@@ -73,7 +74,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
 
             // Product ids resolve to reference ids once for all rows. Two products with the same
             // id make ToDictionary throw.
-            var productIdsToReferenceIds = products == null ? new Dictionary<Guid, long>() : products.ToDictionary(p => p.Id.FindRallaRiaId(), p => p.Id.ReferenceId);
+            var productIdsToReferenceIds = products == null ? new Dictionary<Guid, long>() : products.ToDictionary(p => p.Id.FindRallaRiaId(), p => (long)p.Id.ReferenceId);
 
             foreach (var spatialRow in spatialRows)
             {

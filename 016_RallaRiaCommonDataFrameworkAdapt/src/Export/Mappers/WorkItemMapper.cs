@@ -28,7 +28,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
         /// Operation ids come from the task's implements first, followed by at most one for its
         /// machine.
         /// </summary>
-        public WorkItem Map(ObjectModel.Setup.Task task, WorkOrder workOrder, Catalog catalog, Documents documents, AgGateway.ADAPT.ApplicationDataModel.Common.Context context)
+        public WorkItem Map(ObjectModel.Setup.Task task, WorkOrder workOrder, Catalog catalog, Documents documents, Context context)
         {
             var workItem = new WorkItem
             {
@@ -46,7 +46,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
         /// an operation.
         /// </summary>
         private List<int> FindAndMapWorkItemOperations(List<Implement> cdfImplements,
-            Machine machine, Catalog catalog, Documents documents, AgGateway.ADAPT.ApplicationDataModel.Common.Context context)
+            Machine machine, Catalog catalog, Documents documents, Context context)
         {
             var workItemOperationIds = FindAndMapImplementWorkItemOperations(cdfImplements, catalog, documents, context);
             //assuming for now that there will only ever be one machine per task
@@ -64,7 +64,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
         /// are mapped only when none exist, which avoids duplicate operations across tasks.
         /// </summary>
         private List<int> FindAndMapImplementWorkItemOperations(List<Implement> cdfImplements,
-            Catalog catalog, Documents documents, AgGateway.ADAPT.ApplicationDataModel.Common.Context context)
+            Catalog catalog, Documents documents, Context context)
         {
             if (cdfImplements == null || !cdfImplements.Any())
             {

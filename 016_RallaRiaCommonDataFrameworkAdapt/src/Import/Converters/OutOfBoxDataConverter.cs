@@ -11,6 +11,7 @@ using AgGateway.ADAPT.ApplicationDataModel.Representations;
 using AgGateway.ADAPT.ApplicationDataModel.Common;
 using AgGateway.ADAPT.Representation.RepresentationSystem.ExtensionMethods;
 using AgGateway.ADAPT.Representation.RepresentationSystem;
+using Product = AgGateway.ADAPT.ApplicationDataModel.Products.Product;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Converters
 {

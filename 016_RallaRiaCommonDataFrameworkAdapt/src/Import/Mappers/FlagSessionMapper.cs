@@ -10,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Field = RallaRia.CommonDataFramework.ObjectModel.Setup.Field;
+using ReferenceLayer = AgGateway.ADAPT.ApplicationDataModel.ReferenceLayers.ReferenceLayer;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
 {

@@ -3,6 +3,7 @@ using AgGateway.ADAPT.ApplicationDataModel.Products;
 using JOD = RallaRia.CommonDataFramework.ObjectModel.Setup;
 using System.Collections.Generic;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
+using Product = AgGateway.ADAPT.ApplicationDataModel.Products.Product;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers {
     /// <summary>

@@ -10,10 +10,11 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
     using AgGateway.ADAPT.Representation.RepresentationSystem.ExtensionMethods;
 
     using RallaRia.CommonDataFramework.AdaptMapper.Import.Converters;
-    using RallaRia.CommonDataFramework.AdaptMapper.Properties;
     using RallaRia.CommonDataFramework.ObjectModel.Log;
     using ObjectModel.Setup;
-    using Representation.RepresentationSystem;
+    using ReferencePoint = AgGateway.ADAPT.ApplicationDataModel.Equipment.ReferencePoint;
+    using global::RallaRia.Representation.RepresentationSystem;
+    using RepresentationInstanceList = AgGateway.ADAPT.Representation.RepresentationSystem.RepresentationInstanceList;
 
     /// <summary>
     /// Builds one implement Frame from an ImplementConfiguration and the catalog entries it

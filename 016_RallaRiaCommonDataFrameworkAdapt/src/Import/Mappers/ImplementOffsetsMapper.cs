@@ -5,8 +5,9 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
 	using AgGateway.ADAPT.Representation.RepresentationSystem.ExtensionMethods;
 	using Extensions;
 	using ObjectModel.Setup;
-	using Representation.RepresentationSystem;
+	using AgGateway.ADAPT.Representation.RepresentationSystem;
 	using System.Collections.Generic;
+	using ReferencePoint = RallaRia.CommonDataFramework.ObjectModel.Setup.ReferencePoint;
 
 	/// <summary>
 	/// Builds an ImplementOffsets set from one configuration. The configuration must not be null,
@@ -61,7 +62,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
 					LateralOffset =
 						_variableNumberMapper.Map(
 							yOffset,
-							RepresentationInstanceList.vrLateralRearConnectionPointToConnectionPointOffset),
+							global::RallaRia.Representation.RepresentationSystem.RepresentationInstanceList.vrLateralRearConnectionPointToConnectionPointOffset),
 					InlineOffset =
 						_variableNumberMapper.Map(
 							offsets.GetOffset(RepresentationInstanceList.vrInlineRearConnectionPointToConnectionPointOffset.ToModelRepresentation()))

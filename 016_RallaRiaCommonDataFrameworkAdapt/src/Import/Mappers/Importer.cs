@@ -1,6 +1,4 @@
 using AgGateway.ADAPT.ApplicationDataModel.ADM;
-using RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers.Documentation;
-using RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers.SetupModel;
 using RallaRia.CommonDataFramework.ObjectModel;
 using System.Linq;
 

@@ -64,7 +64,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
 				return DateTime.Today;
 			}
 
-			return _dateTimeMapper.Map(note.TimeStamps.First()).GetValueOrDefault();
+			return _dateTimeMapper.Map(note.TimeStamps.First(), AgGateway.ADAPT.ApplicationDataModel.Common.DateContextEnum.RecordedTime).GetValueOrDefault();
 		}
 	}
 }

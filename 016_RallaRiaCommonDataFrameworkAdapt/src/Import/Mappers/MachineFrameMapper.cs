@@ -3,7 +3,6 @@ using System.Linq;
 using AgGateway.ADAPT.Representation.RepresentationSystem.ExtensionMethods;
 using RallaRia.CommonDataFramework.AdaptMapper.Extensions;
 using RallaRia.CommonDataFramework.AdaptMapper.Import.Converters;
-using RallaRia.CommonDataFramework.AdaptMapper.Import.Helpers.AdaptFileFactories;
 using RallaRia.CommonDataFramework.ObjectModel.Log;
 using RallaRia.Representation.RepresentationSystem;
 using AdaptEquipment = AgGateway.ADAPT.ApplicationDataModel.Equipment;

@@ -4,7 +4,6 @@ using AgGateway.ADAPT.ApplicationDataModel.ADM;
 using AgGateway.ADAPT.ApplicationDataModel.Equipment;
 using RallaRia.CommonDataFramework.AdaptMapper.Extensions;
 using RallaRia.CommonDataFramework.AdaptMapper.Import.Converters;
-using RallaRia.CommonDataFramework.AdaptMapper.Import.Helpers.AdaptFileFactories;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers

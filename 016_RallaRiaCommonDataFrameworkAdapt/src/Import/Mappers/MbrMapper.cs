@@ -5,6 +5,8 @@ using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using RallaRia.Representation.RepresentationSystem;
 using RallaRia.Representation.UnitSystem;
 using Point = AgGateway.ADAPT.ApplicationDataModel.Shapes.Point;
+using Polygon = AgGateway.ADAPT.ApplicationDataModel.Shapes.Polygon;
+using MultiPolygon = AgGateway.ADAPT.ApplicationDataModel.Shapes.MultiPolygon;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
 {

@@ -5,6 +5,7 @@ using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using System.Collections.Generic;
 using System.Linq;
 using MultiPoint = RallaRia.CommonDataFramework.ObjectModel.Setup.MultiPoint;
+using Shape = AgGateway.ADAPT.ApplicationDataModel.Shapes.Shape;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
 {

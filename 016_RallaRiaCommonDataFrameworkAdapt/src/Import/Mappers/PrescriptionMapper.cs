@@ -10,6 +10,8 @@ using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using RallaRia.Representation.RepresentationSystem;
 using RallaRia.Representation.UnitSystem;
 using CommonUnitOfMeasure=AgGateway.ADAPT.ApplicationDataModel.Common.UnitOfMeasure;
+using Field = AgGateway.ADAPT.ApplicationDataModel.Logistics.Field;
+using Prescription = AgGateway.ADAPT.ApplicationDataModel.Prescriptions.Prescription;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
 {

@@ -10,6 +10,7 @@ using RallaRia.CommonDataFramework.AdaptMapper.Import.Converters;
 using RallaRia.CommonDataFramework.ObjectModel.Log;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using Crop = RallaRia.CommonDataFramework.ObjectModel.Setup.Crop;
+using Product = AgGateway.ADAPT.ApplicationDataModel.Products.Product;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
 {

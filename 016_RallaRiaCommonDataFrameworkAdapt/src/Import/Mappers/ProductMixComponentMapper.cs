@@ -3,6 +3,7 @@ using System.Linq;
 using AgGateway.ADAPT.ApplicationDataModel.ADM;
 using AgGateway.ADAPT.ApplicationDataModel.Products;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
+using Product = AgGateway.ADAPT.ApplicationDataModel.Products.Product;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
 {

@@ -14,6 +14,7 @@ using Crop = RallaRia.CommonDataFramework.ObjectModel.Setup.Crop;
 using Fertilizer = RallaRia.CommonDataFramework.ObjectModel.Setup.Fertilizer;
 using Field = RallaRia.CommonDataFramework.ObjectModel.Setup.Field;
 using ProductType = RallaRia.CommonDataFramework.ObjectModel.Setup.ProductType;
+using ReferenceLayer = AgGateway.ADAPT.ApplicationDataModel.ReferenceLayers.ReferenceLayer;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
 {

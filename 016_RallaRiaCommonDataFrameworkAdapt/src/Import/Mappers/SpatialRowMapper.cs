@@ -13,6 +13,7 @@ using RallaRia.CommonDataFramework.ObjectModel.Utilities.Spatial;
 using RallaRia.Representation.RepresentationSystem;
 using RallaRia.Representation.UnitSystem;
 using Point = RallaRia.CommonDataFramework.ObjectModel.Setup.Point;
+using WorkingData = AgGateway.ADAPT.ApplicationDataModel.LoggedData.WorkingData;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
 {

@@ -9,6 +9,8 @@ using RallaRia.CommonDataFramework.AdaptMapper.Extensions;
 using RallaRia.CommonDataFramework.ObjectModel.Log;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using RallaRia.Representation.RepresentationSystem;
+using Product = AgGateway.ADAPT.ApplicationDataModel.Products.Product;
+using WorkingData = AgGateway.ADAPT.ApplicationDataModel.LoggedData.WorkingData;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
 {

@@ -5,7 +5,7 @@ using RallaRia.CommonDataFramework.AdaptMapper.Import.Representation;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using RallaRia.Representation.RepresentationSystem;
 using RallaRia.Representation.UnitSystem;
-using Context = RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers.Context;
+using Context = RallaRia.CommonDataFramework.AdaptMapper.Context;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers {
   public class VariableNumberMapper : IVariableNumberMapper {

@@ -8,7 +8,8 @@ using AgGateway.ADAPT.ApplicationDataModel.ReferenceLayers;
 using AgGateway.ADAPT.ApplicationDataModel.Representations;
 using RallaRia.CommonDataFramework.AdaptMapper.Extensions;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
-using Context = RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers.Context;
+using Context = RallaRia.CommonDataFramework.AdaptMapper.Context;
+using ReferenceLayer = AgGateway.ADAPT.ApplicationDataModel.ReferenceLayers.ReferenceLayer;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
 {

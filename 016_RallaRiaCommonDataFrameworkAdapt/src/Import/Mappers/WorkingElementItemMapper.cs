@@ -12,6 +12,7 @@ using RallaRia.CommonDataFramework.AdaptMapper.Extensions;
 using RallaRia.CommonDataFramework.ObjectModel.Log;
 using Guid = System.Guid;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
+using Product = AgGateway.ADAPT.ApplicationDataModel.Products.Product;
 namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
 {
     /// <summary>

@@ -6,6 +6,7 @@ using RallaRia.CommonDataFramework.AdaptMapper.Extensions;
 using RallaRia.CommonDataFramework.ObjectModel.Log;
 using RallaRia.Representation;
 using Offset = RallaRia.CommonDataFramework.ObjectModel.Log.Offset;
+using RepresentationSystem = RallaRia.Representation.RepresentationSystem;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
 {
