@@ -6,7 +6,7 @@ using AgGateway.ADAPT.ApplicationDataModel.Representations;
 namespace AgGateway.ADAPT.ApplicationDataModel.Equipment
 {
     public enum HitchTypeEnum { Unknown, TwoPoint, ThreePoint, RearTwoPoint, Drawbar, RearPivotWagonHitch, Other }
-    public enum DeviceElementTypeEnum { Machine, Implement, PhysicalElement }
+    public enum DeviceElementTypeEnum { Machine, Implement, PhysicalElement = Implement }
     public enum OriginAxleLocationEnum { Front, Rear }
     public enum ConnectorTypeEnum { Unknown, Drawbar, Pivot, ThreePointLinkage, TwoPointLinkage }
 

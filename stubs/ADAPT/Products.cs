@@ -5,7 +5,7 @@ using AgGateway.ADAPT.ApplicationDataModel.Representations;
 
 namespace AgGateway.ADAPT.ApplicationDataModel.Products
 {
-    public enum ProductTypeEnum { Mix, Crop, Variety, Fertilizer, Chemical, Seed, CropProtection }
+    public enum ProductTypeEnum { Mix, Crop, Variety, Fertilizer, Chemical, Seed, CropProtection = Chemical }
     public enum ProductFormEnum { Unknown, Gas, Liquid, Solid, Particle }
     public enum ProductStatusEnum { Active, Inactive }
     public enum CategoryEnum { Seed, Additive, Adjuvant, Carrier, CarrierDilutant, Defoliant, Fungicide, GrowthRegulator, Herbicide, Insecticide, Manure, Nitrogen, NitrogenStabilizer, Other }
