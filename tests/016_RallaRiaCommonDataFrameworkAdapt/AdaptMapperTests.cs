@@ -4,7 +4,9 @@ using System.Linq;
 using RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers;
 using RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers;
 using RallaRia.CommonDataFramework.ObjectModel;
+using RallaRia.CommonDataFramework.ObjectModel.Log;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
+using Task = RallaRia.CommonDataFramework.ObjectModel.Setup.Task;
 using RallaRia.Representation.RepresentationSystem;
 using Xunit;
 
@@ -75,6 +77,67 @@ namespace Tests
             Assert.Equal(("Herbicide X", "Herbicide"), (chemical.Name, chemical.ChemicalType.Name));
             Assert.Equal("Tractor 1", back.Machines.Single().Name);
             Assert.Equal("Sprayer 1", back.Implements.Single().Name);
+        }
+    
+        // A documentation as a card plug-in hands it over: its sessions, read on demand.
+        class LoggedDocumentation : IDocumentation
+        {
+            public List<SessionContext> Sessions = new List<SessionContext>();
+            public bool Disposed;
+            public Guid Id { get; set; } = Guid.NewGuid();
+            public Field Field { get; set; }
+            public Task Task { get; set; }
+            public DisplayInformation DisplayInformation { get; set; }
+            public DocumentationProperties Properties { get; set; }
+            public IEnumerable<SessionContext> GetSessions() => Sessions;
+            public void Dispose() => Disposed = true;
+        }
+
+        static LoggedDocumentation Spraying(SetupModel setup, params double[] speeds)
+        {
+            var speed = new WorkingData { Id = 100, Name = "Speed", Representation = RepresentationInstanceList.vrVehicleSpeed, Uom = "km1hr-1" };
+            var element = new WorkingElement { Id = 1, Name = "Boom", IsMasterLevel = true, WorkingData = new List<WorkingData> { speed } };
+            var function = new WorkingFunction { Id = 10, Name = "Spraying", WorkingFunctionType = OperationType.Spraying, WorkingElements = new List<WorkingElement> { element }, WorkingData = new List<WorkingData> { speed } };
+            var rows = speeds.Select((v, i) => new SpatialRow(i * 1000L)
+            {
+                Location = new SpatialLocation { Point = new Point(-46.995 + i * 0.0001, -21.995) },
+                ValueItems = { new ValueItem(i * 1000L) { WorkingDataId = 100, VariableNumber = new VariableNumber(RepresentationInstanceList.vrVehicleSpeed, "km1hr-1", v) } }
+            }).ToList();
+            function.StreamView = new StreamView { SpatialRows = rows };
+            var session = new SessionContext
+            {
+                Id = Guid.NewGuid(), Name = "Session 1", StartTime = new DateTime(2026, 3, 1, 8, 0, 0, DateTimeKind.Utc), EndTimeDelta = 2000, CropYear = 2026,
+                Client = setup.Clients[0], Farm = setup.Farms[0], Field = setup.Fields[0], Machine = setup.Machines[0], Implements = setup.Implements,
+                OperationsContext = new OperationsContext { ProductAllocations = new List<ProductAllocation> { new ProductAllocation { WorkingFunction = function, Products = new Products { Chemicals = { setup.Products.Chemicals[0] } } } } }
+            };
+            var documentation = new LoggedDocumentation { Field = setup.Fields[0] };
+            documentation.Sessions.Add(session);
+            return documentation;
+        }
+
+        [Fact]
+        public void LoggedOperationRoundTripsThroughAdapt()
+        {
+            var setup = Setup();
+            var logged = Spraying(setup, 8.0, 9.5, 10.0);
+            var adapt = new Exporter().Export(new ObjectModel { SetupModel = setup, Documentation = new List<IDocumentation> { logged } });
+            var back = new Importer().Map(adapt);
+
+            var session = back.Documentation.Single().GetSessions().Single();
+            Assert.Equal(("Session 1", "Field C"), (session.Name, session.Field.Name));
+            var allocation = session.OperationsContext.ProductAllocations.Single();
+            Assert.Equal("Herbicide X", allocation.Products.Chemicals.Single().Name);
+            var rows = allocation.WorkingFunction.StreamView.SpatialRows.ToList();
+            Assert.Equal(new[] { "-46.995000 -21.995000", "-46.994900 -21.995000", "-46.994800 -21.995000" }, rows.Select(r => $"{r.Location.Point.Longitude:F6} {r.Location.Point.Latitude:F6}"));
+            Assert.Equal(new long[] { 1000, 1000 }, rows.Skip(1).Select((r, i) => r.Time - rows[i].Time));
+            var speeds = rows.Select(r => r.ValueItems.Single(v => v.WorkingDataId == 100).VariableNumber).ToList();
+            Assert.All(speeds, v => Assert.Equal("vrVehicleSpeed", v.Representation.DomainId));
+            Assert.Equal(new[] { 8.0, 9.5, 10.0 }, speeds.Select(v => Math.Round(v.SourceValue, 6)));
+
+            // Releasing the spatial data of the documentation's last session disposes the documentation.
+            Assert.False(logged.Disposed);
+            adapt.Documents.LoggedData.Single().ReleaseSpatialData();
+            Assert.True(logged.Disposed);
         }
     }
 }

@@ -14,8 +14,8 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
         };
 
         /// <summary>
-        /// Only Guid ids get UUID; every other type, including numeric ids, is typed String.
+        /// Guid ids get UUID, long ids LongInt, and every other type String.
         /// </summary>
-        private IdTypeEnum GetCompoundIdentifierType<T>(T id) => typeof(T) == typeof(Guid) ? IdTypeEnum.UUID : IdTypeEnum.String;
+        private IdTypeEnum GetCompoundIdentifierType<T>(T id) => typeof(T) == typeof(Guid) ? IdTypeEnum.UUID : typeof(T) == typeof(long) ? IdTypeEnum.LongInt : IdTypeEnum.String;
     }
 }
