@@ -79,6 +79,32 @@ namespace Tests
             Assert.Equal("Sprayer 1", back.Implements.Single().Name);
         }
     
+        [Fact]
+        public void EachGuidanceKindComesBackAsItsOwnKind()
+        {
+            var setup = Setup();
+            var field = setup.Fields[0];
+            setup.Guidance.ABLines[0].EastShiftComponent = new VariableNumber("vrEastShiftComponent", "ft", 10);
+            var curve = new MultiPointLine();
+            curve.Points.AddRange(Ring(-47.0, -22.0, -46.995, -21.995, -46.99, -21.994).Points);
+            var abCurve = new ABCurve { Id = Guid.NewGuid(), Name = "Curve 1", TaggedEntity = field, APoint = curve.Points[0], BPoint = curve.Points[2] };
+            abCurve.GeometryCollection.Add(curve.ToGeometry());
+            setup.Guidance.AbCurves.Add(abCurve);
+            setup.Guidance.CircleTracks.Add(new CircleTrack { Id = Guid.NewGuid(), Name = "Pivot 1", TaggedEntity = field, CenterPoint = new Point(-46.995, -21.995), RadiusOffset = new VariableNumber("vrRadiusOffset", "m", 0) });
+
+            var adapt = new Exporter().Export(new ObjectModel { SetupModel = setup });
+            Assert.Equal(new[] { "AbCurve Curve 1", "CenterPivot Pivot 1", "AbLine AB 1" }, adapt.Catalog.GuidancePatterns.Select(p => p.GuidancePatternType + " " + p.Description));
+            var back = new Importer().Map(adapt).SetupModel.Guidance;
+            Assert.Equal("AB 1", back.ABLines.Single().Name);
+            // The shift goes out in metres: 10 ft comes back as 3.048 m.
+            Assert.Equal(("m", 3.048), (back.ABLines[0].EastShiftComponent.SourceUnitOfMeasure.DomainID, Math.Round(back.ABLines[0].EastShiftComponent.SourceValue, 6)));
+            var curveBack = back.AbCurves.Single();
+            Assert.Equal("Curve 1", curveBack.Name);
+            Assert.Equal(Coordinates(curve), Coordinates((MultiPoint)curveBack.GeometryCollection.Single().Shape));
+            var pivot = back.CircleTracks.Single();
+            Assert.Equal(("Pivot 1", "-46.995000 -21.995000"), (pivot.Name, $"{pivot.CenterPoint.Longitude:F6} {pivot.CenterPoint.Latitude:F6}"));
+        }
+
         // A documentation as a card plug-in hands it over: its sessions, read on demand.
         class LoggedDocumentation : IDocumentation
         {
