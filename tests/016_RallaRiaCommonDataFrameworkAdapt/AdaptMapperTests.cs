@@ -105,6 +105,33 @@ namespace Tests
             Assert.Equal(("Pivot 1", "-46.995000 -21.995000"), (pivot.Name, $"{pivot.CenterPoint.Longitude:F6} {pivot.CenterPoint.Latitude:F6}"));
         }
 
+        [Fact]
+        public void BoundaryHolesGoWithTheirOuterRingAndRingsWithoutAFeatureAreDropped()
+        {
+            var setup = Setup();
+            var outline = new Polygon();
+            outline.Exteriors.Add(Ring(-47.0, -22.0, -46.99, -22.0, -46.99, -21.99, -47.0, -21.99, -47.0, -22.0));
+            outline.Exteriors.Add(Ring(-46.98, -22.0, -46.97, -22.0, -46.97, -21.99, -46.98, -21.99, -46.98, -22.0));
+            outline.Interiors.Add(Ring(-46.976, -21.996, -46.974, -21.996, -46.974, -21.994, -46.976, -21.994, -46.976, -21.996));
+            outline.Interiors.Add(Ring(-46.996, -21.996, -46.994, -21.996, -46.994, -21.994, -46.996, -21.994, -46.996, -21.996));
+            for (int i = 0; i < 2; i++) { outline.Exteriors[i].Id = i + 1; outline.Interiors[i].Id = i + 3; }
+            var boundary = setup.OperationalBoundaries[0];
+            boundary.GeometryCollection[0] = outline.ToGeometry();
+            boundary.BoundaryFeature.Clear();
+            boundary.BoundaryFeature.Add(new BoundaryFeature { Id = 1, BoundaryType = BoundaryType.Exterior });
+            boundary.BoundaryFeature.Add(new BoundaryFeature { Id = 2, BoundaryType = BoundaryType.Exterior });
+            boundary.BoundaryFeature.Add(new BoundaryFeature { Id = 3, Name = "Pond", BoundaryType = BoundaryType.Interior });
+
+            var adapt = new Exporter().Export(new ObjectModel { SetupModel = setup });
+            var polygons = adapt.Catalog.FieldBoundaries.Single().SpatialData.Polygons;
+            Assert.Equal(new[] { 0, 1 }, polygons.Select(p => p.InteriorRings.Count));
+            Assert.Equal("Pond", adapt.Catalog.FieldBoundaries[0].InteriorBoundaryAttributes.Single().Description);
+
+            var back = (Polygon)new Importer().Map(adapt).SetupModel.OperationalBoundaries.Single().GeometryCollection.Single().Shape;
+            Assert.Equal(outline.Exteriors.Select(r => string.Join(";", Coordinates(r))), back.Exteriors.Select(r => string.Join(";", Coordinates(r))));
+            Assert.Equal(Coordinates(outline.Interiors[0]), Coordinates(back.Interiors.Single()));
+        }
+
         // A documentation as a card plug-in hands it over: its sessions, read on demand.
         class LoggedDocumentation : IDocumentation
         {
