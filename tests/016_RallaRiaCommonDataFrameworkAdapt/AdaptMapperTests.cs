@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using AgGateway.ADAPT.ApplicationDataModel.Common;
 using RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers;
+using RallaRia.CommonDataFramework.AdaptMapper.Extensions;
 using RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers;
 using RallaRia.CommonDataFramework.ObjectModel;
 using RallaRia.CommonDataFramework.ObjectModel.Log;
@@ -130,6 +132,48 @@ namespace Tests
             var back = (Polygon)new Importer().Map(adapt).SetupModel.OperationalBoundaries.Single().GeometryCollection.Single().Shape;
             Assert.Equal(outline.Exteriors.Select(r => string.Join(";", Coordinates(r))), back.Exteriors.Select(r => string.Join(";", Coordinates(r))));
             Assert.Equal(Coordinates(outline.Interiors[0]), Coordinates(back.Interiors.Single()));
+        }
+
+        [Fact]
+        public void OwnIdsAreFoundBackAndOthersGiveStableIds()
+        {
+            var own = Guid.NewGuid();
+            var mapper = new UniqueIdMapper();
+            var id = new CompoundIdentifier(-1);
+            id.UniqueIds.Add(new UniqueId { Id = Guid.NewGuid().ToString(), IdType = IdTypeEnum.UUID, Source = "other" });
+            id.UniqueIds.Add(new UniqueId { Id = own.ToString(), IdType = IdTypeEnum.UUID, Source = CompoundIdentifierExtensions.RallaRiaIdentifier });
+            Assert.Equal(own, id.FindRallaRiaId());
+
+            var exported = new CompoundIdentifier(-2);
+            exported.UniqueIds.Add(mapper.Map(own));
+            exported.UniqueIds.Add(mapper.Map(42L));
+            Assert.Equal((own, 42L), (exported.FindRallaRiaId(), exported.FindRallaRiaLongId()));
+
+            // Without a UUID the id is made from the first outside id, the same each time; without any, the reference id stands.
+            var named = new CompoundIdentifier(-3);
+            named.UniqueIds.Add(new UniqueId { Id = "FIELD-7", IdType = IdTypeEnum.String });
+            var again = new CompoundIdentifier(-4);
+            again.UniqueIds.Add(new UniqueId { Id = "FIELD-7", IdType = IdTypeEnum.String });
+            Assert.Equal(named.FindRallaRiaId(), again.FindRallaRiaId());
+            Assert.NotEqual(Guid.Empty, named.FindRallaRiaId());
+            Assert.Equal(-3L, named.FindRallaRiaLongId());
+        }
+
+        [Fact]
+        public void ValuesKeepTheirUnitAndTheUserUnitWins()
+        {
+            var sent = new VariableNumber(RepresentationInstanceList.vrVehicleSpeed, "mi1hr-1", 6);
+            var adaptValue = new NumericRepresentationValueMapper().Map(sent);
+            var mapper = new VariableNumberMapper();
+            var back = mapper.Map(adaptValue);
+            Assert.Equal(("vrVehicleSpeed", "mi1hr-1", 6.0), (back.Representation.DomainId, back.SourceUnitOfMeasure.DomainID, back.SourceValue));
+
+            adaptValue.Value.UnitOfMeasure = new UnitOfMeasure { Code = "km1hr-1" };
+            Assert.Equal("mi1hr-1", mapper.Map(adaptValue).SourceUnitOfMeasure.DomainID);
+            adaptValue.UserProvidedUnitOfMeasure = null;
+            Assert.Equal("km1hr-1", mapper.Map(adaptValue).SourceUnitOfMeasure.DomainID);
+            adaptValue.Value.UnitOfMeasure = new UnitOfMeasure();
+            Assert.Null(mapper.Map(adaptValue));
         }
 
         // A documentation as a card plug-in hands it over: its sessions, read on demand.
