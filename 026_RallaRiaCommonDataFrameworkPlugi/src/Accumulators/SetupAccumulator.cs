@@ -11,6 +11,7 @@ using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup;
 using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays;
 using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.Common;
+using GeneralDb = RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Accumulators
 {

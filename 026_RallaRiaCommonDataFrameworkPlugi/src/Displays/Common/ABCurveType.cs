@@ -7,8 +7,6 @@ using System.Xml.Serialization;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial;
-using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.Validation;
-using RallaRia.CommonDataFramework.Plugins.RCD.Serialization.Interfaces;
 using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.Common;
 using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.ImportExport.RCD;
 using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Interfaces;

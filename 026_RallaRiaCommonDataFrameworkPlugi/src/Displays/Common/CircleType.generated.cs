@@ -6,7 +6,6 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
     using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial;
     using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD;
     using RallaRia.Representation.RepresentationSystem;
-    using RallaRia.Representation.RepresentationSystem.Representation;
 
     /// <summary>
     ///<para xml:lang="en" business_use="none">RCD CIRCLE TYPE EPISODE DERIVED TYPE.&lt;br&gt; 

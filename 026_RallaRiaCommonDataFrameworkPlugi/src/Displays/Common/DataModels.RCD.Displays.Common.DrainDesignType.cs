@@ -11,9 +11,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
     using Representation.Registry;
     using Representation.UnitSystem;
     using SpatialTools.Interfaces;
-    using SpatialTools.SpatialRepresentation;
     using SpatialTools.ImportExport.RCD;
-    using SpatialTools.LayerDescription;
 
     /// <remarks/>
     [GeneratedCodeAttribute("xsd", "2.0.50727.3038")]

@@ -8,9 +8,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
     using System.Xml.Serialization;
     using Models.RCD.Spatial;
     using SpatialTools.Interfaces;
-    using SpatialTools.SpatialRepresentation;
     using SpatialTools.ImportExport.RCD;
-    using SpatialTools.LayerDescription;
     /// <remarks/>
     [GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [SerializableAttribute()]

@@ -6,7 +6,6 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
     using System.Xml.Serialization;
     using Models.RCD.Spatial;
     using SpatialTools.Interfaces;
-    using SpatialTools.SpatialRepresentation;
     using SpatialTools.ImportExport.RCD;
 
     /// <remarks/>

@@ -8,7 +8,6 @@ using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial;
 using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools;
 using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Interfaces;
-using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Utilities;
 using RallaRia.Representation;
 using RepresentationSystem = RallaRia.Representation.RepresentationSystem;
 

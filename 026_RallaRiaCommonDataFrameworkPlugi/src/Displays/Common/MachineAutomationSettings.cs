@@ -9,6 +9,7 @@ using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using RallaRia.Representation;
+using RepresentationSystem = RallaRia.Representation.RepresentationSystem;
 
 
 namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.Common

@@ -10,10 +10,10 @@ using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD;
-using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Practices;
 using RallaRia.Representation;
 
 using ConnectionDistances = System.Collections.Generic.IList<RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup.IConnectionDistance>;
+using RepresentationSystem = RallaRia.Representation.RepresentationSystem;
 namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.Common
 {
     // 

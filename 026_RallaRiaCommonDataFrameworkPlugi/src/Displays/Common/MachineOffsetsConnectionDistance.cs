@@ -12,6 +12,7 @@ using RallaRia.Representation;
 
 
 using ConnectionDistances = System.Collections.Generic.IList<RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup.IConnectionDistance>;
+using RepresentationSystem = RallaRia.Representation.RepresentationSystem;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.Common
 {

@@ -2,7 +2,6 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
 {
     using RallaRia.CommonDataFramework.Plugins.RCD.Core;
     using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup;
-    using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.RCDPlanting;
     using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD;
     using System;
     using System.ComponentModel;

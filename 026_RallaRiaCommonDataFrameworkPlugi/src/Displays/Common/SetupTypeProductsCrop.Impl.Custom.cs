@@ -1,8 +1,7 @@
 using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
-using System. 
-ComponentModel;
+using System.ComponentModel;
 using System.Xml.Serialization;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup;

@@ -6,14 +6,11 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
     using System.ComponentModel;
     using System.Xml.Schema;
     using System.Collections.Generic;
-    using RallaRia.CommonDataFramework.Plugins.RCD.Constants;    
     using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD;
     using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial;
     using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl;
     using RallaRia.Representation.RepresentationSystem;
-    using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Displays.HeadsUpDisplay;
     using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools;
-    using RallaRia.CommonDataFramework.Plugins.RCD.Core.RepDomains;
 
 
 

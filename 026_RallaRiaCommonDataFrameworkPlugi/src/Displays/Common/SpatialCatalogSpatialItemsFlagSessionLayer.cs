@@ -5,7 +5,6 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
     using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums;
     using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup;
     using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial;
-    using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.SpatialShapeLayer;
     using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Interfaces;
     using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.ImportExport.RCD;
     using RallaRia.Representation.UnitSystem;
@@ -19,7 +18,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
     [System.SerializableAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="urn:schemas-rallaria-com:RCD:SpatialCatalog:FieldFlags")]
-    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.Common.ExpandableObjectWithoutDisplayConverter))]
+    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class SpatialCatalogSpatialItemsFlagSessionLayer : RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.Common.SpatialItem, IFlagSessionLayer
     {
         [System.Xml.Serialization.XmlAttributeAttribute()]
@@ -63,7 +62,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         /// Gets or sets the named flag.
         /// </summary>
         [XmlIgnore]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.Common.ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public IFlag NamedFlag
         {
             get
@@ -153,7 +152,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         /// Gets or sets the default flag width.
         /// </summary>
         [XmlIgnore]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.Common.ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public ISpatialValueNumber Width
         {
             get
@@ -173,7 +172,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         /// this field flag.
         /// </summary>
         [XmlIgnore]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.Common.ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public ISpatialShapeLayer ShapeLayer
         {
             get

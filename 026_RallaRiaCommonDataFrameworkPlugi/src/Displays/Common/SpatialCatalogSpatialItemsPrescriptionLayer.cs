@@ -5,7 +5,6 @@ using System.IO;
 using System.Xml.Serialization;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial;
-using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.Common.Writer;
 using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Xpath;
 using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.ImportExport.RCD;
 using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Interfaces;

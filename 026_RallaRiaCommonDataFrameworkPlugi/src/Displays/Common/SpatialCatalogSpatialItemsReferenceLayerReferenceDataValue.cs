@@ -13,7 +13,6 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
     using System.ComponentModel;
     using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial;
     using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD;
-    using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.CommonDataTypes;
     using RallaRia.CommonDataFramework.Plugins.RCD.Models;
 
     /// <remarks />

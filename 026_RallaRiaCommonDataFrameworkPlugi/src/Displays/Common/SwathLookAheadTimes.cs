@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup;
-using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup.JDAgX_4;
-using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Setup;
 using RallaRia.Representation.RepresentationSystem;
 using System.Xml.Serialization;
 

@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using System.Collections.Generic;
 using RallaRia.Representation.RepresentationSystem;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD;
-using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.DDML;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial;
 using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Interfaces;
 using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.ImportExport.RCD;

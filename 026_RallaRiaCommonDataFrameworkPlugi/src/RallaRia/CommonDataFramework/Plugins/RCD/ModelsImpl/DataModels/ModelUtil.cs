@@ -12,7 +12,6 @@ using RallaRia.CommonDataFramework.Plugins.RCD.Models;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Log;
-using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Switching;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup;
 using RallaRia.CommonDataFramework.Plugins.RCD.Core;
 using RallaRia.CommonDataFramework.Plugins.RCD.Core.Util;

@@ -10,6 +10,10 @@ using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Common;
 using RallaRia.Representation.RepresentationSystem;
 using RallaRia.Representation.UnitSystem;
 using System.Drawing;
+using OperationType = RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums.OperationType;
+using ChemicalType = RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums.ChemicalType;
+using FertilizerType = RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums.FertilizerType;
+using VariableRepresentationColumn = RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.Factories
 {

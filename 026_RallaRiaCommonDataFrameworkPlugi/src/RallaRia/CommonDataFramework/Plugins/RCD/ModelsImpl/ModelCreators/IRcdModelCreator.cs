@@ -12,6 +12,10 @@ using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Display
 using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Common;
 using RallaRia.Representation.RepresentationSystem;
 using ILogStream = RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Log.ILogStream;
+using OperationType = RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums.OperationType;
+using ChemicalType = RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums.ChemicalType;
+using FertilizerType = RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums.FertilizerType;
+using VariableRepresentationColumn = RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn;
 
 
 namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.ModelCreators

@@ -5,7 +5,7 @@ using System.IO;
 using System.Linq;
 using RallaRia.CommonDataFramework.Plugins.RCD.Core;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models;
-using RallaRia.CommonDataFramework.Plugins.RCD.Models.Delegates;
+using static RallaRia.CommonDataFramework.Plugins.RCD.Models.Delegates;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.ContractorDoc;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums;
@@ -19,6 +19,10 @@ using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.Factories;
 using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Common;
 using RallaRia.Representation.RepresentationSystem;
 using RallaRia.Representation.UnitSystem;
+using OperationType = RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums.OperationType;
+using ChemicalType = RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums.ChemicalType;
+using FertilizerType = RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums.FertilizerType;
+using VariableRepresentationColumn = RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.ModelCreators
 {
