@@ -1,6 +1,7 @@
 // Written for 026 (defined nowhere in the source): the file openers that TargetStream takes
-// (ModelUtil.CreateImportStream and CreateExportStream have these forms), and the handlers it runs on them.
+// (ModelUtil.CreateImportStream and CreateExportStream have these forms), and the handlers it runs on them, and the card-model callback the RCD streams keep.
 using System.IO;
+using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels
 {
@@ -15,4 +16,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels
 
     /// <summary>Converts a file in place (TargetStream.SafeConvert).</summary>
     public delegate void FileHandler(string filePath);
+
+    /// <summary>Gives a stream the card model it belongs to (the model creator's CreateCardModel).</summary>
+    public delegate IRcdCardModel RcdCardModelCreator();
 }

@@ -1,0 +1,220 @@
+// Written for 026 (defined nowhere in the source): the base of the card's XML streams (the spatial
+// catalogs and the setup and log files). The stream is its own xsd-generated document: import reads the
+// file with the stream's XmlSerializer into a new T and hands it to SetData, export writes this object
+// after SetModelData has put the model lists into the generated arrays; both check the XML against the
+// stream's schemas when asked to validate.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Text;
+using System.Xml;
+using System.Xml.Schema;
+using System.Xml.Serialization;
+using RallaRia.CommonDataFramework.Plugins.RCD.Models;
+using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD;
+using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums;
+
+namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.Common
+{
+    public abstract class RcdStream<T> : TargetStream, IRcdStream, IEntityProcessor where T : RcdStream<T>
+    {
+        public static readonly Encoding DefaultEncoding = new UTF8Encoding(false);
+
+        /// <summary>For the XmlSerializer, which creates the object that an import reads.</summary>
+        protected RcdStream()
+            : base(Guid.Empty, null, null, null, false, false, false, null, null, null)
+        {
+            Encoding = DefaultEncoding;
+        }
+
+        protected RcdStream(TargetStreamType type, Guid hostId, string cardPath, string filePath,
+            bool canImport, bool canExport, Encoding encoding, FileStreamCreator importCreator,
+            ExportFileStreamCreator exportCreator, RcdCardModelCreator cardModelCreator,
+            GlobalVersionFile globalVersionFile, DisplayInfo currentDisplayInfo)
+            : base(hostId, cardPath, filePath, Path.GetFileNameWithoutExtension(filePath), canImport, canExport, true,
+                importCreator, exportCreator, currentDisplayInfo)
+        {
+            Type = type;
+            Encoding = encoding;
+            CardModelCreator = cardModelCreator;
+            GlobalVersionFile = globalVersionFile;
+        }
+
+        [Category(GeneralCategory)]
+        [XmlIgnore]
+        public TargetStreamType Type { get; private set; }
+
+        [Browsable(false)]
+        [XmlIgnore]
+        public Encoding Encoding { get; private set; }
+
+        [Browsable(false)]
+        [XmlIgnore]
+        public RcdCardModelCreator CardModelCreator { get; private set; }
+
+        [Browsable(false)]
+        [XmlIgnore]
+        public GlobalVersionFile GlobalVersionFile { get; private set; }
+
+        [Category(VersionCategory)]
+        [XmlIgnore]
+        public abstract IFileSchemaVersion FileSchemaVersion { get; }
+
+        [Category(VersionCategory)]
+        [XmlIgnore]
+        public abstract ISourceAppVersionInfo SourceAppVersion { get; set; }
+
+        [Browsable(false)]
+        [XmlIgnore]
+        public override bool CanCopy
+        {
+            get { return true; }
+        }
+
+        [Browsable(false)]
+        [XmlIgnore]
+        public override bool CanDelete
+        {
+            get { return true; }
+        }
+
+        public override bool SupportsExport(DisplayInfo displayInfo, out string reasonNotSupported)
+        {
+            reasonNotSupported = null;
+            return true;
+        }
+
+        public virtual void SetReferences() { }
+
+        public virtual bool ValidateReferences(ICollection<string> errors)
+        {
+            return errors.Count == 0;
+        }
+
+        public override void Release()
+        {
+            base.Release();
+            Cleanup();
+        }
+
+        protected abstract XmlSerializer Serializer { get; }
+
+        protected abstract XmlSerializerNamespaces Namespaces { get; }
+
+        protected abstract XmlSchemaSet Schemas { get; }
+
+        [Browsable(false)]
+        [XmlIgnore]
+        protected override bool InternalImportNeeded
+        {
+            get { return true; }
+        }
+
+        /// <summary>Takes the content of an object read from the file.</summary>
+        protected abstract void SetData(T obj, bool isInternal);
+
+        /// <summary>Gives another object of this stream's type this stream's paths and settings.</summary>
+        protected abstract void SetTargetStreamProperties(T obj);
+
+        /// <summary>Puts the model lists into the generated arrays before an export.</summary>
+        protected abstract void SetModelData(DisplayInfo displayInfo);
+
+        protected abstract void Cleanup();
+
+        protected void SetRcdStreamProperties(TargetStreamType type, Encoding encoding)
+        {
+            Type = type;
+            Encoding = encoding;
+        }
+
+        protected override void DoImport(Stream stream, bool validate, bool isInternal)
+        {
+            Errors.Clear();
+            T obj;
+            using (XmlReader reader = XmlReader.Create(new StreamReader(stream, Encoding), ReaderSettings(validate)))
+            {
+                obj = (T)Serializer.Deserialize(reader);
+            }
+            ThrowIfErrors();
+            SetTargetStreamProperties(obj);
+            SetData(obj, isInternal);
+            SetReferences();
+        }
+
+        protected override void DoExport(Stream stream, bool validate)
+        {
+            SetModelData(CurrentDisplayInfo);
+            byte[] xml = Serialize();
+            if (validate)
+            {
+                Errors.Clear();
+                ReadAll(xml, true);
+                ValidateReferences(Errors);
+                ThrowIfErrors();
+            }
+            stream.Write(xml, 0, xml.Length);
+        }
+
+        protected override void DoExport(DisplayInfo display, bool validate, Guid hostId)
+        {
+            string createdDir;
+            string createdFile;
+            using (FileStream stream = ExportCreator(FilePath, out createdDir, out createdFile))
+            {
+                Export(stream, validate, display);
+            }
+        }
+
+        protected override bool DoValidation(out ICollection<string> errors)
+        {
+            Errors.Clear();
+            SetModelData(CurrentDisplayInfo);
+            ReadAll(Serialize(), true);
+            ValidateReferences(Errors);
+            errors = new List<string>(Errors);
+            return errors.Count == 0;
+        }
+
+        private byte[] Serialize()
+        {
+            using (var memory = new MemoryStream())
+            {
+                var settings = new XmlWriterSettings { Encoding = Encoding, Indent = true };
+                using (XmlWriter writer = XmlWriter.Create(memory, settings))
+                {
+                    Serializer.Serialize(writer, this, Namespaces);
+                }
+                return memory.ToArray();
+            }
+        }
+
+        private void ReadAll(byte[] xml, bool validate)
+        {
+            using (XmlReader reader = XmlReader.Create(new MemoryStream(xml), ReaderSettings(validate)))
+            {
+                while (reader.Read()) { }
+            }
+        }
+
+        private XmlReaderSettings ReaderSettings(bool validate)
+        {
+            var settings = new XmlReaderSettings();
+            if (validate && Schemas != null)
+            {
+                settings.ValidationType = ValidationType.Schema;
+                settings.Schemas = Schemas;
+                settings.ValidationEventHandler += ValidationHandler;
+            }
+            return settings;
+        }
+
+        private void ThrowIfErrors()
+        {
+            if (Errors.Count > 0)
+            {
+                throw new ValidationException(ModelUtil.FormError(Errors));
+            }
+        }
+    }
+}

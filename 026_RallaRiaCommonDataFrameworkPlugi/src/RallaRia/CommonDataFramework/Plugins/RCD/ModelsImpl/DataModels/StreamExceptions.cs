@@ -1,0 +1,17 @@
+// Written for 026 (defined nowhere in the source): the errors that TargetStream throws.
+using System;
+
+namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels
+{
+    /// <summary>A card stream was used in a state that does not allow the operation.</summary>
+    public class TargetStreamException : Exception
+    {
+        public TargetStreamException(string message) : base(message) { }
+    }
+
+    /// <summary>A card file's content broke its schema or its references.</summary>
+    public class ValidationException : Exception
+    {
+        public ValidationException(string message) : base(message) { }
+    }
+}
