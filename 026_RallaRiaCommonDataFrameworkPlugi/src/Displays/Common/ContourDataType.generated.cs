@@ -71,6 +71,17 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
                 this._elevationSpatialValue = value;
             }
         }
+        /// <summary>Reads the spatial layer file that ExportSpatialLayer writes: the polygons with their elevation.</summary>
+        public override void ImportSpatialLayer() {
+            string fullFilePath = this.GetSpatialFilePath();
+            if (!IsValidSpatialFile(fullFilePath + ShapeFileExtension)) {
+                return;
+            }
+            ISpatialValueDouble notUsedAssumedValueMap = null;
+            DataPlaneDefinitionVariableRepresentation elevationPlane = new DataPlaneDefinitionVariableRepresentation(ElevationColumn.ColumnId, ElevationColumn.SourceUnitOfMeasure, ElevationColumn.SourceUnitOfMeasure, ElevationColumn.VariableRepresentation);
+            this.ShapeLayer = RCDSpatialLayerImporter.ImportShapeLayer(fullFilePath, new DataPlaneDefinition[] { elevationPlane }, SpatialShapeLayerType.Polygon, false, ref notUsedAssumedValueMap);
+            ElevationSpatialValue = (ISpatialValueRepresentationNumber)elevationPlane.SpatialValue;
+        }
         public override void ExportSpatialLayer() {
             string fullFilePath = this.GetSpatialFilePath();
             if (!IsValidSpatialDir(fullFilePath)) {

@@ -71,7 +71,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         /// </summary>
         [XmlIgnore]
         [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
-        public VariableRepresentationColumn LatitudeColumn
+        public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn LatitudeColumn
         {
             get
             {
@@ -85,7 +85,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         /// </summary>
         [XmlIgnore]
         [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
-        public VariableRepresentationColumn LongitudeColumn
+        public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn LongitudeColumn
         {
             get
             {
@@ -100,7 +100,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         /// </summary>
         [XmlIgnore]
         [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
-        public VariableRepresentationColumn HeadingColumn
+        public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn HeadingColumn
         {
             get
             {
@@ -116,7 +116,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         [XmlIgnore]
         [DisplayName("Delta Distance")]
         [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
-        public VariableRepresentationColumn DeltaDistanceColumn
+        public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn DeltaDistanceColumn
         {
             get
             {
@@ -130,7 +130,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         /// </summary>
         [XmlIgnore]
         [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
-        public VariableRepresentationColumn ElevationColumn
+        public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn ElevationColumn
         {
             get
             {
@@ -145,7 +145,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         [XmlIgnore]
         [DisplayName("GPS Accuracy")]
         [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
-        public VariableRepresentationColumn GPSAccuracyColumn
+        public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn GPSAccuracyColumn
         {
             get
             {
@@ -160,7 +160,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         [XmlIgnore]
         [DisplayName("GPS Vertical Accuracy")]
         [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
-        public VariableRepresentationColumn GPSVerticalAccuracyColumn
+        public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn GPSVerticalAccuracyColumn
         {
             get
             {

@@ -102,7 +102,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         /// The type of the flag.
         /// </value>
         [XmlIgnore]
-        public FlagType FlagType
+        public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums.FlagType FlagType
         {
             get
             {

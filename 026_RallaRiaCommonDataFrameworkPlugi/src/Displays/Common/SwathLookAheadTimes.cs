@@ -70,7 +70,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         }
 
         [XmlIgnore]
-        public OperationType OperationType
+        public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums.OperationType OperationType
         {
             get
             {

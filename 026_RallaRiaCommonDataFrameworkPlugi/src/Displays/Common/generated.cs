@@ -102,7 +102,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         /// </summary>
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
-        public VariableRepresentationColumn ElevationColumn
+        public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn ElevationColumn
         {
             get
             {
@@ -181,6 +181,26 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
             {
                 _signalTypeSpatialValue = value;
             }
+        }
+
+        /// <summary>
+        /// Reads the spatial layer file that ExportSpatialLayer writes: the points with their elevation and signal type.
+        /// </summary>
+        public override void ImportSpatialLayer()
+        {
+            var spatialFilePath = GetSpatialFilePath();
+            if (!SpatialItem.IsValidSpatialFile(spatialFilePath + ShapeFileExtension))
+            {
+                return;
+            }
+
+            ISpatialValueDouble mbrSpatialValue = null;
+            var elevation = new DataPlaneDefinitionVariableRepresentation(ElevationColumn.ColumnId, ElevationColumn.SourceUnitOfMeasure, ElevationColumn.SourceUnitOfMeasure, ElevationColumn.VariableRepresentation);
+            var signalType = new DataPlaneDefinitionDefinedTypeRepresentation(SignalTypeColumn.ColumnId, SignalTypeColumn.DefinedRepresentation);
+            ShapeLayer = RCDSpatialLayerImporter.ImportShapeLayer(spatialFilePath, new DataPlaneDefinition[] { elevation, signalType },
+                                                                  SpatialShapeLayerType.POINT, false, ref mbrSpatialValue);
+            ElevationSpatialValue = (ISpatialValueRepresentationNumber)elevation.SpatialValue;
+            SignalTypeSpatialValue = (ISpatialValueDefinedType)signalType.SpatialValue;
         }
 
         /// <summary>
@@ -544,7 +564,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         public VariableRepresentationValueType vrHeading;
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.DefinedTypeRepresentationValue dtSignalType;
+        public DefinedTypeRepresentationValue dtSignalType;
         /// <remarks/>
         [System.Xml.Serialization.XmlElement("MBR", Namespace="urn:schemas-rallaria-com:SpatialTypes")]
         public MBRType _MBR;

@@ -180,7 +180,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
       }
 
       [XmlIgnore]
-      public OperationType Type
+      public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums.OperationType Type
       {
          get { return OperationType.GetOpType(dtOperationClass, _meters); }
       }

@@ -63,7 +63,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
    [SerializableAttribute()]
    [DesignerCategoryAttribute("code")]
    [XmlTypeAttribute(AnonymousType=true, Namespace="urn:schemas-rallaria-com:RCD:LogFile")]
-   public class RecordedOperationTypeDtOperationClass : RallaRia.CommonDataFramework.Plugins.RCD.Models.DefinedTypeRepresentationValue {
+   public class RecordedOperationTypeDtOperationClass : DefinedTypeRepresentationValue {
    }
 
    [GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
