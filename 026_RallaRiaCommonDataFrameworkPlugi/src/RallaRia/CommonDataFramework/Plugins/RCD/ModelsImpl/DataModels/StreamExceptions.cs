@@ -7,6 +7,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels
     public class TargetStreamException : Exception
     {
         public TargetStreamException(string message) : base(message) { }
+        public TargetStreamException(string message, Exception innerException) : base(message, innerException) { }
     }
 
     /// <summary>A card file's content broke its schema or its references.</summary>
