@@ -305,5 +305,13 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.Factories
             SelectProfile(profileName);
             return cardPath;
         }
+
+        /// <summary>
+        /// The master setup holds no out-of-box dump cart type, so no display's profile factory makes one.
+        /// </summary>
+        public IUserDefinedType CreateOutOfBoxDumpCartType()
+        {
+            throw new NotSupportedException(string.Format(Properties.Strings.FactoryNotSupportedFeatureErrorFmt, ProductName));
+        }
     }
 }
