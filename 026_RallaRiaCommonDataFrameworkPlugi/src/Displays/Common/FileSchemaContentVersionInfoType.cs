@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models;
+using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.Common
 {

@@ -2,6 +2,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
 {
     using RallaRia.CommonDataFramework.Plugins.RCD.Models;
     using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.Common;
+    using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.SettingsCatalog.Services.V7;
 
     /// <summary>
     /// Base display implementation for the SpatialCatalog tag.

@@ -1,5 +1,7 @@
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial;
 using System.Collections.Generic;
+using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.Common;
+using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.Converters;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.SettingsCatalog.Services.V7
 {

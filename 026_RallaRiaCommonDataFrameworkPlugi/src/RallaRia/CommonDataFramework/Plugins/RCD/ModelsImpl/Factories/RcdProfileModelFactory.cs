@@ -309,7 +309,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.Factories
         /// <summary>
         /// The master setup holds no out-of-box dump cart type, so no display's profile factory makes one.
         /// </summary>
-        public IUserDefinedType CreateOutOfBoxDumpCartType()
+        public Models.RCD.Setup.IUserDefinedType CreateOutOfBoxDumpCartType()
         {
             throw new NotSupportedException(string.Format(Properties.Strings.FactoryNotSupportedFeatureErrorFmt, ProductName));
         }
