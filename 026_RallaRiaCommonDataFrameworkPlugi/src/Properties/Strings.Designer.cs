@@ -1,5 +1,5 @@
-// Written for 026 (its resource class is missing): the strongly typed reader of Properties/Strings.resx.
-namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.Properties {
+// Written for 026 (its resource class is missing): the strongly typed reader of Properties/Strings.resx (in the namespace where its callers look for it).
+namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl {
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>

@@ -1,4 +1,3 @@
-using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.Properties;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.Common {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:RCD:Setup")]
@@ -70,7 +69,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
                 ModelUtil.VerifyNotNull(value, _swathlookaheadtimes);
                 VerifyValuesNotOutOfRange(value, _swathlookaheadtimes);
                 if (_implementSwathSettings == null)
-                    _implementSwathSettings = new ImplementSwathSettings();
+                    _ImplementSwathSettings = _implementSwathSettings = new ImplementSwathSettings();
                 _implementSwathSettings.LookAheadTimes = value;
             }
         }

@@ -1,7 +1,6 @@
 namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.Common {
     using System.Collections.Generic;
     using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup;
-    using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.Properties;
     using RallaRia.Representation.RepresentationSystem;
 
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:RCD:Setup")]

@@ -5,6 +5,7 @@
 // stream's schemas when asked to validate.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.IO;
 using System.Text;
@@ -14,6 +15,8 @@ using System.Xml.Serialization;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums;
+using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial;
+using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Xpath;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.Common
 {
@@ -174,6 +177,120 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
             ValidateReferences(Errors);
             errors = new List<string>(Errors);
             return errors.Count == 0;
+        }
+
+        /// <summary>
+        /// The client/farm/field name that the file names (in AliasFormat), or the given alias while
+        /// the file is not written or names none of them.
+        /// </summary>
+        protected string GetAlias(string defaultAlias, Func<Stream, RcdXpathUtil> xpathUtilCreator)
+        {
+            if (!IsExported)
+            {
+                return defaultAlias;
+            }
+            using (FileStream stream = ImportCreator(FilePath))
+            {
+                RcdXpathUtil util = xpathUtilCreator(stream);
+                if (string.IsNullOrEmpty(util.ClientName) && string.IsNullOrEmpty(util.FarmName) && string.IsNullOrEmpty(util.FieldName))
+                {
+                    return defaultAlias;
+                }
+                return GetCfftName(util.ClientName, util.FarmName, util.FieldName, util.TaskName);
+            }
+        }
+
+        /// <summary>The file to import: this one, or a converted copy when the file is of an older schema.</summary>
+        protected string DoXmlConversion(RcdXpathUtil xpathUtil, FileHandler converter)
+        {
+            return DoXmlConversion(xpathUtil, util => !util.IsValid, converter);
+        }
+
+        protected string DoXmlConversion(RcdXpathUtil xpathUtil, Func<RcdXpathUtil, bool> needsConversion, FileHandler converter)
+        {
+            return needsConversion(xpathUtil) ? SafeConvert(FilePath, converter) : FilePath;
+        }
+
+        protected void ImportSpatialLayer(ISpatialItem item)
+        {
+            if (item != null)
+            {
+                item.ImportSpatialLayer();
+            }
+        }
+
+        protected void ExportSpatialLayer(ISpatialItem item)
+        {
+            if (item != null)
+            {
+                item.ExportSpatialLayer();
+            }
+        }
+
+        protected void CopySpatialItem(ISpatialItem item, string cardPath, bool overwrite)
+        {
+            if (item != null)
+            {
+                item.Copy(cardPath, overwrite);
+            }
+        }
+
+        protected void DeleteSpatialItem(ISpatialItem item)
+        {
+            if (item != null)
+            {
+                item.Delete();
+            }
+        }
+
+        protected void ImportSpatialLayers<TItem>(IEnumerable<TItem> items) where TItem : ISpatialItem
+        {
+            ForEach(items, item => ImportSpatialLayer(item));
+        }
+
+        protected void ExportSpatialLayers<TItem>(IEnumerable<TItem> items) where TItem : ISpatialItem
+        {
+            ForEach(items, item => ExportSpatialLayer(item));
+        }
+
+        protected void CopySpatialItems<TItem>(IEnumerable<TItem> items, string cardPath, bool overwrite) where TItem : ISpatialItem
+        {
+            ForEach(items, item => CopySpatialItem(item, cardPath, overwrite));
+        }
+
+        protected void DeleteSpatialItems<TItem>(IEnumerable<TItem> items) where TItem : ISpatialItem
+        {
+            ForEach(items, item => DeleteSpatialItem(item));
+        }
+
+        protected IEnumerable<FileInfo> GetAssociatedFiles<TItem>(IEnumerable<TItem> items) where TItem : ISpatialItem
+        {
+            return items == null ? Enumerable.Empty<FileInfo>() : items.Where(item => item != null).SelectMany(item => item.GetAssociatedFiles()).ToList();
+        }
+
+        protected IEnumerable<FileInfo> GetAssociatedFiles(ISpatialItem item)
+        {
+            return item == null ? Enumerable.Empty<FileInfo>() : item.GetAssociatedFiles();
+        }
+
+        /// <summary>Removes the folder when nothing is left in it.</summary>
+        protected static void DeleteIfContainsNoFilesOrDirectories(string directory)
+        {
+            if (Directory.Exists(directory) && !Directory.EnumerateFileSystemEntries(directory).Any())
+            {
+                Directory.Delete(directory);
+            }
+        }
+
+        private static void ForEach<TItem>(IEnumerable<TItem> items, Action<TItem> action)
+        {
+            if (items != null)
+            {
+                foreach (TItem item in items.ToList())
+                {
+                    action(item);
+                }
+            }
         }
 
         private byte[] Serialize()

@@ -134,7 +134,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         {
             if (Headland == null)
             {
-                errors.Add(ModelUtil.FormValidationError(eridRef, "IHeadlandGroup", string.Format(Properties.Strings.MissingHeadlandLookupErrorFmt, _ID)));
+                errors.Add(ModelUtil.FormValidationError(eridRef, "IHeadlandGroup", string.Format(Strings.MissingHeadlandLookupErrorFmt, _ID)));
                 return false;
             }
             return true;

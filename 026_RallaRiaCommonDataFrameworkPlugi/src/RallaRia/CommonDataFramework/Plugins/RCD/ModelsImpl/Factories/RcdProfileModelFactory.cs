@@ -311,7 +311,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.Factories
         /// </summary>
         public Models.RCD.Setup.IUserDefinedType CreateOutOfBoxDumpCartType()
         {
-            throw new NotSupportedException(string.Format(Properties.Strings.FactoryNotSupportedFeatureErrorFmt, ProductName));
+            throw new NotSupportedException(string.Format(Strings.FactoryNotSupportedFeatureErrorFmt, ProductName));
         }
     }
 }
