@@ -33,6 +33,14 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
 
         UAN_28_0_0 = 5,
 
-        UAN_32_0_0 = 6
+        UAN_32_0_0 = 6,
+
+        // Values that 026 (MasterSetup) names.
+        Fertilizers,
+        Foam,
+        Powders,
+        Oil,
+        Surfactant,
+        Other
     }
 }

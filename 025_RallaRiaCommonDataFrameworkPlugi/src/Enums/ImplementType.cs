@@ -73,6 +73,39 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
 
         RigidPlatform,
 
-        UnknownHead
+        UnknownHead,
+
+        // Values that 026 (MasterSetup) names.
+        Binder,
+        Combine,
+        Conditioner,
+        Counter,
+        Counterweight,
+        CutterMower,
+        CutterMowerGroup,
+        Cultivator,
+        Disk,
+        Disc,
+        Drill,
+        Foot,
+        FrontAxleSuspension,
+        Front,
+        Front3PointLink,
+        Front3PtLink,
+        Header,
+        Hitch3PtLink,
+        Monitor,
+        PlowRollControl,
+        Raise,
+        RearAxleSuspension,
+        Rear,
+        Rear3PointLink,
+        ReceiverTongue,
+        Rake,
+        Reel,
+        Rotor,
+        Rotors,
+        Speed,
+        Wheel
     }
 }

@@ -18,6 +18,11 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         /// <summary>
         /// Represents a boll buggy as the load cart.
         /// </summary>
-        BollBuggy
+        BollBuggy,
+
+        // Values that 026 (MasterSetup) names.
+        Trailer,
+        ConverterUnit,
+        Wagon
     }
 }

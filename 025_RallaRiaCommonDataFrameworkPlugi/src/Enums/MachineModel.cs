@@ -54,5 +54,30 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         Tractor_9xxxRT,
 
         Tractor_4x40,
+
+        // Values that 026 (MasterSetup) names.
+        TractorFullTrack,
+        FourWheeler,
+        FourWheelerWithDuals,
+        HandControlRegular,
+        CombineWithDuals,
+        TractorModel,
+        TwoRowForageHarvester,
+        TwoRowForageHarvesterWithDuals,
+        DriverControlRegularAxle,
+        FourWheelerVine,
+        FourWheelerTree,
+        LabelCarryOverAce,
+        SkidSteerVine,
+        SkidSteerTree,
+        KnockDownReel,
+        TractorVine,
+        TractorTree,
+        TrailerVine,
+        TrailerTree,
+        XH500Aerial,
+        XH550Aerial,
+        XH550PW33,
+        DriverControlReverseAxle
     }
 }

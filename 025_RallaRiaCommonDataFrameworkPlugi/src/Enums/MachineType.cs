@@ -27,5 +27,15 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         UtilityVehicle,
 
         CaneHarvester,
+
+        // Values that 026 (MasterSetup) names.
+        Aircraft,
+        Forage,
+        Standard,
+        Skidder,
+        Skidsteer,
+        Wagon,
+        Wheel,
+        Forwarder
     }
 }

@@ -22,6 +22,10 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         /// <summary>
         /// Windrow
         /// </summary>
-        Windrow
+        Windrow,
+
+        // Values that 026 (MasterSetup) names.
+        Mixed,
+        Windowed
     }
 }

@@ -28,6 +28,12 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         /// <summary>
         /// Conventional
         /// </summary>
-        Conventional = 5
+        Conventional = 5,
+
+        // Values that 026 (MasterSetup) names.
+        HallrideJrapOrJpap,
+        HallrideSandpaper,
+        HallrideCrimpRodor,
+        Hallough
     }
 }

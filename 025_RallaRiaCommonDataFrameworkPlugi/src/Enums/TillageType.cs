@@ -22,6 +22,12 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         /// <summary>
         /// Row Crop Cultivation
         /// </summary>
-        RowCropCultivation
+        RowCropCultivation,
+
+        // Values that 026 (MasterSetup) names.
+        NoTill,
+        Conventional,
+        Reduced,
+        Conservation
     }
 }
