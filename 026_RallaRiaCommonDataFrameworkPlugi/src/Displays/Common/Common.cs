@@ -325,7 +325,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         public override void SetReferences()
         {
             SetReferences(this._Item, this.vrLatency);
-            RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.ModelUtil.ClearNamespace(this.vrLatency);
+            ModelUtil.ClearNamespace(this.vrLatency);
 
        }
         
@@ -355,7 +355,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         public override void SetReferences()
         {
             this.SetReferences(this._Item, this.vrLatency);
-            RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.ModelUtil.ClearNamespace(this.vrLatency);
+            ModelUtil.ClearNamespace(this.vrLatency);
 
        }
         
@@ -661,9 +661,9 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
 
         public virtual void SetReferences()
         {
-            RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.ModelUtil.ClearNamespace(this.vrInlineOffset);
-            RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.ModelUtil.ClearNamespace(this.vrLateralOffset);
-            RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.ModelUtil.ClearNamespace(this.vrVerticalOffset);
+            ModelUtil.ClearNamespace(this.vrInlineOffset);
+            ModelUtil.ClearNamespace(this.vrLateralOffset);
+            ModelUtil.ClearNamespace(this.vrVerticalOffset);
         }
          
         public virtual bool ValidateReferences(System.Collections.Generic.ICollection<string> errors)

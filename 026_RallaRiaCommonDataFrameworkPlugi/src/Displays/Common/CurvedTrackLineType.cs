@@ -154,7 +154,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         public override void ImportSpatialLayer()
         {
             string shpPath = GetSpatialFilePath();
-            if (IsValidSpatialFile(shpPath+this.ShapeFileExtension))
+            if (IsValidSpatialFile(shpPath+ShapeFileExtension))
             {
                 this.ShapeLayer = RCDSpatialLayerImporter.ImportShapeLayer(shpPath, (DataPlaneDefinition[])null, SpatialShapeLayerType.CurveTrackLine, true, ref _slope);
             }

@@ -14,8 +14,8 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         bool ValidateReferences(ICollection<string> errors);
     }
 
-    /// <summary>An entity whose references point into the card's setup.</summary>
-    public interface IRcdEntityProcessor
+    /// <summary>An entity whose references point into the card's setup (and that takes the stream passes too).</summary>
+    public interface IRcdEntityProcessor : IEntityProcessor
     {
         void SetReferences(ISetup setup);
     }

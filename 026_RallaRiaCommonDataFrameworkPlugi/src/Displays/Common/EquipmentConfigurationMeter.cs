@@ -302,7 +302,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
 
             LogBlockDefCol col;
             DefinedTypeColumn dtCol = null;
-            VariableRepresentationColumn vrCol = null;
+            RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn vrCol = null;
 
             if (elem.IsVRColumn)
             {

@@ -39,7 +39,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         /// <param name="id"></param>
         /// <param name="hostId"></param>
         /// <param name="mbr"></param>
-        public FlowDirectionDataType(String cardPath, DisplayInfo displayInfo, Guid id, Guid hostId, VariableRepresentationColumn headingCol, IMBR mbr)
+        public FlowDirectionDataType(String cardPath, DisplayInfo displayInfo, Guid id, Guid hostId, RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn headingCol, IMBR mbr)
             : base(cardPath, displayInfo, id, hostId, "TODO!!!", mbr)
         {
             this.HeadingColumn = headingCol;
@@ -49,7 +49,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         /// Return a VariableRepresentationColumn object that represents the HeadingColumn CDF object
         /// </summary>
         [XmlIgnore]
-        public VariableRepresentationColumn HeadingColumn
+        public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn HeadingColumn
         {
             get
             {
@@ -66,7 +66,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         /// Return a VariableRepresentationColumn object that represents the MagnitudeColumn CDF object
         /// </summary>
         [XmlIgnore]
-        public VariableRepresentationColumn MagnitudeColumn
+        public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn MagnitudeColumn
         {
             get
             {

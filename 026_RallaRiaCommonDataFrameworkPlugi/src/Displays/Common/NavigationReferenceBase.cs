@@ -17,19 +17,19 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
 		/// column and representation properties build their results from them through ModelUtil on
 		/// every read.
 		/// </summary>
-		private VariableRepresentationColumn _vrLatitude;
-		private VariableRepresentationColumn _vrLongitude;
-		private VariableRepresentationColumn _vrHeading;
-		private VariableRepresentationColumn _vrDeltaDistance;
-		private VariableRepresentationColumn _vrElevation;
+		private RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn _vrLatitude;
+		private RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn _vrLongitude;
+		private RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn _vrHeading;
+		private RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn _vrDeltaDistance;
+		private RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn _vrElevation;
 		/// <summary>
 		/// Unlike the other references this holds a single value rather than a column, so
 		/// NavigationType is derived from it once, in SetReferences, instead of on each read.
 		/// </summary>
 		private DefinedTypeRepresentationValue _dtNavigationType;
 		private DefinedTypeRepresentationColumn _dtSignalType;
-		private VariableRepresentationColumn _vrGpsAccuracy;
-		private VariableRepresentationColumn _vrGpsVerticalAccuracy;
+		private RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn _vrGpsAccuracy;
+		private RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn _vrGpsVerticalAccuracy;
 
 		/// <summary>
 		/// Stays null until SetReferences runs; it is the ModelUtil value built from
@@ -75,43 +75,43 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
 		/// <summary>
 		/// Gets the variable representation column for latitude units of this set of navigation reference data.
 		/// </summary>
-		public VariableRepresentationColumn LatitudeColumn
+		public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn LatitudeColumn
 		{ get { return ModelUtil.CreateVariableCol(_vrLatitude); } }
 
 		/// <summary>
 		/// Gets the variable representation column for longitude units of this set of navigation reference data.
 		/// </summary>
-		public VariableRepresentationColumn LongitudeColumn
+		public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn LongitudeColumn
 		{ get { return ModelUtil.CreateVariableCol(_vrLongitude); } }		
  
 		/// <summary>
 		/// Gets the variable representation column for heading units of this set of navigation reference data.
 		/// </summary>
-		public VariableRepresentationColumn HeadingColumn
+		public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn HeadingColumn
 		{ get { return ModelUtil.CreateVariableCol(_vrHeading); } }
 
 		/// <summary>
 		/// Gets the variable representation column for distance units of this set of navigation reference data.
 		/// </summary>
-		public VariableRepresentationColumn DeltaDistanceColumn
+		public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn DeltaDistanceColumn
 		{ get { return ModelUtil.CreateVariableCol(_vrDeltaDistance); } }
 
 		/// <summary>
 		/// Gets the variable representation column for elevation units of this set of navigation reference data.
 		/// </summary>
-		public VariableRepresentationColumn ElevationColumn
+		public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn ElevationColumn
 		{ get { return ModelUtil.CreateVariableCol(_vrElevation); } }
 
 		/// <summary>
 		/// Gets the variable representation column for GPS accuracy units of this set of navigation reference data.
 		/// </summary>
-		public VariableRepresentationColumn GpsAccuracyColumn
+		public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn GpsAccuracyColumn
 		{ get { return ModelUtil.CreateVariableCol(_vrGpsAccuracy); } }
 
 		/// <summary>
 		/// Gets the variable representation column for GPS vertical accuracy units of this set of navigation reference data.
 		/// </summary>
-		public VariableRepresentationColumn GpsVerticalAccuracyColumn
+		public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn GpsVerticalAccuracyColumn
 		{ get { return ModelUtil.CreateVariableCol(_vrGpsVerticalAccuracy); } }
 		/// <summary>
 		/// Gets the signal type defined representation for this set of navigation reference data.
@@ -260,15 +260,15 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
 		/// The gps vertical accuracy variable representation column.
 		/// </param>
 		public void SetReferences(
-			VariableRepresentationColumn vrLatitude,
-			VariableRepresentationColumn vrLongitude,
-			VariableRepresentationColumn vrHeading,
-			VariableRepresentationColumn vrDeltaDistance,
-			VariableRepresentationColumn vrElevation,
+			RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn vrLatitude,
+			RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn vrLongitude,
+			RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn vrHeading,
+			RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn vrDeltaDistance,
+			RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn vrElevation,
 			DefinedTypeRepresentationValue dtNavigationType,
 			DefinedTypeRepresentationColumn dtSignalType,
-			VariableRepresentationColumn vrGpsAccuracy,
-			VariableRepresentationColumn vrGpsVerticalAccuracy)
+			RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn vrGpsAccuracy,
+			RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn vrGpsVerticalAccuracy)
 		{
 			// Every reference is overwritten, including with null, so a caller must pass the full
 			// set each time rather than only the changed ones.

@@ -113,13 +113,13 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
             {
                 switch (value)
                 {
-                    case FlagType.Area:
+                    case Models.RCD.Enums.FlagType.Area:
                         this.flagMode = SpatialCatalogSpatialItemsFlagSessionLayerFlagMode.area;
                         break;
-                    case FlagType.Line:
+                    case Models.RCD.Enums.FlagType.Line:
                         this.flagMode = SpatialCatalogSpatialItemsFlagSessionLayerFlagMode.line;
                         break;
-                    case FlagType.Point:
+                    case Models.RCD.Enums.FlagType.Point:
                         this.flagMode = SpatialCatalogSpatialItemsFlagSessionLayerFlagMode.point;
                         break;
                     default:
@@ -204,7 +204,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
 
             // gather info about this field's data planes
             DataPlaneDefinition[] defs = null;
-            if (this.FlagType == FlagType.Area)
+            if (this.FlagType == Models.RCD.Enums.FlagType.Area)
             {
                 if (!string.IsNullOrEmpty(this.widthDataPlaneID))
                 {
@@ -216,7 +216,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
                 }
             }
 
-            if (this.FlagType == FlagType.Line || this.FlagType == FlagType.Area)
+            if (this.FlagType == Models.RCD.Enums.FlagType.Line || this.FlagType == Models.RCD.Enums.FlagType.Area)
             {
                 this.ShapeLayer = RCDSpatialLayerImporter.ImportShapeLayer(
                     spatialFilePath,
@@ -225,7 +225,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
                     false,
                     out defaultSlopeTol);
 
-                if (defs != null && defs.Length > 0 && this.FlagType == FlagType.Area)
+                if (defs != null && defs.Length > 0 && this.FlagType == Models.RCD.Enums.FlagType.Area)
                 {
                    // get the spatial values
                    // for now assume area width is the first data plane
@@ -263,11 +263,11 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
             // export shape layer based on layer type
             switch (this.FlagType)
             {
-                case FlagType.Point:
+                case Models.RCD.Enums.FlagType.Point:
                     RCDSpatialLayerExporter.ExportShapeAsPoints(spatialFilePath, this.ShapeLayer, out defaultSlopeTol);
                     break;
-                case FlagType.Line:
-                case FlagType.Area:
+                case Models.RCD.Enums.FlagType.Line:
+                case Models.RCD.Enums.FlagType.Area:
                     ExportAreaOrLineFlag(spatialFilePath, null, defaultSlopeTol);
                     break;
                 default:
@@ -288,7 +288,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         {
              if (!string.IsNullOrEmpty(this.widthDataPlaneID) && this._width != null)
              {
-                if (this.FlagType == FlagType.Area)
+                if (this.FlagType == Models.RCD.Enums.FlagType.Area)
                 {
                      dataPlaneDefinitions = new DataPlaneDefinition[1];
                      DataPlaneDefinitionNumber widthDef = new DataPlaneDefinitionNumber(
@@ -394,7 +394,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         public override FileInfo[] GetAssociatedFiles()
         {
             // don't include sli for point flags because sli is handled separtely
-            if (this.FlagType != FlagType.Area)
+            if (this.FlagType != Models.RCD.Enums.FlagType.Area)
             {
                 return new FileInfo[] { base.GetAssociatedFiles()[1] };
             }
@@ -410,16 +410,16 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         /// <param name="mode">The mode.</param>
         /// <returns>The spatial flag type</returns>
         /// <exception cref="System.NotSupportedException"></exception>
-        private static FlagType GetFlagType(SpatialCatalogSpatialItemsFlagSessionLayerFlagMode mode)
+        private static Models.RCD.Enums.FlagType GetFlagType(SpatialCatalogSpatialItemsFlagSessionLayerFlagMode mode)
         {
             switch (mode)
             {
                 case SpatialCatalogSpatialItemsFlagSessionLayerFlagMode.area:
-                    return FlagType.Area;
+                    return Models.RCD.Enums.FlagType.Area;
                 case SpatialCatalogSpatialItemsFlagSessionLayerFlagMode.line:
-                    return FlagType.Line;
+                    return Models.RCD.Enums.FlagType.Line;
                 case SpatialCatalogSpatialItemsFlagSessionLayerFlagMode.point:
-                    return FlagType.Point;
+                    return Models.RCD.Enums.FlagType.Point;
                 default:
                     throw new NotSupportedException(mode.ToString());
             }

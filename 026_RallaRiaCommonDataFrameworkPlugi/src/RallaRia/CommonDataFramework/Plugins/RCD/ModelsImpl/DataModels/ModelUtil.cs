@@ -483,7 +483,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels
 				throw new ArgumentException(String.Format(Strings.EmptyGuidNotValidErrorFmt, paramName));
 			}
 		}
-		internal static void VerifyNotNull(object value, string paramName)
+		internal static void VerifyNotNull<T>(T value, string paramName)
 		{
 			if (value == null)
 			{
