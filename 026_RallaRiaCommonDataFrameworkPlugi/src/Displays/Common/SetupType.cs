@@ -480,7 +480,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         public static FileSchemaContentVersionInfoType GetFileSchemaVersion(DisplayInfo displayInfo)
         {
             SchemaBuilder instance = SchemaBuilder.GetInstance(displayInfo);
-            return new FileSchemaContentVersionInfoType(instance.SetupVersion, instance.RepresentationSystemContentVersion, instance.UnitSystemContentVersion);
+            return new FileSchemaContentVersionInfoType((BasicVersionInfoType)instance.SetupVersion, (BasicVersionInfoType)instance.RepresentationSystemContentVersion, (BasicVersionInfoType)instance.UnitSystemContentVersion);
         }
 
         internal static void Set(ISetup toSet, ISetup toCopy, DisplayInfo displayInfo)
