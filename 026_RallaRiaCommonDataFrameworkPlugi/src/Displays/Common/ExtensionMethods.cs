@@ -20,5 +20,22 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
             var value = UnitOfMeasureConverter.Create(null).Convert(number.SourceUnitOfMeasure, defaultRange.UnitOfMeasure, number.SourceValue);
             return value >= defaultRange.MinValue && value <= defaultRange.MaxValue;
         }
+    
+
+        // The forms in which ModelUtil calls 022's StringUtil and DirUtil, and the hex name of a hash folder.
+        public static bool IsGuidString(this string value)
+        {
+            return Core.Util.StringUtil.IsGuidString(value);
+        }
+
+        public static string GetFolderName(this string dirPath)
+        {
+            return Core.Util.DirUtil.GetFolderName(dirPath);
+        }
+
+        public static string ToHexString(this byte value)
+        {
+            return value.ToString("X2");
+        }
     }
 }

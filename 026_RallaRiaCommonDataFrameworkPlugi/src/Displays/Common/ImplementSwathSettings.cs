@@ -16,7 +16,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
     public class ImplementSwathSettings : IEntityProcessor
     {
         [XmlElement("SwathLookAheadTimes")]
-        public SwathLookAheadTimes[] _SwathLookAheadTimes;
+        public SwathLookAheadTimes[] _LookAheadTimes;
 
         private List<ILookAheadTimes> _lookAheadTimes = new List<ILookAheadTimes>();
 
@@ -27,19 +27,19 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
             set
             {
                 _lookAheadTimes = new List<ILookAheadTimes>(value);
-                _SwathLookAheadTimes = value.Select(SwathLookAheadTimes.Create).ToArray();
+                _LookAheadTimes = value.Select(SwathLookAheadTimes.Create).ToArray();
             }
         }
 
         public void SetReferences()
         {
-            ModelUtil.SetReferences(_SwathLookAheadTimes);
-            _lookAheadTimes = ModelUtil.CreateList<ILookAheadTimes>(_SwathLookAheadTimes);
+            ModelUtil.SetReferences(_LookAheadTimes);
+            _lookAheadTimes = ModelUtil.CreateList<ILookAheadTimes>(_LookAheadTimes);
         }
 
         public bool ValidateReferences(ICollection<string> errors)
         {
-            ModelUtil.ValidateReferences(_SwathLookAheadTimes, errors);
+            ModelUtil.ValidateReferences(_LookAheadTimes, errors);
             return errors.Count == 0;
         }
     }

@@ -289,7 +289,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
       {
          displayInfo = _previousDisplayInfo ?? CurrentDisplayInfo;
 
-         SpatialCatalogConverter converter = SpatialCatalogConverter.GetConverter(displayInfo);
+         ISpatialCatalogConverter converter = SpatialCatalogConverter.GetConverter(displayInfo);
          converter.Set(ABCurves);
 
          foreach (var abCurve in ABCurves)
