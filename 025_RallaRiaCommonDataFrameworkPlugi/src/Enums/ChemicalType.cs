@@ -38,6 +38,12 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         /// <summary>
         /// A chemical used as a nitrogen stabalizer.
         /// </summary>
-        NitrogenStablilizer
+        NitrogenStablilizer,
+
+        // Values that 026 (MasterSetup) names.
+        Bactericide,
+        Nematacide,
+        PlantGrowthRegulators,
+        Plantgrowthregulator
     }
 }

@@ -13,6 +13,10 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         /// <summary>
         /// Indicates the product instance as manure.
         /// </summary>
-        Manure
+        Manure,
+
+        // Values that 026 (MasterSetup) names.
+        Dry,
+        Liquid
     }
 }

@@ -13,6 +13,10 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         /// <summary>
         /// Indicates a flag represents an obsitcle.
         /// </summary>
-        Weeds
+        Weeds,
+
+        // Values that 026 (MasterSetup) names.
+        University,
+        Custom
     }
 }

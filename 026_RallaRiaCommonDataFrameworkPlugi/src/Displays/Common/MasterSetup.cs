@@ -45,14 +45,14 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
             return new MasterSetup(displayInfo);
         }
 
-        public IProductType FindOutOfBoxChemicalType(ChemicalType type)
+        public IProductType FindOutOfBoxChemicalType(Models.RCD.Enums.ChemicalType type)
         {
             // FindById is given the fixed out-of-box id, so an unmapped enum value throws from
             // GetOutOfBoxID before any search runs.
             return ModelUtil.FindById(ChemicalTypes, GetOutOfBoxID(type));
         }
 
-        public IProductType FindOutOfBoxFertilizerType(FertilizerType type)
+        public IProductType FindOutOfBoxFertilizerType(Models.RCD.Enums.FertilizerType type)
         {
             return ModelUtil.FindById(FertilizerTypes, GetOutOfBoxID(type));
         }
@@ -268,12 +268,12 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
 
         public IList<IProductType> FindOutOfBoxChemicalTypes()
         {
-            return CreateOutOfBoxTypes<ChemicalType, IProductType>(FindOutOfBoxChemicalType);
+            return CreateOutOfBoxTypes<Models.RCD.Enums.ChemicalType, IProductType>(FindOutOfBoxChemicalType);
         }
 
         public IList<IProductType> FindOutOfBoxFertilizerTypes()
         {
-            return CreateOutOfBoxTypes<FertilizerType, IProductType>(FindOutOfBoxFertilizerType);
+            return CreateOutOfBoxTypes<Models.RCD.Enums.FertilizerType, IProductType>(FindOutOfBoxFertilizerType);
         }
 
         public IList<IFlag> FindOutOfBoxFlags()
@@ -302,31 +302,31 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
             }
         }
 
-        private static Guid GetOutOfBoxID(ChemicalType type)
+        private static Guid GetOutOfBoxID(Models.RCD.Enums.ChemicalType type)
         {
             switch (type)
             {
-                case ChemicalType.Bactericide: return new Guid("{cdd99744-8a85-4215-8756-215a45a554c8}");
-                case ChemicalType.Fungicide: return new Guid("{3c6cb8e5-3416-40da-ae1f-e683a028ac0e}");
-                case ChemicalType.Herbicide: return new Guid("{7c1d277e-c1b0-4a76-94e1-ac53a630f4b1}");
-                case ChemicalType.Insecticide: return new Guid("{e443333a-e60b-4363-87f8-acc7fcd4eca5}");
-                case ChemicalType.Nematacide: return new Guid("{ca0687e8-8c87-4bac-8f65-20b124b82a70}");
-                case ChemicalType.PlantGrowthRegulators: return new Guid("{fb436e9c-2b11-43b4-8fe8-a5e69cd4bd44}");
+                case Models.RCD.Enums.ChemicalType.Bactericide: return new Guid("{cdd99744-8a85-4215-8756-215a45a554c8}");
+                case Models.RCD.Enums.ChemicalType.Fungicide: return new Guid("{3c6cb8e5-3416-40da-ae1f-e683a028ac0e}");
+                case Models.RCD.Enums.ChemicalType.Herbicide: return new Guid("{7c1d277e-c1b0-4a76-94e1-ac53a630f4b1}");
+                case Models.RCD.Enums.ChemicalType.Insecticide: return new Guid("{e443333a-e60b-4363-87f8-acc7fcd4eca5}");
+                case Models.RCD.Enums.ChemicalType.Nematacide: return new Guid("{ca0687e8-8c87-4bac-8f65-20b124b82a70}");
+                case Models.RCD.Enums.ChemicalType.PlantGrowthRegulators: return new Guid("{fb436e9c-2b11-43b4-8fe8-a5e69cd4bd44}");
                 // PlantGrowthRegulators and Plantgrowthregulator are distinct members with
                 // distinct ids, so both appear in FindOutOfBoxChemicalTypes when each is found.
-                case ChemicalType.Plantgrowthregulator: return new Guid("{077df20c-74e9-43e4-a9fc-e3c666cae578}");
+                case Models.RCD.Enums.ChemicalType.Plantgrowthregulator: return new Guid("{077df20c-74e9-43e4-a9fc-e3c666cae578}");
             }
-            // Any ChemicalType value without a case, including an integer cast to the enum, ends
+            // Any Models.RCD.Enums.ChemicalType value without a case, including an integer cast to the enum, ends
             // here. All GetOutOfBoxID overloads below follow the same rule.
             throw new NotSupportedException(type.ToString());
         }
 
-        private static Guid GetOutOfBoxID(FertilizerType type)
+        private static Guid GetOutOfBoxID(Models.RCD.Enums.FertilizerType type)
         {
             switch (type)
             {
-                case FertilizerType.Dry: return new Guid("{fd2bfe9d-51c6-46f4-98ef-d2a02d7859ea}");
-                case FertilizerType.Liquid: return new Guid("{eb2be46e-8876-44d4-9a05-5e2e874a8598}");
+                case Models.RCD.Enums.FertilizerType.Dry: return new Guid("{fd2bfe9d-51c6-46f4-98ef-d2a02d7859ea}");
+                case Models.RCD.Enums.FertilizerType.Liquid: return new Guid("{eb2be46e-8876-44d4-9a05-5e2e874a8598}");
             }
             throw new NotSupportedException(type.ToString());
         }
