@@ -17,19 +17,19 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
 		/// column and representation properties build their results from them through ModelUtil on
 		/// every read.
 		/// </summary>
-		private RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn _vrLatitude;
-		private RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn _vrLongitude;
-		private RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn _vrHeading;
-		private RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn _vrDeltaDistance;
-		private RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn _vrElevation;
+		private VariableRepresentationColumn _vrLatitude;
+		private VariableRepresentationColumn _vrLongitude;
+		private VariableRepresentationColumn _vrHeading;
+		private VariableRepresentationColumn _vrDeltaDistance;
+		private VariableRepresentationColumn _vrElevation;
 		/// <summary>
 		/// Unlike the other references this holds a single value rather than a column, so
 		/// NavigationType is derived from it once, in SetReferences, instead of on each read.
 		/// </summary>
 		private DefinedTypeRepresentationValue _dtNavigationType;
 		private DefinedTypeRepresentationColumn _dtSignalType;
-		private RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn _vrGpsAccuracy;
-		private RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn _vrGpsVerticalAccuracy;
+		private VariableRepresentationColumn _vrGpsAccuracy;
+		private VariableRepresentationColumn _vrGpsVerticalAccuracy;
 
 		/// <summary>
 		/// Stays null until SetReferences runs; it is the ModelUtil value built from
@@ -260,15 +260,15 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
 		/// The gps vertical accuracy variable representation column.
 		/// </param>
 		public void SetReferences(
-			RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn vrLatitude,
-			RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn vrLongitude,
-			RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn vrHeading,
-			RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn vrDeltaDistance,
-			RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn vrElevation,
+			VariableRepresentationColumn vrLatitude,
+			VariableRepresentationColumn vrLongitude,
+			VariableRepresentationColumn vrHeading,
+			VariableRepresentationColumn vrDeltaDistance,
+			VariableRepresentationColumn vrElevation,
 			DefinedTypeRepresentationValue dtNavigationType,
 			DefinedTypeRepresentationColumn dtSignalType,
-			RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn vrGpsAccuracy,
-			RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn vrGpsVerticalAccuracy)
+			VariableRepresentationColumn vrGpsAccuracy,
+			VariableRepresentationColumn vrGpsVerticalAccuracy)
 		{
 			// Every reference is overwritten, including with null, so a caller must pass the full
 			// set each time rather than only the changed ones.

@@ -504,11 +504,11 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
             displayInfo = _previousDisplayInfo ?? CurrentDisplayInfo;
             CreateSpatialItemsIfNeeded();
             ModelUtil.CopyToArray<DitchDataType, IDitchData>(ref _SpatialItems._DitchData, _ditchData, DitchDataType.Create, true);
-            _ditchData = ModelUtil.CreateList(_SpatialItems._DitchData);
+            _ditchData = ModelUtil.CreateList<IDitchData>(_SpatialItems._DitchData);
             ModelUtil.CopyToArray<BenchmarkDataType, IBenchmarkElevation>(ref _SpatialItems._BenchmarkElevation, _benchmarkElevations, BenchmarkDataType.Create, true);
-            _benchmarkElevations = ModelUtil.CreateList(_SpatialItems._BenchmarkElevation);
+            _benchmarkElevations = ModelUtil.CreateList<IBenchmarkElevation>(_SpatialItems._BenchmarkElevation);
             ModelUtil.CopyToArray<DrainDesignType, IDrainDesign>(ref _SpatialItems._DrainDesign, _drainDesigns, DrainDesignType.Create, true);
-            _drainDesigns = ModelUtil.CreateList(_SpatialItems._DrainDesign);
+            _drainDesigns = ModelUtil.CreateList<IDrainDesign>(_SpatialItems._DrainDesign);
         }
 
         private void ValidateSpatialReferences(ICollection<string> errors) {

@@ -314,13 +314,13 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
             converter.Set(_curvedTrackLines);
 
             ModelUtil.CopyToArray(ref _SpatialItems._ABLine, _abLines, ABLineType.Create, true);
-            _abLines = ModelUtil.CreateList(_SpatialItems._ABLine);
+            _abLines = ModelUtil.CreateList<IABLine>(_SpatialItems._ABLine);
 
             ModelUtil.CopyToArray(ref _SpatialItems._CircleTrack, _circleTracks, CircleType.Create, true);
-            _circleTracks = ModelUtil.CreateList(_SpatialItems._CircleTrack);
+            _circleTracks = ModelUtil.CreateList<ICircleTrack>(_SpatialItems._CircleTrack);
 
             converter.CopyToArray(_SpatialItems, _curvedTrackLines);
-            _curvedTrackLines = ModelUtil.CreateList(_SpatialItems._CurvedTrackLine);
+            _curvedTrackLines = ModelUtil.CreateList<ICurvedTrackLine>(_SpatialItems._CurvedTrackLine);
         }
 
         private void CreateSpatialItemsIfNeeded()

@@ -577,16 +577,16 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
             converter.Set(this._curvedTrackLines);
 
             ModelUtil.CopyToArray(ref this._SpatialItems._ABLine, this._abLines, ABLineType.Create, true);
-            this._abLines = ModelUtil.CreateList(this._SpatialItems._ABLine);
+            this._abLines = ModelUtil.CreateList<IABLine>(this._SpatialItems._ABLine);
 
             ModelUtil.CopyToArray(ref this._SpatialItems._CircleTrack, this._circleTracks, CircleType.Create, true);
-            this._circleTracks = ModelUtil.CreateList(this._SpatialItems._CircleTrack);
+            this._circleTracks = ModelUtil.CreateList<ICircleTrack>(this._SpatialItems._CircleTrack);
 
             ModelUtil.CopyToArray(ref this._SpatialItems._HeadLand, this._headlandGroups, SpatialCatalogSpatialItemsHeadLand.Create, true);
-            this._headlandGroups = ModelUtil.CreateList(this._SpatialItems._HeadLand);
+            this._headlandGroups = ModelUtil.CreateList<IHeadlandGroup>(this._SpatialItems._HeadLand);
 
             converter.CopyToArray(this._SpatialItems, this._curvedTrackLines);
-            this._curvedTrackLines = ModelUtil.CreateList(this._SpatialItems._CurvedTrackLine);
+            this._curvedTrackLines = ModelUtil.CreateList<ICurvedTrackLine>(this._SpatialItems._CurvedTrackLine);
         }
 
         protected override string GetImportFilePath()
