@@ -170,7 +170,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
                     if ((points.Count < 3)) {
                         continue;
                     }
-                    if ((((RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.DefPolygonShape)(this.ShapeLayer.CurrentShape)).BoundaryType != RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums.BoundaryType.Exterior)) {
+                    if ((((RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.DefPolygonShape)(this.ShapeLayer.CurrentShape)).BoundaryType != (int)RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums.BoundaryType.Exterior)) {
                         this.CreateShapeFromPoints(newShapeLayer, points);
                     }
                     else {
@@ -283,7 +283,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         }
 
         public void SetReferences(RallaRia.CommonDataFramework.Plugins.RCD.Models.IVersionInfo version, RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.IFieldImportExportStream stream) {
-            base.SetReferences((object)(stream as TargetStream));
+            base.SetReferences(stream as TargetStream);
             if (((version.Major == 1) 
                         && (version.Minor < 4))) {
                 this._spatialColumnCount = 2;

@@ -2178,7 +2178,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.ModelCreators
                 throw new ArgumentNullException("latitude");
             }
 
-            return new Point(longitude, latitude);
+            return new DataModels.RCD.Displays.Common.Point(longitude, latitude);
         }
 
         public IPrescriptionLayer CreateRxLayer(string name, Guid fieldId, IMBR mbr)
