@@ -9,6 +9,11 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         NameID = 1,
         ParentNameID = 2,
         HeadlandLookupID = 3,
-        SignalType = 4
+        SignalType = 4,
+
+        // The names under which 026 reads the same values.
+        BoundaryType = Type,
+        BoundaryNameID = NameID,
+        ParentBoundaryID = ParentNameID
     }
 }

@@ -33,6 +33,10 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         /// <summary>
         /// Indicates the instance polygon is an interior headland that was driven. 
         /// </summary>
-        DrivenInteriorHeadland = 5
+        DrivenInteriorHeadland = 5,
+
+        // The names under which 026 reads the same values.
+        DrivenExterior = DrivenExteriorHeadland,
+        DrivenInterior = DrivenInteriorHeadland
     }
 }
