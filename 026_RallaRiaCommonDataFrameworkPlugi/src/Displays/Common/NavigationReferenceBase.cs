@@ -75,43 +75,43 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
 		/// <summary>
 		/// Gets the variable representation column for latitude units of this set of navigation reference data.
 		/// </summary>
-		public VariableRepresentationColumn LatitudeColumn
+		public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn LatitudeColumn
 		{ get { return ModelUtil.CreateVariableCol(_vrLatitude); } }
 
 		/// <summary>
 		/// Gets the variable representation column for longitude units of this set of navigation reference data.
 		/// </summary>
-		public VariableRepresentationColumn LongitudeColumn
+		public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn LongitudeColumn
 		{ get { return ModelUtil.CreateVariableCol(_vrLongitude); } }		
  
 		/// <summary>
 		/// Gets the variable representation column for heading units of this set of navigation reference data.
 		/// </summary>
-		public VariableRepresentationColumn HeadingColumn
+		public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn HeadingColumn
 		{ get { return ModelUtil.CreateVariableCol(_vrHeading); } }
 
 		/// <summary>
 		/// Gets the variable representation column for distance units of this set of navigation reference data.
 		/// </summary>
-		public VariableRepresentationColumn DeltaDistanceColumn
+		public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn DeltaDistanceColumn
 		{ get { return ModelUtil.CreateVariableCol(_vrDeltaDistance); } }
 
 		/// <summary>
 		/// Gets the variable representation column for elevation units of this set of navigation reference data.
 		/// </summary>
-		public VariableRepresentationColumn ElevationColumn
+		public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn ElevationColumn
 		{ get { return ModelUtil.CreateVariableCol(_vrElevation); } }
 
 		/// <summary>
 		/// Gets the variable representation column for GPS accuracy units of this set of navigation reference data.
 		/// </summary>
-		public VariableRepresentationColumn GpsAccuracyColumn
+		public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn GpsAccuracyColumn
 		{ get { return ModelUtil.CreateVariableCol(_vrGpsAccuracy); } }
 
 		/// <summary>
 		/// Gets the variable representation column for GPS vertical accuracy units of this set of navigation reference data.
 		/// </summary>
-		public VariableRepresentationColumn GpsVerticalAccuracyColumn
+		public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn GpsVerticalAccuracyColumn
 		{ get { return ModelUtil.CreateVariableCol(_vrGpsVerticalAccuracy); } }
 		/// <summary>
 		/// Gets the signal type defined representation for this set of navigation reference data.

@@ -305,5 +305,13 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.Factories
             SelectProfile(profileName);
             return cardPath;
         }
+
+        /// <summary>
+        /// The master setup holds no out-of-box dump cart type, so no display's profile factory makes one.
+        /// </summary>
+        public Models.RCD.Setup.IUserDefinedType CreateOutOfBoxDumpCartType()
+        {
+            throw new NotSupportedException(string.Format(Strings.FactoryNotSupportedFeatureErrorFmt, ProductName));
+        }
     }
 }
