@@ -34,7 +34,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Log
         public string SourceSerialNumber { get; set; }
         public long? SourceMajorVersion { get; set; }
         public long? SourceMinorVersion { get; set; }
-        public long? SourceSoftwareMajorVersion { get; set; }
+        public string SourceSoftwareMajorVersion { get; set; }
         public DateTime StartTime { get; set; }
         public long EndTimeDelta { get; set; }
         public int TimeInterval { get; set; }
@@ -140,7 +140,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Log
         public string PreferredUpstreamConnectionEntityProfileUuid { get; set; }
         public string PreferredUpstreamConnectionHexFormattedIsoName { get; set; }
         public DeviceState? DeviceState { get; set; }
-        public List<string> SupportedModes { get; set; } = new List<string>();
+        public List<uint> SupportedModes { get; set; } = new List<uint>();
         public List<Device> Devices { get; set; } = new List<Device>();
     }
 

@@ -775,7 +775,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public VariableNumber Heading { get; set; }
         public VariableNumber EastShiftComponent { get; set; }
         public VariableNumber NorthShiftComponent { get; set; }
-        public int NumberOfSegments { get; set; }
+        public long NumberOfSegments { get; set; }
         public TramLineAttribute TramLineAttribute { get; set; }
         public MBR Mbr { get; set; }
         public List<Geometry> GeometryCollection { get; set; } = new List<Geometry>();

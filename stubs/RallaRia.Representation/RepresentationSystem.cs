@@ -127,6 +127,8 @@ namespace RallaRia.Representation.RepresentationSystem
 
         public IEnumerator<T> GetEnumerator() => _items.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+        public T this[long domainTag] => domainTag >= int.MinValue && domainTag <= int.MaxValue ? this[(int)domainTag] : null;
     }
 
     /// <summary>All representations known to the program (those of RepresentationInstanceList).</summary>
@@ -136,7 +138,7 @@ namespace RallaRia.Representation.RepresentationSystem
 
         public static RepresentationManager Instance => LazyInstance.Value;
 
-        public string SchemaVersion => "1.0";
+        public SchemaVersion SchemaVersion { get; } = new SchemaVersion(1, 0);
         public RepresentationCollection<Representation> Representations { get; } = new RepresentationCollection<Representation>();
 
         private RepresentationManager()

@@ -338,7 +338,7 @@ namespace RallaRia.Representation.UnitSystem
 
         public static UnitSystemManager Instance => LazyInstance.Value;
 
-        public string SchemaVersion => "1.0";
+        public SchemaVersion SchemaVersion { get; } = new SchemaVersion(1, 0);
         public Dictionary<string, UnitType> UnitTypes { get; } = new Dictionary<string, UnitType>();
         public UnitOfMeasureCollection UnitOfMeasures { get; }
         public Dictionary<UnitSystem, UnitOfMeasureSystem> UnitOfMeasureSystems { get; } = new Dictionary<UnitSystem, UnitOfMeasureSystem>();

@@ -1,6 +1,6 @@
 using Mapping = RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.Models.Protobuf.masterdata;
 
-namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import
+namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.Log
 {
     /// <summary>
     /// Maps a farm's named entity and attaches its client mapped by the injected client mapper.

@@ -7,25 +7,25 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.ComponentModel.TypeConverter(typeof(global::RallaRia.CommonDataFramework.ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+    [System.ComponentModel.TypeConverter(typeof(global::RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class ABCurve : TrackData {
         
         [System.Xml.Serialization.XmlElementAttribute("APoint", Order=0)]
-        [System.ComponentModel.TypeConverter(typeof(global::RallaRia.CommonDataFramework.ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+        [System.ComponentModel.TypeConverter(typeof(global::RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual Point APoint {
             get;
             set;
         }
         
         [System.Xml.Serialization.XmlElementAttribute("BPoint", Order=1)]
-        [System.ComponentModel.TypeConverter(typeof(global::RallaRia.CommonDataFramework.ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+        [System.ComponentModel.TypeConverter(typeof(global::RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual Point BPoint {
             get;
             set;
         }
         
   [System.Xml.Serialization.XmlElementAttribute("Heading", Order=2)]
-  [System.ComponentModel.TypeConverter(typeof(global::RallaRia.CommonDataFramework.ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+  [System.ComponentModel.TypeConverter(typeof(global::RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual VariableNumberRepresentation _Heading
         {
             get;
@@ -33,7 +33,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         }
         
         [System.Xml.Serialization.XmlElementAttribute("OriginalTrackSpacing", Order=3)]
-        [System.ComponentModel.TypeConverter(typeof(global::RallaRia.CommonDataFramework.ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+        [System.ComponentModel.TypeConverter(typeof(global::RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual VariableNumberRepresentation _OriginalTrackSpacing
         {
             get;
@@ -41,7 +41,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         }
         
         [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Namespace="urn:schemas-rallaria-com:SetupCore", Order=4)]
-        [System.ComponentModel.TypeConverter(typeof(global::RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<string>))]
+        [System.ComponentModel.TypeConverter(typeof(global::RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<string>))]
         public virtual System.Collections.Generic.List<string> VersionDelimiter1 {
             get;
             set;
@@ -54,7 +54,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         }
         
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
-        [System.ComponentModel.TypeConverter(typeof(global::RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<System.Xml.XmlAttribute>))]
+        [System.ComponentModel.TypeConverter(typeof(global::RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<System.Xml.XmlAttribute>))]
         public virtual System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttr5 {
             get;
             set;

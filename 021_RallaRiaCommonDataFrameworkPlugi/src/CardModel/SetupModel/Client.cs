@@ -11,11 +11,11 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.SerializableAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
-    [System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.CommonDataFramework.ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+    [System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class Client : UniqueNamedEntity {
         
         [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Namespace="urn:schemas-rallaria-com:SetupCore", Order=0)]
-        [System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<string>))]
+        [System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<string>))]
         public virtual System.Collections.Generic.List<string> VersionDelimiter {
             get;
             set;
@@ -28,7 +28,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         }
         
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
-        [System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<System.Xml.XmlAttribute>))]
+        [System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<System.Xml.XmlAttribute>))]
         public virtual System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttr3 {
             get;
             set;

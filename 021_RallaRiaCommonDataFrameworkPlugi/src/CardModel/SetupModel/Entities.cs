@@ -8,24 +8,24 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class OperationInput {
         [System.Xml.Serialization.XmlElementAttribute("OperationProduct")]
-        [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual OperationProduct OperationProduct {
             get;
             set;
         }
         
         [System.Xml.Serialization.XmlElementAttribute("OperationPrescription")]
-        [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual OperationPrescription OperationPrescription {
             get;
             set;
         }
         
         [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Namespace="urn:schemas-rallaria-com:SetupCore")]
-        [TypeConverter(typeof(CollectionConverter<string>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<string>))]
         public virtual System.Collections.Generic.List<string> VersionDelimiter {
             get;
             set;
@@ -38,7 +38,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         }
         
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
-        [TypeConverter(typeof(CollectionConverter<System.Xml.XmlAttribute>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<System.Xml.XmlAttribute>))]
         public virtual System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttr {
             get;
             set;
@@ -49,27 +49,27 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class OperationProduct {
         [System.Xml.Serialization.XmlElementAttribute("Crop", typeof(long))]
         [System.Xml.Serialization.XmlElementAttribute("Product", typeof(string))]
         [System.Xml.Serialization.XmlElementAttribute("ProductMix", typeof(string))]
         [System.Xml.Serialization.XmlChoiceIdentifierAttribute("ItemElementName")]
-        [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual object Item {
             get;
             set;
         }
         
         [System.Xml.Serialization.XmlIgnoreAttribute()]
-        [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual ItemChoiceType1 ItemElementName {
             get;
             set;
         }
         
         [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Namespace="urn:schemas-rallaria-com:SetupCore")]
-        [TypeConverter(typeof(CollectionConverter<string>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<string>))]
         public virtual System.Collections.Generic.List<string> VersionDelimiter {
             get;
             set;
@@ -82,7 +82,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         }
         
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
-        [TypeConverter(typeof(CollectionConverter<System.Xml.XmlAttribute>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<System.Xml.XmlAttribute>))]
         public virtual System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttr {
             get;
             set;
@@ -93,18 +93,18 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class OperationPrescription {
         [System.Xml.Serialization.XmlElementAttribute("FixedRate", typeof(VariableNumberRepresentation))]
         [System.Xml.Serialization.XmlElementAttribute("PrescriptionUse", typeof(PrescriptionUse))]
-        [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual object Item {
             get;
             set;
         }
         
         [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Namespace="urn:schemas-rallaria-com:SetupCore")]
-        [TypeConverter(typeof(CollectionConverter<string>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<string>))]
         public virtual System.Collections.Generic.List<string> VersionDelimiter {
             get;
             set;
@@ -117,7 +117,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         }
         
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
-        [TypeConverter(typeof(CollectionConverter<System.Xml.XmlAttribute>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<System.Xml.XmlAttribute>))]
         public virtual System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttr {
             get;
             set;
@@ -128,24 +128,24 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class PrescriptionUse {
         [System.Xml.Serialization.XmlElementAttribute("Multiplier")]
-        [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual VariableNumberRepresentation _Multiplier {
             get;
             set;
         }
         
         [System.Xml.Serialization.XmlElementAttribute("LookAhead")]
-        [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual VariableNumberRepresentation _LookAhead {
             get;
             set;
         }
         
         [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Namespace="urn:schemas-rallaria-com:SetupCore")]
-        [TypeConverter(typeof(CollectionConverter<string>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<string>))]
         public virtual System.Collections.Generic.List<string> VersionDelimiter {
             get;
             set;
@@ -182,7 +182,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         }
 
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
-        [TypeConverter(typeof(CollectionConverter<System.Xml.XmlAttribute>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<System.Xml.XmlAttribute>))]
         public virtual System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttr {
             get;
             set;
@@ -193,17 +193,17 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class WorkAssignment {
         [System.Xml.Serialization.XmlElementAttribute("Implements")]
-        [TypeConverter(typeof(CollectionConverter<string>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<string>))]
         public virtual System.Collections.Generic.List<string> Implements {
             get;
             set;
         }
         
         [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Namespace="urn:schemas-rallaria-com:SetupCore")]
-        [TypeConverter(typeof(CollectionConverter<string>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<string>))]
         public virtual System.Collections.Generic.List<string> VersionDelimiter {
             get;
             set;
@@ -228,7 +228,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         }
 
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
-        [TypeConverter(typeof(CollectionConverter<System.Xml.XmlAttribute>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<System.Xml.XmlAttribute>))]
         public virtual System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttr {
             get;
             set;
@@ -239,7 +239,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class WorkLocation {
         [System.Xml.Serialization.XmlAttributeAttribute("FieldRef")]
         public string FieldRef {
@@ -258,38 +258,38 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class Job : UniqueNamedEntity {
         [System.Xml.Serialization.XmlElementAttribute("EstimatedDuration", Order=0)]
-        [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual VariableNumberRepresentation _EstimatedDuration {
             get;
             set;
         }
         
         [System.Xml.Serialization.XmlElementAttribute("PlannedFieldArea", Order=1)]
-        [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual VariableNumberRepresentation _PlannedFieldArea {
             get;
             set;
         }
         
         [System.Xml.Serialization.XmlElementAttribute("WorkAssignment", Order=2)]
-        [TypeConverter(typeof(CollectionConverter<WorkAssignment>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<WorkAssignment>))]
         public virtual System.Collections.Generic.List<WorkAssignment> WorkAssignment {
             get;
             set;
         }
         
         [System.Xml.Serialization.XmlElementAttribute("WorkDefinition", Order=3)]
-        [TypeConverter(typeof(CollectionConverter<WorkDefinition>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<WorkDefinition>))]
         public virtual System.Collections.Generic.List<WorkDefinition> WorkDefinition {
             get;
             set;
         }
 
         [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Order=4, Namespace="urn:schemas-rallaria-com:SetupCore")]
-        [TypeConverter(typeof(CollectionConverter<string>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<string>))]
         public virtual System.Collections.Generic.List<string> VersionDelimiter {
             get;
             set;
@@ -314,7 +314,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         }
         
         [System.Xml.Serialization.XmlAttributeAttribute("JobStatus")]
-        [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual JobStatus JobStatus {
             get;
             set;
@@ -351,7 +351,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         }
 
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
-        [TypeConverter(typeof(CollectionConverter<System.Xml.XmlAttribute>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<System.Xml.XmlAttribute>))]
         public virtual System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttr3 {
             get;
             set;
@@ -362,10 +362,10 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class ImplementModel : UniqueNamedEntity {
         [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Order=0, Namespace="urn:schemas-rallaria-com:SetupCore")]
-        [TypeConverter(typeof(CollectionConverter<string>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<string>))]
         public virtual System.Collections.Generic.List<string> VersionDelimiter {
             get;
             set;
@@ -390,7 +390,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         }
 
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
-        [TypeConverter(typeof(CollectionConverter<System.Xml.XmlAttribute>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<System.Xml.XmlAttribute>))]
         public virtual System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttr3 {
             get;
             set;
@@ -401,10 +401,10 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class FlagCategory : UniqueNamedEntity {
         [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Order=0, Namespace="urn:schemas-rallaria-com:SetupCore")]
-        [TypeConverter(typeof(CollectionConverter<string>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<string>))]
         public virtual System.Collections.Generic.List<string> VersionDelimiter {
             get;
             set;
@@ -417,7 +417,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         }
 
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
-        [TypeConverter(typeof(CollectionConverter<System.Xml.XmlAttribute>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<System.Xml.XmlAttribute>))]
         public virtual System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttr3 {
             get;
             set;
@@ -428,10 +428,10 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class Farm : UniqueNamedEntity {
         [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Order=0, Namespace="urn:schemas-rallaria-com:SetupCore")]
-        [TypeConverter(typeof(CollectionConverter<string>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<string>))]
         public virtual System.Collections.Generic.List<string> VersionDelimiter {
             get;
             set;
@@ -450,7 +450,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         }
 
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
-        [TypeConverter(typeof(CollectionConverter<System.Xml.XmlAttribute>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<System.Xml.XmlAttribute>))]
         public virtual System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttr3 {
             get;
             set;
@@ -463,7 +463,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class Equipment : UniqueNamedEntity {
         [System.Xml.Serialization.XmlAttributeAttribute("SerialNumber")]
         public string SerialNumber {
@@ -472,7 +472,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         }
 
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
-        [TypeConverter(typeof(CollectionConverter<System.Xml.XmlAttribute>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<System.Xml.XmlAttribute>))]
         public virtual System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttr3 {
             get;
             set;
@@ -483,17 +483,17 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class Machine : Equipment {
         [System.Xml.Serialization.XmlElementAttribute("MachineDefinition", Order=0)]
-        [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual MachineDefinition MachineDefinition {
             get;
             set;
         }
         
         [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Order=1, Namespace="urn:schemas-rallaria-com:SetupCore")]
-        [TypeConverter(typeof(CollectionConverter<string>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<string>))]
         public virtual System.Collections.Generic.List<string> VersionDelimiter {
             get;
             set;
@@ -518,7 +518,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         }
 
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
-        [TypeConverter(typeof(CollectionConverter<System.Xml.XmlAttribute>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<System.Xml.XmlAttribute>))]
         public virtual System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttr4 {
             get;
             set;
@@ -529,24 +529,24 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class MachineDefinition {
         [System.Xml.Serialization.XmlElementAttribute("MachineSettings")]
-        [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual MachineSettings MachineSettings {
             get;
             set;
         }
         
         [System.Xml.Serialization.XmlElementAttribute("OperationConfigs")]
-        [TypeConverter(typeof(CollectionConverter<OperationConfig>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<OperationConfig>))]
         public virtual System.Collections.Generic.List<OperationConfig> OperationConfigs {
             get;
             set;
         }
         
         [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Namespace="urn:schemas-rallaria-com:SetupCore")]
-        [TypeConverter(typeof(CollectionConverter<string>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<string>))]
         public virtual System.Collections.Generic.List<string> VersionDelimiter {
             get;
             set;
@@ -559,7 +559,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         }
 
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
-        [TypeConverter(typeof(CollectionConverter<System.Xml.XmlAttribute>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<System.Xml.XmlAttribute>))]
         public virtual System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttr {
             get;
             set;
@@ -570,24 +570,24 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class MachineSettings {
         [System.Xml.Serialization.XmlElementAttribute("HitchType")]
-        [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual DefinedValueRepresentation _HitchType {
             get;
             set;
         }
         
         [System.Xml.Serialization.XmlElementAttribute("Offsets")]
-        [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual MachineOffsets Offsets {
             get;
             set;
         }
         
         [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Namespace="urn:schemas-rallaria-com:SetupCore")]
-        [TypeConverter(typeof(CollectionConverter<string>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<string>))]
         public virtual System.Collections.Generic.List<string> VersionDelimiter {
             get;
             set;
@@ -600,7 +600,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         }
 
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
-        [TypeConverter(typeof(CollectionConverter<System.Xml.XmlAttribute>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<System.Xml.XmlAttribute>))]
         public virtual System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttr {
             get;
             set;
@@ -611,52 +611,52 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class MachineOffsets {
         [System.Xml.Serialization.XmlElementAttribute("ReceiverOffset")]
-        [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual VariableNumberRepresentation _ReceiverOffset {
             get;
             set;
         }
         
         [System.Xml.Serialization.XmlElementAttribute("GPSToNonSteeringAxleOffset")]
-        [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual VariableNumberRepresentation _GPSToNonSteeringAxleOffset {
             get;
             set;
         }
         
         [System.Xml.Serialization.XmlElementAttribute("MachineReceiverVerticalOffset")]
-        [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual VariableNumberRepresentation _MachineReceiverVerticalOffset {
             get;
             set;
         }
         
         [System.Xml.Serialization.XmlElementAttribute("NonSteeringAxleLocation")]
-        [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual DefinedValueRepresentation _NonSteeringAxleLocation {
             get;
             set;
         }
         
         [System.Xml.Serialization.XmlElementAttribute("LateralOffsetType")]
-        [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual DefinedValueRepresentation _LateralOffsetType {
             get;
             set;
         }
         
         [System.Xml.Serialization.XmlElementAttribute("ConnectionDistances")]
-        [TypeConverter(typeof(CollectionConverter<ConnectionDistance>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<ConnectionDistance>))]
         public virtual System.Collections.Generic.List<ConnectionDistance> ConnectionDistances {
             get;
             set;
         }
         
         [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Namespace="urn:schemas-rallaria-com:SetupCore")]
-        [TypeConverter(typeof(CollectionConverter<string>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<string>))]
         public virtual System.Collections.Generic.List<string> VersionDelimiter {
             get;
             set;
@@ -669,7 +669,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         }
 
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
-        [TypeConverter(typeof(CollectionConverter<System.Xml.XmlAttribute>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<System.Xml.XmlAttribute>))]
         public virtual System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttr {
             get;
             set;

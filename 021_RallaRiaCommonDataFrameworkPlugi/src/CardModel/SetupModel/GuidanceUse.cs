@@ -6,29 +6,29 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace = "urn:schemas-rallaria-com:Setup")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.ComponentModel.TypeConverter(typeof(ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+    [System.ComponentModel.TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class GuidanceUse
     {
         [System.Xml.Serialization.XmlElementAttribute("TrackRef")]
-        [System.ComponentModel.TypeConverter(typeof(ObjectModel.CollectionConverter<string>))]
+        [System.ComponentModel.TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<string>))]
         public virtual List<string> TrackRef { get; set; }
 
         [System.Xml.Serialization.XmlElementAttribute("TrackSet")]
-        [System.ComponentModel.TypeConverter(typeof(ObjectModel.CollectionConverter<string>))]
+        [System.ComponentModel.TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<string>))]
         public virtual List<string> TrackSet { get; set; }
 
         [System.Xml.Serialization.XmlElementAttribute("RowMapRef")]
         public string RowMapRef { get; set; }
 
         [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Namespace = "urn:schemas-rallaria-com:SetupCore")]
-        [System.ComponentModel.TypeConverter(typeof(ObjectModel.CollectionConverter<string>))]
+        [System.ComponentModel.TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<string>))]
         public virtual List<string> VersionDelimiter { get; set; }
 
         [System.Xml.Serialization.XmlElementAttribute("VersionsEnd", Namespace = "urn:schemas-rallaria-com:SetupCore")]
         public string VersionsEnd { get; set; }
 
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
-        [System.ComponentModel.TypeConverter(typeof(ObjectModel.CollectionConverter<System.Xml.XmlAttribute>))]
+        [System.ComponentModel.TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<System.Xml.XmlAttribute>))]
         public virtual List<System.Xml.XmlAttribute> AnyAttr { get; set; }
     }
 }

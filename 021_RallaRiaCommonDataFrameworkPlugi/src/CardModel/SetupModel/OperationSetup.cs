@@ -6,19 +6,19 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace = "urn:schemas-rallaria-com:Setup")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.ComponentModel.TypeConverter(typeof(ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+    [System.ComponentModel.TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class OperationSetup
     {
         [System.Xml.Serialization.XmlElementAttribute("OperationClass")]
-        [System.ComponentModel.TypeConverter(typeof(ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+        [System.ComponentModel.TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual DefinedValueRepresentation _OperationClass { get; set; }
 
         [System.Xml.Serialization.XmlElementAttribute("OperationInput")]
-        [System.ComponentModel.TypeConverter(typeof(ObjectModel.CollectionConverter<OperationInput>))]
+        [System.ComponentModel.TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<OperationInput>))]
         public virtual List<OperationInput> OperationInput { get; set; }
 
         [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Namespace = "urn:schemas-rallaria-com:SetupCore")]
-        [System.ComponentModel.TypeConverter(typeof(ObjectModel.CollectionConverter<string>))]
+        [System.ComponentModel.TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<string>))]
         public virtual List<string> VersionDelimiter { get; set; }
 
         [System.Xml.Serialization.XmlElementAttribute("VersionsEnd", Namespace = "urn:schemas-rallaria-com:SetupCore")]
@@ -28,7 +28,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         public int Id { get; set; }
 
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
-        [System.ComponentModel.TypeConverter(typeof(ObjectModel.CollectionConverter<System.Xml.XmlAttribute>))]
+        [System.ComponentModel.TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<System.Xml.XmlAttribute>))]
         public virtual List<System.Xml.XmlAttribute> AnyAttr { get; set; }
     }
 }

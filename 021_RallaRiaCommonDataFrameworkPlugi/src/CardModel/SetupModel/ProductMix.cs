@@ -6,30 +6,30 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace = "urn:schemas-rallaria-com:Setup")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.ComponentModel.TypeConverter(typeof(ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+    [System.ComponentModel.TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class ProductMix : UniqueNamedEntity
     {
         [System.Xml.Serialization.XmlElementAttribute("Carrier", Order = 0)]
-        [System.ComponentModel.TypeConverter(typeof(ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+        [System.ComponentModel.TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual ProductMixComponent Carrier { get; set; }
 
         [System.Xml.Serialization.XmlElementAttribute("Components", Order = 1)]
-        [System.ComponentModel.TypeConverter(typeof(ObjectModel.CollectionConverter<ProductMixComponent>))]
+        [System.ComponentModel.TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<ProductMixComponent>))]
         public virtual List<ProductMixComponent> Components { get; set; }
 
         [System.Xml.Serialization.XmlElementAttribute("SolutionRate", Order = 2)]
-        [System.ComponentModel.TypeConverter(typeof(ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+        [System.ComponentModel.TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual VariableNumberRepresentation _SolutionRate { get; set; }
 
         [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Namespace = "urn:schemas-rallaria-com:SetupCore", Order = 3)]
-        [System.ComponentModel.TypeConverter(typeof(ObjectModel.CollectionConverter<string>))]
+        [System.ComponentModel.TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<string>))]
         public virtual List<string> VersionDelimiter { get; set; }
 
         [System.Xml.Serialization.XmlElementAttribute("VersionsEnd", Namespace = "urn:schemas-rallaria-com:SetupCore", Order = 4)]
         public string VersionsEnd { get; set; }
 
         [System.Xml.Serialization.XmlAttributeAttribute("MaterialClassification")]
-        [System.ComponentModel.TypeConverter(typeof(ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+        [System.ComponentModel.TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual MaterialClassification MaterialClassification { get; set; }
 
         [System.Xml.Serialization.XmlIgnoreAttribute()]
@@ -42,7 +42,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         public bool IsLockedSpecified { get; set; }
 
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
-        [System.ComponentModel.TypeConverter(typeof(ObjectModel.CollectionConverter<System.Xml.XmlAttribute>))]
+        [System.ComponentModel.TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<System.Xml.XmlAttribute>))]
         public virtual List<System.Xml.XmlAttribute> AnyAttr3 { get; set; }
     }
 }

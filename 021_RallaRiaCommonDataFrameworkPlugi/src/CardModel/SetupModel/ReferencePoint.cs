@@ -12,32 +12,32 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(ImplementOffsetReceiverPoint))]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
-    [System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.CommonDataFramework.ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+    [System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class ReferencePoint {
         
         [System.Xml.Serialization.XmlElementAttribute("LateralOffset", Order=0)]
-        [System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.CommonDataFramework.ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+        [System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual VariableNumberRepresentation _LateralOffset {
             get;
             set;
         }
         
         [System.Xml.Serialization.XmlElementAttribute("LateralOffsetType", Order=1)]
-        [System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.CommonDataFramework.ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+        [System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual DefinedValueRepresentation _LateralOffsetType {
             get;
             set;
         }
         
         [System.Xml.Serialization.XmlElementAttribute("InlineOffset", Order=2)]
-        [System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.CommonDataFramework.ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+        [System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual VariableNumberRepresentation _InlineOffset {
             get;
             set;
         }
         
         [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Namespace="urn:schemas-rallaria-com:SetupCore", Order=3)]
-        [System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<string>))]
+        [System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<string>))]
         public virtual System.Collections.Generic.List<string> VersionDelimiter {
             get;
             set;
@@ -50,7 +50,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         }
         
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
-        [System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<System.Xml.XmlAttribute>))]
+        [System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<System.Xml.XmlAttribute>))]
         public virtual System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttr {
             get;
             set;
@@ -61,7 +61,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.SerializableAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
-    [System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.CommonDataFramework.ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+    [System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class ImplementOffsetReceiverPoint : ReferencePoint {
         
         [System.Xml.Serialization.XmlElementAttribute("ElementDelimeter", Order=0)]
@@ -71,14 +71,14 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         }
         
         [System.Xml.Serialization.XmlElementAttribute("VerticalReceiverToCuttingEdgeOffset", Order=1)]
-        [System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.CommonDataFramework.ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+        [System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual VariableNumberRepresentation _VerticalReceiverToCuttingEdgeOffset {
             get;
             set;
         }
         
         [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Namespace="urn:schemas-rallaria-com:SetupCore", Order=2)]
-        [System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<string>))]
+        [System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<string>))]
         public virtual System.Collections.Generic.List<string> VersionDelimiter1 {
             get;
             set;
@@ -91,7 +91,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         }
         
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
-        [System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<System.Xml.XmlAttribute>))]
+        [System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<System.Xml.XmlAttribute>))]
         public virtual System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttr1 {
             get;
             set;

@@ -10,7 +10,7 @@ using System.Xml;
     
     [Serializable()]
     [GeneratedCodeAttribute("xsd", "4.8.3928.0")]
-    [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     [DesignerCategoryAttribute("code")]
     [XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
     public class FileSchemaContentVersionInfoType
@@ -19,26 +19,26 @@ using System.Xml;
         public int nonProductionCode;
 
         [XmlElementAttribute("FileSchemaContentVersion")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual FileSchemaContentVersionInfoTypeFileSchemaContentVersion FileSchemaContentVersion { get; set; }
 
         [XmlElementAttribute("UnitOfMeasureVersion")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual FileSchemaContentVersionInfoTypeUnitOfMeasureVersion UnitOfMeasureVersion { get; set; }
 
         [XmlElementAttribute("RepresentationSystemVersion")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual FileSchemaContentVersionInfoTypeRepresentationSystemVersion RepresentationSystemVersion { get; set; }
 
         [XmlElementAttribute("VersionDelimiter", Namespace="urn:schemas-rallaria-com:SetupCore")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<string>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<string>))]
         public virtual List<string> VersionDelimiter { get; set; }
 
         [XmlElementAttribute("VersionsEnd", Namespace="urn:schemas-rallaria-com:SetupCore")]
         public string VersionsEnd { get; set; }
 
         [XmlAnyAttribute()]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<XmlAttribute>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<XmlAttribute>))]
         public virtual List<XmlAttribute> AnyAttr { get; set; }
         
         public FileSchemaContentVersionInfoType()
@@ -47,7 +47,7 @@ using System.Xml;
     
     [Serializable()]
     [GeneratedCodeAttribute("xsd", "4.8.3928.0")]
-    [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     [DesignerCategoryAttribute("code")]
     [XmlTypeAttribute(AnonymousType=true, Namespace="urn:schemas-rallaria-com:Setup")]
     public class FileSchemaContentVersionInfoTypeFileSchemaContentVersion
@@ -59,7 +59,7 @@ using System.Xml;
         public int minor;
         
         [XmlAnyAttribute()]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<XmlAttribute>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<XmlAttribute>))]
         public virtual List<XmlAttribute> AnyAttr { get; set; }	    
         
         public FileSchemaContentVersionInfoTypeFileSchemaContentVersion()
@@ -68,7 +68,7 @@ using System.Xml;
  
     [Serializable()]
     [GeneratedCodeAttribute("xsd", "4.8.3928.0")]
-    [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     [DesignerCategoryAttribute("code")]
     [XmlTypeAttribute(AnonymousType=true, Namespace="urn:schemas-rallaria-com:Setup")]
     public class FileSchemaContentVersionInfoTypeUnitOfMeasureVersion
@@ -80,7 +80,7 @@ using System.Xml;
         public int minor;
 
         [XmlAnyAttribute()]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<XmlAttribute>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<XmlAttribute>))]
         public virtual List<XmlAttribute> AnyAttr { get; set; }	    
         
         public FileSchemaContentVersionInfoTypeUnitOfMeasureVersion()
@@ -89,7 +89,7 @@ using System.Xml;
  
     [Serializable()]
     [GeneratedCodeAttribute("xsd", "4.8.3928.0")]
-    [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     [DesignerCategoryAttribute("code")]
     [XmlTypeAttribute(AnonymousType=true, Namespace="urn:schemas-rallaria-com:Setup")]
     public class FileSchemaContentVersionInfoTypeRepresentationSystemVersion
@@ -101,7 +101,7 @@ using System.Xml;
         public int minor;
 
         [XmlAnyAttribute()]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<XmlAttribute>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<XmlAttribute>))]
         public virtual List<XmlAttribute> AnyAttr { get; set; }	    
         
         public FileSchemaContentVersionInfoTypeRepresentationSystemVersion()

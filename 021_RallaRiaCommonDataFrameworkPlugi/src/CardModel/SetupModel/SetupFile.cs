@@ -13,19 +13,19 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="urn:schemas-rallaria-com:Setup")]
     [System.Xml.Serialization.XmlRootAttribute(Namespace="urn:schemas-rallaria-com:Setup", IsNullable=false)]
-    [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class SetupFile {
 
         [System.Xml.Serialization.XmlElementAttribute("SourceApp")]
-        [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual SetupFileSourceApp SourceApp { get; set; }
 
         [System.Xml.Serialization.XmlElementAttribute("FileSchemaVersion")]
-        [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual FileSchemaContentVersionInfoType FileSchemaVersion { get; set; }
 
         [System.Xml.Serialization.XmlElementAttribute("Setup")]
-        [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual SetupModel Setup { get; set; }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
@@ -33,7 +33,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         public string language;
 
         [System.Xml.Serialization.XmlAnyAttribute]
-        [TypeConverter(typeof(CollectionConverter<XmlAttribute>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<XmlAttribute>))]
         public virtual System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttr { get; set; }
 
         public SetupFile()
@@ -46,7 +46,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.SerializableAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="urn:schemas-rallaria-com:Setup")]
-    [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class SetupFileSourceApp : SourceAppVersionInfoType {
     }
     
@@ -54,7 +54,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.SerializableAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
-    [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class SourceAppVersionInfoType {
 
         [System.Xml.Serialization.XmlAttributeAttribute("SourceAppClientId")]
@@ -79,7 +79,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         public string uuidSourceAppNode;
 
         [System.Xml.Serialization.XmlAnyAttribute]
-        [TypeConverter(typeof(CollectionConverter<XmlAttribute>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<XmlAttribute>))]
         public virtual System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttr { get; set; }
     }
     
@@ -87,7 +87,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.SerializableAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
-    [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class SourceInformation {
         
         [System.Xml.Serialization.XmlElementAttribute("DisplayName")]
@@ -100,14 +100,14 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         public string SourceApplication { get; set; }
         
         [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Namespace="urn:schemas-rallaria-com:SetupCore")]
-        [TypeConverter(typeof(CollectionConverter<string>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<string>))]
         public virtual System.Collections.Generic.List<string> VersionDelimiter { get; set; }
 
         [System.Xml.Serialization.XmlElementAttribute("VersionsEnd", Namespace="urn:schemas-rallaria-com:SetupCore")]
         public string VersionsEnd { get; set; }
         
         [System.Xml.Serialization.XmlAnyAttribute()]
-        [TypeConverter(typeof(CollectionConverter<XmlAttribute>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<XmlAttribute>))]
         public virtual System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttr { get; set; }
     }
     
@@ -115,7 +115,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.SerializableAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
-    [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class RTKAssignment {
         
         [System.Xml.Serialization.XmlElementAttribute("RTKBaseStationRef")]
@@ -127,11 +127,11 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         public string Item { get; set; }
 
         [System.Xml.Serialization.XmlIgnoreAttribute()]
-        [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual ItemChoiceType2 ItemElementName { get; set; }
 
         [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Namespace="urn:schemas-rallaria-com:SetupCore")]
-        [TypeConverter(typeof(CollectionConverter<string>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<string>))]
         public virtual System.Collections.Generic.List<string> VersionDelimiter { get; set; }
         
         [System.Xml.Serialization.XmlElementAttribute("VersionsEnd", Namespace="urn:schemas-rallaria-com:SetupCore")]
@@ -141,7 +141,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         public System.DateTime AssignmentDateTime { get; set; }
         
         [System.Xml.Serialization.XmlAnyAttribute()]
-        [TypeConverter(typeof(CollectionConverter<XmlAttribute>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<XmlAttribute>))]
         public virtual System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttr { get; set; }
     }
     
@@ -149,11 +149,11 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.SerializableAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
-    [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class IOTConnection {
         
         [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Namespace="urn:schemas-rallaria-com:SetupCore")]
-        [TypeConverter(typeof(CollectionConverter<string>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<string>))]
         public virtual System.Collections.Generic.List<string> VersionDelimiter { get; set; }
         
         [System.Xml.Serialization.XmlElementAttribute("VersionsEnd", Namespace="urn:schemas-rallaria-com:SetupCore")]
@@ -169,7 +169,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         public string RTKCorrectionsTopic { get; set; }
         
         [System.Xml.Serialization.XmlAnyAttribute()]
-        [TypeConverter(typeof(CollectionConverter<XmlAttribute>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<XmlAttribute>))]
         public virtual System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttr { get; set; }
     }
     
@@ -177,48 +177,48 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.SerializableAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
-    [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class RTKRadio {
         
         [System.Xml.Serialization.XmlElementAttribute("RadioType")]
-        [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual DefinedValueRepresentation _RadioType { get; set; }
 
         [System.Xml.Serialization.XmlElementAttribute("OperatingMode")]
-        [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual DefinedValueRepresentation _OperatingMode { get; set; }
 
         [System.Xml.Serialization.XmlElementAttribute("Frequency")]
-        [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual VariableNumberRepresentation _Frequency { get; set; }
         
         [System.Xml.Serialization.XmlElementAttribute("Channel")]
-        [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual ushort Channel { get; set; }
         
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool ChannelSpecified { get; set; }
         
         [System.Xml.Serialization.XmlElementAttribute("TimeSlot")]
-        [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual ushort TimeSlot { get; set; }
         
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool TimeSlotSpecified { get; set; }
         
         [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Namespace="urn:schemas-rallaria-com:SetupCore")]
-        [TypeConverter(typeof(CollectionConverter<string>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<string>))]
         public virtual System.Collections.Generic.List<string> VersionDelimiter { get; set; }
         
         [System.Xml.Serialization.XmlElementAttribute("VersionsEnd", Namespace="urn:schemas-rallaria-com:SetupCore")]
         public string VersionsEnd { get; set; }
         
         [System.Xml.Serialization.XmlAttributeAttribute("NetworkId")]
-        [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual ushort NetworkId { get; set; }
         
         [System.Xml.Serialization.XmlAnyAttribute()]
-        [TypeConverter(typeof(CollectionConverter<XmlAttribute>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<XmlAttribute>))]
         public virtual System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttr { get; set; }
     }
     
@@ -226,11 +226,11 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.SerializableAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
-    [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class DefinedValueRepresentation : RepresentationValue {
         
         [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Namespace="urn:schemas-rallaria-com:SetupCore")]
-        [TypeConverter(typeof(CollectionConverter<string>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<string>))]
         public virtual System.Collections.Generic.List<string> VersionDelimiter { get; set; }
         
         [System.Xml.Serialization.XmlElementAttribute("VersionsEnd", Namespace="urn:schemas-rallaria-com:SetupCore")]
@@ -240,7 +240,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         public string Value { get; set; }
 
         [System.Xml.Serialization.XmlAnyAttribute()]
-        [TypeConverter(typeof(CollectionConverter<XmlAttribute>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<XmlAttribute>))]
         public virtual System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttr1 { get; set; }
     }
     
@@ -250,14 +250,14 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(VariableNumberRepresentation))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(DefinedValueRepresentation))]
-    [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public abstract class RepresentationValue {
         
         [System.Xml.Serialization.XmlAttributeAttribute("Representation")]
         public string Representation { get; set; }
 
         [System.Xml.Serialization.XmlAnyAttribute()]
-        [TypeConverter(typeof(CollectionConverter<XmlAttribute>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<XmlAttribute>))]
         public virtual System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttr { get; set; }
     }
     
@@ -265,11 +265,11 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.SerializableAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
-    [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class VariableNumberRepresentation : RepresentationValue {
         
         [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Namespace="urn:schemas-rallaria-com:SetupCore")]
-        [TypeConverter(typeof(CollectionConverter<string>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<string>))]
         public virtual System.Collections.Generic.List<string> VersionDelimiter { get; set; }
         
         [System.Xml.Serialization.XmlElementAttribute("VersionsEnd", Namespace="urn:schemas-rallaria-com:SetupCore")]
@@ -282,7 +282,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         public string SourceUnit { get; set; }
 
         [System.Xml.Serialization.XmlAnyAttribute()]
-        [TypeConverter(typeof(CollectionConverter<XmlAttribute>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<XmlAttribute>))]
         public virtual System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttr1 { get; set; }
     }
 }

@@ -10,136 +10,136 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     
 	[Serializable()]
 	[GeneratedCodeAttribute("xsd", "4.8.3928.0")]
-	[TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+	[TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
 	[DesignerCategoryAttribute("code")]
 	[XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
     public class SetupModel : ISetupModel
     {
         [XmlElementAttribute("Client")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<Client>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<Client>))]
         public virtual List<Client> Client { get; set; }
 
         [XmlElementAttribute("Farm")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<Farm>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<Farm>))]
         public virtual List<Farm> Farm { get; set; }
 
         [XmlElementAttribute("Field")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<Field>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<Field>))]
         public virtual List<Field> Field { get; set; }
 
         [XmlElementAttribute("Operator")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<Operator>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<Operator>))]
         public virtual List<Operator> Operator { get; set; }
 
         [XmlElementAttribute("Inputs")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual Inputs Inputs { get; set; }
 
         [XmlElementAttribute("Crop")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<Crop>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<Crop>))]
         public virtual List<Crop> Crop { get; set; }
 
         [XmlElementAttribute("ChemicalType")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<ProductType>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<ProductType>))]
         public virtual List<ProductType> ChemicalType { get; set; }
 
         [XmlElementAttribute("FertilizerType")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<ProductType>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<ProductType>))]
         public virtual List<ProductType> FertilizerType { get; set; }
 
         [XmlElementAttribute("WorkDescriptor")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<WorkDescriptor>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<WorkDescriptor>))]
         public virtual List<WorkDescriptor> WorkDescriptor { get; set; }
 
         [XmlElementAttribute("Job")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<Job>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<Job>))]
         public virtual List<Job> Job { get; set; }
 
         [XmlElementAttribute("WorkDefinition")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<WorkDefinition>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<WorkDefinition>))]
         public virtual List<WorkDefinition> WorkDefinition { get; set; }
 
         [XmlElementAttribute("MachineType")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<MachineType>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<MachineType>))]
         public virtual List<MachineType> MachineType { get; set; }
 
         [XmlElementAttribute("ImplementType")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<ImplementType>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<ImplementType>))]
         public virtual List<ImplementType> ImplementType { get; set; }
 
         [XmlElementAttribute("MachineModel")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<MachineModel>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<MachineModel>))]
         public virtual List<MachineModel> MachineModel { get; set; }
 
         [XmlElementAttribute("ImplementModel")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<ImplementModel>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<ImplementModel>))]
         public virtual List<ImplementModel> ImplementModel { get; set; }
 
         [XmlElementAttribute("Machine")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<Machine>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<Machine>))]
         public virtual List<Machine> Machine { get; set; }
 
         [XmlElementAttribute("Implement")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<Implement>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<Implement>))]
         public virtual List<Implement> Implement { get; set; }
 
         [XmlElementAttribute("FlagCategory")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<FlagCategory>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<FlagCategory>))]
         public virtual List<FlagCategory> FlagCategory { get; set; }
 
         [XmlElementAttribute("Flag")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<FlagInstance>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<FlagInstance>))]
         public virtual List<FlagInstance> Flag { get; set; }
 
         [XmlElementAttribute("Guidance")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual Guidance Guidance { get; set; }
 
         [XmlElementAttribute("OperationalBoundary")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<Boundary>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<Boundary>))]
         public virtual List<Boundary> OperationalBoundary { get; set; }
 
         [XmlElementAttribute("Prescription")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<Prescription>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<Prescription>))]
         public virtual List<Prescription> Prescription { get; set; }
 
         [XmlElementAttribute("RTKBaseStations")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<RTKBaseStation>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<RTKBaseStation>))]
         public virtual List<RTKBaseStation> RTKBaseStations { get; set; }
 
         [XmlElementAttribute("RTKAssignments")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<RTKAssignment>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<RTKAssignment>))]
         public virtual List<RTKAssignment> RTKAssignments { get; set; }
 
         [XmlElementAttribute("UserDefinedType")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<UserDefinedType>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<UserDefinedType>))]
         public virtual List<UserDefinedType> UserDefinedType { get; set; }
 
         [XmlElementAttribute("SourceInformation")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual SourceInformation SourceInformation { get; set; }
 
         [XmlElementAttribute("CreatedDateTime")]
         public DateTime CreatedDateTime { get; set; }
 
         [XmlElementAttribute("SettingsConfiguration")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<SettingsConfiguration>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<SettingsConfiguration>))]
         public virtual List<SettingsConfiguration> SettingsConfiguration { get; set; }
 
         [XmlElementAttribute("RowMap")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<RowMap>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<RowMap>))]
         public virtual List<RowMap> RowMap { get; set; }
 
         [XmlElementAttribute("Season")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<Season>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<Season>))]
         public virtual List<Season> Season { get; set; }
 
         [XmlElementAttribute("VarietyLocator")]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<VarietyLocator>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<VarietyLocator>))]
         public virtual List<VarietyLocator> VarietyLocator { get; set; }
 
         [XmlAnyAttribute()]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<XmlAttribute>))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<XmlAttribute>))]
         public virtual List<XmlAttribute> AnyAttr { get; set; }
 
         public SetupModel()

@@ -7,25 +7,25 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:Setup")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.ComponentModel.TypeConverter(typeof(global::RallaRia.CommonDataFramework.ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+    [System.ComponentModel.TypeConverter(typeof(global::RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class SpatialProjection {
         
         [System.Xml.Serialization.XmlElementAttribute("ProjectionType")]
-        [System.ComponentModel.TypeConverter(typeof(global::RallaRia.CommonDataFramework.ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+        [System.ComponentModel.TypeConverter(typeof(global::RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual DefinedValueRepresentation _ProjectionType {
             get;
             set;
         }
         
         [System.Xml.Serialization.XmlElementAttribute("ElevationReferencePoint")]
-        [System.ComponentModel.TypeConverter(typeof(global::RallaRia.CommonDataFramework.ObjectModel.ExpandableObjectWithoutDisplayConverter))]
+        [System.ComponentModel.TypeConverter(typeof(global::RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public virtual VariableNumberRepresentation _ElevationReferencePoint {
             get;
             set;
         }
         
         [System.Xml.Serialization.XmlElementAttribute("VersionDelimiter", Namespace="urn:schemas-rallaria-com:SetupCore")]
-        [System.ComponentModel.TypeConverter(typeof(global::RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<string>))]
+        [System.ComponentModel.TypeConverter(typeof(global::RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<string>))]
         public virtual System.Collections.Generic.List<string> VersionDelimiter {
             get;
             set;
@@ -38,7 +38,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         }
         
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
-        [System.ComponentModel.TypeConverter(typeof(global::RallaRia.CommonDataFramework.ObjectModel.CollectionConverter<System.Xml.XmlAttribute>))]
+        [System.ComponentModel.TypeConverter(typeof(global::RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.CollectionConverter<System.Xml.XmlAttribute>))]
         public virtual System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttr {
             get;
             set;

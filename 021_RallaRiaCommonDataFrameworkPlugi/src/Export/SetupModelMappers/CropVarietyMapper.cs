@@ -5,6 +5,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Export.S
     using System.Collections.Generic;
     using System.Linq;
     using Setup = RallaRia.CommonDataFramework.ObjectModel.Setup;
+    using ISetupModel = RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.SetupModel.ISetupModel;
 
     /// <summary>
     /// Maps crop varieties into the export setup model, reusing existing entries.

@@ -4,6 +4,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Export.S
     using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.SetupModel;
     using System.Linq;
     using Setup = RallaRia.CommonDataFramework.ObjectModel.Setup;
+    using ISetupModel = RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.SetupModel.ISetupModel;
 
     /// <summary>
     /// Maps fertilizers via the EPA product mapper, adding the fertilizer type.

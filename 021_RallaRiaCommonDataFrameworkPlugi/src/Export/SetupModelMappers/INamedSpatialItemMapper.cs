@@ -1,5 +1,7 @@
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.SetupModel;
+using SpatialItem = RallaRia.CommonDataFramework.ObjectModel.Setup.SpatialItem;
+using UniqueEntity = RallaRia.CommonDataFramework.ObjectModel.Setup.UniqueEntity;
 
 namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Export.SetupModelMappers
 {

@@ -1,5 +1,6 @@
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.SetupModel;
+using Products = RallaRia.CommonDataFramework.ObjectModel.Setup.Products;
 
 namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Export.SetupModelMappers
 {

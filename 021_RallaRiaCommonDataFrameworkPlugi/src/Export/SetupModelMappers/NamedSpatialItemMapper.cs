@@ -2,6 +2,7 @@ using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.Se
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using NamedSpatialItem = RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.SetupModel.NamedSpatialItem;
 using SpatialItem = RallaRia.CommonDataFramework.ObjectModel.Setup.SpatialItem;
+using UniqueEntity = RallaRia.CommonDataFramework.ObjectModel.Setup.UniqueEntity;
 
 namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Export.SetupModelMappers
 {

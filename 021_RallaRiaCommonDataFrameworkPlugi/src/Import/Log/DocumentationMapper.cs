@@ -1,7 +1,6 @@
 using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.Models.Protobuf.common;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Export.EI.Setup;
-using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Setup;
 using RallaRia.CommonDataFramework.Plugins.Shapefile.Shapefile.Log;
 using System.Collections.Generic;
 using System.Linq;

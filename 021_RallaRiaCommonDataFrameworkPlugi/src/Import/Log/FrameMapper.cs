@@ -9,6 +9,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
     using Converters;
     using Extensions;
     using Representation.RepresentationSystem;
+    using ProductAllocation = RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.Models.Protobuf.session.ProductAllocation;
 
     /// <summary>
     /// Class that maps Protobuf Frame to CDF Frame

@@ -18,7 +18,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
         /// Constructor with no arguments that defaults the dependency
         /// </summary>
         public GpsMapper()
-            : this(new OffsetMapper())
+            : this(new OffsetMapper(KnownUnitOfMeasures.MeterUom))
         {
         }
 

@@ -6,6 +6,8 @@ using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Export;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Extensions;
 using RallaRia.CommonDataFramework.ObjectModel.Log;
 using RallaRia.CommonDataFramework.ObjectModel.References;
+using EventStream = RallaRia.CommonDataFramework.ObjectModel.Log.EventStream;
+using ValueStream = RallaRia.CommonDataFramework.ObjectModel.Log.ValueStream;
 
 namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.Log
 {

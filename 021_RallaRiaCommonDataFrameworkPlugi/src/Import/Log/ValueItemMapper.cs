@@ -10,6 +10,7 @@ using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.Se
 using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.Converters;
 using RallaRia.Representation.RepresentationSystem;
 using RallaRia.Representation.UnitSystem;
+using ValueStream = RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.Models.Protobuf.timespacechunks.ValueStream;
 
 namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.Log
 {

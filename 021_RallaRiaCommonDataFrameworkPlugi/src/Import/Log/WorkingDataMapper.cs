@@ -55,7 +55,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
                 OffSet = workingData.offset ?? 0,
                 IsControllable = workingData.controllable ?? false,
                 Ddi = workingData.ddi ?? 0,
-                IsProductData = ((long?)workingData.rep_domain_id) == ((Representation)RepresentationInstanceList.vrProductIndex).DomainTag,
+                IsProductData = ((long?)workingData.rep_domain_id) == ((Representation.RepresentationSystem.Representation)RepresentationInstanceList.vrProductIndex).DomainTag,
                 ScaleFactor = workingData.scale_factor ?? 0,
                 SampleRate = workingData.sample_rate_ms ?? 0,
                 AppliedLatency = workingData.applied_latency == null ? null : new VariableNumber(RepresentationInstanceList.vrLatency, KnownUnitOfMeasures.SecondsUom, Math.Abs((double)workingData.applied_latency)),
@@ -82,13 +82,13 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
         {
             // Yield calibration and seed spacing CV channels are forced to unitless whatever unit
             // was recorded.
-            if (HasYieldCal(workingData.rep_domain_id) || (long?)workingData.rep_domain_id == ((Representation)RepresentationInstanceList.vrActualSeedSpacingCV).DomainTag)
+            if (HasYieldCal(workingData.rep_domain_id) || (long?)workingData.rep_domain_id == ((Representation.RepresentationSystem.Representation)RepresentationInstanceList.vrActualSeedSpacingCV).DomainTag)
                 return KnownUnitOfMeasures.UnitlessUom.DomainID;
 
-            if ((long?)workingData.rep_domain_id == ((Representation)RepresentationInstanceList.vrGrainTankFillLevelPercentage).DomainTag)
+            if ((long?)workingData.rep_domain_id == ((Representation.RepresentationSystem.Representation)RepresentationInstanceList.vrGrainTankFillLevelPercentage).DomainTag)
                 return KnownUnitOfMeasures.PercentUom.DomainID;
 
-            if ((long?)workingData.rep_domain_id == ((Representation)RepresentationInstanceList.vrDeltaT).DomainTag)
+            if ((long?)workingData.rep_domain_id == ((Representation.RepresentationSystem.Representation)RepresentationInstanceList.vrDeltaT).DomainTag)
             {
                 // Delta T units are matched case-insensitively on a single letter; any other
                 // value, including null, becomes unitless.
@@ -135,7 +135,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
             return data.Stream?.DataItems != null && data.Stream.DataItems.Any();
         }
 
-        private static Representation GetRepresentation(uint? domainTag, string uom)
+        private static Representation.RepresentationSystem.Representation GetRepresentation(uint? domainTag, string uom)
         {
             if (!domainTag.HasValue)
                 return null;

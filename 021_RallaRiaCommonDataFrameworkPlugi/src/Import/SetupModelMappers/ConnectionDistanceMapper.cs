@@ -6,6 +6,7 @@ using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.Se
 using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.Converters;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.RepresentationMappers;
 using RallaRia.Representation.RepresentationSystem;
+using ISetupModel = RallaRia.CommonDataFramework.ObjectModel.Setup.ISetupModel;
 
 namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.SetupModelMappers
 {

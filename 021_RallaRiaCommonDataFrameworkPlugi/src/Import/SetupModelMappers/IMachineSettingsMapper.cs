@@ -2,6 +2,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.S
 {
     using CardModel.SetupModel;
     using ObjectModel.Setup;
+    using ISetupModel = RallaRia.CommonDataFramework.ObjectModel.Setup.ISetupModel;
 
     /// <summary>
     /// Defines mapper which map gen4 MachineSetting to CDF MachineSetting.

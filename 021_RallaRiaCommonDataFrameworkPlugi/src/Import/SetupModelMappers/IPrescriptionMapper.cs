@@ -5,6 +5,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.S
     using CardModel.SetupModel;
 
     using ObjectModel.Setup;
+    using ISetupModel = RallaRia.CommonDataFramework.ObjectModel.Setup.ISetupModel;
 
     /// <summary>
     /// Mapper to map Prescription type.

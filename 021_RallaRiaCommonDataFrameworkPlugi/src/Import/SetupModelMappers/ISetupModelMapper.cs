@@ -6,6 +6,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.S
 
     using Representation.UnitSystem;
     using SetupFile = CardModel.SetupModel.SetupFile;
+    using ISetupModel = RallaRia.CommonDataFramework.ObjectModel.Setup.ISetupModel;
 
     /// <summary>
     /// Mapper to map setup model.

@@ -5,6 +5,7 @@ using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.SetupModel;
 using C = RallaRia.CommonDataFramework.ObjectModel.Setup;
 using G = RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.SetupModel;
+using ISetupModel = RallaRia.CommonDataFramework.ObjectModel.Setup.ISetupModel;
 
 namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.SetupModelMappers
 {

@@ -3,6 +3,7 @@ using System.Linq;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.SetupModel;
 using ImplementSettings = RallaRia.CommonDataFramework.ObjectModel.Setup.ImplementSettings;
+using ISetupModel = RallaRia.CommonDataFramework.ObjectModel.Setup.ISetupModel;
 
 namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.SetupModelMappers
 {

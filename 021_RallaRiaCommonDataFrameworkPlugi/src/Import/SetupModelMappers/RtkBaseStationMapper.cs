@@ -5,6 +5,7 @@ using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.Se
 using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Utilities;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using RTKBaseStation = RallaRia.CommonDataFramework.ObjectModel.Setup.RTKBaseStation;
+using RTKRadio = RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.SetupModel.RTKRadio;
 
 namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.SetupModelMappers
 {

@@ -112,9 +112,9 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
     /// Get-only and initialized here, so it is never null. Deserialization appends to this
     /// instance, and an empty list writes nothing.
     /// </summary>
-    private readonly global::System.Collections.Generic.List<CardModel.Models.Protobuf.dataepoch.ProtoDataEpoch> _data_epochs = new global::System.Collections.Generic.List<CardModel.Models.Protobuf.dataepoch.ProtoDataEpoch>();
+    private readonly global::System.Collections.Generic.List<ProtobufMappers.CardModel.Models.Protobuf.dataepoch.ProtoDataEpoch> _data_epochs = new global::System.Collections.Generic.List<ProtobufMappers.CardModel.Models.Protobuf.dataepoch.ProtoDataEpoch>();
     [global::ProtoBuf.ProtoMember(7, Name=@"data_epochs", DataFormat = global::ProtoBuf.DataFormat.Default)]
-    public global::System.Collections.Generic.List<CardModel.Models.Protobuf.dataepoch.ProtoDataEpoch> data_epochs
+    public global::System.Collections.Generic.List<ProtobufMappers.CardModel.Models.Protobuf.dataepoch.ProtoDataEpoch> data_epochs
     {
       get { return _data_epochs; }
     }
@@ -239,9 +239,9 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         _data_epoch_count = value;
       }
     }
-    private readonly global::System.Collections.Generic.List<CardModel.Models.Protobuf.dataepoch.ProtoDataEpoch> _data_epochs = new global::System.Collections.Generic.List<CardModel.Models.Protobuf.dataepoch.ProtoDataEpoch>();
+    private readonly global::System.Collections.Generic.List<ProtobufMappers.CardModel.Models.Protobuf.dataepoch.ProtoDataEpoch> _data_epochs = new global::System.Collections.Generic.List<ProtobufMappers.CardModel.Models.Protobuf.dataepoch.ProtoDataEpoch>();
     [global::ProtoBuf.ProtoMember(7, Name=@"data_epochs", DataFormat = global::ProtoBuf.DataFormat.Default)]
-    public global::System.Collections.Generic.List<CardModel.Models.Protobuf.dataepoch.ProtoDataEpoch> data_epochs
+    public global::System.Collections.Generic.List<ProtobufMappers.CardModel.Models.Protobuf.dataepoch.ProtoDataEpoch> data_epochs
     {
       get { return _data_epochs; }
     }
@@ -511,13 +511,13 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         _proto_major_version = value;
       }
     }
-    private readonly global::System.Collections.Generic.List<CardModel.Models.Protobuf.session.ProtoSessionContext> _sessions = new global::System.Collections.Generic.List<CardModel.Models.Protobuf.session.ProtoSessionContext>();
+    private readonly global::System.Collections.Generic.List<ProtobufMappers.CardModel.Models.Protobuf.session.ProtoSessionContext> _sessions = new global::System.Collections.Generic.List<ProtobufMappers.CardModel.Models.Protobuf.session.ProtoSessionContext>();
     /// <summary>
     /// Each element is a nested ProtoSessionContext. An empty list writes nothing and reads back as
     /// an empty list.
     /// </summary>
     [global::ProtoBuf.ProtoMember(2, Name=@"sessions", DataFormat = global::ProtoBuf.DataFormat.Default)]
-    public global::System.Collections.Generic.List<CardModel.Models.Protobuf.session.ProtoSessionContext> sessions
+    public global::System.Collections.Generic.List<ProtobufMappers.CardModel.Models.Protobuf.session.ProtoSessionContext> sessions
     {
       get { return _sessions; }
     }
@@ -787,13 +787,13 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
   public class CoverageHitTestLine : global::ProtoBuf.IExtensible
   {
 
-    private CardModel.Models.Protobuf.session.ProtoOffset _start_offset_m;
+    private ProtobufMappers.CardModel.Models.Protobuf.session.ProtoOffset _start_offset_m;
     /// <summary>
     /// ProtoOffset is written as a nested message. A null start or end offset means that field is
     /// absent.
     /// </summary>
     [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"start_offset_m", DataFormat = global::ProtoBuf.DataFormat.Default)]
-    public CardModel.Models.Protobuf.session.ProtoOffset start_offset_m
+    public ProtobufMappers.CardModel.Models.Protobuf.session.ProtoOffset start_offset_m
     {
       get
       {
@@ -804,9 +804,9 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
         _start_offset_m = value;
       }
     }
-    private CardModel.Models.Protobuf.session.ProtoOffset _end_offset_m;
+    private ProtobufMappers.CardModel.Models.Protobuf.session.ProtoOffset _end_offset_m;
     [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"end_offset_m", DataFormat = global::ProtoBuf.DataFormat.Default)]
-    public CardModel.Models.Protobuf.session.ProtoOffset end_offset_m
+    public ProtobufMappers.CardModel.Models.Protobuf.session.ProtoOffset end_offset_m
     {
       get
       {
