@@ -147,7 +147,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Export.S
         {
             var setup = new ProtobufSetupModel();
 
-            // cardPath goes only to the boundary, flag and guidance mappers.
+            // cardPath goes only to the boundary, flag, guidance and variety locator mappers.
             setup.OperationalBoundary = _boundaryMapper.Map(setupModel.OperationalBoundaries, cardPath);
             // The same product type mapper serves chemical types here and fertilizer types below.
             setup.ChemicalType = _productTypeMapper.Map(setupModel.ChemicalTypes);
@@ -186,6 +186,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Export.S
             setup.WorkDefinition = _workDefinitionMapper.Map(setupModel.WorkDefinitions);
             setup.Prescription = _prescriptionMapper.Map(setupModel.Prescriptions);
             setup.Season = _seasonMapper.Map(setupModel.Seasons);
+            setup.VarietyLocator = _varietyLocatorMapper.Map(setupModel.VarietyLocator, cardPath);
 
             return setup;
         }
