@@ -76,7 +76,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Raw.Facto
          // stream_type and data_byte_array.
          for (var i = 0; i < streamsBlob.stream_id.Count; i++)
          {
-            if (streamsBlob.stream_id[i] == frameId && streamsBlob.stream_type[i] == E_STREAM_TYPE.E_STREAM_EVENT_STREAM)
+            if (streamsBlob.stream_id[i] == frameId && streamsBlob.stream_type[i] == E_STREAM_TYPE.ES_EVENT_STREAM)
             {
                // Deserialize the blob into an event stream
                var eventStream = ProtobufSerializer.Deserialize<EventStream>(streamsBlob.data_byte_array[i]);

@@ -68,7 +68,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Raw.Facto
       {
          for (var i = 0; i < streamsBlob.stream_id.Count; i++)
          {
-            if (streamsBlob.stream_id[i] == rankId && streamsBlob.stream_type[i] == E_STREAM_TYPE.E_STREAM_LAT_LON_PAIR_STREAM)
+            if (streamsBlob.stream_id[i] == rankId && streamsBlob.stream_type[i] == E_STREAM_TYPE.ES_RANK_LOCATION_STREAM)
             {
                // Deserialize the blob into a latitude longitude pair stream
                var stream = ProtobufSerializer.Deserialize<LatLonPairStream>(streamsBlob.data_byte_array[i]);

@@ -90,7 +90,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Raw.Facto
             // type is LatLonStream are decoded.
             for (int i = 0; i < streamsBlob.stream_id.Count; i++)
             {
-                if (streamsBlob.stream_id[i] == gpsId && streamsBlob.stream_type[i] == E_STREAM_TYPE.LatLonStream)
+                if (streamsBlob.stream_id[i] == gpsId && streamsBlob.stream_type[i] == E_STREAM_TYPE.ES_LAT_LON_STREAM)
                 {
                     var latLonStream = ProtobufSerializer.Deserialize<LatLonStream>(streamsBlob.data_byte_array[i]);
 

@@ -86,7 +86,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Raw.Facto
             {
                 // Only entries of type StatusStream with a matching id are decoded, so a position
                 // stream sharing the same numeric id is ignored.
-                if (streamsBlob.stream_id[i] == gpsId && streamsBlob.stream_type[i] == E_STREAM_TYPE.StatusStream)
+                if (streamsBlob.stream_id[i] == gpsId && streamsBlob.stream_type[i] == E_STREAM_TYPE.ES_WORKSTATE_STREAM)
                 {
                     var statusStream = ProtobufSerializer.Deserialize<StatusStream>(streamsBlob.data_byte_array[i]);
 

@@ -82,7 +82,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Raw.Facto
             {
                 // The id and type lists are read at the same index as the byte arrays, so all
                 // three lists must be equally long.
-                if (streamsBlob.stream_id[i] == streamId && streamsBlob.stream_type[i] == E_STREAM_TYPE.VALUE_STREAM)
+                if (streamsBlob.stream_id[i] == streamId && streamsBlob.stream_type[i] == E_STREAM_TYPE.ES_WORKING_DATA_STREAM)
                 {
                     var valueStream = ProtobufSerializer.Deserialize<ValueStream>(streamsBlob.data_byte_array[i]);  // get individual value stream
 

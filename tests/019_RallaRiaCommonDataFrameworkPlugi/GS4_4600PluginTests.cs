@@ -1,0 +1,60 @@
+using System;
+using System.Linq;
+using RallaRia.CommonDataFramework.ObjectModel;
+using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin;
+using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.Models.Protobuf.session;
+using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.Models.Protobuf.timespacechunks;
+using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.Serializers;
+using Xunit;
+using Md = RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.Models.Protobuf.masterdata;
+
+namespace Tests
+{
+    public class GS4_4600PluginTests
+    {
+        /// <summary>A session of one machine with a GPS unit, and one chunk of that unit's positions.</summary>
+        internal static (byte[] Context, byte[] Chunk) SessionBlob(Guid session)
+        {
+            var context = new ProtoSessionContext
+            {
+                session_guid = session.ToString(), source_serial_number = "1RW8370", start_time = 0,
+                field = new Md.Field { entity = new Md.NamedEntity { erid = Guid.NewGuid().ToString(), name = "Field 7" } },
+                equipment_model = new ProtoEquipmentModel { lead_frame_id = 1 }
+            };
+            context.equipment_model.frames.Add(new ProtoFrame { frame_id = 1, serial_number = "1RW8370" });
+            context.equipment_model.gps_units.Add(new ProtoGPS { id = 3, serial_number = "SF6000" });
+            var positions = new LatLonStream { start_latitude_arcdeg_scale1E9 = -20_000_000_000, start_longitude_arcdeg_scale1E9 = -50_000_000_000 };
+            positions.time_delta_ms.AddRange(new[] { 1000, 1000 });
+            positions.latitude_delta_arcdeg_scale1E9.AddRange(new long[] { 1_000_000, 1_000_000 });
+            positions.longitude_delta_arcdeg_scale1E9.AddRange(new long[] { 0, 2_000_000 });
+            var streams = new ProtoStreamsBlob();
+            streams.stream_id.Add(3);
+            streams.stream_type.Add(E_STREAM_TYPE.ES_LAT_LON_STREAM);
+            streams.data_byte_array.Add(ProtobufSerializer.Serialize(positions));
+            var chunk = new ProtoTimeSpaceChunk { session_guid = session.ToString(), delta_time_from_session_start = 5000, streams_blob = ProtobufSerializer.Serialize(streams) };
+            return (ProtobufSerializer.Serialize(context), ProtobufSerializer.Serialize(chunk));
+        }
+
+        [Fact]
+        public void SessionBlobGivesTheSessionItsMachineFieldAndPositions()
+        {
+            var session = Guid.NewGuid();
+            var (context, chunk) = SessionBlob(session);
+            var otherSession = SessionBlob(Guid.NewGuid()).Chunk;
+
+            // Another session's chunk is left out.
+            var dataModel = new BinaryMessageImporter().Import(context, new[] { chunk, otherSession }, ImportSettings.DefaultSettings);
+            var documentation = dataModel.ObjectModels.Single().Documentation.Single();
+            Assert.Equal(session, documentation.Id);
+            Assert.Equal("Field 7", documentation.Field.Name);
+
+            var sessionContext = documentation.GetSessions().Single();
+            Assert.Equal("1RW8370", sessionContext.SourceSerialNumber);
+            var gps = sessionContext.EquipmentModel.GPSUnits.Single();
+            var points = gps.Stream.DataItems.Select(i => (i.SessionElapsedTime, i.Location.Point.Longitude, i.Location.Point.Latitude)).ToList();
+            Assert.Equal(new[] { 5000L, 6000, 7000 }, points.Select(p => p.SessionElapsedTime));
+            Assert.Equal(-19.998, points[2].Latitude, 9);
+            Assert.Equal(-49.998, points[2].Longitude, 9);
+        }
+    }
+}
