@@ -1,6 +1,12 @@
 using System;
+using System.IO;
 using System.Linq;
 using RallaRia.CommonDataFramework.ObjectModel;
+using RallaRia.CommonDataFramework.ObjectModel.Licensing;
+using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel;
+using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.Models.Protobuf.fileformat;
+using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import;
+using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.Log;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.Models.Protobuf.session;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.Models.Protobuf.timespacechunks;
@@ -55,6 +61,33 @@ namespace Tests
             Assert.Equal(new[] { 5000L, 6000, 7000 }, points.Select(p => p.SessionElapsedTime));
             Assert.Equal(-19.998, points[2].Latitude, 9);
             Assert.Equal(-49.998, points[2].Longitude, 9);
+        }
+    
+        [Fact]
+        public void ManualDocLogFileIsReadFromItsRecords()
+        {
+            var session = Guid.NewGuid();
+            var (context, chunk) = SessionBlob(session);
+            string card = Child.NewFolder(), log = Path.Combine(card, "Manual-Data", "log");
+            Directory.CreateDirectory(log);
+            using (var writer = new RecordWriterFactory().ProtobufWriter(Path.Combine(log, "session.log")))
+            {
+                writer.WriteRecord(new FileRecord { file_record_type = EFileRecordType.FRT_SESSION_CONTEXT, context = ProtobufSerializer.Deserialize<ProtoSessionContext>(context) });
+                writer.WriteRecord(new FileRecord { file_record_type = EFileRecordType.FRT_CHUNK, chunk = ProtobufSerializer.Deserialize<ProtoTimeSpaceChunk>(chunk) });
+                writer.WriteFooter();
+            }
+
+            // The manual documentation plug-in and its importer are refused (no licence) ...
+            Assert.Throws<LicenseRequiredException>(() => new RallaRia.CommonDataFramework.Plugins.Protobuf.ManualDocPlugin.Plugin().Import(card));
+            Assert.Empty(new DataModelImporter().ImportManualDoc(card, null).ObjectModels);
+
+            // ... behind them, the card's log file is read record by record.
+            var logFiles = new CardModelFactory().CreateManualDocModel(card).LogFiles.ToList();
+            Assert.Equal(3, new ProtobufRecordReader().GetAllRecords(logFiles.Single().LogFilePath).Count());
+            var documentation = new DocumentationMapper().MapManualDoc(logFiles, null, ImportSettings.DefaultSettings).Single();
+            Assert.Equal("ManualDoc", documentation.DisplayInformation.DisplayName);
+            var gps = documentation.GetSessions().Single().EquipmentModel.GPSUnits.Single();
+            Assert.Equal(3, gps.Stream.DataItems.Count());
         }
     }
 }
