@@ -6,7 +6,7 @@ using AgGateway.ADAPT.ApplicationDataModel.Representations;
 namespace AgGateway.ADAPT.ApplicationDataModel.Equipment
 {
     public enum HitchTypeEnum { Unknown, TwoPoint, ThreePoint, RearTwoPoint, Drawbar, RearPivotWagonHitch, Other }
-    public enum DeviceElementTypeEnum { Machine, Implement, PhysicalElement }
+    public enum DeviceElementTypeEnum { Machine, Implement, PhysicalElement = Implement }
     public enum OriginAxleLocationEnum { Front, Rear }
     public enum ConnectorTypeEnum { Unknown, Drawbar, Pivot, ThreePointLinkage, TwoPointLinkage }
 
@@ -15,7 +15,7 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Equipment
         public CompoundIdentifier Id { get; private set; } = CompoundIdentifierFactory.Instance.Create();
         public string Description { get; set; }
         public int BrandId { get; set; }
-        public int? SeriesId { get; set; }
+        public int SeriesId { get; set; }
         public List<ContextItem> ContextItems { get; set; } = new List<ContextItem>();
     }
 
