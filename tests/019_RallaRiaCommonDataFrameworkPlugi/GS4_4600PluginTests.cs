@@ -89,5 +89,15 @@ namespace Tests
             var gps = documentation.GetSessions().Single().EquipmentModel.GPSUnits.Single();
             Assert.Equal(3, gps.Stream.DataItems.Count());
         }
+    
+        [Fact]
+        public void AdaptPluginIsFoundByItsNameAndRefusedWithoutALicence()
+        {
+            var plugin = new AgGateway.ADAPT.PluginManager.PluginFactory(ISOXMLTests.PluginFolder()).GetPlugin("GS4_4600Plugin");
+            Assert.Equal("Northfield-GS4_4600", plugin.Name);
+            Assert.Throws<LicenseRequiredException>(() => plugin.Initialize("not an application id"));
+            Assert.False(plugin.IsDataCardSupported(Child.NewFolder()));
+            Assert.Throws<LicenseRequiredException>(() => plugin.Export(new AgGateway.ADAPT.ApplicationDataModel.ADM.ApplicationDataModel { Catalog = new AgGateway.ADAPT.ApplicationDataModel.ADM.Catalog() }, Child.NewFolder()));
+        }
     }
 }
