@@ -9,6 +9,9 @@ using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Export;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import;
 using RallaRia.CommonDataFramework.Plugins.ShapefileIO.Models;
 using RallaRia.Representation.RepresentationSystem;
+using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.Exceptions;
+using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.Models.Protobuf.fileformat;
+using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.Models.Protobuf.session;
 using Xunit;
 using ImportSetupModelMapper = RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.SetupModelMappers.SetupModelMapper;
 using OmSetupModel = RallaRia.CommonDataFramework.ObjectModel.Setup.SetupModel;
@@ -77,6 +80,31 @@ namespace Tests
             Assert.Equal("Grower A", ((string)row["CLIENT"]).Trim());
             Assert.Equal("North", ((string)row["FARM"]).Trim());
             Assert.Equal("Field 7", ((string)row["FIELD"]).Trim());
+        }
+    
+        [Fact]
+        public void LogFilesNeedOneSessionContextAndSetupFilesTheirSchema()
+        {
+            string folder = Child.NewFolder();
+            string Write(string name, int contexts)
+            {
+                string path = Path.Combine(folder, name);
+                using (var writer = new RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.RecordWriterFactory().ProtobufWriter(path))
+                {
+                    for (int i = 0; i < contexts; i++)
+                        writer.WriteRecord(new FileRecord { file_record_type = EFileRecordType.FRT_SESSION_CONTEXT, context = new ProtoSessionContext { session_guid = Guid.NewGuid().ToString() } });
+                    writer.WriteFooter();
+                }
+                return path;
+            }
+            Assert.Throws<MissingSessionContextException>(() => new LogFile(Write("none.log", 0)).SessionContext);
+            Assert.Throws<MultipleSessionContextException>(() => new LogFile(Write("two.log", 2)).SessionContext);
+            Assert.NotNull(new LogFile(Write("one.log", 1)).SessionContext.session_guid);
+
+            var validator = new RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Export.SetupModelMappers.SetupFileValidator();
+            validator.Validate("<SetupFile xmlns=\"urn:schemas-rallaria-com:Setup\"><Setup /></SetupFile>");
+            Assert.Throws<RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Export.SetupModelMappers.SetupFileValidationException>(
+                () => validator.Validate("<MasterData xmlns=\"urn:schemas-rallaria-com:Setup\" />"));
         }
     }
 }
