@@ -23,6 +23,12 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         /// <summary>
         /// Represents a RasterGrid geometry shape.
         /// </summary>
-        RasterGrid
+        RasterGrid,
+
+        /// <summary>The name 026 reads a raster grid under.</summary>
+        Grid = RasterGrid,
+
+        /// <summary>A polygon with elevations (a prescription's zones).</summary>
+        PolygonZ
     }
 }

@@ -125,6 +125,28 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         /// This type is defined by the user in the Remote ECU plugin or crop insight.
         /// Use the cropProductElementExIR table to view the available specialty crops.
         /// </summary>
-        SpecialtyCrop = 1 << 23
+        SpecialtyCrop = 1 << 23,
+        // The names 026 reads these values under: the single operation bits, the deprecated
+        // total-yield bit, the product form and crop kind of an operation, and its unknown value.
+        ApplicationBit = Application,
+        HarvestBit = Harvest,
+        SeedingBit = Seeding,
+        TillageBit = Tillage,
+        SurfaceWaterMgmtBit = SurfaceWaterManagement,
+        SurfaceWater = SurfaceWaterManagement,
+        OtherBit = Other,
+        Planting = Seeding,
+        TotalYieldMeasurementBit = 64,
+        LiquidApplication = 1 << 24,
+        SolidApplication = 1 << 25,
+        LiquidSeeding = 1 << 26,
+        SolidSeeding = 1 << 27,
+        CottonHarvest = 1 << 28,
+        CropHarvest = 1 << 29,
+        FruitHarvest = 1 << 30,
+        GrainHarvest = 1 << 12,
+        VegetableHarvest = 1 << 13,
+        Unknown = None,
+        unknown = None
     }
 }

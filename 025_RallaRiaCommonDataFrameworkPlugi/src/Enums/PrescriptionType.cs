@@ -20,6 +20,16 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         /// <summary>
         /// Defines a seeding by mass prescription type.
         /// </summary>
-        SeedingByMass
+        SeedingByMass,
+
+        // The prescription kinds and controller types 026's Rx converter and prescription layers name.
+        None,
+        PlantRate,
+        MachineSetting,
+        ForcedNitrogen,
+        ControlledRelease,
+        FreeFlow,
+        NewController,
+        TraditionalController
     }
 }

@@ -9,5 +9,6 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         NonRallaRia2 = 2,
         NonRallaRia3 = 3,
         ProjectionWelvelia = 4,
+        RallaRia = ProjectionWelvelia,
     }
 }

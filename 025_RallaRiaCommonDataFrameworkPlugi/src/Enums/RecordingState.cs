@@ -13,6 +13,10 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         /// <summary>
         /// Indicates the product rate polygone outputStream is on.
         /// </summary>
-        On
+        On,
+
+        // The names 026 reads these states under.
+        NOT_RECORDING = Off,
+        RECORDING = On
     }
 }

@@ -63,5 +63,6 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         SpatialCatalog = Global,
         IEA_Field = FieldImportExport,
         SurfaceWaterManagementStream = SurfaceWaterManagement,
+        SpatialCatalog3 = FieldExport,
     }
 }

@@ -4,7 +4,20 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Interfaces
 	{
 		point = 0,
 		line = 1,
-		polygon = 2
+		polygon = 2,
+		// The names 026 passes for the layers it reads: each is a point, line or polygon layer,
+		// UnknownType one whose kind the file alone tells.
+		Point = point,
+		POINT = point,
+		IS_POINT = point,
+		POLYLINE = line,
+		CurveTrackLine = line,
+		DrainageMap = line,
+		Polygon = polygon,
+		GeneralPolygon = polygon,
+		Boundary = polygon,
+		Zone = polygon,
+		UnknownType = -1
 	}
 
 	public interface ISpatialShapeLayer : ISpatialLayer, IShapeIterator

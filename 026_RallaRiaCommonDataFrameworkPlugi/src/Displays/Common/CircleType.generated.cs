@@ -65,7 +65,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public IPoint CenterPoint {
             get {
-                return (this._CenterPoint != null) ? new Point(this._CenterPoint.longitude, this._CenterPoint.latitude) : null;
+                return (this._CenterPoint != null) ? new SpatialTools.Common.Point(this._CenterPoint.longitude, this._CenterPoint.latitude) : null;
             }
             set {
                 ModelUtil.VerifyNotNull(value, "CenterPoint");

@@ -350,7 +350,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
                 dataPlaneDefinitions.ToArray(),                   
                 SpatialTools.Interfaces.SpatialShapeLayerType.GeneralPolygon,       
                 false,
-                out _slope );  
+                ref _slope );  
         }
         #endregion
         #region IRcdEntityProcessor Members

@@ -71,7 +71,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
                         SpatialTools.Interfaces.SpatialShapeLayerType.DrainageMap,
                         true,
                         true, 
-                        out _slope );
+                        ref _slope );
             }
         }
 
@@ -89,7 +89,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
                 null,                // No data planes to export
                 SpatialTools.Interfaces.SpatialShapeLayerType.DrainageMap,       
                 false,
-                out _slope );  
+                ref _slope );  
         }
 
         // Overloaded to return only the .prj.

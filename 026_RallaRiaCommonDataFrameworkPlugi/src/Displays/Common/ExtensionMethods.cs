@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using RallaRia.Representation.RepresentationSystem;
+using UnitOfMeasureConverter = RallaRia.Representation.UnitSystem.UnitOfMeasureConverter;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.Common
 {

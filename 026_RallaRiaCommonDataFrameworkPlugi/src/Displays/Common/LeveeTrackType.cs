@@ -165,7 +165,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
 
          if ( stream.Field != null )
             this.FieldID = stream.Field.ID;
-         this._trackData = ModelUtil.CreateList( _TrackData );
+         this._trackData = ModelUtil.CreateList<Models.RCD.Spatial.ILeveeTrackData>( _TrackData );
       }
 
       #region Validation

@@ -4,6 +4,7 @@ using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Log;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.Common
 {
+    using OperationTypeValue = RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums.OperationType;
 	/// <summary>
 	/// Provides a converter to and from <see cref="OperationType"/> instances and operation classification bit flags.
 	/// </summary>
@@ -16,7 +17,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
 		/// <param name="opClassValue">The representation text value
 		/// from the operation type dataset file.</param>
 		/// <returns>The operation type.</returns>
-		public static OperationType GetOpType(string opClassValue)
+		public static OperationTypeValue GetOpType(string opClassValue)
 		{
             // An empty meter list is passed, so the conversion relies only on the text value and
             // has no meter data to draw on.
@@ -30,33 +31,33 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
 		/// <param name="operationType">The operation type to get the
 		/// representation value name for.</param>
 		/// <returns>The representation value name for the specified operation type.</returns>
-		public static string GetOpTypeName(OperationType operationType)
+		public static string GetOpTypeName(OperationTypeValue operationType)
 		{
 			// Each single bit is matched exactly; a value combining several flags, or any bit not
 			// listed, falls through to the null result.
 			switch(operationType)
 			{
-				case OperationType.TillageBit:
+				case OperationTypeValue.TillageBit:
 					return "dtiTillage";
 
-				case OperationType.ApplicationBit:
+				case OperationTypeValue.ApplicationBit:
 					return "dtiApplication";
 
-				case OperationType.SeedingBit:
+				case OperationTypeValue.SeedingBit:
 					return "dtiSeeding";
 
-				case OperationType.SurfaceWaterMgmtBit:
+				case OperationTypeValue.SurfaceWaterMgmtBit:
 					return "dtiSurfaceWaterManagement";
 
-				case OperationType.HarvestBit:
+				case OperationTypeValue.HarvestBit:
 					return "dtiHarvest";
 
-				case OperationType.OtherBit:
+				case OperationTypeValue.OtherBit:
 					return "dtiOther";
 
 				// TotalYieldMeasurementBit and HarvestBit both map to "dtiHarvest", so converting
 				// that name back with GetOpType cannot give TotalYieldMeasurementBit.
-				case OperationType.TotalYieldMeasurementBit:
+				case OperationTypeValue.TotalYieldMeasurementBit:
 					// This is a deprecated bit. This value previously only corresponds to the forage harvest
 					// operation type, therefore, we return this definition to the user (dtiHarvest).
 					return "dtiHarvest";

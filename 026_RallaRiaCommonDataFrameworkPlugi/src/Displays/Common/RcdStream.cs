@@ -206,7 +206,8 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
             return DoXmlConversion(xpathUtil, util => !util.IsValid, converter);
         }
 
-        protected string DoXmlConversion(RcdXpathUtil xpathUtil, Func<RcdXpathUtil, bool> needsConversion, FileHandler converter)
+        protected string DoXmlConversion<TXpathUtil>(TXpathUtil xpathUtil, Func<TXpathUtil, bool> needsConversion, FileHandler converter)
+            where TXpathUtil : RallaRia.CommonDataFramework.Plugins.RCD.Core.Util.XpathUtil
         {
             return needsConversion(xpathUtil) ? SafeConvert(FilePath, converter) : FilePath;
         }

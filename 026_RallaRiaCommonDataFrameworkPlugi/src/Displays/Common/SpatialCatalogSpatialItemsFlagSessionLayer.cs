@@ -192,7 +192,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         /// </summary>
         public override void ImportSpatialLayer()
         {
-            ISpatialValueDouble defaultSlopeTol;
+            ISpatialValueDouble defaultSlopeTol = null;
 
             // read the field flags
             var spatialFilePath = this.GetSpatialFilePath();
@@ -223,7 +223,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
                     defs,
                     SpatialShapeLayerType.UnknownType,
                     false,
-                    out defaultSlopeTol);
+                    ref defaultSlopeTol);
 
                 if (defs != null && defs.Length > 0 && this.FlagType == Models.RCD.Enums.FlagType.Area)
                 {
@@ -240,7 +240,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
                     defs,
                     SpatialShapeLayerType.Point,
                     true,
-                    out defaultSlopeTol);
+                    ref defaultSlopeTol);
             }
         }
 
@@ -264,7 +264,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
             switch (this.FlagType)
             {
                 case Models.RCD.Enums.FlagType.Point:
-                    RCDSpatialLayerExporter.ExportShapeAsPoints(spatialFilePath, this.ShapeLayer, out defaultSlopeTol);
+                    RCDSpatialLayerExporter.ExportShapeAsPoints(spatialFilePath, this.ShapeLayer, ref defaultSlopeTol);
                     break;
                 case Models.RCD.Enums.FlagType.Line:
                 case Models.RCD.Enums.FlagType.Area:
@@ -308,7 +308,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
                  dataPlaneDefinitions,
                  SpatialShapeLayerType.UnknownType,
                  false,
-                 out slope);
+                 ref slope);
         }
 
         /// <summary>

@@ -8,6 +8,7 @@ using System.Xml.Serialization;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.Common
 {
+    using OperationTypeValue = RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums.OperationType;
     [Serializable]
     [System.CodeDom.Compiler.GeneratedCode("xsd", "2.0.50727.42")]
     [System.ComponentModel.DesignerCategory("code")]
@@ -79,7 +80,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
                     return OperationTypeConverter.GetOpType(dtOperationClass.value);
                 }
 
-                return OperationType.unknown;
+                return OperationTypeValue.unknown;
             }
 
             set
@@ -177,7 +178,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
             return errors.Count == 0;
         }
 
-        public static ILookAheadTimes Create(double onTime, double offTime, OperationType operationType)
+        public static ILookAheadTimes Create(double onTime, double offTime, OperationTypeValue operationType)
         {
             var onTimeVar = ModelUtil.CreateVariableNum(Vrlookaheadtime, LookAheaTimeSec, onTime);
             var offTimeVar = ModelUtil.CreateVariableNum(Vrlookaheadtime, LookAheaTimeSec, offTime);

@@ -22,6 +22,11 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models
         Profile3 = RcdProfile,
         Cooperator = RcdHashedProfile,
         Display4630 = RcdHybridHashedProfile,
-        Profile4 = RcdHybridHashedProfile
+        Profile4 = RcdHybridHashedProfile,
+        // The file systems of a card, by which 026 finds a load's session file.
+        Fat1,
+        Fat16,
+        Fat16With64BootSector,
+        Fat32
     }
 }
