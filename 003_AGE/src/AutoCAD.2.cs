@@ -37,6 +37,8 @@ namespace AGE
             Document doc = Application.DocumentManager.MdiActiveDocument;
             Editor ed = doc.Editor;
             Database db = doc.Database;
+            // The buffers are drawn on this layer, which CriaPlineLayer needs to exist.
+            Cria_Layer(LAY_FIELD_POINTS, RGB_FIELD_POINTS);
             TypedValue[] value = new TypedValue[1];
             value.SetValue(new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), 0);
             SelectionFilter filter = new SelectionFilter(value);
