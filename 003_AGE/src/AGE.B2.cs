@@ -332,17 +332,17 @@ namespace AGE
 
         /// <summary>
         /// Guide and crop lines rerouted round each obstacle ring kept afa clear, its concave corners filled to radius r:
-        /// with inter they run round it (on pick's side, or the shorter way when pick is (0,0)), else they stop at it;
-        /// back turns a line that only enters the zone (one end inside) round to where it came in.
+        /// with back (go round) they run round it, on pick's side or the shorter way when pick is (0,0); else with inter
+        /// (interrupt) they stop at it; with neither they stay as they are.
         /// </summary>
         public static (List<List<Coordinate>> guides, List<List<Coordinate>> crop) AGE_OBSTACLES(List<List<Coordinate>> fields, List<List<Coordinate>> guides, List<List<Coordinate>> crop, double afa, double r, bool inter, bool back, Coordinate pick)
         {
-            foreach (var f in fields.Where(f => f.Count > 3))
+            foreach (var f in fields.Where(f => f.Count > 3 && (inter || back)))
             {
                 var zone = B2Ring(f).Buffer(afa).Buffer(r).Buffer(-r) as Polygon;
                 if (zone == null) continue;
-                guides = guides.SelectMany(g => B2Detour(zone, g, inter, pick)).Where(g => g.Count > 1).ToList();
-                crop = crop.SelectMany(g => B2Detour(zone, g, inter, pick)).Where(g => g.Count > 1).ToList();
+                guides = guides.SelectMany(g => B2Detour(zone, g, back, pick)).Where(g => g.Count > 1).ToList();
+                crop = crop.SelectMany(g => B2Detour(zone, g, back, pick)).Where(g => g.Count > 1).ToList();
             }
             return (guides, crop);
         }

@@ -206,6 +206,12 @@ namespace Tests
             Assert.Equal(73, circle.Count);
             Assert.All(circle, c => Assert.Equal(120, c.Distance(new Coordinate(10, 10)), 6));
             Assert.True(circle[0].Equals2D(circle[72]));
+            // Linear pivot lines every 20 across the circle; the road up from the centre cuts the upper five in two.
+            var (guides, crop) = ((LLC, LLC))Engine("AGE_PIVOT", "L", new Coordinate(0, 0), 100.0, 0.0, 20.0, 50.0, 0.0, true, 90.0, 10.0, 0);
+            Assert.Equal(15, guides.Count);
+            Assert.Equal(5, guides.Count(g => g[0].Y < 0));
+            Assert.All(guides.Where(g => g[0].Y > 0), g => Assert.True(Math.Abs(g[0].X) >= 5 - 1e-6 || Math.Abs(g[g.Count - 1].X) >= 5 - 1e-6));
+            Assert.Single(crop);
         }
 
         // GOBRX's dialog: an L-shaped outline breaks at its right-angle corner into two pieces, each 5 longer at both
@@ -235,14 +241,21 @@ namespace Tests
             Assert.Equal(400 + 320 + 10, new GeometryFactory().CreateLineString(path.ToArray()).Length, 6);
         }
 
-        // GOOBT and GOHIT (no dialog): the path goes round the obstacle 5 clear on the picked side; the towed implement
-        // trails the hitch distance behind and cuts the corner.
+        // GOOBT, aeObstacles and GOHIT (no dialog): the path goes round the obstacle 5 clear on the picked side; the towed
+        // implement trails the hitch distance behind and cuts the corner.
         [Fact]
         public void ObstacleDetourAndHitchedTrack()
         {
             var (axes, impacts) = ((LLC, LC))Engine("AGE_OBSTACLES_EXTRA", Pts(40, -5, 60, -5, 60, 5, 40, 5, 40, -5), Pts(0, 0, 100, 0), 5.0, new Coordinate(50, 30));
             Assert.Equal(2, impacts.Count);
             Assert.Equal(10, axes.Single().Max(c => c.Y), 6);
+            // aeObstacles: interrupted at the obstacle, or (go round) led round it; lines clear of it stay.
+            var obstacle = Pts(40, -5, 60, -5, 60, 5, 40, 5, 40, -5);
+            var (cut, crop) = ((LLC, LLC))Engine("AGE_OBSTACLES", new LLC { obstacle }, new LLC { Pts(0, 0, 100, 0) }, new LLC { Pts(0, 20, 100, 20) }, 5.0, 1.0, true, false, new Coordinate(0, 0));
+            Assert.Equal(new[] { 35.0, 35.0 }, cut.Select(l => new GeometryFactory().CreateLineString(l.ToArray()).Length).Select(l => Math.Round(l)).ToArray());
+            Assert.Equal(2, crop.Single().Count);
+            var (round, _) = ((LLC, LLC))Engine("AGE_OBSTACLES", new LLC { obstacle }, new LLC { Pts(0, 0, 100, 0) }, new LLC(), 5.0, 1.0, false, true, new Coordinate(50, -30));
+            Assert.Equal(-10, round.Single().Min(c => c.Y), 3);
             var track = (LC)Engine("AGE_HINGED_PATH", Pts(0, 0, 100, 0, 100, 100), 10.0, 0.25);
             Assert.All(track.Skip(1), c => Assert.True(c.X <= 100 + 1e-9));
             Assert.True(track.Last().X < 100 && track.Last().Y > 80);
