@@ -23,7 +23,7 @@ namespace Tests
         {
             var export = new JD_EXPORT("secret", ISOXMLTests.PluginFolder(), Child.NewFolder());
             Assert.False(export.ExportJD(new List<Field> { ISOXMLTests.NewField("North", -47) }, JD_EXPORT.JDFormat.GS3_2630, "Profile", JD_EXPORT.Units.Metric, false, false, true));
-            Assert.Contains("JD-EXP", export._exception.Message);
+            Assert.Contains("is not licensed", export._exception.Message);
         }
 
         // The display plug-ins (GS3_2630 …) are not in the plug-in folder yet: the export stops where the

@@ -5,7 +5,6 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
     using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums;
     using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup;
     using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial;
-    using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.SpatialShapeLayer;
     using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Interfaces;
     using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.ImportExport.RCD;
     using RallaRia.Representation.UnitSystem;
@@ -19,7 +18,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
     [System.SerializableAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="urn:schemas-rallaria-com:RCD:SpatialCatalog:FieldFlags")]
-    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.Common.ExpandableObjectWithoutDisplayConverter))]
+    [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class SpatialCatalogSpatialItemsFlagSessionLayer : RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.Common.SpatialItem, IFlagSessionLayer
     {
         [System.Xml.Serialization.XmlAttributeAttribute()]
@@ -63,7 +62,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         /// Gets or sets the named flag.
         /// </summary>
         [XmlIgnore]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.Common.ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public IFlag NamedFlag
         {
             get
@@ -103,7 +102,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         /// The type of the flag.
         /// </value>
         [XmlIgnore]
-        public FlagType FlagType
+        public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums.FlagType FlagType
         {
             get
             {
@@ -114,13 +113,13 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
             {
                 switch (value)
                 {
-                    case FlagType.Area:
+                    case Models.RCD.Enums.FlagType.Area:
                         this.flagMode = SpatialCatalogSpatialItemsFlagSessionLayerFlagMode.area;
                         break;
-                    case FlagType.Line:
+                    case Models.RCD.Enums.FlagType.Line:
                         this.flagMode = SpatialCatalogSpatialItemsFlagSessionLayerFlagMode.line;
                         break;
-                    case FlagType.Point:
+                    case Models.RCD.Enums.FlagType.Point:
                         this.flagMode = SpatialCatalogSpatialItemsFlagSessionLayerFlagMode.point;
                         break;
                     default:
@@ -153,7 +152,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         /// Gets or sets the default flag width.
         /// </summary>
         [XmlIgnore]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.Common.ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public ISpatialValueNumber Width
         {
             get
@@ -173,7 +172,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         /// this field flag.
         /// </summary>
         [XmlIgnore]
-        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.Common.ExpandableObjectWithoutDisplayConverter))]
+        [TypeConverter(typeof(RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public ISpatialShapeLayer ShapeLayer
         {
             get
@@ -205,7 +204,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
 
             // gather info about this field's data planes
             DataPlaneDefinition[] defs = null;
-            if (this.FlagType == FlagType.Area)
+            if (this.FlagType == Models.RCD.Enums.FlagType.Area)
             {
                 if (!string.IsNullOrEmpty(this.widthDataPlaneID))
                 {
@@ -217,7 +216,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
                 }
             }
 
-            if (this.FlagType == FlagType.Line || this.FlagType == FlagType.Area)
+            if (this.FlagType == Models.RCD.Enums.FlagType.Line || this.FlagType == Models.RCD.Enums.FlagType.Area)
             {
                 this.ShapeLayer = RCDSpatialLayerImporter.ImportShapeLayer(
                     spatialFilePath,
@@ -226,7 +225,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
                     false,
                     out defaultSlopeTol);
 
-                if (defs != null && defs.Length > 0 && this.FlagType == FlagType.Area)
+                if (defs != null && defs.Length > 0 && this.FlagType == Models.RCD.Enums.FlagType.Area)
                 {
                    // get the spatial values
                    // for now assume area width is the first data plane
@@ -264,11 +263,11 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
             // export shape layer based on layer type
             switch (this.FlagType)
             {
-                case FlagType.Point:
+                case Models.RCD.Enums.FlagType.Point:
                     RCDSpatialLayerExporter.ExportShapeAsPoints(spatialFilePath, this.ShapeLayer, out defaultSlopeTol);
                     break;
-                case FlagType.Line:
-                case FlagType.Area:
+                case Models.RCD.Enums.FlagType.Line:
+                case Models.RCD.Enums.FlagType.Area:
                     ExportAreaOrLineFlag(spatialFilePath, null, defaultSlopeTol);
                     break;
                 default:
@@ -289,7 +288,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         {
              if (!string.IsNullOrEmpty(this.widthDataPlaneID) && this._width != null)
              {
-                if (this.FlagType == FlagType.Area)
+                if (this.FlagType == Models.RCD.Enums.FlagType.Area)
                 {
                      dataPlaneDefinitions = new DataPlaneDefinition[1];
                      DataPlaneDefinitionNumber widthDef = new DataPlaneDefinitionNumber(
@@ -395,7 +394,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         public override FileInfo[] GetAssociatedFiles()
         {
             // don't include sli for point flags because sli is handled separtely
-            if (this.FlagType != FlagType.Area)
+            if (this.FlagType != Models.RCD.Enums.FlagType.Area)
             {
                 return new FileInfo[] { base.GetAssociatedFiles()[1] };
             }
@@ -411,16 +410,16 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         /// <param name="mode">The mode.</param>
         /// <returns>The spatial flag type</returns>
         /// <exception cref="System.NotSupportedException"></exception>
-        private static FlagType GetFlagType(SpatialCatalogSpatialItemsFlagSessionLayerFlagMode mode)
+        private static Models.RCD.Enums.FlagType GetFlagType(SpatialCatalogSpatialItemsFlagSessionLayerFlagMode mode)
         {
             switch (mode)
             {
                 case SpatialCatalogSpatialItemsFlagSessionLayerFlagMode.area:
-                    return FlagType.Area;
+                    return Models.RCD.Enums.FlagType.Area;
                 case SpatialCatalogSpatialItemsFlagSessionLayerFlagMode.line:
-                    return FlagType.Line;
+                    return Models.RCD.Enums.FlagType.Line;
                 case SpatialCatalogSpatialItemsFlagSessionLayerFlagMode.point:
-                    return FlagType.Point;
+                    return Models.RCD.Enums.FlagType.Point;
                 default:
                     throw new NotSupportedException(mode.ToString());
             }
