@@ -1,9 +1,4 @@
-using AGInterfaces.FV;
-using AGInterfaces.FV.Data.Gis;
-using AGInterfaces.FV.WorkProfile.Gis;
 using AGInterfaces.Models;
-using AGK_KL.WorkProfile.Gis;
-using AGK_KL.WorkProfile.ManagementZones;
 using AGK_Translation_Loader;
 using AgGateway.ADAPT.ApplicationDataModel.ADM;
 using AgGateway.ADAPT.ApplicationDataModel.Common;
@@ -12,9 +7,6 @@ using AgGateway.ADAPT.ApplicationDataModel.Guidance;
 using AgGateway.ADAPT.ApplicationDataModel.Representations;
 using AgGateway.ADAPT.ApplicationDataModel.Shapes;
 using AgGateway.ADAPT.PluginManager;
-using ICSharpCode.SharpZipLib.Zip;
-using NTS;
-using OSGeorreferencing.Converters;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Design;
@@ -32,15 +24,10 @@ using Teltano.PRIVEREX;
 using Teltano.TRIMBLE.AgAPI;
 using Teltano.Utils;
 using Teltano.JD;
-using AgGateway.ADAPT.ISOv4Plugin.ISOEnumerations;
 using AgGateway.ADAPT.ApplicationDataModel.Documents;
-using AG_FV_API.Helpers;
-using AG_FV_API;
 using AgGateway.ADAPT.ApplicationDataModel.Prescriptions;
 using AgGateway.ADAPT.ApplicationDataModel.LoggedData;
 using AgGateway.ADAPT.ApplicationDataModel.Logistics;
-using System.Text.Json;
-using System.Text.Json.Serialization;
 using Trimble.Ag.Farm.Model.AgDataExchange;
 using HttpRequestMessage = System.Net.Http.HttpRequestMessage;
 using HttpClient = System.Net.Http.HttpClient;
@@ -50,8 +37,7 @@ using HttpResponseMessage = System.Net.Http.HttpResponseMessage;
 using HttpClientHandler = System.Net.Http.HttpClientHandler;
 using MultipartFormDataContent = System.Net.Http.MultipartFormDataContent;
 using HttpMessageHandler = System.Net.Http.HttpMessageHandler;
-using AGInterfaces.UI;
-using AGInterfaces.Helpers;
+using AgGateway.ADAPT.ISOv4Plugin.ISOEnumerations;
 
 namespace AGInterfaces
 {

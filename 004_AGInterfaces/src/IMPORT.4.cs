@@ -7,7 +7,6 @@ using System.IO;
 using System.IO.Compression;
 using System.Windows.Forms;
 using Teltano.FieldData;
-using Teltano.FieldData.ADAPT;
 using Teltano.GeoAPI;
 using Teltano.IO;
 using Teltano.JD;
@@ -15,7 +14,6 @@ using Teltano.Licensing;
 using Teltano.PRIVEREX;
 using Teltano.TRIMBLE.AgAPI;
 using Teltano.Utils;
-using static AGInterfaces.Abertura;
 
 namespace AGInterfaces
 {

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using AGInterfaces.Models.IXRAREX;
+using static AGInterfaces.Models.IXRAREX;
 using AGK_Translation_Loader;
 using Teltano.GeoAPI;
 

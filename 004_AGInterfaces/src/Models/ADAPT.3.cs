@@ -6,11 +6,9 @@ using AgGateway.ADAPT.ApplicationDataModel.Products;
 using AgGateway.ADAPT.ApplicationDataModel.ReferenceLayers;
 using AgGateway.ADAPT.ApplicationDataModel.Representations;
 using AgGateway.ADAPT.ApplicationDataModel.Shapes;
-using PrecisionPlanting.ADAPT._2020;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using static Teltano.FieldData.Tasklog.VRIHeader;
 
 using ADMAttribute = AgGateway.ADAPT.ApplicationDataModel.Common.Attribute;
 using ADMClient = AgGateway.ADAPT.ApplicationDataModel.LoggedData.Client;

@@ -14,7 +14,6 @@ using AgGateway.ADAPT.Representation.RepresentationSystem.ExtensionMethods;
 using AgGateway.ADAPT.Representation.UnitSystem.ExtensionMethods;
 
 
-using RestSharp;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -26,23 +25,16 @@ using Teltano.IXRAREX;
 using Teltano.FieldData;
 using Teltano.GeoAPI;
 using Teltano.WELBEBEX;
-using Teltano.AGCO;
 using Teltano.PRIVEREX;
-using Teltano.PrecisionPlanting;
-using Teltano.TRIMBLE.AgAPI;
 using Teltano.Utils;
 using AgGateway.ADAPT.ISOv4Plugin;
 
-using Teltano.IXRAREX.Dictionaries;
-using Teltano.IXRAREX.v2;
-using Teltano.IXRAREX.v2.Models.V1;
 
 using Teltano.ISOXML;
 using Teltano.IO;
 using Teltano.JD;
 using Teltano.Licensing;
 using Teltano.Shapefile;
-using Teltano.Topcon;
 
 
 using AdaptPoint = AgGateway.ADAPT.ApplicationDataModel.Shapes.Point;

@@ -1,4 +1,3 @@
-using AGInterfaces.Miscelanea;
 using AGInterfaces.Models;
 using AgGateway.ADAPT.ApplicationDataModel.Common;
 using AgGateway.ADAPT.ApplicationDataModel.Documents;
@@ -43,6 +42,7 @@ namespace AGInterfaces.Models
             ISOXML,
             Precision_Planting,
             Invalid,
+            Padrao,
         }
 
         internal class Flags

@@ -7,12 +7,8 @@ using AgGateway.ADAPT.PluginManager;
 using AgGateway.ADAPT.Representation.RepresentationSystem;
 using AgGateway.ADAPT.Representation.UnitSystem;
 using AgGateway.ADAPT.Representation.UnitSystem.ExtensionMethods;
-using AGInterfaces.DAL;
 using Teltano.FieldData;
 using Teltano.GeoAPI;
-using Teltano.PrecisionPlanting.ADAPT;
-using Teltano.TRIMBLE;
-using Teltano.TRIMBLE.AgAPI;
 using Teltano.Utils;
 using System;
 using System.Collections.Generic;
@@ -24,8 +20,6 @@ using System.Net.NetworkInformation;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml.Linq;
-using Trimble.Ag.FarmModel;
-using Teltano.Topcon;
 namespace AGInterfaces.Models
 {
     partial class ADAPT

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Teltano.Utils;
-using Teltano.FieldData.Files;
 using Teltano.GeoAPI;
 using Teltano;
 using Teltano.FieldData;

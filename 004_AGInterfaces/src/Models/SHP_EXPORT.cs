@@ -1,5 +1,4 @@
 using System;
-using Teltano.AGCO;
 using Teltano.FieldData;
 using Teltano.GeoAPI;
 using Teltano.Shapefile;
@@ -8,6 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 using System.Windows.Forms;
+using AGE;
 using static Teltano.FieldData.PointExtension;
 using Attribute = Teltano.GeoAPI.Attribute;
 using Point = Teltano.GeoAPI.Point;
@@ -775,7 +775,7 @@ namespace AGInterfaces.Models
         {
             bool result = false;
 
-            foreach (CLASSIFICATION_DATA.APObject item in objects.APObjects)
+            foreach (APObject item in objects.APObjects)
             {
 
             }
