@@ -13,11 +13,6 @@ using Teltano.WELBEBEX;
 using Teltano.JD;
 using Teltano.Shapefile;
 using Teltano.PRIVEREX;
-using Teltano.TRIMBLE;
-using Teltano.TRIMBLE.AgAPI;
-using Teltano.Topcon;
-using Trimble.Ag.FarmModel;
-using Trimble.Ag.FarmModel.Guidance;
 using static AgGateway.ADAPT.ApplicationDataModel.Common.ProductRate;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.ToolBar;
 

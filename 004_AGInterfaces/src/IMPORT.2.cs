@@ -21,14 +21,12 @@ using Teltano.ISOXML;
 using Teltano.WELBEBEX;
 using Teltano.Shapefile;
 using Teltano.PRIVEREX;
-using Teltano.TRIMBLE.AgAPI;
 using Teltano.Utils;
 using Teltano.JD;
 using AgGateway.ADAPT.ApplicationDataModel.Documents;
 using AgGateway.ADAPT.ApplicationDataModel.Prescriptions;
 using AgGateway.ADAPT.ApplicationDataModel.LoggedData;
 using AgGateway.ADAPT.ApplicationDataModel.Logistics;
-using Trimble.Ag.Farm.Model.AgDataExchange;
 using HttpRequestMessage = System.Net.Http.HttpRequestMessage;
 using HttpClient = System.Net.Http.HttpClient;
 using HttpContent = System.Net.Http.HttpContent;
@@ -104,7 +102,7 @@ namespace AGInterfaces
                         }
                         break;
                     case Brands.Name.CSV_TXT:
-                        DPIAWARENESS.SetProcessDpiAwareness(DPIAWARENESS.PROCESS_DPI_AWARENESS.PROCESS_SYSTEM_DPI_AWARE);
+                        DPIAWARENESS.SetProcessDpiAwareness((int)DPIAWARENESS.DpiAwareness.SystemAware);
                         var frmITF = new ITF();
                         if (frmITF.ShowDialog() == DialogResult.OK)
                         {

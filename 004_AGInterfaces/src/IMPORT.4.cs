@@ -12,7 +12,6 @@ using Teltano.IO;
 using Teltano.JD;
 using Teltano.Licensing;
 using Teltano.PRIVEREX;
-using Teltano.TRIMBLE.AgAPI;
 using Teltano.Utils;
 
 namespace AGInterfaces

@@ -1,7 +1,5 @@
 using AGE;
 using AGInterfaces.Models;
-using AGInterfaces.TRIMBLE;
-using AGInterfaces.TRIMBLE_AG;
 using AGInterfaces;
 using NetTopologySuite.Geometries;
 using System;
@@ -13,6 +11,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using Point = System.Drawing.Point;
 using Teltano;
 using Teltano.IXRAREX;
 using Teltano.GeoJson;
@@ -21,10 +20,6 @@ using Teltano.JD;
 using Teltano.WELBEBEX;
 using Teltano.Licensing;
 using Teltano.PRIVEREX;
-using Teltano.TRIMBLE;
-using Teltano.TRIMBLE_AG;
-using Trimble.Ag.FarmModel;
-using Trimble.Ag.FarmModel.TMX;
 using static AGE.AGENGINE;
 using static Teltano.IO.Subst;
 

@@ -14,6 +14,7 @@ using Teltano.JD;
 using Teltano.FieldData;
 using Teltano.Shapefile;
 using Teltano.GeoAPI;
+using Point = System.Drawing.Point;
 
 namespace AGInterfaces.CONVERTERS
 {
@@ -188,10 +189,10 @@ namespace AGInterfaces.CONVERTERS
         private bool ExportJD(List<Field> newLFields, string tempFolder, string profileName)
         {
             LoadAdaptPluginToMemory(Models.ADAPT.PluginFormat.GS4_4600);
-            string setupFile = pathSetup(JD_EXPORT.JDFormat.Gen4, profileName);
+            string setupFile = pathSetup(JD_EXPORT.JDFormat.GEN_4600, profileName);
             JD_EXPORT JD = new JD_EXPORT(secret, Models.ADAPT._pathAdaptPlugins, tempFolder, setupFile);
 
-            if (!JD.ExportJD(newLFields, JD_EXPORT.JDFormat.Gen4, profileName, JD_EXPORT.Units.Metric, false, false, false))
+            if (!JD.ExportJD(newLFields, JD_EXPORT.JDFormat.GEN_4600, profileName, JD_EXPORT.Units.Metric, false, false, false))
                 _error = JD._exception;
 
             JD = null;
@@ -359,10 +360,10 @@ namespace AGInterfaces.CONVERTERS
                 case JD_EXPORT.JDFormat.GS3_2630:
                     newFolder = Path.Combine(_mappedFolder, "GS3_2630", profileName);
                     break;
-                case JD_EXPORT.JDFormat.RCD:
+                case JD_EXPORT.JDFormat.GS2_2600:
                     newFolder = Path.Combine(_mappedFolder, "RCD");
                     break;
-                case JD_EXPORT.JDFormat.Gen4:
+                case JD_EXPORT.JDFormat.GEN_4600:
                     newFolder = Path.Combine(_mappedFolder, "Gen4");
                     break;
             }
@@ -373,10 +374,10 @@ namespace AGInterfaces.CONVERTERS
                 if (format == JD_EXPORT.JDFormat.GS3_2630)
                     retval = Path.Combine(_mappedFolder, "GS3_2630");
                 else
-                    if (format == JD_EXPORT.JDFormat.RCD)
+                    if (format == JD_EXPORT.JDFormat.GS2_2600)
                     retval = Path.Combine(_mappedFolder, "RCD");
                 else
-                        if (format == JD_EXPORT.JDFormat.Gen4)
+                        if (format == JD_EXPORT.JDFormat.GEN_4600)
                     retval = Path.Combine(_mappedFolder, "Gen4");
             return retval;
         }

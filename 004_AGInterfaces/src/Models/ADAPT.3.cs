@@ -248,9 +248,9 @@ namespace AGInterfaces.Models
                     {
                         case AgGateway.ADAPT.ApplicationDataModel.Shapes.ShapeTypeEnum.MultiPoint:
                             Fset = new Teltano.GeoAPI.Featureset(Teltano.GeoAPI.GeometryType.Point);
-                            var gpPontos = (AgGateway.ADAPT.ApplicationDataModel.Shapes.MultiPoint)shl.Shape;
+                            var gpMultiPontos = (AgGateway.ADAPT.ApplicationDataModel.Shapes.MultiPoint)shl.Shape;
 
-                            foreach (AgGateway.ADAPT.ApplicationDataModel.Shapes.Point pontos in gpPontos.Points)
+                            foreach (AgGateway.ADAPT.ApplicationDataModel.Shapes.Point pontos in gpMultiPontos.Points)
                             {
                                 var lon = pontos.X;
                                 var lat = pontos.Y;

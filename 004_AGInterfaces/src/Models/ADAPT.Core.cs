@@ -27,7 +27,7 @@ namespace AGInterfaces.Models
         private List<Colunas> _LColunas = new List<Colunas>();
         private readonly CultureInfo _invariantCulture = CultureInfo.InvariantCulture;
         private string CLIENTE, FAZENDA, TALHAO;
-        private int _qtPontosImportados, _qtPtsInvalidos, _qtPontosIgnorados, _qtPontosTotal;
+        internal int _qtPontosImportados, _qtPtsInvalidos, _qtPontosIgnorados, _qtPontosTotal;
         private double _impWidth;
         private IPlugin _plugin;
         private IList<ApplicationDataModel> _models;
@@ -126,6 +126,9 @@ namespace AGInterfaces.Models
                 _CardContents.Add(item);
             }
         }
+
+        /// <summary>The attribute name of a logged value whose representation has an ISO 11783 DDI code: the code itself.</summary>
+        private static string DDIDecode(string code) => code;
 
         internal bool IsJDFolder(string folder) => Directory.Exists(folder)
             && (Directory.GetFiles(folder, "*.fds", SearchOption.AllDirectories).Length > 0

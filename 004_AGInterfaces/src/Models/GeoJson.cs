@@ -6,6 +6,7 @@ using Newtonsoft.Json.Linq;
 using Teltano.GeoAPI;
 using NetTopologySuite.Features;
 using NetTopologySuite.IO;
+using GeometryType = Teltano.GeoAPI.GeometryType;
 
 
 namespace AGInterfaces.Models

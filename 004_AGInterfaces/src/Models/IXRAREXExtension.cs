@@ -10,6 +10,9 @@ namespace AGInterfaces.Models
     public static class IXRAREXExtension
     {
         /// <summary>Convert to Teltano Point</summary>
+        /// <summary>An X/Y pair as a point (SATELLITE's coordinates).</summary>
+        internal static Teltano.FieldData.Point ToTcgPoint(this List<double> XY) => new Teltano.FieldData.Point(XY[0], XY[1], 0);
+
         internal static Teltano.FieldData.Point ToTcgPoint(this BelviTia.ICNHV2SpatialPoint POINT, int EPSG_IN = 4326, int EPSG_OUT = 4326)
         {
             // Longitude goes first as X and latitude second as Y, so the point is built in (x, y)

@@ -30,7 +30,7 @@ namespace Teltano.IO
         /// <summary>
         /// Deletes everything in a folder, read-only files too; with deleteFolder the folder itself as well.
         /// </summary>
-        public static void DeleteFolderRecursively2(string folder, bool deleteFolder)
+        public static void DeleteFolderRecursively2(string folder, bool deleteFolder = false)
         {
             var dir = new DirectoryInfo(folder);
             if (!dir.Exists)
