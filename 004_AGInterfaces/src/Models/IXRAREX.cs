@@ -96,7 +96,7 @@ namespace AGInterfaces.Models
                         {
                             foreach (ICNHV2BoundaryPolygon bp in BoundaryPolygonCollection)
                             {
-                                if (bp.SpatialPolygon.Type == CNHV2PolygonType.CNHV2PolygonType_Boundaries)
+                                if (bp.SpatialPolygon.Type == CNHV2PolygonType.CNHV2PolygonTypePolygonOuter)
                                 {
                                     string cur_root = " " + I18n.TXT("@BOUNDARIES");
                                     string agkcat = I18n.TXT("@BOUNDARIES");
@@ -113,7 +113,7 @@ namespace AGInterfaces.Models
                                     }
 
                                 }
-                                else if (bp.SpatialPolygon.Type == CNHV2PolygonType.CNHV2PolygonType_Obstacles)
+                                else if (bp.SpatialPolygon.Type == CNHV2PolygonType.CNHV2PolygonTypePolygonInner)
                                 {
                                     string cur_out = " " + I18n.TXT("@OBSTACLES");
                                     string agkcat = I18n.TXT("@OBSTACLES");
@@ -129,7 +129,7 @@ namespace AGInterfaces.Models
                             }
                         }
 
-                        ICNHV2ObstacleColl ObstacleCollection = field.GetAdditionalInterface(CNHV2DAdditionalInterface.CNHV2DAdditionalInterface_IObstacle);
+                        ICNHV2ObstacleColl ObstacleCollection = (ICNHV2ObstacleColl)field.GetAdditionalInterface(CNHV2DAdditionalInterface.CNHV2AdditionalInterfaceObstacle);
                         if (ObstacleCollection != null && ObstacleCollection.Count > 0)
                         {
                             foreach (ICNHV2Obstacle obst in ObstacleCollection)
@@ -187,15 +187,15 @@ namespace AGInterfaces.Models
                             {
                                 var agkcat = string.Empty;
 
-                                if (guidance.SwathType == CNHV2SwathType.CNHV2SwathType_AdaptiveLine || guidance.SwathType == CNHV2SwathType.CNHV2SwathType_AdaptiveCurve || guidance.SwathType == CNHV2SwathType.CNHV2SwathType_AdaptiveArc)
+                                if (guidance.SwathType == CNHV2SwathType.CNHV2SwathTypeMultiSwath || guidance.SwathType == CNHV2SwathType.CNHV2SwathTypeMultiSwathPlus || guidance.SwathType == CNHV2SwathType.CNHV2SwathTypeFieldSwath)
                                 {
                                     agkcat = I18n.TXT("@ADAPTIVES");
                                 }
-                                else if (guidance.SwathType == CNHV2SwathType.CNHV2SwathType_ABLine)
+                                else if (guidance.SwathType == CNHV2SwathType.CNHV2SwathTypeLine)
                                 {
                                     agkcat = I18n.TXT("@ABLINES");
                                 }
-                                else if (guidance.SwathType == CNHV2SwathType.CNHV2SwathType_ABCurve)
+                                else if (guidance.SwathType == CNHV2SwathType.CNHV2SwathTypeCurve)
                                 {
                                     agkcat = I18n.TXT("@ABCURVES");
                                 }
@@ -242,31 +242,31 @@ namespace AGInterfaces.Models
 
                         // NHarvest and Seeding are grouped under planting. Unknown operation types
                         // are grouped under harvesting.
-                        if (Task.OperationType == CNHV2OperationType.CNHV2OperationType_NHarvest | Task.OperationType == CNHV2OperationType.CNHV2OperationType_Seeding)
+                        if (Task.OperationType == CNHV2OperationType.CNHV2OperationTypePlant | Task.OperationType == CNHV2OperationType.CNHV2OperationTypeSeed)
                         {
                             AGKCAT = I18n.TXT("@Adapt_obj_Planting");
                         }
-                        else if (Task.OperationType == CNHV2OperationType.CNHV2OperationType_Trash | Task.OperationType == CNHV2OperationType.CNHV2OperationType_Coffee | Task.OperationType == CNHV2OperationType.CNHV2OperationType_PlayerMachine | Task.OperationType == CNHV2OperationType.CNHV2OperationType_HarvestPoint | Task.OperationType == CNHV2OperationType.CNHV2OperationType_Harvest | Task.OperationType == CNHV2OperationType.CNHV2OperationType_HarvestComponent | Task.OperationType == CNHV2OperationType.CNHV2OperationType_Cotton | Task.OperationType == CNHV2OperationType.CNHV2OperationType_Unknown)
+                        else if (Task.OperationType == CNHV2OperationType.CNHV2OperationTypeCaneHarvest | Task.OperationType == CNHV2OperationType.CNHV2OperationTypeOther | Task.OperationType == CNHV2OperationType.CNHV2OperationTypeHaul | Task.OperationType == CNHV2OperationType.CNHV2OperationTypeGrainHarvest | Task.OperationType == CNHV2OperationType.CNHV2OperationTypeGrainHarvest | Task.OperationType == CNHV2OperationType.CNHV2OperationTypeForageHarvest | Task.OperationType == CNHV2OperationType.CNHV2OperationTypeCottonHarvest | Task.OperationType == CNHV2OperationType.CNHV2OperationTypeOther)
                         {
                             AGKCAT = I18n.TXT("@Adapt_obj_Harvesting");
                         }
-                        else if (Task.OperationType == CNHV2OperationType.CNHV2OperationType_Liquid | Task.OperationType == CNHV2OperationType.CNHV2OperationType_Liquid_var | Task.OperationType == CNHV2OperationType.CNHV2OperationType_Fertilizing | Task.OperationType == CNHV2OperationType.CNHV2OperationType_FertilizingVar)
+                        else if (Task.OperationType == CNHV2OperationType.CNHV2OperationTypeFertilizeLiquid | Task.OperationType == CNHV2OperationType.CNHV2OperationTypeSpray | Task.OperationType == CNHV2OperationType.CNHV2OperationTypeFertilizeDry | Task.OperationType == CNHV2OperationType.CNHV2OperationTypeSpread)
                         {
                             AGKCAT = I18n.TXT("@Adapt_obj_Fertilizing");
                         }
-                        else if (Task.OperationType == CNHV2OperationType.CNHV2OperationType_CropConditioning)
+                        else if (Task.OperationType == CNHV2OperationType.CNHV2OperationTypeCondition)
                         {
                             AGKCAT = I18n.TXT("@Adapt_obj_Baling");
                         }
-                        else if (Task.OperationType == CNHV2OperationType.CNHV2OperationType_Haying)
+                        else if (Task.OperationType == CNHV2OperationType.CNHV2OperationTypeMow)
                         {
                             AGKCAT = I18n.TXT("@Adapt_obj_Mowing");
                         }
-                        else if (Task.OperationType == CNHV2OperationType.CNHV2OperationType_Swathing)
+                        else if (Task.OperationType == CNHV2OperationType.CNHV2OperationTypeSwath)
                         {
                             AGKCAT = I18n.TXT("@Adapt_obj_Swathing");
                         }
-                        else if (Task.OperationType == CNHV2OperationType.CNHV2OperationType_Ploughing)
+                        else if (Task.OperationType == CNHV2OperationType.CNHV2OperationTypeTillage)
                         {
                             AGKCAT = I18n.TXT("@Adapt_obj_Tillage");
                         }
@@ -357,7 +357,7 @@ namespace AGInterfaces.Models
 
             bool is_Yield = false;
             // Only HarvestPoint and Harvest tasks can get a Yield column.
-            if (Task.OperationType == CNHV2OperationType.CNHV2OperationType_HarvestPoint | Task.OperationType == CNHV2OperationType.CNHV2OperationType_Harvest) is_Yield = true;
+            if (Task.OperationType == CNHV2OperationType.CNHV2OperationTypeGrainHarvest | Task.OperationType == CNHV2OperationType.CNHV2OperationTypeGrainHarvest) is_Yield = true;
 
             CLIENTE = fieldContent.CLIENTE_NOME;
             FAZENDA = fieldContent.FAZENDA_NOME;
@@ -383,7 +383,7 @@ namespace AGInterfaces.Models
 
                     if (!WORKSTATUS)
                     {
-                        if (dsa.WorkStatus != CNHV2WorkStatusType.CNHV2WorkStatusType_PatternRecognition)
+                        if (dsa.WorkStatus != CNHV2WorkStatusType.CNHV2WorkStatusTypeInWork)
                         {
                             Clean = true;
                         }
@@ -478,7 +478,7 @@ namespace AGInterfaces.Models
                         {
 
                             // Crop conditioning press attributes are never written as columns.
-                            if (attribute.Type == CNHV2AttributeType.CNHV2AttributeType_CropConditioningPress | attribute.Type == CNHV2AttributeType.CNHV2AttributeType_CropConditioningPressVar | attribute.Type == CNHV2AttributeType.CNHV2AttributeType_CropConditioningPressSesPred) continue;
+                            if (attribute.Type == CNHV2AttributeType.CNHV2AttributeTypeChopperHydrPress | attribute.Type == CNHV2AttributeType.CNHV2AttributeTypeChopperHydrPress | attribute.Type == CNHV2AttributeType.CNHV2AttributeTypeChopperHydrPress) continue;
 
                             string attType = attribute.Type.ToString();
                             string attName = attType;
@@ -489,7 +489,7 @@ namespace AGInterfaces.Models
                             {
                                 attName = attType.Substring(18);
                             }
-                            double val = attribute.Value;
+                            double val = Convert.ToDouble(attribute.Value);
                             // A value of -1.0 is stored as 0.0, so -1 and 0 cannot be told apart
                             // in the output.
                             if (val == -1.0)
@@ -498,18 +498,18 @@ namespace AGInterfaces.Models
                             }
 
                             // Application rates are scaled by 10000, e.g. 0.02 becomes 200.
-                            if (attribute.Type == CNHV2AttributeType.CNHV2AttributeType_ApplicationRateTarget | attribute.Type == CNHV2AttributeType.CNHV2AttributeType_ApplicationRateActual)
+                            if (attribute.Type == CNHV2AttributeType.CNHV2AttributeTypeTargetRate | attribute.Type == CNHV2AttributeType.CNHV2AttributeTypeApplicationRate)
                             {
                                 val *= 10000;
                             }
 
-                            if (attribute.Type == CNHV2AttributeType.CNHV2AttributeType_RawMass)
+                            if (attribute.Type == CNHV2AttributeType.CNHV2AttributeTypeSampleCropFlow)
                             {
                                 attName = "RawMass";
                                 RawMass = val;
                             }
 
-                            if (attribute.Type == CNHV2AttributeType.CNHV2AttributeType_RawMoisture)
+                            if (attribute.Type == CNHV2AttributeType.CNHV2AttributeTypeMoisture)
                             {
                                 RawMass_Moisture = val;
                             }
@@ -522,7 +522,7 @@ namespace AGInterfaces.Models
                         {
                             foreach (ICNHV2Attribute attribute in dsa2.AttributeCollection)
                             {
-                                if (attribute.Type == CNHV2AttributeType.CNHV2AttributeType_CropConditioningPress | attribute.Type == CNHV2AttributeType.CNHV2AttributeType_CropConditioningPressVar | attribute.Type == CNHV2AttributeType.CNHV2AttributeType_CropConditioningPressSesPred) continue;
+                                if (attribute.Type == CNHV2AttributeType.CNHV2AttributeTypeChopperHydrPress | attribute.Type == CNHV2AttributeType.CNHV2AttributeTypeChopperHydrPress | attribute.Type == CNHV2AttributeType.CNHV2AttributeTypeChopperHydrPress) continue;
 
                                 string attType = attribute.Type.ToString();
                                 string attName = attType;
@@ -551,13 +551,13 @@ namespace AGInterfaces.Models
                                     val = 0.0;
                                 }
 
-                                if (attribute.Type == CNHV2AttributeType.CNHV2AttributeType_RawMass)
+                                if (attribute.Type == CNHV2AttributeType.CNHV2AttributeTypeSampleCropFlow)
                                 {
                                     attName = "RawMass";
                                     RawMass = val;
                                 }
 
-                                if (attribute.Type == CNHV2AttributeType.CNHV2AttributeType_RawMoisture)
+                                if (attribute.Type == CNHV2AttributeType.CNHV2AttributeTypeMoisture)
                                 {
                                     RawMass_Moisture = val;
                                 }
@@ -662,7 +662,7 @@ namespace AGInterfaces.Models
 
                 foreach (ICNHV2BoundaryPolygon bp in BoundaryPolygonCollection)
                 {
-                    if (bp.SpatialPolygon.Type == CNHV2PolygonType.CNHV2PolygonType_Boundaries)
+                    if (bp.SpatialPolygon.Type == CNHV2PolygonType.CNHV2PolygonTypePolygonOuter)
                     {
                         string cur_polyName = (bp.Name).ToUTF8();
                         ICNHV2SpatialPointColl SpatialPointCollection = bp.SpatialPolygon.SpatialPointCollection;
@@ -795,7 +795,7 @@ namespace AGInterfaces.Models
             {
                 foreach (ICNHV2BoundaryPolygon bp in Field.Boundary.BoundaryPolygonCollection)
                 {
-                    if (bp.SpatialPolygon.Type == CNHV2PolygonType.CNHV2PolygonType_Obstacles)
+                    if (bp.SpatialPolygon.Type == CNHV2PolygonType.CNHV2PolygonTypePolygonInner)
                     {
                         string cur_polyName = (bp.Name).ToUTF8();
                         ICNHV2SpatialPointColl SpatialPointCollection = bp.SpatialPolygon.SpatialPointCollection;
@@ -867,7 +867,7 @@ namespace AGInterfaces.Models
                 }
             }
 
-            ICNHV2ObstacleColl ObstacleCollection = Field.GetAdditionalInterface(CNHV2DAdditionalInterface.CNHV2DAdditionalInterface_IObstacle);
+            ICNHV2ObstacleColl ObstacleCollection = (ICNHV2ObstacleColl)Field.GetAdditionalInterface(CNHV2DAdditionalInterface.CNHV2AdditionalInterfaceObstacle);
             if (ObstacleCollection != null && ObstacleCollection.Count > 0)
             {
                 foreach (ICNHV2Obstacle obst in ObstacleCollection)
@@ -1007,15 +1007,15 @@ namespace AGInterfaces.Models
                     // keep an empty one.
                     switch (guidance.SwathType)
                     {
-                        case (CNHV2SwathType.CNHV2SwathType_ABLine):
+                        case (CNHV2SwathType.CNHV2SwathTypeLine):
                             agkid = Teltano.Utils.Database.CreateAGKID(CLIENTE, FAZENDA, TALHAO, "00", "LAB", cur_name, null);
                             break;
 
-                        case (CNHV2SwathType.CNHV2SwathType_ABCurve):
+                        case (CNHV2SwathType.CNHV2SwathTypeCurve):
                             agkid = Teltano.Utils.Database.CreateAGKID(CLIENTE, FAZENDA, TALHAO, "00", "CAB", cur_name, null);
                             break;
 
-                        case (CNHV2SwathType.CNHV2SwathType_AdaptiveCurve):
+                        case (CNHV2SwathType.CNHV2SwathTypeMultiSwathPlus):
                             var AdaptiveGroup_id = Teltano.FieldData.AdaptiveCurveExtension.ExtractAdaptiveGroupNumber(new List<Teltano.FieldData.Field>(), CLIENTE, FAZENDA, TALHAO, guidance.Name).Item2;
                             agkid = Teltano.Utils.Database.CreateAGKID(CLIENTE, FAZENDA, TALHAO, AdaptiveGroup_id, "ADA", cur_name, null);
                             break;
@@ -1032,7 +1032,7 @@ namespace AGInterfaces.Models
             }
             else
             {
-                ICNHV2ObstacleColl ObstacleCollection = Field.GetAdditionalInterface(CNHV2DAdditionalInterface.CNHV2DAdditionalInterface_IObstacle);
+                ICNHV2ObstacleColl ObstacleCollection = (ICNHV2ObstacleColl)Field.GetAdditionalInterface(CNHV2DAdditionalInterface.CNHV2AdditionalInterfaceObstacle);
                 if (ObstacleCollection != null && ObstacleCollection.Count > 0)
                 {
                     foreach (ICNHV2Obstacle obst in ObstacleCollection)
