@@ -110,7 +110,7 @@ namespace Teltano.GeoAPI
         /// Search for an not repeated name of atrributes in a list of objects. The objects should be Features to be valid.
         /// </summary>
         /// <param name="LFINAL">List of objects representing the features.</param>
-        public static List<string> SearchUnique(List<object> LFINAL)
+        public static List<string> SearchUnique(this List<object> LFINAL)
         {
             List<string> result = new List<string>();
             // Elements are bound at runtime, so any object with an Attributes collection of items
@@ -231,7 +231,7 @@ namespace Teltano.GeoAPI
         /// <param name="features">List of features passed as objects.</param>
         /// <param name="new_atts">The new names.</param>
         /// <returns>The list of features with the renamed fields.</returns>
-        public static List<object> ReplaceFieldsNames(List<object> features, List<string> new_atts)
+        public static List<object> ReplaceFieldsNames(this List<object> features, List<string> new_atts)
         {
             foreach (Feature feature in features)
             {
