@@ -27,8 +27,9 @@ namespace Tests
         }
 
         /// <summary>Starts <paramref name="exe"/> under Mono with HOME=<paramref name="home"/> (HKLM and drive C inside it too),
-        /// <paramref name="input"/> as its standard input; returns its exit code and output.</summary>
-        public static (int code, string output) Run(string exe, string args, string home, string tmp = null, int timeoutMs = 120000, Action<Process> whileRunning = null, string input = null)
+        /// <paramref name="input"/> as its standard input; returns its exit code and output. Without <paramref name="iomap"/>
+        /// Windows paths stay literal names (Mono's path mapping answers File.Exists false for the files it maps).</summary>
+        public static (int code, string output) Run(string exe, string args, string home, string tmp = null, int timeoutMs = 120000, Action<Process> whileRunning = null, string input = null, bool iomap = true)
         {
             var psi = new ProcessStartInfo(Mono, "--debug \"" + exe + "\" " + args)
             {
@@ -42,7 +43,8 @@ namespace Tests
             psi.EnvironmentVariables["TMPDIR"] = tmp ?? Path.Combine(home, "tmp");
             psi.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(home, ".config");
             psi.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(home, ".local", "share");
-            psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+            if (iomap) psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+            else psi.EnvironmentVariables.Remove("MONO_IOMAP");
             psi.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(home, ".mono", "registry");
             psi.EnvironmentVariables["ACAD_DRIVE_C"] = Path.Combine(home, "c");
             Directory.CreateDirectory(psi.EnvironmentVariables["TMPDIR"]);

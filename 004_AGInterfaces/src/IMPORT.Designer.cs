@@ -5,6 +5,12 @@ namespace AGInterfaces
 {
     partial class IMPORT
     {
+        /// <summary>The display's DPI, as Control.DeviceDpi gives it (Mono's WinForms lacks that member).</summary>
+        private new int DeviceDpi
+        {
+            get { using (var g = CreateGraphics()) return (int)System.Math.Round(g.DpiX); }
+        }
+
         /// <summary>
         /// The dialog's controls: brands on the left of the main panel, then the folder, the
         /// coordinate system and the tree of what the folder holds; the options (generic reading

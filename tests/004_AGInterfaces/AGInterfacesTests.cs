@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Teltano.FieldData;
+using Xunit;
+
+namespace Tests
+{
+    // No licence can be had for 004 (INTERFACES) nor for the shapefile reader/writer (SHP-IMP/SHP-EXP): the tests
+    // begin behind those checks, whose cached results are set as a granted licence would set them. Each job runs
+    // in a child process of its own (HOME, and so C:\Teltano under MONO_IOMAP, is the child's).
+    public class AGInterfacesTests
+    {
+        static readonly Assembly AGE = typeof(AGInterfaces.EXPORT).Assembly;
+
+        static void Granted()
+        {
+            foreach (var type in new[] { AGE.GetType("AGInterfaces.Licensing"), typeof(Field).Assembly.GetType("Teltano.FieldData.Licensing"),
+                typeof(Teltano.Shapefile.Writer).Assembly.GetType("Teltano.Shapefile.Licensing") })
+                type.GetProperty("authorized", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
+        }
+
+        static object Get(object o, string name) => o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+
+        // Child: the EXPORT dialog, opened as 003's k60EXP opens it for one field, writes it in AGRES's layout.
+        static int Drive_ExportAgres(string[] args)
+        {
+            Granted();
+            var field = ISOXMLTests.NewField("T1", -47);
+            field.Flags.Add(new Flag { Name = "Rock", Point = new Point(-46.995, -21.995) });
+            var form = new AGInterfaces.EXPORT("secret", 4326, new List<Field> { field }, false);
+            ((ComboBox)Get(form, "cbBrand")).SelectedItem = AGInterfaces.Brands.Name.AGRES;
+            ((TextBox)Get(form, "txtFolder")).Text = args[0];
+            form.Shown += (s, e) => ((Button)Get(form, "btnOK")).PerformClick();
+            var result = form.ShowDialog();
+            Console.WriteLine(result + " " + Get(form, "_exception"));
+            return result == DialogResult.OK ? 0 : 1;
+        }
+
+        [Fact]
+        public void Export_writes_a_field_in_a_brand_layout()
+        {
+            string home = Child.NewFolder(), output = Path.Combine(home, "out");
+            Directory.CreateDirectory(output);
+            var (code, log) = Child.Run(Child.Exe, "ExportAgres " + output, home, iomap: false);
+            Assert.True(code == 0, log);
+            var files = Directory.GetFiles(Path.Combine(output, "GUIAS"), "*.shp").Select(Path.GetFileName).OrderBy(f => f).ToList();
+            Assert.Contains("Client#Farm#T1#Boundary.shp", files);
+            Assert.Contains("Client#Farm#T1#PointFeature.shp", files);
+            Assert.Contains(files, f => f.Contains("AreaFeature"));
+        }
+
+        static object Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic, null, args.Select(a => a.GetType()).ToArray(), null).Invoke(o, args);
+
+        /// <summary>The files the import dialog reads from the program folder (C:\Teltano\AgEngine): the brand logos
+        /// and the coordinate-system list, made in the child's working folder as Mono names them.</summary>
+        static void ProgramFolder()
+        {
+            var images = Path.Combine("C:\\Teltano\\AgEngine\\IMAGES\\IE");
+            Directory.CreateDirectory(images);
+            foreach (var logo in AGInterfaces.Brands.LLogos)
+                using (var bitmap = new System.Drawing.Bitmap(4, 4)) bitmap.Save(Path.Combine(images, logo), System.Drawing.Imaging.ImageFormat.Png);
+            var csFile = (string)AGE.GetType("AGInterfaces.Utils").GetProperty("_csFile", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            Directory.CreateDirectory(Path.GetDirectoryName(csFile));
+            File.WriteAllLines(csFile, new[] { "4326;WGS 84", "31983;SIRGAS 2000 / UTM zone 23S" });
+        }
+
+        /// <summary>Opens IMPORT as a program would, picks the brand and the folder, checks every item of the
+        /// tree and presses Import; prints what _importRet holds, one featureset a line.</summary>
+        static int Import(string brand, string folder)
+        {
+            var form = new AGInterfaces.IMPORT("secret", 4326);
+            form.Shown += (s, e) =>
+            {
+                var brands = (TreeView)Get(form, "treeBrands");
+                brands.SelectedNode = brands.Nodes[brand];
+                ((TextBox)Get(form, "txtFolder")).Text = folder;
+                Call(form, "PopulateContents", folder);
+                var tree = (TreeView)Get(form, "tree");
+                tree.ExpandAll();
+                tree.ExpandAll();
+                void Check(TreeNodeCollection nodes) { foreach (TreeNode node in nodes) { node.Checked = true; Check(node.Nodes); } }
+                Check(tree.Nodes);
+                ((Button)Get(form, "btnOK")).PerformClick();
+                form.Close();
+            };
+            form.ShowDialog();
+            var ret = form._importRet;
+            foreach (var fs in ret.Featuresets)
+                Console.WriteLine("FS " + fs.GeometryType + " " + fs.Features.Count + " " + string.Join("|", ((IEnumerable<object>)fs.Features).Cast<Teltano.GeoAPI.Feature>().Select(f => f.GetAttribute("NAME")?.Value)));
+            return ret.RETURN == 1 ? 0 : 1;
+        }
+
+        // Child: a folder with a boundary shapefile, imported as generic shapefiles.
+        static int Drive_ImportShapefiles(string[] args)
+        {
+            Granted();
+            ProgramFolder();
+            var fs = new Teltano.GeoAPI.Featureset(Teltano.GeoAPI.GeometryType.Polygon) { EPSG = 4326 };
+            fs.Features.Add(new Teltano.GeoAPI.Polygon { OuterRing = ISOXMLTests.Square(-47, -22, 0.01), Attributes = { new Teltano.GeoAPI.Attribute("NAME", "T1") } });
+            Directory.CreateDirectory(args[0]);
+            if (!Teltano.Shapefile.Writer.SaveAsSHP(fs, Path.Combine(args[0], "T1.shp"), 4326)) return 2;
+            return Import("SHP", args[0]);
+        }
+
+        [Fact]
+        public void Import_reads_a_shapefile_folder()
+        {
+            string home = Child.NewFolder();
+            var (code, log) = Child.Run(Child.Exe, "ImportShapefiles " + Path.Combine(home, "shp"), home, iomap: false);
+            Assert.True(code == 0, log);
+            Assert.Contains("FS MultiPolygon 1 T1", log);
+        }
+
+        // Child: a TASKDATA folder written by 035's ISOXML export (behind its licence check) for one field, imported
+        // as ISOXML through the ISOv4 plug-in, which IMPORT finds in the program's DLLs\Plugins folder.
+        static int Drive_ImportIsoxml(string[] args)
+        {
+            Granted();
+            typeof(Teltano.Licensing.Licensing).GetProperty("authorized").SetValue(null, true);
+            ProgramFolder();
+            var plugins = Path.Combine(Path.Combine("C:\\Teltano\\AgEngine", "DLLs\\Plugins"));
+            Directory.CreateDirectory(plugins);
+            foreach (var file in Directory.GetFiles(ISOXMLTests.PluginFolder()))
+                File.Copy(file, Path.Combine(plugins, Path.GetFileName(file)));
+            var export = new Teltano.ISOXML.ISOXML_EXPORT("secret", ISOXMLTests.PluginFolder(), args[0]);
+            typeof(Teltano.ISOXML.ISOXML_EXPORT).GetProperty("authorized").SetValue(export, true);
+            if (!export.ExportISOXML(new List<Field> { ISOXMLTests.NewField("T1", -47) }, false)) return 2;
+            return Import("ISOXML", args[0]);
+        }
+
+        [Fact]
+        public void Import_reads_an_isoxml_taskdata_folder()
+        {
+            string home = Child.NewFolder();
+            var (code, log) = Child.Run(Child.Exe, "ImportIsoxml " + Path.Combine(home, "iso"), home, iomap: false);
+            Assert.True(code == 0, log);
+            Assert.Contains("FS ", log);
+        }
+    }
+}
