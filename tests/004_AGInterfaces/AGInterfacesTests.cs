@@ -73,12 +73,17 @@ namespace Tests
         static int Import(string brand, string folder)
         {
             var form = new AGInterfaces.IMPORT("secret", 4326);
+            var closer = Child.CloseDialogs(form, text => Console.WriteLine("BOX " + text));
+            closer.Start();
             form.Shown += (s, e) =>
             {
                 var brands = (TreeView)Get(form, "treeBrands");
                 brands.SelectedNode = brands.Nodes[brand];
+                Call(form, "treeBrands_AfterSelect", brands, new TreeViewEventArgs(brands.SelectedNode, TreeViewAction.ByMouse));
+                // What btnFolder_Click does once the folder picker returns the folder.
                 ((TextBox)Get(form, "txtFolder")).Text = folder;
-                Call(form, "PopulateContents", folder);
+                Call(form, "MapDriveIfNeeded", folder);
+                Call(form, "PopulateContents", Get(form, "_mappedFolder"));
                 var tree = (TreeView)Get(form, "tree");
                 tree.ExpandAll();
                 tree.ExpandAll();
@@ -138,7 +143,9 @@ namespace Tests
             string home = Child.NewFolder();
             var (code, log) = Child.Run(Child.Exe, "ImportIsoxml " + Path.Combine(home, "iso"), home, iomap: false);
             Assert.True(code == 0, log);
-            Assert.Contains("FS ", log);
+            Assert.Contains("FS Polygon 2 T1 ext|T1 hole", log);
+            Assert.Contains("FS LineString 1 T1 AB", log);
+            Assert.Contains("FS LineString 1 T1 curve", log);
         }
     }
 }
