@@ -147,5 +147,46 @@ namespace Tests
             Assert.Contains("FS LineString 1 T1 AB", log);
             Assert.Contains("FS LineString 1 T1 curve", log);
         }
+
+        // Child: ITF, as IMPORT opens it for CSV/TXT, reads a comma-separated point file (the file dialog's answer is
+        // set as its field), lat/long columns chosen, and writes CSV.shp into the data folder.
+        static int Drive_ItfCsv(string[] args)
+        {
+            Granted();
+            File.WriteAllLines("C:\\Teltano\\AgEngine\\CONFIG\\COORDINATE_SYSTEMS.txt", new[] { "4326;WGS 84" });
+            AGE.GetType("AGInterfaces.Utils").GetMethod("SetDataFolder", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+            File.WriteAllLines(args[0], new[] { "NAME,LAT,LON", "P1,-22.0,-47.0", "P2,-22.001,-47.001", "P3,-22.002,-47.002" });
+            var itf = new AGInterfaces.ITF();
+            var closer = Child.CloseDialogs(itf, text => Console.WriteLine("BOX " + text));
+            closer.Start();
+            itf.Shown += async (s, e) =>
+            {
+                ((RadioButton)Get(itf, "rbVirgula")).Checked = true;
+                itf.GetType().GetField("file", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(itf, args[0]);
+                itf.GetType().GetField("linhas", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(itf, File.ReadAllLines(args[0]));
+                var worker = (System.ComponentModel.BackgroundWorker)Get(itf, "bgw");
+                worker.RunWorkerAsync("FormataDados");
+                while (worker.IsBusy) await System.Threading.Tasks.Task.Delay(100);
+                var lat = (ComboBox)Get(itf, "listLat");
+                var lon = (ComboBox)Get(itf, "listLong");
+                lat.SelectedIndex = lat.Items.IndexOf("LAT");
+                lon.SelectedIndex = lon.Items.IndexOf("LON");
+                ((Button)Get(itf, "btnImporta")).PerformClick();
+            };
+            var result = itf.ShowDialog();
+            var shp = Path.Combine((string)AGE.GetType("AGInterfaces.Utils").GetField("_DataFolder", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null), "CSV.shp");
+            var read = Teltano.Shapefile.Reader.ReadSHPNoAutoFix(shp, true, false, 4326, 4326);
+            Console.WriteLine(result + " POINTS " + read?.Features.Count);
+            return 0;
+        }
+
+        [Fact]
+        public void Itf_turns_a_csv_of_points_into_a_shapefile()
+        {
+            string home = Child.NewFolder();
+            var (code, log) = Child.Run(Child.Exe, "ItfCsv " + Path.Combine(home, "points.csv"), home, iomap: false);
+            Assert.True(code == 0, log);
+            Assert.Contains("OK POINTS 3", log);
+        }
     }
 }
