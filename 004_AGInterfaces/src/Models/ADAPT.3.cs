@@ -6,11 +6,9 @@ using AgGateway.ADAPT.ApplicationDataModel.Products;
 using AgGateway.ADAPT.ApplicationDataModel.ReferenceLayers;
 using AgGateway.ADAPT.ApplicationDataModel.Representations;
 using AgGateway.ADAPT.ApplicationDataModel.Shapes;
-using PrecisionPlanting.ADAPT._2020;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using static Teltano.FieldData.Tasklog.VRIHeader;
 
 using ADMAttribute = AgGateway.ADAPT.ApplicationDataModel.Common.Attribute;
 using ADMClient = AgGateway.ADAPT.ApplicationDataModel.LoggedData.Client;
@@ -250,9 +248,9 @@ namespace AGInterfaces.Models
                     {
                         case AgGateway.ADAPT.ApplicationDataModel.Shapes.ShapeTypeEnum.MultiPoint:
                             Fset = new Teltano.GeoAPI.Featureset(Teltano.GeoAPI.GeometryType.Point);
-                            var gpPontos = (AgGateway.ADAPT.ApplicationDataModel.Shapes.MultiPoint)shl.Shape;
+                            var gpMultiPontos = (AgGateway.ADAPT.ApplicationDataModel.Shapes.MultiPoint)shl.Shape;
 
-                            foreach (AgGateway.ADAPT.ApplicationDataModel.Shapes.Point pontos in gpPontos.Points)
+                            foreach (AgGateway.ADAPT.ApplicationDataModel.Shapes.Point pontos in gpMultiPontos.Points)
                             {
                                 var lon = pontos.X;
                                 var lat = pontos.Y;
