@@ -273,13 +273,12 @@ namespace Autodesk.AutoCAD.DatabaseServices
             ReadDwgFile(fileName, System.IO.FileShare.Read, allowCPConversion, password);
         public void CloseInput(bool closeFile) { }
         public override void Dispose() { base.Dispose(); }
-        /// <summary>Copies the model space of source into a new block named blockName (a drawing inserted as a block).</summary>
-        public ObjectId Insert(string blockName, Database source, bool preserveSourceDatabase)
+        /// <summary>A new block named <paramref name="blockName"/> holding copies of the source drawing's model space.</summary>
+        public ObjectId Insert(string blockName, Database dataBase, bool preserveSourceDatabase)
         {
-            var btr = new BlockTableRecord { Name = blockName };
-            var id = ((BlockTable)BlockTableId.obj).Add(btr);
-            foreach (var e in (BlockTableRecord)((BlockTable)source.BlockTableId.obj)[BlockTableRecord.ModelSpace].obj)
-                btr.AppendEntity((Entity)e.obj.Clone());
+            var block = new BlockTableRecord { Name = blockName };
+            var id = ((BlockTable)BlockTableId.obj).Add(block);
+            foreach (var e in (BlockTableRecord)SymbolUtilityServices.GetBlockModelSpaceId(dataBase).obj) block.AppendEntity((Entity)e.obj.Clone());
             return id;
         }
     }
