@@ -18,23 +18,6 @@ namespace MELROVAN
     {
         private System.ComponentModel.IContainer components;
 
-        private System.Windows.Forms.Panel panel1;
-        private System.Windows.Forms.Button btnSair;
-        private System.Windows.Forms.Button btnEitos;
-        private System.Windows.Forms.DataGridView dgEitos;
-        private System.Windows.Forms.Button btnCla;
-        private System.Windows.Forms.Button btnEntrada;
-        private System.Windows.Forms.GroupBox grpTemas;
-        private System.Windows.Forms.Button btnMapCols;
-        private System.Windows.Forms.Button btnMapEitos;
-        private System.Windows.Forms.Button btnMapBlocos;
-        private System.Windows.Forms.GroupBox grpOperacoes;
-        private System.Windows.Forms.CheckBox chkLegendas;
-        private System.Windows.Forms.Button button1;
-        private System.Windows.Forms.NumericUpDown nrMaxDist;
-        private System.Windows.Forms.NumericUpDown nrMinAng;
-        private System.Windows.Forms.Label label2;
-        private System.Windows.Forms.Label label1;
 
         public EITOS()
         {

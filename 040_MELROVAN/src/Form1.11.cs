@@ -13,9 +13,7 @@ namespace MELROVAN
     public partial class Form1 : System.Windows.Forms.Form
     {
 
-        public static ObjectIdCollection ENXU = new ObjectIdCollection();
 
-        private static List<string> _layerNames = null;
 
         public class PointMonitorTooltips
         {

@@ -20,9 +20,7 @@ namespace MELROVAN
     public partial class PARALELISMO : System.Windows.Forms.Form
     {
 
-        static public PromptSelectionResult acSSPrompt;
 
-        static public List<ObjectId> ESBOCOS_VIRGULAS;
 
         /// <summary>
         /// R, B and A are only passed on as Lisp symbols. C is both exported and used as the search

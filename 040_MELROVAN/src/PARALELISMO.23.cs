@@ -9,7 +9,6 @@ using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.EditorInput;
 
 using System.Collections.Generic;
-using Autodesk.AutoCAD.Runtime.Win32;
 using System.IO.Compression;
 using System.Text;
 using DotSpatial.Data;

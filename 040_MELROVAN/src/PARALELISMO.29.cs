@@ -16,13 +16,8 @@ using Autodesk.AutoCAD.Colors;
 
 namespace MELROVAN
 {
-    public class PARALELISMO : Form
+    public partial class PARALELISMO : Form
     {
-
-        /// <summary>
-        /// Holds the result of the latest selection prompt from adiciona_od.
-        /// </summary>
-        public static PromptSelectionResult acSSPrompt;
 
         #region Cria Tabela
         /// <summary>

@@ -16,7 +16,6 @@ namespace MELROVAN
 {
     public partial class PARALELISMO : Form
     {
-        public static PromptSelectionResult acSSPrompt;
         public static void BigodeVariavel(bool ASSPL, bool LINEAR)
         {
             Document acDoc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;

@@ -18,11 +18,9 @@ using PdfSharp.Pdf;
 using System.Linq;
 using PdfSharp.Pdf.IO; 
 using System.Reflection;
-using Record = Npgsql.PostgresMinimalDatabaseInfo;
 using System.ComponentModel.Design.Serialization;
 using System.Windows.Forms.VisualStyles;
 using System.Security.Cryptography;
-using AcFlow;
 using Autodesk.AutoCAD.Windows;
 using Autodesk.AutoCAD.Interop.Common;
 

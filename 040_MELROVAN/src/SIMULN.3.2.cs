@@ -25,32 +25,6 @@ namespace MELROVAN
 {
     public partial class SIMULN : System.Windows.Forms.Form
     {
-        static double MINSPA; //1.5m está ok
-        static double MAXSPA;
-        static double MINANG;
-        static double REFESP;
-        static double ESPAMO; 
-        static double RAIOGI;
-        static ObjectId SVID;
-        static ObjectId SFID;
-        static ObjectId BDID;
-        static ObjectId CVID;
-        static Point3dCollection PONTOS_ORI;
-        static Point3dCollection PONTOS;
-        static Polygon POLBDY_ORI;
-        static Point3d PTCURVA;
-        static List<ObjectId> IDSOFFS;
-        static List<ObjectId> IDSTEMA;
-        static double MAXSLLNG;
-        static double MAXSLLAT;
-        static double ENTRELIN;
-        static bool UPDLON;
-        static bool UPDLAT;
-        static double ESPAMOLON;
-        static double BITOLALAT;
-        static double TRECHOMIN;
-        static List<List<Coordinate>> LLCOVERED;
-        static Geometry POLBDY_REG;
         /// <summary>
         /// Simula os cenários de troca de tema com base na área coberta atual e o Norte desejado.
         /// </summary>

@@ -84,34 +84,7 @@ namespace MELROVAN
         private System.Windows.Forms.Label lblMata;
         private System.Windows.Forms.Label lblTitMata;
         private System.Windows.Forms.CheckBox chkNoCutExt;
-        private static double MINSPA = 0;
-        private static double MAXSPA = 0;
-        private static double MINANG = 0;
-        private static double ESPAMO = 0;
-        private static double RAIOGI = 0;
-        private static ObjectId SVID = ObjectId.Null;
-        private static ObjectId SVID1 = ObjectId.Null;
-        private static ObjectId SFID = ObjectId.Null;
-        private static ObjectId BDID = ObjectId.Null;
-        private static ObjectId CVID = ObjectId.Null;
-        private static ObjectId CVID1 = ObjectId.Null;
-        private static ObjectId CVID2 = ObjectId.Null;
-        private static Point3dCollection PONTOS_ORI = null;
-        private static Point3dCollection PONTOS = null;
-        private static Point3d PTCURVA = new Point3d(0, 0, 0);
-        private static double MAXSLLNG = 0;
-        private static double MAXSLLAT = 0;
-        private static double ENTRELIN = 0;
-        private static bool UPDLON = false;
-        private static bool UPDLAT = false;
-        private static double ESPAMOLON = 0;
-        private static double BITOLALAT = 0;
-        private static bool SINGLEONLY = false;
         private List<List<string>> LLAYCENARIOS = new List<List<string>>();
-        private static string OPERACAO = "";
-        private static NetTopologySuite.Geometries.Geometry SOMBRA = null;
-        public static List<double> STATS_LINES;
-        public static bool DONTCUTEXT = false;
         public SIMULN()
         {
             // The invariant culture makes number parsing and formatting use '.' as the decimal
