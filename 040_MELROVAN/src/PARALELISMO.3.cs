@@ -427,7 +427,7 @@ namespace MELROVAN
         /// Creates a straight-segment polyline in model space in its own transaction and returns
         /// its id; fewer than two points or any error returns ObjectId.Null.
         /// </summary>
-        public static ObjectId CriaPlineLayer(Point2dCollection Lpts, string LAYER, bool fechada, LineWeight LW = 0)
+        public static ObjectId CriaPlineLayer(Point2dCollection Lpts, string LAYER, bool fechada = false, LineWeight LW = 0)
         {
             var dwgdest = acadApp.DocumentManager.MdiActiveDocument.Database;
             try

@@ -190,7 +190,7 @@ namespace MELROVAN
         string LAYER,
         Autodesk.AutoCAD.Colors.Color COR,
         double WIDTH,
-        bool fechada,
+        bool fechada = false,
         double ELEV = 0.0)
         {
             Autodesk.AutoCAD.DatabaseServices.Database workingDatabase = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Database;
