@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.Geometry;
-using MELROVAN.Idiomas;
 using Autodesk.AutoCAD.Runtime;
 
 namespace MELROVAN

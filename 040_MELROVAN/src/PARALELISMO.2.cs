@@ -7,7 +7,6 @@ using Autodesk.AutoCAD.Colors;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Geometry;
-using MELROVAN.Manutencao;
 using Application = Autodesk.AutoCAD.ApplicationServices.Application;
 
 namespace MELROVAN

@@ -18,8 +18,6 @@ using Autodesk.AutoCAD;
 using Autodesk.AutoCAD.PlottingServices;
 using Autodesk.Gis.Map.ObjectData;
 using Autodesk.Gis.Map;
-using TerrainMasterZ;
-using TerrainMasterZ.Sketchup;
 
 
 namespace MELROVAN
