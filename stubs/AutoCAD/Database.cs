@@ -281,6 +281,16 @@ namespace Autodesk.AutoCAD.DatabaseServices
             foreach (var e in (BlockTableRecord)SymbolUtilityServices.GetBlockModelSpaceId(dataBase).obj) block.AppendEntity((Entity)e.obj.Clone());
             return id;
         }
+        /// <summary>Copies of the entities, appended to the block <paramref name="owner"/> (of this or another drawing).</summary>
+        public void WblockCloneObjects(ObjectIdCollection identifiers, ObjectId owner, IdMapping idMap, DuplicateRecordCloning cloning, bool deferTranslation)
+        {
+            var block = (BlockTableRecord)owner.obj;
+            foreach (ObjectId source in identifiers)
+                if (source.obj is Entity e && !e.IsErased) idMap.Add(new IdPair(source, block.AppendEntity((Entity)e.Clone()), true));
+        }
+        /// <summary>This stand-in keeps drawings in memory only: it writes no DWG file.</summary>
+        public void SaveAs(string fileName, DwgVersion version) =>
+            throw new AcException(ErrorStatus.FileNotFound, "This AutoCAD stand-in writes no DWG file: " + fileName);
     }
 
     public enum FileOpenMode { OpenForReadAndReadShare = 1, OpenForReadAndWriteNoShare = 2, OpenForReadAndAllShare = 3, OpenTryForReadShare = 4 }

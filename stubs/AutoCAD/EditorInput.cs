@@ -442,5 +442,7 @@ namespace Autodesk.AutoCAD.EditorInput
     public class PointMonitorEventArgs : EventArgs
     {
         public void AppendToolTipText(string value) { }
+        /// <summary>The point under the cursor (the stand-in's console host never raises PointMonitor).</summary>
+        public InputPointContext Context { get; internal set; }
     }
 }

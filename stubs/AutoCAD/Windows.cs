@@ -33,7 +33,7 @@ namespace Autodesk.Windows
 
 namespace Autodesk.Internal.Windows
 {
-    public enum RibbonPanelAnimationMode { None = 0, Slide = 1, Fade = 2 }
+    public enum RibbonPanelAnimationMode { None = 0, Slide = 1, Fade = 2, Hover = 3 }
 }
 
 namespace Autodesk.AutoCAD.Internal
