@@ -609,11 +609,11 @@ namespace MELROVAN
                                 // Reads the attached object data of the source polyline so it can
                                 // be copied onto the denser replacement.
                                 var result = reconhece_cla(pl, Odts);
-                                string scodlog = result.codlog;
-                                string smatricula = result.matricula;
-                                string snomelog = result.nomelog;
-                                Table tbcl = result.tbcl;
-                                Record rec = result.rec;
+                                string scodlog = result.AGKEXPORT;
+                                string smatricula = result.AGKDATA;
+                                string snomelog = result.AGKGROUP;
+                                var tbcl = result.TABELA;
+                                var rec = result.REGISTRO;
                                 Point3dCollection pnts = new Point3dCollection();
 
                                 pnts.Add(pl.GetPoint3dAt(0));

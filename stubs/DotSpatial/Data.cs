@@ -33,12 +33,25 @@ namespace DotSpatial.Data
         string GeometryType { get; }
         IFeatureSet ParentFeatureSet { get; }
         IList<Coordinate> Coordinates { get; }
+        /// <summary>The feature's index in its set.</summary>
+        int Fid { get; }
+        int NumGeometries { get; }
+        IBasicGeometry GetBasicGeometryN(int index);
+        bool Intersects(IFeature other);
+        bool Overlaps(IFeature other);
+        bool Covers(IFeature other);
+        bool CoveredBy(IFeature other);
+        IFeature Intersection(IFeature other);
+        IFeature Difference(IFeature other);
+        /// <summary>Copies the values of the other feature's row into this feature's row, column by column name.</summary>
+        void CopyAttributes(IFeature source);
     }
 
     public interface IFeatureList
     {
         int Count { get; }
         IFeature Add(IBasicGeometry geometry);
+        IFeature this[int index] { get; }
     }
 
     public interface IFeatureSet : IAttributeSource, IDisposable
@@ -62,6 +75,8 @@ namespace DotSpatial.Data
         void InitializeVertices();
         void Reproject(ProjectionInfo targetProjection);
         void SaveAs(string fileName, bool overwrite);
+        /// <summary>Releases the set's features and table.</summary>
+        void Close();
     }
 
     public class Field : DataColumn
@@ -95,6 +110,23 @@ namespace DotSpatial.Data
                 return Row;
             }
         }
+
+        public int Fid => Index;
+        public int NumGeometries => Shape.NumGeometries;
+        public IBasicGeometry GetBasicGeometryN(int index) => Shape.GetBasicGeometryN(index);
+        private static N.Geometry Of(IFeature f) => ((Geometry)f.BasicGeometry).Nts;
+        public bool Intersects(IFeature other) => Shape.Nts.Intersects(Of(other));
+        public bool Overlaps(IFeature other) => Shape.Nts.Overlaps(Of(other));
+        public bool Covers(IFeature other) => Shape.Nts.Covers(Of(other));
+        public bool CoveredBy(IFeature other) => Shape.Nts.CoveredBy(Of(other));
+        public IFeature Intersection(IFeature other) => new Feature(Geometry.Wrap(Shape.Nts.Intersection(Of(other))));
+        public IFeature Difference(IFeature other) => new Feature(Geometry.Wrap(Shape.Nts.Difference(Of(other))));
+        public void CopyAttributes(IFeature source)
+        {
+            if (DataRow == null || source.DataRow == null) return;
+            foreach (DataColumn c in source.DataRow.Table.Columns)
+                if (DataRow.Table.Columns.Contains(c.ColumnName)) DataRow[c.ColumnName] = source.DataRow[c];
+        }
     }
 
     internal class FeatureList : IFeatureList
@@ -105,6 +137,7 @@ namespace DotSpatial.Data
 
         public int Count => Items.Count;
         public IFeature Add(IBasicGeometry geometry) => _set.AddFeature(geometry);
+        public IFeature this[int index] => Items[index];
     }
 
     public class ShapeRange
@@ -283,6 +316,7 @@ namespace DotSpatial.Data
             feature.Row = row;
             feature.Parent = this;
             feature.Index = _features.Items.Count;
+            if (FeatureType == FeatureType.Unspecified) FeatureType = feature.FeatureType;
             _features.Items.Add(feature);
             return feature;
         }
@@ -439,5 +473,10 @@ namespace DotSpatial.Data
             _features.Items.Clear();
             DataTable.Dispose();
         }
+
+        public void Close() => Dispose();
+
+        /// <summary>A set whose type is that of the first feature added.</summary>
+        public FeatureSet() : this(FeatureType.Unspecified) { }
     }
 }

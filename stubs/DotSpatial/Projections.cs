@@ -126,6 +126,9 @@ namespace DotSpatial.Projections
             }
             return Cs.WKT;
         }
+
+        /// <summary>Whether the system is geographic (degrees of latitude and longitude).</summary>
+        public bool IsLatLon => Cs is GeographicCoordinateSystem;
     }
 
     public static class Reproject

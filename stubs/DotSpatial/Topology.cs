@@ -30,6 +30,8 @@ namespace DotSpatial.Topology
 
         internal N.Coordinate ToNts() => double.IsNaN(Z) ? new N.Coordinate(X, Y) : new N.CoordinateZ(X, Y, Z);
         internal static Coordinate FromNts(N.Coordinate c) => new Coordinate(c.X, c.Y, c.Z);
+        /// <summary>The distance in the plane.</summary>
+        public double Distance(Coordinate c) => System.Math.Sqrt((X - c.X) * (X - c.X) + (Y - c.Y) * (Y - c.Y));
     }
 
     public class CoordinateList : List<Coordinate> { }
@@ -64,6 +66,10 @@ namespace DotSpatial.Topology
         IGeometry Buffer(double distance);
         IGeometry Buffer(double distance, BufferStyle endCapStyle);
         double Distance(IGeometry other);
+        bool Crosses(IGeometry other);
+        bool Touches(IGeometry other);
+        double Length { get; }
+        double Area { get; }
     }
 
     public interface IBasicLineString : IBasicGeometry { }
@@ -143,6 +149,11 @@ namespace DotSpatial.Topology
                 points.Add(points[0].Copy());
             return Factory.CreateLinearRing(points.ToArray());
         }
+
+        public bool Crosses(IGeometry other) => Nts.Crosses(Of(other));
+        public bool Touches(IGeometry other) => Nts.Touches(Of(other));
+        public double Length => Nts.Length;
+        public double Area => Nts.Area;
     }
 
     /// <summary>MultiPoint and mixed collections that overlay results can give; no part names them.</summary>
@@ -155,6 +166,9 @@ namespace DotSpatial.Topology
     {
         public Point(Coordinate coordinate) : base(Factory.CreatePoint(coordinate.ToNts())) { }
         internal Point(N.Point point) : base(point) { }
+        public double X => ((N.Point)Nts).X;
+        public double Y => ((N.Point)Nts).Y;
+        public Coordinate Coordinate => Coordinate.FromNts(Nts.Coordinate);
     }
 
     public class LineString : Geometry, IBasicLineString
@@ -181,6 +195,10 @@ namespace DotSpatial.Topology
         public ILinearRing ExteriorRing => new LinearRing(((N.Polygon)Nts).Shell);
 
         public ILinearRing[] Holes => ((N.Polygon)Nts).Holes.Select(h => (ILinearRing)new LinearRing(h)).ToArray();
+
+        /// <summary>The point of the polygon (its boundary or inside) nearest to <paramref name="c"/>.</summary>
+        public Coordinate ClosestPoint(Coordinate c) =>
+            Coordinate.FromNts(NetTopologySuite.Operation.Distance.DistanceOp.NearestPoints(Nts, Factory.CreatePoint(c.ToNts()))[0]);
     }
 
     public class MultiPolygon : Geometry
