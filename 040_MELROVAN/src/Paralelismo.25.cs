@@ -12,6 +12,7 @@ using System.Data;
 using System.Linq;
 using Autodesk.AutoCAD.Colors;
 using Autodesk.AutoCAD.ApplicationServices.Core;
+using Core = Autodesk.AutoCAD.ApplicationServices.Core;
 
 namespace MELROVAN {
     public partial class PARALELISMO: Form {

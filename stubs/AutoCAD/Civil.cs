@@ -880,43 +880,51 @@ namespace Autodesk.Civil.DatabaseServices
         internal override IEnumerable<Point3d> Points() => points;
 
         /// <summary>Contours at every multiple of <paramref name="interval"/> from <paramref name="minElevation"/> to
-        /// <paramref name="maxElevation"/>: the level crossed in each triangle, joined into polylines at that elevation.</summary>
+        /// <paramref name="maxElevation"/>.</summary>
         public ObjectIdCollection ExtractContours(double minElevation, double maxElevation, double interval)
         {
             var ids = new ObjectIdCollection();
             if (interval <= 0) return ids;
-            var f = new GeometryFactory();
             for (double z = Math.Ceiling(minElevation / interval) * interval; z <= maxElevation; z += interval)
-            {
-                var merger = new NetTopologySuite.Operation.Linemerge.LineMerger();
-                foreach (var t in Tin.Tris)
-                {
-                    var cut = new List<Coordinate>();
-                    foreach (var (p, q) in new[] { (t.A, t.B), (t.B, t.C), (t.C, t.A) })
-                        if ((p.Z - z) * (q.Z - z) < 0 || (p.Z == z && q.Z != z))
-                        {
-                            double s = (z - p.Z) / (q.Z - p.Z);
-                            cut.Add(new Coordinate(p.X + s * (q.X - p.X), p.Y + s * (q.Y - p.Y)));
-                        }
-                    if (cut.Count == 2 && !cut[0].Equals2D(cut[1])) merger.Add(f.CreateLineString(cut.ToArray()));
-                }
-                foreach (LineString line in merger.GetMergedLineStrings())
-                {
-                    var pl = new Polyline();
-                    var c = line.Coordinates;
-                    int n = line.IsClosed ? c.Length - 1 : c.Length;
-                    for (int k = 0; k < n; k++) pl.AddVertexAt(k, new Point2d(c[k].X, c[k].Y), 0, 0, 0);
-                    pl.Closed = line.IsClosed;
-                    pl.Elevation = z;
-                    ids.Add(AddToSpace(pl));
-                }
-            }
+                foreach (ObjectId id in ExtractContoursAt(z)) ids.Add(id);
             return ids;
         }
 
         /// <summary>As above; the smoothing is a display setting of the style here, so the contours are the same.</summary>
         public ObjectIdCollection ExtractContours(double minElevation, double maxElevation, double interval, ContourSmoothingType smoothingType, int smoothingFactor) =>
             ExtractContours(minElevation, maxElevation, interval);
+
+        /// <summary>The contours at <paramref name="elevation"/>: the level crossed in each triangle, joined into polylines
+        /// at that elevation.</summary>
+        public ObjectIdCollection ExtractContoursAt(double elevation)
+        {
+            var ids = new ObjectIdCollection();
+            double z = elevation;
+            var f = new GeometryFactory();
+            var merger = new NetTopologySuite.Operation.Linemerge.LineMerger();
+            foreach (var t in Tin.Tris)
+            {
+                var cut = new List<Coordinate>();
+                foreach (var (p, q) in new[] { (t.A, t.B), (t.B, t.C), (t.C, t.A) })
+                    if ((p.Z - z) * (q.Z - z) < 0 || (p.Z == z && q.Z != z))
+                    {
+                        double s = (z - p.Z) / (q.Z - p.Z);
+                        cut.Add(new Coordinate(p.X + s * (q.X - p.X), p.Y + s * (q.Y - p.Y)));
+                    }
+                if (cut.Count == 2 && !cut[0].Equals2D(cut[1])) merger.Add(f.CreateLineString(cut.ToArray()));
+            }
+            foreach (LineString line in merger.GetMergedLineStrings())
+            {
+                var pl = new Polyline();
+                var c = line.Coordinates;
+                int n = line.IsClosed ? c.Length - 1 : c.Length;
+                for (int k = 0; k < n; k++) pl.AddVertexAt(k, new Point2d(c[k].X, c[k].Y), 0, 0, 0);
+                pl.Closed = line.IsClosed;
+                pl.Elevation = z;
+                ids.Add(AddToSpace(pl));
+            }
+            return ids;
+        }
     }
 
     /// <summary>The difference between a comparison and a base surface, where both exist.</summary>

@@ -288,6 +288,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
             foreach (ObjectId source in identifiers)
                 if (source.obj is Entity e && !e.IsErased) idMap.Add(new IdPair(source, block.AppendEntity((Entity)e.Clone()), true));
         }
+        /// <summary>Copies of the entities, appended to the block <paramref name="owner"/> of this drawing.</summary>
+        public void DeepCloneObjects(ObjectIdCollection identifiers, ObjectId owner, IdMapping idMap, bool deferXlation) =>
+            WblockCloneObjects(identifiers, owner, idMap, DuplicateRecordCloning.Ignore, deferXlation);
         /// <summary>This stand-in keeps drawings in memory only: it writes no DWG file.</summary>
         public void SaveAs(string fileName, DwgVersion version) =>
             throw new AcException(ErrorStatus.FileNotFound, "This AutoCAD stand-in writes no DWG file: " + fileName);

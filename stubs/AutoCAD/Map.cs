@@ -122,7 +122,7 @@ namespace Autodesk.Gis.Map.ObjectData
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
-    public class Record : IEnumerable<MapValue>
+    public class Record : IEnumerable<MapValue>, IDisposable
     {
         internal List<MapValue> values = new List<MapValue>();
         internal Record stored;
@@ -134,6 +134,7 @@ namespace Autodesk.Gis.Map.ObjectData
         internal Record Copy(bool link) => new Record { values = values.Select(v => v.Copy()).ToList(), TableName = TableName, owner = owner, stored = link ? this : null };
         public IEnumerator<MapValue> GetEnumerator() => values.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+        public void Dispose() { }
     }
 
     /// <summary>Copies of an object's records; UpdateRecord writes one back.</summary>

@@ -47,7 +47,7 @@ namespace DotSpatial.Data
         void CopyAttributes(IFeature source);
     }
 
-    public interface IFeatureList
+    public interface IFeatureList : IEnumerable<IFeature>
     {
         int Count { get; }
         IFeature Add(IBasicGeometry geometry);
@@ -138,6 +138,8 @@ namespace DotSpatial.Data
         public int Count => Items.Count;
         public IFeature Add(IBasicGeometry geometry) => _set.AddFeature(geometry);
         public IFeature this[int index] => Items[index];
+        public IEnumerator<IFeature> GetEnumerator() => Items.Cast<IFeature>().GetEnumerator();
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
     public class ShapeRange
