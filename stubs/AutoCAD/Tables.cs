@@ -33,6 +33,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public ObjectId BlockTableRecordId { get; set; }
         public object Value { get => text; set => text = Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture); }
         public CellContentsCollection Contents => new CellContentsCollection(this);
+        /// <summary>Whether the content scales to the cell: a setting only, the stand-in draws nothing.</summary>
+        public bool? IsAutoScale { get; set; }
     }
 
     public class CellContentsCollection
@@ -62,7 +64,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Cell this[int row, int column] => table.cells[row, column];
     }
 
-    public class Row { internal double height = 0.25; public double Height { get => height; set => height = value; } internal Table t; internal int i; public double? TextHeight { get => t.cells[i, 0].height; set { for (int c = 0; c < t.NumColumns; c++) t.cells[i, c].height = value ?? 0.18; } } }
+    public class Row { internal double height = 0.25; public double Height { get => height; set => height = value; } internal Table t; internal int i; public double? TextHeight { get => t.cells[i, 0].height; set { for (int c = 0; c < t.NumColumns; c++) t.cells[i, c].height = value ?? 0.18; } } public CellAlignment? Alignment { get => t.cells[i, 0].alignment; set { for (int c = 0; c < t.NumColumns; c++) t.cells[i, c].alignment = value ?? t.cells[i, c].alignment; } } }
     public class Column { internal double width = 2.5; public double Width { get => width; set => width = value; } }
 
     public class Table : BlockReference
