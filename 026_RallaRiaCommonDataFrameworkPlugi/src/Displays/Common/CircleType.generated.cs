@@ -6,7 +6,6 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
     using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial;
     using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD;
     using RallaRia.Representation.RepresentationSystem;
-    using RallaRia.Representation.RepresentationSystem.Representation;
 
     /// <summary>
     ///<para xml:lang="en" business_use="none">RCD CIRCLE TYPE EPISODE DERIVED TYPE.&lt;br&gt; 
@@ -66,7 +65,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public IPoint CenterPoint {
             get {
-                return (this._CenterPoint != null) ? new Point(this._CenterPoint.longitude, this._CenterPoint.latitude) : null;
+                return (this._CenterPoint != null) ? new SpatialTools.Common.Point(this._CenterPoint.longitude, this._CenterPoint.latitude) : null;
             }
             set {
                 ModelUtil.VerifyNotNull(value, "CenterPoint");

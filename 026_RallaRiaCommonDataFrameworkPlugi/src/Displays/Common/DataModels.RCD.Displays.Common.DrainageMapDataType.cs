@@ -8,9 +8,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
     using System.Xml.Serialization;
     using Models.RCD.Spatial;
     using SpatialTools.Interfaces;
-    using SpatialTools.SpatialRepresentation;
     using SpatialTools.ImportExport.RCD;
-    using SpatialTools.LayerDescription;
     /// <remarks/>
     [GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [SerializableAttribute()]
@@ -73,7 +71,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
                         SpatialTools.Interfaces.SpatialShapeLayerType.DrainageMap,
                         true,
                         true, 
-                        out _slope );
+                        ref _slope );
             }
         }
 
@@ -91,7 +89,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
                 null,                // No data planes to export
                 SpatialTools.Interfaces.SpatialShapeLayerType.DrainageMap,       
                 false,
-                out _slope );  
+                ref _slope );  
         }
 
         // Overloaded to return only the .prj.

@@ -3,13 +3,12 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup;
-using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup.JDAgX_4;
-using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Setup;
 using RallaRia.Representation.RepresentationSystem;
 using System.Xml.Serialization;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.Common
 {
+    using OperationTypeValue = RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums.OperationType;
     [Serializable]
     [System.CodeDom.Compiler.GeneratedCode("xsd", "2.0.50727.42")]
     [System.ComponentModel.DesignerCategory("code")]
@@ -72,7 +71,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         }
 
         [XmlIgnore]
-        public OperationType OperationType
+        public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums.OperationType OperationType
         {
             get
             {
@@ -81,7 +80,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
                     return OperationTypeConverter.GetOpType(dtOperationClass.value);
                 }
 
-                return OperationType.unknown;
+                return OperationTypeValue.unknown;
             }
 
             set
@@ -179,7 +178,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
             return errors.Count == 0;
         }
 
-        public static ILookAheadTimes Create(double onTime, double offTime, OperationType operationType)
+        public static ILookAheadTimes Create(double onTime, double offTime, OperationTypeValue operationType)
         {
             var onTimeVar = ModelUtil.CreateVariableNum(Vrlookaheadtime, LookAheaTimeSec, onTime);
             var offTimeVar = ModelUtil.CreateVariableNum(Vrlookaheadtime, LookAheaTimeSec, offTime);
