@@ -427,7 +427,7 @@ namespace MELROVAN
         /// Creates a straight-segment polyline in model space in its own transaction and returns
         /// its id; fewer than two points or any error returns ObjectId.Null.
         /// </summary>
-        public static ObjectId CriaPlineLayer(Point2dCollection Lpts, string LAYER, bool fechada, LineWeight LW = 0)
+        public static ObjectId CriaPlineLayer(Point2dCollection Lpts, string LAYER, bool fechada = false, LineWeight LW = 0)
         {
             var dwgdest = acadApp.DocumentManager.MdiActiveDocument.Database;
             try
@@ -609,11 +609,11 @@ namespace MELROVAN
                                 // Reads the attached object data of the source polyline so it can
                                 // be copied onto the denser replacement.
                                 var result = reconhece_cla(pl, Odts);
-                                string scodlog = result.codlog;
-                                string smatricula = result.matricula;
-                                string snomelog = result.nomelog;
-                                Table tbcl = result.tbcl;
-                                Record rec = result.rec;
+                                string scodlog = result.AGKEXPORT;
+                                string smatricula = result.AGKDATA;
+                                string snomelog = result.AGKGROUP;
+                                var tbcl = result.TABELA;
+                                var rec = result.REGISTRO;
                                 Point3dCollection pnts = new Point3dCollection();
 
                                 pnts.Add(pl.GetPoint3dAt(0));
