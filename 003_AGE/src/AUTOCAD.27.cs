@@ -77,7 +77,7 @@ namespace AGE
 
                             //PEGA PONTO A DISTANCIA
                             Coordinate PTD = AGENGINE.AGE_POINTATDIST(AUX, distAT);
-                            if (PTD != new Coordinate(0, 0)) CriaPonto(new Point3d(PTD.X, PTD.Y, 0));
+                            if (!PTD.Equals2D(new Coordinate(0, 0))) CriaPonto(new Point3d(PTD.X, PTD.Y, 0));
                         }
 
                         System.Windows.Forms.Cursor.Current = Cursors.Default;

@@ -75,12 +75,15 @@ namespace Tests
             Assert.Contains("X=   10.3448  Y=    9.9824", v[15]);
         }
 
-        // TPAD marks the point 5 along each polyline; TDAP shows how far along it the picked point's foot lies.
+        // TPAD marks the point 5 along each polyline, and none for 100, beyond its end; TDAP shows how far along it the
+        // picked point's foot lies.
         [Fact]
         public void PointAtDistanceAndDistanceAtPoint()
         {
-            string output = Host("PLINE\n0,0\n10,10\n20,0\n\nTPAD\nALL\n\n5\nTDAP\nALL\n\n10,0\nLIST\nQUIT\n");
-            Assert.Contains("X=    3.5355  Y=    3.5355", output.Split(new[] { "POINT  Layer" }, StringSplitOptions.None)[1]);
+            string output = Host("PLINE\n0,0\n10,10\n20,0\n\nTPAD\nALL\n\n5\nTPAD\nALL\n\n100\nTDAP\nALL\n\n10,0\nLIST\nQUIT\n");
+            string[] points = output.Split(new[] { "POINT  Layer" }, StringSplitOptions.None);
+            Assert.Equal(2, points.Length);
+            Assert.Contains("X=    3.5355  Y=    3.5355", points[1]);
             Assert.Contains("BOX: \n7.07", output.Replace("\r", ""));
         }
 
