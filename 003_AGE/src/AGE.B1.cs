@@ -41,7 +41,7 @@ namespace AGE
             Enumerable.Range(0, g?.NumGeometries ?? 0).Select(g.GetGeometryN)
                 .SelectMany(x => x is GeometryCollection ? B1Parts(x).Cast<Geometry>() : new[] { x }).OfType<Polygon>().Where(p => !p.IsEmpty && p.Area > 0);
 
-        /// <summary>A ring's coordinates without the repeated closing one (the drawing closes the polyline).</summary>
+        /// <summary>A ring's coordinates without the repeated closing one.</summary>
         static List<Coordinate> B1Open(Coordinate[] ring)
         {
             var l = ring.Select(c => new Coordinate(c.X, c.Y)).ToList();
@@ -49,7 +49,10 @@ namespace AGE
             return l;
         }
 
-        static List<List<Coordinate>> B1Shells(Geometry g) => B1Parts(g).Select(p => B1Open(p.ExteriorRing.Coordinates)).ToList();
+        /// <summary>The outer rings of the polygons, closed (first coordinate repeated), as callers that draw them open need.</summary>
+        static List<List<Coordinate>> B1Shells(Geometry g) => B1Parts(g).Select(p => B1Ring(p.ExteriorRing)).ToList();
+
+        static List<Coordinate> B1Ring(LineString r) => r.Coordinates.Select(c => new Coordinate(c.X, c.Y)).ToList();
 
         static Geometry B1Union(IEnumerable<Geometry> gs)
         {
@@ -57,12 +60,9 @@ namespace AGE
             return l.Count == 0 ? GF.CreateGeometryCollection() : NetTopologySuite.Operation.Union.UnaryUnionOp.Union(l);
         }
 
-        /// <summary>Convex hull of the points, as an open ring.</summary>
-        public static Coordinate[] AGE_BOUNDARY(List<Coordinate> pts)
-        {
-            Geometry hull = GF.CreateMultiPointFromCoords(pts.ToArray()).ConvexHull();
-            return B1Open(hull.Coordinates).ToArray();
-        }
+        /// <summary>Convex hull of the points, as a closed ring.</summary>
+        public static Coordinate[] AGE_BOUNDARY(List<Coordinate> pts) =>
+            GF.CreateMultiPointFromCoords(pts.ToArray()).ConvexHull().Coordinates.Select(c => new Coordinate(c.X, c.Y)).ToArray();
 
         /// <summary>The regions that the inner lines cut out of the outer polygons, with their areas.</summary>
         public static (List<List<Coordinate>> polys, List<double> areas) AGE_ENCLOSED_AREAS(List<List<Coordinate>> outer, List<List<Coordinate>> inner)
@@ -72,7 +72,7 @@ namespace AGE
             var pz = new NetTopologySuite.Operation.Polygonize.Polygonizer();
             pz.Add(B1Union(lines));
             var faces = pz.GetPolygons().OfType<Polygon>().Where(f => f.Area > 0 && outside.Contains(f.InteriorPoint)).ToList();
-            return (faces.Select(f => B1Open(f.ExteriorRing.Coordinates)).ToList(), faces.Select(f => f.Area).ToList());
+            return (faces.Select(f => B1Ring(f.ExteriorRing)).ToList(), faces.Select(f => f.Area).ToList());
         }
 
         /// <summary>Like BPOLY: the smallest region around (x, y) that the drawing's lines and polylines enclose,
@@ -109,8 +109,8 @@ namespace AGE
             var res = new List<List<Coordinate>>();
             if (face != null)
             {
-                res.Add(B1Open(face.ExteriorRing.Coordinates));
-                res.AddRange(face.InteriorRings.Select(h => B1Open(h.Coordinates)));
+                res.Add(B1Ring(face.ExteriorRing));
+                res.AddRange(face.InteriorRings.Select(B1Ring));
             }
             return res;
         }
@@ -299,14 +299,15 @@ namespace AGE
             return string.Format(INVARIANT, "{0}°{1:00}'{2:00.00}\"", d, m, s - d * 3600 - m * 60);
         }
 
-        /// <summary>The ring's vertices clockwise (tipo "H") or anticlockwise ("A") from the one nearest start; for each
+        /// <summary>The ring's vertices anticlockwise (tipo "H", as GOVER gives it when the dialog's anticlockwise box is
+        /// ticked) or clockwise ("A") from the one nearest start; for each
         /// the side to the next: table rows {vertex, distance, coordinates, azimuth, bearing} and memorial rows
         /// {from, to, E, N, azimuth, distance}.</summary>
         public static (List<Coordinate> verts, List<List<string>> table, List<List<string>> memo) AGE_VERTICES_TABLE(List<Coordinate> ring, Coordinate start, string tipo)
         {
             var v = B1Open(ring.ToArray());
             bool ccw = NetTopologySuite.Algorithm.Orientation.IsCCW(v.Concat(new[] { v[0] }).ToArray());
-            if (ccw == (tipo == "H")) v.Reverse();
+            if (ccw != (tipo == "H")) v.Reverse();
             int first = v.IndexOf(v.OrderBy(c => c.Distance(start)).First());
             v = v.Skip(first).Concat(v.Take(first)).ToList();
             var table = new List<List<string>>();

@@ -43,7 +43,7 @@ namespace Tests
             return Autodesk.AutoCAD.Host.CommandLine.Main(new[] { "/b", @"c:\teltano\agrocad\temp\intcad.scr" });
         }
 
-        static string Host(string input, string driver = "AGEHost")
+        internal static string Host(string input, string driver = "AGEHost")
         {
             string home = Child.NewFolder(), bin = AppDomain.CurrentDomain.BaseDirectory;
             string root = Path.GetFullPath(Path.Combine(bin, "..", "..", ".."));
