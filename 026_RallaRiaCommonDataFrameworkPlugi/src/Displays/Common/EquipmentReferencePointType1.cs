@@ -8,7 +8,6 @@ using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial;
 using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools;
 using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Interfaces;
-using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Utilities;
 using RallaRia.Representation;
 using RepresentationSystem = RallaRia.Representation.RepresentationSystem;
 
@@ -72,7 +71,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         /// </summary>
         [XmlIgnore]
         [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
-        public VariableRepresentationColumn LatitudeColumn
+        public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn LatitudeColumn
         {
             get
             {
@@ -86,7 +85,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         /// </summary>
         [XmlIgnore]
         [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
-        public VariableRepresentationColumn LongitudeColumn
+        public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn LongitudeColumn
         {
             get
             {
@@ -101,7 +100,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         /// </summary>
         [XmlIgnore]
         [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
-        public VariableRepresentationColumn HeadingColumn
+        public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn HeadingColumn
         {
             get
             {
@@ -117,7 +116,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         [XmlIgnore]
         [DisplayName("Delta Distance")]
         [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
-        public VariableRepresentationColumn DeltaDistanceColumn
+        public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn DeltaDistanceColumn
         {
             get
             {
@@ -131,7 +130,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         /// </summary>
         [XmlIgnore]
         [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
-        public VariableRepresentationColumn ElevationColumn
+        public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn ElevationColumn
         {
             get
             {
@@ -146,7 +145,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         [XmlIgnore]
         [DisplayName("GPS Accuracy")]
         [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
-        public VariableRepresentationColumn GPSAccuracyColumn
+        public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn GPSAccuracyColumn
         {
             get
             {
@@ -161,7 +160,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         [XmlIgnore]
         [DisplayName("GPS Vertical Accuracy")]
         [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
-        public VariableRepresentationColumn GPSVerticalAccuracyColumn
+        public RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.VariableRepresentationColumn GPSVerticalAccuracyColumn
         {
             get
             {
