@@ -135,23 +135,21 @@ namespace AGE
             return (pos, ang, seg.Length);
         }
 
-        /// <summary>Writes the descriptive memorial: a copy of the template (from the program's templates folder)
-        /// beside the current drawing, named after it, with one paragraph per side appended to its body.</summary>
+        /// <summary>Writes the descriptive memorial: a copy of the template (shipped beside AGE.dll) named after the
+        /// current drawing, beside it, with one paragraph per side of the table (vertex, coordinates, azimuth, distance)
+        /// and one with the area and perimeter of the vertices appended to its body.</summary>
         public static void AGE_MEMORIAL(List<List<string>> table, List<Coordinate> verts, string templateDocx)
         {
-            string tpl = System.IO.Path.Combine(@"c:\teltano\agengine\templates", templateDocx);
-            string dwg = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Name;
-            string dir = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(string.IsNullOrEmpty(dwg) ? "memorial" : dwg));
-            string outFile = System.IO.Path.Combine(dir, System.IO.Path.GetFileNameWithoutExtension(string.IsNullOrEmpty(dwg) ? "memorial" : dwg) + "_MEMORIAL.docx");
+            string tpl = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(AGENGINE).Assembly.Location), templateDocx);
+            string dwg = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument?.Name ?? "memorial";
+            string outFile = System.IO.Path.ChangeExtension(System.IO.Path.GetFullPath(dwg), null) + "_MEMORIAL.docx";
             System.IO.File.Copy(tpl, outFile, true);
+            var lines = table.Select((r, i) => string.Format(INVARIANT, "{0} ({1}) - {2} ({3}): {4}, {5} m", r[0], r[2], table[(i + 1) % table.Count][0], table[(i + 1) % table.Count][2], r[3], r[1])).ToList();
+            Geometry field = B1Polygon(verts);
+            lines.Add(string.Format(INVARIANT, "{0:0.00} m2 ({1:0.0000} ha), {2:0.00} m", field?.Area ?? 0, (field?.Area ?? 0) / 10000, field?.Length ?? 0));
             var text = new System.Text.StringBuilder();
-            for (int i = 0; i < table.Count; i++)
-            {
-                Coordinate a = verts[i], b = verts[(i + 1) % verts.Count];
-                string line = string.Format(INVARIANT, "{0} (E {1:0.000} N {2:0.000}) - {3} (E {4:0.000} N {5:0.000}): {6}, {7}",
-                    table[i][0], a.X, a.Y, table[(i + 1) % table.Count][0], b.X, b.Y, table[i][3], table[i][1]);
+            foreach (string line in lines)
                 text.Append("<w:p><w:r><w:t xml:space=\"preserve\">" + System.Security.SecurityElement.Escape(line) + "</w:t></w:r></w:p>");
-            }
             using (var zip = System.IO.Compression.ZipFile.Open(outFile, System.IO.Compression.ZipArchiveMode.Update))
             {
                 var entry = zip.GetEntry("word/document.xml");

@@ -77,14 +77,16 @@ namespace Tests
             Assert.Contains("X=    4.0000  Y=    0.0000  Z=    5.0000", points[2]);
         }
 
-        // ARAIO dissolves touching outlines into one field; jtal draws the contiguous fields joined; the separate one
-        // stays apart.
+        // ARAIO dissolves touching outlines into one field, the separate one stays apart; jtal links all of them, the
+        // far one by a thin strip, into one outline.
         [Fact]
         public void TouchingOutlinesAreDissolvedIntoOneField()
         {
             string fields = "PLINE\n0,0\n10,0\n10,10\n0,10\nC\nPLINE\n10,0\n20,0\n20,10\n10,10\nC\nPLINE\n50,0\n60,0\n60,10\n50,10\nC\n";
             string output = Host(fields + "ARAIO\nALL\n\nLIST\nQUIT\n");
             Assert.Equal(new[] { "area   200.0000", "area   100.0000" }, OnLayer(output, "TALHOES").Select(p => p.Split('\n').First(l => l.Contains("area")).Trim()));
+            output = Host(fields + "jtal\nALL\n\nLIST\nQUIT\n");
+            Assert.Contains("area   300.0013", Listed(output).Last());
         }
 
         // k60div cuts the field along the selected line (a 0.01 cut): two halves on the fields layer, drawn closed.
@@ -225,6 +227,11 @@ namespace Tests
                         var (verts, table, memo) = AGENGINE.AGE_VERTICES_TABLE(field.Take(4).ToList(), new Coordinate(99, 49), r.AntiH ? "H" : "A");
                         Console.WriteLine("RETURN " + r.RETURN + " " + r.LabelSegs);
                         foreach (var row in table) Console.WriteLine("ROW " + string.Join("|", row));
+                        if (r.RETURN != 2) return;
+                        AGENGINE.AGE_MEMORIAL(table, field.Take(4).ToList(), "MEMORIAL_TEMPLATE.docx");
+                        using (var zip = System.IO.Compression.ZipFile.OpenRead("memorial_MEMORIAL.docx"))
+                        using (var doc = new StreamReader(zip.GetEntry("word/document.xml").Open()))
+                            Console.WriteLine("DOCX " + System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Replace(doc.ReadToEnd(), "<[^>]+>", "|")));
                     };
                     break;
                 case "MEMORIAL":
@@ -306,10 +313,16 @@ namespace Tests
             Assert.Contains("LABEL 36 True", output);
         }
 
-        // GOVER: clockwise from the vertex nearest the pick, each side's distance, azimuth and bearing.
+        // GOVER: clockwise from the vertex nearest the pick, each side's distance, azimuth and bearing; the memorial button
+        // writes them, and the area and perimeter, into a copy of the template named after the drawing.
         [Fact]
-        public void VerticesDialogGivesTheTableFromThePickedVertex()
+        public void VerticesDialogGivesTheTableAndTheMemorialFromThePickedVertex()
         {
+            string memorial = Dialog("VERTICES", "btnMemorial");
+            Assert.Contains("RETURN 2 2", memorial);
+            Assert.Contains("|MEMORIAL DESCRITIVO|", memorial);
+            Assert.Contains("|P1 (E 100.000 N 50.000) - P2 (E 100.000 N 0.000): 180°00'00.00\", 50.00 m|", memorial);
+            Assert.Contains("|5000.00 m2 (0.5000 ha), 300.00 m|", memorial);
             string output = Dialog("VERTICES", "btnTable");
             Assert.Contains("RETURN 1 2", output);
             var rows = output.Split('\n').Where(l => l.StartsWith("ROW ")).Select(l => l.Trim()).ToList();
