@@ -338,7 +338,7 @@ namespace AGE
         public void InserirResumoArea(string area)
         {
             Point3d? p = B1Pick("@GOSUM_string1");
-            if (p != null) CriaTexto(area, 2.5, p.Value, 0, TextHorizontalMode.TextLeft, TextVerticalMode.TextBase);
+            if (p != null) CriaTexto(area, 2.5, p.Value, 0, TextHorizontalMode.TextLeft, TextVerticalMode.TextVerticalMid);
         }
 
         /// <summary>Writes the vertex table (vertex, distance, coordinates, azimuth, bearing) from a picked corner
@@ -353,7 +353,7 @@ namespace AGE
             for (int c = 0; c < 5; c++)
             {
                 for (int r = 0; r < rows.Count; r++)
-                    CriaTexto(rows[r][c], textH, new Point3d(x, p.Value.Y - (r + 1) * textH * 1.8, 0), 0, TextHorizontalMode.TextLeft, TextVerticalMode.TextBase);
+                    CriaTexto(rows[r][c], textH, new Point3d(x, p.Value.Y - (r + 1) * textH * 1.8, 0), 0, TextHorizontalMode.TextLeft, TextVerticalMode.TextVerticalMid);
                 x += (rows.Max(r => r[c].Length) + 2) * textH * 0.8;
             }
         }
@@ -386,8 +386,8 @@ namespace AGE
             Action<string, string> line = (a, b) =>
             {
                 y -= h * 1.8;
-                CriaTexto(a, h, new Point3d(p.Value.X, y, 0), 0, TextHorizontalMode.TextLeft, TextVerticalMode.TextBase);
-                CriaTexto(b, h, new Point3d(p.Value.X + 10 * h, y, 0), 0, TextHorizontalMode.TextLeft, TextVerticalMode.TextBase);
+                CriaTexto(a, h, new Point3d(p.Value.X, y, 0), 0, TextHorizontalMode.TextLeft, TextVerticalMode.TextVerticalMid);
+                CriaTexto(b, h, new Point3d(p.Value.X + 10 * h, y, 0), 0, TextHorizontalMode.TextLeft, TextVerticalMode.TextVerticalMid);
             };
             line(AGK_Translation_Loader.I18n.TXT("@GONUM_col0"), AGK_Translation_Loader.I18n.TXT("@GONUM_col1"));
             foreach (var l in labels) line(l.num.ToString("00"), l.area);

@@ -341,6 +341,55 @@ namespace Tests
             Assert.Equal(new[] { "1000.00,2000.00", "1100.00,2000.00", "1100.00,1950.00", "1000.00,1950.00" }, v);
         }
 
+        // Child: a drawing with two field labels (the area_de_talhao block numbering puts on fields: number, area with
+        // unit, area), numbered 3 and 8; prints the next number and writes the areas table at the point typed.
+        static int Drive_B1Labels(string[] args)
+        {
+            var doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.Add("");
+            using (var tr = doc.Database.TransactionManager.StartTransaction())
+            {
+                var bt = (Autodesk.AutoCAD.DatabaseServices.BlockTable)tr.GetObject(doc.Database.BlockTableId, Autodesk.AutoCAD.DatabaseServices.OpenMode.ForWrite);
+                var block = new Autodesk.AutoCAD.DatabaseServices.BlockTableRecord { Name = "area_de_talhao" };
+                var blockId = bt.Add(block);
+                tr.AddNewlyCreatedDBObject(block, true);
+                var ms = (Autodesk.AutoCAD.DatabaseServices.BlockTableRecord)tr.GetObject(bt[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], Autodesk.AutoCAD.DatabaseServices.OpenMode.ForWrite);
+                foreach (var values in new[] { new[] { "08", "1.50 ha", "1.5" }, new[] { "03", "0.25 ha", "0.25" } })
+                {
+                    var br = new Autodesk.AutoCAD.DatabaseServices.BlockReference(Autodesk.AutoCAD.Geometry.Point3d.Origin, blockId);
+                    ms.AppendEntity(br);
+                    tr.AddNewlyCreatedDBObject(br, true);
+                    foreach (string v in values)
+                    {
+                        var att = new Autodesk.AutoCAD.DatabaseServices.AttributeReference { TextString = v };
+                        br.AttributeCollection.AppendAttribute(att);
+                        tr.AddNewlyCreatedDBObject(att, true);
+                    }
+                }
+                tr.Commit();
+            }
+            var cad = new AUTOCAD();
+            Console.WriteLine("NEXT " + cad.proximo_numero_talhao());
+            cad.InserirTabelaAreas();
+            using (var tr = doc.Database.TransactionManager.StartTransaction())
+                foreach (Autodesk.AutoCAD.DatabaseServices.ObjectId id in (Autodesk.AutoCAD.DatabaseServices.BlockTableRecord)tr.GetObject(Autodesk.AutoCAD.DatabaseServices.SymbolUtilityServices.GetBlockModelSpaceId(doc.Database), Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead))
+                    if (tr.GetObject(id, Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead) is Autodesk.AutoCAD.DatabaseServices.DBText t && !(t is Autodesk.AutoCAD.DatabaseServices.AttributeReference))
+                        Console.WriteLine("TEXT " + t.TextString + " " + t.AlignmentPoint.Y.ToString("0.00", CultureInfo.InvariantCulture));
+            return 0;
+        }
+
+        // GONUM's helpers: the next number follows the highest on the drawing's labels; the table lists the fields in
+        // number order from the picked point down, then the total.
+        [Fact]
+        public void NumberingHelpersReadTheFieldLabels()
+        {
+            var (code, output) = Child.Run(Child.Exe, "B1Labels", Child.NewFolder(), input: "100,100\n");
+            Assert.True(code == 0, output);
+            Assert.Contains("NEXT 9", output);
+            var texts = output.Split('\n').Where(l => l.StartsWith("TEXT ")).Select(l => l.Trim()).ToList();
+            Assert.Equal(new[] { "03", "0.25 ha", "08", "1.50 ha", "TOTAL", "1.75 ha" }, texts.Skip(2).Select(t => t.Split(' ')[1] + (t.Split(' ').Length > 3 ? " " + t.Split(' ')[2] : "")));
+            Assert.Equal("TEXT 03 91.00", texts[2]);
+        }
+
         // Rules: open or degenerate outlines add no area; sampling step 1 or less keeps all; no grid without a positive
         // cell; islands outside the field take nothing; the length label goes to the picked side.
         [Fact]
