@@ -7,15 +7,12 @@ using System.IO;
 using System.IO.Compression;
 using System.Windows.Forms;
 using Teltano.FieldData;
-using Teltano.FieldData.ADAPT;
 using Teltano.GeoAPI;
 using Teltano.IO;
 using Teltano.JD;
 using Teltano.Licensing;
 using Teltano.PRIVEREX;
-using Teltano.TRIMBLE.AgAPI;
 using Teltano.Utils;
-using static AGInterfaces.Abertura;
 
 namespace AGInterfaces
 {
