@@ -15,6 +15,11 @@ using Trimble.Ag.FarmModel.Guidance;
 using Trimble.Ag.FarmModel.Spatial;
 using static AGInterfaces.Models.TRIMBLE;
 using Task = Trimble.Ag.FarmModel.Task;
+using Field = Trimble.Ag.FarmModel.Field;
+using Client = Trimble.Ag.FarmModel.Client;
+using Landmark = Trimble.Ag.FarmModel.Landmark;
+using Line = Trimble.Ag.FarmModel.Spatial.Line;
+using Polygon = Trimble.Ag.FarmModel.Spatial.Polygon;
 
 namespace AGInterfaces
 {

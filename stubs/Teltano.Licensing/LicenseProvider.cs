@@ -7,7 +7,9 @@ namespace Teltano.Licensing
     public static class LicenseProvider
     {
         /// <summary>Set by ValidateFeature when a feature is refused; callers throw or show it.</summary>
-        public static Exception exception { get; private set; }
+        /// Kept per thread, so that a check made on one thread doesn't change what another reads after its own.
+        public static Exception exception { get => _exception; private set => _exception = value; }
+        [ThreadStatic] static Exception _exception;
 
         /// <summary>Whether the last check passed; never true here.</summary>
         public static bool autorized { get; private set; }
