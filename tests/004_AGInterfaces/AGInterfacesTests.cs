@@ -77,6 +77,8 @@ namespace Tests
             {
                 var brands = (TreeView)Get(form, "treeBrands");
                 brands.SelectedNode = brands.Nodes[brand];
+                // Picked as a user picks it (a selection made from code is ignored by the dialog).
+                Call(form, "treeBrands_AfterSelect", brands, new TreeViewEventArgs(brands.Nodes[brand], TreeViewAction.ByMouse));
                 ((TextBox)Get(form, "txtFolder")).Text = folder;
                 Call(form, "PopulateContents", folder);
                 var tree = (TreeView)Get(form, "tree");
@@ -87,7 +89,9 @@ namespace Tests
                 ((Button)Get(form, "btnOK")).PerformClick();
                 form.Close();
             };
-            form.ShowDialog();
+            // A message box the import shows is closed and its text written out, so that a failure is told, not waited on.
+            using (Child.CloseDialogs(form, text => Console.WriteLine("DIALOG " + text.Replace('\n', ' '))))
+                form.ShowDialog();
             var ret = form._importRet;
             foreach (var fs in ret.Featuresets)
                 Console.WriteLine("FS " + fs.GeometryType + " " + fs.Features.Count + " " + string.Join("|", ((IEnumerable<object>)fs.Features).Cast<Teltano.GeoAPI.Feature>().Select(f => f.GetAttribute("NAME")?.Value)));
