@@ -80,6 +80,9 @@ namespace AGInterfaces
                 var json = _apiClient.GetStringAsync(resource + "/" + Uri.EscapeDataString(id)).ConfigureAwait(false).GetAwaiter().GetResult();
                 var g = JObject.Parse(json);
                 var type = (string)g["type"];
+                var (csOk, epsg) = WebGeometry.CheckCS(g["coordinates"], EPSG_OUT);
+                if (!csOk) return;
+                EPSG_OUT = fs.EPSG = epsg;
                 fs.GeometryType = WebGeometry.KindOf(type);
                 ok |= WebGeometry.AddGeometry(fs, type, g["coordinates"], WebGeometry.CftAtts(client, farm, field, name), EPSG_OUT);
             }

@@ -144,5 +144,35 @@ namespace Tests
             Assert.True(code == 0, log);
             Assert.Contains("FS ", log);
         }
+
+        // Child: an AgData folder (the layout of stubs/Trimble.Ag.FarmModel) with one field's boundary, an AB line and an
+        // adaptive landmark, imported as PTx Trimble through Models.TRIMBLE.
+        static int Drive_ImportAgData(string[] args)
+        {
+            Granted();
+            typeof(Teltano.Licensing.Licensing).GetProperty("authorized").SetValue(null, true);
+            ProgramFolder();
+            var agdata = Path.Combine(args[0], "AgData");
+            Directory.CreateDirectory(agdata);
+            const string square = "[[[-47.0,-22.0],[-46.99,-22.0],[-46.99,-21.99],[-47.0,-21.99],[-47.0,-22.0]]]";
+            File.WriteAllText(Path.Combine(agdata, "Clients.json"), "[{\"Key\":\"c1\",\"Name\":\"Client1\"}]");
+            File.WriteAllText(Path.Combine(agdata, "Farms.json"), "[{\"Key\":\"f1\",\"Name\":\"Farm1\",\"Client\":\"c1\"}]");
+            File.WriteAllText(Path.Combine(agdata, "Fields.json"), "[{\"Key\":\"t1\",\"Name\":\"T1\",\"Farm\":\"f1\"," +
+                "\"Boundary\":{\"type\":\"Polygon\",\"coordinates\":" + square + "}," +
+                "\"GuidanceGroups\":[{\"Patterns\":[{\"Kind\":\"ABLine\",\"Name\":\"AB1\",\"Geometry\":{\"type\":\"LineString\",\"coordinates\":[[-47.0,-22.0],[-46.99,-21.99]]}}]}]," +
+                "\"Landmarks\":[{\"Name\":\"Ada1\",\"Type\":\"Adaptive\",\"Geometry\":{\"type\":\"LineString\",\"coordinates\":[[-47.0,-22.0],[-46.995,-21.995],[-46.99,-21.99]]}}]}]");
+            return Import("TRIMBLE", agdata);
+        }
+
+        [Fact]
+        public void Import_reads_an_agdata_folder()
+        {
+            string home = Child.NewFolder();
+            var (code, log) = Child.Run(Child.Exe, "ImportAgData " + Path.Combine(home, "trimble"), home, iomap: false);
+            Assert.True(code == 0, log);
+            Assert.Contains("FS Polygon 1 (Boundary)", log);
+            Assert.Contains("FS LineString 1 AB1", log);
+            Assert.Contains("FS LineString 1 Ada1", log);
+        }
     }
 }

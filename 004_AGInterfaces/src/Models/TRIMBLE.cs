@@ -83,6 +83,25 @@ namespace AGInterfaces.Models
                     new Teltano.GeoAPI.Attribute("AGKID", Teltano.Utils.Database.CreateAGKID(client, farm, field, "00", type, name)),
                     new Teltano.GeoAPI.Attribute("NAME", name ?? ""),
                 } : new List<Teltano.GeoAPI.Attribute>();
+            // IMPORT's coordinate-system check of the item's first position, as the other readers make it.
+            SPoint first = tag switch
+            {
+                BOUNDARY b => b.Boundary?.FirstOrDefault()?.FirstOrDefault()?.FirstOrDefault(),
+                Pattern p => p.Line?.FirstOrDefault(),
+                List<Landmark> l => l.Select(x => x.Geometry).Select(g => g switch
+                {
+                    SLine line => line.FirstOrDefault(),
+                    SPolygon pg => pg.FirstOrDefault()?.FirstOrDefault(),
+                    SMultiPolygon mp => mp.FirstOrDefault()?.FirstOrDefault()?.FirstOrDefault(),
+                    SPoint pt => pt,
+                    _ => null,
+                }).FirstOrDefault(x => x != null),
+                _ => null,
+            };
+            if (first == null) return (false, fs);
+            var (csOk, epsg) = IMPORT.CS_CHECK(first.Latitude, first.Longitude, EPSG_OUT);
+            if (!csOk) return (false, fs);
+            EPSG_OUT = fs.EPSG = epsg;
             bool ok = false;
             switch (tag)
             {

@@ -109,6 +109,9 @@ namespace AGInterfaces.Models
             void Add(Teltano.TRIMBLE.AgAPI.Models.Geometry g, string name)
             {
                 if (g == null) return;
+                var (csOk, epsg) = WebGeometry.CheckCS(g.Coordinates, EPSG_OUT);
+                if (!csOk) return;
+                EPSG_OUT = fs.EPSG = epsg;
                 fs.GeometryType = WebGeometry.KindOf(g.Type);
                 ok |= WebGeometry.AddGeometry(fs, g.Type, g.Coordinates, WebGeometry.CftAtts(client, farm, field, name), EPSG_OUT);
             }

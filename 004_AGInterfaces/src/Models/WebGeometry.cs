@@ -57,6 +57,18 @@ namespace AGInterfaces.Models
             }
         }
 
+        /// <summary>
+        /// The output EPSG after IMPORT's coordinate-system check of the geometry's first position (as the other readers
+        /// make it); false when the check refuses.
+        /// </summary>
+        internal static (bool ok, int epsg) CheckCS(JToken coordinates, int epsgOut)
+        {
+            var t = coordinates;
+            while (t is JArray a && a.Count > 0 && a[0] is JArray) t = a[0];
+            if (!(t is JArray p) || p.Count < 2) return (false, epsgOut);
+            return IMPORT.CS_CHECK((double)p[1], (double)p[0], epsgOut);
+        }
+
         internal static GeometryType KindOf(string type) =>
             type == "Point" ? GeometryType.Point : type == "LineString" ? GeometryType.Line : GeometryType.Polygon;
 
