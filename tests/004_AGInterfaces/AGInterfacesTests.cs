@@ -82,6 +82,8 @@ namespace Tests
                 ((TextBox)Get(form, "txtFolder")).Text = folder;
                 Call(form, "PopulateContents", folder);
                 var tree = (TreeView)Get(form, "tree");
+                // Each node opened as a user opens it (fields of the web brands read their contents then).
+                tree.CollapseAll();
                 tree.ExpandAll();
                 tree.ExpandAll();
                 void Check(TreeNodeCollection nodes) { foreach (TreeNode node in nodes) { node.Checked = true; Check(node.Nodes); } }
@@ -173,6 +175,50 @@ namespace Tests
             Assert.Contains("FS Polygon 1 (Boundary)", log);
             Assert.Contains("FS LineString 1 AB1", log);
             Assert.Contains("FS LineString 1 Ada1", log);
+        }
+
+        // Child: PTx FarmENGAGE against the loopback stand-in server whose address is args[1]: the organisation, its
+        // client, farm and field, and the field's boundary and guidance line as the server holds them.
+        static int Drive_ImportTrimbleAg(string[] args)
+        {
+            Granted();
+            typeof(Teltano.Licensing.Licensing).GetProperty("authorized").SetValue(null, true);
+            ProgramFolder();
+            Environment.SetEnvironmentVariable("TRIMBLE_AG_API_URL", args[1]);
+            return Import("TRIMBLE_AG", "");
+        }
+
+        [Fact]
+        public void Import_reads_trimble_ag_from_the_stand_in_server()
+        {
+            string home = Child.NewFolder();
+            const string line = "{\"type\":\"LineString\",\"coordinates\":[[-47.0,-22.0],[-46.99,-21.99]]}";
+            const string square = "{\"type\":\"Polygon\",\"coordinates\":[[[-47.0,-22.0],[-46.99,-22.0],[-46.99,-21.99],[-47.0,-21.99],[-47.0,-22.0]]]}";
+            string data = Path.Combine(home, "data.json");
+            File.WriteAllText(data, "{\"token\":\"t\",\"organizations\":[{\"Id\":\"o1\",\"Name\":\"Org1\"}]," +
+                "\"organizations/o1/clients\":[{\"Id\":\"c1\",\"Name\":\"Client1\"}]," +
+                "\"organizations/o1/farms\":[{\"Id\":\"f1\",\"ClientId\":\"c1\",\"Name\":\"Farm1\"}]," +
+                "\"organizations/o1/fields\":[{\"Id\":\"t1\",\"FarmId\":\"f1\",\"Name\":\"T1\"}]," +
+                "\"organizations/o1/boundaries\":[{\"Id\":\"b1\",\"FieldId\":\"t1\",\"Geometry\":" + square + "}]," +
+                "\"organizations/o1/guidanceLines?fieldId=t1\":[{\"Id\":\"g1\",\"FieldId\":\"t1\",\"Name\":\"AB1\",\"Geometry\":" + line + "}]," +
+                "\"organizations/o1/cropZones\":[],\"organizations/o1/fieldOperations\":[]}");
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            string server = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "stubs", "WebApiServer", "bin", "Debug", "WebApiServer.exe"));
+            var psi = new System.Diagnostics.ProcessStartInfo(Child.Mono, "\"" + server + "\" " + port + " \"" + data + "\"")
+            { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
+            using (var p = System.Diagnostics.Process.Start(psi))
+            {
+                Assert.Equal("listening", p.StandardOutput.ReadLine());
+                var (code, log) = Child.Run(Child.Exe, "ImportTrimbleAg " + home + " http://127.0.0.1:" + port + "/", home, iomap: false);
+                p.StandardInput.Close();
+                p.WaitForExit(10000);
+                Assert.True(code == 0, log);
+                Assert.Contains("FS Polygon 1 (boundary)", log.Replace("(Boundary)", "(boundary)"));
+                Assert.Contains("FS LineString 1 AB1", log);
+            }
         }
     }
 }
