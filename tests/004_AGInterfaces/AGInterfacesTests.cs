@@ -188,20 +188,13 @@ namespace Tests
             return Import("TRIMBLE_AG", "");
         }
 
-        [Fact]
-        public void Import_reads_trimble_ag_from_the_stand_in_server()
+        /// <summary>Starts stubs/WebApiServer on a free loopback port with the given resources and runs the child driver
+        /// against it; returns the child's exit code and output.</summary>
+        static (int code, string log) RunAgainstServer(string driver, string resources)
         {
             string home = Child.NewFolder();
-            const string line = "{\"type\":\"LineString\",\"coordinates\":[[-47.0,-22.0],[-46.99,-21.99]]}";
-            const string square = "{\"type\":\"Polygon\",\"coordinates\":[[[-47.0,-22.0],[-46.99,-22.0],[-46.99,-21.99],[-47.0,-21.99],[-47.0,-22.0]]]}";
             string data = Path.Combine(home, "data.json");
-            File.WriteAllText(data, "{\"token\":\"t\",\"organizations\":[{\"Id\":\"o1\",\"Name\":\"Org1\"}]," +
-                "\"organizations/o1/clients\":[{\"Id\":\"c1\",\"Name\":\"Client1\"}]," +
-                "\"organizations/o1/farms\":[{\"Id\":\"f1\",\"ClientId\":\"c1\",\"Name\":\"Farm1\"}]," +
-                "\"organizations/o1/fields\":[{\"Id\":\"t1\",\"FarmId\":\"f1\",\"Name\":\"T1\"}]," +
-                "\"organizations/o1/boundaries\":[{\"Id\":\"b1\",\"FieldId\":\"t1\",\"Geometry\":" + square + "}]," +
-                "\"organizations/o1/guidanceLines?fieldId=t1\":[{\"Id\":\"g1\",\"FieldId\":\"t1\",\"Name\":\"AB1\",\"Geometry\":" + line + "}]," +
-                "\"organizations/o1/cropZones\":[],\"organizations/o1/fieldOperations\":[]}");
+            File.WriteAllText(data, resources);
             var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
             probe.Start();
             int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
@@ -212,13 +205,51 @@ namespace Tests
             using (var p = System.Diagnostics.Process.Start(psi))
             {
                 Assert.Equal("listening", p.StandardOutput.ReadLine());
-                var (code, log) = Child.Run(Child.Exe, "ImportTrimbleAg " + home + " http://127.0.0.1:" + port + "/", home, iomap: false);
+                var result = Child.Run(Child.Exe, driver + " " + home + " http://127.0.0.1:" + port + "/", home, iomap: false);
                 p.StandardInput.Close();
                 p.WaitForExit(10000);
-                Assert.True(code == 0, log);
-                Assert.Contains("FS Polygon 1 (boundary)", log.Replace("(Boundary)", "(boundary)"));
-                Assert.Contains("FS LineString 1 AB1", log);
+                return result;
             }
+        }
+
+        const string Line = "{\"type\":\"LineString\",\"coordinates\":[[-47.0,-22.0],[-46.99,-21.99]]}";
+        const string Square = "{\"type\":\"Polygon\",\"coordinates\":[[[-47.0,-22.0],[-46.99,-22.0],[-46.99,-21.99],[-47.0,-21.99],[-47.0,-22.0]]]}";
+
+        [Fact]
+        public void Import_reads_trimble_ag_from_the_stand_in_server()
+        {
+            var (code, log) = RunAgainstServer("ImportTrimbleAg", "{\"token\":\"t\",\"organizations\":[{\"Id\":\"o1\",\"Name\":\"Org1\"}]," +
+                "\"organizations/o1/clients\":[{\"Id\":\"c1\",\"Name\":\"Client1\"}]," +
+                "\"organizations/o1/farms\":[{\"Id\":\"f1\",\"ClientId\":\"c1\",\"Name\":\"Farm1\"}]," +
+                "\"organizations/o1/fields\":[{\"Id\":\"t1\",\"FarmId\":\"f1\",\"Name\":\"T1\"}]," +
+                "\"organizations/o1/boundaries\":[{\"Id\":\"b1\",\"FieldId\":\"t1\",\"Geometry\":" + Square + "}]," +
+                "\"organizations/o1/guidanceLines?fieldId=t1\":[{\"Id\":\"g1\",\"FieldId\":\"t1\",\"Name\":\"AB1\",\"Geometry\":" + Line + "}]," +
+                "\"organizations/o1/cropZones\":[],\"organizations/o1/fieldOperations\":[]}");
+            Assert.True(code == 0, log);
+            Assert.Contains("FS Polygon 1 (boundary)", log.Replace("(Boundary)", "(boundary)"));
+            Assert.Contains("FS LineString 1 AB1", log);
+        }
+
+        // Child: Topcon TAP API against the stand-in server at args[1] (sign-in through its token).
+        static int Drive_ImportTap(string[] args)
+        {
+            Granted();
+            typeof(Teltano.Licensing.Licensing).GetProperty("authorized").SetValue(null, true);
+            ProgramFolder();
+            Environment.SetEnvironmentVariable("TAP_API_URL", args[1]);
+            return Import("TOPCON_TAP_API", "");
+        }
+
+        [Fact]
+        public void Import_reads_tap_from_the_stand_in_server()
+        {
+            var (code, log) = RunAgainstServer("ImportTap", "{\"token\":\"t\",\"clients\":[{\"Name\":\"Client1\",\"Farms\":[{\"Name\":\"Farm1\",\"Fields\":[{\"Id\":\"t1\",\"Name\":\"T1\"," +
+                "\"Boundaries\":[{\"Id\":\"b1\",\"Name\":\"T1 (Boundary part)\"}]," +
+                "\"GuidanceLines\":[{\"Id\":\"g1\",\"GuidanceType\":\"ABLine\",\"CreatedAt\":\"2024-01-01T00:00:00Z\",\"Name\":\"AB1\"}]}]}]}]," +
+                "\"boundaries/b1\":" + Square + ",\"guidancelines/g1\":" + Line + "}");
+            Assert.True(code == 0, log);
+            Assert.Contains("FS Polygon 1 T1 (Boundary part)", log);
+            Assert.Contains("FS LineString 1 AB1", log);
         }
     }
 }
