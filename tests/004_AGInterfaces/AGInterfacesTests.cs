@@ -79,12 +79,15 @@ namespace Tests
             {
                 var brands = (TreeView)Get(form, "treeBrands");
                 brands.SelectedNode = brands.Nodes[brand];
-                Call(form, "treeBrands_AfterSelect", brands, new TreeViewEventArgs(brands.SelectedNode, TreeViewAction.ByMouse));
+                // Picked as a user picks it (a selection made from code is ignored by the dialog).
+                Call(form, "treeBrands_AfterSelect", brands, new TreeViewEventArgs(brands.Nodes[brand], TreeViewAction.ByMouse));
                 // What btnFolder_Click does once the folder picker returns the folder.
                 ((TextBox)Get(form, "txtFolder")).Text = folder;
                 Call(form, "MapDriveIfNeeded", folder);
                 Call(form, "PopulateContents", Get(form, "_mappedFolder"));
                 var tree = (TreeView)Get(form, "tree");
+                // Each node opened as a user opens it (fields of the web brands read their contents then).
+                tree.CollapseAll();
                 tree.ExpandAll();
                 tree.ExpandAll();
                 void Check(TreeNodeCollection nodes) { foreach (TreeNode node in nodes) { node.Checked = true; Check(node.Nodes); } }
@@ -92,7 +95,9 @@ namespace Tests
                 ((Button)Get(form, "btnOK")).PerformClick();
                 form.Close();
             };
-            form.ShowDialog();
+            // A message box the import shows is closed and its text written out, so that a failure is told, not waited on.
+            using (Child.CloseDialogs(form, text => Console.WriteLine("DIALOG " + text.Replace('\n', ' '))))
+                form.ShowDialog();
             var ret = form._importRet;
             foreach (var fs in ret.Featuresets)
                 Console.WriteLine("FS " + fs.GeometryType + " " + fs.Features.Count + " " + string.Join("|", ((IEnumerable<object>)fs.Features).Cast<Teltano.GeoAPI.Feature>().Select(f => f.GetAttribute("NAME")?.Value)));
@@ -187,6 +192,111 @@ namespace Tests
             var (code, log) = Child.Run(Child.Exe, "ItfCsv " + Path.Combine(home, "points.csv"), home, iomap: false);
             Assert.True(code == 0, log);
             Assert.Contains("OK POINTS 3", log);
+        }
+
+        // Child: an AgData folder (the layout of stubs/Trimble.Ag.FarmModel) with one field's boundary, an AB line and an
+        // adaptive landmark, imported as PTx Trimble through Models.TRIMBLE.
+        static int Drive_ImportAgData(string[] args)
+        {
+            Granted();
+            typeof(Teltano.Licensing.Licensing).GetProperty("authorized").SetValue(null, true);
+            ProgramFolder();
+            var agdata = Path.Combine(args[0], "AgData");
+            Directory.CreateDirectory(agdata);
+            const string square = "[[[-47.0,-22.0],[-46.99,-22.0],[-46.99,-21.99],[-47.0,-21.99],[-47.0,-22.0]]]";
+            File.WriteAllText(Path.Combine(agdata, "Clients.json"), "[{\"Key\":\"c1\",\"Name\":\"Client1\"}]");
+            File.WriteAllText(Path.Combine(agdata, "Farms.json"), "[{\"Key\":\"f1\",\"Name\":\"Farm1\",\"Client\":\"c1\"}]");
+            File.WriteAllText(Path.Combine(agdata, "Fields.json"), "[{\"Key\":\"t1\",\"Name\":\"T1\",\"Farm\":\"f1\"," +
+                "\"Boundary\":{\"type\":\"Polygon\",\"coordinates\":" + square + "}," +
+                "\"GuidanceGroups\":[{\"Patterns\":[{\"Kind\":\"ABLine\",\"Name\":\"AB1\",\"Geometry\":{\"type\":\"LineString\",\"coordinates\":[[-47.0,-22.0],[-46.99,-21.99]]}}]}]," +
+                "\"Landmarks\":[{\"Name\":\"Ada1\",\"Type\":\"Adaptive\",\"Geometry\":{\"type\":\"LineString\",\"coordinates\":[[-47.0,-22.0],[-46.995,-21.995],[-46.99,-21.99]]}}]}]");
+            return Import("TRIMBLE", agdata);
+        }
+
+        [Fact]
+        public void Import_reads_an_agdata_folder()
+        {
+            string home = Child.NewFolder();
+            var (code, log) = Child.Run(Child.Exe, "ImportAgData " + Path.Combine(home, "trimble"), home, iomap: false);
+            Assert.True(code == 0, log);
+            Assert.Contains("FS Polygon 1 (Boundary)", log);
+            Assert.Contains("FS LineString 1 AB1", log);
+            Assert.Contains("FS LineString 1 Ada1", log);
+        }
+
+        // Child: PTx FarmENGAGE against the loopback stand-in server whose address is args[1]: the organisation, its
+        // client, farm and field, and the field's boundary and guidance line as the server holds them.
+        static int Drive_ImportTrimbleAg(string[] args)
+        {
+            Granted();
+            typeof(Teltano.Licensing.Licensing).GetProperty("authorized").SetValue(null, true);
+            ProgramFolder();
+            Environment.SetEnvironmentVariable("TRIMBLE_AG_API_URL", args[1]);
+            return Import("TRIMBLE_AG", "");
+        }
+
+        /// <summary>Starts stubs/WebApiServer on a free loopback port with the given resources and runs the child driver
+        /// against it; returns the child's exit code and output.</summary>
+        static (int code, string log) RunAgainstServer(string driver, string resources)
+        {
+            string home = Child.NewFolder();
+            string data = Path.Combine(home, "data.json");
+            File.WriteAllText(data, resources);
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            string server = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "stubs", "WebApiServer", "bin", "Debug", "WebApiServer.exe"));
+            var psi = new System.Diagnostics.ProcessStartInfo(Child.Mono, "\"" + server + "\" " + port + " \"" + data + "\"")
+            { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
+            using (var p = System.Diagnostics.Process.Start(psi))
+            {
+                Assert.Equal("listening", p.StandardOutput.ReadLine());
+                var result = Child.Run(Child.Exe, driver + " " + home + " http://127.0.0.1:" + port + "/", home, iomap: false);
+                p.StandardInput.Close();
+                p.WaitForExit(10000);
+                return result;
+            }
+        }
+
+        const string Line = "{\"type\":\"LineString\",\"coordinates\":[[-47.0,-22.0],[-46.99,-21.99]]}";
+        const string Square = "{\"type\":\"Polygon\",\"coordinates\":[[[-47.0,-22.0],[-46.99,-22.0],[-46.99,-21.99],[-47.0,-21.99],[-47.0,-22.0]]]}";
+
+        [Fact]
+        public void Import_reads_trimble_ag_from_the_stand_in_server()
+        {
+            var (code, log) = RunAgainstServer("ImportTrimbleAg", "{\"token\":\"t\",\"organizations\":[{\"Id\":\"o1\",\"Name\":\"Org1\"}]," +
+                "\"organizations/o1/clients\":[{\"Id\":\"c1\",\"Name\":\"Client1\"}]," +
+                "\"organizations/o1/farms\":[{\"Id\":\"f1\",\"ClientId\":\"c1\",\"Name\":\"Farm1\"}]," +
+                "\"organizations/o1/fields\":[{\"Id\":\"t1\",\"FarmId\":\"f1\",\"Name\":\"T1\"}]," +
+                "\"organizations/o1/boundaries\":[{\"Id\":\"b1\",\"FieldId\":\"t1\",\"Geometry\":" + Square + "}]," +
+                "\"organizations/o1/guidanceLines?fieldId=t1\":[{\"Id\":\"g1\",\"FieldId\":\"t1\",\"Name\":\"AB1\",\"Geometry\":" + Line + "}]," +
+                "\"organizations/o1/cropZones\":[],\"organizations/o1/fieldOperations\":[]}");
+            Assert.True(code == 0, log);
+            Assert.Contains("FS Polygon 1 (boundary)", log.Replace("(Boundary)", "(boundary)"));
+            Assert.Contains("FS LineString 1 AB1", log);
+        }
+
+        // Child: Topcon TAP API against the stand-in server at args[1] (sign-in through its token).
+        static int Drive_ImportTap(string[] args)
+        {
+            Granted();
+            typeof(Teltano.Licensing.Licensing).GetProperty("authorized").SetValue(null, true);
+            ProgramFolder();
+            Environment.SetEnvironmentVariable("TAP_API_URL", args[1]);
+            return Import("TOPCON_TAP_API", "");
+        }
+
+        [Fact]
+        public void Import_reads_tap_from_the_stand_in_server()
+        {
+            var (code, log) = RunAgainstServer("ImportTap", "{\"token\":\"t\",\"clients\":[{\"Name\":\"Client1\",\"Farms\":[{\"Name\":\"Farm1\",\"Fields\":[{\"Id\":\"t1\",\"Name\":\"T1\"," +
+                "\"Boundaries\":[{\"Id\":\"b1\",\"Name\":\"T1 (Boundary part)\"}]," +
+                "\"GuidanceLines\":[{\"Id\":\"g1\",\"GuidanceType\":\"ABLine\",\"CreatedAt\":\"2024-01-01T00:00:00Z\",\"Name\":\"AB1\"}]}]}]}]," +
+                "\"boundaries/b1\":" + Square + ",\"guidancelines/g1\":" + Line + "}");
+            Assert.True(code == 0, log);
+            Assert.Contains("FS Polygon 1 T1 (Boundary part)", log);
+            Assert.Contains("FS LineString 1 AB1", log);
         }
     }
 }

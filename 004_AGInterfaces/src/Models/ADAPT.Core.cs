@@ -75,8 +75,18 @@ namespace AGInterfaces.Models
                 if (format == PluginFormat.Padrao || format == PluginFormat.Invalid || !factory.AvailablePlugins.Contains(PluginName(format), StringComparer.OrdinalIgnoreCase))
                     continue;
                 IPlugin plugin = factory.GetPlugin(PluginName(format));
-                plugin.Initialize();
-                if (!string.IsNullOrEmpty(selectedFolder) && plugin.IsDataCardSupported(selectedFolder))
+                bool supported;
+                // A plug-in that refuses (its own licence) or fails on the folder does not take it.
+                try
+                {
+                    plugin.Initialize();
+                    supported = !string.IsNullOrEmpty(selectedFolder) && plugin.IsDataCardSupported(selectedFolder);
+                }
+                catch (Exception)
+                {
+                    supported = false;
+                }
+                if (supported)
                 {
                     _plugin = plugin;
                     _tipoGS = format;
