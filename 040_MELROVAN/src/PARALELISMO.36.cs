@@ -11,7 +11,6 @@ using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.Gis.Map;
 using Platform = Autodesk.Gis.Map.Platform;
-using MPoint = Autodesk.AutoCAD.Geometry.Point;
 using mctrl = System.Windows.Forms.MessageBoxButtons;
 using marrow = System.Windows.Forms.MessageBoxIcon;
 using mshow = System.Windows.Forms.MessageBox;
@@ -27,7 +26,6 @@ using Autodesk.Civil.ApplicationServices;
 using civSurf = Autodesk.Civil.DatabaseServices.Surface;
 using civTinSurf = Autodesk.Civil.DatabaseServices.TinSurface;
 using civTinSurfVert = Autodesk.Civil.DatabaseServices.TinSurfaceVertex;
-using civAction = Autodesk.Civil.ApplicationServices.CivilDocument.SurfaceImportExportType;
 using Autodesk.AutoCAD.Internal;
 using AGK_Translation_Loader;
 
@@ -157,7 +155,7 @@ namespace MELROVAN
             {
                 return;
             }
-            ODTablesClass acODt = Autodesk.Gis.Map.HostMapApplicationServices.Application.ActiveProject.ODTables;
+            Autodesk.Gis.Map.ObjectData.Tables acODt = Autodesk.Gis.Map.HostMapApplicationServices.Application.ActiveProject.ODTables;
             // This filter uses the lowercase block name; the commands above use uppercase.
             // Selection filter name matching is not case-sensitive, so both match the same blocks.
             TypedValue[] filList = new TypedValue[1] { new TypedValue((int)DxfCode.BlockName, "area_de_talhao") };
@@ -628,12 +626,12 @@ namespace MELROVAN
                         for (double X = SAMPLING.MINX; X <= SAMPLING.MAXX; X = X + DELTA_VERT)
                         {
                             Point3dCollection pointsInBetween = ORIGINAL.SampleElevations(new Point3d(X, SAMPLING.MINY, 0), new Point3d(X, SAMPLING.MAXY, 0));
-                            double YI = pointsInBetween[0].get_Coordinate(1);
+                            double YI = pointsInBetween[0][1];
                             // Reading pointsInBetween[0] throws when SampleElevations returns no
                             // points. That exception is caught by the outer handler, which aborts
                             // the whole transaction and discards every vertex added for earlier
                             // columns.
-                            double YF = pointsInBetween[pointsInBetween.Count - 1].get_Coordinate(1);
+                            double YF = pointsInBetween[pointsInBetween.Count - 1][1];
                             SAMP_.AddVertex(pointsInBetween[0]);
                             SAMP_.AddVertex(pointsInBetween[pointsInBetween.Count - 1]);
                             // Rows start one step above the lower end of the sampled line, because

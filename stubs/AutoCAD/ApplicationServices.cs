@@ -22,7 +22,7 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
         public static DocumentCollection DocumentManager { get; } = new DocumentCollection();
         public static object AcadApplication => null;
         public static string Version => "24.0";
-        public static event EventHandler BeginQuit;
+        public static event BeginQuitEventHandler BeginQuit;
         internal static void Quit() => BeginQuit?.Invoke(null, EventArgs.Empty);
 
         /// <summary>A system variable: the drawing's own ones come from its database, the others from the host's table.</summary>
@@ -69,12 +69,12 @@ namespace Autodesk.AutoCAD.ApplicationServices
     using CoreApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 
     /// <summary>The application as acmgd shows it: the same as Core.Application.</summary>
-    public static class Application
+    public static partial class Application
     {
         public static DocumentCollection DocumentManager => CoreApp.DocumentManager;
         public static object AcadApplication => CoreApp.AcadApplication;
         public static string Version => CoreApp.Version;
-        public static event EventHandler BeginQuit { add => CoreApp.BeginQuit += value; remove => CoreApp.BeginQuit -= value; }
+        public static event BeginQuitEventHandler BeginQuit { add => CoreApp.BeginQuit += value; remove => CoreApp.BeginQuit -= value; }
         public static object GetSystemVariable(string name) => CoreApp.GetSystemVariable(name);
         public static void SetSystemVariable(string name, object value) => CoreApp.SetSystemVariable(name, value);
         public static DialogResult ShowModalDialog(Form formToShow) => CoreApp.ShowModalDialog(formToShow);

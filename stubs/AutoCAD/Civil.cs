@@ -199,7 +199,7 @@ namespace Autodesk.Civil.DatabaseServices
     }
 
     /// <summary>The surface's analysis ranges and its waterdrop paths.</summary>
-    public class SurfaceAnalysis
+    public partial class SurfaceAnalysis
     {
         readonly TinSurface s;
         internal SurfaceAnalysis(TinSurface s) { this.s = s; }
@@ -527,7 +527,7 @@ namespace Autodesk.Civil.DatabaseServices
         public override void TransformBy(Matrix3d transform) => throw new AcException(ErrorStatus.NotApplicable);
     }
 
-    public class TinSurface : Surface
+    public partial class TinSurface : Surface
     {
         internal List<Point3d> points = new List<Point3d>();
         internal List<SurfaceOperationAddBoundary> boundaries = new List<SurfaceOperationAddBoundary>();

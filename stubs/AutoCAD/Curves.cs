@@ -15,7 +15,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 {
     public enum Intersect { OnBothOperands = 0, ExtendThis = 1, ExtendArgument = 2, ExtendBoth = 3 }
 
-    public abstract class Entity : DBObject
+    public abstract partial class Entity : DBObject
     {
         string layer;
         public string Layer

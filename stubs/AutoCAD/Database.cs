@@ -156,7 +156,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
     }
 
-    public class Database : DBObject
+    public partial class Database : DBObject
     {
         readonly Dictionary<long, DBObject> objects = new Dictionary<long, DBObject>();
         long handseed = 1;
@@ -430,7 +430,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public class ViewportTable : SymbolTable { }
     public class UcsTable : SymbolTable { }
 
-    public class BlockTableRecord : SymbolTableRecord, IEnumerable<ObjectId>
+    public partial class BlockTableRecord : SymbolTableRecord, IEnumerable<ObjectId>
     {
         public const string ModelSpace = "*Model_Space";
         public const string PaperSpace = "*Paper_Space";
@@ -439,7 +439,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Point3d Origin { get; set; }
         public string Comments { get; set; } = "";
         public bool HasAttributeDefinitions => entities.Any(e => !e.IsErased && e.obj is AttributeDefinition);
-        public ObjectId DrawOrderTableId => ObjectId.Null;
+        public ObjectId DrawOrderTableId => DrawOrder();
         public ObjectId AppendEntity(Entity entity)
         {
             if (Database == null) throw new AcException(ErrorStatus.NotInDatabase);
@@ -621,6 +621,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         LineWeight015 = 15, LineWeight018 = 18, LineWeight020 = 20, LineWeight025 = 25, LineWeight030 = 30, LineWeight035 = 35,
         LineWeight040 = 40, LineWeight050 = 50, LineWeight053 = 53, LineWeight060 = 60, LineWeight070 = 70, LineWeight080 = 80,
         LineWeight090 = 90, LineWeight100 = 100, LineWeight106 = 106, LineWeight120 = 120, LineWeight140 = 140, LineWeight158 = 158,
-        LineWeight200 = 200, LineWeight211 = 211
+        LineWeight200 = 200, LineWeight211 = 211, LineWeight350 = 350, LineWeight600 = 600
     }
 }

@@ -135,10 +135,10 @@ namespace Autodesk.AutoCAD.EditorInput
         public bool SinglePickInSpace { get; set; }
         public bool AllowDuplicates { get; set; }
         public KeywordCollection Keywords { get; } = new KeywordCollection();
-        public void PrepareOptionalDetails() { }
+        public bool PrepareOptionalDetails { get; set; }
     }
 
-    public enum SelectionMethod { Unavailable = -1, NonGraphical = 0, PickPoint = 1, Window = 2, Crossing = 3, Fence = 4, SubEntity = 5 }
+    public enum SelectionMethod { Unavailable = -1, NonGraphical = 0, PickPoint = 1, Window = 2, Crossing = 3, Fence = 4, SubEntity = 5, Pick = PickPoint }
 
     public class SelectedObject
     {
@@ -365,6 +365,7 @@ namespace Autodesk.AutoCAD.EditorInput
         {
             if (implied.Length > 0) { var r = Result(implied.Select(i => (Entity)i.obj), filter, SelectionMethod.PickPoint); implied = new ObjectId[0]; return r; }
             var found = new List<Entity>();
+            var picked = new Dictionary<Entity, Point3d>();
             while (true)
             {
                 string a = Ask(options.MessageForAdding + ":");
@@ -376,11 +377,13 @@ namespace Autodesk.AutoCAD.EditorInput
                 else if (u == "P") found.AddRange(previous.Where(i => !i.IsErased).Select(i => (Entity)i.obj));
                 else if ((u == "W" || u == "C") && TryPoint(Ask("First corner:") ?? "", out var c1) && TryPoint(Ask("Opposite corner:") ?? "", out var c2))
                     found.AddRange(InWindow(c1, c2, u == "C"));
-                else if (TryPoint(a, out var p)) { var e = Pick(p); if (e != null) found.Add(e); else WriteMessage("\n0 found"); }
+                else if (TryPoint(a, out var p)) { var e = Pick(p); if (e != null) { found.Add(e); picked[e] = p; } else WriteMessage("\n0 found"); }
                 else { var k = options.Keywords.Match(a); if (k == null) WriteMessage("\n*Invalid selection*"); }
                 if (options.SingleOnly && found.Count > 0) break;
             }
-            return Result(found, filter, SelectionMethod.PickPoint);
+            var res = Result(found, filter, SelectionMethod.PickPoint);
+            return res.Status != PromptStatus.OK ? res : new PromptSelectionResult(PromptStatus.OK, new SelectionSet(res.Value.Select(o =>
+                picked.TryGetValue((Entity)o.ObjectId.obj, out var q) ? new PickPointSelectedObject(o.ObjectId, q) : o)));
         }
         /// <summary>Every entity of the space, whatever its layer (as ssget "X").</summary>
         IEnumerable<Entity> Everything() => ((BlockTableRecord)doc.Database.CurrentSpaceId.obj).Select(id => id.obj).OfType<Entity>().Where(e => !e.IsErased);

@@ -92,7 +92,7 @@ namespace Autodesk.AutoCAD.Runtime
         }
     }
 
-    public abstract class RXObject : MarshalByRefObject, IDisposable
+    public abstract partial class RXObject : MarshalByRefObject, IDisposable
     {
         public RXClass GetRXClass() => RXClass.GetClass(GetType());
         public bool IsDisposed { get; private set; }

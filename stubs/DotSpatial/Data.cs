@@ -24,7 +24,7 @@ namespace DotSpatial.Data
         DataColumn[] GetColumns();
     }
 
-    public interface IFeature
+    public partial interface IFeature
     {
         IBasicGeometry BasicGeometry { get; }
         DataRow DataRow { get; }
@@ -84,7 +84,7 @@ namespace DotSpatial.Data
         public Field(string columnName, Type dataType) : base(columnName, dataType) { }
     }
 
-    public class Feature : IFeature
+    public partial class Feature : IFeature
     {
         internal FeatureSet Parent;
         internal int Index;

@@ -48,7 +48,7 @@ namespace DotSpatial.Topology
         public DimensionType Get(LocationType row, LocationType column) => (DimensionType)(int)_matrix.Get((N.Location)(int)row, (N.Location)(int)column);
     }
 
-    public interface IBasicGeometry { }
+    public partial interface IBasicGeometry { }
 
     public interface IGeometry : IBasicGeometry
     {
@@ -76,7 +76,7 @@ namespace DotSpatial.Topology
 
     public interface ILinearRing : IBasicLineString, IGeometry { }
 
-    public abstract class Geometry : IGeometry
+    public abstract partial class Geometry : IGeometry
     {
         internal static readonly N.GeometryFactory Factory = new N.GeometryFactory();
         internal readonly N.Geometry Nts;
