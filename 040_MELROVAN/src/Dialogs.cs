@@ -123,9 +123,10 @@ namespace MELROVAN
         public VANTM() { throw new NotImplementedException(); }
     }
 
-    /// <summary>The thematic map's second window (Form1.cs): B5.</summary>
+    /// <summary>The thematic map's second window, which every Form1 makes (Form1.cs) and none shows yet: its title here, its
+    /// controls (the Idioma keys f2_*) and work are B5's.</summary>
     public partial class Form2 : Form
     {
-        public Form2() { throw new NotImplementedException(); }
+        public Form2() { Text = Form1.TXT("f2_Form2"); }
     }
 }

@@ -98,7 +98,14 @@ namespace MELROVAN
         private void button1_Click_1(object sender, EventArgs e) { throw new NotImplementedException(); }
         private void button2_Click(object sender, EventArgs e) { throw new NotImplementedException(); }
         private void numQuebras_ValueChanged(object sender, EventArgs e) { throw new NotImplementedException(); }
-        private void panel1_Resize(object sender, EventArgs e) { throw new NotImplementedException(); }
+        /// <summary>Core (it runs while every Form1 is made, so before the core's Form1 commands): the list of fields
+        /// fills panel1 beside the load button, which keeps to the right edge, with the margins of the design.</summary>
+        private void panel1_Resize(object sender, EventArgs e)
+        {
+            btnCarregar.Left = panel1.ClientSize.Width - 9 - btnCarregar.Width;
+            lv.Width = Math.Max(0, btnCarregar.Left - 14 - lv.Left);
+            lv.Height = btnCarregar.Height = Math.Max(0, panel1.ClientSize.Height - 16 - lv.Top);
+        }
         private void paletas_DrawItem(object sender, DrawItemEventArgs e) { throw new NotImplementedException(); }
         private void passoLei_ValueChanged(object sender, EventArgs e) { throw new NotImplementedException(); }
         private void txtArestaMax_ValueChanged(object sender, EventArgs e) { throw new NotImplementedException(); }
