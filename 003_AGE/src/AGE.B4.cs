@@ -358,7 +358,7 @@ namespace AGE
             return c;
         }
 
-        static void Row(Form f, string name, Control c)
+        public static void Row(Form f, string name, Control c)
         {
             int y = 12 + 32 * f.Controls.OfType<Label>().Count();
             f.Controls.Add(new Label { Text = AGK_Translation_Loader.I18n.TXT("@" + f.Name + "_" + name), Location = new System.Drawing.Point(12, y + 3), Width = 230 });

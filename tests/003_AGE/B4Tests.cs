@@ -52,7 +52,7 @@ namespace Tests
             return 0;
         }
 
-        static Dictionary<string, string> Dialog(string name, params string[] steps)
+        internal static Dictionary<string, string> Dialog(string name, params string[] steps)
         {
             var (code, output) = Child.Run(Child.Exe, "B4Dialog \"" + AgeDll + "\" " + name + " " + string.Join(" ", steps), Child.NewFolder());
             Assert.True(code == 0, output);
