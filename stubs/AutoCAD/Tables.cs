@@ -162,6 +162,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public string LocateActivePath() => SourceFileName;
         public static ObjectId GetImageDictionary(Database db) =>
             ((DBDictionary)db.NamedObjectsDictionaryId.obj).Contains("ACAD_IMAGE_DICT") ? ((DBDictionary)db.NamedObjectsDictionaryId.obj).GetAt("ACAD_IMAGE_DICT") : ObjectId.Null;
+        public static ObjectId CreateImageDictionary(Database db) =>
+            GetImageDictionary(db).IsNull ? ((DBDictionary)db.NamedObjectsDictionaryId.obj).SetAt("ACAD_IMAGE_DICT", new DBDictionary()) : GetImageDictionary(db);
     }
 }
 
