@@ -6,7 +6,8 @@
 //   <folder>/AgData/Tasks.json    [{"Key","Name","Type","Field","Crop","StartedUTC","UpdatedUTC","Sessions"}]
 // Geometries are GeoJSON geometry objects in longitude/latitude; a guidance group is {"Patterns":[{"Kind":"ABLine"|"Curve",
 // "Name","UpdatedUTC","Geometry"}]}; a landmark is {"Name","Type","UpdatedUTC","IsRetired","Geometry"}; a session is
-// {"Products":[{"Product":{"Name"}}]} and a crop {"Name"}.
+// {"Products":[{"Product":{"Name"}}],"Coverage":<Polygon|MultiPolygon>} (Coverage: the area the session logged) and a
+// crop {"Name"}.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -22,7 +23,12 @@ namespace Trimble.Ag.FarmModel
     public class Crop { public string Name { get; set; } }
     public class Product { public string Name { get; set; } }
     public class ProductUse { public Product Product { get; set; } }
-    public class Session { public List<ProductUse> Products { get; set; } = new List<ProductUse>(); }
+    public class Session
+    {
+        public List<ProductUse> Products { get; set; } = new List<ProductUse>();
+        /// <summary>The logged coverage: the area the session worked.</summary>
+        public MultiPolygon Coverage { get; set; }
+    }
     public enum TaskType { Unknown, Tillage, Planting, Application, Harvest, Guidance }
     public enum LandmarkType { Adaptive, ExclusionPolygon, Obstacle, Obstacle2Point, PartialObstacle, Flag }
 
@@ -88,11 +94,7 @@ namespace Trimble.Ag.FarmModel
                     Farm = s.Farms.FirstOrDefault(x => x.Key == (string)f["Farm"]),
                     BoundaryUpdatedUTC = (DateTime?)f["BoundaryUpdatedUTC"],
                 };
-                if (f["Boundary"] is JObject b)
-                {
-                    var g = Geometry.Parse(b);
-                    field.Boundary = g as MultiPolygon ?? (g is Polygon p ? new MultiPolygon { p } : null);
-                }
+                if (f["Boundary"] is JObject b) field.Boundary = MultiPolygon.Of(b);
                 foreach (var grp in f["GuidanceGroups"] ?? new JArray())
                 {
                     var group = new PatternGroup();
@@ -127,7 +129,7 @@ namespace Trimble.Ag.FarmModel
                 };
                 foreach (var se in t["Sessions"] ?? new JArray())
                 {
-                    var session = new Session();
+                    var session = new Session { Coverage = se["Coverage"] is JObject cov ? MultiPolygon.Of(cov) : null };
                     foreach (var pu in se["Products"] ?? new JArray())
                         session.Products.Add(new ProductUse { Product = pu["Product"] is JObject pr ? new Product { Name = (string)pr["Name"] } : null });
                     task.Sessions.Add(session);
@@ -198,6 +200,8 @@ namespace Trimble.Ag.FarmModel.Spatial
         public void Add(Polygon p) => _polygons.Add(p);
         public void AddRange(IEnumerable<Polygon> ps) => _polygons.AddRange(ps);
         public IEnumerator<Polygon> GetEnumerator() => _polygons.GetEnumerator();
+        /// <summary>A GeoJSON Polygon or MultiPolygon as a MultiPolygon; null for other geometries.</summary>
+        internal static MultiPolygon Of(JObject o) { var g = Parse(o); return g as MultiPolygon ?? (g is Polygon p ? new MultiPolygon { p } : null); }
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => _polygons.GetEnumerator();
     }
 }

@@ -70,7 +70,7 @@ namespace Tests
 
         /// <summary>Opens IMPORT as a program would, picks the brand and the folder, checks every item of the
         /// tree and presses Import; prints what _importRet holds, one featureset a line.</summary>
-        static int Import(string brand, string folder)
+        static int Import(string brand, string folder, Action<AGInterfaces.IMPORT> options = null)
         {
             var form = new AGInterfaces.IMPORT("secret", 4326);
             var closer = Child.CloseDialogs(form, text => Console.WriteLine("BOX " + text));
@@ -82,6 +82,7 @@ namespace Tests
                 // Picked as a user picks it (a selection made from code is ignored by the dialog).
                 Call(form, "treeBrands_AfterSelect", brands, new TreeViewEventArgs(brands.Nodes[brand], TreeViewAction.ByMouse));
                 // What btnFolder_Click does once the folder picker returns the folder.
+                options?.Invoke(form);
                 ((TextBox)Get(form, "txtFolder")).Text = folder;
                 Call(form, "MapDriveIfNeeded", folder);
                 Call(form, "PopulateContents", Get(form, "_mappedFolder"));
@@ -209,7 +210,10 @@ namespace Tests
             File.WriteAllText(Path.Combine(agdata, "Fields.json"), "[{\"Key\":\"t1\",\"Name\":\"T1\",\"Farm\":\"f1\"," +
                 "\"Boundary\":{\"type\":\"Polygon\",\"coordinates\":" + square + "}," +
                 "\"GuidanceGroups\":[{\"Patterns\":[{\"Kind\":\"ABLine\",\"Name\":\"AB1\",\"Geometry\":{\"type\":\"LineString\",\"coordinates\":[[-47.0,-22.0],[-46.99,-21.99]]}}]}]," +
-                "\"Landmarks\":[{\"Name\":\"Ada1\",\"Type\":\"Adaptive\",\"Geometry\":{\"type\":\"LineString\",\"coordinates\":[[-47.0,-22.0],[-46.995,-21.995],[-46.99,-21.99]]}}]}]");
+                "\"Landmarks\":[{\"Name\":\"Ada1\",\"Type\":\"Adaptive\",\"Geometry\":{\"type\":\"LineString\",\"coordinates\":[[-47.0,-22.0],[-46.995,-21.995],[-46.99,-21.99]]}}," +
+                "{\"Name\":\"Rock\",\"Type\":\"Obstacle\",\"Geometry\":{\"type\":\"Polygon\",\"coordinates\":[[[-46.996,-21.996],[-46.995,-21.996],[-46.995,-21.995],[-46.996,-21.996]]]}}]}]");
+            File.WriteAllText(Path.Combine(agdata, "Tasks.json"), "[{\"Key\":\"k1\",\"Name\":\"Plant1\",\"Type\":\"Planting\",\"Field\":\"t1\"," +
+                "\"Sessions\":[{\"Products\":[{\"Product\":{\"Name\":\"Soy\"}}],\"Coverage\":{\"type\":\"Polygon\",\"coordinates\":" + square + "}}]}]");
             return Import("TRIMBLE", agdata);
         }
 
@@ -222,6 +226,8 @@ namespace Tests
             Assert.Contains("FS Polygon 1 (Boundary)", log);
             Assert.Contains("FS LineString 1 AB1", log);
             Assert.Contains("FS LineString 1 Ada1", log);
+            Assert.Contains("FS Polygon 1 Rock", log);
+            Assert.Contains("FS Polygon 1 Plant1", log);
         }
 
         // Child: PTx FarmENGAGE against the loopback stand-in server whose address is args[1]: the organisation, its
@@ -232,7 +238,7 @@ namespace Tests
             typeof(Teltano.Licensing.Licensing).GetProperty("authorized").SetValue(null, true);
             ProgramFolder();
             Environment.SetEnvironmentVariable("TRIMBLE_AG_API_URL", args[1]);
-            return Import("TRIMBLE_AG", "");
+            return Import("TRIMBLE_AG", "", form => ((CheckBox)Get(form, "ckbLandmarks")).Checked = true);
         }
 
         /// <summary>Starts stubs/WebApiServer on a free loopback port with the given resources and runs the child driver
@@ -271,10 +277,14 @@ namespace Tests
                 "\"organizations/o1/fields\":[{\"Id\":\"t1\",\"FarmId\":\"f1\",\"Name\":\"T1\"}]," +
                 "\"organizations/o1/boundaries\":[{\"Id\":\"b1\",\"FieldId\":\"t1\",\"Geometry\":" + Square + "}]," +
                 "\"organizations/o1/guidanceLines?fieldId=t1\":[{\"Id\":\"g1\",\"FieldId\":\"t1\",\"Name\":\"AB1\",\"Geometry\":" + Line + "}]," +
+                "\"organizations/o1/landmarks?fieldId=t1\":[{\"Id\":\"l1\",\"FieldId\":\"t1\",\"Name\":\"Rock\",\"Type\":\"Obstacle\"},{\"Id\":\"l2\",\"FieldId\":\"t1\",\"Name\":\"Pin\",\"Type\":\"Flag\"}]," +
+                "\"organizations/o1/landmarks/l1\":{\"Id\":\"l1\",\"Geometry\":" + Square + "},\"organizations/o1/landmarks/l2\":{\"Id\":\"l2\",\"Geometry\":{\"type\":\"Point\",\"coordinates\":[-46.995,-21.995]}}," +
                 "\"organizations/o1/cropZones\":[],\"organizations/o1/fieldOperations\":[]}");
             Assert.True(code == 0, log);
             Assert.Contains("FS Polygon 1 (boundary)", log.Replace("(Boundary)", "(boundary)"));
             Assert.Contains("FS LineString 1 AB1", log);
+            Assert.Contains("FS Polygon 1 Rock", log);
+            Assert.Contains("FS Point 1 Pin", log);
         }
 
         // Child: Topcon TAP API against the stand-in server at args[1] (sign-in through its token).
@@ -292,11 +302,49 @@ namespace Tests
         {
             var (code, log) = RunAgainstServer("ImportTap", "{\"token\":\"t\",\"clients\":[{\"Name\":\"Client1\",\"Farms\":[{\"Name\":\"Farm1\",\"Fields\":[{\"Id\":\"t1\",\"Name\":\"T1\"," +
                 "\"Boundaries\":[{\"Id\":\"b1\",\"Name\":\"T1 (Boundary part)\"}]," +
-                "\"GuidanceLines\":[{\"Id\":\"g1\",\"GuidanceType\":\"ABLine\",\"CreatedAt\":\"2024-01-01T00:00:00Z\",\"Name\":\"AB1\"}]}]}]}]," +
-                "\"boundaries/b1\":" + Square + ",\"guidancelines/g1\":" + Line + "}");
+                "\"GuidanceLines\":[{\"Id\":\"g1\",\"GuidanceType\":\"ABLine\",\"CreatedAt\":\"2024-01-01T00:00:00Z\",\"Name\":\"AB1\"}]," +
+                "\"Tasks\":[{\"Id\":\"k1\",\"OperationType\":\"Planting\",\"CreatedAt\":\"2024-01-02T00:00:00Z\",\"Name\":\"Plant1\"}]}]}]}]," +
+                "\"boundaries/b1\":" + Square + ",\"guidancelines/g1\":" + Line + ",\"tasks/k1\":" + Square + "}");
             Assert.True(code == 0, log);
             Assert.Contains("FS Polygon 1 T1 (Boundary part)", log);
             Assert.Contains("FS LineString 1 AB1", log);
+            Assert.Contains("FS Polygon 1 Plant1", log);
+        }
+
+        // Child: the Topcon TAP file dialog turns a TAP file (a bare geometry) into a shapefile, and that back into a TAP file.
+        static int Drive_TapFiles(string[] args)
+        {
+            Granted();
+            string tap = Path.Combine(args[0], "tap"), shp = Path.Combine(args[0], "shp"), back = Path.Combine(args[0], "back");
+            Directory.CreateDirectory(tap);
+            File.WriteAllText(Path.Combine(tap, "T1.geojson"), Square);
+            var dialog = new Teltano.Topcon.TAP.IMPORT_EXPORT();
+            dialog.Shown += (s, e) =>
+            {
+                ((TextBox)Get(dialog, "txtTap")).Text = tap;
+                ((TextBox)Get(dialog, "txtShp")).Text = shp;
+                ((Button)Get(dialog, "btnImport")).PerformClick();
+                Console.WriteLine("IMPORT " + dialog._count + " " + dialog._exception);
+                ((TextBox)Get(dialog, "txtTap")).Text = back;
+                ((Button)Get(dialog, "btnExport")).PerformClick();
+                Console.WriteLine("EXPORT " + dialog._count + " " + dialog._exception);
+                dialog.Close();
+            };
+            dialog.ShowDialog();
+            return 0;
+        }
+
+        [Fact]
+        public void Tap_file_dialog_turns_tap_files_into_shapefiles_and_back()
+        {
+            string home = Child.NewFolder();
+            var (code, log) = Child.Run(Child.Exe, "TapFiles " + home, home, iomap: false);
+            Assert.True(code == 0, log);
+            Assert.Contains("IMPORT 1 ", log);
+            Assert.True(File.Exists(Path.Combine(home, "shp", "T1.shp")), log);
+            var json = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(Path.Combine(home, "back", "T1.geojson")));
+            Assert.Equal("T1", (string)json["features"][0]["properties"]["NAME"]);
+            Assert.Contains("Polygon", (string)json["features"][0]["geometry"]["type"]);
         }
     }
 }

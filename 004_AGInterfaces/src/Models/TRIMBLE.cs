@@ -73,7 +73,7 @@ namespace AGInterfaces.Models
             }
         }
 
-        /// <summary>The tree item's object (boundary, guidance pattern, landmarks) as a Featureset in EPSG_OUT.</summary>
+        /// <summary>The tree item's object (boundary, guidance pattern, landmarks, a task's logged coverage) as a Featureset in EPSG_OUT.</summary>
         public (bool, Featureset) ExtraiDados(object tag, string item, string client, string farm, string field)
         {
             var fs = new Featureset { EPSG = EPSG_OUT };
@@ -87,6 +87,7 @@ namespace AGInterfaces.Models
             SPoint first = tag switch
             {
                 BOUNDARY b => b.Boundary?.FirstOrDefault()?.FirstOrDefault()?.FirstOrDefault(),
+                TASK t => t.Task.Sessions.Select(x => x.Coverage?.FirstOrDefault()?.FirstOrDefault()?.FirstOrDefault()).FirstOrDefault(x => x != null),
                 Pattern p => p.Line?.FirstOrDefault(),
                 List<Landmark> l => l.Select(x => x.Geometry).Select(g => g switch
                 {
@@ -112,6 +113,19 @@ namespace AGInterfaces.Models
                 case Pattern p when p.Line != null:
                     fs.GeometryType = GeometryType.Line;
                     ok = AddLine(fs, p.Line, Atts(p.Name, p is Trimble.Ag.FarmModel.Guidance.ABLine ? "LAB" : "CAB"));
+                    break;
+                case TASK t:
+                    // The task's logged coverage, each polygon with the operation and products the tree shows for it.
+                    fs.GeometryType = GeometryType.Polygon;
+                    var atts = Atts(t.OPERACAO_NOME ?? item, t.PRODUTO ?? "");
+                    if (ckbAtts)
+                    {
+                        atts.Add(new Teltano.GeoAPI.Attribute("OPERATION", t.OPERACAO_TIPO ?? ""));
+                        atts.Add(new Teltano.GeoAPI.Attribute("PRODUCT", t.PRODUTO ?? ""));
+                        if (t.Task.StartedUTC.HasValue) atts.Add(new Teltano.GeoAPI.Attribute("DATE", t.Task.StartedUTC.Value.ToLocalTime()));
+                    }
+                    foreach (var p in t.Task.Sessions.Where(x => x.Coverage != null).SelectMany(x => x.Coverage))
+                        ok |= AddPolygon(fs, p, atts.Select(a => new Teltano.GeoAPI.Attribute(a.Name, a.Value)).ToList());
                     break;
                 case List<Landmark> l:
                     foreach (var lm in l)
