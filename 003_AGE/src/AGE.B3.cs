@@ -107,9 +107,9 @@ namespace AGE
                             foreach (bool revJ in new[] { false, true })
                             {
                                 if (i == j) continue;
-                                var a = revI ? Enumerable.Reverse(res[i]).ToList() : res[i];
-                                var b = revJ ? Enumerable.Reverse(res[j]).ToList() : res[j];
-                                Coordinate a1 = a[a.Count - 2], a2 = a[a.Count - 1], b1 = b[0], b2 = b[1];
+                                List<Coordinate> a = res[i], b = res[j];
+                                int na = a.Count - 1, nb = b.Count - 1;
+                                Coordinate a1 = revI ? a[1] : a[na - 1], a2 = revI ? a[0] : a[na], b1 = revJ ? b[nb] : b[0], b2 = revJ ? b[nb - 1] : b[1];
                                 double gap = a2.Distance(b1);
                                 if (gap >= maxDist || gap >= best) continue;
                                 bool ok = gap < 1e-9 ? Turn(a1, a2, b1, b2) <= maxTurn : Turn(a1, a2, a2, b1) <= maxTurn && Turn(a2, b1, b1, b2) <= maxTurn;
@@ -227,6 +227,7 @@ namespace AGE
             {
                 var ls = B3Line(lines[i]);
                 var others = B3Union(lines.Where((l, j) => j != i));
+                var index = others.IsEmpty ? null : new NetTopologySuite.Operation.Distance.IndexedFacetDistance(others);
                 var li = new NetTopologySuite.LinearReferencing.LengthIndexedLine(ls);
                 total += ls.Length;
                 int n = Math.Max(1, Math.Min(2000, (int)Math.Ceiling(ls.Length / 0.5)));
@@ -236,7 +237,7 @@ namespace AGE
                     int c = 0;
                     if (k < n)
                     {
-                        double d = others.IsEmpty ? double.MaxValue : B3GF.CreatePoint(li.ExtractPoint(ls.Length * (k + 0.5) / n)).Distance(others);
+                        double d = index == null ? double.MaxValue : index.Distance(B3GF.CreatePoint(li.ExtractPoint(ls.Length * (k + 0.5) / n)));
                         c = d > max ? 1 : d < min ? -1 : 0;
                     }
                     if (c == cls && k < n) continue;
