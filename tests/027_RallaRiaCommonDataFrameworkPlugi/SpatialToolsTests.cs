@@ -114,7 +114,7 @@ namespace Tests
                 }
             }
             writer.Close();
-            byte[] bytes = File.ReadAllBytes(path);
+            byte[] bytes = File.ReadAllBytes(path + ".fdShape");
             Assert.Equal(13 + 16 + 2 * 8 + 3 * 8 + 4 * 24, bytes.Length);
             Assert.Equal(new byte[] { 0, 0, 0, 0, 0 }, new ArraySegment<byte>(bytes, 0, 5));
 
@@ -139,7 +139,7 @@ namespace Tests
             Assert.False(reader.ReadShape());
             reader.Close();
 
-            File.WriteAllBytes(path, new ArraySegment<byte>(bytes, 0, bytes.Length - 50).ToArray());
+            File.WriteAllBytes(path + ".fdShape", new ArraySegment<byte>(bytes, 0, bytes.Length - 50).ToArray());
             reader.Open(path);
             Assert.True(reader.ReadShape() && reader.ReadPart());
             reader.ReadPoint();
@@ -165,7 +165,7 @@ namespace Tests
             writer.WriteColumn("Rate é", SpatialColumnType.CT_R8, 1);
             writer.WriteRow(new SpatialRowValue { Float64_T_Val = Math.PI });
             writer.Close();
-            Assert.Equal(13 + 4 + (4 * 10 + 2 + 2 + 2 + 7) + (2 * 1 + 2 + 4 + 8), new FileInfo(Path.ChangeExtension(path, ".atd")).Length);
+            Assert.Equal(13 + 4 + (4 * 10 + 2 + 2 + 2 + 7) + (2 * 1 + 2 + 4 + 8), new FileInfo(path + ".fdData").Length);
 
             var reader = new ColumnReader();
             reader.Open(path);

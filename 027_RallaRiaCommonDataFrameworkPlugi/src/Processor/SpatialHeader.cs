@@ -12,11 +12,11 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Processor
     /// uint32  version (1)
     /// uint32  layer type (SpatialLayerType: 0 shape, 1 raster grid; 0 in a column data file)
     /// </code>
-    /// A shape layer is the file at the given path: the header, SpatialShapeLayer (16 bytes), then
+    /// A shape layer is the file at the given path with the extension .fdShape: the header, SpatialShapeLayer (16 bytes), then
     /// per shape SpatialShape (8 bytes) and per part SpatialPart (8 bytes) followed by its points,
     /// SpatialPoint (24 bytes: X, Y, Slope as doubles). A raster grid is the header and
-    /// SpatialRasterGridLayer (56 bytes). A layer's columns are in the file beside it with the
-    /// extension .atd: the header, a uint32 column count, then per column SpatialColumnDef (uint16
+    /// SpatialRasterGridLayer (56 bytes). A layer's columns are in the file beside it, the path with
+    /// the extension .fdData: the header, a uint32 column count, then per column SpatialColumnDef (uint16
     /// byte length and UTF-8 bytes of the column id, uint32 SpatialColumnType, uint32 row count)
     /// followed by its rows, each of the column type's size (R8 8 bytes, R4/I4/U4 4, I2/U2 2,
     /// I1/U1 1).
@@ -33,7 +33,13 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Processor
 
         internal static string ColumnFilePath(string filePathName)
         {
-            return Path.ChangeExtension(filePathName, ".atd");
+            return filePathName + ".fdData";
+        }
+
+        /// <summary>The geometry file of a layer: its path with the extension .fdShape.</summary>
+        internal static string ShapeFilePath(string filePathName, SpatialFileType fileType)
+        {
+            return fileType == SpatialFileType.SHAPE_FILE_TYPE ? filePathName + ".fdShape" : filePathName;
         }
 
         /// <summary>
@@ -42,7 +48,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Processor
         internal static JdBinaryWriter Create(string filePathName, bool bigEndian, SpatialFileType fileType,
                                               SpatialLayerType layerType)
         {
-            var writer = new JdBinaryWriter(File.Create(filePathName));
+            var writer = new JdBinaryWriter(File.Create(ShapeFilePath(filePathName, fileType)));
             writer.ByteOrder = bigEndian ? Endian.Big : Endian.Little;
             writer.Write((byte) writer.ByteOrder);
             writer.Write((uint) fileType);
@@ -58,7 +64,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Processor
         internal static JdBinaryReader Open(string filePathName, SpatialFileType fileType, string error,
                                             out SpatialHeader header)
         {
-            var reader = new JdBinaryReader(File.OpenRead(filePathName));
+            var reader = new JdBinaryReader(File.OpenRead(ShapeFilePath(filePathName, fileType)));
             try
             {
                 reader.ByteOrder = (Endian) reader.ReadByte();

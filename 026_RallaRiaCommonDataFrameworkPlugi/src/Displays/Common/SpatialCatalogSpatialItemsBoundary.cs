@@ -27,7 +27,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
 
         private RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums.BoundaryType _type;
 
-        private int _spatialColumnCount = System.Enum.GetValues(typeof(RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums.BoundaryColumnType)).Length;
+        private int _spatialColumnCount = System.Linq.Enumerable.Count(System.Linq.Enumerable.Distinct(System.Linq.Enumerable.Cast<object>(System.Enum.GetValues(typeof(RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums.BoundaryColumnType)))));
 
         private System.Collections.Generic.List<RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.IBoundaryAttribute> _interiorBoundaryAttributes = new System.Collections.Generic.List<RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial.IBoundaryAttribute>();
 
