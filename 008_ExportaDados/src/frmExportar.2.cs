@@ -1,15 +1,14 @@
 using AGK_Translation_Loader;
-using RallaRia.EIC.Models;
-using RallaRia.EIC.Models.RCD.Enums;
-using RallaRia.EIC.Models.RCD.Setup;
-using RallaRia.EIC.Models.RCD.Spatial;
-using RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common;
-using RallaRia.EIC.ModelsImpl.Factories;
-using RallaRia.EIC.ModelsImpl.Headers;
-using RallaRia.EIC.SpatialTools;
-using RallaRia.EIC.SpatialTools.Interfaces;
-using RallaRia.RepresentationSystem;
-using RallaRia.UnitSystem;
+using RallaRia.CommonDataFramework.Plugins.RCD.Models;
+using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums;
+using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup;
+using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial;
+using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.Common;
+using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.Factories;
+using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools;
+using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Interfaces;
+using RallaRia.Representation.RepresentationSystem;
+using RallaRia.Representation.UnitSystem;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -18,6 +17,8 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Teltano.FieldData;
+using Point = Teltano.FieldData.Point;
+using FlagType = RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums.FlagType;
 
 namespace ExportaDados
 {

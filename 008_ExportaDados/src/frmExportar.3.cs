@@ -3,18 +3,17 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 using DotSpatial.Projections;
-using Ookii.Dialogs.WinForms;
 using AGK_Translation_Loader;
 using System.Windows.Forms;
 using DotSpatial.Data;
 using DotSpatial.Topology;
-using RallaRia.EIC.Models.RCD.Enums;
-using RallaRia.EIC.ModelsImpl.Factories;
-using RallaRia.EIC.SpatialTools;
-using RallaRia.EIC.SpatialTools.Interfaces;
-using RallaRia.EIC.Models.RCD.Setup;
-using RallaRia.EIC.Models.RCD.Spatial;
-using RallaRia.RepresentationSystem;
+using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums;
+using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.Factories;
+using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools;
+using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Interfaces;
+using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup;
+using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial;
+using RallaRia.Representation.RepresentationSystem;
 using Teltano.Utils;
 using Teltano.FieldData;
 using Point = Teltano.FieldData.Point;
@@ -521,15 +520,15 @@ namespace ExportaDados
 
             if (rdbGreenStar.Checked)
             {
-                factory = GS3ModelFactory.Create(path,_hostID,createTypeExtensions: true); 
+                factory = GS3ModelFactory.Create(path,_hostID,appendStandardPath: true); 
             }
             else if (rdbGS2.Checked)
             {
-                factory = GS2ModelFactory.Create(path, _hostID, createTypeExtensions: true); ;
+                factory = GS2ModelFactory.Create(path, _hostID, appendStandardPath: true); ;
             }
             else if (rdbSDU.Checked)
             {
-                factory = CommandCenterModelFactory.Create(path, _hostID, createTypeExtensions: true); ;
+                factory = CommandCenterModelFactory.Create(path, _hostID, appendStandardPath: true); ;
             }
             ISetupStream setupStream = null;
             setupStream = CarregaSetup(factory, (string)cbxSetup.SelectedItem.ToString());
@@ -568,15 +567,15 @@ namespace ExportaDados
 
             if (rdbGreenStar.Checked)
             {
-                factory = GS3ModelFactory.Create(path, _hostID, createTypeExtensions: true); 
+                factory = GS3ModelFactory.Create(path, _hostID, appendStandardPath: true); 
             }
             else if (rdbGS2.Checked)
             {
-                factory = GS2ModelFactory.Create(path, _hostID, createTypeExtensions: true); ;
+                factory = GS2ModelFactory.Create(path, _hostID, appendStandardPath: true); ;
             }
             else if (rdbSDU.Checked)
             {
-                factory = CommandCenterModelFactory.Create(path, _hostID, createTypeExtensions: true); ;
+                factory = CommandCenterModelFactory.Create(path, _hostID, appendStandardPath: true); ;
             }
             ISetupStream setupStream = null;
             setupStream = CarregaSetup(factory, (string)cbxSetup.SelectedItem.ToString());
@@ -616,15 +615,15 @@ namespace ExportaDados
 
             if (rdbGreenStar.Checked == true)
             {
-               factory = GS3ModelFactory.Create(path, _hostID, createTypeExtensions: true); ;
+               factory = GS3ModelFactory.Create(path, _hostID, appendStandardPath: true); ;
             }
             if (rdbGS2.Checked)
             {
-                factory = GS2ModelFactory.Create(path, _hostID, createTypeExtensions: true); ;
+                factory = GS2ModelFactory.Create(path, _hostID, appendStandardPath: true); ;
             }
             else if (rdbSDU.Checked)
             {
-                factory = CommandCenterModelFactory.Create(path, _hostID, createTypeExtensions: true); ;
+                factory = CommandCenterModelFactory.Create(path, _hostID, appendStandardPath: true); ;
             }
             ISetupStream setupStream = null;
             setupStream = CarregaSetup(factory, (string)cbxSetup.SelectedItem.ToString());
@@ -673,15 +672,15 @@ namespace ExportaDados
 
                 if (rdbGreenStar.Checked)
                 {
-                    factory = GS3ModelFactory.Create(path, _hostID, createTypeExtensions: true);
+                    factory = GS3ModelFactory.Create(path, _hostID, appendStandardPath: true);
                 }
                 if (rdbGS2.Checked)
                 {
-                    factory = GS2ModelFactory.Create(path, _hostID, createTypeExtensions: true);
+                    factory = GS2ModelFactory.Create(path, _hostID, appendStandardPath: true);
                 }
                 else if (rdbSDU.Checked)
                 {
-                    factory = CommandCenterModelFactory.Create(path, _hostID, createTypeExtensions: true);
+                    factory = CommandCenterModelFactory.Create(path, _hostID, appendStandardPath: true);
                 }
 
                 CarregaSetup(factory, (string)cbxSetup.SelectedItem.ToString());
@@ -707,15 +706,15 @@ namespace ExportaDados
             RcdModelFactory factory = null;
             if (rdbGreenStar.Checked)
             {
-                factory = GS3ModelFactory.Create(path, _hostID, createTypeExtensions: true); ;
+                factory = GS3ModelFactory.Create(path, _hostID, appendStandardPath: true); ;
             }
             if (rdbGS2.Checked)
             {
-                factory = GS2ModelFactory.Create(path, _hostID, createTypeExtensions: true); ;
+                factory = GS2ModelFactory.Create(path, _hostID, appendStandardPath: true); ;
             }
             else if (rdbSDU.Checked)
             {
-                factory = CommandCenterModelFactory.Create(path, _hostID, createTypeExtensions: true); ;
+                factory = CommandCenterModelFactory.Create(path, _hostID, appendStandardPath: true); ;
             }
             ISetupStream setupStream = null;
             setupStream = CarregaSetup(factory, (string)cbxSetup.SelectedItem.ToString());
@@ -764,15 +763,15 @@ namespace ExportaDados
 
             if (rdbGreenStar.Checked)
             {
-                factory = GS3ModelFactory.Create(path, _hostID, createTypeExtensions: true);
+                factory = GS3ModelFactory.Create(path, _hostID, appendStandardPath: true);
             }
             if (rdbGS2.Checked)
             {
-                factory = GS2ModelFactory.Create(path, _hostID, createTypeExtensions: true); ;
+                factory = GS2ModelFactory.Create(path, _hostID, appendStandardPath: true); ;
             }
             else if (rdbSDU.Checked)
             {
-                factory = CommandCenterModelFactory.Create(path, _hostID, createTypeExtensions: true); ;
+                factory = CommandCenterModelFactory.Create(path, _hostID, appendStandardPath: true); ;
             }
             ISetupStream setupStream = null;
             setupStream = CarregaSetup(factory, (string)cbxSetup.SelectedItem.ToString());
@@ -827,15 +826,15 @@ namespace ExportaDados
             RcdModelFactory factory = null;
             if (rdbGreenStar.Checked)
             {
-                factory = GS3ModelFactory.Create(path, _hostID, createTypeExtensions: true);
+                factory = GS3ModelFactory.Create(path, _hostID, appendStandardPath: true);
             }
             if (rdbGS2.Checked)
             {
-                factory = GS2ModelFactory.Create(path, _hostID, createTypeExtensions: true);
+                factory = GS2ModelFactory.Create(path, _hostID, appendStandardPath: true);
             }
             else if (rdbSDU.Checked)
             {
-                factory = CommandCenterModelFactory.Create(path, _hostID, createTypeExtensions: true); 
+                factory = CommandCenterModelFactory.Create(path, _hostID, appendStandardPath: true); 
             }
             ISetupStream setupStream = null;
             setupStream = CarregaSetup(factory, (string)cbxSetup.SelectedItem.ToString());

@@ -5,16 +5,17 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
 using Teltano.IO;
+using static Limpeza_Perfil_AutoCAD.Form1;
 using AGK_Translation_Loader;
 
-using RallaRia.EIC.Models.RCD.Enums;
-using RallaRia.EIC.Models.RCD.Setup;
-using RallaRia.EIC.Models.RCD.Spatial;
-using RallaRia.EIC.SpatialTools;
-using RallaRia.EIC.SpatialTools.Interfaces;
-using RallaRia.RepresentationSystem;
-using RallaRia.UnitSystem;
-using RallaRia.EIC.ModelsImpl.Factories;
+using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums;
+using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup;
+using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial;
+using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools;
+using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Interfaces;
+using RallaRia.Representation.RepresentationSystem;
+using RallaRia.Representation.UnitSystem;
+using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.Factories;
 
 namespace ExportaDados
 {

@@ -3,18 +3,16 @@ using System.Windows.Forms;
 using System.IO;
 using System.Timers;
 using System.Collections.Generic;
-using RallaRia.EIC.Models;
-using RallaRia.EIC.Models.Enums;
-using RallaRia.EIC.Models.RCD.Log;
-using RallaRia.EIC.Models.RCD.Setup;
-using RallaRia.EIC.Models.RCD.Spatial;
-using RallaRia.EIC.Models.RCD.Enums;
+using RallaRia.CommonDataFramework.Plugins.RCD.Models;
+using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Log;
+using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup;
+using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial;
+using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums;
 using DotSpatial.Projections;
-using RallaRia.EIC.SpatialTools.Interfaces;
-using RallaRia.EIC.SpatialTools;
-using RallaRia.EIC.SpatialTools.Exceptions;
-using RallaRia.EIC.ModelsImpl.RCD;
-using RallaRia.RepresentationSystem;
+using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Interfaces;
+using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools;
+using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Exceptions;
+using RallaRia.Representation.RepresentationSystem;
 using DotSpatial.Data;
 using DotSpatial.Topology;
 using System.Drawing;
@@ -366,7 +364,7 @@ namespace ImportaDados
                     }
 
                     int num = (int)logSection.ID;
-                    var tipoValor = logSection.RecordingStateElement.SpatialColumn.Value.ValueType;
+                    var tipoValor = (logSection.RecordingStateElement.SpatialColumn.Value as ISpatialValueType)?.ValueType;
                     var larguraSecao = logSection.Width.SourceValue;
 
                     foreach (IMeter logMeter in logSection.ReferringMeters)
@@ -725,7 +723,7 @@ namespace ImportaDados
                         continue;
                     }
 
-                    ISpatialShapeLayer sslayer = curve.SpatialLayer;
+                    ISpatialShapeLayer sslayer = curve.SpatialLayer as ISpatialShapeLayer;
 
                     pbrImport.Invoke(new Action(() =>
                     {
@@ -845,7 +843,7 @@ namespace ImportaDados
                         continue;
                     }
 
-                    ISpatialShapeLayer sslayer = curve.SpatialLayer;
+                    ISpatialShapeLayer sslayer = curve.SpatialLayer as ISpatialShapeLayer;
 
                     pbrImport.Invoke(new Action(() =>
                     {

@@ -383,7 +383,7 @@ namespace Limpeza_Perfil_AutoCAD
 
         }
 
-        private static class DPI_Per_Monitor
+        internal static class DPI_Per_Monitor
         {
             public static float MeanDPIprimary = 96.0f;
             private static SemaphoreSlim semaphoreScale = new SemaphoreSlim(1, 1);

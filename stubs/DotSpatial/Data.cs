@@ -52,6 +52,9 @@ namespace DotSpatial.Data
         int Count { get; }
         IFeature Add(IBasicGeometry geometry);
         IFeature this[int index] { get; }
+        /// <summary>Removes the feature and its row; the features after it move up one place.</summary>
+        void RemoveAt(int index);
+        bool Remove(IFeature feature);
     }
 
     public interface IFeatureSet : IAttributeSource, IDisposable
@@ -91,7 +94,7 @@ namespace DotSpatial.Data
         internal DataRow Row;
 
         public Feature(Coordinate coordinate) : this(new Topology.Point(coordinate)) { }
-        internal Feature(IBasicGeometry geometry) { BasicGeometry = geometry; }
+        public Feature(IBasicGeometry geometry) { BasicGeometry = geometry; }
 
         public IBasicGeometry BasicGeometry { get; internal set; }
         private Geometry Shape => (Geometry)BasicGeometry;
@@ -138,6 +141,20 @@ namespace DotSpatial.Data
         public int Count => Items.Count;
         public IFeature Add(IBasicGeometry geometry) => _set.AddFeature(geometry);
         public IFeature this[int index] => Items[index];
+        public bool Remove(IFeature feature)
+        {
+            int index = Items.IndexOf(feature as Feature);
+            if (index >= 0) RemoveAt(index);
+            return index >= 0;
+        }
+        public void RemoveAt(int index)
+        {
+            var feature = Items[index];
+            if (feature.DataRow != null) _set.DataTable.Rows.Remove(feature.DataRow);
+            Items.RemoveAt(index);
+            for (int i = index; i < Items.Count; i++) Items[i].Index = i;
+            _set.InitializeVertices();
+        }
         public IEnumerator<IFeature> GetEnumerator() => Items.Cast<IFeature>().GetEnumerator();
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
     }

@@ -157,6 +157,17 @@ namespace DotSpatial.Projections
     public static class KnownCoordinateSystems
     {
         public static GeographicSystems Geographic => new GeographicSystems();
+        public static ProjectedSystems Projected => new ProjectedSystems();
+    }
+
+    public class ProjectedSystems
+    {
+        public UtmWgs1984Systems UtmWgs1984 => new UtmWgs1984Systems();
+    }
+
+    public class UtmWgs1984Systems
+    {
+        public ProjectionInfo WGS1984UTMZone22S => ProjectionInfo.FromEpsgCode(32722);
     }
 
     public class GeographicSystems

@@ -14,6 +14,8 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         // The names under which 026 reads the same values.
         BoundaryType = Type,
         BoundaryNameID = NameID,
-        ParentBoundaryID = ParentNameID
+        ParentBoundaryID = ParentNameID,
+        // The name under which 014 reads a part's name ID, the ID of its interior boundary attribute.
+        IBID = NameID
     }
 }

@@ -37,6 +37,8 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
 
         // The names under which 026 reads the same values.
         DrivenExterior = DrivenExteriorHeadland,
-        DrivenInterior = DrivenInteriorHeadland
+        DrivenInterior = DrivenInteriorHeadland,
+        // The name under which 008 writes a field's (exterior) boundary.
+        Field = Exterior
     }
 }

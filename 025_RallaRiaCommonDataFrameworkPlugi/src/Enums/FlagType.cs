@@ -18,6 +18,12 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         /// <summary>
         /// Represents a area flag.
         /// </summary>
-        Area
+        Area,
+
+        // The names under which 008 and 014 read the same values.
+        Simple = Point,
+        AB_POINT = Point,
+        AB_LINE = Line,
+        AB_SWATH = Area
     }
 }

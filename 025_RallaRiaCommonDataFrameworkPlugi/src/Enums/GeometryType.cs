@@ -29,6 +29,9 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         Grid = RasterGrid,
 
         /// <summary>A polygon with elevations (a prescription's zones).</summary>
-        PolygonZ
+        PolygonZ,
+
+        /// <summary>The name 008 gives a line (an AB curve's).</summary>
+        Polyline = Line
     }
 }
