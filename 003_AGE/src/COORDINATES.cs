@@ -8,8 +8,8 @@ namespace AGE
 {
     /// <summary>
     /// Project coordinate system: a system from config\coordinate_systems.txt (lines "code&lt;TAB&gt;name") or a KML file to
-    /// import. The result goes back through AGENGINE._coordinatesRet: RETURN 1 with CoordinateSys ("code&lt;TAB&gt;name")
-    /// or CoordKMLFile, RETURN 0 on cancel.
+    /// import. The result goes back through AGENGINE._coordinatesRet: RETURN 1 with CoordinateSys ("code&lt;TAB&gt;name"),
+    /// RETURN 2 with CoordKMLFile, RETURN 0 on cancel.
     /// </summary>
     public class COORDINATES : Form
     {
@@ -47,7 +47,7 @@ namespace AGE
             {
                 AGENGINE._coordinatesRet = new COORDINATES_RET
                 {
-                    RETURN = 1,
+                    RETURN = txtKml.Text == "" ? 1 : 2,
                     CoordinateSys = txtKml.Text == "" ? lstSystems.SelectedItem?.ToString() : null,
                     CoordKMLFile = txtKml.Text == "" ? null : txtKml.Text,
                 };

@@ -109,7 +109,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public DocumentLock LockDocument() => new DocumentLock();
         /// <summary>A Lisp symbol's value: string, int, double, Point3d, or null for nil.</summary>
         public object GetLispSymbol(string name) => lisp.TryGetValue(name, out var v) ? v : null;
-        public void SetLispSymbol(string name, object value) { if (value == null) lisp.Remove(name); else lisp[name] = value; }
+        public void SetLispSymbol(string name, object value) { if (value == null || value is TypedValue t && t.TypeCode == (short)Autodesk.AutoCAD.Runtime.LispDataType.Nil) lisp.Remove(name); else lisp[name] = value; }
         /// <summary>Queues the text as command-line input, run once the current command ends.</summary>
         public void SendStringToExecute(string command, bool activate, bool wrapUpInactiveDoc, bool echoCommand) => Host.CommandLine.Send(command);
         public event EventHandler ViewChanged;
