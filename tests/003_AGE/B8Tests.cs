@@ -195,6 +195,9 @@ namespace Tests
                     File.WriteAllText("campo.kml", "<kml xmlns=\"http://www.opengis.net/kml/2.2\"><Placemark><Polygon><outerBoundaryIs><LinearRing><coordinates>" +
                         "-51,-23.5101947,0 -50.99,-23.5101947,0 -50.99,-23.5,0 -51,-23.5101947,0</coordinates></LinearRing></outerBoundaryIs></Polygon></Placemark>" +
                         "<Placemark><Point><coordinates>-51,-23.5</coordinates></Point></Placemark></kml>");
+                    using (var zip = System.IO.Compression.ZipFile.Open("campo.kmz", System.IO.Compression.ZipArchiveMode.Create))
+                        System.IO.Compression.ZipFileExtensions.CreateEntryFromFile(zip, "campo.kml", "doc.kml");
+                    Console.WriteLine("KMZ " + string.Join(" ", AGENGINE.AE_READ_KML("campo.kmz", 4326).Single()));
                     Show(new COORDINATES(), f => { Find<TextBox>(f, "txtKml").Text = "campo.kml"; Click(f, "btnOk"); });
                     Console.WriteLine("RETURN " + AGENGINE._coordinatesRet.RETURN + " " + AGENGINE._coordinatesRet.CoordKMLFile);
                     AGENGINE.AGE_READ_OPTIONS();
@@ -277,11 +280,12 @@ namespace Tests
         }
 
         // GOCOO with a KML: the dialog gives RETURN 2 and the file; its polygon (not the pin) is drawn closed on the fields
-        // layer in the drawing's system (SIRGAS 2000 / UTM 22S).
+        // layer in the drawing's system (SIRGAS 2000 / UTM 22S). A KMZ is read through the KML inside it.
         [Fact]
         public void KmlPolygonIsDrawnInTheDrawingsSystem()
         {
             string output = Dialog("KML");
+            Assert.Contains("KMZ (-51, -23.5101947) (-50.99, -23.5101947) (-50.99, -23.5)", output);
             Assert.Contains("RETURN 2 campo.kml", output);
             string field = output.Split('\n').Single(l => l.StartsWith("FIELD "));
             Assert.StartsWith("FIELD TALHOES True 500000.0,7400000.0 501020.9,7400000.0 ", field);
