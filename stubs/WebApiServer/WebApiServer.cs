@@ -2,7 +2,8 @@
 // server on this machine only (127.0.0.1) that serves the resources held in the data file it is given.
 // Usage: WebApiServer <port> <data.json>. The data file is one JSON object: each key a resource path with its query
 // ("organizations", "organizations/o1/guidanceLines?fieldId=t1", "token", ...), each value the body served for it (a
-// string is served as plain text, anything else as JSON). Any other path answers 404. It stops when its standard
+// string is served as plain text, anything else as JSON). Any other path answers 404. A POST (003's map publishing)
+// keeps its body as a new resource, <path>/<number>, and answers that resource's address. It stops when its standard
 // input closes.
 using System;
 using System.IO;
@@ -37,7 +38,16 @@ namespace WebApiServer
                 var key = Uri.UnescapeDataString(context.Request.Url.PathAndQuery.TrimStart('/'));
                 var value = data[key];
                 byte[] body;
-                if (value == null)
+                if (context.Request.HttpMethod == "POST")
+                {
+                    string posted = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
+                    string added = key.TrimEnd('/') + "/" + (data.Count + 1);
+                    data[added] = posted;
+                    context.Response.StatusCode = 201;
+                    context.Response.ContentType = "text/plain";
+                    body = Encoding.UTF8.GetBytes("http://127.0.0.1:" + int.Parse(args[0]) + "/" + added);
+                }
+                else if (value == null)
                 {
                     context.Response.StatusCode = 404;
                     body = Encoding.UTF8.GetBytes("Not found: " + key);
