@@ -668,6 +668,7 @@ namespace AGE
 
         protected override void OnLoad(EventArgs e)
         {
+            AGENGINE._animationRet = new ANIMATION_RET();   // closed by its window's X: RETURN 0
             var vehicle = B5Dialog.Row(this, "cmbVehicle", new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 100 });
             vehicle.Items.Add("---");
             if (Directory.Exists(VEHICLES))
@@ -701,6 +702,7 @@ namespace AGE
 
         protected override void OnLoad(EventArgs e)
         {
+            AGENGINE._cvg2linRet = new CVG2LIN_RET();   // closed by its window's X: RETURN 0
             var rb = B5Dialog.Choice(this, "CVL_01", "rbStraight", "rbCentre");
             B4Dialog.Buttons(this, code => AGENGINE._cvg2linRet = new CVG2LIN_RET { RETURN = code, METODO = code == 0 ? 0 : rb.FindIndex(r => r.Checked) }, "btnOK", "btnCancel");
             base.OnLoad(e);
@@ -718,6 +720,7 @@ namespace AGE
 
         protected override void OnLoad(EventArgs e)
         {
+            AGENGINE._cvg2ptsRet = new CVG2PTS_RET();   // closed by its window's X: RETURN 0
             B5Dialog.Row(this, "lblType", new Label { Text = TIPOGEOM ?? "", AutoSize = true });
             var field = B5Dialog.Row(this, "cmbField", new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 100 });
             field.Items.Add("---");
@@ -738,6 +741,7 @@ namespace AGE
 
         protected override void OnLoad(EventArgs e)
         {
+            AGENGINE._refuelRet = new REFUEL_RET();   // closed by its window's X: RETURN 0
             var width = B4Dialog.Number(this, "nrLRG", "REF_01", "12", 0.1m, 1000, 2);
             var area = B4Dialog.Number(this, "nrARE", "REF_02", "50", 0.01m, 100000, 2);
             var range = B4Dialog.Number(this, "nrCMP", "REF_03", "41666.67", 1, 100000000, 2);
@@ -761,6 +765,7 @@ namespace AGE
 
         protected override void OnLoad(EventArgs e)
         {
+            AGENGINE._sobrepRet = new SOBREP_RET();   // closed by its window's X: RETURN 0
             B5Dialog.Row(this, "lblInfo", new Label { AutoSize = true });
             B4Dialog.Buttons(this, code => AGENGINE._sobrepRet = new SOBREP_RET { RETURN = code }, "btnOK", "btnCancel");
             base.OnLoad(e);
@@ -776,6 +781,7 @@ namespace AGE
 
         protected override void OnLoad(EventArgs e)
         {
+            AGENGINE._turnsRet = new TURNS_RET();   // closed by its window's X: RETURN 0
             var rg = B4Dialog.Number(this, "nrRG", "TUR_01", "6", 0.1m, 1000, 2);
             var afa = B4Dialog.Number(this, "nrAFA", "TUR_02", "10", 0, 1000, 2);
             var espv = B4Dialog.Number(this, "nrESPV", "TUR_03", "1", 0.01m, 1000, 2);
