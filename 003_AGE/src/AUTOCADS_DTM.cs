@@ -179,7 +179,7 @@ namespace AGE
 
             if (RET == 1)
             {
-                aeSurface_Show(doc, db, ed, true, SELLIM, LIMTRI, SHOW_LIM, SHOW_TRI, SHOW_CUR, SHOW_PTS, SHOW_ELE, SHOW_DEC, SHOW_SET, FIXARROWSZ, ARROWSZ, DVCURVAS, IMESTRAS);
+                aeSurface_Show(doc, db, ed, SELLIM, true, LIMTRI, SHOW_LIM, SHOW_TRI, SHOW_CUR, SHOW_PTS, SHOW_ELE, SHOW_DEC, SHOW_SET, FIXARROWSZ, ARROWSZ, DVCURVAS, IMESTRAS);
             }
 
             if (RET == 2)

@@ -31,10 +31,22 @@ namespace Tests
             foreach (var age in AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name == "AGE"))
             {
                 Type engine = age.GetType("AGE.AGENGINE");
-                age.GetType("AGE.AUTOCAD").GetMethod("Cria_Layer").Invoke(null, new[] { engine.GetField("LAY_TERRAIN_SLOPEARROWS").GetValue(null), engine.GetField("RGB_TERRAIN_SLOPEARROWS").GetValue(null) });
+                foreach (string layer in new[] { "POINTS", "TRIANGLES", "BOUNDARIES", "MASKS", "SLOPEARROWS", "CONTOURS" })
+                    age.GetType("AGE.AUTOCAD").GetMethod("Cria_Layer").Invoke(null, new[] { engine.GetField("LAY_TERRAIN_" + layer).GetValue(null), engine.GetField("RGB_TERRAIN_" + layer).GetValue(null) });
                 engine.GetField("AGE_TERRAIN_POINTS").SetValue(null, pts);
                 engine.GetField("AGE_TERRAIN_TRIANGLES").SetValue(null, engine.GetMethod("AGE_DTM_CREATE").Invoke(null, new object[] { false }));
             }
+        }
+
+        /// <summary>GODTM's drawing of that surface (aeSurface_Show) as its dialog asks: boundaries, triangles, contours
+        /// every 2 with every second one a master, slope arrows of a fixed size 4.</summary>
+        [CommandMethod("TESTDTMSHOW")]
+        public void Show()
+        {
+            var doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
+            var age = AppDomain.CurrentDomain.GetAssemblies().First(a => a.GetName().Name == "AGE" && a.GetType("AGE.AGENGINE").GetField("LAY_TERRAIN_POINTS").GetValue(null) != null);
+            var cad = Activator.CreateInstance(age.GetType("AGE.AUTOCAD"));
+            cad.GetType().GetMethod("aeSurface_Show").Invoke(cad, new object[] { doc, doc.Database, doc.Editor, false, false, false, true, true, true, false, false, false, true, true, 4.0, 2.0, 2 });
         }
     }
 
@@ -89,6 +101,86 @@ namespace Tests
             Assert.Contains("X=   10.0000  Y=   50.0000  Z=  101.0000", points);
             Assert.Contains("X=   90.0000  Y=   50.0000  Z=  109.0000", points);
             Assert.DoesNotContain("X=  150.0000", points);
+        }
+
+        // GODTM's drawing, behind its licence check: the four triangles and the square's outline, contours at 102 to 110
+        // (x = 20 ... 100), 104 and 108 in the master colour, and one slope arrow a triangle, all 4 long, pointing to -X.
+        [Fact]
+        public void SurfaceIsDrawnAsTheDtmDialogAsks()
+        {
+            string output = AGETests.Host(Plane + "NETLOAD\n" + Path.Combine(Bin, "Tests.exe") + "\nTESTDTM\nTESTDTMSHOW\nLIST\nQUIT\n").Replace("\r", "");
+            string[] listed = output.Substring(output.LastIndexOf("Command: LIST")).Split(new[] { "LWPOLYLINE" }, StringSplitOptions.None).Skip(1).ToArray();
+            Assert.Equal(4, listed.Count(p => p.Contains("MDT_TRIANGULOS")));
+            Assert.Contains("area   10000.0000", listed.Single(p => p.Contains("MDT_LIMITES")));
+            string[] contours = listed.Where(p => p.Contains("MDT_CURVAS")).ToArray();
+            Assert.Equal(new[] { "160,82,45", "128,0,0", "160,82,45", "128,0,0", "160,82,45" }, contours.Select(p => p.Substring(p.IndexOf("Color: ") + 7).Split('\n')[0].Trim()));
+            Assert.Contains("X=   40.0000  Y=    0.0000", contours[1]);
+            string[] arrows = listed.Where(p => p.Contains("MDT_SETAS")).ToArray();
+            Assert.Equal(4, arrows.Length);
+            Assert.All(arrows, a => Assert.Contains("length  4.0000", a));
+        }
+
+        // Child: GOBGI's background of the view (the drawing's extents, 100 x 50) from the maps service at args[0], asked
+        // twice: the second image takes the first one's place.
+        static int Drive_B6Background(string[] args)
+        {
+            Environment.SetEnvironmentVariable("AGE_MAPS_URL", args[0]);
+            var doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.Add("");
+            using (var tr = doc.Database.TransactionManager.StartTransaction())
+            {
+                var ms = (BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(doc.Database), OpenMode.ForWrite);
+                var pl = new Polyline();
+                pl.AddVertexAt(0, new Autodesk.AutoCAD.Geometry.Point2d(0, 0), 0, 0, 0);
+                pl.AddVertexAt(1, new Autodesk.AutoCAD.Geometry.Point2d(100, 50), 0, 0, 0);
+                ms.AppendEntity(pl);
+                tr.AddNewlyCreatedDBObject(pl, true);
+                tr.Commit();
+            }
+            var cad = new AUTOCAD();
+            cad.Le_stream();
+            cad.Le_stream();
+            using (var tr = doc.Database.TransactionManager.StartTransaction())
+                foreach (ObjectId id in (BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(doc.Database), OpenMode.ForRead))
+                    if (tr.GetObject(id, OpenMode.ForRead) is RasterImage image)
+                    {
+                        image.List();
+                        Console.WriteLine("\nFILE " + File.ReadAllText(((RasterImageDef)tr.GetObject(image.ImageDefId, OpenMode.ForRead)).SourceFileName));
+                    }
+            return 0;
+        }
+
+        // GOBGI: the view's window in the drawing's coordinate system goes to the maps service; its image is attached over
+        // the view, and the next one replaces it.
+        [Fact]
+        public void BackgroundImageCoversTheView()
+        {
+            var (code, output) = AgainstMapsService("{\"image?bbox=0,0,100,50&epsg=31982&width=1024&height=512\":\"picture\"}", "B6Background");
+            Assert.True(code == 0, output);
+            Assert.Single(output.Split('\n'), l => l.Trim() == "FILE picture");
+            Assert.Contains("BGI_", output);
+            Assert.Contains("X=    0.0000  Y=    0.0000", output);
+            Assert.Contains("100.0000  50.0000", output);
+        }
+
+        // Runs the child driver against the stand-in server serving the resources (the maps service), its address first.
+        static (int code, string output) AgainstMapsService(string resources, string driver, params string[] args)
+        {
+            string home = Child.NewFolder(), data = Path.Combine(home, "data.json");
+            File.WriteAllText(data, resources);
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            var psi = new System.Diagnostics.ProcessStartInfo(Child.Mono, "\"" + Path.GetFullPath(Path.Combine(Bin, "..", "..", "..", "stubs", "WebApiServer", "bin", "Debug", "WebApiServer.exe")) + "\" " + port + " \"" + data + "\"")
+            { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
+            using (var server = System.Diagnostics.Process.Start(psi))
+            {
+                Assert.Equal("listening", server.StandardOutput.ReadLine());
+                var result = Child.Run(Child.Exe, driver + " http://127.0.0.1:" + port + "/ " + string.Join(" ", args), home, iomap: false);
+                server.StandardInput.Close();
+                server.WaitForExit(10000);
+                return result;
+            }
         }
 
         // Child: opens the B6 dialog args[0] as a user would, after the presets the command makes (GODTM's drawing values,
@@ -176,24 +268,10 @@ namespace Tests
             var ret = Dialog("SURFACE", "nrDV=3", "nrMaxSz=80", "=btnMaps");
             Assert.Equal("2", ret["RETURN"]);
             string grid = "[" + string.Join(",", Grid().Select(p => "[" + p.X + "," + p.Y + "," + p.Z + "]")) + "]";
-            string home = Child.NewFolder(), data = Path.Combine(home, "data.json");
-            File.WriteAllText(data, "{\"elevation?bbox=0,0,100,100&epsg=31982\":" + grid + "}");
-            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            var psi = new System.Diagnostics.ProcessStartInfo(Child.Mono, "\"" + Path.GetFullPath(Path.Combine(Bin, "..", "..", "..", "stubs", "WebApiServer", "bin", "Debug", "WebApiServer.exe")) + "\" " + port + " \"" + data + "\"")
-            { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
-            using (var server = System.Diagnostics.Process.Start(psi))
-            {
-                Assert.Equal("listening", server.StandardOutput.ReadLine());
-                var (code, output) = Child.Run(Child.Exe, "B6Maps http://127.0.0.1:" + port + "/ " + ret["DV"] + " " + ret["MAXSZ"], home, iomap: false);
-                server.StandardInput.Close();
-                server.WaitForExit(10000);
-                Assert.True(code == 0, output);
-                Assert.Contains("POINTS 9", output);
-                Assert.Equal(new[] { "CONTOUR 3 30", "CONTOUR 6 60", "CONTOUR 9 90" }, output.Split('\n').Where(l => l.StartsWith("CONTOUR")).Select(l => l.Trim()));
-            }
+            var (code, output) = AgainstMapsService("{\"elevation?bbox=0,0,100,100&epsg=31982\":" + grid + "}", "B6Maps", ret["DV"], ret["MAXSZ"]);
+            Assert.True(code == 0, output);
+            Assert.Contains("POINTS 9", output);
+            Assert.Equal(new[] { "CONTOUR 3 30", "CONTOUR 6 60", "CONTOUR 9 90" }, output.Split('\n').Where(l => l.StartsWith("CONTOUR")).Select(l => l.Trim()));
             Assert.Equal("1", Dialog("SURFACE", "=btnPoints")["RETURN"]);
             Assert.Equal(3, AGENGINE.AGE_CREATE_CONTOURS(Grid(), 3, 80).Count);
             Assert.Equal(16, AGENGINE.AGE_CREATE_CONTOURS(Grid(), 3, 0).Count);
@@ -246,7 +324,7 @@ namespace Tests
             return 0;
         }
 
-        // GOIMG: the image's header is projected EPSG 31982; the dialog asks for points every 2 pixels, a CSV and a PNG
+        // GOIMG: the image's header is projected EPSG 31982; the dialog asks for points every 2 pixels, a CSV, a shapefile and a PNG
         // bitmap: points at the centres of pixels (0,0) and (0,2) with their values, the CSV of them, a 3 x 2 bitmap
         // placed 30 x 20 from the upper-left corner, then turned about it.
         [Fact]
@@ -255,12 +333,13 @@ namespace Tests
             string folder = Child.NewFolder(), tif = GeoTiff(folder, 1, 31982, false);
             AGENGINE.AGE_READ_IMAGE_INFO(tif);
             Assert.Equal(("31982", "PROJECTED"), (AGENGINE.IMGCSYSDATA[2], AGENGINE.IMGCSYSDATA[3]));
-            var ret = Dialog("IMAGEORREF", "chkPTS=1", "chkCSV=1", "chkIMG=1", "nrSampling=2", "cmbType=PNG", "=btnOK");
+            var ret = Dialog("IMAGEORREF", "chkPTS=1", "chkCSV=1", "chkSHP=1", "chkIMG=1", "nrSampling=2", "cmbType=PNG", "=btnOK");
             Assert.Equal(("1", "PNG", "2"), (ret["RETURN"], ret["IMGTYPE"], ret["SAMPLING"]));
             var r = AGENGINE.AGE_IMAGE_PROCESSING(tif, bool.Parse(ret["GCSV"]), bool.Parse(ret["GSHP"]), bool.Parse(ret["GIMG"]), bool.Parse(ret["GPTS"]), int.Parse(ret["SAMPLING"]), D(ret, "SCALING"), ret["IMGTYPE"]);
             Assert.Equal((Path.Combine(folder, "image.png"), 500000.0, 7400000.0, 30.0, 20.0, 0.0), (r.FILE, r.COORDS_DXF[0], r.COORDS_DXF[1], r.RESOLUTION_DXF, r.RESOLUTION_SCALED, r.Item8));
             Assert.Equal(new[] { "500005,7399995,100", "500025,7399995,102" }, r.Item9.Select(p => string.Join(",", p.Select(v => v.ToString(CultureInfo.InvariantCulture)))));
             Assert.Equal(new[] { "X;Y;Z", "500005;7399995;100", "500025;7399995;102" }, File.ReadAllLines(Path.Combine(folder, "image.csv")));
+            Assert.Equal(new[] { 100.0, 102 }, NetTopologySuite.IO.Esri.Shapefile.ReadAllFeatures(Path.Combine(folder, "image.shp")).Select(f => Convert.ToDouble(f.Attributes["VALUE"])));
             using (var bmp = new System.Drawing.Bitmap(r.FILE)) Assert.Equal((3, 2, 255), (bmp.Width, bmp.Height, (int)bmp.GetPixel(2, 1).R));
             var (code, output) = Child.Run(Child.Exe, "B6Raster \"" + r.FILE + "\" " + (Math.PI / 2).ToString("R", CultureInfo.InvariantCulture), Child.NewFolder());
             Assert.True(code == 0, output);
