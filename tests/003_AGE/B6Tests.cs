@@ -366,7 +366,7 @@ namespace Tests
         // The surface's rules: elevation 0, no triangle and no sample off it; a triangle found on its side; fewer than
         // three places or a line give no triangles, a repeated place counts once; a flat triangle has no slope and a
         // tilted one points down its slope; no contours for a non-positive interval; a contour round a peak closes; one
-        // through vertices is one line through them.
+        // through vertices is one line through them; segments whose ends meet within a millionth are chained (draw_mesh).
         [Fact]
         public void SurfaceRules()
         {
@@ -397,6 +397,9 @@ namespace Tests
             Assert.Equal(5, through.COTA);
             Assert.Equal(3, through.COORDS.Count);
             Assert.All(through.COORDS, p => Assert.Equal(50, p.X));
+            var segs = new List<List<CoordinateZ>> { new List<CoordinateZ> { new CoordinateZ(0, 0, 0), new CoordinateZ(1, 0, 0) },
+                new List<CoordinateZ> { new CoordinateZ(2, 0, 0), new CoordinateZ(1 + 1e-9, 0, 0) }, new List<CoordinateZ> { new CoordinateZ(5, 5, 0), new CoordinateZ(6, 6, 0) } };
+            Assert.Equal(new[] { 3, 2 }, AGENGINE.AGK_JOIN_LINES(segs).Select(l => l.Count).OrderByDescending(n => n));
         }
 
         // GODTM's masks (SELLIM): the surface cut to the mask keeps the points inside it and adds its outline's vertices
