@@ -200,7 +200,7 @@ namespace AGE
         {
             var area = B5Geometry.Area(boundary);
             if (area.IsEmpty || lineA.Count == 0 || lineB.Count == 0) return new List<Coordinate>();
-            var ring = ((Polygon)B5Geometry.Polygons(area).OrderByDescending(p => p.Area).First()).ExteriorRing;
+            var ring = B5Geometry.Polygons(area).OrderByDescending(p => p.Area).First().ExteriorRing;
             var li = new LengthIndexedLine(ring);
             double len = ring.Length, sA = li.Project(lineA.Last());
             double best = double.MaxValue, sEnd = 0;
@@ -721,7 +721,7 @@ namespace AGE
         protected override void OnLoad(EventArgs e)
         {
             AGENGINE._cvg2ptsRet = new CVG2PTS_RET();   // closed by its window's X: RETURN 0
-            B5Dialog.Row(this, "lblType", new Label { Text = TIPOGEOM ?? "", AutoSize = true });
+            B5Dialog.Row(this, "txtType", new TextBox { Text = TIPOGEOM ?? "", ReadOnly = true, Width = 100 });
             var field = B5Dialog.Row(this, "cmbField", new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 100 });
             field.Items.Add("---");
             foreach (var f in LNOMTIP ?? new List<List<string>>()) field.Items.Add(f[0]);
@@ -766,7 +766,7 @@ namespace AGE
         protected override void OnLoad(EventArgs e)
         {
             AGENGINE._sobrepRet = new SOBREP_RET();   // closed by its window's X: RETURN 0
-            B5Dialog.Row(this, "lblInfo", new Label { AutoSize = true });
+            Controls.Add(new Label { Name = "lblInfo", Text = AGK_Translation_Loader.I18n.TXT("@SOBREP_lblInfo"), Location = new System.Drawing.Point(12, 15), Width = 340 });
             B4Dialog.Buttons(this, code => AGENGINE._sobrepRet = new SOBREP_RET { RETURN = code }, "btnOK", "btnCancel");
             base.OnLoad(e);
         }
