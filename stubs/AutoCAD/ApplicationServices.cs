@@ -22,7 +22,7 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
         public static DocumentCollection DocumentManager { get; } = new DocumentCollection();
         public static object AcadApplication => null;
         public static string Version => "24.0";
-        public static event EventHandler BeginQuit;
+        public static event BeginQuitEventHandler BeginQuit;
         internal static void Quit() => BeginQuit?.Invoke(null, EventArgs.Empty);
 
         /// <summary>A system variable: the drawing's own ones come from its database, the others from the host's table.</summary>
@@ -69,12 +69,12 @@ namespace Autodesk.AutoCAD.ApplicationServices
     using CoreApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 
     /// <summary>The application as acmgd shows it: the same as Core.Application.</summary>
-    public static class Application
+    public static partial class Application
     {
         public static DocumentCollection DocumentManager => CoreApp.DocumentManager;
         public static object AcadApplication => CoreApp.AcadApplication;
         public static string Version => CoreApp.Version;
-        public static event EventHandler BeginQuit { add => CoreApp.BeginQuit += value; remove => CoreApp.BeginQuit -= value; }
+        public static event BeginQuitEventHandler BeginQuit { add => CoreApp.BeginQuit += value; remove => CoreApp.BeginQuit -= value; }
         public static object GetSystemVariable(string name) => CoreApp.GetSystemVariable(name);
         public static void SetSystemVariable(string name, object value) => CoreApp.SetSystemVariable(name, value);
         public static DialogResult ShowModalDialog(Form formToShow) => CoreApp.ShowModalDialog(formToShow);
@@ -109,7 +109,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public DocumentLock LockDocument() => new DocumentLock();
         /// <summary>A Lisp symbol's value: string, int, double, Point3d, or null for nil.</summary>
         public object GetLispSymbol(string name) => lisp.TryGetValue(name, out var v) ? v : null;
-        public void SetLispSymbol(string name, object value) { if (value == null) lisp.Remove(name); else lisp[name] = value; }
+        public void SetLispSymbol(string name, object value) { if (value == null || value is TypedValue t && t.TypeCode == (short)Autodesk.AutoCAD.Runtime.LispDataType.Nil) lisp.Remove(name); else lisp[name] = value; }
         /// <summary>Queues the text as command-line input, run once the current command ends.</summary>
         public void SendStringToExecute(string command, bool activate, bool wrapUpInactiveDoc, bool echoCommand) => Host.CommandLine.Send(command);
         public event EventHandler ViewChanged;
