@@ -309,9 +309,11 @@ namespace AGE
             return c;
         }
 
-        /// <summary>A row of buttons under the controls, each closing the dialog with its code (0 cancels) after onClick.</summary>
+        /// <summary>A row of buttons under the controls, each closing the dialog with its code (0 cancels) after onClick;
+        /// until one is pressed the result is a cancel (closing the window gives RETURN 0).</summary>
         public static void Buttons(Form f, Action<int> onClick, params (string name, int code)[] buttons)
         {
+            onClick(0);
             int y = 20 + 30 * f.Controls.OfType<Label>().Count(), x = 12;
             foreach (var (name, code) in buttons)
             {

@@ -9,6 +9,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using AGE;
+using Autodesk.AutoCAD.Runtime;
 using NetTopologySuite.Geometries;
 using Xunit;
 using LC = System.Collections.Generic.List<NetTopologySuite.Geometries.Coordinate>;
@@ -19,6 +20,18 @@ namespace Tests
     // 003 batch B7, classification, publishing and export: CBMP (no licence check) in the AutoCAD host, the others stop
     // at the login; behind it, each purpose group's dialog is driven as a user would and the engine members get what
     // the command hands them.
+    /// <summary>What GOCLA does once its licence check and dialog have passed, as commands the host test loads: the tag
+    /// of client-farm-field C1/F1/T1 applied to the picked objects (each closed outline standing for what touches it),
+    /// then the drawing coloured by client-farm-field.</summary>
+    public class B7TestCommands
+    {
+        [CommandMethod("TESTB7APPLY")]
+        public void Apply() => new AUTOCAD().aeApplyClass(new CLASSIFICATION_RET { RETURN = 1, Client = "C1", Farm = "F1", Field = "T1", Type = "", Group = "", b_CFT = true });
+
+        [CommandMethod("TESTB7THEME")]
+        public void Theme() => new AUTOCAD().aeTemaClass("CFTS");
+    }
+
     public class B7Tests
     {
         static string Host(string input) => AGETests.Host(input);
@@ -52,6 +65,43 @@ namespace Tests
                 Assert.Equal(0, above.A);   // 200 x 100 fills 236 x 118 pixels, centred: rows 69..187
                 Assert.Equal(0, margin.A);
             }
+        }
+
+        // Child: the host with the legend dialog answered by its insert button; other boxes are printed and closed.
+        static int Drive_B7Legend(string[] args)
+        {
+            var t = new Timer { Interval = 200 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    if (f is LEGENDA) ((Button)f.Controls.Find("btnInsert", true)[0]).PerformClick();
+                    else { Console.WriteLine("BOX: " + f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f)); f.Close(); }
+            };
+            t.Start();
+            return Autodesk.AutoCAD.Host.CommandLine.Main(new[] { "/b", @"c:\teltano\agrocad\temp\intcad.scr" });
+        }
+
+        // Behind GOCLA's check: the picked field outline stands for the objects touching it (AGE_GET_BBOX's window, then
+        // AGE_TOUCHES): itself, the line crossing it and the point inside are tagged, the point and line outside are not;
+        // the theme by client-farm-field paints the tagged ones in the palette's first colour and inserts the legend.
+        [Fact]
+        public void ClassificationTagsWhatTouchesThePickedFieldAndPaintsIt()
+        {
+            string home = Child.NewFolder(), bin = AppDomain.CurrentDomain.BaseDirectory, root = Path.GetFullPath(Path.Combine(bin, "..", "..", ".."));
+            var (setup, installed) = Child.Run(Path.Combine(bin, "acad.exe"), "/setup \"" + Path.Combine(root, "015_IntCAD", "intcad.scr") + "\" \"" + Path.Combine(root, "003_AGE", "bin", "Debug") + "\"", home);
+            Assert.True(setup == 0, installed);
+            string palettes = Path.Combine(home, "c:", "examplevendor", "agengine", "config", "palettes");
+            Directory.CreateDirectory(palettes);
+            File.Copy(Path.Combine(root, "003_AGE", "bin", "Debug", "arco-íris.txt"), Path.Combine(palettes, "arco-íris.txt"));
+            var (code, output) = Child.Run(Child.Exe, "B7Legend", home, input: "PLINE\n0,0\n10,0\n10,10\n0,10\nC\nPLINE\n-5,5\n15,5\n\nPLINE\n30,0\n40,0\n\n" +
+                "POINT\n3,3\nPOINT\n20,20\nNETLOAD " + Path.Combine(bin, "Tests.exe") + "\nTESTB7APPLY\n0,0\n\nTESTB7THEME\n50,50\nLIST\nQUIT\n");
+            Assert.True(code == 0, output);
+            string list = output.Substring(output.LastIndexOf("Command: LIST"));
+            string[] entities = Regex.Split(list, @"(?=\b(?:LWPOLYLINE|POINT|ACAD_TABLE)  Layer)").Skip(1).ToArray();
+            Assert.True(entities.Length == 6, list);
+            string Colour(string e) => Regex.Match(e, @"Color: ?(.*)").Groups[1].Value.Trim();
+            Assert.Equal(new[] { "255,0,0", "255,0,0", "", "255,0,0", "" }, entities.Take(5).Select(Colour));
+            Assert.Contains("C1\nF1\nT1", entities[5].Replace("\r", ""));   // the legend's class, client|farm|field
         }
 
         // Every licensed command of the batch stops at the login, which the stand-in refuses, before any prompt.
