@@ -9,6 +9,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using AGE;
+using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Runtime;
 using NetTopologySuite.Geometries;
 using Xunit;
@@ -30,6 +31,44 @@ namespace Tests
 
         [CommandMethod("TESTB7THEME")]
         public void Theme() => new AUTOCAD().aeTemaClass("CFTS");
+
+        /// <summary>The tags that the program's Lisp leaves on the objects (client#farm#field#group#type, AGKDATA's group
+        /// and passable flag, AGKFXR's rate), on the drawing's objects in order.</summary>
+        [CommandMethod("TESTB7XDATA")]
+        public void XData()
+        {
+            var db = HostApplicationServices.WorkingDatabase;
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                var apps = (RegAppTable)tr.GetObject(db.RegAppTableId, OpenMode.ForWrite);
+                foreach (var app in new[] { "AGKEXPORT", "AGKDATA", "AGKFXR" })
+                {
+                    var r = new RegAppTableRecord { Name = app };
+                    apps.Add(r);
+                    tr.AddNewlyCreatedDBObject(r, true);
+                }
+                string[] tags = { "C1#F1#T1#7#BIN", "C1#F1#T1#3#LAB", "C1#F1#T2#0#FLG" };
+                int i = 0;
+                foreach (ObjectId id in (BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(db), OpenMode.ForRead))
+                {
+                    var values = new List<TypedValue> { new TypedValue(1001, "AGKEXPORT"), new TypedValue(1000, tags[i]) };
+                    if (i++ == 0) values.AddRange(new[] { new TypedValue(1001, "AGKDATA"), new TypedValue(1000, "G#S#Grupo A"), new TypedValue(1001, "AGKFXR"), new TypedValue(1040, 120.5) });
+                    ((Entity)tr.GetObject(id, OpenMode.ForWrite)).XData = new ResultBuffer(values.ToArray());
+                }
+                tr.Commit();
+            }
+        }
+
+        /// <summary>k60EXP behind its check: the tag file rebuilt from the objects' tags, and the fields it exports.</summary>
+        [CommandMethod("TESTB7AGM")]
+        public void Agm()
+        {
+            new AUTOCAD().AGK2AGM();
+            foreach (var f in CLASSIFICATION_DATA.ToLFields(AGENGINE.AGE_CLA_FILENAME))
+                Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "FIELD {0}/{1}/{2}: {3}; {4}; {5}", f.ClientName, f.FarmName, f.FieldName,
+                    string.Join(",", f.Boundaries.Select(b => (b.Type == Teltano.FieldData.Boundary.BoundaryType.Internal ? "inner " : "outer ") + b.Passable + " " + b.Rate + " " + b.Name + " " + b.Area)),
+                    string.Join(",", f.ABLines.Select(l => "AB " + l.Heading + " " + l.Length)), string.Join(",", f.Flags.Select(g => "FLAG " + g.Point.X + " " + g.Point.Y))));
+        }
     }
 
     public class B7Tests
@@ -102,6 +141,17 @@ namespace Tests
             string Colour(string e) => Regex.Match(e, @"Color: ?(.*)").Groups[1].Value.Trim();
             Assert.Equal(new[] { "255,0,0", "255,0,0", "", "255,0,0", "" }, entities.Take(5).Select(Colour));
             Assert.Contains("C1\nF1\nT1", entities[5].Replace("\r", ""));   // the legend's class, client|farm|field
+        }
+
+        // Behind k60EXP's check: the tag file is rebuilt from the tags the objects carry (a boundary made passable by its
+        // AGKDATA, with its group and AGKFXR rate; an AB line; a flag of another field), and gives the fields exported.
+        [Fact]
+        public void ExportRebuildsTheTagFileFromTheObjectsTags()
+        {
+            string output = Host("PLINE\n0,0\n10,0\n10,10\n0,10\nC\nPLINE\n-5,5\n15,5\n\nPOINT\n3,3\nNETLOAD " + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tests.exe") +
+                "\nTESTB7XDATA\nTESTB7AGM\nQUIT\n");
+            Assert.Contains("FIELD C1/F1/T1: inner True 120.5 Grupo A 100; AB 90 20; \n", output.Replace("\r", ""));
+            Assert.Contains("FIELD C1/F1/T2: ; ; FLAG 3 3\n", output.Replace("\r", ""));
         }
 
         // Every licensed command of the batch stops at the login, which the stand-in refuses, before any prompt.
