@@ -314,7 +314,7 @@ namespace AGE
         public static void Buttons(Form f, Action<int> onClick, params (string name, int code)[] buttons)
         {
             onClick(0);
-            int y = 20 + 30 * f.Controls.OfType<Label>().Count(), x = 12;
+            int y = 20 + Math.Max(30 * f.Controls.OfType<Label>().Count(), f.Controls.Cast<Control>().Select(c => c.Bottom).DefaultIfEmpty(0).Max()), x = 12;
             foreach (var (name, code) in buttons)
             {
                 var b = new Button { Name = name, Text = AGK_Translation_Loader.I18n.TXT("@" + f.Name + "_" + name), Location = new System.Drawing.Point(x, y), Width = 110 };
@@ -426,7 +426,6 @@ namespace AGE
             foreach (var item in AGENGINE.FAIXAS_TEMATICAS?.THEMEDATA ?? new List<ThematicItem>())
                 list.Items.Add(new ListViewItem(new[] { item.Label, item.Items.ToString(), item.Vertices.ToString(CultureInfo.InvariantCulture) }) { BackColor = item.COR, UseItemStyleForSubItems = false });
             Controls.Add(list);
-            for (int i = 0; i < 8; i++) Controls.Add(new Label { Visible = false });   // room for the list above the buttons
             B7Layout.Buttons(this, code => AGENGINE._legendaRet = new LEGENDA_RET { RETURN = code }, ("btnInsert", 1), ("btnBack", -1), ("btnClose", 0));
             base.OnLoad(e);
         }

@@ -325,6 +325,22 @@ namespace Tests
             Assert.Equal(new[] { (3.0, 1.0), (7.0, 1.0), (7.0, 9.0), (3.0, 9.0), (3.0, 1.0) }, box.Select(c => (c.X, c.Y)));
         }
 
+        // The thumbnail (CBMP, and 001's licensed areas: outline only, wider margin): a thin shape keeps its proportions,
+        // centred; an outline leaves the inside clear; no ring, no drawing.
+        [Fact]
+        public void ThumbnailOutlineAndEmptyRing()
+        {
+            using (var outline = AGENGINE.AGE_BITMAP(Pts(0, 0, 100, 0, 100, 10, 0, 10, 0, 0), 0x42, 0xC8, 0xF6, 40, false))
+            {
+                Assert.Equal(0, outline.GetPixel(128, 128).A);                          // inside, not filled
+                Assert.Equal(255, outline.GetPixel(128, 128 - 9).A);                    // the top edge: 176 px wide, 17.6 high, centred
+                Assert.Equal(0, outline.GetPixel(128, 100).A);
+                Assert.Equal(255, outline.GetPixel(40, 128).A);                         // the left edge at the margin
+            }
+            using (var empty = AGENGINE.AGE_BITMAP(new LC(), 255, 0, 0, 5))
+                Assert.Equal(0, empty.GetPixel(128, 128).A);
+        }
+
         // GOXAT's table as CSV: a value holding the separator, a quote or a line break is quoted.
         [Fact]
         public void CsvQuotesOnlyWhatNeedsIt()
