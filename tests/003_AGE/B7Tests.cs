@@ -9,6 +9,8 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using AGE;
+using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Runtime;
 using NetTopologySuite.Geometries;
 using Xunit;
 using LC = System.Collections.Generic.List<NetTopologySuite.Geometries.Coordinate>;
@@ -19,6 +21,56 @@ namespace Tests
     // 003 batch B7, classification, publishing and export: CBMP (no licence check) in the AutoCAD host, the others stop
     // at the login; behind it, each purpose group's dialog is driven as a user would and the engine members get what
     // the command hands them.
+    /// <summary>What GOCLA does once its licence check and dialog have passed, as commands the host test loads: the tag
+    /// of client-farm-field C1/F1/T1 applied to the picked objects (each closed outline standing for what touches it),
+    /// then the drawing coloured by client-farm-field.</summary>
+    public class B7TestCommands
+    {
+        [CommandMethod("TESTB7APPLY")]
+        public void Apply() => new AUTOCAD().aeApplyClass(new CLASSIFICATION_RET { RETURN = 1, Client = "C1", Farm = "F1", Field = "T1", Type = "", Group = "", b_CFT = true });
+
+        [CommandMethod("TESTB7THEME")]
+        public void Theme() => new AUTOCAD().aeTemaClass("CFTS");
+
+        /// <summary>The tags that the program's Lisp leaves on the objects (client#farm#field#group#type, AGKDATA's group
+        /// and passable flag, AGKFXR's rate), on the drawing's objects in order.</summary>
+        [CommandMethod("TESTB7XDATA")]
+        public void XData()
+        {
+            var db = HostApplicationServices.WorkingDatabase;
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                var apps = (RegAppTable)tr.GetObject(db.RegAppTableId, OpenMode.ForWrite);
+                foreach (var app in new[] { "AGKEXPORT", "AGKDATA", "AGKFXR" })
+                {
+                    var r = new RegAppTableRecord { Name = app };
+                    apps.Add(r);
+                    tr.AddNewlyCreatedDBObject(r, true);
+                }
+                string[] tags = { "C1#F1#T1#7#BIN", "C1#F1#T1#3#LAB", "C1#F1#T2#0#FLG" };
+                int i = 0;
+                foreach (ObjectId id in (BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(db), OpenMode.ForRead))
+                {
+                    var values = new List<TypedValue> { new TypedValue(1001, "AGKEXPORT"), new TypedValue(1000, tags[i]) };
+                    if (i++ == 0) values.AddRange(new[] { new TypedValue(1001, "AGKDATA"), new TypedValue(1000, "G#S#Grupo A"), new TypedValue(1001, "AGKFXR"), new TypedValue(1040, 120.5) });
+                    ((Entity)tr.GetObject(id, OpenMode.ForWrite)).XData = new ResultBuffer(values.ToArray());
+                }
+                tr.Commit();
+            }
+        }
+
+        /// <summary>k60EXP behind its check: the tag file rebuilt from the objects' tags, and the fields it exports.</summary>
+        [CommandMethod("TESTB7AGM")]
+        public void Agm()
+        {
+            new AUTOCAD().AGK2AGM();
+            foreach (var f in CLASSIFICATION_DATA.ToLFields(AGENGINE.AGE_CLA_FILENAME))
+                Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "FIELD {0}/{1}/{2}: {3}; {4}; {5}", f.ClientName, f.FarmName, f.FieldName,
+                    string.Join(",", f.Boundaries.Select(b => (b.Type == Teltano.FieldData.Boundary.BoundaryType.Internal ? "inner " : "outer ") + b.Passable + " " + b.Rate + " " + b.Name + " " + b.Area)),
+                    string.Join(",", f.ABLines.Select(l => "AB " + l.Heading + " " + l.Length)), string.Join(",", f.Flags.Select(g => "FLAG " + g.Point.X + " " + g.Point.Y))));
+        }
+    }
+
     public class B7Tests
     {
         static string Host(string input) => AGETests.Host(input);
@@ -52,6 +104,54 @@ namespace Tests
                 Assert.Equal(0, above.A);   // 200 x 100 fills 236 x 118 pixels, centred: rows 69..187
                 Assert.Equal(0, margin.A);
             }
+        }
+
+        // Child: the host with the legend dialog answered by its insert button; other boxes are printed and closed.
+        static int Drive_B7Legend(string[] args)
+        {
+            var t = new Timer { Interval = 200 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    if (f is LEGENDA) ((Button)f.Controls.Find("btnInsert", true)[0]).PerformClick();
+                    else { Console.WriteLine("BOX: " + f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f)); f.Close(); }
+            };
+            t.Start();
+            return Autodesk.AutoCAD.Host.CommandLine.Main(new[] { "/b", @"c:\teltano\agrocad\temp\intcad.scr" });
+        }
+
+        // Behind GOCLA's check: the picked field outline stands for the objects touching it (AGE_GET_BBOX's window, then
+        // AGE_TOUCHES): itself, the line crossing it and the point inside are tagged, the point and line outside are not;
+        // the theme by client-farm-field paints the tagged ones in the palette's first colour and inserts the legend.
+        [Fact]
+        public void ClassificationTagsWhatTouchesThePickedFieldAndPaintsIt()
+        {
+            string home = Child.NewFolder(), bin = AppDomain.CurrentDomain.BaseDirectory, root = Path.GetFullPath(Path.Combine(bin, "..", "..", ".."));
+            var (setup, installed) = Child.Run(Path.Combine(bin, "acad.exe"), "/setup \"" + Path.Combine(root, "015_IntCAD", "intcad.scr") + "\" \"" + Path.Combine(root, "003_AGE", "bin", "Debug") + "\"", home);
+            Assert.True(setup == 0, installed);
+            string palettes = Path.Combine(home, "c:", "examplevendor", "agengine", "config", "palettes");
+            Directory.CreateDirectory(palettes);
+            File.Copy(Path.Combine(root, "003_AGE", "bin", "Debug", "arco-íris.txt"), Path.Combine(palettes, "arco-íris.txt"));
+            var (code, output) = Child.Run(Child.Exe, "B7Legend", home, input: "PLINE\n0,0\n10,0\n10,10\n0,10\nC\nPLINE\n-5,5\n15,5\n\nPLINE\n30,0\n40,0\n\n" +
+                "POINT\n3,3\nPOINT\n20,20\nNETLOAD " + Path.Combine(bin, "Tests.exe") + "\nTESTB7APPLY\n0,0\n\nTESTB7THEME\n50,50\nLIST\nQUIT\n");
+            Assert.True(code == 0, output);
+            string list = output.Substring(output.LastIndexOf("Command: LIST"));
+            string[] entities = Regex.Split(list, @"(?=\b(?:LWPOLYLINE|POINT|ACAD_TABLE)  Layer)").Skip(1).ToArray();
+            Assert.True(entities.Length == 6, list);
+            string Colour(string e) => Regex.Match(e, @"Color: ?(.*)").Groups[1].Value.Trim();
+            Assert.Equal(new[] { "255,0,0", "255,0,0", "", "255,0,0", "" }, entities.Take(5).Select(Colour));
+            Assert.Contains("C1\nF1\nT1", entities[5].Replace("\r", ""));   // the legend's class, client|farm|field
+        }
+
+        // Behind k60EXP's check: the tag file is rebuilt from the tags the objects carry (a boundary made passable by its
+        // AGKDATA, with its group and AGKFXR rate; an AB line; a flag of another field), and gives the fields exported.
+        [Fact]
+        public void ExportRebuildsTheTagFileFromTheObjectsTags()
+        {
+            string output = Host("PLINE\n0,0\n10,0\n10,10\n0,10\nC\nPLINE\n-5,5\n15,5\n\nPOINT\n3,3\nNETLOAD " + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tests.exe") +
+                "\nTESTB7XDATA\nTESTB7AGM\nQUIT\n");
+            Assert.Contains("FIELD C1/F1/T1: inner True 120.5 Grupo A 100; AB 90 20; \n", output.Replace("\r", ""));
+            Assert.Contains("FIELD C1/F1/T2: ; ; FLAG 3 3\n", output.Replace("\r", ""));
         }
 
         // Every licensed command of the batch stops at the login, which the stand-in refuses, before any prompt.
@@ -223,6 +323,22 @@ namespace Tests
 
             var box = AGENGINE.AGE_GET_BBOX(Pts(3, 1, 7, 4, 5, 9, 3, 1));
             Assert.Equal(new[] { (3.0, 1.0), (7.0, 1.0), (7.0, 9.0), (3.0, 9.0), (3.0, 1.0) }, box.Select(c => (c.X, c.Y)));
+        }
+
+        // The thumbnail (CBMP, and 001's licensed areas: outline only, wider margin): a thin shape keeps its proportions,
+        // centred; an outline leaves the inside clear; no ring, no drawing.
+        [Fact]
+        public void ThumbnailOutlineAndEmptyRing()
+        {
+            using (var outline = AGENGINE.AGE_BITMAP(Pts(0, 0, 100, 0, 100, 10, 0, 10, 0, 0), 0x42, 0xC8, 0xF6, 40, false))
+            {
+                Assert.Equal(0, outline.GetPixel(128, 128).A);                          // inside, not filled
+                Assert.Equal(255, outline.GetPixel(128, 128 - 9).A);                    // the top edge: 176 px wide, 17.6 high, centred
+                Assert.Equal(0, outline.GetPixel(128, 100).A);
+                Assert.Equal(255, outline.GetPixel(40, 128).A);                         // the left edge at the margin
+            }
+            using (var empty = AGENGINE.AGE_BITMAP(new LC(), 255, 0, 0, 5))
+                Assert.Equal(0, empty.GetPixel(128, 128).A);
         }
 
         // GOXAT's table as CSV: a value holding the separator, a quote or a line break is quoted.
