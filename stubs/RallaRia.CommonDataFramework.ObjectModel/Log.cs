@@ -78,6 +78,8 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Log
     {
         public Guid? CropId { get; set; }
         public List<VarietyAssignment> VarietyAssignments { get; set; } = new List<VarietyAssignment>();
+        public IEnumerable<Setup.Brand> Brands { get; set; }
+        public IEnumerable<Setup.Crop> Crops { get; set; }
     }
 
     /// <summary>Which variety was planted by which row units, and the colour it is shown in.</summary>
@@ -544,6 +546,8 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Log
     {
         public long Id { get; set; }
         public IEnumerable<RankItem> DataItems { get; set; } = new List<RankItem>();
+        /// <summary>Releases what the stream's items were read from, once they are taken.</summary>
+        public Action Clear { get; set; }
     }
 
     public class LocationStream

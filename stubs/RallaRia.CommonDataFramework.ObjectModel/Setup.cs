@@ -203,6 +203,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public UniqueEntity FindProduct(Guid id) =>
             (UniqueEntity)Chemicals.FirstOrDefault(p => p.Id == id) ?? (UniqueEntity)Fertilizers.FirstOrDefault(p => p.Id == id) ??
             (UniqueEntity)ProductMixes.FirstOrDefault(p => p.Id == id) ?? CropVarieties.FirstOrDefault(p => p.Id == id);
+        public CropVariety FindCropVariety(Guid id) => CropVarieties.FirstOrDefault(p => p.Id == id);
         /// <summary>The chemicals and fertilizers marked as carriers.</summary>
         public List<EpaProduct> GetCarrierProducts() =>
             Chemicals.Cast<EpaProduct>().Concat(Fertilizers).Where(p => p.IsCarrier == true).ToList();
@@ -261,6 +262,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
     public class MachineAutomationSettings
     {
         public VariableNumber TurnRadius { get; set; }
+        public byte TurnSensitivity { get; set; }
     }
 
     public class MachineModel : UniqueEntity
@@ -292,7 +294,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
     {
         public ImplementSettings ImplementSettings { get; set; }
         public ImplementAutomationSettings ImplementAutomationSettings { get; set; }
-        public ImplementSwathSettings SwathSettings { get; set; }
+        public List<LookAheadTimes> SwathSettings { get; set; }
         public List<OperationConfig> OperationConfigs { get; set; } = new List<OperationConfig>();
     }
 
@@ -352,6 +354,10 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public DefinedTypeValue HeadLandCoverageSetting { get; set; }
         public DefinedTypeValue PassibleCoverageSetting { get; set; }
         public AutomationSettingsBoundarySequence BoundarySequence { get; set; }
+        public VariableNumber EndTurnOffset { get; set; }
+        public DefinedTypeValue SkipPattern { get; set; }
+        public int? NumberOfSkippedTracks { get; set; }
+        public bool NumberOfSkippedTracksSpecified { get; set; }
     }
 
     /// <summary>What an implement does on entering and leaving headland and passable boundaries.</summary>
@@ -369,10 +375,21 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public SequenceDefinition ExitSequence { get; set; }
     }
 
-    public class ImplementSwathSettings
+    /// <summary>An image (a background image, a legend) as its encoded bytes.</summary>
+    public class ImageByteArray
     {
-        public VariableNumber SwathWidth { get; set; }
-        public VariableNumber Overlap { get; set; }
+        public IEnumerable<byte> Bytes { get; set; }
+    }
+
+    /// <summary>When an implement's sections turn on and off ahead of a swath, per operation.</summary>
+    public class LookAheadTimes
+    {
+        public string ConfigName { get; set; }
+        public string ISOName { get; set; }
+        public VariableNumber OnTime { get; set; }
+        public VariableNumber OffTime { get; set; }
+        public DefinedTypeValue OperationClass { get; set; }
+        public string TankName { get; set; }
     }
 
     public class ImplementModel : UniqueEntity
@@ -645,6 +662,14 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
     /// <summary>A field boundary: its rings, headlands and features.</summary>
     public class Boundary : SpatialItem
     {
+        /// <summary>
+        /// Readies the boundary for a display that draws its rings joined: the rings are kept as they are
+        /// (exteriors and interiors each a ring of their own), which such a display joins itself.
+        /// </summary>
+        public void AddLandBridges()
+        {
+        }
+
         public DefinedTypeValue OperationType { get; set; }
         public DefinedValueRepresentation _OperationType { get; set; }
         public long? CropId { get; set; }
@@ -769,6 +794,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         public VariableNumber RadiusOffset { get; set; }
         public DefinedTypeValue SaveMethod { get; set; }
         public bool IsFlipped { get; set; }
+        public bool IsFlippedSpecified { get; set; }
         public VariableNumberRepresentation _OriginalTrackSpacing { get; set; }
         public TramLineAttribute TramLineAttributes { get; set; }
     }

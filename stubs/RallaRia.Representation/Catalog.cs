@@ -123,7 +123,8 @@ namespace RallaRia.Representation.RepresentationSystem
         public static readonly VariableRepresentation vrSeedRateSeedsControl = V("vrSeedRateSeedsControl", 2062, "seeds1ha-1", "seeds1ac-1");
         public static readonly VariableRepresentation vrTotalQuantityAppliedVolume = V("vrTotalQuantityAppliedVolume", 2063, "l", "gal");
         public static readonly VariableRepresentation vrFuelRatePerHour = V("vrFuelRatePerHour", 2064, "l1hr-1", "gal1hr-1");
-        public static readonly VariableRepresentation vrCropWeightVolume = V("vrCropWeightVolume", 2065, "kg1l-1", "lb1bu-1");
+        public static readonly VariableRepresentation vrCropWeightVolume = V("vrCropWeightVolume", 8, "kg1l-1", "lb1bu-1");
+        public static readonly VariableRepresentation vrCropWeightBale = V("vrCropWeightBale", 7, "kg", "lb");
         public static readonly VariableRepresentation vrSeedsPerMass = V("vrSeedsPerMass", 2066, "seeds1kg-1", "seeds1lb-1");
         public static readonly VariableRepresentation vrSeedsPerContainer = V("vrSeedsPerContainer", 2067, "seeds");
         public static readonly VariableRepresentation vrSeedsPerSack = V("vrSeedsPerSack", 2068, "seeds");

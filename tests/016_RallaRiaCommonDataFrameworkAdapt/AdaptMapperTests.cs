@@ -25,7 +25,7 @@ namespace Tests
 
         static IEnumerable<string> Coordinates(MultiPoint ring) => ring.Points.Select(p => $"{p.Longitude:F6} {p.Latitude:F6}");
 
-        static SetupModel Setup()
+        internal static SetupModel Setup()
         {
             var client = new Client { Id = Guid.NewGuid(), Name = "Grower A" };
             var farm = new Farm { Id = Guid.NewGuid(), Name = "Farm B", Client = client };

@@ -26,18 +26,21 @@ namespace Tests
             Assert.Contains("is not licensed", export._exception.Message);
         }
 
-        // The display plug-ins (GS3_2630 …) are not in the plug-in folder yet: the export stops where the
-        // plug-in is looked up, and says which one and where.
-        [Fact]
-        public void ExportLooksUpTheDisplayPluginInThePluginFolder()
+        // JD_EXPORT finds each display plug-in in the plug-in folder by its name, and the plug-in refuses to start
+        // (its licence check wants the application's id); GS2_1800 has no plug-in, and the look-up says so.
+        [Theory]
+        [InlineData(JD_EXPORT.JDFormat.GS3_2630, "Plugin.Initialize() must be called using your application id.")]
+        [InlineData(JD_EXPORT.JDFormat.GS2_2600, "Plugin.Initialize() must be called using your application id.")]
+        [InlineData(JD_EXPORT.JDFormat.GS2_CommandCenter, "Plugin.Initialize() must be called using your application id.")]
+        [InlineData(JD_EXPORT.JDFormat.GS2_1800, "'GS2_1800'")]
+        public void ExportFindsTheDisplayPluginInThePluginFolderWhichRefusesWithoutLicence(JD_EXPORT.JDFormat format, string message)
         {
             string output = Child.NewFolder();
             var export = new JD_EXPORT("secret", ISOXMLTests.PluginFolder(), output);
             typeof(JD_EXPORT).GetProperty("authorized").SetValue(export, true);
 
-            Assert.False(export.ExportJD(new List<Field> { ISOXMLTests.NewField("North", -47) }, JD_EXPORT.JDFormat.GS3_2630, "Profile", JD_EXPORT.Units.Metric, false, false, true));
-            Assert.Contains("'GS3_2630'", export._exception.Message);
-            Assert.Contains(ISOXMLTests.PluginFolder(), export._exception.Message);
+            Assert.False(export.ExportJD(new List<Field> { ISOXMLTests.NewField("North", -47) }, format, "Profile", JD_EXPORT.Units.Metric, false, false, true));
+            Assert.Contains(message, export._exception.Message);
             Assert.Empty(Directory.GetFileSystemEntries(output));
         }
 

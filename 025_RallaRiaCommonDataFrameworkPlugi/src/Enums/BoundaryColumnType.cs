@@ -14,6 +14,17 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         // The names under which 026 reads the same values.
         BoundaryType = Type,
         BoundaryNameID = NameID,
-        ParentBoundaryID = ParentNameID
+        ParentBoundaryID = ParentNameID,
+
+        // The names under which 028 writes and reads the same columns.
+        BoundaryId = NameID,
+        BoundaryMultipointType = ParentNameID,
+        BoundaryMultipointId = HeadlandLookupID,
+        BoundaryMultipointSignalType = SignalType,
+        PolygonType = Type,
+        HeadlandId = NameID,
+        OffsetValueId = NameID,
+        ParentId = ParentNameID,
+        HeadlandGroupId = HeadlandLookupID
     }
 }

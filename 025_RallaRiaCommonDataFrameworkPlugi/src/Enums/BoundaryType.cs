@@ -37,6 +37,15 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
 
         // The names under which 026 reads the same values.
         DrivenExterior = DrivenExteriorHeadland,
-        DrivenInterior = DrivenInteriorHeadland
+        DrivenInterior = DrivenInteriorHeadland,
+
+        // The names under which 028 maps the display's other boundary kinds.
+        NonDriven = 6,
+        DrivenHeadland = 7,
+        Arbitrary = 8,
+        NormalBypass = 9,
+        TramLines = 10,
+        ExternalExterior = DrivenExteriorHeadland,
+        InternalExterior = DrivenInteriorHeadland
     }
 }

@@ -18,6 +18,15 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         /// <summary>
         /// Represents a area flag.
         /// </summary>
-        Area
+        Area,
+
+        // The flag kinds 028 maps besides.
+        NotApplicable,
+        Flag,
+        FlagPoint,
+        FlagLine,
+        FlagSwath,
+        AB,
+        Trap
     }
 }

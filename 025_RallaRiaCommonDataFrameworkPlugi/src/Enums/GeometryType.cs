@@ -29,6 +29,9 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         Grid = RasterGrid,
 
         /// <summary>A polygon with elevations (a prescription's zones).</summary>
-        PolygonZ
+        PolygonZ,
+
+        // The name under which 028 gives a curved track its line geometry.
+        POLYLINE = Line
     }
 }

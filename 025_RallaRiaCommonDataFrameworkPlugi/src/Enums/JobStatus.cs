@@ -29,6 +29,13 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         /// The job has been canceled.
         /// </summary>
         Canceled,
-        Deactivated
+        Deactivated,
+
+        // The statuses 028 maps besides.
+        NotApplicable,
+        Assigned,
+        Complete,
+        Amended,
+        IncompleteSkipped
     }
 }

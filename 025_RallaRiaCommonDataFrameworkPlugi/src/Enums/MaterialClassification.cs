@@ -26,6 +26,12 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         Liquid,
         Unknown,
         NotApplicable,
-        DryMaterial = Dry
+        DryMaterial = Dry,
+
+        // The classifications 028 maps besides.
+        Seed,
+        Fertilizer,
+        Chemical,
+        Other
     }
 }

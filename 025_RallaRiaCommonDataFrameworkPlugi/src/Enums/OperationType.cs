@@ -147,6 +147,21 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         GrainHarvest = 1 << 12,
         VegetableHarvest = 1 << 13,
         Unknown = None,
-        unknown = None
+        unknown = None,
+
+        // The single operations 028 maps besides (the last bit, then the rarest three as that bit with
+        // another operation's).
+        Aerating = 1 << 7,
+        Bedding = 1 << 8,
+        Cultivation = 1 << 9,
+        Fertilizing = 1 << 10,
+        HarvestSorting = 1 << 11,
+        Scouting = 1 << 14,
+        Spraying = 1 << 15,
+        Transport = 1 << 31,
+        SoilSampling = Transport | Scouting,
+        TissueSampling = Transport | Aerating,
+        TotalMixedRation = Transport | Bedding,
+        NotApplicable = None
     }
 }

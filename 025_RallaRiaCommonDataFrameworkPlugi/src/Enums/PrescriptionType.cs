@@ -30,6 +30,9 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         ControlledRelease,
         FreeFlow,
         NewController,
-        TraditionalController
+        TraditionalController,
+
+        // The kind 028 gives a prescription map.
+        PrescriptionMap
     }
 }

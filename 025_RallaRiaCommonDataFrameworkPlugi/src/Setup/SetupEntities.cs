@@ -33,7 +33,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup
     }
 
     /// <summary>One value of a user defined type (e.g. a load destination or a tillage type).</summary>
-    public interface IUserDefinedTypeInstance : INamedStateEntity<Guid>
+    public interface IUserDefinedTypeInstance : INamedStateEntity<Guid>, IReferenceID
     {
     }
 }

@@ -16,7 +16,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.Converters
         /// <param name="sourceVariableNumber">the variable number to use as the base for the new variablenumber</param>
         /// <param name="unitSystem">Nullable unit system, any value that's not null will ensure the returned unit system is in that system</param>
         /// <returns>the same instance, or a new instance of varialbe number</returns>
-        public static VariableNumber Convert(VariableNumber sourceVariableNumber, UnitSystem? unitSystem)
+        public static VariableNumber Convert(VariableNumber sourceVariableNumber, UnitSystem? unitSystem = null)
         {
             if (sourceVariableNumber == null)
             {

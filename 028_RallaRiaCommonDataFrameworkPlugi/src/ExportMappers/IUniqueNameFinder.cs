@@ -7,6 +7,6 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers
     /// </summary>
     public interface IUniqueNameFinder
     {
-        string FindUniqueName(Entity cdfEntity, IList<string> existingNames);
+        string FindUniqueName(Entity cdfEntity, IList<string> existingNames = null);
     }
 }

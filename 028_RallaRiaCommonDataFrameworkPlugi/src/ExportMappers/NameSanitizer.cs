@@ -9,7 +9,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers
         /// <summary>
         /// Null or empty names become "Default"; the result never exceeds 20 characters.
         /// </summary>
-        public static string Clean(string name)
+        public static string Clean(this string name)
         {
             var cleanedName = name.IsNullOrEmpty() ? "Default" : name;
             cleanedName = cleanedName.Replace("\"", "¨");

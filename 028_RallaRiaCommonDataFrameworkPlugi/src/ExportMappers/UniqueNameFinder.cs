@@ -10,7 +10,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers
         /// <summary>
         /// A null existing-name list skips the duplicate check and returns the cleaned name.
         /// </summary>
-        public string FindUniqueName(Entity cdfEntity, IList<string> existingNames)
+        public string FindUniqueName(Entity cdfEntity, IList<string> existingNames = null)
         {
             var cleanedName = NameSanitizer.Clean(cdfEntity.Name);
 

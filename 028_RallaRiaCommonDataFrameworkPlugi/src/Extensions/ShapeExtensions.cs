@@ -9,7 +9,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.Extensions
         /// Each enumeration resets the cursor first, so enumerating the same iterator again
         /// restarts from the first shape.
         /// </summary>
-        public static IEnumerable<IShape> GetShapes(IShapeIterator shapeIterator)
+        public static IEnumerable<IShape> GetShapes(this IShapeIterator shapeIterator)
         {
             shapeIterator.ResetShapeCursor();
             while (shapeIterator.MoveToNextShape())
@@ -20,7 +20,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.Extensions
             }
         }
 
-        public static IEnumerable<IPart> GetParts(IShape shape)
+        public static IEnumerable<IPart> GetParts(this IShape shape)
         {
             shape.ResetPartCursor();
             while (shape.MoveToNextPart())
@@ -29,7 +29,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.Extensions
             }
         }
 
-        public static IEnumerable<IPoint> GetPoints(IPart part)
+        public static IEnumerable<IPoint> GetPoints(this IPart part)
         {
             part.ResetPointCursor();
             while (part.MoveToNextPoint())

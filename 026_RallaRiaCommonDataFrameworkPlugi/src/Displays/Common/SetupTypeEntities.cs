@@ -352,7 +352,24 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
     [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
     public class SetupTypeUserDefinedTypeUserDefinedTypeInstance : EntityReplicationNamedStateType, IUserDefinedTypeInstance
     {
+        [XmlAttribute]
+        public int refID;
+
+        [XmlIgnore]
+        public bool refIDSpecified;
+
         public SetupTypeUserDefinedTypeUserDefinedTypeInstance() { }
+
+        [XmlIgnore]
+        public int RefID
+        {
+            get { return refIDSpecified ? refID : -1; }
+            set
+            {
+                refID = value;
+                refIDSpecified = value != -1;
+            }
+        }
 
         public SetupTypeUserDefinedTypeUserDefinedTypeInstance(Guid id, Guid hostID) : base(id, hostID) { }
 

@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup;
-using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Common.SetupImplementations;
 using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.Factories;
-using RallaRia.CommonDataFramework.Plugins.RCD.Core.Exceptions;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Setup
 {

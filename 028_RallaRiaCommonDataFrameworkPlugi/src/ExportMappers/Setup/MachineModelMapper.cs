@@ -3,7 +3,6 @@ using System.Linq;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup;
 using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.Factories;
-using RcdEntityType = RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums.EntityType;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Setup
 {

@@ -4,7 +4,6 @@ using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup;
 using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.Factories;
-using RcdEntityType = RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums.EntityType;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Setup
 {

@@ -1,6 +1,5 @@
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using RallaRia.CommonDataFramework.ObjectModel.Setup.Gis;
-using RallaRia.CommonDataFramework.Plugins.PluginContracts.ExportMappers.Setup.Mappers;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial;
 using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.Factories;
 using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools;

@@ -2,7 +2,6 @@ using System.Linq;
 using System.Data;
 using System.Runtime;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD;
-using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.ProductCatalog;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial;
 

@@ -1,6 +1,7 @@
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial;
 using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Common;
+using Point = RallaRia.CommonDataFramework.ObjectModel.Setup.Point;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Spatial
 {

@@ -3,7 +3,6 @@ using RallaRia.CommonDataFramework.ObjectModel.Utilities.Spatial;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial;
 using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools;
 using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Interfaces;
-using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.RCD.ApplicationData;
 using RallaRia.Representation.RepresentationSystem;
 using System;
 using System.Linq;

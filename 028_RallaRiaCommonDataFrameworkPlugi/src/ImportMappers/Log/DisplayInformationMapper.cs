@@ -3,6 +3,7 @@ using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD;
 using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.Common;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models;
+using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ImportMappers.Log
 {

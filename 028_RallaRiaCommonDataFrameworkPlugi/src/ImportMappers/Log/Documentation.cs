@@ -3,7 +3,6 @@ using RallaRia.CommonDataFramework.ObjectModel.Log;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Log;
 using RallaRia.CommonDataFramework.Plugins.RCDMapper.ImportMappers.Setup;
-using RallaRia.CommonDataFramework.Plugins.RCDMapper.Utility;
 using RallaRia.Representation.UnitSystem;
 using System;
 using System.Collections.Generic;

@@ -6,7 +6,6 @@ using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Log;
 using RallaRia.CommonDataFramework.Plugins.RCDMapper.Converters;
 using RallaRia.Representation.RepresentationSystem;
-using UnitOfMeasure = RallaRia.Representation.RepresentationSystem.UnitOfMeasure;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ImportMappers.Log
 {

@@ -92,7 +92,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ImportMappers.Log
             };
         }
 
-        private static bool IsEquivalentWorkingData(IMeter meter, Representation representation, WorkingData workingData)
+        private static bool IsEquivalentWorkingData(IMeter meter, RallaRia.Representation.RepresentationSystem.Representation representation, WorkingData workingData)
         {
             // Working data without a representation never matches a meter element.
             if (workingData.Representation == null)

@@ -3,7 +3,6 @@ using System.Linq;
 using RallaRia.CommonDataFramework.ObjectModel;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models;
-using RallaRia.CommonDataFramework.Plugins.RCDMapper.ImportMappers.Extensions;
 using IBrand = RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup.IBrand;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ImportMappers.Setup

@@ -4,7 +4,6 @@ using RallaRia.CommonDataFramework.ObjectModel;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup;
-using RallaRia.CommonDataFramework.Plugins.RCDMapper.ImportMappers.Extensions;
 using Client = RallaRia.CommonDataFramework.ObjectModel.Setup.Client;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ImportMappers.Setup

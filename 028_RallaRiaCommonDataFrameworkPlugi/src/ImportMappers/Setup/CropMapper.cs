@@ -5,7 +5,6 @@ using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup;
 using RallaRia.CommonDataFramework.Plugins.RCDMapper.Converters;
-using RallaRia.CommonDataFramework.Plugins.RCDMapper.ImportMappers.Extensions;
 using Crop = RallaRia.CommonDataFramework.ObjectModel.Setup.Crop;
 
 

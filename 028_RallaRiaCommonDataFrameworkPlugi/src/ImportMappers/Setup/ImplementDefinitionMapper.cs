@@ -5,6 +5,10 @@ using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Display
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Setup;
 using RallaRia.CommonDataFramework.Plugins.RCDMapper.Converters;
 using RallaRia.Representation.RepresentationSystem;
+using ImplementDefinition = RallaRia.CommonDataFramework.ObjectModel.Setup.ImplementDefinition;
+using ImplementAutomationSettings = RallaRia.CommonDataFramework.ObjectModel.Setup.ImplementAutomationSettings;
+using BoundarySequence = RallaRia.CommonDataFramework.ObjectModel.Setup.BoundarySequence;
+using OperationTypeConverter = RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Displays.Common.OperationTypeConverter;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ImportMappers.Setup
 {

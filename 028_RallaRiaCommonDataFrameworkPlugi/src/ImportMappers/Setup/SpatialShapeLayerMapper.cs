@@ -10,6 +10,7 @@ using RallaRia.CommonDataFramework.Plugins.RCDMapper.ImportMappers.Spatial;
 using RallaRia.Representation.RepresentationSystem;
 using RallaRia.Representation.UnitSystem;
 using Polygon = RallaRia.CommonDataFramework.ObjectModel.Setup.Polygon;
+using FlagType = RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums.FlagType;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ImportMappers.Setup
 {

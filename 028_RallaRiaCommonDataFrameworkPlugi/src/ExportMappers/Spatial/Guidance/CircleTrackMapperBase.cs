@@ -4,7 +4,6 @@ using System.Linq;
 using RallaRia.CommonDataFramework.ObjectModel.Exceptions;
 using RallaRia.CommonDataFramework.ObjectModel.Licensing;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
-using RallaRia.CommonDataFramework.Plugins.RCD.Core.Interfaces.Exports.CommonDataModel.Setup;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial;
 using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.Factories;
 using RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Setup;

@@ -4,7 +4,6 @@ using System.Linq;
 using RallaRia.CommonDataFramework.ObjectModel.Exceptions;
 using RallaRia.CommonDataFramework.ObjectModel.Licensing;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
-using RallaRia.CommonDataFramework.Plugins.RCD.Core.Interfaces.Exports.CommonDataModel.Setup;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial;
@@ -13,6 +12,7 @@ using RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Factories;
 using RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Setup;
 using RallaRia.Representation.RepresentationSystem;
 using RallaRia.Representation.UnitSystem;
+using GeometryType = RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums.GeometryType;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Spatial.Guidance
 {

@@ -5,6 +5,7 @@ using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums;
 using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial;
 using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Interfaces;
 using RallaRia.CommonDataFramework.Plugins.RCDMapper.Extensions;
+using GeometryType = RallaRia.CommonDataFramework.ObjectModel.Setup.GeometryType;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ImportMappers.Spatial.Boundary
 {

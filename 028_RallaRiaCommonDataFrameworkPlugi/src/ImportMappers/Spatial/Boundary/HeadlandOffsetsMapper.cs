@@ -7,6 +7,7 @@ using RallaRia.Representation.RepresentationSystem;
 using RallaRia.Representation.UnitSystem;
 using System.Collections.Generic;
 using System.Linq;
+using BoundaryType = RallaRia.CommonDataFramework.ObjectModel.Setup.BoundaryType;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ImportMappers.Spatial.Boundary
 {

@@ -2,13 +2,14 @@
 // application that last wrote to the card. Its plainest working form: one line holding the host's ID.
 using System;
 using System.IO;
+using RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels
 {
     /// <summary>
     /// The card's host file: the ID of the host application that writes to the card.
     /// </summary>
-    internal class HostFile
+    public class HostFile : IHostFile
     {
         /// <summary>The host file's name in the card's root.</summary>
         internal const string FileName = "Host.txt";
@@ -16,7 +17,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels
         private readonly string _cardPath;
         private readonly Guid _hostId;
 
-        internal HostFile(string cardPath, Guid hostId)
+        public HostFile(string cardPath, Guid hostId)
         {
             _cardPath = cardPath;
             _hostId = hostId;
@@ -32,6 +33,12 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels
         {
             Directory.CreateDirectory(_cardPath);
             File.WriteAllText(FilePath, ModelUtil.ConvertGuid(_hostId) + Environment.NewLine);
+        }
+
+        /// <summary>The ID of the host that last wrote to the card; a missing file throws.</summary>
+        public Guid Read()
+        {
+            return new Guid(File.ReadAllText(FilePath).Trim());
         }
     }
 }

@@ -1,4 +1,4 @@
-// Written for 026 (defined nowhere in the source): the errors that TargetStream throws.
+// Written for 026 (defined nowhere in the source): the errors that TargetStream throws (and 025's ValidationException).
 using System;
 
 namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels
@@ -8,11 +8,5 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels
     {
         public TargetStreamException(string message) : base(message) { }
         public TargetStreamException(string message, Exception innerException) : base(message, innerException) { }
-    }
-
-    /// <summary>A card file's content broke its schema or its references.</summary>
-    public class ValidationException : Exception
-    {
-        public ValidationException(string message) : base(message) { }
     }
 }
