@@ -20,6 +20,14 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         /// </summary>
         Area,
 
+        // The flag kinds 028 maps besides.
+        NotApplicable,
+        Flag,
+        FlagPoint,
+        FlagLine,
+        FlagSwath,
+        AB,
+        Trap,
         // The names under which 008 and 014 read the same values.
         Simple = Point,
         AB_POINT = Point,
