@@ -28,11 +28,11 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
 
         CaneHarvester,
 
-        // Values that 026 (MasterSetup) names.
+        // Values that 026 (MasterSetup) names (its standard machine type is the tractor).
         Aircraft,
         Forage,
-        Standard,
-        Skidder,
+        Standard = Tractor,
+        Skidder = 13,
         Skidsteer,
         Wagon,
         Wheel,

@@ -137,7 +137,15 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
             T obj;
             using (XmlReader reader = XmlReader.Create(new StreamReader(stream, Encoding), ReaderSettings(validate)))
             {
-                obj = (T)Serializer.Deserialize(reader);
+                try
+                {
+                    obj = (T)Serializer.Deserialize(reader);
+                }
+                catch (InvalidOperationException e) when (e.InnerException is XmlException)
+                {
+                    // A file that is not well-formed XML is reported as such, as the card's readers expect.
+                    throw e.InnerException;
+                }
             }
             ThrowIfErrors();
             SetTargetStreamProperties(obj);

@@ -56,6 +56,8 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
             : base(TargetStreamType.Setup, hostId, cardPath, filePath, true, true, DefaultEncoding, importCreator, exportCreator, cardModelCreator, globalVersionFile, currentDisplayInfo)
         {
             _Setup = new SetupType(currentDisplayInfo);
+            // A new setup file is written by the host: its application is the host, of no version yet.
+            _SourceApp = new SourceAppVersionInfoType(0, 0, 0, 0, string.Empty, hostId, Guid.Empty, Guid.Empty);
             SetSchemas(currentDisplayInfo);
         }
 
