@@ -215,7 +215,7 @@ namespace ExportaDados
                 }
                 if (farm == null)
                 {
-                    setupStream.Setup.Farms.Add(factory.CreateFarm(fazenda, client));
+                    setupStream.Setup.Farms = new List<IFarm>(setupStream.Setup.Farms) { factory.CreateFarm(fazenda, client) };
                     farm = setupStream.Setup.FindFarm(fazenda);
                 }
                 #endregion
@@ -260,7 +260,7 @@ namespace ExportaDados
                 {
                     // A new field is created with a default area of 500 ac (representation 10).
                     // pos then points at the appended last entry.
-                    setupStream.Setup.Fields.Add(factory.CreateField(talhao, farm, CreateVariableNumber(10, "ac", 500.0)));
+                    setupStream.Setup.Fields = new List<IField>(setupStream.Setup.Fields) { factory.CreateField(talhao, farm, CreateVariableNumber(10, "ac", 500.0)) };
                     pos = setupStream.Setup.Fields.Count - 1;
                 }
                 #endregion

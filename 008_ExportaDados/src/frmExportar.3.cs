@@ -801,7 +801,7 @@ namespace ExportaDados
                 if (farm == null)
                 {
                     // auxCliente stays null if no client matches the selected name.
-                    setupStream.Setup.Farms.Add(factory.CreateFarm(AddFazenda.nomeEscolhido, auxCliente));
+                    setupStream.Setup.Farms = new List<IFarm>(setupStream.Setup.Farms) { factory.CreateFarm(AddFazenda.nomeEscolhido, auxCliente) };
                     setupStream.Export();
                     SalvaSetup(factory, cbxSetup.SelectedItem.ToString()); //Salva XML
                     
@@ -864,7 +864,7 @@ namespace ExportaDados
                 { 
                     // A new field is created with an area of 10 "ac" and 500 as the third argument
                     // of CreateVariableNumber.
-                    setupStream.Setup.Fields.Add(factory.CreateField(AddTalhao.nomeEscolhido, auxFazenda, CreateVariableNumber(10, "ac", 500)));
+                    setupStream.Setup.Fields = new List<IField>(setupStream.Setup.Fields) { factory.CreateField(AddTalhao.nomeEscolhido, auxFazenda, CreateVariableNumber(10, "ac", 500)) };
                     setupStream.Export();
                     SalvaSetup(factory, cbxSetup.SelectedItem.ToString()); //Salva XML
                     

@@ -120,7 +120,8 @@ namespace ExportaDados
                     foreach (var nome in flags.Select(x => x.Name).Distinct())
                     {
                         var flag = setupStream.Setup.FindFlag(nome);
-                        if (flag == null) setupStream.Setup.Flags.Add(flag = factory.CreateFlag(nome));
+                        // The setup's lists are copies: a list is added to by setting it.
+                        if (flag == null) setupStream.Setup.Flags = new List<IFlag>(setupStream.Setup.Flags) { (flag = factory.CreateFlag(nome)) };
                         namedFlags.Add(flag);
                     }
                     setupStream.Export();

@@ -78,15 +78,12 @@ namespace ImportaDados
             ResumeLayout(false);
         }
 
-        /// <summary>The card's model factory: the first display whose folder the card holds.</summary>
+        /// <summary>The card's model factory: the first display whose folder (GS3_2630, RCD, Command_Center) the card holds.</summary>
         private static RcdModelFactory AbreCartao(string caminho)
         {
-            foreach (var cria in new Func<RcdModelFactory>[] { () => GS3ModelFactory.Create(caminho, _hostID, true),
-                () => GS2ModelFactory.Create(caminho, _hostID, true), () => CommandCenterModelFactory.Create(caminho, _hostID, true) })
-            {
-                var factory = cria();
-                if (Directory.Exists(factory.CardPath.ToString())) return factory;
-            }
+            if (Directory.Exists(Path.Combine(caminho, GS3ModelFactory.StandardPath))) return GS3ModelFactory.Create(caminho, _hostID, true);
+            if (Directory.Exists(Path.Combine(caminho, GS2ModelFactory.StandardPath))) return GS2ModelFactory.Create(caminho, _hostID, true);
+            if (Directory.Exists(Path.Combine(caminho, CommandCenterModelFactory.StandardPath))) return CommandCenterModelFactory.Create(caminho, _hostID, true);
             throw new DirectoryNotFoundException(caminho);
         }
 

@@ -18,25 +18,42 @@ namespace Tests
         static object Get(object o, string name) => o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
         static void Call(object o, string name) => o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, new object[] { o, EventArgs.Empty });
 
-        /// <summary>Shows the form, does the steps once it is up and closes it when its worker ends; message boxes are told and closed.</summary>
-        static void Run(Form form, Action steps)
+        /// <summary>Shows the form, does the steps once it is up and closes it when its worker ends; message boxes (also the
+        /// form's own while it is made) are told and closed.</summary>
+        static void Run(Func<Form> make, Action<Form> steps)
         {
-            ((BackgroundWorker)Get(form, "bgw")).RunWorkerCompleted += (s, e) => { Console.WriteLine("DONE " + e.Error); form.Close(); };
-            form.Shown += (s, e) => steps();
-            using (Child.CloseDialogs(form, text => Console.WriteLine("BOX " + text.Replace('\n', ' '))))
-                form.ShowDialog();
+            Form form = null;
+            var closer = new Timer { Interval = 300 };
+            closer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
+                {
+                    Console.WriteLine("BOX " + f.Text + " " + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
+                    f.Close();
+                }
+            };
+            closer.Start();
+            form = make();
+            ((BackgroundWorker)Get(form, "bgw")).RunWorkerCompleted += (s, e) => { Console.WriteLine("DONE " + e.Error?.ToString()); form.Close(); };
+            form.Shown += (s, e) => steps(form);
+            form.ShowDialog();
+            closer.Stop();
         }
 
         // Child: a setup named S1 (an empty card's, as 026 writes it), the field's shapefiles in the data folder's
-        // Cliente#Fazenda#T1, and 008's window: the setup read, then the export.
+        // Cliente#Fazenda#T1, a GreenStar 3 card with one profile, and 008's window: the setup read, then the export.
         static int Drive_ExportaCartao(string[] args)
         {
             string home = args[0], data = Path.Combine(home, "data"), campo = Path.Combine(data, "Cliente#Fazenda#T1");
             Environment.SetEnvironmentVariable("PATH", args[1] + ":" + Environment.GetEnvironmentVariable("PATH"));
             var empty = RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.Factories.GS3ModelFactory.Create(Path.Combine(home, "empty"), Guid.NewGuid(), true);
             empty.CreateSetupStream().Export();
-            Directory.CreateDirectory("C:\\Teltano\\AgroCAD\\JDPlugin\\Setups\\S1");
-            File.Copy(Directory.GetFiles(Path.Combine(home, "empty"), "setup.fds", SearchOption.AllDirectories)[0], "C:\\Teltano\\AgroCAD\\JDPlugin\\Setups\\S1\\setup.fds");
+            // Without MONO_IOMAP a Windows path is one name: the form lists the setups as the folders in the one named
+            // "C:\...\Setups" and copies a setup from the one named "C:\...\Setups\S1".
+            string setups = "C:\\Teltano\\AgroCAD\\JDPlugin\\Setups";
+            Directory.CreateDirectory(Path.Combine(setups, "S1"));
+            Directory.CreateDirectory(setups + "\\S1");
+            File.Copy(Directory.GetFiles(Path.Combine(home, "empty"), "setup.fds", SearchOption.AllDirectories)[0], Path.Combine(setups + "\\S1", "setup.fds"));
             Directory.CreateDirectory(campo);
             var limite = new FeatureSet(FeatureType.Polygon);
             limite.AddFeature(new Polygon(new[] { new Coordinate(-47, -22), new Coordinate(-46.99, -22), new Coordinate(-46.99, -21.99), new Coordinate(-47, -21.99), new Coordinate(-47, -22) }));
@@ -45,18 +62,18 @@ namespace Tests
             bandeira.DataTable.Columns.Add("NOME", typeof(string));
             bandeira.AddFeature(new DotSpatial.Topology.Point(new Coordinate(-46.995, -21.995))).DataRow["NOME"] = "Rock";
             bandeira.SaveAs(Path.Combine(campo, "BANDEIRA.shp"), true);
-            Directory.CreateDirectory(Path.Combine(home, "card"));
+            Directory.CreateDirectory(Path.Combine(home, "card", "GS3_2630", "Perfil1"));
 
             typeof(ExportaDados.frmExportar).GetField("_pathExport", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, data);
-            var form = new ExportaDados.frmExportar();
-            ((TextBox)Get(form, "txtCaminho")).Text = Path.Combine(home, "card");
-            Run(form, () =>
+            Run(() => new ExportaDados.frmExportar(), form =>
             {
+                ((TextBox)Get(form, "txtCaminho")).Text = Path.Combine(home, "card");
                 ((ComboBox)Get(form, "cbxSetup")).SelectedItem = "S1";
                 Call(form, "btnLer_Click");
                 Call(form, "btnExportar_Click");
             });
-            Console.WriteLine("RETORNO " + File.ReadAllText(Path.Combine(data, "RETORNO.TXT")).Trim());
+            // The program names it <data>\RETORNO.TXT: without MONO_IOMAP, a file of that name beside the data folder.
+            Console.WriteLine("RETORNO " + File.ReadAllText(data + "\\RETORNO.TXT").Trim());
             return 0;
         }
 
@@ -65,12 +82,11 @@ namespace Tests
         {
             typeof(ImportaDados.Form1).GetField("_dirDados", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, args[1]);
             Directory.CreateDirectory(args[1]);
-            var form = new ImportaDados.Form1();
-            ((TextBox)Get(form, "txtCaminho")).Text = args[0];
-            Run(form, () =>
+            Run(() => new ImportaDados.Form1(), form =>
             {
+                ((TextBox)Get(form, "txtCaminho")).Text = args[0];
                 Call(form, "btnLer_Click");
-                Console.WriteLine("ITEMS " + string.Join("|", ((ListBox)Get(form, "lsbPexportar")).Items.Cast<object>()));
+                Console.WriteLine("ITEMS " + ((Label)Get(form, "lbStatus")).Text + ": " + string.Join("|", ((ListBox)Get(form, "lsbPexportar")).Items.Cast<object>()));
                 Call(form, "btnImportar_Click");
             });
             return 0;

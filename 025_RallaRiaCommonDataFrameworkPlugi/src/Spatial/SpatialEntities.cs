@@ -49,9 +49,8 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Spatial
     {
     }
 
-    /// <summary>The AB curves catalog of a field.</summary>
-    public interface IFieldABCurveStream : IRcdStream, ITargetStream, IImport, IExport, IValidate, IFieldEntity
+    /// <summary>The AB curves catalog of a field: the global catalog's AB curves, for one field (014 reads it as the global one).</summary>
+    public interface IFieldABCurveStream : IGlobalABCurveStream, IFieldEntity
     {
-        IList<IABCurve> ABCurves { get; set; }
     }
 }
