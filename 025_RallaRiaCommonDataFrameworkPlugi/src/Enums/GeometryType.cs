@@ -31,6 +31,8 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         /// <summary>A polygon with elevations (a prescription's zones).</summary>
         PolygonZ,
 
+        // The name under which 028 gives a curved track its line geometry.
+        POLYLINE = Line,
         /// <summary>The name 008 gives a line (an AB curve's).</summary>
         Polyline = Line
     }
