@@ -460,7 +460,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public bool IsOff { get; set; }
         public bool IsLocked { get; set; }
         public string Description { get; set; } = "";
-        public ObjectId LinetypeObjectId { get; set; }
+        // A layer given no linetype has Continuous, as in AutoCAD.
+        ObjectId linetype;
+        public ObjectId LinetypeObjectId { get => linetype.IsNull && Database != null ? ((LinetypeTable)Database.LinetypeTableId.obj)["Continuous"] : linetype; set => linetype = value; }
         public LineWeight LineWeight { get; set; } = LineWeight.ByLineWeightDefault;
         public Colors.Transparency Transparency { get; set; }
     }
