@@ -32,8 +32,8 @@ namespace MELROVAN
         /// <summary>B1 (k166ru2433): a point in the colour.</summary>
         public static ObjectId CriaPontoCor(Point3d ponto, Color cor) { throw new NotImplementedException(); }
 
-        /// <summary>B2 (k433, sua), B4 (k1N59): a point.</summary>
-        public static ObjectId CriaPonto(Point3d ponto) { throw new NotImplementedException(); }
+        /// <summary>B2 (k433, sua), B4 (k1N59): a point (as CriaPontoID).</summary>
+        public static ObjectId CriaPonto(Point3d ponto) => CriaPontoID(ponto);
 
         /// <summary>B1 (k967): the circle through three points (centre a, b and radius); false when there is none.</summary>
         public static bool circum(double x1, double y1, double x2, double y2, double x3, double y3, ref double a, ref double b, ref double r) { throw new NotImplementedException(); }
@@ -68,8 +68,8 @@ namespace MELROVAN
 
     public partial class Form1
     {
-        /// <summary>B2 (ctd, k93646397, k076037), B1 (k0513): a point.</summary>
-        public static ObjectId CriaPonto(Point3d ponto) { throw new NotImplementedException(); }
+        /// <summary>B2 (ctd, k93646397, k076037), B1 (k0513): a point (as PARALELISMO.CriaPontoID).</summary>
+        public static ObjectId CriaPonto(Point3d ponto) => PARALELISMO.CriaPontoID(ponto);
 
         /// <summary>B5: the thematic map's classes by natural breaks.</summary>
         private void Calcula_quebras_naturais() { throw new NotImplementedException(); }

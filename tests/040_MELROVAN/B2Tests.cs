@@ -1,0 +1,168 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Geometry;
+using Autodesk.AutoCAD.Runtime;
+using Xunit;
+using CoreApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
+
+namespace Tests
+{
+    /// <summary>What a user draws or reads that the console host has no command for: an arc and a circle (ARC, CIRCLE),
+    /// and a Lisp list a command leaves (!NAME).</summary>
+    public class MelB2TestCommands
+    {
+        [CommandMethod("TESTARCS")]
+        public void Arcs()
+        {
+            var db = CoreApp.DocumentManager.MdiActiveDocument.Database;
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                var space = (BlockTableRecord)tr.GetObject(db.CurrentSpaceId, OpenMode.ForWrite);
+                foreach (Entity e in new Entity[] { new Arc(new Point3d(0, 600, 0), 10, 0, Math.PI / 2), new Circle(new Point3d(50, 600, 0), Vector3d.ZAxis, 5) })
+                {
+                    e.SetDatabaseDefaults(db);
+                    space.AppendEntity(e);
+                    tr.AddNewlyCreatedDBObject(e, true);
+                }
+                tr.Commit();
+            }
+        }
+
+        [CommandMethod("TESTLISP")]
+        public void Lisp()
+        {
+            var doc = CoreApp.DocumentManager.MdiActiveDocument;
+            string name = doc.Editor.GetString("\nName:").StringResult;
+            var list = (TypedValue[])doc.GetLispSymbol(name);
+            Console.WriteLine("LISP " + name + " = " + string.Join(" ", list.Where(v => v.Value != null).Select(v => Convert.ToDouble(v.Value).ToString("0.###", CultureInfo.InvariantCulture))));
+        }
+    }
+
+    // Batch B2 of MELROVAN: polyline and curve editing, smoothing, selection.
+    public class MelB2Tests
+    {
+        // Child: the host as MelrovanTests starts it, fed the lines of args[0]; the DVPT dialog is answered as a user
+        // would (spacing args[1], originals erased, Aplicar), other boxes are printed and closed.
+        static int Drive_MelB2Host(string[] args)
+        {
+            Console.SetIn(new StringReader(File.ReadAllText(args[0])));
+            var t = new Timer { Interval = 200 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (f.Name == "DVPT")
+                    {
+                        ((NumericUpDown)f.Controls.Find("nrSpc", true)[0]).Value = decimal.Parse(args[1], CultureInfo.InvariantCulture);
+                        ((CheckBox)f.Controls.Find("chkApagar", true)[0]).Checked = true;
+                        ((Button)f.Controls.Find("btnAplicar", true)[0]).PerformClick();
+                        continue;
+                    }
+                    Console.WriteLine("BOX: " + f.Text + " " + f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(f));
+                    f.Close();
+                }
+            };
+            t.Start();
+            return Autodesk.AutoCAD.Host.CommandLine.Main(new[] { "/b", @"c:\teltano\agrocad\temp\intcad.scr" });
+        }
+
+        static string Host(string input, string spacing = "5")
+        {
+            string home = Child.NewFolder(), bin = AppDomain.CurrentDomain.BaseDirectory;
+            string root = Path.GetFullPath(Path.Combine(bin, "..", "..", ".."));
+            string builds = string.Join(" ", new[] { "003_AGE", "040_MELROVAN" }.Select(p => "\"" + Path.Combine(root, p, "bin", "Debug") + "\""));
+            var (setup, installed) = Child.Run(Path.Combine(bin, "acad.exe"), "/setup \"" + Path.Combine(root, "015_IntCAD", "intcad.scr") + "\" " + builds, home);
+            Assert.True(setup == 0, installed);
+            File.WriteAllText(Path.Combine(home, "input.txt"), "NETLOAD " + Path.Combine(bin, "Tests.exe") + "\n" + input + "\nQUIT\n");
+            var (code, output) = Child.Run(Child.Exe, "MelB2Host input.txt " + spacing, home);
+            Assert.True(code == 0, output);
+            Assert.DoesNotContain("Exception in command", output);
+            return output;
+        }
+
+        // The editing commands, each on its own polyline (a pick selects it): lpo joins two lines whose ends meet within
+        // the distance and deviation; k433 puts a vertex every spacing (stretched per segment, the original erased);
+        // k9463 keeps segments between the two lengths; k761 resamples and cuts the corner sharper than its angle;
+        // dvpdnt cuts every NRVERT vertices; sua straightens; k9125 makes a spline; K4R32R3 turns arc and circle into
+        // chords of A_ANGMIN degrees; beto puts a vertex where the second line crosses the first; k530911n3 smooths
+        // through a spline and the topology clean-up, keeping layer and colour.
+        [Fact]
+        public void EditingCommandsRedrawThePolylines()
+        {
+            string output = Host(string.Join("\n", new[]
+            {
+                "(setq NOM_LAY_MANOBRAS \"0\")", "PLINE 0,0 10,0 20,1", "", "PLINE 20.5,1.2 30,3 40,3", "", "lpo", "5,0", "30,3", "", "30", "2",
+                "PLINE 0,100 7.3,100 7.3,105", "", "k433", "3,100", "", "2", "6", "6",
+                "PLINE 0,200 10,200 10,203", "", "k9463", "5,200", "", "1", "2",
+                "PLINE 0,300 10,300 10,310", "", "k761", "5,300", "", "2", "120", "s", "x",
+                "PLINE 0,400 1,400 2,400 3,400 4,400 5,400", "", "(setq NRVERT 3)", "dvpdnt", "0.5,400", "",
+                "PLINE 0,500 10,500 20,510 40,510", "", "sua", "5,500", "",
+                "PLINE 0,700 10,700 20,705", "", "k9125", "5,700", "",
+                "TESTARCS", "(setq A_ANGMIN 10)", "K4R32R3", "10,600", "55,600", "",
+                "PLINE 0,800 10,800", "", "PLINE 5,795 5,805", "", "beto", "2,800", "", "5,797", "",
+                "(setq NOM_LAY_TEMP \"0\")", "(setq OPCAO \"1\")", "PLINE 0,900 10,900 20,905 30,900", "", "k530911n3", "10,900", "",
+                "LIST",
+            }));
+            string[] all = Listed(output);
+string P(string pts) => "LWPOLYLINE Layer: \"0\" " + string.Join(" ", pts.Split(' ').Select(p => string.Join(",", p.Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture).ToString("0.0000", CultureInfo.InvariantCulture)))));
+            Assert.Equal(new[]
+            {
+                P("0,0 10,0 20,1 20.5,1.2 30,3 40,3"),
+                P("0,100 2.4333,100 4.8667,100 7.3,100 7.3,100 7.3,102.5 7.3,105"),
+                P("0,200 2,200 4,200 6,200 8,200 10,200 10,201.5 10,203"),
+                P("0,300 2,300 4,300 6,300 8,300 9,300 9.75,300.25 10,301 10,302 10,304 10,306 10,308 10,310"),
+                P("0,400 1,400 2,400"), P("2,400 3,400 4,400"), P("4,400 5,400"),
+                P("0,500 15.374,505.374 31.4579,510 39.9579,510 40,510"),
+                "SPLINE Layer: \"0\"",
+                P("10,600 9.8481,601.7365 9.3969,603.4202 8.6603,605 7.6604,606.4279 6.4279,607.6604 5,608.6603 3.4202,609.3969 1.7365,609.8481 0,610"),
+            }, all.Take(10));
+            Assert.Matches("^" + Regex.Escape(P("55,600 54.924,600.8682")) + "( [^ ]+){34} 55.0000,600.0000$", all[10]);
+            Assert.Equal(new[] { P("0,800 10,800"), P("5,795 5,800 5,805") }, all.Skip(11).Take(2));
+            // The smoothed line passes through the vertices and is denser (precision 10 per span); the clean-up's profile
+            // is missing, which the command says.
+            Assert.Matches("^" + Regex.Escape(P("0,900 1.0027,899.9782")) + "( [^ ]+){8} 10.0000,900.0000( [^ ]+){9} 20.0000,905.0000( [^ ]+){9} 30.0000,900.0000$", all[13]);
+            Assert.Equal(14, all.Length);
+            Assert.Contains("BOX:  Arquivo não existe", output);
+        }
+
+        // Centre points: ctd halfway between the outline's crossings with a line through its vertex mean (Lisp $CEN),
+        // k93646397 the vertex mean, k6370 a point and k600 Lisp TMPCEN at the middle of the crossings of the horizontal
+        // through the mean. Selections: sfen (fence), ssp (vertex count of the picked polylines; a second pick drops one).
+        // DVPT's dialog (spacing 2.5, originals erased, distributed) puts points along the picked line. SSC stops at the
+        // login, which is refused.
+        [Fact]
+        public void CentrePointsSelectionsAndPointsAlongALine()
+        {
+            string output = Host(string.Join("\n", new[]
+            {
+                "PLINE 0,0 10,0 10,10 0,10 C", "ctd", "0,5", "", "TESTLISP $CEN",
+                "PLINE 100,0 104,0 104,4 100,4 C", "k93646397", "100,2", "",
+                "PLINE 200,0 220,0 220,10 200,10 C", "k6370", "200,5", "",
+                "PLINE 300,0 330,0 330,10 300,10 C", "k600", "300,5", "", "TESTLISP TMPCEN",
+                "sfen", "-1,5", "11,5", "", "ssp", "0,2", "100,1", "0,2", "",
+                "PLINE 0,500 10,500", "", "DVPT", "5,500", "",
+                "SSC", "LIST",
+            }), "2.5");
+            Assert.Contains("LISP $CEN = 5 5 0", output);
+            Assert.Contains("LISP TMPCEN = 315 5 0", output);
+            Assert.Contains("The SS is good and has 1 entities.", output);
+            Assert.Equal(new[] { "4", "8", "4" }, Regex.Matches(output, "Número de vértices: (\\d+)").Cast<Match>().Select(m => m.Groups[1].Value));
+            var points = Listed(output).Where(e => e.StartsWith("POINT")).Select(e => e.Substring(e.LastIndexOf(' ') + 1));
+            Assert.Equal(new[] { "5.0000,5.0000", "102.0000,2.0000", "210.0000,5.0000", "0.0000,500.0000", "2.5000,500.0000", "5.0000,500.0000", "7.5000,500.0000", "10.0000,500.0000" }, points);
+            Assert.Equal(4, Listed(output).Count(e => e.StartsWith("LWPOLYLINE")));
+            Assert.DoesNotContain("Selecione os objetos", output.Substring(output.IndexOf("Command: SSC")));
+        }
+
+        // The entities after the last LIST, one line each: kind, layer and points "x,y" (4 decimals as listed).
+        static string[] Listed(string output) =>
+            Regex.Split(output.Substring(output.LastIndexOf("Command: LIST")), @"\n(?= *\S+ +Layer: )").Skip(1)
+                .Select(e => Regex.Replace(e.Split('\n')[0].Trim(), @"\s+", " ") + string.Concat(Regex.Matches(e, @"X=\s*(\S+)\s+Y=\s*(\S+)")
+                    .Cast<Match>().Select(m => " " + m.Groups[1].Value + "," + m.Groups[2].Value)))
+                .ToArray();
+    }
+}
