@@ -26,8 +26,8 @@ namespace MELROVAN
         /// <summary>B4 (CopiaODS): the object's Object Data table and record.</summary>
         public static (Table, Record) GetODRecords(Tables tables, ObjectId id) { throw new NotImplementedException(); }
 
-        /// <summary>B2 (k433, sua), B4 (k1N59): a point.</summary>
-        public static ObjectId CriaPonto(Point3d ponto) { throw new NotImplementedException(); }
+        /// <summary>B2 (k433, sua), B4 (k1N59): a point (as CriaPontoID).</summary>
+        public static ObjectId CriaPonto(Point3d ponto) => CriaPontoID(ponto);
 
         /// <summary>B4 (monta_lay_cft): turns the layout's layer on in its viewport.</summary>
         public static void TurnLayerOnVP(List<string> layouts, int i) { throw new NotImplementedException(); }
@@ -59,8 +59,8 @@ namespace MELROVAN
 
     public partial class Form1
     {
-        /// <summary>B2 (ctd, k93646397, k076037), B1 (k0513): a point.</summary>
-        public static ObjectId CriaPonto(Point3d ponto) { throw new NotImplementedException(); }
+        /// <summary>B2 (ctd, k93646397, k076037), B1 (k0513): a point (as PARALELISMO.CriaPontoID).</summary>
+        public static ObjectId CriaPonto(Point3d ponto) => PARALELISMO.CriaPontoID(ponto);
 
         /// <summary>B5: the thematic map's classes by natural breaks.</summary>
         private void Calcula_quebras_naturais() { throw new NotImplementedException(); }
