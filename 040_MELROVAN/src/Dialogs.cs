@@ -41,7 +41,6 @@ namespace MELROVAN
     /// <summary>Save and restore of surface analyses (k349340, PARALELISMO.17.cs): B3.</summary>
     public partial class SAVERESTORE : Form
     {
-        public SAVERESTORE() { throw new NotImplementedException(); }
     }
 
     /// <summary>Variable offset (k0754r14531, PARALELISMO.18.cs): B3.</summary>
@@ -49,8 +48,6 @@ namespace MELROVAN
     {
         /// <summary>The drawing's layers, filled by the opener.</summary>
         public static List<string> LISTALAYS;
-
-        public OFFSET_VARIAVEL() { throw new NotImplementedException(); }
     }
 
     /// <summary>Crossings (k166ru2433, PARALELISMO.19.cs): B1.</summary>
@@ -96,8 +93,6 @@ namespace MELROVAN
     public partial class SAMPLING : Form
     {
         public static double MINX, MAXX, MINY, MAXY;
-
-        public SAMPLING() { throw new NotImplementedException(); }
     }
 
     /// <summary>Variable whiskers (PARALELISMO.37.cs): B1.</summary>

@@ -1,0 +1,163 @@
+// Batch B3's dialogs (terrain): SAVERESTORE (k349340), SAMPLING (gamo) and OFFSET_VARIAVEL (k0754r14531), written from
+// their openers and the PARALELISMO methods they drive (save_/restore_ elevations, slopes, slope arrows; atu_grade and
+// apagaSup; Offset_Variavel).
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.Windows.Forms;
+using Autodesk.AutoCAD.DatabaseServices;
+
+namespace MELROVAN
+{
+    /// <summary>Saves the first surface's analysis ranges (elevations, slopes or slope arrows) to a file, or restores them
+    /// from one.</summary>
+    public partial class SAVERESTORE
+    {
+        public RadioButton rbElevacoes, rbDeclividades, rbSetas;
+        public TextBox txtArquivo;
+        public Button btnProcurar, btnSalvar, btnRestaurar, btnSair;
+
+        public SAVERESTORE()
+        {
+            Text = "Salvar / restaurar mapas temáticos";
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = MinimizeBox = false;
+            StartPosition = FormStartPosition.CenterScreen;
+            ClientSize = new Size(420, 170);
+            var grupo = new GroupBox { Text = "Análise", Location = new Point(10, 8), Size = new Size(400, 50) };
+            rbElevacoes = new RadioButton { Text = "Elevações", Location = new Point(10, 20), AutoSize = true, Checked = true };
+            rbDeclividades = new RadioButton { Text = "Declividades", Location = new Point(140, 20), AutoSize = true };
+            rbSetas = new RadioButton { Text = "Setas de declividade", Location = new Point(270, 20), AutoSize = true };
+            grupo.Controls.AddRange(new Control[] { rbElevacoes, rbDeclividades, rbSetas });
+            txtArquivo = new TextBox { Location = new Point(10, 70), Size = new Size(360, 22) };
+            btnProcurar = new Button { Text = "...", Location = new Point(376, 69), Size = new Size(34, 24) };
+            btnSalvar = new Button { Text = "Salvar", Location = new Point(10, 120), Size = new Size(120, 30) };
+            btnRestaurar = new Button { Text = "Restaurar", Location = new Point(150, 120), Size = new Size(120, 30) };
+            btnSair = new Button { Text = "Sair", Location = new Point(290, 120), Size = new Size(120, 30), DialogResult = DialogResult.Cancel };
+            btnProcurar.Click += btnProcurar_Click;
+            btnSalvar.Click += btnSalvar_Click;
+            btnRestaurar.Click += btnRestaurar_Click;
+            Controls.AddRange(new Control[] { grupo, txtArquivo, btnProcurar, btnSalvar, btnRestaurar, btnSair });
+            CancelButton = btnSair;
+        }
+
+        private void btnProcurar_Click(object sender, EventArgs e)
+        {
+            using (var dlg = new SaveFileDialog { Filter = "Mapas temáticos (*.txt)|*.txt|Todos (*.*)|*.*", OverwritePrompt = false })
+                if (dlg.ShowDialog(this) == DialogResult.OK) txtArquivo.Text = dlg.FileName;
+        }
+
+        private void btnSalvar_Click(object sender, EventArgs e)
+        {
+            if (txtArquivo.Text == "") { btnProcurar_Click(sender, e); if (txtArquivo.Text == "") return; }
+            if (rbElevacoes.Checked) PARALELISMO.save_elevations(txtArquivo.Text);
+            else if (rbDeclividades.Checked) PARALELISMO.save_slopes(txtArquivo.Text);
+            else PARALELISMO.save_slope_arrows(txtArquivo.Text);
+        }
+
+        private void btnRestaurar_Click(object sender, EventArgs e)
+        {
+            if (txtArquivo.Text == "") { btnProcurar_Click(sender, e); if (txtArquivo.Text == "") return; }
+            if (!System.IO.File.Exists(txtArquivo.Text)) { MessageBox.Show("Arquivo não encontrado: " + txtArquivo.Text); return; }
+            if (rbElevacoes.Checked) PARALELISMO.restore_elevations(txtArquivo.Text);
+            else if (rbDeclividades.Checked) PARALELISMO.restore_slopes(txtArquivo.Text);
+            else PARALELISMO.restore_slope_arrows(txtArquivo.Text);
+        }
+    }
+
+    /// <summary>The sampling grid of the surface gamo picked (PARALELISMO.SFCORI) over the extent gamo found: the
+    /// "SAMPLING" surface rebuilt at the chosen spacing and contour interval, or erased.</summary>
+    public partial class SAMPLING
+    {
+        public NumericUpDown nrAmostragem, nrCurvas;
+        public CheckBox chkPontos;
+        public Label lblExtensao;
+        public Button btnGerar, btnApagar, btnSair;
+
+        public SAMPLING()
+        {
+            Text = "Grade amostral";
+            FormBorderStyle = FormBorderStyle.FixedToolWindow;
+            StartPosition = FormStartPosition.CenterScreen;
+            ClientSize = new Size(300, 190);
+            lblExtensao = new Label { Location = new Point(10, 8), Size = new Size(280, 34) };
+            lblExtensao.Text = string.Format(CultureInfo.CurrentCulture, "X: {0:0.00} a {1:0.00}\nY: {2:0.00} a {3:0.00}", MINX, MAXX, MINY, MAXY);
+            var l1 = new Label { Text = "Espaçamento da grade:", Location = new Point(10, 50), AutoSize = true };
+            nrAmostragem = new NumericUpDown { Location = new Point(180, 48), Size = new Size(110, 22), DecimalPlaces = 2, Minimum = 0.01m, Maximum = 100000m, Value = 10m };
+            var l2 = new Label { Text = "Intervalo das curvas:", Location = new Point(10, 80), AutoSize = true };
+            nrCurvas = new NumericUpDown { Location = new Point(180, 78), Size = new Size(110, 22), DecimalPlaces = 2, Minimum = 0.01m, Maximum = 10000m, Value = 1m };
+            chkPontos = new CheckBox { Text = "Mostrar pontos", Location = new Point(10, 110), AutoSize = true };
+            btnGerar = new Button { Text = "Gerar", Location = new Point(10, 145), Size = new Size(85, 30) };
+            btnApagar = new Button { Text = "Apagar", Location = new Point(107, 145), Size = new Size(85, 30) };
+            btnSair = new Button { Text = "Sair", Location = new Point(205, 145), Size = new Size(85, 30) };
+            btnGerar.Click += btnGerar_Click;
+            btnApagar.Click += btnApagar_Click;
+            btnSair.Click += (s, e) => Close();
+            Controls.AddRange(new Control[] { lblExtensao, l1, nrAmostragem, l2, nrCurvas, chkPontos, btnGerar, btnApagar, btnSair });
+        }
+
+        private void btnGerar_Click(object sender, EventArgs e)
+        {
+            Cursor.Current = Cursors.WaitCursor;
+            PARALELISMO.atu_grade(PARALELISMO.SFCORI, (double)nrAmostragem.Value, (double)nrCurvas.Value, chkPontos.Checked);
+            Cursor.Current = Cursors.Default;
+        }
+
+        private void btnApagar_Click(object sender, EventArgs e)
+        {
+            using (Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument())
+                PARALELISMO.apagaSup(ObjectId.Null, true);
+        }
+    }
+
+    /// <summary>Offsets of a curve inside the selected fields, a row per kind of line: its layer, how many lines, their
+    /// spacing, and whether the row repeats (R) until the clicked side is reached or runs once (U).</summary>
+    public partial class OFFSET_VARIAVEL
+    {
+        public DataGridView dgvOffsets;
+        public Button btnOK, btnSair;
+
+        public OFFSET_VARIAVEL()
+        {
+            Text = "Offset variável";
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = MinimizeBox = false;
+            StartPosition = FormStartPosition.CenterScreen;
+            ClientSize = new Size(460, 260);
+            dgvOffsets = new DataGridView { Location = new Point(10, 10), Size = new Size(440, 200), AllowUserToAddRows = true };
+            var layer = new DataGridViewComboBoxColumn { HeaderText = "Layer", Width = 160 };
+            foreach (string l in LISTALAYS ?? new List<string>()) layer.Items.Add(l);
+            dgvOffsets.Columns.Add(layer);
+            dgvOffsets.Columns.Add(new DataGridViewTextBoxColumn { HeaderText = "Linhas", Width = 70 });
+            dgvOffsets.Columns.Add(new DataGridViewTextBoxColumn { HeaderText = "Espaçamento", Width = 90 });
+            dgvOffsets.Columns.Add(new DataGridViewCheckBoxColumn { HeaderText = "Repetir", Width = 60 });
+            btnOK = new Button { Text = "OK", Location = new Point(250, 220), Size = new Size(95, 30) };
+            btnSair = new Button { Text = "Sair", Location = new Point(355, 220), Size = new Size(95, 30), DialogResult = DialogResult.Cancel };
+            btnOK.Click += btnOK_Click;
+            Controls.AddRange(new Control[] { dgvOffsets, btnOK, btnSair });
+            CancelButton = btnSair;
+        }
+
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            var offsets = new List<List<double>>();
+            var tipos = new List<string>();
+            foreach (DataGridViewRow row in dgvOffsets.Rows)
+            {
+                if (row.IsNewRow || row.Cells[0].Value == null) continue;
+                if (!double.TryParse(Convert.ToString(row.Cells[1].Value), out double linhas) || !double.TryParse(Convert.ToString(row.Cells[2].Value), out double espaco))
+                {
+                    MessageBox.Show("Linha " + (row.Index + 1) + ": número de linhas e espaçamento devem ser números.");
+                    return;
+                }
+                offsets.Add(new List<double> { linhas, espaco });
+                tipos.Add(row.Cells[0].Value + (Convert.ToBoolean(row.Cells[3].Value) ? " (R)" : " (U)"));
+            }
+            if (offsets.Count == 0) return;
+            Hide();
+            PARALELISMO.Offset_Variavel(offsets, tipos);
+            Close();
+        }
+    }
+}

@@ -1,0 +1,148 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Globalization;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Geometry;
+using Autodesk.AutoCAD.Runtime;
+using Autodesk.Civil.ApplicationServices;
+using Autodesk.Civil.DatabaseServices;
+using Xunit;
+using CoreApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
+
+namespace Tests
+{
+    /// <summary>The command the B3 host tests load: a TIN surface ("TERRENO") of the drawing's points, which it erases.</summary>
+    public class MelrovanB3TestCommands
+    {
+        [CommandMethod("TESTB3TIN")]
+        public void Tin()
+        {
+            var db = HostApplicationServices.WorkingDatabase;
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                var s = (TinSurface)TinSurface.Create("TERRENO", CivilApplication.ActiveDocument.Styles.SurfaceStyles[0]).GetObject(OpenMode.ForWrite);
+                s.AddVertices(ComandosTests.Points(db));
+                foreach (ObjectId id in (BlockTableRecord)SymbolUtilityServices.GetBlockModelSpaceId(db).GetObject(OpenMode.ForRead))
+                    if (id.GetObject(OpenMode.ForRead) is DBPoint) id.GetObject(OpenMode.ForWrite).Erase();
+                tr.Commit();
+            }
+        }
+
+        static Type Melrovan(string name) => AppDomain.CurrentDomain.GetAssemblies().First(a => a.GetName().Name == "MELROVAN").GetType("MELROVAN." + name);
+        static object Control(Form f, string name) => f.GetType().GetField(name).GetValue(f);
+        static void Click(Form f, string button) => ((Button)Control(f, button)).PerformClick();
+        static string Ask(string what) => CoreApp.DocumentManager.MdiActiveDocument.Editor.GetString(what).StringResult;
+
+        /// <summary>k349340's dialog as a user works it: the analysis (E, S or A), the file, then Save or Restore (S/R).</summary>
+        [CommandMethod("TESTB3SAVERESTORE")]
+        public void SaveRestore()
+        {
+            var f = (Form)Activator.CreateInstance(Melrovan("SAVERESTORE"));
+            string kind = Ask("Analysis"), file = Ask("File"), action = Ask("Action");
+            ((RadioButton)Control(f, kind == "E" ? "rbElevacoes" : kind == "S" ? "rbDeclividades" : "rbSetas")).Checked = true;
+            ((TextBox)Control(f, "txtArquivo")).Text = file;
+            Click(f, action == "S" ? "btnSalvar" : "btnRestaurar");
+            f.Dispose();
+        }
+
+        /// <summary>gamo's modeless dialog, still open: spacing, contour interval, then Generate or Erase (G/E).</summary>
+        [CommandMethod("TESTB3SAMPLING")]
+        public void Sampling()
+        {
+            var f = Application.OpenForms.Cast<Form>().Last(o => o.GetType().Name == "SAMPLING");
+            string action = Ask("Action");
+            if (action == "G")
+            {
+                ((NumericUpDown)Control(f, "nrAmostragem")).Value = decimal.Parse(Ask("Spacing"), CultureInfo.InvariantCulture);
+                ((NumericUpDown)Control(f, "nrCurvas")).Value = decimal.Parse(Ask("Interval"), CultureInfo.InvariantCulture);
+            }
+            Click(f, action == "G" ? "btnGerar" : "btnApagar");
+        }
+
+        /// <summary>k0754r14531's dialog as its opener fills it (the drawing's layers), with the rows "layer;lines;spacing;R|U"
+        /// typed until an empty line, then OK.</summary>
+        [CommandMethod("TESTB3OFFSET")]
+        public void Offset()
+        {
+            var type = Melrovan("OFFSET_VARIAVEL");
+            var layers = (System.Collections.IList)Melrovan("PARALELISMO").GetMethod("ListarLayers").Invoke(null, new object[] { HostApplicationServices.WorkingDatabase });
+            type.GetField("LISTALAYS").SetValue(null, layers.Cast<System.Collections.IList>().Select(l => l[0].ToString()).ToList());
+            var f = (Form)Activator.CreateInstance(type);
+            var grid = (DataGridView)Control(f, "dgvOffsets");
+            for (string row; (row = Ask("Row")) != "";)
+            {
+                var c = row.Split(';');
+                grid.Rows.Add(c[0], c[1], c[2], c[3] == "R");
+            }
+            Click(f, "btnOK");
+        }
+
+        /// <summary>Each surface: name, vertices, lowest and highest elevation and its analysis ranges' count.</summary>
+        [CommandMethod("TESTB3SURFACES")]
+        public void Surfaces()
+        {
+            using (HostApplicationServices.WorkingDatabase.TransactionManager.StartTransaction())
+            foreach (ObjectId id in CivilApplication.ActiveDocument.GetSurfaceIds())
+            {
+                var s = (TinSurface)id.GetObject(OpenMode.ForRead);
+                var z = s.Vertices.Cast<TinSurfaceVertex>().Select(v => v.Location.Z).DefaultIfEmpty().ToList();
+                Console.WriteLine(FormattableString.Invariant($"SURFACE {s.Name} {s.Vertices.Count} {z.Min():0.00} {z.Max():0.00} E{s.Analysis.GetElevationData().Length} S{s.Analysis.GetSlopeData().Length}"));
+            }
+        }
+    }
+
+    // Batch B3 of MELROVAN: terrain, Civil 3D surfaces and hydrology.
+    public class MelrovanB3Tests
+    {
+        static string Bin => AppDomain.CurrentDomain.BaseDirectory;
+
+        /// <summary>The host with AGE and MELROVAN loaded (intcad.scr after the setup step) in a folder of its own, fed
+        /// <paramref name="lines"/>; returns the folder and the output.</summary>
+        internal static (string home, string output) Host(IEnumerable<string> lines, Action<string> prepare = null)
+        {
+            string home = Child.NewFolder();
+            string root = Path.GetFullPath(Path.Combine(Bin, "..", "..", ".."));
+            string builds = string.Join(" ", new[] { "003_AGE", "040_MELROVAN" }.Select(p => "\"" + Path.Combine(root, p, "bin", "Debug") + "\""));
+            var (setup, installed) = Child.Run(Path.Combine(Bin, "acad.exe"), "/setup \"" + Path.Combine(root, "015_IntCAD", "intcad.scr") + "\" " + builds, home);
+            Assert.True(setup == 0, installed);
+            Directory.CreateDirectory(Path.Combine(home, "c:", "teltano", "agrocad", "data"));
+            prepare?.Invoke(home);
+            File.WriteAllText(Path.Combine(home, "input.txt"), string.Join("\n", lines.Concat(new[] { "QUIT", "" })));
+            var (code, output) = Child.Run(Child.Exe, "MelrovanHost input.txt", home);
+            Assert.True(code == 0, output);
+            return (home, output.Replace("\r", ""));
+        }
+
+        /// <summary>A bowl: z = (x-50)²/100 + (y-50)²/100 on a 0..100 grid 10 apart (its low point at 50,50).</summary>
+        internal static IEnumerable<string> Bowl() =>
+            from x in Enumerable.Range(0, 11) from y in Enumerable.Range(0, 11)
+            select FormattableString.Invariant($"POINT {x * 10},{y * 10},{((x * 10 - 50) * (x * 10 - 50) + (y * 10 - 50) * (y * 10 - 50)) / 100.0}");
+
+        static string Run(string output, string command) { int i = output.IndexOf("Command: " + command + "\n"); return output.Substring(i, output.IndexOf("Command:", i + 9) - i); }
+
+        // gamo: the grid of the picked surface over its extent (its dialog: spacing 20, contours every 1) is the surface
+        // SAMPLING, 6 x 6 points at the surface's elevations (the lowest, 2, at 40,40: the grid misses the low point 50,50); the dialog's Erase removes it again.
+        [Fact]
+        public void GamoSamplesTheSurfaceOnAGridAndErasesIt()
+        {
+            var (_, output) = Host(Bowl().Concat(new[] { "NETLOAD " + Path.Combine(Bin, "Tests.exe"), "TESTB3TIN", "gamo",
+                "TESTB3SAMPLING", "G", "20", "1", "TESTB3SURFACES", "TESTB3SAMPLING", "E", "TESTB3SURFACES" }));
+            var surfaces = Regex.Matches(output, "SURFACE .*").Cast<Match>().Select(m => m.Value).ToList();
+            Assert.Equal(new[] { "SURFACE TERRENO 121 0.00 50.00 E0 S0", "SURFACE SAMPLING 36 2.00 50.00 E0 S0", "SURFACE TERRENO 121 0.00 50.00 E0 S0" }, surfaces);
+            Assert.DoesNotContain("Exception", output);
+        }
+
+        // k7137 stops at its access code: a wrong one, and nothing is asked or drawn.
+        [Fact]
+        public void K7137StopsAtTheAccessCode()
+        {
+            var (_, output) = Host(new[] { "PLINE 0,0 100,0", "", "k7137", "errado", "LIST" });
+            Assert.DoesNotContain("Select objects", Run(output, "k7137"));
+            Assert.Single(Regex.Matches(output, "LWPOLYLINE"));
+        }
+    }
+}
