@@ -11,7 +11,6 @@ namespace MELROVAN
     /// <summary>Save and restore of surface analyses (k349340, PARALELISMO.17.cs): B3.</summary>
     public partial class SAVERESTORE : Form
     {
-        public SAVERESTORE() { throw new NotImplementedException(); }
     }
 
     /// <summary>Layer sums (K5147, PARALELISMO.21.cs): B1.</summary>
@@ -41,8 +40,6 @@ namespace MELROVAN
     public partial class SAMPLING : Form
     {
         public static double MINX, MAXX, MINY, MAXY;
-
-        public SAMPLING() { throw new NotImplementedException(); }
     }
 
     /// <summary>Variable whiskers (PARALELISMO.37.cs): B1.</summary>
