@@ -75,23 +75,6 @@ namespace MELROVAN
         public VINHACA() { throw new NotImplementedException(); }
     }
 
-    /// <summary>Statistics tables of the CFT layouts (PARALELISMO.31.cs): B4.</summary>
-    public partial class STATISTICS : Form
-    {
-        public STATISTICS() { throw new NotImplementedException(); }
-
-        public static void CriaTabStats(string titulo, List<List<string>> linhas, Point3d pos, int colunas, double escala, string espaco)
-        {
-            throw new NotImplementedException();
-        }
-    }
-
-    /// <summary>Boxes (cxr, PARALELISMO.33.cs): B4.</summary>
-    public partial class CAIXAS : Form
-    {
-        public CAIXAS() { throw new NotImplementedException(); }
-    }
-
     /// <summary>Surface sampling grid (gamo, PARALELISMO.36.cs): B3.</summary>
     public partial class SAMPLING : Form
     {

@@ -23,9 +23,6 @@ namespace MELROVAN
         /// <summary>B6 (EITOS, TCORTES, TREA): the text style of the ERP labels.</summary>
         public static ObjectId Weltetra_Estilo_Texto() { throw new NotImplementedException(); }
 
-        /// <summary>B4 (CopiaODS): the object's Object Data table and record.</summary>
-        public static (Table, Record) GetODRecords(Tables tables, ObjectId id) { throw new NotImplementedException(); }
-
         /// <summary>B1 (k51961145), B3 (lag), B5 (xcarr): a polyline of the points in the colour.</summary>
         public static ObjectId CriaPolilinha(Point2dCollection pontos, Color cor) { throw new NotImplementedException(); }
 
@@ -37,9 +34,6 @@ namespace MELROVAN
 
         /// <summary>B1 (k967): the circle through three points (centre a, b and radius); false when there is none.</summary>
         public static bool circum(double x1, double y1, double x2, double y2, double x3, double y3, ref double a, ref double b, ref double r) { throw new NotImplementedException(); }
-
-        /// <summary>B4 (monta_lay_cft): turns the layout's layer on in its viewport.</summary>
-        public static void TurnLayerOnVP(List<string> layouts, int i) { throw new NotImplementedException(); }
 
         /// <summary>B5 (xcarr): whether the point lies inside the polygon.</summary>
         public static bool IsPointInPolygon(Point3dCollection poligono, Point2d ponto) { throw new NotImplementedException(); }

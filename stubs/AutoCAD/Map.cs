@@ -137,7 +137,7 @@ namespace Autodesk.Gis.Map.ObjectData
         public void Dispose() { }
     }
 
-    /// <summary>Copies of an object's records; UpdateRecord writes one back.</summary>
+    /// <summary>Copies of an object's records; UpdateRecord writes one back, RemoveRecord drops the enumerated one.</summary>
     public class Records : IEnumerable<Record>, IDisposable
     {
         readonly List<Record> list;
@@ -150,8 +150,15 @@ namespace Autodesk.Gis.Map.ObjectData
             var s = record.stored ?? throw new MapException(ErrorCode.ErrorObjectNotFound);
             s.values = record.values.Select(v => v.Copy()).ToList();
         }
-        public void RemoveRecord() { foreach (var r in list) tables[r.TableName].Remove(r.stored); list.Clear(); }
-        public IEnumerator<Record> GetEnumerator() => list.GetEnumerator();
+        int current = -1;
+        /// <summary>Removes from its table the record that the enumeration is at (the next one follows).</summary>
+        public void RemoveRecord()
+        {
+            if (current < 0 || current >= list.Count) throw new MapException(ErrorCode.ErrorObjectNotFound);
+            tables[list[current].TableName].Remove(list[current].stored);
+            list.RemoveAt(current--);
+        }
+        public IEnumerator<Record> GetEnumerator() { for (current = 0; current < list.Count; current++) yield return list[current]; }
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
         public void Dispose() { }
     }
