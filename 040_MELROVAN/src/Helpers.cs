@@ -23,14 +23,8 @@ namespace MELROVAN
         /// <summary>B6 (EITOS, TCORTES, TREA): the text style of the ERP labels.</summary>
         public static ObjectId Weltetra_Estilo_Texto() { throw new NotImplementedException(); }
 
-        /// <summary>B4 (CopiaODS): the object's Object Data table and record.</summary>
-        public static (Table, Record) GetODRecords(Tables tables, ObjectId id) { throw new NotImplementedException(); }
-
         /// <summary>B2 (k433, sua), B4 (k1N59): a point (as CriaPontoID).</summary>
         public static ObjectId CriaPonto(Point3d ponto) => CriaPontoID(ponto);
-
-        /// <summary>B4 (monta_lay_cft): turns the layout's layer on in its viewport.</summary>
-        public static void TurnLayerOnVP(List<string> layouts, int i) { throw new NotImplementedException(); }
 
         /// <summary>B5 (xcarr): whether the point lies inside the polygon.</summary>
         public static bool IsPointInPolygon(Point3dCollection poligono, Point2d ponto) { throw new NotImplementedException(); }
