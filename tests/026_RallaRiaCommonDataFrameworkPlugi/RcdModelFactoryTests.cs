@@ -19,7 +19,7 @@ namespace Tests
     public class RcdModelFactoryTests
     {
         private static readonly UnitOfMeasure Arcdeg = UnitSystemManager.Instance.UnitOfMeasures["arcdeg"];
-        private static readonly double[][] Ring = { new[] { -47.01, -22.01 }, new[] { -47.0, -22.01 }, new[] { -47.0, -22.0 }, new[] { -47.01, -22.0 }, new[] { -47.01, -22.01 } };
+        internal static readonly double[][] Ring = { new[] { -47.01, -22.01 }, new[] { -47.0, -22.01 }, new[] { -47.0, -22.0 }, new[] { -47.01, -22.0 }, new[] { -47.01, -22.01 } };
 
         // A GS2 2600 card written through the model factory (setup, the field's boundary and its AB curve) and
         // read back through a new factory's card model.
@@ -42,29 +42,7 @@ namespace Tests
             factory.CreateSetupStream(setup).Export();
 
             IMBR mbr = factory.CreateMBR(-22.0, -22.01, -47.0, -47.01);
-            IFieldImportExportStream fieldStream = factory.CreateFieldImportExportStream(field);
-            IBoundary boundary = factory.CreateBoundary(BoundaryType.Exterior, field, mbr);
-            boundary.FileName = "Boundary" + boundary.ID.ToString("D");
-            var polygons = new DefPolygonShapeLayer(Arcdeg, Arcdeg);
-            boundary.SpatialColumns = new Dictionary<BoundaryColumnType, ISpatialValueInt32>
-            {
-                { BoundaryColumnType.BoundaryType, polygons.AddSpatialValueInt32() },
-                { BoundaryColumnType.NameID, polygons.AddSpatialValueInt32() },
-                { BoundaryColumnType.ParentNameID, polygons.AddSpatialICValueInt32() },
-                { BoundaryColumnType.HeadlandLookupID, polygons.AddSpatialICValueInt32() },
-                { BoundaryColumnType.SignalType, polygons.AddSpatialICValueInt32() }
-            };
-            IPart ring = polygons.NewShape().NewPart();
-            boundary.SpatialColumns[BoundaryColumnType.BoundaryType].Value = 0;
-            foreach (double[] xy in Ring)
-            {
-                ring.NewPoint().SetXY(xy[0], xy[1]);
-            }
-            boundary.ShapeLayer = polygons;
-            boundary.GeometryType = GeometryType.Polygon;
-            boundary.ExportSpatialLayer();
-            fieldStream.Boundary = boundary;
-            fieldStream.Export();
+            IBoundary boundary = WriteBoundary(factory, field);
 
             IFieldABCurveStream curveStream = factory.CreateFieldABCurveStream(field);
             var heading = new VariableNumber(RepresentationInstanceList.vrHeading, UnitSystemManager.Instance.UnitOfMeasures["arcdeg"], 90);
@@ -110,6 +88,37 @@ namespace Tests
                 readCurve.ImportSpatialLayer();
                 Assert.Equal(Points(curve.ShapeLayer), Points(readCurve.ShapeLayer).Take(4)); // then the end marker (-999.9, -999.9)
             }
+        }
+
+        // The field's boundary, one exterior ring, written through the factory's import/export catalog.
+        internal static IBoundary WriteBoundary(IRcdModelFactory factory, IField field)
+        {
+            IMBR mbr = factory.CreateMBR(-22.0, -22.01, -47.0, -47.01);
+            IFieldImportExportStream fieldStream = factory.CreateFieldImportExportStream(field);
+            IBoundary boundary = factory.CreateBoundary(BoundaryType.Exterior, field, mbr);
+            boundary.FileName = "Boundary" + boundary.ID.ToString("D");
+            var polygons = new DefPolygonShapeLayer(Arcdeg, Arcdeg);
+            boundary.SpatialColumns = new Dictionary<BoundaryColumnType, ISpatialValueInt32>
+            {
+                { BoundaryColumnType.BoundaryType, polygons.AddSpatialValueInt32() },
+                { BoundaryColumnType.NameID, polygons.AddSpatialValueInt32() },
+                { BoundaryColumnType.ParentNameID, polygons.AddSpatialICValueInt32() },
+                { BoundaryColumnType.HeadlandLookupID, polygons.AddSpatialICValueInt32() },
+                { BoundaryColumnType.SignalType, polygons.AddSpatialICValueInt32() }
+            };
+            IPart ring = polygons.NewShape().NewPart();
+            boundary.SpatialColumns[BoundaryColumnType.BoundaryType].Value = 0;
+            boundary.SpatialColumns[BoundaryColumnType.SignalType].Value = (int)DefinedTypeEnumerationInstanceList.dtiSignalTypeUnknown.DomainTag;
+            foreach (double[] xy in Ring)
+            {
+                ring.NewPoint().SetXY(xy[0], xy[1]);
+            }
+            boundary.ShapeLayer = polygons;
+            boundary.GeometryType = GeometryType.Polygon;
+            boundary.ExportSpatialLayer();
+            fieldStream.Boundary = boundary;
+            fieldStream.Export();
+            return boundary;
         }
 
         private static double[][] Points(ISpatialShapeLayer layer)

@@ -63,9 +63,22 @@ namespace Tests
             Assert.Throws<LicenseRequiredException>(() => new RallaRia.CommonDataFramework.Plugins.RCD.GS2_2600Plugin.ModelExporter().Export(
                 instantiator.CreateModelFactory(card, DisplayInfo.Current_GS2_2600), new GS2_2600MapperFactory(), new RallaRia.CommonDataFramework.ObjectModel.ObjectModel { SetupModel = setup }));
             Assert.True(File.Exists(Path.Combine(card, "RCD", "setup.fds")));
+            // The field's boundary, which the exporter reaches only behind the refused licence, is written by the card
+            // engine itself.
+            var engine = instantiator.CreateModelFactory(card, DisplayInfo.Current_GS2_2600);
+            using (var cardModel = engine.CreateRcdCardModel())
+            {
+                ((RallaRia.CommonDataFramework.Plugins.RCD.Models.IImport)cardModel.SetupStream).Import();
+                RcdModelFactoryTests.WriteBoundary(engine, cardModel.SetupStream.Setup.Fields.Single());
+            }
 
             IDataModel dataModel = new NonProfileModelImporter().Import(instantiator.CreateModelFactory(card, DisplayInfo.Current_GS2_2600), ImportSettings.DefaultSettings);
-            AssertSameSetup(setup, dataModel.ObjectModels.Single().SetupModel);
+            ISetupModel back = dataModel.ObjectModels.Single().SetupModel;
+            AssertSameSetup(setup, back);
+            Boundary boundary = back.OperationalBoundaries.Single();
+            Assert.Equal(setup.Fields[0].Id, boundary.TaggedEntity.Id);
+            var outline = (Polygon)boundary.GeometryCollection.Single().Shape;
+            Assert.Equal(RcdModelFactoryTests.Ring.Select(p => p[1]), outline.Exteriors.Single().Points.Select(p => Math.Round(p.Latitude, 6)));
         }
 
         // A log whose XML is cut short cannot be read: Clean moves it and its binary data into BadFiles and
