@@ -7,6 +7,9 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Geometry;
+using Autodesk.Civil.ApplicationServices;
+using Autodesk.Civil.DatabaseServices;
 using Autodesk.AutoCAD.Runtime;
 using Xunit;
 
@@ -183,6 +186,84 @@ namespace Tests
             string output = Host("k51961145\n(setq X RAIO Y DEC)\n", "VIRGULAS:nrRaio=12;nrDeclividade=3;btnPontos");
             Assert.Contains("(vi2)", output);
             Assert.Contains("Command: (setq X RAIO Y DEC)\n3", output);
+        }
+
+        // Child: the simulator as the SIM command leaves it behind its login (the drawing's one TIN surface picked), in
+        // a drawing of a 100 x 100 field on a surface rising 2 % to the east. The user picks the field's boundary
+        // (btnSelBnd on the scenarios tab, which reopens the window), sets the spacing to 10, ticks the longitudinal
+        // slope and keeps the parameters as the default (btnPadrao). Boxes are printed and closed.
+        static int Drive_MelB1Simulator(string[] args)
+        {
+            AGK_Translation_Loader.I18n.Load();
+            // The engine's layers, which AGE's options give in the host.
+            AGE.AGENGINE.LAY_COVERED = "COBERTURA";
+            AGE.AGENGINE.LAY_GUIDELINES = "LINHAS";
+            Console.SetIn(new StringReader("ALL\n\n"));
+            Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.Add("");
+            var db = HostApplicationServices.WorkingDatabase;
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                var ms = (BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(db), OpenMode.ForWrite);
+                var field = new Polyline { Closed = true };
+                foreach (var (x, y) in new[] { (0, 0), (100, 0), (100, 100), (0, 100) }) field.AddVertexAt(field.NumberOfVertices, new Point2d(x, y), 0, 0, 0);
+                ms.AppendEntity(field);
+                tr.AddNewlyCreatedDBObject(field, true);
+                var tin = (TinSurface)TinSurface.Create("TERRENO", CivilApplication.ActiveDocument.Styles.SurfaceStyles[0]).GetObject(OpenMode.ForWrite);
+                var pts = new Point3dCollection();
+                for (int x = -20; x <= 120; x += 20) for (int y = -20; y <= 120; y += 20) pts.Add(new Point3d(x, y, 100 + 0.02 * x));
+                tin.AddVertices(pts);
+                tr.Commit();
+            }
+            Type simulador = Assembly.LoadFrom(args[0]).GetType("MELROVAN.SIMULN");
+            simulador.GetField("SFID", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, CivilApplication.ActiveDocument.GetSurfaceIds()[0]);
+            var t = new Timer { Interval = 200 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType() != simulador).ToList())
+                {
+                    Console.WriteLine("BOX: " + f.Text + " " + f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f));
+                    f.Close();
+                }
+            };
+            t.Start();
+            var sim = (Form)Activator.CreateInstance(simulador);
+            sim.Show();
+            Control Find(Form f, string name) => f.Controls.Find(name, true)[0];
+            Console.WriteLine("FIELD GROUP ENABLED: " + Find(sim, "grpParalelas").Enabled);
+            ((TabControl)Find(sim, "tabSimulador")).SelectedIndex = 1;
+            ((Button)Find(sim, "btnSelBnd")).PerformClick();
+            Form sim2 = Application.OpenForms.Cast<Form>().Single(f => f.GetType() == simulador);
+            Console.WriteLine("FIELD GROUP ENABLED: " + Find(sim2, "grpParalelas").Enabled);
+            ((NumericUpDown)Find(sim2, "nrEntre")).Value = 10;
+            ((CheckBox)Find(sim2, "chkLong")).Checked = true;
+            ((Button)Find(sim2, "btnPadrao")).PerformClick();
+            return 0;
+        }
+
+        // The simulator (SIM, behind its login): its groups wait for the field's boundary, which the scenarios tab picks;
+        // the parameters typed are kept as the default parameter file, in the order its window reads them back.
+        [Fact]
+        public void SimulatorTakesTheFieldAndKeepsItsParameters()
+        {
+            string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..")), home = Child.NewFolder();
+            string config = Directory.CreateDirectory(Path.Combine(home, "c:", "teltano", "agrocad", "config", "SIM")).FullName;
+            var (code, output) = Child.Run(Child.Exe, "MelB1Simulator \"" + Path.Combine(root, "040_MELROVAN", "bin", "Debug", "MELROVAN.dll") + "\"", home);
+            Assert.True(code == 0, output);
+            Assert.Contains("FIELD GROUP ENABLED: False", output);
+            Assert.Contains("FIELD GROUP ENABLED: True", output);
+            string[] saved = File.ReadAllText(Path.Combine(config, "DEFAULT.SIM")).Split(';');
+            Assert.Equal(13, saved.Length);
+            Assert.Equal("10.0000", saved[0]);
+            Assert.Equal("1", saved[6]);
+        }
+
+        // SIM first asks for the login, which is refused: the simulator does not open.
+        [Fact]
+        public void SimulatorStopsAtTheLogin()
+        {
+            string output = Host("SIM\n");
+            Assert.Contains("Login failed", output.Substring(output.IndexOf("Command: SIM")));
+            Assert.DoesNotContain("Simulador", output);
         }
 
         // The entities after the last LIST, one string each.
