@@ -478,7 +478,7 @@ namespace MELROVAN
                 // The filter comes from a fixed text file: line 1 is the object type, line 2 the
                 // field name, line 3 the operator, line 4 the ACI colour ("0" erases) and every
                 // later line a value to compare.
-                string[] linhas = File.ReadAllLines("C:\\mapsoft\\agrocad\\data\\ltransfer.txt");
+                string[] linhas = File.ReadAllLines("c:\\teltano\\agrocad\\data\\ltransfer.txt");
                 string objtipo = linhas[0]; // tipo objeto
                 string campofiltro = linhas[1]; // nome campo
                 string opera = linhas[2]; // operador

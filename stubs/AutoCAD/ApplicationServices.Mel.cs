@@ -57,6 +57,8 @@ namespace Autodesk.AutoCAD.Windows.Data
             internal DataItem(string name) { Name = name; }
             public string Name { get; }
             public override PropertyDescriptorCollection GetProperties() => TypeDescriptor.GetProperties(this, true);
+            /// <summary>The item itself holds its properties (a descriptor's GetValue reads them from here).</summary>
+            public override object GetPropertyOwner(PropertyDescriptor pd) => this;
         }
     }
 }

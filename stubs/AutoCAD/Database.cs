@@ -460,7 +460,13 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public bool IsOff { get; set; }
         public bool IsLocked { get; set; }
         public string Description { get; set; } = "";
-        public ObjectId LinetypeObjectId { get; set; }
+        ObjectId linetype;
+        /// <summary>The layer's linetype; a layer given none has the drawing's "Continuous".</summary>
+        public ObjectId LinetypeObjectId
+        {
+            get => linetype.IsNull && Database != null ? ((LinetypeTable)Database.LinetypeTableId.obj)["Continuous"] : linetype;
+            set => linetype = value;
+        }
         public LineWeight LineWeight { get; set; } = LineWeight.ByLineWeightDefault;
         public Colors.Transparency Transparency { get; set; }
     }
