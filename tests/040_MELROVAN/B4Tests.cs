@@ -73,6 +73,17 @@ namespace Tests
             }
         }
 
+        // Turns the objects-per-group limit on at 3 (Options) and divides the objects picked next into free groups.
+        [CommandMethod("TESTSUBDIVIDE")]
+        public void Subdivide()
+        {
+            Find<CheckBox>("chkLimQtd").Checked = true;
+            Find<NumericUpDown>("nrLimQtd").Value = 3;
+            Click("btnClaDiv");
+            Row(0);
+            Row(1);
+        }
+
         // Removes group 0's classification.
         [CommandMethod("TESTREMOVE")]
         public void Remove()
@@ -267,6 +278,22 @@ namespace Tests
             Assert.Contains("BOX: Não foram encontrados layers com largura especificada na descrição.", output);
             // cxr and runi stop at the login.
             Assert.Equal(2, Regex.Matches(output, "BOX: Login failed").Count);
+        }
+
+        // Dividing by a limit of 3 objects per group: the picked objects fill free groups in order, 3 and then 1, each
+        // tagged with its group, its type by shape and the group's colour.
+        [Fact]
+        public void DividingFillsFreeGroupsUpToTheLimit()
+        {
+            string output = Host(new string[0], Drawing, "k6145517164640", "TESTSUBDIVIDE", "ALL", "");
+            Assert.Contains("ROW 0|ADA, BEX|3|11|0.53||||\nROW 1|FLG|1|1|0.27||||", output);
+            Assert.Equal(new[]
+            {
+                "TAGS 1A AGKEXPORT ####BEX AGKDATA 0#0#0#LIMITE EXTERNO AGKGROUP 0",
+                "TAGS 1B AGKEXPORT ####BEX AGKDATA 0#0#0#LIMITE EXTERNO AGKGROUP 0",
+                "TAGS 1C AGKEXPORT ####ADA AGKDATA 0#0#CURVA AGKGROUP 0",
+                "TAGS 1D AGKEXPORT ####FLG AGKDATA 0#0#FLAG AGKGROUP 1",
+            }, Tags(output));
         }
     }
 }
