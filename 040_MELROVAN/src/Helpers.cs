@@ -23,17 +23,8 @@ namespace MELROVAN
         /// <summary>B6 (EITOS, TCORTES, TREA): the text style of the ERP labels.</summary>
         public static ObjectId Weltetra_Estilo_Texto() { throw new NotImplementedException(); }
 
-        /// <summary>B1 (k51961145), B3 (lag), B5 (xcarr): a polyline of the points in the colour.</summary>
-        public static ObjectId CriaPolilinha(Point2dCollection pontos, Color cor) { throw new NotImplementedException(); }
-
-        /// <summary>B1 (k166ru2433): a point in the colour.</summary>
-        public static ObjectId CriaPontoCor(Point3d ponto, Color cor) { throw new NotImplementedException(); }
-
-        /// <summary>B2 (k433, sua), B4 (k1N59): a point.</summary>
-        public static ObjectId CriaPonto(Point3d ponto) { throw new NotImplementedException(); }
-
-        /// <summary>B1 (k967): the circle through three points (centre a, b and radius); false when there is none.</summary>
-        public static bool circum(double x1, double y1, double x2, double y2, double x3, double y3, ref double a, ref double b, ref double r) { throw new NotImplementedException(); }
+        /// <summary>B2 (k433, sua), B4 (k1N59): a point (as CriaPontoID).</summary>
+        public static ObjectId CriaPonto(Point3d ponto) => CriaPontoID(ponto);
 
         /// <summary>B5 (xcarr): whether the point lies inside the polygon.</summary>
         public static bool IsPointInPolygon(Point3dCollection poligono, Point2d ponto) { throw new NotImplementedException(); }
@@ -62,8 +53,8 @@ namespace MELROVAN
 
     public partial class Form1
     {
-        /// <summary>B2 (ctd, k93646397, k076037), B1 (k0513): a point.</summary>
-        public static ObjectId CriaPonto(Point3d ponto) { throw new NotImplementedException(); }
+        /// <summary>B2 (ctd, k93646397, k076037), B1 (k0513): a point (as PARALELISMO.CriaPontoID).</summary>
+        public static ObjectId CriaPonto(Point3d ponto) => PARALELISMO.CriaPontoID(ponto);
 
         /// <summary>B5: the thematic map's classes by natural breaks.</summary>
         private void Calcula_quebras_naturais() { throw new NotImplementedException(); }

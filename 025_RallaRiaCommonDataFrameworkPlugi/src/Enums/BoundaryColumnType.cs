@@ -15,6 +15,17 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         BoundaryType = Type,
         BoundaryNameID = NameID,
         ParentBoundaryID = ParentNameID,
+
+        // The names under which 028 writes and reads the same columns.
+        BoundaryId = NameID,
+        BoundaryMultipointType = ParentNameID,
+        BoundaryMultipointId = HeadlandLookupID,
+        BoundaryMultipointSignalType = SignalType,
+        PolygonType = Type,
+        HeadlandId = NameID,
+        OffsetValueId = NameID,
+        ParentId = ParentNameID,
+        HeadlandGroupId = HeadlandLookupID,
         // The name under which 014 reads a part's name ID, the ID of its interior boundary attribute.
         IBID = NameID
     }
