@@ -40,12 +40,6 @@ namespace MELROVAN
 
         /// <summary>B4 (monta_lay_cft): turns the layout's layer on in its viewport.</summary>
         public static void TurnLayerOnVP(List<string> layouts, int i) { throw new NotImplementedException(); }
-
-        /// <summary>B5 (xcarr): whether the point lies inside the polygon.</summary>
-        public static bool IsPointInPolygon(Point3dCollection poligono, Point2d ponto) { throw new NotImplementedException(); }
-
-        /// <summary>B5 (k589): the neighbours of the polygon.</summary>
-        public static void checa_vizinhos(ObjectId id, Point2d centro, string handle) { throw new NotImplementedException(); }
     }
 
     public partial class EITOS
@@ -71,33 +65,6 @@ namespace MELROVAN
         /// <summary>B2 (ctd, k93646397, k076037), B1 (k0513): a point.</summary>
         public static ObjectId CriaPonto(Point3d ponto) { throw new NotImplementedException(); }
 
-        /// <summary>B5: the thematic map's classes by natural breaks.</summary>
-        private void Calcula_quebras_naturais() { throw new NotImplementedException(); }
-
-        /// <summary>B5: the thematic map's classes by discrete values.</summary>
-        private void Calcula_faixas_discretas() { throw new NotImplementedException(); }
-
-        /// <summary>B5: the thematic map's custom classes.</summary>
-        private void Calcula_customizadas() { throw new NotImplementedException(); }
-
-        /// <summary>B5: the layer of a class of the map; its name.</summary>
-        public static string CriaLayer(string mapa, string valor, Color cor) { throw new NotImplementedException(); }
-
-        /// <summary>B5: a filled polygon of the points on the layer.</summary>
-        public static ObjectId CriaMPolygon(List<Point3d> pontos, Color cor, string layer) { throw new NotImplementedException(); }
-
-        // B5: the handlers that Form1.Designer.cs wires.
-        private void lcampos_SelectedIndexChanged(object sender, EventArgs e) { throw new NotImplementedException(); }
-        private void btnCarregar_Click(object sender, EventArgs e) { throw new NotImplementedException(); }
-        private void btnEscolheArq_Click(object sender, EventArgs e) { throw new NotImplementedException(); }
-        private void btnQN_Click(object sender, EventArgs e) { throw new NotImplementedException(); }
-        private void btnFC_Click(object sender, EventArgs e) { throw new NotImplementedException(); }
-        private void btnDV_Click(object sender, EventArgs e) { throw new NotImplementedException(); }
-        private void btnStats_Click(object sender, EventArgs e) { throw new NotImplementedException(); }
-        private void btnFiltraDatas_Click(object sender, EventArgs e) { throw new NotImplementedException(); }
-        private void button1_Click_1(object sender, EventArgs e) { throw new NotImplementedException(); }
-        private void button2_Click(object sender, EventArgs e) { throw new NotImplementedException(); }
-        private void numQuebras_ValueChanged(object sender, EventArgs e) { throw new NotImplementedException(); }
         /// <summary>Core (it runs while every Form1 is made, so before the core's Form1 commands): the list of fields
         /// fills panel1 beside the load button, which keeps to the right edge, with the margins of the design.</summary>
         private void panel1_Resize(object sender, EventArgs e)
@@ -106,14 +73,5 @@ namespace MELROVAN
             lv.Width = Math.Max(0, btnCarregar.Left - 14 - lv.Left);
             lv.Height = btnCarregar.Height = Math.Max(0, panel1.ClientSize.Height - 16 - lv.Top);
         }
-        private void paletas_DrawItem(object sender, DrawItemEventArgs e) { throw new NotImplementedException(); }
-        private void passoLei_ValueChanged(object sender, EventArgs e) { throw new NotImplementedException(); }
-        private void txtArestaMax_ValueChanged(object sender, EventArgs e) { throw new NotImplementedException(); }
-        private void tolMais_ValueChanged(object sender, EventArgs e) { throw new NotImplementedException(); }
-        private void tolMenos_ValueChanged(object sender, EventArgs e) { throw new NotImplementedException(); }
-        private void vAlvo_TextChanged(object sender, EventArgs e) { throw new NotImplementedException(); }
-        private void dataDE_ValueChanged(object sender, EventArgs e) { throw new NotImplementedException(); }
-        private void dataATE_ValueChanged(object sender, EventArgs e) { throw new NotImplementedException(); }
-        private void campoData_SelectedIndexChanged(object sender, EventArgs e) { throw new NotImplementedException(); }
     }
 }

@@ -764,6 +764,7 @@ public partial class PARALELISMO : Form
                 if (!c1.Contains(pt1))
                 {
                   c1.Add(pt1);
+                  coordList.Add(new Coordinate(pt1.X, pt1.Y));
                 }
               }
               Polygon newpoly = new Polygon(coordList);
@@ -793,6 +794,7 @@ public partial class PARALELISMO : Form
                     for (int v = 0; v < Vtas; v++)
                     {
                       Autodesk.AutoCAD.Geometry.Point2d pt1 = PPro_strip.GetPoint2dAt(v);
+                      coordLis.Add(new Coordinate(pt1.X, pt1.Y));
                     }
 
                     Polygon ProStripPol = new Polygon(coordLis);

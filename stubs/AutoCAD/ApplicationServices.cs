@@ -20,7 +20,7 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
             { "ATTMODE", (short)1 }, { "SECURELOAD", (short)1 }, { "LISPSYS", (short)1 }, { "DWGNAME", "Drawing1.dwg" }, { "DWGPREFIX", "" },
         };
         public static DocumentCollection DocumentManager { get; } = new DocumentCollection();
-        public static object AcadApplication => null;
+        public static object AcadApplication { get; } = new Interop.AcadApplication();
         public static string Version => "24.0";
         public static event BeginQuitEventHandler BeginQuit;
         internal static void Quit() => BeginQuit?.Invoke(null, EventArgs.Empty);

@@ -1,5 +1,5 @@
 // Stand-in for the AutoCAD Map 3D API (Autodesk.Gis.Map.*, OSGeo.MapGuide): Object Data tables held in memory for each
-// drawing, the project's coordinate-system code; the coordinate-system catalog is empty (no definitions ship with it).
+// drawing, the project's coordinate-system code; the coordinate-system catalog is read from CoordinateSystems.txt, beside it.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -242,20 +242,34 @@ namespace OSGeo.MapGuide
     {
         public MgCoordinateSystemDictionary GetCoordinateSystemDictionary() => new MgCoordinateSystemDictionary();
     }
-    /// <summary>The catalog's coordinate systems: this stand-in ships none.</summary>
+    /// <summary>The catalog's coordinate systems: those of CoordinateSystems.txt, shipped beside the stand-in (name;code;EPSG).</summary>
     public class MgCoordinateSystemDictionary
     {
-        public int GetSize() => 0;
-        public MgCoordinateSystemEnum GetEnum() => new MgCoordinateSystemEnum();
-        public MgCoordinateSystem GetCoordinateSystem(string code) => throw new MgException("Coordinate system not in the catalog: " + code);
+        static readonly string[][] systems = System.IO.File.ReadAllLines(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(MgCoordinateSystemDictionary).Assembly.Location), "CoordinateSystems.txt"))
+            .Where(l => l.Trim() != "" && !l.StartsWith("#")).Select(l => l.Split(';')).ToArray();
+        public int GetSize() => systems.Length;
+        public MgCoordinateSystemEnum GetEnum() => new MgCoordinateSystemEnum(systems.Select(s => s[0]));
+        public MgCoordinateSystem GetCoordinateSystem(string name)
+        {
+            var s = systems.FirstOrDefault(x => x[0] == name || x[1] == name) ?? throw new MgException("Coordinate system not in the catalog: " + name);
+            return new MgCoordinateSystem(s[1], int.Parse(s[2]));
+        }
     }
+    /// <summary>The catalog's names in its order; each NextName goes on from where the last stopped.</summary>
     public class MgCoordinateSystemEnum
     {
-        public MgStringCollection NextName(int count) => new MgStringCollection();
+        readonly Queue<string> names;
+        internal MgCoordinateSystemEnum(IEnumerable<string> names) { this.names = new Queue<string>(names); }
+        public MgStringCollection NextName(int count)
+        {
+            var c = new MgStringCollection();
+            while (count-- > 0 && names.Count > 0) c.items.Add(names.Dequeue());
+            return c;
+        }
     }
     public class MgStringCollection
     {
-        readonly List<string> items = new List<string>();
+        internal readonly List<string> items = new List<string>();
         public int GetCount() => items.Count;
         public string GetItem(int index) => items[index];
     }

@@ -1,0 +1,165 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Runtime;
+using DotSpatial.Data;
+using DotSpatial.Projections;
+using DotSpatial.Topology;
+using Xunit;
+using CoreApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
+
+namespace Tests
+{
+    /// <summary>Commands the B5 host tests load: the thematic map (Form1) driven as a user would, and what they read back
+    /// from the drawing.</summary>
+    public class MelrovanB5TestCommands
+    {
+        // Form1 (what k732 opens past its access code): the shapefile chosen, its fields loaded, field VAL picked, 2 classes
+        // by natural breaks, the map drawn (GERAR MTM).
+        [CommandMethod("TESTB5MAP")]
+        public void Map()
+        {
+            var type = AppDomain.CurrentDomain.GetAssemblies().First(a => a.GetName().Name == "MELROVAN").GetType("MELROVAN.Form1");
+            var form = (Form)Activator.CreateInstance(type);
+            form.Show();
+            Control C(string name) => form.Controls.Find(name, true)[0];
+            C("nomeArq").Text = @"c:\teltano\agrocad\data\MAPA.shp";
+            ((Button)C("btnCarregar")).PerformClick();
+            ((ListBox)C("lcampos")).SelectedItem = "VAL";
+            ((NumericUpDown)C("numQuebras")).Value = 2;
+            ((Button)C("btnQN")).PerformClick();
+            foreach (ListViewItem i in ((ListView)C("lv")).Items) Console.WriteLine("CLASS " + i.SubItems[0].Text + " " + i.SubItems[1].Text);
+            ((Button)C("btnGMT")).PerformClick();
+            form.Close();
+        }
+
+        // The model space's polylines and hatches: kind, layer, colour, area.
+        [CommandMethod("TESTB5LIST")]
+        public void List()
+        {
+            var db = CoreApp.DocumentManager.MdiActiveDocument.Database;
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                foreach (ObjectId id in (BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(db), OpenMode.ForRead))
+                {
+                    var e = (Entity)tr.GetObject(id, OpenMode.ForRead);
+                    double area = e is Polyline p ? p.Area : e is Hatch h ? h.Area : 0;
+                    Console.WriteLine("ENT " + e.GetType().Name + " " + e.Layer + " " + e.Color.ColorValue.R + "," + e.Color.ColorValue.G + "," + e.Color.ColorValue.B + " " + area.ToString("0.00", CultureInfo.InvariantCulture));
+                }
+                var nod = (DBDictionary)tr.GetObject(db.NamedObjectsDictionaryId, OpenMode.ForRead);
+                if (nod.Contains("AGE_CS"))
+                    Console.WriteLine("AGE_CS " + ((Xrecord)tr.GetObject(nod.GetAt("AGE_CS"), OpenMode.ForRead)).Data.AsArray()[0].Value);
+            }
+        }
+    }
+
+    // Batch B5 of MELROVAN: GIS files, coordinate systems, thematic map.
+    public class MelrovanB5Tests
+    {
+        // Windows paths are literal file names in the host's folder (it runs without Mono's path mapping).
+        const string Data = @"c:\teltano\agrocad\data\";
+
+        static void Square(IFeatureSet fs, double x, double y, double side, double value)
+        {
+            var f = fs.AddFeature(new Polygon(new[] { new Coordinate(x, y), new Coordinate(x + side, y), new Coordinate(x + side, y + side), new Coordinate(x, y + side) }));
+            if (fs.DataTable.Columns.Contains("VAL")) f.DataRow["VAL"] = value;
+        }
+
+        static double Area(string file) => File.Exists(file) ? FeatureSet.Open(file).Features.Sum(f => f.Area()) : -1;
+
+        // Child: writes the shapefiles the commands read, runs the host as MelrovanTests does (args[0] its input), then prints
+        // what the commands wrote: the transfer file, the areas of the shapefiles, the catalogue's lines.
+        static int Drive_MelrovanB5Host(string[] args)
+        {
+            // Fields: two overlapping squares (projected, SIRGAS 2000 / UTM 23S); a mask over the right half of the first.
+            var fields = new FeatureSet(FeatureType.Polygon) { Projection = ProjectionInfo.FromEpsgCode(31983) };
+            Square(fields, 0, 0, 10, 0);
+            Square(fields, 5, 0, 10, 0);
+            fields.SaveAs(Data + "TALHOES.shp", true);
+            var mask = new FeatureSet(FeatureType.Polygon);
+            Square(mask, 5, -5, 20, 0);
+            mask.SaveAs(Data + "MASK.shp", true);
+            // Plant lines: one line 10 long.
+            var lines = new FeatureSet(FeatureType.Line);
+            lines.AddFeature(new LineString(new[] { new Coordinate(0, 0), new Coordinate(10, 0) }));
+            lines.SaveAs(Data + "EIXOS_PLANTAS.SHP", true);
+            // The map: four separate squares with values 1, 2, 10, 11.
+            var map = new FeatureSet(FeatureType.Polygon);
+            map.DataTable.Columns.Add("VAL", typeof(double));
+            double[] values = { 1, 2, 10, 11 };
+            for (int i = 0; i < 4; i++) Square(map, i * 20, 0, 10, values[i]);
+            map.SaveAs(Data + "MAPA.shp", true);
+            Console.SetIn(new StringReader(File.ReadAllText(args[0])));
+            Child.CloseDialogs(null, text => Console.WriteLine("BOX: " + text.Replace("\n", " ")));
+            int code = Autodesk.AutoCAD.Host.CommandLine.Main(new[] { "/b", @"c:\teltano\agrocad\temp\intcad.scr" });
+            if (File.Exists(@"C:\teltano\agrocad\data\ltransfer.txt"))
+                Console.WriteLine("TRANSFER " + string.Join(" ", File.ReadAllLines(@"C:\teltano\agrocad\data\ltransfer.txt")));
+            foreach (var shp in new[] { "RES_OVL", "DIF", "AREAS_PLANTAS" })
+                Console.WriteLine("AREA " + shp + " " + Area(Data + shp + ".shp").ToString("0.000", CultureInfo.InvariantCulture));
+            if (File.Exists(@"C:\teltano\agrocad\data\COORDINATES.TXT"))
+                foreach (var line in File.ReadAllLines(@"C:\teltano\agrocad\data\COORDINATES.TXT")) Console.WriteLine("CS " + line);
+            return code;
+        }
+
+        // The host (as MelrovanTests starts it, without path mapping), fed the lines given; returns its output.
+        static string Host(params string[] lines)
+        {
+            string home = Child.NewFolder(), bin = AppDomain.CurrentDomain.BaseDirectory;
+            string root = Path.GetFullPath(Path.Combine(bin, "..", "..", ".."));
+            string builds = string.Join(" ", new[] { "003_AGE", "040_MELROVAN" }.Select(p => "\"" + Path.Combine(root, p, "bin", "Debug") + "\""));
+            var (setup, installed) = Child.Run(Path.Combine(bin, "acad.exe"), "/setup \"" + Path.Combine(root, "015_IntCAD", "intcad.scr") + "\" " + builds, home);
+            Assert.True(setup == 0, installed);
+            File.WriteAllText(Path.Combine(home, "input.txt"), string.Join("\n", lines.Concat(new[] { "QUIT", "" })));
+            var (code, output) = Child.Run(Child.Exe, "MelrovanB5Host input.txt", home, iomap: false);
+            Assert.True(code == 0, output);
+            Assert.False(output.Contains("Exception in command"), output);
+            return output;
+        }
+
+        // k051 writes the overlaps of a polygon shapefile and its totals (save code, total area, overlap area);
+        // k051clip erases the mask from the fields and asks the Lisp side to insert the result; kpla buffers the plant
+        // lines into strips 1 wide; AGKCSYS tells a projected file; csyslist lists the catalogue; GFEPSGWRITER keeps the EPSG
+        // code in the drawing; k732 stops at its access code.
+        [Fact]
+        public void GisFilesAndCoordinateSystems()
+        {
+            string output = Host(
+                "k051", Data + "TALHOES.shp",
+                "(setq SHPTGT \"c:\\\\teltano\\\\agrocad\\\\data\\\\TALHOES.shp\" SHPMAP \"c:\\\\teltano\\\\agrocad\\\\data\\\\MASK.shp\" SHPDIF \"c:\\\\teltano\\\\agrocad\\\\data\\\\DIF.shp\")",
+                "k051clip", "kpla",
+                "AGKCSYS", Data + "TALHOES.shp", "(setq A AGKCOORDS)",
+                "csyslist", "(setq EPSG 31983)", "GFEPSGWRITER", "NETLOAD " + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tests.exe"), "TESTB5LIST",
+                "k732", "000000");
+            Assert.Contains("TRANSFER 1 200 50 0 100", output);
+            Assert.Contains("AREA RES_OVL 50.000", output);
+            Assert.Contains("AREA DIF 50.000", output);
+            Assert.Contains("no function definition: INSERE_CLIP_OVL", output);
+            Assert.Matches("AREA AREAS_PLANTAS 10\\.7[0-9]{2}", output);
+            Assert.Contains("Command: (setq A AGKCOORDS)\n\"PROJ\"", output);
+            Assert.Equal(46, Regex.Matches(output, "\nCS .*").Count);
+            Assert.Contains("CS         (list \"SIRGAS 2000 / UTM zone 23S\"  \"SIRGAS2000.UTM-23S\")", output);
+            Assert.Contains("AGE_CS 31983", output);
+            Assert.DoesNotContain("BOX:", output);
+        }
+
+        // The thematic map: natural breaks of 1, 2, 10, 11 in 2 classes are 1-2 and 2-11; each square is drawn filled in
+        // its class's colour on the map's layer (a value on a shared limit takes the upper class).
+        [Fact]
+        public void ThematicMapDrawsThePolygonsInTheirClassColours()
+        {
+            string output = Host("NETLOAD " + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tests.exe"), "TESTB5MAP", "TESTB5LIST");
+            Assert.Equal(new[] { "CLASS 1.00 2.00", "CLASS 2.00 11.00" }, Regex.Matches(output, "CLASS .*").Cast<Match>().Select(m => m.Value.Replace(',', '.')));
+            var drawn = Regex.Matches(output, "ENT (\\w+) MAPA (\\S+) (\\S+)").Cast<Match>().Select(m => (kind: m.Groups[1].Value, color: m.Groups[2].Value, area: m.Groups[3].Value)).ToList();
+            Assert.Equal(4, drawn.Count(d => d.kind == "Polyline"));
+            Assert.Equal(4, drawn.Count(d => d.kind == "Hatch" && d.area == "100.00"));
+            var colors = drawn.Where(d => d.kind == "Hatch").Select(d => d.color).ToList();
+            Assert.NotEqual(colors[0], colors[1]);
+            Assert.Equal(colors[1], colors[3]);
+            Assert.Contains("Unknown command \"LMT\"", output);
+        }
+    }
+}
