@@ -108,21 +108,6 @@ namespace MELROVAN
         public BGDVAR() { throw new NotImplementedException(); }
     }
 
-    /// <summary>Re-sowing time (TREA, PARALELISMO.38.cs): B6.</summary>
-    public partial class TEMPOREA : Form
-    {
-        public TEMPOREA() { throw new NotImplementedException(); }
-    }
-
-    /// <summary>Harvest tractor lanes (VANTM, PARALELISMO.5.cs): B6.</summary>
-    public partial class VANTM : Form
-    {
-        public static double ALMAX, ALMIN;
-        public static bool COPYKLA, RET, SINGLESIDE;
-
-        public VANTM() { throw new NotImplementedException(); }
-    }
-
     /// <summary>The thematic map's second window, which every Form1 makes (Form1.cs) and none shows yet: its title here, its
     /// controls (the Idioma keys f2_*) and work are B5's.</summary>
     public partial class Form2 : Form

@@ -20,9 +20,6 @@ namespace MELROVAN
         {
         }
 
-        /// <summary>B6 (EITOS, TCORTES, TREA): the text style of the ERP labels.</summary>
-        public static ObjectId Weltetra_Estilo_Texto() { throw new NotImplementedException(); }
-
         /// <summary>B4 (CopiaODS): the object's Object Data table and record.</summary>
         public static (Table, Record) GetODRecords(Tables tables, ObjectId id) { throw new NotImplementedException(); }
 
@@ -46,24 +43,6 @@ namespace MELROVAN
 
         /// <summary>B5 (k589): the neighbours of the polygon.</summary>
         public static void checa_vizinhos(ObjectId id, Point2d centro, string handle) { throw new NotImplementedException(); }
-    }
-
-    public partial class EITOS
-    {
-        /// <summary>B6: the blocks of strips.</summary>
-        private void CriarEitosBlocos() { throw new NotImplementedException(); }
-
-        /// <summary>B6: classifies the blocks by angle and distance.</summary>
-        private void ClaBlocos(double minAng, double maxDist) { throw new NotImplementedException(); }
-
-        /// <summary>B6: the start of the block.</summary>
-        public static void EscolheInicio(int bloco, Point3d inicio) { throw new NotImplementedException(); }
-
-        /// <summary>B6: marks or unmarks a strip.</summary>
-        public static void MarcarDesmarcarEito(ObjectId id, int num, string idStart, Database db, Transaction tr) { throw new NotImplementedException(); }
-
-        /// <summary>B6: the block's lines in order from its start.</summary>
-        public static (bool, List<ObjectId>) OrdenaLinhasBloco(Transaction tr, List<ObjectId> linhas, ObjectId inicio) { throw new NotImplementedException(); }
     }
 
     public partial class Form1

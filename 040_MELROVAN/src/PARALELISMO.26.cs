@@ -342,6 +342,7 @@ namespace MELROVAN
             }
 
 
+            STRCONEXAO_WELTETRA = ConexaoWeltetra(STRCONEXAO_WELTETRA);
             return UNID;
         }
 
