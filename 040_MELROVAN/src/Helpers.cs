@@ -20,29 +20,8 @@ namespace MELROVAN
         {
         }
 
-        /// <summary>B6 (EITOS, TCORTES, TREA): the text style of the ERP labels.</summary>
-        public static ObjectId Weltetra_Estilo_Texto() { throw new NotImplementedException(); }
-
         /// <summary>B2 (k433, sua), B4 (k1N59): a point (as CriaPontoID).</summary>
         public static ObjectId CriaPonto(Point3d ponto) => CriaPontoID(ponto);
-    }
-
-    public partial class EITOS
-    {
-        /// <summary>B6: the blocks of strips.</summary>
-        private void CriarEitosBlocos() { throw new NotImplementedException(); }
-
-        /// <summary>B6: classifies the blocks by angle and distance.</summary>
-        private void ClaBlocos(double minAng, double maxDist) { throw new NotImplementedException(); }
-
-        /// <summary>B6: the start of the block.</summary>
-        public static void EscolheInicio(int bloco, Point3d inicio) { throw new NotImplementedException(); }
-
-        /// <summary>B6: marks or unmarks a strip.</summary>
-        public static void MarcarDesmarcarEito(ObjectId id, int num, string idStart, Database db, Transaction tr) { throw new NotImplementedException(); }
-
-        /// <summary>B6: the block's lines in order from its start.</summary>
-        public static (bool, List<ObjectId>) OrdenaLinhasBloco(Transaction tr, List<ObjectId> linhas, ObjectId inicio) { throw new NotImplementedException(); }
     }
 
     public partial class Form1
