@@ -59,7 +59,6 @@ namespace MELROVAN
         private void btnRestaurar_Click(object sender, EventArgs e)
         {
             if (txtArquivo.Text == "") { btnProcurar_Click(sender, e); if (txtArquivo.Text == "") return; }
-            if (!System.IO.File.Exists(txtArquivo.Text)) { MessageBox.Show("Arquivo não encontrado: " + txtArquivo.Text); return; }
             if (rbElevacoes.Checked) PARALELISMO.restore_elevations(txtArquivo.Text);
             else if (rbDeclividades.Checked) PARALELISMO.restore_slopes(txtArquivo.Text);
             else PARALELISMO.restore_slope_arrows(txtArquivo.Text);

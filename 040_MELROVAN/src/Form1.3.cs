@@ -387,6 +387,7 @@ namespace MELROVAN
                             if (pPoly.Length > i)
                             {
                                 i = pPoly.Length;
+                                outPoly = pPoly;
                                 Point3dCol.Clear();
                                 if (outPoly != null)
                                 {
@@ -475,6 +476,7 @@ namespace MELROVAN
                         if (pPoly.Length > i)
                         {
                             i = pPoly.Length;
+                            outPoly = pPoly;
                             Point3dCol.Clear();
                             if (outPoly != null)
                             {

@@ -27,7 +27,21 @@ namespace MELROVAN
         public static (Table, Record) GetODRecords(Tables tables, ObjectId id) { throw new NotImplementedException(); }
 
         /// <summary>B1 (k51961145), B3 (lag), B5 (xcarr): a polyline of the points in the colour.</summary>
-        public static ObjectId CriaPolilinha(Point2dCollection pontos, Color cor) { throw new NotImplementedException(); }
+        public static ObjectId CriaPolilinha(Point2dCollection pontos, Color cor)
+        {
+            Database db = HostApplicationServices.WorkingDatabase;
+            using (Transaction tr = db.TransactionManager.StartTransaction())
+            {
+                BlockTableRecord btr = (BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(db), OpenMode.ForWrite);
+                Polyline pl = new Polyline();
+                for (int i = 0; i < pontos.Count; i++) pl.AddVertexAt(i, pontos[i], 0, 0, 0);
+                pl.Color = cor;
+                ObjectId id = btr.AppendEntity(pl);
+                tr.AddNewlyCreatedDBObject(pl, true);
+                tr.Commit();
+                return id;
+            }
+        }
 
         /// <summary>B1 (k166ru2433): a point in the colour.</summary>
         public static ObjectId CriaPontoCor(Point3d ponto, Color cor) { throw new NotImplementedException(); }

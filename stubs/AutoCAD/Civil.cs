@@ -210,7 +210,7 @@ namespace Autodesk.Civil.DatabaseServices
 
         /// <summary>The path of a drop of water let fall at <paramref name="location"/>: it runs down the steepest slope of each
         /// triangle until it reaches a low point or leaves the surface. One 3D polyline, added to model space; none when the
-        /// point is off the surface or on flat ground.</summary>
+        /// point is off the surface or on flat ground. A 2D polyline (at elevation 0) when <paramref name="type"/> asks for one.</summary>
         public ObjectIdCollection CreateWaterdrop(Point2d location, WaterdropObjectType type)
         {
             var ids = new ObjectIdCollection();
@@ -233,7 +233,8 @@ namespace Autodesk.Civil.DatabaseServices
                 t = next;
             }
             if (pts.Count < 2) return ids;
-            var pl = new Polyline3d(Poly3dType.SimplePoly, pts, false);
+            Entity pl = new Polyline3d(Poly3dType.SimplePoly, pts, false);
+            if (type == WaterdropObjectType.Polyline2D) pl = Polyline.From(pts.Cast<Point3d>().Select(p => new Coordinate(p.X, p.Y)), false, 0);
             ids.Add(s.AddToSpace(pl));
             return ids;
         }
@@ -689,20 +690,10 @@ namespace Autodesk.Civil.DatabaseServices
             for (int i = 0; i < union.NumGeometries; i++)
             {
                 var ring = ((Polygon)union.GetGeometryN(i)).ExteriorRing.Coordinates;
-                Entity e;
-                if (settings == SurfaceExtractionSettingsType.Plan)
-                {
-                    var pl = new Polyline();
-                    for (int k = 0; k + 1 < ring.Length; k++) pl.AddVertexAt(k, new Point2d(ring[k].X, ring[k].Y), 0, 0, 0);
-                    pl.Closed = true; e = pl;
-                }
-                else
-                {
-                    var c = new Point3dCollection();
-                    for (int k = 0; k + 1 < ring.Length; k++) c.Add(new Point3d(ring[k].X, ring[k].Y, FindElevationAtXY(ring[k].X, ring[k].Y)));
-                    e = new Polyline3d(Poly3dType.SimplePoly, c, true);
-                }
-                ids.Add(AddToSpace(e));
+                // A 3D polyline either way (as the callers read it): flat at 0 in plan, at the surface's elevations in model.
+                var c = new Point3dCollection();
+                for (int k = 0; k + 1 < ring.Length; k++) c.Add(new Point3d(ring[k].X, ring[k].Y, settings == SurfaceExtractionSettingsType.Plan ? 0 : FindElevationAtXY(ring[k].X, ring[k].Y)));
+                ids.Add(AddToSpace(new Polyline3d(Poly3dType.SimplePoly, c, true)));
             }
             return ids;
         }

@@ -196,9 +196,9 @@ namespace DotSpatial.Topology
 
         public ILinearRing[] Holes => ((N.Polygon)Nts).Holes.Select(h => (ILinearRing)new LinearRing(h)).ToArray();
 
-        /// <summary>The point of the polygon (its boundary or inside) nearest to <paramref name="c"/>.</summary>
+        /// <summary>The point of the polygon's boundary nearest to <paramref name="c"/> (040's lag: how far a point lies from the edge).</summary>
         public Coordinate ClosestPoint(Coordinate c) =>
-            Coordinate.FromNts(NetTopologySuite.Operation.Distance.DistanceOp.NearestPoints(Nts, Factory.CreatePoint(c.ToNts()))[0]);
+            Coordinate.FromNts(NetTopologySuite.Operation.Distance.DistanceOp.NearestPoints(Nts.Boundary, Factory.CreatePoint(c.ToNts()))[0]);
     }
 
     public class MultiPolygon : Geometry

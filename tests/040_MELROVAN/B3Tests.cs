@@ -42,6 +42,7 @@ namespace Tests
         public void SaveRestore()
         {
             var f = (Form)Activator.CreateInstance(Melrovan("SAVERESTORE"));
+            f.Show();
             string kind = Ask("Analysis"), file = Ask("File"), action = Ask("Action");
             ((RadioButton)Control(f, kind == "E" ? "rbElevacoes" : kind == "S" ? "rbDeclividades" : "rbSetas")).Checked = true;
             ((TextBox)Control(f, "txtArquivo")).Text = file;
@@ -72,6 +73,7 @@ namespace Tests
             var layers = (System.Collections.IList)Melrovan("PARALELISMO").GetMethod("ListarLayers").Invoke(null, new object[] { HostApplicationServices.WorkingDatabase });
             type.GetField("LISTALAYS").SetValue(null, layers.Cast<System.Collections.IList>().Select(l => l[0].ToString()).ToList());
             var f = (Form)Activator.CreateInstance(type);
+            f.Show();
             var grid = (DataGridView)Control(f, "dgvOffsets");
             for (string row; (row = Ask("Row")) != "";)
             {
@@ -134,6 +136,70 @@ namespace Tests
             var surfaces = Regex.Matches(output, "SURFACE .*").Cast<Match>().Select(m => m.Value).ToList();
             Assert.Equal(new[] { "SURFACE TERRENO 121 0.00 50.00 E0 S0", "SURFACE SAMPLING 36 2.00 50.00 E0 S0", "SURFACE TERRENO 121 0.00 50.00 E0 S0" }, surfaces);
             Assert.DoesNotContain("Exception", output);
+        }
+
+        static string Data(string home, string file) => Path.Combine(home, "c:", "teltano", "agrocad", "data", file);
+        static IEnumerable<string> OnBowl(params string[] lines) => Bowl().Concat(new[] { "NETLOAD " + Path.Combine(Bin, "Tests.exe"), "TESTB3TIN" }).Concat(lines);
+
+        // k349340's dialog: elevation ranges restored from a legend file (.TXT: two header lines, "upper,R,G,B" rows, the last
+        // row open-ended) and saved back as "min;max;R;G;B" lines; slopes restored from such a file and saved; saving with
+        // no ranges set says so and writes nothing.
+        [Fact]
+        public void SaveRestoreDialogRestoresAndSavesTheSurfaceRanges()
+        {
+            var (home, output) = Host(OnBowl("TESTB3SAVERESTORE", "A", @"c:\teltano\agrocad\data\setas.txt", "S",
+                "TESTB3SAVERESTORE", "E", @"c:\teltano\agrocad\data\legenda.TXT", "R",
+                "TESTB3SAVERESTORE", "S", @"c:\teltano\agrocad\data\decl.txt", "R", "TESTB3SURFACES",
+                "TESTB3SAVERESTORE", "E", @"c:\teltano\agrocad\data\ele.txt", "S", "TESTB3SAVERESTORE", "S", @"c:\teltano\agrocad\data\decl2.txt", "S"),
+                h =>
+                {
+                    File.WriteAllLines(Data(h, "legenda.TXT"), new[] { "LEGENDA", "COTA,R,G,B", "10,255,0,0", "20,0,255,0", "x,0,0,255" });
+                    File.WriteAllLines(Data(h, "decl.txt"), new[] { "0;5;0;255;0", "5;45;255;0;0" });
+                });
+            Assert.Contains("É preciso configurar o mapa temático antes de salvar", output);
+            Assert.False(File.Exists(Data(home, "setas.txt")));
+            Assert.Contains("SURFACE TERRENO 121 0.00 50.00 E3 S2", output);
+            string[] ele = File.ReadAllLines(Data(home, "ele.txt"));
+            Assert.Equal(3, ele.Length);
+            Assert.EndsWith(";10.0000;255;0;0", ele[0]);
+            Assert.Equal("10.0000;20.0000;0;255;0", ele[1]);
+            Assert.StartsWith("20.0000;", ele[2]);
+            Assert.Equal(new[] { "0.0000;5.0000;0;255;0", "5.0000;45.0000;255;0;0" }, File.ReadAllLines(Data(home, "decl2.txt")));
+        }
+
+        // k0754r14531's dialog: two lines 5 apart once (U), then a line every 10 repeated (R) up to the clicked side, 40 from
+        // the curve: four offsets, each cut to the field (60 long), on the row's layer; the extended working copy is erased.
+        [Fact]
+        public void OffsetDialogDrawsTheRowsOffsetsInsideTheField()
+        {
+            var (_, output) = Host(OnBowl("PLINE 20,20 80,20 80,80 20,80 C", "PLINE 10,30 90,30", "",
+                "(setq NOM_LAY_PLANTIO \"0\")", "(setq NOM_LAY_COLHEITA \"0\")",
+                "TESTB3OFFSET", "0;2;5;U", "0;1;10;R", "", "25,20", "", "55,30", "50,70", "LIST"));
+            string[] listed = output.Substring(output.LastIndexOf("Command: LIST")).Split(new[] { "LWPOLYLINE" }, StringSplitOptions.None).Skip(1).ToArray();
+            Assert.Equal(2 + 4, listed.Length);
+            Assert.Equal(4, listed.Count(p => p.Contains("length  60.0000")));
+            Assert.DoesNotContain("BOX:  Erro", output);
+        }
+
+        // lag on a bowl: one watershed (the whole surface, 10000) drains to the low point far from the edge: its outline, a
+        // pond of radius sqrt(10000 / 20 / pi) there and a hatch, and its line in watersheds.txt (colour 1, the area).
+        [Fact]
+        public void LagFindsThePondOfEachWatershedAndWritesThem()
+        {
+            var (home, output) = Host(OnBowl("lag", "LIST"));
+            Assert.Equal(new[] { "1,10000.00" }, File.ReadAllLines(Data(home, "watersheds.txt")));
+            string list = output.Substring(output.LastIndexOf("Command: LIST"));
+            Assert.Contains("area   10000.0000", list);
+            Assert.Contains("HATCH", list);
+            Assert.Contains("Command: (LEGENDA_WSHEDS)", output);
+        }
+
+        // k49194: kriging inside the picked polyline adds its 1000 random points to the picked surface, none outside it.
+        [Fact]
+        public void K49194KrigesTheSurfaceInsideThePolyline()
+        {
+            var (_, output) = Host(OnBowl("PLINE 20,20 80,20 80,80 20,80 C", "k49194", "50,50", "25,20", "TESTB3SURFACES"));
+            Assert.Contains("SURFACE TERRENO 1121 0.00 50.00 E0 S0", output);
         }
 
         // k7137 stops at its access code: a wrong one, and nothing is asked or drawn.
