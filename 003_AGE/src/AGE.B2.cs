@@ -413,7 +413,7 @@ namespace AGE
             List<Coordinate> field = B2Pick(doc, "\nSelect the field: ", true), guide = field == null ? null : B2Pick(doc, "\nSelect the guide line: ", false);
             if (guide == null || furrowSpc <= 0) return;
             AGENGINE.AGK_COVER_OFFSET(new CoordinateList(guide.ToArray()), 0);
-            var offset = AGENGINE.AGE_ROUND_OFFSET(guide, -1, furrowSpc);
+            var offset = AGENGINE.B2Offset(guide, furrowSpc, true);
             var opt = new Autodesk.AutoCAD.EditorInput.PromptPointOptions("\nClick inside the field: ") { AllowNone = true };
             for (var pr = ed.GetPoint(opt); pr.Status == Autodesk.AutoCAD.EditorInput.PromptStatus.OK; pr = ed.GetPoint(opt))
             {

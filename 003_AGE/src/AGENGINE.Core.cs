@@ -224,13 +224,18 @@ namespace AGE
         }
 
         /// <summary>
-        /// The line offset by dist to the side given by the sign of side (-1 left, +1 right), corners rounded.
+        /// An offset curve (a line already offset by dist, as 040's callers pass it) with its corners rounded: taken back by
+        /// dist against the side given by the sign of side (-1 left, +1 right) and out again with round joins, so it stays
+        /// where it lies (a straight line is unchanged).
         /// </summary>
         public static List<Coordinate> AGE_ROUND_OFFSET(List<Coordinate> line, int side, double dist)
         {
-            var ls = new GeometryFactory().CreateLineString(line.ToArray());
-            var prm = new BufferParameters { EndCapStyle = EndCapStyle.Flat, JoinStyle = JoinStyle.Round, IsSingleSided = true };
-            var curve = new OffsetCurve(ls, side < 0 ? dist : -dist, prm).GetCurve();
+            if (dist == 0 || line.Count < 2) return line.Select(c => new Coordinate(c.X, c.Y)).ToList();
+            double d = side < 0 ? dist : -dist;
+            var prm = new BufferParameters { EndCapStyle = EndCapStyle.Flat, JoinStyle = JoinStyle.Mitre, IsSingleSided = true };
+            var back = new OffsetCurve(new GeometryFactory().CreateLineString(line.ToArray()), -d, prm).GetCurve();
+            prm.JoinStyle = JoinStyle.Round;
+            var curve = new OffsetCurve(back, d, prm).GetCurve();
             return curve.Coordinates.Select(c => new Coordinate(c.X, c.Y)).ToList();
         }
     }

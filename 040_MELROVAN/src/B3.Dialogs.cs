@@ -1,4 +1,4 @@
-// Batch B3's dialogs (terrain): SAVERESTORE (k349340), SAMPLING (gamo) and OFFSET_VARIAVEL (k0754r14531), written from
+// Batch B3's dialogs (terrain): SAVERESTORE (k349340), SAMPLING (gamo), written from
 // their openers and the PARALELISMO methods they drive (save_/restore_ elevations, slopes, slope arrows; atu_grade and
 // apagaSup; Offset_Variavel).
 using System;
