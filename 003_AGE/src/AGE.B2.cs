@@ -54,7 +54,7 @@ namespace AGE
         }
 
         // The line offset by dist, positive to the left of travel (NetTopologySuite's sign).
-        static List<Coordinate> B2Offset(List<Coordinate> line, double dist, bool round)
+        internal static List<Coordinate> B2Offset(List<Coordinate> line, double dist, bool round)
         {
             if (dist == 0) return line.Select(c => new Coordinate(c.X, c.Y)).ToList();
             var prm = new BufferParameters { EndCapStyle = EndCapStyle.Flat, JoinStyle = round ? JoinStyle.Round : JoinStyle.Mitre, IsSingleSided = true };
