@@ -159,7 +159,7 @@ namespace Autodesk.AutoCAD.EditorInput
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
-    /// <summary>Matches entities against DXF group filters: 0 type, 8 layer, 62 colour, 70 flags, -4 operators &lt;OR &lt;AND &lt;NOT.</summary>
+    /// <summary>Matches entities against DXF group filters: 0 type, 2 block name, 8 layer, 62 colour, 70 flags, -4 operators &lt;OR &lt;AND &lt;NOT.</summary>
     public class SelectionFilter
     {
         readonly TypedValue[] values;
@@ -198,6 +198,7 @@ namespace Autodesk.AutoCAD.EditorInput
             {
                 case 0: return Wild(e.GetRXClass().DxfName, (string)v.Value);
                 case 8: return Wild(e.Layer, (string)v.Value);
+                case 2: return e is BlockReference b && Wild(b.Name, (string)v.Value);
                 case 62: return e.ColorIndex == Convert.ToInt32(v.Value);
                 case 70: return e is Curve c && ((Convert.ToInt32(v.Value) & 1) == 0 || c.Closed);
                 case 67: return Convert.ToInt32(v.Value) == 0 ? e.BlockName != BlockTableRecord.PaperSpace : e.BlockName == BlockTableRecord.PaperSpace;

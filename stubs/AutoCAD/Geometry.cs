@@ -269,7 +269,7 @@ namespace Autodesk.AutoCAD.Geometry
         public override Point2d EndPoint => At(EndAngle);
         Point2d At(double a) => new Point2d(Center.X + Radius * Math.Cos(a), Center.Y + Radius * Math.Sin(a));
         double Sweep { get { double d = IsClockWise ? StartAngle - EndAngle : EndAngle - StartAngle; while (d < 0) d += 2 * Math.PI; return d; } }
-        public Interval GetInterval() => new Interval(0, Sweep * Radius, 0);
+        public Interval GetInterval() => new Interval(0, Sweep, 0); // the parameter is the angle
         public Point2d[] GetSamplePoints(int n)
         {
             var r = new Point2d[n];

@@ -12,8 +12,8 @@ using CoreApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 
 namespace Tests
 {
-    /// <summary>What a user draws or reads that the console host has no command for: an arc and a circle (ARC, CIRCLE),
-    /// and a Lisp list a command leaves (!NAME).</summary>
+    /// <summary>What a user draws or reads that the console host has no command for: an arc, a circle and a polyline with
+    /// an arc segment (ARC, CIRCLE, PLINE's Arc), a table's cells, and a Lisp list a command leaves (!NAME).</summary>
     public class MelB2TestCommands
     {
         [CommandMethod("TESTARCS")]
@@ -23,7 +23,11 @@ namespace Tests
             using (var tr = db.TransactionManager.StartTransaction())
             {
                 var space = (BlockTableRecord)tr.GetObject(db.CurrentSpaceId, OpenMode.ForWrite);
-                foreach (Entity e in new Entity[] { new Arc(new Point3d(0, 600, 0), 10, 0, Math.PI / 2), new Circle(new Point3d(50, 600, 0), Vector3d.ZAxis, 5) })
+                var bulged = new Polyline();
+                bulged.AddVertexAt(0, new Point2d(100, 600), 1, 0, 0);
+                bulged.AddVertexAt(1, new Point2d(120, 600), 0, 0, 0);
+                bulged.AddVertexAt(2, new Point2d(130, 600), 0, 0, 0);
+                foreach (Entity e in new Entity[] { new Arc(new Point3d(0, 600, 0), 10, 0, Math.PI / 2), new Circle(new Point3d(50, 600, 0), Vector3d.ZAxis, 5), bulged })
                 {
                     e.SetDatabaseDefaults(db);
                     space.AppendEntity(e);
@@ -31,6 +35,17 @@ namespace Tests
                 }
                 tr.Commit();
             }
+        }
+
+        [CommandMethod("TESTTABLE")]
+        public void TableCells()
+        {
+            var db = CoreApp.DocumentManager.MdiActiveDocument.Database;
+            using (var tr = db.TransactionManager.StartTransaction())
+                foreach (ObjectId id in (BlockTableRecord)tr.GetObject(db.CurrentSpaceId, OpenMode.ForRead))
+                    if (tr.GetObject(id, OpenMode.ForRead) is Table t)
+                        for (int r = 0; r < t.NumRows; r++)
+                            Console.WriteLine("TABLE " + string.Join(" | ", Enumerable.Range(0, t.NumColumns).Select(c => t.Cells[r, c].TextString)));
         }
 
         [CommandMethod("TESTLISP")]
@@ -47,10 +62,12 @@ namespace Tests
     public class MelB2Tests
     {
         // Child: the host as MelrovanTests starts it, fed the lines of args[0]; the DVPT dialog is answered as a user
-        // would (spacing args[1], originals erased, Aplicar), other boxes are printed and closed.
+        // would (spacing args[1], originals erased, the second time only inside the fields, Aplicar; the third time its
+        // table button), other boxes are printed and closed.
         static int Drive_MelB2Host(string[] args)
         {
             Console.SetIn(new StringReader(File.ReadAllText(args[0])));
+            int dvpt = 0;
             var t = new Timer { Interval = 200 };
             t.Tick += (s, e) =>
             {
@@ -58,6 +75,8 @@ namespace Tests
                 {
                     if (f.Name == "DVPT")
                     {
+                        ((CheckBox)f.Controls.Find("chkLimites", true)[0]).Checked = ++dvpt == 2;
+                        if (dvpt == 3) { ((Button)f.Controls.Find("btnTabela", true)[0]).PerformClick(); continue; }
                         ((NumericUpDown)f.Controls.Find("nrSpc", true)[0]).Value = decimal.Parse(args[1], CultureInfo.InvariantCulture);
                         ((CheckBox)f.Controls.Find("chkApagar", true)[0]).Checked = true;
                         ((Button)f.Controls.Find("btnAplicar", true)[0]).PerformClick();
@@ -103,7 +122,7 @@ namespace Tests
                 "PLINE 0,400 1,400 2,400 3,400 4,400 5,400", "", "(setq NRVERT 3)", "dvpdnt", "0.5,400", "",
                 "PLINE 0,500 10,500 20,510 40,510", "", "sua", "5,500", "",
                 "PLINE 0,700 10,700 20,705", "", "k9125", "5,700", "",
-                "TESTARCS", "(setq A_ANGMIN 10)", "K4R32R3", "10,600", "55,600", "",
+                "TESTARCS", "(setq A_ANGMIN 10)", "K4R32R3", "10,600", "55,600", "130,600", "",
                 "PLINE 0,800 10,800", "", "PLINE 5,795 5,805", "", "beto", "2,800", "", "5,797", "",
                 "(setq NOM_LAY_TEMP \"0\")", "(setq OPCAO \"1\")", "PLINE 0,900 10,900 20,905 30,900", "", "k530911n3", "10,900", "",
                 "LIST",
@@ -122,18 +141,21 @@ string P(string pts) => "LWPOLYLINE Layer: \"0\" " + string.Join(" ", pts.Split(
                 P("10,600 9.8481,601.7365 9.3969,603.4202 8.6603,605 7.6604,606.4279 6.4279,607.6604 5,608.6603 3.4202,609.3969 1.7365,609.8481 0,610"),
             }, all.Take(10));
             Assert.Matches("^" + Regex.Escape(P("55,600 54.924,600.8682")) + "( [^ ]+){34} 55.0000,600.0000$", all[10]);
-            Assert.Equal(new[] { P("0,800 10,800"), P("5,795 5,800 5,805") }, all.Skip(11).Take(2));
+            // The bulge (a half circle of radius 10) in 17 chords, under 10 degrees each; the straight piece stays.
+            Assert.Matches("^" + Regex.Escape(P("100,600 100.1703,598.1625")) + "( [^ ]+){6} 109.0773,590.0427 110.9227,590.0427( [^ ]+){7} 120.0000,600.0000 130.0000,600.0000$", all[11]);
+            Assert.Equal(new[] { P("0,800 10,800"), P("5,795 5,800 5,805") }, all.Skip(12).Take(2));
             // The smoothed line passes through the vertices and is denser (precision 10 per span); the clean-up's profile
             // is missing, which the command says.
-            Assert.Matches("^" + Regex.Escape(P("0,900 1.0027,899.9782")) + "( [^ ]+){8} 10.0000,900.0000( [^ ]+){9} 20.0000,905.0000( [^ ]+){9} 30.0000,900.0000$", all[13]);
-            Assert.Equal(14, all.Length);
+            Assert.Matches("^" + Regex.Escape(P("0,900 1.0027,899.9782")) + "( [^ ]+){8} 10.0000,900.0000( [^ ]+){9} 20.0000,905.0000( [^ ]+){9} 30.0000,900.0000$", all[14]);
+            Assert.Equal(15, all.Length);
             Assert.Contains("BOX:  Arquivo não existe", output);
         }
 
         // Centre points: ctd halfway between the outline's crossings with a line through its vertex mean (Lisp $CEN),
         // k93646397 the vertex mean, k6370 a point and k600 Lisp TMPCEN at the middle of the crossings of the horizontal
         // through the mean. Selections: sfen (fence), ssp (vertex count of the picked polylines; a second pick drops one).
-        // DVPT's dialog (spacing 2.5, originals erased, distributed) puts points along the picked line. SSC stops at the
+        // DVPT's dialog (spacing 2.5, originals erased, distributed) puts points along the picked line, or only along its
+        // pieces inside the picked fields; its table button counts the points in each picked field. SSC stops at the
         // login, which is refused.
         [Fact]
         public void CentrePointsSelectionsAndPointsAlongALine()
@@ -146,6 +168,8 @@ string P(string pts) => "LWPOLYLINE Layer: \"0\" " + string.Join(" ", pts.Split(
                 "PLINE 300,0 330,0 330,10 300,10 C", "k600", "300,5", "", "TESTLISP TMPCEN",
                 "sfen", "-1,5", "11,5", "", "ssp", "0,2", "100,1", "0,2", "",
                 "PLINE 0,500 10,500", "", "DVPT", "5,500", "",
+                "(setq NOM_LAY_TALHOES \"0\")", "PLINE 5,595 15,595 15,605 5,605 C", "PLINE 0,600 20,600", "", "DVPT", "1,600", "", "5,597", "",
+                "DVPT", "5,597", "", "20,620", "TESTTABLE",
                 "SSC", "LIST",
             }), "2.5");
             Assert.Contains("LISP $CEN = 5 5 0", output);
@@ -153,8 +177,10 @@ string P(string pts) => "LWPOLYLINE Layer: \"0\" " + string.Join(" ", pts.Split(
             Assert.Contains("The SS is good and has 1 entities.", output);
             Assert.Equal(new[] { "4", "8", "4" }, Regex.Matches(output, "Número de vértices: (\\d+)").Cast<Match>().Select(m => m.Groups[1].Value));
             var points = Listed(output).Where(e => e.StartsWith("POINT")).Select(e => e.Substring(e.LastIndexOf(' ') + 1));
-            Assert.Equal(new[] { "5.0000,5.0000", "102.0000,2.0000", "210.0000,5.0000", "0.0000,500.0000", "2.5000,500.0000", "5.0000,500.0000", "7.5000,500.0000", "10.0000,500.0000" }, points);
-            Assert.Equal(4, Listed(output).Count(e => e.StartsWith("LWPOLYLINE")));
+            Assert.Equal(new[] { "5.0000,5.0000", "102.0000,2.0000", "210.0000,5.0000", "0.0000,500.0000", "2.5000,500.0000", "5.0000,500.0000", "7.5000,500.0000", "10.0000,500.0000",
+                "5.0000,600.0000", "7.5000,600.0000", "10.0000,600.0000", "12.5000,600.0000", "15.0000,600.0000" }, points);
+            Assert.Equal(5, Listed(output).Count(e => e.StartsWith("LWPOLYLINE")));
+            Assert.Equal(new[] { "CONTAGEM DE PLANTAS | ", "TALHÃO | PLANTAS", "? | 5" }, Regex.Matches(output, "(?m)^TABLE (.*)").Cast<Match>().Select(m => m.Groups[1].Value));
             Assert.DoesNotContain("Selecione os objetos", output.Substring(output.IndexOf("Command: SSC")));
         }
 
