@@ -1,5 +1,5 @@
-// Batch B4 (040_013.plan.md): the dialogs STATISTICS (statistics of the client/farm/field groups, their sheets and
-// tables) and CAIXAS (cxr: the boxes along lines or at points), and PARALELISMO's GetODRecords and TurnLayerOnVP,
+// Batch B4 (040_013.plan.md): the dialogs SOMALAY (K5147's layer sums), STATISTICS (statistics of the client/farm/field
+// groups, their sheets and tables) and CAIXAS (cxr: the boxes along lines or at points), and PARALELISMO's GetODRecords and TurnLayerOnVP,
 // which their callers name and no file holds.
 using System;
 using System.Collections.Generic;
@@ -175,6 +175,31 @@ namespace MELROVAN
                     chkCutTal.Checked, chkGCarr.Checked, chkInvert.Checked, rbLinhas.Checked ? "L" : "P");
                 DialogResult = DialogResult.OK;
             };
+        }
+    }
+
+    /// <summary>Layer sums (K5147): per layer the polylines' count, total and mean length that the command summed
+    /// (PARALELISMO.LLAY, LQTD, LCMP, LMED); "Tabela" puts them in a table at a picked point (TabelaComprimentos).</summary>
+    public partial class SOMALAY : Form
+    {
+        readonly ListView lvSoma = new ListView { Name = "lvSoma", View = View.Details, FullRowSelect = true, Dock = DockStyle.Fill };
+        readonly Button btnTabela = new Button { Name = "btnTabela", Text = "Tabela", Dock = DockStyle.Bottom };
+
+        public SOMALAY()
+        {
+            Text = "SOMALAY";
+            ClientSize = new Size(480, 300);
+            foreach (var c in new[] { "Layer", "Qtd", "Comprimento", "Média" }) lvSoma.Columns.Add(c, 110);
+            for (int i = 0; i < PARALELISMO.LLAY.Count; i++)
+                lvSoma.Items.Add(new ListViewItem(new[] { PARALELISMO.LLAY[i], PARALELISMO.LQTD[i].ToString("0"), PARALELISMO.LCMP[i].ToString("0.00"), PARALELISMO.LMED[i].ToString("0.00") }));
+            btnTabela.Click += (s, e) =>
+            {
+                Hide();
+                PARALELISMO.TabelaComprimentos(lvSoma.Items.Cast<ListViewItem>().Select(it => it.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(si => si.Text).ToList()).ToList());
+                Close();
+            };
+            Controls.Add(lvSoma);
+            Controls.Add(btnTabela);
         }
     }
 }

@@ -13,12 +13,6 @@ namespace MELROVAN
     {
     }
 
-    /// <summary>Layer sums (K5147, PARALELISMO.21.cs): B1.</summary>
-    public partial class SOMALAY : Form
-    {
-        public SOMALAY() { throw new NotImplementedException(); }
-    }
-
     /// <summary>Surface sampling grid (gamo, PARALELISMO.36.cs): B3.</summary>
     public partial class SAMPLING : Form
     {

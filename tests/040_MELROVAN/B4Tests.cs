@@ -161,15 +161,23 @@ namespace Tests
     public class MelrovanB4Tests
     {
         // Child: the host as MelrovanTests starts it, fed the lines of args[0]; message boxes are printed and closed (a
-        // question's answer is then No), MELROVAN's modeless windows stay open.
+        // question's answer is then No), MELROVAN's modeless windows stay open; the layer sums (SOMALAY) are printed and put in a
+        // table.
         static int Drive_MelrovanB4Host(string[] args)
         {
             Console.SetIn(new StringReader(File.ReadAllText(args[0])));
             var t = new Timer { Interval = 200 };
             t.Tick += (s, e) =>
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Assembly.GetName().Name != "MELROVAN").ToList())
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
+                    if (f.GetType().Name == "SOMALAY")
+                    {
+                        foreach (ListViewItem item in ((ListView)f.Controls.Find("lvSoma", true)[0]).Items)
+                            Console.WriteLine("SOMA " + string.Join("|", item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text)));
+                        ((Button)f.Controls.Find("btnTabela", true)[0]).PerformClick();
+                    }
+                    if (f.GetType().Assembly.GetName().Name == "MELROVAN") continue;
                     Console.WriteLine("BOX: " + f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f));
                     f.Close();
                 }
@@ -234,7 +242,7 @@ namespace Tests
         // k09549 copies the tags into AGKOPSCNTR; VALUN lists a field's values; k349531 draws the centre lines of the
         // strips in their class colour and sums their lengths; CopiaODS copies records by handle; k700700 recolours by a
         // field's value; TxtAreaMei writes an area at the vertices' centre; k1n5748741 makes the areas table of temp.txt;
-        // k935u33147 sums the layers that have a width.
+        // k935u33147 sums the layers that have a width; K5147 sums the polylines' lengths by layer (SOMALAY).
         [Fact]
         public void FieldTagsAndObjectDataCommands()
         {
@@ -247,7 +255,7 @@ namespace Tests
                 "(setq INFO_NOME \"CLIENT\")", "VALUN ALL", "", "TESTSYM LVALVAL",
                 "(setq CAMPO \"AREA\" TXT_CLASSES \"0;0.8;5\" TXT_LCORES \"1;3;5\")", "k349531 ALL", "", "TESTSYM LMETRA", "TESTSYM DISTOT",
                 "CopiaODS", "k700700 ALL", "", "(setq SOMA 13332)", "TxtAreaMei ALL", "", "k1n5748741 0,-100", "cxr", "runi",
-                "LINE 0,300 100,300", "", "TESTAGKID", "GID ALL", "", "k935u33147", "LAYMODS", "LIST");
+                "LINE 0,300 100,300", "", "TESTAGKID", "GID ALL", "", "k935u33147", "LAYMODS", "K5147 ALL", "", "0,-300", "LIST");
             string[] tags = Tags(output);
             // Renamed client and field (polylines only), regrouped by them, numbered and measured into AGKPROPS and copied
             // into AGKOPSCNTR; CopiaODS gave 1C the records of 1A.
@@ -255,7 +263,7 @@ namespace Tests
             Assert.Equal("TAGS 1B AGKDATA 0#0#0#LIMITE EXTERNO AGKEXPORT C2#F1#T9#G1#BEX AGKGROUP 0 AGKPROPS 2 | AGKPROPS:2,0.5,0.5,300,4,0,0,C2,F1,T9,G1,BEX,LIMITE EXTERNO AGKOPSCNTR:C2,F1,T9", tags[1]);
             Assert.Equal("TAGS 1C AGKDATA 0#0#CURVA AGKEXPORT C2#F1#T9#G1#ADA AGKGROUP 0 AGKPROPS 3 | AGKPROPS:1,1,1,400,4,0,0,C2,F1,T9,G1,BEX,LIMITE EXTERNO AGKOPSCNTR:C2,F1,T9", tags[2]);
             Assert.Equal("TAGS 1D AGKEXPORT C1#F1#T1#G1#FLG AGKDATA 0#0#FLAG AGKGROUP 1 AGKPROPS 4 | AGKPROPS:4,0,0,0,1,0,0,C1,F1,T1,G1,FLG,FLAG", tags[3]);
-            Assert.Equal("TAGS 2A AGKEXPORT C3#F3#T3#00#ADA AGKDATA 0.00000#1527#EIXO 1", tags.Last());
+            Assert.Contains("TAGS 2A AGKEXPORT C3#F3#T3#00#ADA AGKDATA 0.00000#1527#EIXO 1", tags);
             Assert.Contains("SYM LVALVAL = C2,C1", output);
             // Strips of 1 ha (class 0.8-5, colour 3) and 0.5 ha (class 0-0.8, colour 1), 100 long each; the point counts 1.
             Assert.Contains("SYM LMETRA = 101,100,0", output);
@@ -276,6 +284,9 @@ namespace Tests
             Assert.Contains("| TALHÃO | ÁREA (ha) | % |\n    | T1 | 10.00 | 66.7 |\n    | T2 | 5.00 | 33.3 |\n    | TOTAL | 15.00 | 100.0 |", Of("28"));
             // k935u33147 finds no layer whose description is a strip width.
             Assert.Contains("BOX: Não foram encontrados layers com largura especificada na descrição.", output);
+            // K5147: the six polylines of layer 0, their total and mean length, shown and put in a table.
+            Assert.Contains("SOMA 0|6|1120.71|186.79", output);
+            Assert.Contains("| NOME DO LAYER | QTD | TOTAL (m) | MÉDIA (m) |\n    | 0 | 6 | 1120.71 | 186.79 |", output);
             // cxr and runi stop at the login.
             Assert.Equal(2, Regex.Matches(output, "BOX: Login failed").Count);
         }
