@@ -273,13 +273,21 @@ namespace Tests
             Assert.Equal("1", saved[6]);
         }
 
-        // SIM first asks for the login, which is refused: the simulator does not open.
+        // SIM and NAL first ask for the login, which is refused: the simulator does not open, NAL selects nothing;
+        // k1061571c4 stops at its access code when the code typed is not its own.
         [Fact]
-        public void SimulatorStopsAtTheLogin()
+        public void GuardedCommandsStopAtTheLoginOrTheAccessCode()
         {
-            string output = Host("SIM\n");
-            Assert.Contains("Login failed", output.Substring(output.IndexOf("Command: SIM")));
+            string output = Host("SIM\nNAL\nk1061571c4\nnada\n");
+            string sim = output.Substring(output.IndexOf("Command: SIM"), output.IndexOf("Command: NAL") - output.IndexOf("Command: SIM"));
+            Assert.Contains("Login failed", sim);
             Assert.DoesNotContain("Simulador", output);
+            string nal = output.Substring(output.IndexOf("Command: NAL"), output.IndexOf("Command: k1061571c4") - output.IndexOf("Command: NAL"));
+            Assert.Contains("Login failed", nal);
+            Assert.DoesNotContain("Select objects", nal);
+            string code = output.Substring(output.IndexOf("Command: k1061571c4"));
+            Assert.Contains("Access Nr:  nada", code);
+            Assert.DoesNotContain("Type:", code);
         }
 
         // The entities after the last LIST, one string each.
