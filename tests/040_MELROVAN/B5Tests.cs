@@ -93,6 +93,7 @@ namespace Tests
             double[] values = { 1, 2, 10, 11 };
             for (int i = 0; i < 4; i++) Square(map, i * 20, 0, 10, values[i]);
             map.SaveAs(Data + "MAPA.shp", true);
+            File.WriteAllText("zona.kml", "<Style id=\"z\"></Style>");
             Console.SetIn(new StringReader(File.ReadAllText(args[0])));
             Child.CloseDialogs(null, text => Console.WriteLine("BOX: " + text.Replace("\n", " ")));
             int code = Autodesk.AutoCAD.Host.CommandLine.Main(new[] { "/b", @"c:\teltano\agrocad\temp\intcad.scr" });
@@ -102,6 +103,7 @@ namespace Tests
                 Console.WriteLine("AREA " + shp + " " + Area(Data + shp + ".shp").ToString("0.000", CultureInfo.InvariantCulture));
             if (File.Exists(@"C:\teltano\agrocad\data\COORDINATES.TXT"))
                 foreach (var line in File.ReadAllLines(@"C:\teltano\agrocad\data\COORDINATES.TXT")) Console.WriteLine("CS " + line);
+            Console.WriteLine("KML " + File.ReadAllText("zona.kml"));
             return code;
         }
 
@@ -123,7 +125,8 @@ namespace Tests
         // k051 writes the overlaps of a polygon shapefile and its totals (save code, total area, overlap area);
         // k051clip erases the mask from the fields and asks the Lisp side to insert the result; kpla buffers the plant
         // lines into strips 1 wide; AGKCSYS tells a projected file; csyslist lists the catalogue; GFEPSGWRITER keeps the EPSG
-        // code in the drawing; k732 stops at its access code.
+        // code in the drawing; ccpolygon unfills a KML's polygons; k589 (through checa_vizinhos) hatches the overlap of two
+        // outlines; k732 stops at its access code.
         [Fact]
         public void GisFilesAndCoordinateSystems()
         {
@@ -132,7 +135,8 @@ namespace Tests
                 "(setq SHPTGT \"c:\\\\teltano\\\\agrocad\\\\data\\\\TALHOES.shp\" SHPMAP \"c:\\\\teltano\\\\agrocad\\\\data\\\\MASK.shp\" SHPDIF \"c:\\\\teltano\\\\agrocad\\\\data\\\\DIF.shp\")",
                 "k051clip", "kpla",
                 "AGKCSYS", Data + "TALHOES.shp", "(setq A AGKCOORDS)",
-                "csyslist", "(setq EPSG 31983)", "GFEPSGWRITER", "NETLOAD " + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tests.exe"), "TESTB5LIST",
+                "csyslist", "(setq EPSG 31983)", "GFEPSGWRITER", "(setq ARQ \"zona.kml\")", "ccpolygon",
+                "PLINE 100,0 110,0 110,10 100,10 C", "PLINE 105,0 115,0 115,10 105,10 C", "k589", "ALL", "", "NETLOAD " + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tests.exe"), "TESTB5LIST",
                 "k732", "000000");
             Assert.Contains("TRANSFER 1 200 50 0 100", output);
             Assert.Contains("AREA RES_OVL 50.000", output);
@@ -143,6 +147,10 @@ namespace Tests
             Assert.Equal(46, Regex.Matches(output, "\nCS .*").Count);
             Assert.Contains("CS         (list \"SIRGAS 2000 / UTM zone 23S\"  \"SIRGAS2000.UTM-23S\")", output);
             Assert.Contains("AGE_CS 31983", output);
+            Assert.Contains("KML <Style id=\"z\"><PolyStyle><fill>0</fill></PolyStyle></Style>", output);
+            // k589: the overlap of the two outlines (50) is drawn and hatched green; the first outline less it, red.
+            Assert.Contains("ENT Hatch 0 0,255,0 50.00", output);
+            Assert.Contains("ENT Hatch 0 255,0,0 50.00", output);
             Assert.DoesNotContain("BOX:", output);
         }
 
