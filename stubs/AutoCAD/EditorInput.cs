@@ -181,12 +181,13 @@ namespace Autodesk.AutoCAD.EditorInput
                     while (i < values.Length && !(values[i].TypeCode == -4 && ((string)values[i].Value).Trim().EndsWith(">")))
                     {
                         int before = i;
-                        if (values[i].TypeCode == -4) results.Add(All(e, ref i, null));
+                        if (values[i].TypeCode == -4) results.Add(All(e, ref i, ">"));
                         else { results.Add(One(e, values[i])); i++; }
                     }
                     i++;
                     bool r = op == "<OR" ? results.Any(x => x) : op == "<NOT" ? !results.All(x => x) : op == "<XOR" ? results.Count(x => x) == 1 : results.All(x => x);
                     ok &= r;
+                    if (end != null) return ok;
                 }
                 else ok &= One(e, v);
             }

@@ -100,8 +100,9 @@ namespace Tests
             var db = HostApplicationServices.WorkingDatabase;
             using (var tr = db.TransactionManager.StartTransaction())
             foreach (ObjectId id in (BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(db), OpenMode.ForRead))
-                if (tr.GetObject(id, OpenMode.ForRead) is Polyline pl && pl.GetXDataForApplication("AGKFRONTS") is ResultBuffer rb)
-                    Console.WriteLine("TAG y=" + pl.GetPoint2dAt(0).Y + " " + rb.AsArray()[1].Value);
+                if (tr.GetObject(id, OpenMode.ForRead) is Polyline pl)
+                    Console.WriteLine((pl.GetXDataForApplication("AGKFRONTS") is ResultBuffer rb ? "TAG y=" + pl.GetPoint2dAt(0).Y + " " + rb.AsArray()[1].Value : "PL " + pl.Layer)
+                        + " " + string.Join(" ", Enumerable.Range(0, pl.NumberOfVertices).Select(i => pl.GetPoint2dAt(i).X.ToString("0.##") + "," + pl.GetPoint2dAt(i).Y.ToString("0.##"))));
         }
     }
 
@@ -197,12 +198,24 @@ namespace Tests
             string output = Host("NETLOAD\nTESTEITOS\n500,3\n0,3.2\n\n100,100\nTESTTAGS\nLIST\nQUIT\n", Child.NewFolder());
             Assert.False(output.Contains("Exception in command"), output);
             var tags = Regex.Matches(output, "TAG (.*)").Cast<Match>().Select(m => m.Groups[1].Value).OrderBy(s => s).ToList();
-            Assert.Equal(new[] { "y=0 1;2;0;0;2;5.00;0.00;80.00", "y=1.5 1;2;0;1;2;5.00;0.00;80.00", "y=3 1;1;1;1;2;5.00;0.00;80.00" }, tags);
+            Assert.Equal(new[] { "y=0 1;2;0;0;2;5.00;0.00;80.00 0,0 1000,0", "y=1.5 1;2;0;1;2;5.00;0.00;80.00 0,1.5 1000,1.5", "y=3 1;1;1;1;2;5.00;0.00;80.00 0,3 1000,3" }, tags);
             var rows = Regex.Matches(output, @"\| (.*) \|").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
             Assert.Contains("0.30 | 24.00 | 1 | 00:24", rows);
             Assert.Contains("TOTAL | 0.30 | 24.00 | 00:24", rows);
             Assert.Contains("1 | 0.15 | 12.00 | 00:12", rows);
             Assert.Contains("2 | 0.15 | 12.00 | 00:12", rows);
+        }
+
+        // k601211n: the centre line of each pair of rows picked one after the other (STEP 0: no row skipped), found within
+        // the distance, from 0.1 inside their ends; the rows stay.
+        [Fact]
+        public void K601211nDrawsTheCentreLineOfEachPairOfRows()
+        {
+            string output = Host("(setq STEP 0)\nPLINE 0,0 100,0\n\nPLINE 0,2 100,2\n\nk601211n\nALL\n\n3\nNETLOAD\nTESTTAGS\nQUIT\n", Child.NewFolder());
+            Assert.False(output.Contains("Exception in command"), output);
+            var lines = Regex.Matches(output, "PL (.*)").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+            Assert.True(3 == lines.Count, output);
+            Assert.Matches(@"^0 0.1,1( [\d.]+,1)* 99.9,1$", lines[2]);
         }
 
         // VCK: the plots of the harvest that are active in the ERP database, of the unit's company, against the drawing's
