@@ -1,6 +1,7 @@
 // Stand-in for the licence check of the RallaRia common data framework. It always refuses: no plug-in
 // and no feature is licensed, whatever application id it is given (the program's licence checks stay
-// in force; see README).
+// in force; see README). Nothing in the program fills its set of licensed features; tests that begin
+// behind the check set it by reflection in a child process of their own.
 using System;
 
 namespace RallaRia.CommonDataFramework.ObjectModel.Licensing
@@ -37,8 +38,10 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Licensing
         /// <summary>Always false: there is no licence to grant one.</summary>
         public bool IsPluginSupported(string pluginName) => false;
 
-        /// <summary>Always false: there is no licence to grant one.</summary>
-        public bool IsFeatureSupported(LicenseFeature feature) => false;
+        private readonly System.Collections.Generic.HashSet<LicenseFeature> licensedFeatures = new System.Collections.Generic.HashSet<LicenseFeature>();
+
+        /// <summary>False: there is no licence to grant one (the set stays empty).</summary>
+        public bool IsFeatureSupported(LicenseFeature feature) => licensedFeatures.Contains(feature);
     }
 
     public class LicenseRequiredException : Exception

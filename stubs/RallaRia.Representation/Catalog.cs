@@ -12,7 +12,7 @@ namespace RallaRia.Representation.RepresentationSystem
         public static readonly VariableRepresentation vrLatitude = V("vrLatitude", 76, "arcdeg");
         public static readonly VariableRepresentation vrLongitude = V("vrLongitude", 77, "arcdeg");
         public static readonly VariableRepresentation vrHeading = V("vrHeading", 73, "arcdeg");
-        public static readonly VariableRepresentation vrABLineHeading = V("vrABLineHeading", 2000, "arcdeg");
+        public static readonly VariableRepresentation vrABLineHeading = V("vrABLineHeading", 3, "arcdeg");
         public static readonly VariableRepresentation vrRadialHeading = V("vrRadialHeading", 139, "arcdeg");
         public static readonly VariableRepresentation vrRollAngle = V("vrRollAngle", 2001, "arcdeg");
         public static readonly VariableRepresentation vrPitchAngle = V("vrPitchAngle", 2002, "arcdeg");
