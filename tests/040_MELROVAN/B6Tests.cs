@@ -94,7 +94,7 @@ namespace Tests
             }
         }
 
-        [CommandMethod("TESTTAGS")]
+        [CommandMethod("TESTEITOSTAGS")]
         public void Tags()
         {
             var db = HostApplicationServices.WorkingDatabase;
@@ -195,7 +195,7 @@ namespace Tests
         [Fact]
         public void EitosSplitsTheBlockIntoStripsFromItsStartRow()
         {
-            string output = Host("NETLOAD\nTESTEITOS\n500,3\n0,3.2\n\n100,100\nTESTTAGS\nLIST\nQUIT\n", Child.NewFolder());
+            string output = Host("NETLOAD\nTESTEITOS\n500,3\n0,3.2\n\n100,100\nTESTEITOSTAGS\nLIST\nQUIT\n", Child.NewFolder());
             Assert.False(output.Contains("Exception in command"), output);
             var tags = Regex.Matches(output, "TAG (.*)").Cast<Match>().Select(m => m.Groups[1].Value).OrderBy(s => s).ToList();
             Assert.Equal(new[] { "y=0 1;2;0;0;2;5.00;0.00;80.00 0,0 1000,0", "y=1.5 1;2;0;1;2;5.00;0.00;80.00 0,1.5 1000,1.5", "y=3 1;1;1;1;2;5.00;0.00;80.00 0,3 1000,3" }, tags);
@@ -211,7 +211,7 @@ namespace Tests
         [Fact]
         public void K601211nDrawsTheCentreLineOfEachPairOfRows()
         {
-            string output = Host("(setq STEP 0)\nPLINE 0,0 100,0\n\nPLINE 0,2 100,2\n\nk601211n\nALL\n\n3\nNETLOAD\nTESTTAGS\nQUIT\n", Child.NewFolder());
+            string output = Host("(setq STEP 0)\nPLINE 0,0 100,0\n\nPLINE 0,2 100,2\n\nk601211n\nALL\n\n3\nNETLOAD\nTESTEITOSTAGS\nQUIT\n", Child.NewFolder());
             Assert.False(output.Contains("Exception in command"), output);
             var lines = Regex.Matches(output, "PL (.*)").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
             Assert.True(3 == lines.Count, output);
