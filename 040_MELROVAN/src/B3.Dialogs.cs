@@ -1,6 +1,6 @@
-// Batch B3's dialogs (terrain): SAVERESTORE (k349340), SAMPLING (gamo), written from
+// Batch B3's dialogs (terrain): SAVERESTORE (k349340), SAMPLING (gamo), BGDVAR (variable whiskers), written from
 // their openers and the PARALELISMO methods they drive (save_/restore_ elevations, slopes, slope arrows; atu_grade and
-// apagaSup; Offset_Variavel).
+// apagaSup; Offset_Variavel; BigodeVariavel, BigodeVariavelPT).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -107,6 +107,60 @@ namespace MELROVAN
         {
             using (Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument())
                 PARALELISMO.apagaSup(ObjectId.Null, true);
+        }
+    }
+
+    /// <summary>Variable whiskers: the step DV (an elevation change, or a distance along the line in linear mode) and three
+    /// segments (length M, slope S in percent) that BigodeVariavel draws along the picked polylines, or BigodeVariavelPT at
+    /// each picked point; kept as splines or turned into polylines.</summary>
+    public partial class BGDVAR
+    {
+        public NumericUpDown nrDV, nrM1, nrS1, nrM2, nrS2, nrM3, nrS3;
+        public RadioButton rbDesnivel, rbLinear;
+        public CheckBox chkSpline;
+        public Button btnLinhas, btnPontos, btnSair;
+
+        public BGDVAR()
+        {
+            Text = "Bigode variável";
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = MinimizeBox = false;
+            StartPosition = FormStartPosition.CenterScreen;
+            ClientSize = new Size(300, 270);
+            rbDesnivel = new RadioButton { Text = "A cada desnível", Location = new Point(10, 10), AutoSize = true, Checked = true };
+            rbLinear = new RadioButton { Text = "A cada distância", Location = new Point(150, 10), AutoSize = true };
+            var l0 = new Label { Text = "Desnível / distância:", Location = new Point(10, 42), AutoSize = true };
+            nrDV = Numero(new Point(180, 40), 1m);
+            var controles = new List<Control> { rbDesnivel, rbLinear, l0, nrDV };
+            var nrs = new NumericUpDown[6];
+            for (int i = 0; i < 3; i++)
+            {
+                int y = 75 + i * 30;
+                controles.Add(new Label { Text = "Trecho " + (i + 1) + " (m / %):", Location = new Point(10, y + 2), AutoSize = true });
+                controles.Add(nrs[2 * i] = Numero(new Point(130, y), 10m));
+                controles.Add(nrs[2 * i + 1] = Numero(new Point(215, y), i + 1));
+            }
+            nrM1 = nrs[0]; nrS1 = nrs[1]; nrM2 = nrs[2]; nrS2 = nrs[3]; nrM3 = nrs[4]; nrS3 = nrs[5];
+            chkSpline = new CheckBox { Text = "Manter como spline", Location = new Point(10, 175), AutoSize = true, Checked = true };
+            btnLinhas = new Button { Text = "Polilinhas", Location = new Point(10, 220), Size = new Size(85, 30) };
+            btnPontos = new Button { Text = "Pontos", Location = new Point(107, 220), Size = new Size(85, 30) };
+            btnSair = new Button { Text = "Sair", Location = new Point(205, 220), Size = new Size(85, 30), DialogResult = DialogResult.Cancel };
+            btnLinhas.Click += (s, e) => { Guarda(); PARALELISMO.BigodeVariavel(chkSpline.Checked, rbLinear.Checked); };
+            btnPontos.Click += (s, e) => { Guarda(); PARALELISMO.BigodeVariavelPT(chkSpline.Checked); };
+            controles.AddRange(new Control[] { chkSpline, btnLinhas, btnPontos, btnSair });
+            Controls.AddRange(controles.ToArray());
+            CancelButton = btnSair;
+        }
+
+        static NumericUpDown Numero(Point onde, decimal valor) =>
+            new NumericUpDown { Location = onde, Size = new Size(75, 22), DecimalPlaces = 2, Minimum = 0.01m, Maximum = 100000m, Value = valor };
+
+        private void Guarda()
+        {
+            DV = (double)nrDV.Value;
+            M1 = (double)nrM1.Value; S1 = (double)nrS1.Value;
+            M2 = (double)nrM2.Value; S2 = (double)nrS2.Value;
+            M3 = (double)nrM3.Value; S3 = (double)nrS3.Value;
         }
     }
 }

@@ -23,8 +23,6 @@ namespace MELROVAN
     public partial class BGDVAR : Form
     {
         public static double DV, M1, M2, M3, S1, S2, S3;
-
-        public BGDVAR() { throw new NotImplementedException(); }
     }
 
     /// <summary>The thematic map's second window, which every Form1 makes (Form1.cs) and none shows yet: its title here, its

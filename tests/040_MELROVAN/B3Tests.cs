@@ -64,6 +64,18 @@ namespace Tests
             Click(f, action == "G" ? "btnGerar" : "btnApagar");
         }
 
+        /// <summary>The whiskers' dialog: linear or by elevation (L/D), the step, then Polylines with splines kept.</summary>
+        [CommandMethod("TESTB3BGDVAR")]
+        public void BgdVar()
+        {
+            var f = (Form)Activator.CreateInstance(Melrovan("BGDVAR"));
+            f.Show();
+            ((RadioButton)Control(f, Ask("Mode") == "L" ? "rbLinear" : "rbDesnivel")).Checked = true;
+            ((NumericUpDown)Control(f, "nrDV")).Value = decimal.Parse(Ask("Step"), CultureInfo.InvariantCulture);
+            Click(f, "btnLinhas");
+            f.Dispose();
+        }
+
         /// <summary>Each surface: name, vertices, lowest and highest elevation and its analysis ranges' count.</summary>
         [CommandMethod("TESTB3SURFACES")]
         public void Surfaces()
@@ -178,6 +190,16 @@ namespace Tests
             var circles = Regex.Matches(output.Substring(output.LastIndexOf("Command: LIST")), @"center point, X=\s*([\d.]+)\s+Y=\s*50.0000[\s\S]*?radius  1.0000");
             Assert.Equal(new[] { "17.9000", "45.3000", "82.2000" }, circles.Cast<Match>().Select(m => m.Groups[1].Value));
             Assert.Contains("Command: (geometria_virgula)", output);
+        }
+
+        // The whiskers' dialog, linear every 20 along a line across the bowl (x 5..95): a downhill spline (10 m segments) at
+        // x 25, 65 and 85; none at 45, 5 from the low point, where no point 10 away lies lower.
+        [Fact]
+        public void BgdVarDrawsAWhiskerEveryStepAlongTheLine()
+        {
+            var (_, output) = Host(OnBowl("PLINE 5,50 95,50", "", "TESTB3BGDVAR", "L", "20", "L", "", "LIST"));
+            Assert.Equal(3, Regex.Matches(output.Substring(output.LastIndexOf("Command: LIST")), "SPLINE").Count);
+            Assert.DoesNotContain("Exception", output);
         }
 
         // k7137 stops at its access code: a wrong one, and nothing is asked or drawn.
