@@ -708,23 +708,24 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         HeadlandExteriorOffset,
         HeadlandInteriorOffset,
         WorkedHeadland,
-        ExcludedHeadlandBoundary,
         TramLines,
         Tramline,
         NormalBypass,
         OffsetBypass,
         Arbitrary,
-        Outline,
-        Unworked,
         BoundaryOuter,
         DrivingBoundary,
-        InteriorBoundary,
         InternalFieldBoundary,
         InternalExceptionField,
         InternalExterior,
         InternalInterior,
         ExternalExterior,
-        ExternalInterior
+        ExternalInterior,
+        // The names under which 028 reads and writes a field's outer and inner rings.
+        Outline = Exterior,
+        ExcludedHeadlandBoundary = Exterior,
+        Unworked = Interior,
+        InteriorBoundary = Interior
     }
 
     public enum FlagType

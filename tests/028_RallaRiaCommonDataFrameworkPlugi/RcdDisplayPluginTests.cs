@@ -34,8 +34,7 @@ namespace Tests
         }
 
         // Behind the guidance licence (set in a child process), an object model exported to a card folder and
-        // imported back gives the same grower, farm, field, products, field boundary and AB line (the boundary's
-        // rings read back empty, a fault still open).
+        // imported back gives the same grower, farm, field, products, field boundary with its outer ring, and AB line.
         [Theory]
         [InlineData("GS3_2630")]
         [InlineData("GS2_2600")]
@@ -46,6 +45,7 @@ namespace Tests
             Assert.True(code == 0, output);
             Assert.Contains("setup ok", output);
             Assert.Contains("boundary of Field C", output);
+            Assert.Contains("exterior -22 -22 -21.99 -21.99 -22", output);
             Assert.Contains("AB 1 -47,-22 -46.99,-21.99", output);
         }
 
@@ -83,6 +83,8 @@ namespace Tests
             Boundary boundary = back.OperationalBoundaries.Single();
             Assert.Equal(setup.Fields[0].Id, boundary.TaggedEntity.Id);
             Console.WriteLine("boundary of " + back.Fields.Single(f => f.Id == boundary.TaggedEntity.Id).Name);
+            var exterior = ((RallaRia.CommonDataFramework.ObjectModel.Setup.Polygon)boundary.GeometryCollection.Single().Shape).Exteriors.Single();
+            Console.WriteLine("exterior " + string.Join(" ", exterior.Points.Select(p => Math.Round(p.Latitude, 6))));
             foreach (ABLine line in back.Guidance.ABLines)
                 Console.WriteLine(line.Name + " " + Math.Round(line.APoint.Longitude, 6) + "," + Math.Round(line.APoint.Latitude, 6) + " " + Math.Round(line.BPoint.Longitude, 6) + "," + Math.Round(line.BPoint.Latitude, 6));
             return 0;
