@@ -2,7 +2,7 @@
 // members 040's commands call through `dynamic`. The console host shows no view, so zooming changes nothing.
 namespace Autodesk.AutoCAD.Interop
 {
-    public class AcadApplication
+    public partial class AcadApplication
     {
         public void ZoomExtents() { }
     }

@@ -13,7 +13,8 @@ using CoreApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 namespace Tests
 {
     /// <summary>What a user draws or reads that the console host has no command for: an arc, a circle and a polyline with
-    /// an arc segment (ARC, CIRCLE, PLINE's Arc), a table's cells, and a Lisp list a command leaves (!NAME).</summary>
+    /// an arc segment (ARC, CIRCLE, PLINE's Arc), a layer, a field's tags (XData, Object Data) and their print, a table's
+    /// cells, and a Lisp list a command leaves (!NAME); SSC's smoothing behind its login.</summary>
     public class MelB2TestCommands
     {
         [CommandMethod("TESTARCS")]
@@ -55,6 +56,88 @@ namespace Tests
             string name = doc.Editor.GetString("\nName:").StringResult;
             var list = (TypedValue[])doc.GetLispSymbol(name);
             Console.WriteLine("LISP " + name + " = " + string.Join(" ", list.Where(v => v.Value != null).Select(v => Convert.ToDouble(v.Value).ToString("0.###", CultureInfo.InvariantCulture))));
+        }
+
+        // A layer, as the Lisp side makes MELROVAN's temporary layer (-LAYER).
+        [CommandMethod("TESTB2LAYER")]
+        public void Layer()
+        {
+            var doc = CoreApp.DocumentManager.MdiActiveDocument;
+            string name = doc.Editor.GetString("\nLayer:").StringResult;
+            using (var tr = doc.Database.TransactionManager.StartTransaction())
+            {
+                var layers = (LayerTable)tr.GetObject(doc.Database.LayerTableId, OpenMode.ForWrite);
+                var layer = new LayerTableRecord { Name = name };
+                layers.Add(layer);
+                tr.AddNewlyCreatedDBObject(layer, true);
+                tr.Commit();
+            }
+        }
+
+        static int tagged;
+
+        // The last entity gets a field's tags (XData AGKEXPORT, AGKDATA) and an Object Data record (table B2T, NOME: L1, L2...).
+        [CommandMethod("TESTB2TAG")]
+        public void Tag()
+        {
+            var db = CoreApp.DocumentManager.MdiActiveDocument.Database;
+            var tables = Autodesk.Gis.Map.HostMapApplicationServices.Application.ActiveProject.ODTables;
+            if (!tables.IsTableDefined("B2T"))
+            {
+                var fields = new Autodesk.Gis.Map.ObjectData.FieldDefinitions();
+                fields.Add("NOME", "", Autodesk.Gis.Map.Constants.DataType.Character, 0);
+                tables.Add("B2T", fields, "", true);
+            }
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                var apps = (RegAppTable)tr.GetObject(db.RegAppTableId, OpenMode.ForWrite);
+                foreach (var app in new[] { "AGKEXPORT", "AGKDATA" })
+                    if (!apps.Has(app)) { var r = new RegAppTableRecord { Name = app }; apps.Add(r); tr.AddNewlyCreatedDBObject(r, true); }
+                var id = Autodesk.AutoCAD.Internal.Utils.EntLast();
+                tr.GetObject(id, OpenMode.ForWrite).XData = new ResultBuffer(new TypedValue(1001, "AGKEXPORT"), new TypedValue(1000, "C1#F1#T1"), new TypedValue(1001, "AGKDATA"), new TypedValue(1000, "D1"));
+                var record = Autodesk.Gis.Map.ObjectData.Record.Create();
+                tables["B2T"].InitRecord(record);
+                record[0].Assign("L" + ++tagged);
+                tables["B2T"].AddRecord(record, id);
+                tr.Commit();
+            }
+        }
+
+        // Each entity's XData strings and Object Data: "TAGS <kind> <xdata> | <table>:<values>".
+        [CommandMethod("TESTB2TAGS")]
+        public void Tags()
+        {
+            var db = CoreApp.DocumentManager.MdiActiveDocument.Database;
+            var tables = Autodesk.Gis.Map.HostMapApplicationServices.Application.ActiveProject.ODTables;
+            using (var tr = db.TransactionManager.StartTransaction())
+                foreach (ObjectId id in (BlockTableRecord)tr.GetObject(db.CurrentSpaceId, OpenMode.ForRead))
+                {
+                    var e = (Entity)tr.GetObject(id, OpenMode.ForRead);
+                    var od = tables.GetObjectRecords(0, id, Autodesk.Gis.Map.Constants.OpenMode.OpenForRead, false).Select(r => r.TableName + ":" + r[0].StrValue);
+                    string fit = e is Spline sp ? " fit " + string.Join(" ", Enumerable.Range(0, sp.NumFitPoints).Select(i => XY(sp.GetFitPointAt(i)))) : "";
+                    Console.WriteLine("TAGS " + e.GetType().Name + fit + " " + string.Join(" ", (e.XData?.AsArray() ?? new TypedValue[0]).Select(v => v.Value)) + " | " + string.Join(" ", od));
+                }
+        }
+
+        static string XY(Point3d p) => p.X.ToString("0.###", CultureInfo.InvariantCulture) + "," + p.Y.ToString("0.###", CultureInfo.InvariantCulture);
+
+        // SSC's smoothing behind its login (PARALELISMO.SmoothCurve, the three-point moving average) on the picked
+        // polyline's vertices.
+        [CommandMethod("TESTB2SMOOTH")]
+        public void Smooth()
+        {
+            var doc = CoreApp.DocumentManager.MdiActiveDocument;
+            var pick = doc.Editor.GetEntity("\nPolyline:");
+            var pts = new Point3dCollection();
+            using (var tr = doc.Database.TransactionManager.StartTransaction())
+            {
+                var pl = (Polyline)tr.GetObject(pick.ObjectId, OpenMode.ForRead);
+                for (int i = 0; i < pl.NumberOfVertices; i++) pts.Add(pl.GetPoint3dAt(i));
+            }
+            var smooth = AppDomain.CurrentDomain.GetAssemblies().First(a => a.GetName().Name == "MELROVAN").GetType("MELROVAN.PARALELISMO").GetMethod("SmoothCurve");
+            object pair = smooth.Invoke(null, new object[] { pts });
+            var result = (Point3dCollection)pair.GetType().GetField("Item1").GetValue(pair);
+            Console.WriteLine("SMOOTH " + string.Join(" ", result.Cast<Point3d>().Select(XY)));
         }
     }
 
@@ -124,11 +207,10 @@ namespace Tests
                 "PLINE 0,700 10,700 20,705", "", "k9125", "5,700", "",
                 "TESTARCS", "(setq A_ANGMIN 10)", "K4R32R3", "10,600", "55,600", "130,600", "",
                 "PLINE 0,800 10,800", "", "PLINE 5,795 5,805", "", "beto", "2,800", "", "5,797", "",
-                "(setq NOM_LAY_TEMP \"0\")", "(setq OPCAO \"1\")", "PLINE 0,900 10,900 20,905 30,900", "", "k530911n3", "10,900", "",
-                "LIST",
+                "TESTB2LAYER", "TMP", "(setq NOM_LAY_TEMP \"TMP\")", "(setq OPCAO \"1\")", "PLINE 0,900 10,900 20,905 30,900", "", "TESTB2TAG", "k530911n3", "10,900", "",
+                "TESTB2TAGS", "LIST",
             }));
             string[] all = Listed(output);
-string P(string pts) => "LWPOLYLINE Layer: \"0\" " + string.Join(" ", pts.Split(' ').Select(p => string.Join(",", p.Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture).ToString("0.0000", CultureInfo.InvariantCulture)))));
             Assert.Equal(new[]
             {
                 P("0,0 10,0 20,1 20.5,1.2 30,3 40,3"),
@@ -137,26 +219,29 @@ string P(string pts) => "LWPOLYLINE Layer: \"0\" " + string.Join(" ", pts.Split(
                 P("0,300 2,300 4,300 6,300 8,300 9,300 9.75,300.25 10,301 10,302 10,304 10,306 10,308 10,310"),
                 P("0,400 1,400 2,400"), P("2,400 3,400 4,400"), P("4,400 5,400"),
                 P("0,500 15.374,505.374 31.4579,510 39.9579,510 40,510"),
-                "SPLINE Layer: \"0\"",
+                "SPLINE Layer: \"0\"", // through the vertices (below)
                 P("10,600 9.8481,601.7365 9.3969,603.4202 8.6603,605 7.6604,606.4279 6.4279,607.6604 5,608.6603 3.4202,609.3969 1.7365,609.8481 0,610"),
             }, all.Take(10));
             Assert.Matches("^" + Regex.Escape(P("55,600 54.924,600.8682")) + "( [^ ]+){34} 55.0000,600.0000$", all[10]);
             // The bulge (a half circle of radius 10) in 17 chords, under 10 degrees each; the straight piece stays.
             Assert.Matches("^" + Regex.Escape(P("100,600 100.1703,598.1625")) + "( [^ ]+){6} 109.0773,590.0427 110.9227,590.0427( [^ ]+){7} 120.0000,600.0000 130.0000,600.0000$", all[11]);
             Assert.Equal(new[] { P("0,800 10,800"), P("5,795 5,800 5,805") }, all.Skip(12).Take(2));
-            // The smoothed line passes through the vertices and is denser (precision 10 per span); the clean-up's profile
-            // is missing, which the command says.
+            // The smoothed line passes through the vertices and is denser (precision 10 per span), back on the source's
+            // layer from the temporary one with the source's XData; the clean-up's profile is missing, which the command says.
             Assert.Matches("^" + Regex.Escape(P("0,900 1.0027,899.9782")) + "( [^ ]+){8} 10.0000,900.0000( [^ ]+){9} 20.0000,905.0000( [^ ]+){9} 30.0000,900.0000$", all[14]);
             Assert.Equal(15, all.Length);
             Assert.Contains("BOX:  Arquivo não existe", output);
+            Assert.Contains("Distância máxima entre vértices (>= 1.00) <1> 2", output);
+            var tags = Regex.Matches(output, "TAGS (.*)").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+            Assert.Contains("Spline fit 0,700 10,700 20,705  | ", tags);
+            Assert.Equal("Polyline AGKEXPORT C1#F1#T1 AGKDATA D1 | ", tags.Last());
         }
 
         // Centre points: ctd halfway between the outline's crossings with a line through its vertex mean (Lisp $CEN),
         // k93646397 the vertex mean, k6370 a point and k600 Lisp TMPCEN at the middle of the crossings of the horizontal
         // through the mean. Selections: sfen (fence), ssp (vertex count of the picked polylines; a second pick drops one).
         // DVPT's dialog (spacing 2.5, originals erased, distributed) puts points along the picked line, or only along its
-        // pieces inside the picked fields; its table button counts the points in each picked field. SSC stops at the
-        // login, which is refused.
+        // pieces inside the picked fields; its table button counts the points in each picked field.
         [Fact]
         public void CentrePointsSelectionsAndPointsAlongALine()
         {
@@ -170,10 +255,11 @@ string P(string pts) => "LWPOLYLINE Layer: \"0\" " + string.Join(" ", pts.Split(
                 "PLINE 0,500 10,500", "", "DVPT", "5,500", "",
                 "(setq NOM_LAY_TALHOES \"0\")", "PLINE 5,595 15,595 15,605 5,605 C", "PLINE 0,600 20,600", "", "DVPT", "1,600", "", "5,597", "",
                 "DVPT", "5,597", "", "20,620", "TESTTABLE",
-                "SSC", "LIST",
+                "LIST",
             }), "2.5");
             Assert.Contains("LISP $CEN = 5 5 0", output);
             Assert.Contains("LISP TMPCEN = 315 5 0", output);
+            Assert.Contains("Command: DVPT\n\nSelecione as linhas: \nSelect objects:", output);
             Assert.Contains("The SS is good and has 1 entities.", output);
             Assert.Equal(new[] { "4", "8", "4" }, Regex.Matches(output, "Número de vértices: (\\d+)").Cast<Match>().Select(m => m.Groups[1].Value));
             var points = Listed(output).Where(e => e.StartsWith("POINT")).Select(e => e.Substring(e.LastIndexOf(' ') + 1));
@@ -181,8 +267,51 @@ string P(string pts) => "LWPOLYLINE Layer: \"0\" " + string.Join(" ", pts.Split(
                 "5.0000,600.0000", "7.5000,600.0000", "10.0000,600.0000", "12.5000,600.0000", "15.0000,600.0000" }, points);
             Assert.Equal(5, Listed(output).Count(e => e.StartsWith("LWPOLYLINE")));
             Assert.Equal(new[] { "CONTAGEM DE PLANTAS | ", "TALHÃO | PLANTAS", "? | 5" }, Regex.Matches(output, "(?m)^TABLE (.*)").Cast<Match>().Select(m => m.Groups[1].Value));
-            Assert.DoesNotContain("Selecione os objetos", output.Substring(output.IndexOf("Command: SSC")));
         }
+
+        // The tagged lines' smoothing and subdividing (the tags: XData and Object Data read through B4's GetODRecords):
+        // SSMTH adds a spline-fitted copy (precision 2) with the XData; k63516463 stretches the spacing to divide the
+        // length evenly and adds the fitted copy (precision 10) with XData and the source's Object Data; krcu puts a vertex
+        // every spacing and the rest at the end, fitted at precision 99, erasing the source ("6"). SelectByPolyline picks
+        // what crosses a polyline's outline. SSC stops at the refused login; behind it, its moving average.
+        [Fact]
+        public void SmoothingSubdividingAndSelectingByOutline()
+        {
+            string output = Host(string.Join("\n", new[]
+            {
+                "PLINE 0,0 10,0 20,5 30,0", "", "TESTB2TAG", "SSMTH", "10,0", "",
+                "PLINE 0,100 11,100", "", "TESTB2TAG", "k63516463", "5,100", "", "2", "10", "x",
+                "PLINE 0,200 10.5,200", "", "TESTB2TAG", "krcu", "5,200", "", "2", "6", "c",
+                "PLINE 500,0 510,0 510,10 500,10 C", "PLINE 502,2 508,8", "", "PLINE 520,0 530,0", "", "SelectByPolyline", "505,0",
+                "PLINE 0,300 3,303 6,300 9,303", "", "SSC", "TESTB2SMOOTH", "0,300",
+                "TESTB2TAGS", "LIST",
+            }));
+            string[] all = Listed(output);
+            string[] Points(int i) => all[i].Split(' ').Skip(3).ToArray();
+            Assert.Equal(9, all.Length);
+            Assert.Equal(new[] { "0.0000,0.0000", "10.0000,0.0000", "20.0000,5.0000", "30.0000,0.0000" }, Points(1).Where((p, i) => i % 2 == 0));
+            Assert.Equal(7, Points(1).Length);
+            // 11 in 5 parts of 2.2; the start twice (a zero-length first span).
+            var sub = Points(3);
+            Assert.Equal(1 + 6 * 10, sub.Length);
+            Assert.Equal(new[] { "0.0000,100.0000", "2.2000,100.0000", "4.4000,100.0000", "6.6000,100.0000", "8.8000,100.0000", "11.0000,100.0000" }, sub.Where((p, i) => i % 10 == 0).Skip(1));
+            var dense = Points(4);
+            Assert.Equal(1 + 5 * 99, dense.Length);
+            Assert.Equal(new[] { "0.0000,200.0000", "2.0000,200.0000", "4.0000,200.0000", "6.0000,200.0000", "8.0000,200.0000", "10.5000,200.0000" }, dense.Where((p, i) => i % 99 == 0));
+            Assert.Equal(new[]
+            {
+                "Polyline AGKEXPORT C1#F1#T1 AGKDATA D1 | B2T:L1", "Polyline AGKEXPORT C1#F1#T1 AGKDATA D1 | ",
+                "Polyline AGKEXPORT C1#F1#T1 AGKDATA D1 | B2T:L2", "Polyline AGKEXPORT C1#F1#T1 AGKDATA D1 | B2T:L2",
+                "Polyline AGKEXPORT C1#F1#T1 AGKDATA D1 | ",
+            }, Regex.Matches(output, "TAGS (.*)").Cast<Match>().Select(m => m.Groups[1].Value).Take(5));
+            Assert.Contains("Number of selected objects = 2", output);
+            Assert.Contains("Command: SSC\nBOX: Login Login failed", output);
+            Assert.Contains("SMOOTH 0,300 3,301 6,302 9,303", output);
+            Assert.Equal(P("0,300 3,303 6,300 9,303"), all[8]);
+        }
+
+        // A polyline on layer 0 as Listed shows it, from points "x,y ...".
+        static string P(string pts) => "LWPOLYLINE Layer: \"0\" " + string.Join(" ", pts.Split(' ').Select(p => string.Join(",", p.Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture).ToString("0.0000", CultureInfo.InvariantCulture)))));
 
         // The entities after the last LIST, one line each: kind, layer and points "x,y" (4 decimals as listed).
         static string[] Listed(string output) =>
