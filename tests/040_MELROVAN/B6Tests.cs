@@ -19,7 +19,8 @@ namespace Tests
     /// it) and the rows' AGKFRONTS tags.</summary>
     public class MelB6TestCommands
     {
-        /// <summary>Three tanker stops (REABAST blocks; attributes: code, distance in m, volume, name).</summary>
+        /// <summary>Three tanker stops (REABAST blocks; attributes: code, distance in m, volume, name) and an OUTRO block
+        /// with the same attributes.</summary>
         [CommandMethod("TESTREABAST")]
         public void Reabast()
         {
@@ -31,9 +32,12 @@ namespace Tests
                 var blockId = bt.Add(block);
                 tr.AddNewlyCreatedDBObject(block, true);
                 var ms = (BlockTableRecord)tr.GetObject(bt[BlockTableRecord.ModelSpace], OpenMode.ForWrite);
-                foreach (var v in new[] { new[] { "10", "20", "12500", "30", "alfa" }, new[] { "30", "40", "6000", "20", "beta" }, new[] { "50", "60", "30000", "10", "gama" } })
+                var other = new BlockTableRecord { Name = "OUTRO" };
+                bt.Add(other);
+                tr.AddNewlyCreatedDBObject(other, true);
+                foreach (var v in new[] { new[] { "10", "20", "12500", "30", "alfa" }, new[] { "30", "40", "6000", "20", "beta" }, new[] { "50", "60", "30000", "10", "gama" }, new[] { "70", "80", "1000", "5", "delta" } })
                 {
-                    var br = new BlockReference(new Point3d(double.Parse(v[0]), double.Parse(v[1]), 7), blockId);
+                    var br = new BlockReference(new Point3d(double.Parse(v[0]), double.Parse(v[1]), 7), v[4] == "delta" ? other.ObjectId : blockId);
                     ms.AppendEntity(br);
                     tr.AddNewlyCreatedDBObject(br, true);
                     foreach (string s in new[] { "R" }.Concat(v.Skip(2)))
@@ -49,7 +53,13 @@ namespace Tests
 
         /// <summary>Three rows 1000 long, 1.5 apart, of block 1 (two harvesters at 5 km/h, no turning time, 80 t/ha), then EITOS.</summary>
         [CommandMethod("TESTEITOS")]
-        public void Eitos()
+        public void Eitos() => Rows(new[] { 0, 0, 1000, 0.0 }, new[] { 0, 1.5, 1000, 1.5 }, new[] { 0, 3, 1000, 3.0 });
+
+        /// <summary>The same block with its first row in two pieces 5 apart, then EITOS.</summary>
+        [CommandMethod("TESTEITOSCLA")]
+        public void EitosPieces() => Rows(new[] { 0, 0, 495, 0.0 }, new[] { 500, 0, 1000, 0.0 }, new[] { 0, 1.5, 1000, 1.5 }, new[] { 0, 3, 1000, 3.0 });
+
+        static void Rows(params double[][] rows)
         {
             var db = HostApplicationServices.WorkingDatabase;
             using (var tr = db.TransactionManager.StartTransaction())
@@ -59,34 +69,52 @@ namespace Tests
                 apps.Add(app);
                 tr.AddNewlyCreatedDBObject(app, true);
                 var ms = (BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(db), OpenMode.ForWrite);
-                foreach (double y in new[] { 0, 1.5, 3 })
+                foreach (var r in rows)
                 {
                     var pl = new Polyline();
-                    pl.AddVertexAt(0, new Point2d(0, y), 0, 0, 0);
-                    pl.AddVertexAt(1, new Point2d(1000, y), 0, 0, 0);
+                    pl.AddVertexAt(0, new Point2d(r[0], r[1]), 0, 0, 0);
+                    pl.AddVertexAt(1, new Point2d(r[2], r[3]), 0, 0, 0);
                     ms.AppendEntity(pl);
                     tr.AddNewlyCreatedDBObject(pl, true);
                     pl.XData = new ResultBuffer(new TypedValue(1001, "AGKFRONTS"), new TypedValue(1000, "1;0;0;0;2;5;0;80"));
                 }
                 tr.Commit();
             }
-            var eitos = AppDomain.CurrentDomain.GetAssemblies().First(a => a.GetName().Name == "MELROVAN").GetType("MELROVAN.EITOS");
-            CoreApp.ShowModalDialog((Form)Activator.CreateInstance(eitos));
+            CoreApp.ShowModalDialog((Form)Activator.CreateInstance(Melrovan("EITOS")));
         }
 
-        /// <summary>Plot 1 of property 1168: its outline on layer T11681.</summary>
+        static Type Melrovan(string type) => AppDomain.CurrentDomain.GetAssemblies().First(a => a.GetName().Name == "MELROVAN").GetType("MELROVAN." + type);
+
+        /// <summary>VANTM behind its login: its dialog, then the centre line (MidLin) of each pair of rows picked one after
+        /// the other, with the widths the dialog kept; prints each pair's result.</summary>
+        [CommandMethod("TESTVANTM")]
+        public void Vantm()
+        {
+            Type vantm = Melrovan("VANTM");
+            CoreApp.ShowModalDialog((Form)Activator.CreateInstance(vantm));
+            if (!(bool)vantm.GetField("RET").GetValue(null)) return;
+            var ids = CoreApp.DocumentManager.MdiActiveDocument.Editor.GetSelection().Value.GetObjectIds();
+            var midLin = Melrovan("PARALELISMO").GetMethod("MidLin");
+            for (int i = 1; i < ids.Length; i++)
+                Console.WriteLine("LANE " + i + " " + !((ObjectId)midLin.Invoke(null, new object[] { ids[i - 1], ids[i], vantm.GetField("ALMAX").GetValue(null), vantm.GetField("ALMIN").GetValue(null), false, vantm.GetField("SINGLESIDE").GetValue(null) })).IsNull);
+        }
+
+        /// <summary>A plot's outline: a rectangle between two corners on the layer asked for (T + property + plot).</summary>
         [CommandMethod("TESTPLOT")]
         public void Plot()
         {
             var db = HostApplicationServices.WorkingDatabase;
+            var ed = CoreApp.DocumentManager.MdiActiveDocument.Editor;
+            string name = ed.GetString("Layer:").StringResult;
+            Point3d a = ed.GetPoint("Corner:").Value, b = ed.GetPoint("Corner:").Value;
             using (var tr = db.TransactionManager.StartTransaction())
             {
                 var layers = (LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForWrite);
-                var layer = new LayerTableRecord { Name = "T11681" };
+                var layer = new LayerTableRecord { Name = name };
                 layers.Add(layer);
                 tr.AddNewlyCreatedDBObject(layer, true);
-                var pl = new Polyline { Layer = "T11681", Closed = true };
-                foreach (var p in new[] { new Point2d(0, 0), new Point2d(100, 0), new Point2d(100, 100) }) pl.AddVertexAt(pl.NumberOfVertices, p, 0, 0, 0);
+                var pl = new Polyline { Layer = name, Closed = true };
+                foreach (var p in new[] { new Point2d(a.X, a.Y), new Point2d(b.X, a.Y), new Point2d(b.X, b.Y), new Point2d(a.X, b.Y) }) pl.AddVertexAt(pl.NumberOfVertices, p, 0, 0, 0);
                 var ms = (BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(db), OpenMode.ForWrite);
                 ms.AppendEntity(pl);
                 tr.AddNewlyCreatedDBObject(pl, true);
@@ -110,11 +138,12 @@ namespace Tests
     public class MelB6Tests
     {
         // Child: the host as intcad.scr starts it, fed the lines of args[0]; the B6 dialogs are answered as a user would
-        // (TEMPOREA: 30 km/h, half an hour a turnaround, start 08:00, OK; EITOS: first the start rows, then the strips),
-        // other boxes are printed and closed.
+        // (TEMPOREA: 30 km/h, half an hour a turnaround, start 08:00, OK; VANTM: lanes 0.5 to 3 wide, OK; EITOS: the
+        // buttons of args[1] in turn), other boxes are printed and closed.
         static int Drive_MelB6Host(string[] args)
         {
             Console.SetIn(new StringReader(File.ReadAllText(args[0])));
+            string[] buttons = args[1].Split(',');
             int eitos = 0;
             var t = new Timer { Interval = 200 };
             t.Tick += (s, e) =>
@@ -130,7 +159,13 @@ namespace Tests
                         ((DateTimePicker)f.Controls.Find("dtInicio", true)[0]).Value = DateTime.Today.AddHours(8);
                         ((Button)f.Controls.Find("btnOK", true)[0]).PerformClick();
                     }
-                    else if (type == "EITOS") ((Button)f.Controls.Find(eitos++ == 0 ? "btnEntrada" : "btnEitos", true)[0]).PerformClick();
+                    else if (type == "VANTM")
+                    {
+                        ((NumericUpDown)f.Controls.Find("nrALMAX", true)[0]).Value = 3;
+                        ((NumericUpDown)f.Controls.Find("nrALMIN", true)[0]).Value = 0.5m;
+                        ((Button)f.Controls.Find("btnOK", true)[0]).PerformClick();
+                    }
+                    else if (type == "EITOS") ((Button)f.Controls.Find(buttons[Math.Min(eitos++, buttons.Length - 1)], true)[0]).PerformClick();
                     else
                     {
                         Console.WriteLine("BOX: " + (f.Text + " " + f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f)).Replace("\n", " "));
@@ -142,7 +177,7 @@ namespace Tests
             return Autodesk.AutoCAD.Host.CommandLine.Main(new[] { "/b", @"c:\teltano\agrocad\temp\intcad.scr" });
         }
 
-        static string Host(string input, string home)
+        static string Host(string input, string home, string eitosButtons = "btnEntrada,btnEitos")
         {
             string bin = AppDomain.CurrentDomain.BaseDirectory;
             string root = Path.GetFullPath(Path.Combine(bin, "..", "..", ".."));
@@ -150,7 +185,7 @@ namespace Tests
             var (setup, installed) = Child.Run(Path.Combine(bin, "acad.exe"), "/setup \"" + Path.Combine(root, "015_IntCAD", "intcad.scr") + "\" " + builds, home);
             Assert.True(setup == 0, installed);
             File.WriteAllText(Path.Combine(home, "input.txt"), input.Replace("NETLOAD", "NETLOAD " + Path.Combine(bin, "Tests.exe")));
-            var (code, output) = Child.Run(Child.Exe, "MelB6Host input.txt", home);
+            var (code, output) = Child.Run(Child.Exe, "MelB6Host input.txt " + eitosButtons, home);
             Assert.True(code == 0, output);
             return output.Replace("\r", "");
         }
@@ -162,11 +197,14 @@ namespace Tests
             return run.Substring(0, run.IndexOf("Command:", 5));
         }
 
+        // VANTM, NALOG and cxr stop at the login. Behind it, VANTM's dialog keeps the lane widths, and a lane is drawn midway
+        // between two rows 2 apart (from 0.1 inside their ends) but not between rows closer than the narrowest lane.
         [Fact]
-        public void LicensedLogisticsCommandsStopAtTheLogin()
+        public void LicensedLogisticsCommandsStopAtTheLoginAndVantmDrawsLanesBehindIt()
         {
             string[] licensed = { "VANTM", "NALOG", "cxr" };
-            string output = Host(string.Join("\n", licensed) + "\nQUIT\n", Child.NewFolder());
+            string output = Host(string.Join("\n", licensed) + "\nPLINE 0,0 100,0\n\nPLINE 0,2 100,2\n\nPLINE 0,2.3 100,2.3\n\n" +
+                "NETLOAD\nTESTVANTM\n0,0\n0,2\n0,2.3\n\nTESTEITOSTAGS\nQUIT\n", Child.NewFolder());
             foreach (string c in licensed)
             {
                 string run = Run(output, c);
@@ -174,9 +212,14 @@ namespace Tests
                 Assert.DoesNotContain("BOX: VANTM", run);
                 Assert.DoesNotContain("Select", run);
             }
+            Assert.False(output.Contains("Exception in command"), output);
+            Assert.Contains("LANE 1 True", output);
+            Assert.Contains("LANE 2 False", output);
+            var lines = Regex.Matches(output, "PL (.*)").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+            Assert.Equal(new[] { "0 0,0 100,0", "0 0,2 100,2", "0 0,2.3 100,2.3", "0 0.1,1 99.9,1" }, lines);
         }
 
-        // TREA: the stops in order of their travel time, each one's time counting one turnaround per earlier trip, and
+        // TREA: the stops (REABAST blocks only, through the selection's block-name filter) in order of their travel time, each one's time counting one turnaround per earlier trip, and
         // the start and end of the round (08:00 plus a turnaround per stop and the last stop's trip: 10:30).
         [Fact]
         public void TreaTimesTheStopsIntoATable()
@@ -184,6 +227,7 @@ namespace Tests
             string output = Host("NETLOAD\nTESTREABAST\nTREA\nALL\n\n200,0\nLIST\nQUIT\n", Child.NewFolder());
             Assert.False(output.Contains("Exception in command"), output);
             var rows = Regex.Matches(output, @"\| (.*) \|").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+            Assert.DoesNotContain(rows, r => r.StartsWith("DELTA"));
             Assert.Equal("BETA | 30.00 | 40.00 | 6000 | 20 | 00 h 12 min", rows[2]);
             Assert.Equal("ALFA | 10.00 | 20.00 | 12500 | 30 | 00 h 55 min", rows[3]);
             Assert.Equal("GAMA | 50.00 | 60.00 | 30000 | 10 | 02 h 00 min", rows[4]);
@@ -206,6 +250,18 @@ namespace Tests
             Assert.Contains("2 | 0.15 | 12.00 | 00:12", rows);
         }
 
+        // EITOS's regrouping (btnCla): the row picked gives the block, whose rows are joined where their ends meet (the first
+        // row's two pieces become one line) and take the first row's tag; the point picked after it makes the nearest row
+        // the block's start row.
+        [Fact]
+        public void EitosRegroupingJoinsTheBlocksRowPiecesAndSetsItsStart()
+        {
+            string output = Host("NETLOAD\nTESTEITOSCLA\n250,0\n0,3.2\n\nTESTEITOSTAGS\nQUIT\n", Child.NewFolder(), "btnCla,btnSair");
+            Assert.False(output.Contains("Exception in command"), output);
+            var tags = Regex.Matches(output, "TAG (.*)").Cast<Match>().Select(m => m.Groups[1].Value).OrderBy(s => s).ToList();
+            Assert.Equal(new[] { "y=0 1;0;0;0;2;5.00;0.00;80.00 0,0 495,0 500,0 1000,0", "y=1.5 1;0;0;0;2;5.00;0.00;80.00 0,1.5 1000,1.5", "y=3 1;0;1;0;2;5.00;0.00;80.00 0,3 1000,3" }, tags);
+        }
+
         // k601211n: the centre line of each pair of rows picked one after the other (STEP 0: no row skipped), found within
         // the distance, from 0.1 inside their ends; the rows stay.
         [Fact]
@@ -224,20 +280,52 @@ namespace Tests
         [Fact]
         public void VckFindsEveryActivePlotOfTheHarvestInTheDrawing()
         {
+            string output = Erp("INSERT INTO sc10t1 VALUES (1,1168,1,1,'A',1,1,10,5,'',  'S'), (1,1168,1,2,'A',1,1,10,5,'','N'), (1,1168,1,3,'A',1,1,10,5,'','S'), (22,1168,1,4,'A',1,1,10,5,'','S');" +
+                "INSERT INTO sc10t3 VALUES (1,1168,1,1,'A',2025,1,1,'2020-01-01',2,10), (1,1168,1,1,'A',2025,2,1,'2020-01-01',2,10), (1,1168,1,2,'A',2025,1,1,'2020-01-01',2,10)," +
+                " (1,1168,1,3,'A',2024,1,1,'2020-01-01',2,10), (22,1168,1,4,'A',2025,1,1,'2020-01-01',2,10);",
+                "NETLOAD\nTESTPLOT\nT11681\n0,0\n100,100\nVCK\n1\n2025\nQUIT\n");
+            Assert.True(output.Contains("Command: VCK\n") && Run(output, "VCK").Contains("BOX:  Todos os talhões do sistema estão no projeto."), output);
+        }
+
+        // The ERP commands on plots 10 (1 ha) and 11 (1.2 ha) of property 12345 (layers T1234510, T1234511; CODPROP 12345),
+        // unit 1 (asked by each command: under Mono File.Exists misses the file a Windows path names), harvest 2025.
+        // k57851r: the table of the plots, a line per plot with its parts' varieties, planting years and cuts, the
+        // drawing's area, distance, soil and the difference to the ERP's area; k51951r: the legend's texts of the plot
+        // drawn last, from the ERP's property, supplier and sector; TCORTES: its SQL does not parse on PostgreSQL 15 whatever
+        // the schema (given SQL: a second FROM list), the server's error ends the command and no table is drawn.
+        [Fact]
+        public void ErpPlotTableAndLegendOfTheDrawingsPlots()
+        {
+            string output = Erp("INSERT INTO sc10t1 VALUES (1,12345,1,10,'A',3,7,2.5,12,'ARGILOSO','S'), (1,12345,1,11,'A',3,7,1.2,14,'ARGILOSO','S');" +
+                "INSERT INTO sc10t3 VALUES (1,12345,1,10,'A',2025,1,5,'2021-03-01',3,1.5), (1,12345,1,10,'A',2025,2,6,'2023-04-01',1,1), (1,12345,1,11,'A',2025,1,5,'2022-03-01',2,1.2);" +
+                "INSERT INTO sc23t VALUES (1,5,'RB867515'), (1,6,'CTC4'); INSERT INTO sc31t VALUES (1,7,4); INSERT INTO sc30t VALUES (1,4,'AMBIENTE B');" +
+                "INSERT INTO sc07t VALUES (1,3,'SETOR NORTE'); INSERT INTO cn02t VALUES (1,12345,1,'FAZENDA BOA VISTA','PITANGUEIRAS','P','',9,100,1,'F');" +
+                "INSERT INTO fi15t VALUES (100,1,'F','JOSE DA SILVA','PITANGUEIRAS','','',''), (9,1,'F','ESCRITORIO','RIBEIRAO PRETO','','','');",
+                "NETLOAD\nTESTPLOT\nT1234510\n0,0\n100,100\nTESTPLOT\nT1234511\n200,0\n300,120\n(setq CODPROP 12345)\n" +
+                "k57851r\n1\n2025\n\n400,0\nk51951r\n1\n2025\n(setq A LEG_FU)\n(setq A LEG_FA)\n(setq A LEG_PR)\n(setq A LEG_TIP)\n(setq A LEG_ACAN)\n(setq A LEG_UTM)\n(setq A LEG_UNI)\n" +
+                "TCORTES\n1\n2025\nLIST\nQUIT\n");
+            Assert.False(output.Replace("Exception in command TCORTES", "").Contains("Exception in command"), output);
+            Assert.Contains("| TALHÃO | ÁREA | VARIEDADE | PL. | CORTE | DIST. | SOLO | DIVERGÊNCIA |\n" +
+                "    | 10 | 1.00 | CTC4\nRB867515 | 2023\n2021 | 1\n3 | 12 | B | -1.50 |\n" +
+                "    | 11 | 1.20 | RB867515 | 2022 | 2 | 14 | B | 0.00 |\n    | TOTAL GERAL: 2.20 ha |", output);
+            string legend = Run(output, "k51951r");
+            Assert.Contains("BOX:  RETORNO VLG:", legend);
+            Assert.Contains("AND sc10t1.sc10cod = 11", legend);
+            var texts = Regex.Matches(output, @"Command: \(setq A LEG_\w+\)\n(.*)").Cast<Match>().Select(m => m.Groups[1].Value);
+            Assert.Equal(new[] { "\"12345\"", "\"FAZENDA BOA VISTA\"", "\"JOSE DA SILVA\"", "\"PRÓPRIA\"", "\"2.20\"", "\"200.00,0.00\"", "\"Pitangueiras\"" }, texts);
+            Assert.Contains("Exception in command TCORTES: Npgsql.PostgresException (0x80004005): 42601: syntax error at or near \"case\"", Run(output, "TCORTES"));
+            Assert.DoesNotContain("CICLO", output);
+        }
+
+        static string Erp(string rows, string input)
+        {
             string home = Child.NewFolder();
             Directory.CreateDirectory(Path.Combine(home, "c:", "teltano", "agrocad", "config"));
             using (var pg = new Postgres())
             {
-                pg.Sql("weltetra", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "040_MELROVAN", "config", "weltetra.sql")) +
-                    "INSERT INTO sc10t1 VALUES (1,1168,1,1,'A',1,1,10,5,'',  'S'), (1,1168,1,2,'A',1,1,10,5,'','N'), (1,1168,1,3,'A',1,1,10,5,'','S'), (22,1168,1,4,'A',1,1,10,5,'','S');" +
-                    "INSERT INTO sc10t3 VALUES (1,1168,1,1,'A',2025,1,1,'2020-01-01',2,10), (1,1168,1,1,'A',2025,2,1,'2020-01-01',2,10), (1,1168,1,2,'A',2025,1,1,'2020-01-01',2,10)," +
-                    " (1,1168,1,3,'A',2024,1,1,'2020-01-01',2,10), (22,1168,1,4,'A',2025,1,1,'2020-01-01',2,10);");
+                pg.Sql("weltetra", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "040_MELROVAN", "config", "weltetra.sql")) + rows);
                 Environment.SetEnvironmentVariable("WELTETRA_PGPORT", pg.Port.ToString());
-                try
-                {
-                    string output = Host("NETLOAD\nTESTPLOT\nVCK\n1\n2025\nQUIT\n", home);
-                    Assert.True(output.Contains("Command: VCK\n") && Run(output, "VCK").Contains("BOX:  Todos os talhões do sistema estão no projeto."), output);
-                }
+                try { return Host(input, home); }
                 finally { Environment.SetEnvironmentVariable("WELTETRA_PGPORT", null); }
             }
         }
