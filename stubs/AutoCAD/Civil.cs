@@ -896,12 +896,16 @@ namespace Autodesk.Civil.DatabaseServices
             foreach (var t in Tin.Tris)
             {
                 var cut = new List<Coordinate>();
-                foreach (var (p, q) in new[] { (t.A, t.B), (t.B, t.C), (t.C, t.A) })
-                    if ((p.Z - z) * (q.Z - z) < 0 || (p.Z == z && q.Z != z))
+                foreach (var (p0, q0) in new[] { (t.A, t.B), (t.B, t.C), (t.C, t.A) })
+                    if ((p0.Z - z) * (q0.Z - z) < 0 || (p0.Z == z && q0.Z != z))
                     {
+                        // an edge taken in one order from both its triangles, so that their pieces meet exactly
+                        var (p, q) = p0.X < q0.X || p0.X == q0.X && p0.Y < q0.Y ? (p0, q0) : (q0, p0);
                         double s = (z - p.Z) / (q.Z - p.Z);
                         cut.Add(new Coordinate(p.X + s * (q.X - p.X), p.Y + s * (q.Y - p.Y)));
                     }
+                var level = new[] { t.A, t.B, t.C }.Where(v => v.Z == z).ToList();
+                if (level.Count == 2) cut = new[] { t.A, t.B, t.C }.Any(v => v.Z > z) ? level.Select(v => new Coordinate(v.X, v.Y)).ToList() : new List<Coordinate>(); // an edge at the level: once, from the triangle above it
                 if (cut.Count == 2 && !cut[0].Equals2D(cut[1])) merger.Add(f.CreateLineString(cut.ToArray()));
             }
             foreach (LineString line in merger.GetMergedLineStrings())

@@ -76,6 +76,77 @@ namespace Tests
             f.Dispose();
         }
 
+        /// <summary>A surface style named as the user types it, made as in the style manager.</summary>
+        [CommandMethod("TESTB3STYLE")]
+        public void Style() => CivilApplication.ActiveDocument.Styles.SurfaceStyles.Add(CoreApp.DocumentManager.MdiActiveDocument.Editor.GetString(new Autodesk.AutoCAD.EditorInput.PromptStringOptions("Style name") { AllowSpaces = true }).StringResult);
+
+        /// <summary>A block (its name typed) inserted at a picked point, as a field's label would be.</summary>
+        [CommandMethod("TESTB3BLOCK")]
+        public void Block()
+        {
+            var db = HostApplicationServices.WorkingDatabase;
+            string name = Ask("Block name");
+            var at = CoreApp.DocumentManager.MdiActiveDocument.Editor.GetPoint("Insertion point").Value;
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                var bt = (BlockTable)tr.GetObject(db.BlockTableId, OpenMode.ForWrite);
+                ObjectId def = bt.Has(name) ? bt[name] : bt.Add(new BlockTableRecord { Name = name });
+                var space = (BlockTableRecord)tr.GetObject(db.CurrentSpaceId, OpenMode.ForWrite);
+                var r = new BlockReference(at, def);
+                space.AppendEntity(r);
+                tr.AddNewlyCreatedDBObject(r, true);
+                tr.Commit();
+            }
+        }
+
+        /// <summary>A layer (its name typed) made current, as the layer manager would.</summary>
+        [CommandMethod("TESTB3LAYER")]
+        public void Layer()
+        {
+            var db = HostApplicationServices.WorkingDatabase;
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                var lt = (LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForWrite);
+                var l = new LayerTableRecord { Name = Ask("Layer name") };
+                db.Clayer = lt.Add(l);
+                tr.AddNewlyCreatedDBObject(l, true);
+                tr.Commit();
+            }
+        }
+
+        /// <summary>A Lisp symbol's value as the Lisp side gets it (a list's items one after another).</summary>
+        [CommandMethod("TESTB3LISP")]
+        public void Lisp()
+        {
+            object v = CoreApp.DocumentManager.MdiActiveDocument.GetLispSymbol(Ask("Symbol"));
+            Console.WriteLine("LISP " + (v is TypedValue[] list ? string.Join(" ", list.Select(t => t.Value)) : v));
+        }
+
+        /// <summary>Each entity's extended data: its type and the values, '|' between them.</summary>
+        [CommandMethod("TESTB3XDATA")]
+        public void XData()
+        {
+            var db = HostApplicationServices.WorkingDatabase;
+            using (db.TransactionManager.StartTransaction())
+                foreach (ObjectId id in (BlockTableRecord)db.CurrentSpaceId.GetObject(OpenMode.ForRead))
+                {
+                    var x = id.GetObject(OpenMode.ForRead).XData;
+                    if (x != null) Console.WriteLine("XDATA " + id.GetObject(OpenMode.ForRead).GetType().Name + " " + string.Join("|", x.AsArray().Select(v => v.Value)));
+                }
+        }
+
+        /// <summary>xtr's modeless dialog, still open: the objects ticked (B border, M major, N minor contours), then Extract.</summary>
+        [CommandMethod("TESTB3XTR")]
+        public void Xtr()
+        {
+            var f = Application.OpenForms.Cast<Form>().Last(o => o.GetType().Name == "XTRACTCONTOURS");
+            string what = Ask("Objects");
+            foreach (var (box, letter) in new[] { ("chkBorder", "B"), ("chkMajor", "M"), ("chkMinor", "N") })
+                ((CheckBox)Hidden(f, box)).Checked = what.Contains(letter);
+            ((Button)Hidden(f, "btnExtract")).PerformClick();
+        }
+        static object Hidden(Form f, string name) => f.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(f);
+
         /// <summary>Each surface: name, vertices, lowest and highest elevation and its analysis ranges' count.</summary>
         [CommandMethod("TESTB3SURFACES")]
         public void Surfaces()
@@ -199,6 +270,98 @@ namespace Tests
         {
             var (_, output) = Host(OnBowl("PLINE 5,50 95,50", "", "TESTB3BGDVAR", "L", "20", "L", "", "LIST"));
             Assert.Equal(3, Regex.Matches(output.Substring(output.LastIndexOf("Command: LIST")), "SPLINE").Count);
+            Assert.DoesNotContain("Exception", output);
+        }
+
+        /// <summary>The entities the last LIST printed: type, colour ("" by layer) and their points "x,y" (4 decimals).</summary>
+        static List<(string type, string color, string[] points)> Listed(string output) =>
+            Regex.Split(output.Substring(output.LastIndexOf("Command: LIST")), @"\n(?= +[A-Z0-9]+  Layer:)").Skip(1).Select(b => (
+                Regex.Match(b, @"^ +(\w+)").Groups[1].Value, Regex.Match(b, @"Color: (\S+)").Groups[1].Value,
+                Regex.Matches(b, @"at point,?\s+X=\s*(\S+)\s+Y=\s*(\S+)").Cast<Match>().Select(m => m.Groups[1].Value + "," + m.Groups[2].Value).ToArray())).ToList();
+        static double[] XY(string p) => p.Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+        static double Length(string[] line) { var a = XY(line[0]); var b = XY(line[1]); return Math.Round(Math.Sqrt((a[0] - b[0]) * (a[0] - b[0]) + (a[1] - b[1]) * (a[1] - b[1])), 3); }
+
+        // k912510 and k7424 krige their station files (y;x;value) inside the picked polyline into a new surface of the
+        // style they name: without that style the lookup fails and no surface is made; made as a user would, the map is
+        // the 5 stations and 1000 random points between their lowest and highest value. AgkSmKgg adds the asked 200
+        // kriged points inside the first surface's border; dreno extracts the bowl's one watershed, all of it (40 vertices).
+        [Fact]
+        public void KrigedMapsSmoothingAndDrainageOnTheSurface()
+        {
+            var stations = new[] { "10;10;1200", "90;10;1400", "50;50;1300", "10;90;1250", "90;90;1500" };
+            var (_, output) = Host(OnBowl("PLINE 15,15 85,15 85,85 15,85 C", "k912510", "42,15", "TESTB3SURFACES",
+                "TESTB3STYLE", "PLUVIO", "k912510", "42,15", "TESTB3STYLE", "TAXAS VARIÁVEIS", "k7424", "42,15",
+                "AgkSmKgg", "200", "dreno", "50,50", "42,15", "TESTB3SURFACES", "LIST"), h =>
+                {
+                    string data = Path.Combine(h, "C:", "teltano", "agrocad", "data"); // the name the commands write
+                    Directory.CreateDirectory(data);
+                    File.WriteAllLines(Path.Combine(data, "PLU_STATIONS.txt"), stations);
+                    File.WriteAllLines(Path.Combine(data, "TXV_STATIONS.txt"), stations);
+                });
+            var surfaces = Regex.Matches(output, "(?m)^SURFACE .*").Cast<Match>().Select(m => m.Value).ToList();
+            Assert.Equal(new[] { "SURFACE TERRENO 121 0.00 50.00 E0 S0", "SURFACE TERRENO 321 0.00 50.00 E0 S0",
+                "SURFACE Pluviosity Map 1005 1200.00 1500.00 E0 S0", "SURFACE VARIABLE RATES MAP 1005 1200.00 1500.00 E0 S0" }, surfaces);
+            var shed = Listed(output).Single(e => e.type == "POLYLINE");
+            Assert.Equal(40, shed.points.Length);
+            Assert.Contains("0.0000,0.0000", shed.points);
+            Assert.Contains("100.0000,100.0000", shed.points);
+            Assert.DoesNotContain("Exception", output);
+        }
+
+        // Downhill lines on the bowl. k6355105 (10 long, every 10, slope 20 %): along an open line two at each of its six
+        // stations, around a closed field only those ending outside it. k615742614: the nearest (red) and farthest (green)
+        // 3D gaps between two lines. bgd (10, 30 %): the two directions falling 3 in 10; vir2 hands the same pair to Lisp,
+        // and says so when there is only one (50 %); dira (10, 40 %): every direction the ground falls 40 % at the point.
+        [Fact]
+        public void SlopeLinesAlongPolylinesAndFromPoints()
+        {
+            var (_, output) = Host(OnBowl("PLINE 20,30 80,30", "", "PLINE 60,60 90,60 90,90 60,90 C",
+                "k6355105", "W", "19,29", "81,31", "W", "59,59", "91,91", "", "10", "10", "20",
+                "PLINE 10,5 90,5", "", "PLINE 10,10 90,12", "", "k615742614", "W", "5,4", "95,13", "",
+                "bgd", "10", "30", "50,20", "*Cancel*", "vir2", "10", "30", "50,20", "TESTB3LISP", "DADOSVIRGULA",
+                "vir2", "10", "50", "50,20", "dira", "10", "40", "45,22", "*Cancel*", "LIST"));
+            var lines = Listed(output).Where(e => e.type == "LWPOLYLINE").Skip(2).ToList();
+            var along = lines.Take(20).ToList();
+            Assert.All(along, l => Assert.Equal(10, Length(l.points)));
+            Assert.Equal(new[] { 20, 20, 30, 30, 40, 40, 50, 50, 60, 60, 70, 70 }, along.Take(12).Select(l => XY(l.points[0])[0]).Select(x => (int)x));
+            Assert.All(along.Skip(12), l => Assert.True(XY(l.points[1]).Any(v => v < 60 || v > 90)));
+            Assert.Contains("Maior Distancia (VERDE): 9.22 Menor Distancia (VERMELHA): 6.68", output);
+            Assert.Equal(new[] { ("255,0,0", "10.5000,5.0000"), ("0,255,0", "89.5000,5.0000") }, lines.Skip(22).Take(2).Select(l => (l.color, l.points[0])));
+            Assert.Equal(new[] { "50.0000,20.0000 56.7688,27.3610", "50.0000,20.0000 43.2184,27.3491" }, lines.Skip(24).Take(2).Select(l => string.Join(" ", l.points)));
+            Assert.Matches(@"LISP +\(56\.7687\d*,27\.3609\d*\) \(43\.2184\d*,27\.3491\d*\)", output);
+            Assert.Contains("f1 string21 50,20\nf1 string22", output);
+            var fan = lines.Skip(26).ToList();
+            Assert.Equal(29, fan.Count);
+            Assert.All(fan, l => Assert.Equal(("45.0000,22.0000", 10.0), (l.points[0], Length(l.points))));
+            Assert.DoesNotContain("Exception", output);
+        }
+
+        // K3135 hands the elevation at a point to Lisp (TEMP); MPS lifts the points on the surface to it; SWA finds the
+        // bowl's one watershed, a depression it marks LAGOA. kr39x6474 tags the field label inside the field with the area
+        // and slope from Lisp (AGKTERRAIN "12.50#3.00"), not the one outside. k6145535 colours TEMP polylines by how many
+        // cross the middle of their first segment (two: green, the one crossed not again; alone: cyan). xtr, all ticked:
+        // the border and contours every 1 (rings up to 25, four arcs each above it, where the square cuts them).
+        [Fact]
+        public void SurfaceQueriesFieldTagsAndContours()
+        {
+            var (_, output) = Host(OnBowl("K3135", "30,40", "(setq A TEMP)", "POINT 25,25,0", "POINT 200,200,0", "MPS", "ALL", "", "SWA",
+                "(setq DECMED_AREA 12.5)", "(setq DECMED_SLOPE 3)", "PLINE 20,20 80,20 80,80 20,80 C",
+                "TESTB3BLOCK", "AREA_DE_TALHAO", "50,50", "TESTB3BLOCK", "AREA_DE_TALHAO", "150,150", "kr39x6474", "ALL", "", "TESTB3XDATA",
+                "TESTB3LAYER", "TEMP", "PLINE 0,0 10,0", "", "PLINE 5,-5 5,5", "", "PLINE 20,0 30,0", "", "k6145535", "ALL", "",
+                "xtr", "TESTB3XTR", "BMN", "LIST"));
+            Assert.Contains("Command: (setq A TEMP)\n5\n", output);
+            Assert.Contains("Number of watershed regions: 1\nData item AreaId: 1 \nDescription: LAGOA\nType: Depression", output);
+            Assert.Equal(new[] { "XDATA BlockReference AGKTERRAIN|12.50#3.00" }, Regex.Matches(output, "XDATA .*").Cast<Match>().Select(m => m.Value));
+            string list = output.Substring(output.LastIndexOf("Command: LIST"));
+            Assert.Contains("at point, X=   25.0000  Y=   25.0000  Z=   13.0000", list);
+            Assert.Contains("at point, X=  200.0000  Y=  200.0000  Z=    0.0000", list);
+            var all = Listed(output);
+            Assert.Equal(new[] { "3", "", "4" }, all.Where(e => e.type == "LWPOLYLINE").Skip(1).Take(3).Select(e => e.color));
+            var levels = Regex.Matches(list, @"LWPOLYLINE[^\n]*\n(?:(?! +at point)[^\n]*\n)*? +at point +X=[^Z]*Z=\s*([\d.]+)").Cast<Match>()
+                .Select(m => double.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture)).Where(z => z > 0).GroupBy(z => z).OrderBy(g => g.Key).ToList();
+            Assert.Equal(Enumerable.Range(1, 49).Select(z => (double)z), levels.Select(g => g.Key));
+            Assert.All(levels, g => Assert.Equal(g.Key <= 25 ? 1 : 4, g.Count()));
+            Assert.Single(all, e => e.type == "POLYLINE");
             Assert.DoesNotContain("Exception", output);
         }
 
