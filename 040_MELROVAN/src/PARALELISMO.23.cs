@@ -139,7 +139,7 @@ namespace MELROVAN
                                     {
                                         ObjectId acSSObjId = acSSet[J].ObjectId;
 
-                                        Entity ent = acTrans.GetObject((acSSObjId), OpenMode.ForWrite) as Entity;
+                                        Entity ent = acTrans.GetObject((acSSObjId), OpenMode.ForWrite, true) as Entity;
                                         if (!ent.IsErased)
                                         {
                                             ent.Erase();
@@ -153,7 +153,7 @@ namespace MELROVAN
                                         ObjectId acSSObjId = ids[J];
 
 
-                                        ((Entity)acTrans.GetObject((acSSObjId), OpenMode.ForWrite)).Erase(false);
+                                        ((Entity)acTrans.GetObject((acSSObjId), OpenMode.ForWrite, true)).Erase(false);
                                     }
 
                                     string arquivo = saida + "\\" + nomes[j];

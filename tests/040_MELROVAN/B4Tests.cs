@@ -136,6 +136,127 @@ namespace Tests
                 : Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture)));
         }
 
+        // A polyline through the points, closed unless on layer 0.
+        static ObjectId Pline(BlockTableRecord ms, Transaction tr, string layer, params double[] xy)
+        {
+            var pl = new Polyline { Layer = layer };
+            for (int i = 0; i < xy.Length; i += 2) pl.AddVertexAt(i / 2, new Autodesk.AutoCAD.Geometry.Point2d(xy[i], xy[i + 1]), 0, 0, 0);
+            pl.Closed = layer != "0";
+            var id = ms.AppendEntity(pl);
+            tr.AddNewlyCreatedDBObject(pl, true);
+            return id;
+        }
+
+        // Fields: outlines on ORIG (1 ha, 0.5 ha) and their redrawn outlines on NOVO (1.21 ha, 0.77 ha); access lines
+        // (two in the first field, one in the second); AREA_DE_TALHAO labels (code, area text, real area) in each field and
+        // one outside; Object Data COTAS (COTA) on the redrawn outlines.
+        [CommandMethod("TESTB4FIELDS")]
+        public void Fields()
+        {
+            var db = HostApplicationServices.WorkingDatabase;
+            var redrawn = new ObjectId[2];
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                var layers = (LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForWrite);
+                foreach (var name in new[] { "ORIG", "NOVO" }) { var l = new LayerTableRecord { Name = name }; layers.Add(l); tr.AddNewlyCreatedDBObject(l, true); }
+                var bt = (BlockTable)tr.GetObject(db.BlockTableId, OpenMode.ForWrite);
+                var ms = (BlockTableRecord)tr.GetObject(bt[BlockTableRecord.ModelSpace], OpenMode.ForWrite);
+                Pline(ms, tr, "ORIG", 0, 0, 100, 0, 100, 100, 0, 100);
+                Pline(ms, tr, "ORIG", 200, 0, 300, 0, 300, 50, 200, 50);
+                redrawn[0] = Pline(ms, tr, "NOVO", -5, -5, 105, -5, 105, 105, -5, 105);
+                redrawn[1] = Pline(ms, tr, "NOVO", 195, -5, 305, -5, 305, 65, 195, 65);
+                Pline(ms, tr, "0", 10, 20, 90, 20);
+                Pline(ms, tr, "0", 10, 80, 90, 80);
+                Pline(ms, tr, "0", 210, 25, 290, 25);
+                var block = new BlockTableRecord { Name = "AREA_DE_TALHAO" };
+                var blockId = bt.Add(block);
+                tr.AddNewlyCreatedDBObject(block, true);
+                string[] tags = { "CODIGO", "AREA", "AREAREAL" };
+                for (int i = 0; i < 3; i++)
+                {
+                    var def = new AttributeDefinition { Tag = tags[i], Position = new Autodesk.AutoCAD.Geometry.Point3d(0, -3 * i, 0), Height = 2 };
+                    block.AppendEntity(def);
+                    tr.AddNewlyCreatedDBObject(def, true);
+                }
+                foreach (var v in new[] { new[] { "50", "50", "T01", "1.00 ha", "1.0000000" }, new[] { "250", "25", "T02", "0.50 ha", "0.5000000" }, new[] { "50", "150", "T03", "9.99 ha", "12,5" } })
+                {
+                    var br = new BlockReference(new Autodesk.AutoCAD.Geometry.Point3d(double.Parse(v[0]), double.Parse(v[1]), 0), blockId);
+                    ms.AppendEntity(br);
+                    tr.AddNewlyCreatedDBObject(br, true);
+                    int k = 2;
+                    foreach (ObjectId id in block)
+                        if (id.GetObject(OpenMode.ForRead) is AttributeDefinition def)
+                        {
+                            var att = new AttributeReference();
+                            att.SetAttributeFromBlock(def, br.BlockTransform);
+                            att.TextString = v[k++];
+                            br.AttributeCollection.AppendAttribute(att);
+                            tr.AddNewlyCreatedDBObject(att, true);
+                        }
+                }
+                tr.Commit();
+            }
+            var tables = Autodesk.Gis.Map.HostMapApplicationServices.Application.ActiveProject.ODTables;
+            var fields = new Autodesk.Gis.Map.ObjectData.FieldDefinitions();
+            fields.Add("COTA", "", Autodesk.Gis.Map.Constants.DataType.Real, 0);
+            tables.Add("COTAS", fields, "", true);
+            for (int i = 0; i < 2; i++)
+            {
+                var record = Autodesk.Gis.Map.ObjectData.Record.Create();
+                tables["COTAS"].InitRecord(record);
+                record[0].Assign(7.5 - 4.5 * i);
+                tables["COTAS"].AddRecord(record, redrawn[i]);
+            }
+        }
+
+        // Tags the objects picked next with AGKEXPORT (the text asked first).
+        [CommandMethod("TESTB4TAG")]
+        public void Tag()
+        {
+            var ed = CoreApp.DocumentManager.MdiActiveDocument.Editor;
+            string tag = ed.GetString("Tag:").StringResult;
+            var picked = ed.GetSelection();
+            var db = HostApplicationServices.WorkingDatabase;
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                var apps = (RegAppTable)tr.GetObject(db.RegAppTableId, OpenMode.ForWrite);
+                if (!apps.Has("AGKEXPORT")) { var app = new RegAppTableRecord { Name = "AGKEXPORT" }; apps.Add(app); tr.AddNewlyCreatedDBObject(app, true); }
+                foreach (var id in picked.Value.GetObjectIds())
+                    ((Entity)tr.GetObject(id, OpenMode.ForWrite)).XData = new ResultBuffer(new TypedValue(1001, "AGKEXPORT"), new TypedValue(1000, tag));
+                tr.Commit();
+            }
+        }
+
+        // The objects picked next (or the pickfirst set), by handle.
+        [CommandMethod("TESTB4PICKED")]
+        public void Picked() =>
+            Console.WriteLine("PICKED " + string.Join(" ", CoreApp.DocumentManager.MdiActiveDocument.Editor.GetSelection().Value.GetObjectIds().Select(i => i.Handle)));
+
+        // Each polyline (layer, elevation), label (position, scale, attributes and their heights), point and table (rows), and
+        // the drawing's layer filters.
+        [CommandMethod("TESTB4LIST")]
+        public void List()
+        {
+            var db = HostApplicationServices.WorkingDatabase;
+            var ic = System.Globalization.CultureInfo.InvariantCulture;
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                foreach (ObjectId id in (BlockTableRecord)SymbolUtilityServices.GetBlockModelSpaceId(db).GetObject(OpenMode.ForRead))
+                {
+                    var e = tr.GetObject(id, OpenMode.ForRead);
+                    string s = e is Polyline pl ? pl.Layer + " z=" + pl.Elevation.ToString(ic)
+                        : e is Table t ? string.Join("/", Enumerable.Range(0, t.NumRows).Select(r => string.Join("|", Enumerable.Range(0, t.NumColumns).Select(c => t.TextString(r, c)))))
+                        : e is BlockReference b ? b.Position.ToString() + " " + b.ScaleFactors.X.ToString(ic) + "," + b.ScaleFactors.Y.ToString(ic) + " "
+                            + string.Join(";", b.AttributeCollection.Cast<ObjectId>().Select(a => (AttributeReference)tr.GetObject(a, OpenMode.ForRead)).Select(a => a.Tag + "=" + a.TextString + "@" + a.Height.ToString(ic)))
+                        : e is DBPoint p ? p.Position.ToString() : e.GetType().Name;
+                    Console.WriteLine("ENT " + id.Handle + " " + s);
+                }
+                tr.Commit();
+            }
+            var filters = db.LayerFilters;
+            Console.WriteLine("FILTERS " + string.Join(",", filters.Root.NestedFilters.Select(f => f.Name + ":" + f.FilterExpression)) + " current " + filters.Current.Name);
+        }
+
         [CommandMethod("TESTTAGS")]
         public void Tags()
         {
@@ -162,15 +283,26 @@ namespace Tests
     {
         // Child: the host as MelrovanTests starts it, fed the lines of args[0]; message boxes are printed and closed (a
         // question's answer is then No), MELROVAN's modeless windows stay open; the layer sums (SOMALAY) are printed and put in a
-        // table.
+        // table; each file dialog is answered with the next path of dialogs.txt (below the child's folder).
         static int Drive_MelrovanB4Host(string[] args)
         {
             Console.SetIn(new StringReader(File.ReadAllText(args[0])));
+            var answers = new System.Collections.Generic.Queue<string>(File.Exists("dialogs.txt") ? File.ReadAllLines("dialogs.txt") : new string[0]);
+            var answered = new System.Collections.Generic.HashSet<Form>();
             var t = new Timer { Interval = 200 };
             t.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
+                    if (f.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f) is FileDialog dialog)
+                    {
+                        if (!answered.Add(f)) continue;
+                        var name = (ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+                        name.Text = Path.GetFullPath(answers.Dequeue());
+                        Console.WriteLine("FILE: " + dialog.Title + " = " + name.Text);
+                        typeof(FileDialog).GetMethod("OnClickOpenSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { null, EventArgs.Empty });
+                        continue;
+                    }
                     if (f.GetType().Name == "SOMALAY")
                     {
                         foreach (ListViewItem item in ((ListView)f.Controls.Find("lvSoma", true)[0]).Items)
@@ -187,10 +319,16 @@ namespace Tests
         }
 
         // The host's output after the lines; files: name below c:\teltano\agrocad\data and text, written first.
-        internal static string Host(string[] files, params string[] lines)
+        internal static string Host(string[] files, params string[] lines) => Host(files, new string[0], out _, lines);
+
+        // The same, answering the file dialogs with the paths below the child's folder in dialogs (their folders made first).
+        static string Host(string[] files, string[] dialogs, out string home, params string[] lines)
         {
-            string home = Child.NewFolder(), bin = AppDomain.CurrentDomain.BaseDirectory, data = Path.Combine(home, "c:", "teltano", "agrocad", "data");
+            home = Child.NewFolder();
+            string bin = AppDomain.CurrentDomain.BaseDirectory, data = Path.Combine(home, "c:", "teltano", "agrocad", "data");
             Directory.CreateDirectory(data);
+            foreach (string d in dialogs) Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(home, d)));
+            File.WriteAllLines(Path.Combine(home, "dialogs.txt"), dialogs);
             for (int i = 0; i + 1 < files.Length; i += 2) File.WriteAllText(Path.Combine(data, files[i]), files[i + 1]);
             string root = Path.GetFullPath(Path.Combine(bin, "..", "..", ".."));
             string builds = string.Join(" ", new[] { "003_AGE", "040_MELROVAN" }.Select(p => "\"" + Path.Combine(root, p, "bin", "Debug") + "\""));
@@ -289,6 +427,43 @@ namespace Tests
             Assert.Contains("| NOME DO LAYER | QTD | TOTAL (m) | MÉDIA (m) |\n    | 0 | 6 | 1120.71 | 186.79 |", output);
             // cxr and runi stop at the login.
             Assert.Equal(2, Regex.Matches(output, "BOX: Login failed").Count);
+        }
+
+        // Labelled fields (AREA_DE_TALHAO blocks) and tagged lines: k3156 lifts each label to its real area (third
+        // attribute) and marks it with a point; k5034r14r6 sums the access lines in each picked field under its label's code
+        // into a table; k711100 picks the polylines of a farm and field; RTM reports the open tagged lines by client, farm
+        // and field into the CSV chosen; XCFT would save one drawing a field in the folder chosen (this host writes no DWG, and
+        // the drawing stays whole); k4131 sets the redrawn outlines' elevation from their Object Data; FILTROLAYERSAGROCAD
+        // makes the AGROCAD layer filter once; UPF moves each label's field to the redrawn outline around it.
+        [Fact]
+        public void LabelledFieldsReportsAndUpdates()
+        {
+            string output = Host(new string[0], new[] { "out/tiros.csv", "out/saida.dwg" }, out string home, "TESTB4FIELDS",
+                "k3156", "ALL", "", "2", "1", "0",
+                "(setq LRG 4)", "k5034r14r6", "0,50", "200,25", "", "50,20", "50,80", "220,25", "", "400,0",
+                "TESTB4TAG", "C1#F1#T01#G#BEX", "0,50", "", "TESTB4TAG", "C1#F1#T01#G#ADA", "50,20", "50,80", "", "TESTB4TAG", "c1#F1#T02#G#ADA", "200,25", "220,25", "",
+                "(setq AGK_CLI \"\" AGK_FAZ \"f1\" AGK_TAL \"t01\")", "k711100", "TESTB4PICKED",
+                "RTM", "ALL", "", "XCFT", "TESTB4LIST",
+                "(setq CAMPO \"cota\" TIPOBJ \"lwpolyline\")", "k4131", "ALL", "", "FILTROLAYERSAGROCAD", "FILTROLAYERSAGROCAD",
+                "UPF", "0,50", "-5,50", "TESTB4LIST");
+            string[] before = Regex.Matches(output.Substring(0, output.IndexOf("Command: k4131")), "ENT .*").Cast<Match>().Select(m => m.Value).ToArray(),
+                after = Regex.Matches(output.Substring(output.IndexOf("Command: UPF")), "ENT .*").Cast<Match>().Select(m => m.Value).ToArray();
+            // Labels at their real area's height, a point at each; scaled 2 by k5034r14r6, attribute heights as they were.
+            Assert.Equal(new[] { "ENT 27 (50,50,1) 2,2 CODIGO=T01@2;AREA=1.00 ha@2;AREAREAL=1.0000000@2", "ENT 2B (250,25,0.5) 2,2 CODIGO=T02@2;AREA=0.50 ha@2;AREAREAL=0.5000000@2",
+                "ENT 2F (50,150,12.5) 2,2 CODIGO=T03@2;AREA=9.99 ha@2;AREAREAL=12,5@2", "ENT 33 (50,50,1)", "ENT 34 (250,25,0.5)", "ENT 35 (50,150,12.5)" }, before.Skip(7).Take(6));
+            Assert.Equal("ENT 36 ÁREA DE COBERTURA POR TALHÃO||||||/TALHÃO|QTD|COMPR. (m)|LARGURA (m)|ÁREA (ha)|CMP. MÉDIO (m)|ÁREA MÉDIA (ha)"
+                + "/T01|2|160.00|4.00|0.0640|80.00|0.0320/T02|1|80.00|4.00|0.0320|80.00|0.0320/|3|240.00||0.0960|80.00|0.0320", before[13]);
+            Assert.Contains("PICKED 1C 20 21", output);
+            Assert.Equal(new[] { "Cliente;Fazenda;Talhão;Qtd;Cmp Total;Cmp Médio", "C1;F1;T01;2;160.00;80.00", "C1;F1;T02;1;80.00;80.00" },
+                File.ReadAllLines(Path.Combine(home, "out", "tiros.csv")));
+            Assert.Contains("BOX: Agrupar por Fazenda?\nBOX: This AutoCAD stand-in writes no DWG file: " + Path.Combine(home, "out") + "\\C1#F1#T01.dwg", output);
+            Assert.Equal(new[] { "ENT 1C ORIG z=0", "ENT 1D ORIG z=0", "ENT 1E NOVO z=0", "ENT 1F NOVO z=0", "ENT 20 0 z=0" }, before.Take(5));
+            Assert.Contains("FILTERS  current All", output);
+            // UPF: the original outlines erased, the redrawn ones (raised by k4131) on their layer, the labels' areas theirs.
+            Assert.Equal(new[] { "ENT 1E ORIG z=7.5", "ENT 1F ORIG z=3", "ENT 20 0 z=0", "ENT 21 0 z=0", "ENT 22 0 z=0",
+                "ENT 27 (50,50,1) 2,2 CODIGO=T01@2;AREA=1.21 ha@2;AREAREAL=1.2100000@2", "ENT 2B (250,25,0.5) 2,2 CODIGO=T02@2;AREA=0.77 ha@2;AREAREAL=0.7700000@2",
+                "ENT 2F (50,150,12.5) 2,2 CODIGO=T03@2;AREA=9.99 ha@2;AREAREAL=12,5@2" }, after.Take(8));
+            Assert.Contains("FILTERS AGROCAD:TRANSPARENCY==\"0\" current AGROCAD", output);
         }
 
         // Dividing by a limit of 3 objects per group: the picked objects fill free groups in order, 3 and then 1, each
