@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.DatabaseServices;
@@ -48,11 +51,41 @@ namespace Tests
                 {
                     var e = (Entity)tr.GetObject(id, OpenMode.ForRead);
                     double area = e is Polyline p ? p.Area : e is Hatch h ? h.Area : 0;
-                    Console.WriteLine("ENT " + e.GetType().Name + " " + e.Layer + " " + e.Color.ColorValue.R + "," + e.Color.ColorValue.G + "," + e.Color.ColorValue.B + " " + area.ToString("0.00", CultureInfo.InvariantCulture));
+                    Console.WriteLine("ENT " + e.GetType().Name + " " + e.Layer + " " + e.Color.ColorValue.R + "," + e.Color.ColorValue.G + "," + e.Color.ColorValue.B + " " + area.ToString("0.00", CultureInfo.InvariantCulture)
+                        + (e is Polyline q ? string.Format(CultureInfo.InvariantCulture, " at {0:0.000000},{1:0.000000}", q.GetPoint2dAt(0).X, q.GetPoint2dAt(0).Y) : ""));
                 }
+                if (CoreApp.DocumentManager.MdiActiveDocument.GetLispSymbol("lkmls") is TypedValue[] kmls)
+                    Console.WriteLine("LKMLS " + string.Join(" ", kmls.Select(v => v.Value ?? "|")));
                 var nod = (DBDictionary)tr.GetObject(db.NamedObjectsDictionaryId, OpenMode.ForRead);
                 if (nod.Contains("AGE_CS"))
                     Console.WriteLine("AGE_CS " + ((Xrecord)tr.GetObject(nod.GetAt("AGE_CS"), OpenMode.ForRead)).Data.AsArray()[0].Value);
+            }
+        }
+
+        // The Lisp side's part between kras/kpla and kpis: the strips' shapefiles drawn as closed polylines on layers of
+        // their names.
+        [CommandMethod("TESTB5STRIPS")]
+        public void Strips()
+        {
+            var db = CoreApp.DocumentManager.MdiActiveDocument.Database;
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                var layers = (LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForWrite);
+                var space = (BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(db), OpenMode.ForWrite);
+                foreach (var name in new[] { "AREAS_PLANTAS", "AREAS_RASTROS" })
+                {
+                    var layer = new LayerTableRecord { Name = name };
+                    layers.Add(layer);
+                    tr.AddNewlyCreatedDBObject(layer, true);
+                    foreach (var f in FeatureSet.Open(@"c:\teltano\agrocad\data\" + name + ".shp").Features)
+                    {
+                        var pl = new Polyline { Layer = name, Closed = true };
+                        foreach (var c in f.Coordinates.Take(f.Coordinates.Count - 1)) pl.AddVertexAt(pl.NumberOfVertices, new Autodesk.AutoCAD.Geometry.Point2d(c.X, c.Y), 0, 0, 0);
+                        space.AppendEntity(pl);
+                        tr.AddNewlyCreatedDBObject(pl, true);
+                    }
+                }
+                tr.Commit();
             }
         }
     }
@@ -83,10 +116,14 @@ namespace Tests
             var mask = new FeatureSet(FeatureType.Polygon);
             Square(mask, 5, -5, 20, 0);
             mask.SaveAs(Data + "MASK.shp", true);
-            // Plant lines: one line 10 long.
+            // Plant lines: two lines 10 long, 25 apart; a track line 20 long across the first.
             var lines = new FeatureSet(FeatureType.Line);
-            lines.AddFeature(new LineString(new[] { new Coordinate(0, 0), new Coordinate(10, 0) }));
+            lines.AddFeature(new LineString(new[] { new Coordinate(5, 0), new Coordinate(5, 10) }));
+            lines.AddFeature(new LineString(new[] { new Coordinate(30, 0), new Coordinate(30, 10) }));
             lines.SaveAs(Data + "EIXOS_PLANTAS.SHP", true);
+            var track = new FeatureSet(FeatureType.Line);
+            track.AddFeature(new LineString(new[] { new Coordinate(0, 5), new Coordinate(20, 5) }));
+            track.SaveAs(Data + "EIXOS_RASTROS.SHP", true);
             // The map: four separate squares with values 1, 2, 10, 11.
             var map = new FeatureSet(FeatureType.Polygon);
             map.DataTable.Columns.Add("VAL", typeof(double));
@@ -99,8 +136,9 @@ namespace Tests
             int code = Autodesk.AutoCAD.Host.CommandLine.Main(new[] { "/b", @"c:\teltano\agrocad\temp\intcad.scr" });
             if (File.Exists(@"C:\teltano\agrocad\data\ltransfer.txt"))
                 Console.WriteLine("TRANSFER " + string.Join(" ", File.ReadAllLines(@"C:\teltano\agrocad\data\ltransfer.txt")));
-            foreach (var shp in new[] { "RES_OVL", "DIF", "AREAS_PLANTAS" })
+            foreach (var shp in new[] { "RES_OVL", "DIF", "AREAS_PLANTAS", "AREAS_RASTROS" })
                 Console.WriteLine("AREA " + shp + " " + Area(Data + shp + ".shp").ToString("0.000", CultureInfo.InvariantCulture));
+            Console.WriteLine("AREA OVERLAPS " + Area(@"d:\shapes\OVERLAPS.shp").ToString("0.000", CultureInfo.InvariantCulture));
             if (File.Exists(@"C:\teltano\agrocad\data\COORDINATES.TXT"))
                 foreach (var line in File.ReadAllLines(@"C:\teltano\agrocad\data\COORDINATES.TXT")) Console.WriteLine("CS " + line);
             Console.WriteLine("KML " + File.ReadAllText("zona.kml"));
@@ -108,15 +146,17 @@ namespace Tests
         }
 
         // The host (as MelrovanTests starts it, without path mapping), fed the lines given; returns its output.
-        static string Host(params string[] lines)
+        static string Host(params string[] lines) => HostIn(Child.NewFolder(), "MelrovanB5Host", lines);
+
+        static string HostIn(string home, string driver, params string[] lines)
         {
-            string home = Child.NewFolder(), bin = AppDomain.CurrentDomain.BaseDirectory;
+            string bin = AppDomain.CurrentDomain.BaseDirectory;
             string root = Path.GetFullPath(Path.Combine(bin, "..", "..", ".."));
             string builds = string.Join(" ", new[] { "003_AGE", "040_MELROVAN" }.Select(p => "\"" + Path.Combine(root, p, "bin", "Debug") + "\""));
             var (setup, installed) = Child.Run(Path.Combine(bin, "acad.exe"), "/setup \"" + Path.Combine(root, "015_IntCAD", "intcad.scr") + "\" " + builds, home);
             Assert.True(setup == 0, installed);
             File.WriteAllText(Path.Combine(home, "input.txt"), string.Join("\n", lines.Concat(new[] { "QUIT", "" })));
-            var (code, output) = Child.Run(Child.Exe, "MelrovanB5Host input.txt", home, iomap: false);
+            var (code, output) = Child.Run(Child.Exe, driver + " input.txt files.txt", home, iomap: false);
             Assert.True(code == 0, output);
             Assert.False(output.Contains("Exception in command"), output);
             return output;
@@ -124,7 +164,8 @@ namespace Tests
 
         // k051 writes the overlaps of a polygon shapefile and its totals (save code, total area, overlap area);
         // k051clip erases the mask from the fields and asks the Lisp side to insert the result; kpla buffers the plant
-        // lines into strips 1 wide; AGKCSYS tells a projected file; csyslist lists the catalogue; GFEPSGWRITER keeps the EPSG
+        // lines into strips 1 wide and kras the track lines; kpis keeps the plant strips (drawn by the test, as the Lisp side
+        // does) that a track strip's outline crosses; AGKCSYS tells a projected file; csyslist lists the catalogue; GFEPSGWRITER keeps the EPSG
         // code in the drawing; ccpolygon unfills a KML's polygons; k589 (through checa_vizinhos) hatches the overlap of two
         // outlines; k732 stops at its access code.
         [Fact]
@@ -133,16 +174,19 @@ namespace Tests
             string output = Host(
                 "k051", Data + "TALHOES.shp",
                 "(setq SHPTGT \"c:\\\\teltano\\\\agrocad\\\\data\\\\TALHOES.shp\" SHPMAP \"c:\\\\teltano\\\\agrocad\\\\data\\\\MASK.shp\" SHPDIF \"c:\\\\teltano\\\\agrocad\\\\data\\\\DIF.shp\")",
-                "k051clip", "kpla",
+                "k051clip", "kpla", "kras",
                 "AGKCSYS", Data + "TALHOES.shp", "(setq A AGKCOORDS)",
                 "csyslist", "(setq EPSG 31983)", "GFEPSGWRITER", "(setq ARQ \"zona.kml\")", "ccpolygon",
-                "PLINE 100,0 110,0 110,10 100,10 C", "PLINE 105,0 115,0 115,10 105,10 C", "k589", "ALL", "", "NETLOAD " + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tests.exe"), "TESTB5LIST",
+                "PLINE 100,0 110,0 110,10 100,10 C", "PLINE 105,0 115,0 115,10 105,10 C", "k589", "ALL", "", "NETLOAD " + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tests.exe"), "TESTB5STRIPS", "kpis", "TESTB5LIST",
                 "k732", "000000");
             Assert.Contains("TRANSFER 1 200 50 0 100", output);
             Assert.Contains("AREA RES_OVL 50.000", output);
             Assert.Contains("AREA DIF 50.000", output);
             Assert.Contains("no function definition: INSERE_CLIP_OVL", output);
-            Assert.Matches("AREA AREAS_PLANTAS 10\\.7[0-9]{2}", output);
+            Assert.Matches("AREA AREAS_PLANTAS 21\\.5[0-9]{2}", output);
+            Assert.Matches("AREA AREAS_RASTROS 20\\.7[0-9]{2}", output);
+            Assert.Contains("BOX:  1OK", output);
+            Assert.Matches("AREA OVERLAPS 10\\.7[0-9]{2}", output);
             Assert.Contains("Command: (setq A AGKCOORDS)\n\"PROJ\"", output);
             Assert.Equal(46, Regex.Matches(output, "\nCS .*").Count);
             Assert.Contains("CS         (list \"SIRGAS 2000 / UTM zone 23S\"  \"SIRGAS2000.UTM-23S\")", output);
@@ -151,7 +195,88 @@ namespace Tests
             // k589: the overlap of the two outlines (50) is drawn and hatched green; the first outline less it, red.
             Assert.Contains("ENT Hatch 0 0,255,0 50.00", output);
             Assert.Contains("ENT Hatch 0 255,0,0 50.00", output);
-            Assert.DoesNotContain("BOX:", output);
+            Assert.Single(Regex.Matches(output, "BOX:"));
+        }
+
+        [System.Runtime.InteropServices.DllImport("libc")]
+        static extern int symlink(string target, string link);
+
+        // Child: the host, fed args[0]; each file dialog is answered with the next line of args[1] (typed in its file name
+        // box, then Open); other boxes are printed and closed (cancelled).
+        static int Drive_MelrovanB5Dialogs(string[] args)
+        {
+            var files = new Queue<string>(File.ReadAllLines(args[1]));
+            T Field<T>(object o, string name) => (T)typeof(FileDialog).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
+                    if (f.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f) is FileDialog d)
+                    {
+                        Field<ComboBox>(d, "fileNameComboBox").Text = files.Dequeue();
+                        Field<Button>(d, "openSaveButton").PerformClick();
+                    }
+                    else
+                    {
+                        Console.WriteLine("BOX: " + f.Text + " " + f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f));
+                        f.Close();
+                    }
+            };
+            timer.Start();
+            Console.SetIn(new StringReader(File.ReadAllText(args[0])));
+            return Autodesk.AutoCAD.Host.CommandLine.Main(new[] { "/b", @"c:\teltano\agrocad\temp\intcad.scr" });
+        }
+
+        // The commands that read files chosen in a dialog. k1053497 draws a mosaic's plots (SIRGAS 2000 / UTM 23S, columns
+        // FAZENDA, GLEBA, QUADRA) in longitude/latitude, each on a layer named by its padded codes (type S), and its farm DWGs
+        // are not written when the folder is cancelled; k130315 hands the chosen KMLs to the Lisp side in lkmls; K6492 empties
+        // the data folder, unpacks the shapefiles of the CAR zip's inner zip into it and lists them in ltransfer.txt.
+        [Fact]
+        public void FileDialogCommandsReadTheChosenFiles()
+        {
+            string home = Child.NewFolder(), input = Directory.CreateDirectory(Path.Combine(home, "in")).FullName;
+            string data = Directory.CreateDirectory(Path.Combine(home, "data")).FullName;
+            File.WriteAllText(Path.Combine(data, "old.txt"), "");
+            // The host runs without path mapping: the names that Windows takes for the data folder (any case, with or without
+            // the separator at the end) are links to it.
+            foreach (var name in new[] { @"c:\teltano\AgroCAD\data", @"c:\teltano\AgroCAD\data\", @"c:\teltano\agrocad\data\" })
+                symlink(data, Path.Combine(home, name));
+            var mosaic = new FeatureSet(FeatureType.Polygon) { Projection = ProjectionInfo.FromEpsgCode(31983) };
+            foreach (var c in new[] { "FAZENDA", "GLEBA", "QUADRA" }) mosaic.DataTable.Columns.Add(c, typeof(double));
+            for (int i = 0; i < 2; i++)
+            {
+                Square(mosaic, 500000 + 1000 * i, 7500000, 1000, 0);
+                mosaic.Features[i].DataRow.ItemArray = new object[] { 12, 3 + i, 45 };
+            }
+            mosaic.SaveAs(Path.Combine(input, "MOSAICO.shp"), true);
+            File.WriteAllText(Path.Combine(input, "a.kml"), "");
+            File.WriteAllText(Path.Combine(input, "b.kmz"), "");
+            // The CAR download: a zip holding a text and a zip of the property's outline (a shapefile).
+            var outline = new FeatureSet(FeatureType.Polygon);
+            Square(outline, 0, 0, 30, 0);
+            string shp = Directory.CreateDirectory(Path.Combine(input, "car")).FullName;
+            outline.SaveAs(Path.Combine(shp, "AREA_IMOVEL.shp"), true);
+            ZipFile.CreateFromDirectory(shp, Path.Combine(input, "AREA_IMOVEL.zip"));
+            using (var car = ZipFile.Open(Path.Combine(input, "CAR.zip"), ZipArchiveMode.Create))
+            {
+                car.CreateEntryFromFile(Path.Combine(input, "AREA_IMOVEL.zip"), "AREA_IMOVEL.zip");
+                car.CreateEntryFromFile(Path.Combine(input, "a.kml"), "LEIAME.txt");
+            }
+            File.WriteAllLines(Path.Combine(home, "files.txt"), new[] { Path.Combine(input, "MOSAICO.shp"),
+                "\"" + Path.Combine(input, "a.kml") + "\" \"" + Path.Combine(input, "b.kmz") + "\"", Path.Combine(input, "CAR.zip") });
+            string output = HostIn(home, "MelrovanB5Dialogs", "k1053497", "S", "k130315", "K6492",
+                "NETLOAD " + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tests.exe"), "TESTB5LIST");
+            Assert.Matches("ENT Polyline 0001200003045 \\S+ 0\\.00 at -45\\.000000,-22\\.606857", output);
+            Assert.Matches("ENT Polyline 0001200004045 \\S+ 0\\.00 at -44\\.990270,-22\\.606857", output);
+            Assert.Equal("BOX: Browse For Folder ", Regex.Matches(output, "BOX: .*").Cast<Match>().Single().Value);
+            Assert.Contains("LKMLS | " + Path.Combine(input, "a.kml") + " " + Path.Combine(input, "b.kmz") + " |", output);
+            Assert.Contains("no function definition: INSERIR_KMLS", output);
+            Assert.Contains("no function definition: ISHPCAR", output);
+            var names = Directory.GetFiles(data).Select(Path.GetFileName).ToList();
+            Assert.DoesNotContain("old.txt", names);
+            Assert.DoesNotContain("LEIAME.txt", names);
+            Assert.Equal(new[] { @"c:\teltano\AgroCAD\data\AREA_IMOVEL.shp" }, File.ReadAllLines(Path.Combine(data, "ltransfer.txt")));
+            Assert.Equal(900, Area(Path.Combine(data, "AREA_IMOVEL.shp")), 6);
         }
 
         // The thematic map: natural breaks of 1, 2, 10, 11 in 2 classes are 1-2 and 2-11; each square is drawn filled in
