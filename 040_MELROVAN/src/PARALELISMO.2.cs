@@ -577,9 +577,8 @@ namespace MELROVAN
                                     {
                                         string layer = pl.Layer;
                                         Point3dCollection ptColl = new Point3dCollection();
-                                        // The start point is added here and again as the first
-                                        // loop point at distance 0, so the first point appears
-                                        // twice.
+                                        // The start point is added here; the loop adds the
+                                        // points after it.
                                         ptColl.Add(pl.GetPointAtDist(0.0));
                                         // The spacing is stretched so the length divides evenly:
                                         // length 11 with spacing 2 gives 5 parts of 2.2.
@@ -587,7 +586,7 @@ namespace MELROVAN
                                         var a = Math.Truncate(pl.Length / dist);
 
 
-                                        double tamanho = 0.0;
+                                        double tamanho = dist;
                                         while (tamanho < pl.Length)
                                         {
                                             ptColl.Add(pl.GetPointAtDist(tamanho));

@@ -271,16 +271,17 @@ namespace Tests
 
         // The tagged lines' smoothing and subdividing (the tags: XData and Object Data read through B4's GetODRecords):
         // SSMTH adds a spline-fitted copy (precision 2) with the XData; k63516463 stretches the spacing to divide the
-        // length evenly and adds the fitted copy (precision 10) with XData and the source's Object Data; krcu puts a vertex
-        // every spacing and the rest at the end, fitted at precision 99, erasing the source ("6"). SelectByPolyline picks
-        // what crosses a polyline's outline. SSC stops at the refused login; behind it, its moving average.
+        // length evenly and adds the fitted copy (precision 10) with XData and the source's Object Data, and a spline's
+        // polyline; krcu puts a vertex every spacing and the rest at the end, fitted at precision 99, erasing the source
+        // ("6"). SelectByPolyline picks what crosses a polyline's outline. SSC stops at the refused login; behind it, its
+        // moving average.
         [Fact]
         public void SmoothingSubdividingAndSelectingByOutline()
         {
             string output = Host(string.Join("\n", new[]
             {
                 "PLINE 0,0 10,0 20,5 30,0", "", "TESTB2TAG", "SSMTH", "10,0", "",
-                "PLINE 0,100 11,100", "", "TESTB2TAG", "k63516463", "5,100", "", "2", "10", "x",
+                "PLINE 0,100 11,100", "", "TESTB2TAG", "PLINE 0,400 10,400 20,405", "", "k9125", "10,400", "", "k63516463", "5,100", "10,400", "", "2", "10", "x",
                 "PLINE 0,200 10.5,200", "", "TESTB2TAG", "krcu", "5,200", "", "2", "6", "c",
                 "PLINE 500,0 510,0 510,10 500,10 C", "PLINE 502,2 508,8", "", "PLINE 520,0 530,0", "", "SelectByPolyline", "505,0",
                 "PLINE 0,300 3,303 6,300 9,303", "", "SSC", "TESTB2SMOOTH", "0,300",
@@ -288,26 +289,30 @@ namespace Tests
             }));
             string[] all = Listed(output);
             string[] Points(int i) => all[i].Split(' ').Skip(3).ToArray();
-            Assert.Equal(9, all.Length);
+            Assert.Equal(11, all.Length);
             Assert.Equal(new[] { "0.0000,0.0000", "10.0000,0.0000", "20.0000,5.0000", "30.0000,0.0000" }, Points(1).Where((p, i) => i % 2 == 0));
             Assert.Equal(7, Points(1).Length);
-            // 11 in 5 parts of 2.2; the start twice (a zero-length first span).
-            var sub = Points(3);
-            Assert.Equal(1 + 6 * 10, sub.Length);
-            Assert.Equal(new[] { "0.0000,100.0000", "2.2000,100.0000", "4.4000,100.0000", "6.6000,100.0000", "8.8000,100.0000", "11.0000,100.0000" }, sub.Where((p, i) => i % 10 == 0).Skip(1));
-            var dense = Points(4);
+            // 11 in 5 parts of 2.2.
+            var sub = Points(4);
+            Assert.Equal(1 + 5 * 10, sub.Length);
+            Assert.Equal(new[] { "0.0000,100.0000", "2.2000,100.0000", "4.4000,100.0000", "6.6000,100.0000", "8.8000,100.0000", "11.0000,100.0000" }, sub.Where((p, i) => i % 10 == 0));
+            // A spline becomes a polyline through its fit points (precision 10), the spline kept.
+            Assert.Equal(new[] { "0.0000,400.0000", "10.0000,400.0000", "20.0000,405.0000" }, Points(5).Where((p, i) => i % 10 == 0));
+            Assert.Equal(21, Points(5).Length);
+            Assert.StartsWith("SPLINE", all[3]);
+            var dense = Points(6);
             Assert.Equal(1 + 5 * 99, dense.Length);
             Assert.Equal(new[] { "0.0000,200.0000", "2.0000,200.0000", "4.0000,200.0000", "6.0000,200.0000", "8.0000,200.0000", "10.5000,200.0000" }, dense.Where((p, i) => i % 99 == 0));
             Assert.Equal(new[]
             {
                 "Polyline AGKEXPORT C1#F1#T1 AGKDATA D1 | B2T:L1", "Polyline AGKEXPORT C1#F1#T1 AGKDATA D1 | ",
-                "Polyline AGKEXPORT C1#F1#T1 AGKDATA D1 | B2T:L2", "Polyline AGKEXPORT C1#F1#T1 AGKDATA D1 | B2T:L2",
-                "Polyline AGKEXPORT C1#F1#T1 AGKDATA D1 | ",
-            }, Regex.Matches(output, "TAGS (.*)").Cast<Match>().Select(m => m.Groups[1].Value).Take(5));
+                "Polyline AGKEXPORT C1#F1#T1 AGKDATA D1 | B2T:L2", "Spline fit 0,400 10,400 20,405  | ", "Polyline AGKEXPORT C1#F1#T1 AGKDATA D1 | B2T:L2",
+                "Polyline  | ", "Polyline AGKEXPORT C1#F1#T1 AGKDATA D1 | ",
+            }, Regex.Matches(output, "TAGS (.*)").Cast<Match>().Select(m => m.Groups[1].Value).Take(7));
             Assert.Contains("Number of selected objects = 2", output);
             Assert.Contains("Command: SSC\nBOX: Login Login failed", output);
             Assert.Contains("SMOOTH 0,300 3,301 6,302 9,303", output);
-            Assert.Equal(P("0,300 3,303 6,300 9,303"), all[8]);
+            Assert.Equal(P("0,300 3,303 6,300 9,303"), all[10]);
         }
 
         // A polyline on layer 0 as Listed shows it, from points "x,y ...".
