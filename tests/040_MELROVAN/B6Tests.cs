@@ -290,7 +290,8 @@ namespace Tests
         // The ERP commands on plots 10 (1 ha) and 11 (1.2 ha) of property 12345 (layers T1234510, T1234511; CODPROP 12345),
         // unit 1 (asked by each command: under Mono File.Exists misses the file a Windows path names), harvest 2025.
         // k57851r: the table of the plots, a line per plot with its parts' varieties, planting years and cuts, the
-        // drawing's area, distance, soil and the difference to the ERP's area; k51951r: the legend's texts of the plot
+        // drawing's area, distance, soil and the difference to the ERP's area; for unit 2 (company 22) the table drawn
+        // in lines and texts, a line per part (a plot's first part standing for its others); k51951r: the legend's texts of the plot
         // drawn last, from the ERP's property, supplier and sector; TCORTES: its SQL does not parse on PostgreSQL 15 whatever
         // the schema (given SQL: a second FROM list), the server's error ends the command and no table is drawn.
         [Fact]
@@ -302,12 +303,15 @@ namespace Tests
                 "INSERT INTO sc07t VALUES (1,3,'SETOR NORTE'); INSERT INTO cn02t VALUES (1,12345,1,'FAZENDA BOA VISTA','PITANGUEIRAS','P','',9,100,1,'F');" +
                 "INSERT INTO fi15t VALUES (100,1,'F','JOSE DA SILVA','PITANGUEIRAS','','',''), (9,1,'F','ESCRITORIO','RIBEIRAO PRETO','','','');",
                 "NETLOAD\nTESTPLOT\nT1234510\n0,0\n100,100\nTESTPLOT\nT1234511\n200,0\n300,120\n(setq CODPROP 12345)\n" +
-                "k57851r\n1\n2025\n\n400,0\nk51951r\n1\n2025\n(setq A LEG_FU)\n(setq A LEG_FA)\n(setq A LEG_PR)\n(setq A LEG_TIP)\n(setq A LEG_ACAN)\n(setq A LEG_UTM)\n(setq A LEG_UNI)\n" +
+                "k57851r\n1\n2025\n\n400,0\nk57851r\n2\n2025\n\n1000,0\nk51951r\n1\n2025\n(setq A LEG_FU)\n(setq A LEG_FA)\n(setq A LEG_PR)\n(setq A LEG_TIP)\n(setq A LEG_ACAN)\n(setq A LEG_UTM)\n(setq A LEG_UNI)\n" +
                 "TCORTES\n1\n2025\nLIST\nQUIT\n");
             Assert.False(output.Replace("Exception in command TCORTES", "").Contains("Exception in command"), output);
             Assert.Contains("| TALHÃO | ÁREA | VARIEDADE | PL. | CORTE | DIST. | SOLO | DIVERGÊNCIA |\n" +
                 "    | 10 | 1.00 | CTC4\nRB867515 | 2023\n2021 | 1\n3 | 12 | B | -1.50 |\n" +
                 "    | 11 | 1.20 | RB867515 | 2022 | 2 | 14 | B | 0.00 |\n    | TOTAL GERAL: 2.20 ha |", output);
+            var drawn = Regex.Matches(output, "  Text (.*)").Cast<Match>().Select(m => m.Groups[1].Value);
+            Assert.Equal(new[] { "RELAÇÃO DE TALHÕES", "TALHÃO", "ÁREA", "VARIEDADE", "PLANTIO", "CORTE", "T10", "1.00", "RB867515", "2021", "3", "-1.50",
+                "T10", "1.00", "RB867515", "2021", "3", "-1.50", "T11", "1.20", "RB867515", "2022", "2", "ÁREA TOTAL: 3.20 ha" }, drawn);
             string legend = Run(output, "k51951r");
             Assert.Contains("BOX:  RETORNO VLG:", legend);
             Assert.Contains("AND sc10t1.sc10cod = 11", legend);
