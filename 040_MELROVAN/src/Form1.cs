@@ -525,8 +525,8 @@ namespace MELROVAN
                 {
                     using (Autodesk.AutoCAD.DatabaseServices.Polyline3d poly = new Autodesk.AutoCAD.DatabaseServices.Polyline3d())
                     {
-                        poly.Layer = LAYER;
                         poly.SetDatabaseDefaults();
+                        poly.Layer = LAYER;
                         // The 3D polyline is appended to model space before its vertices.
                         // AppendVertex needs the polyline to be in the database already.
                         btr.AppendEntity(poly);

@@ -530,10 +530,11 @@ namespace MELROVAN
                             
                         }
                     }
-                    // All stubs are erased before the commit, so no test geometry stays in the
-                    // drawing.
+                    // All stubs are erased before the commit (those a neighbour test erased already are
+                    // skipped), so no test geometry stays in the drawing.
                     foreach (ObjectId idp in Esbocos)
                     {
+                        if (idp.IsErased) continue;
                         Polyline p = idp.GetObject(OpenMode.ForWrite) as Polyline;
                         p.Erase();
                     }

@@ -79,9 +79,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
             var found = new List<Point3d>();
             if (this is Curve c1 && entity is Curve c2)
             {
-                // Pieces against pieces, exactly; a Line or an Arc is extended to its whole line or circle on request.
-                foreach (var a in c1.Segs())
-                    foreach (var b in c2.Segs())
+                // Pieces against pieces, exactly; a Line or an Arc is extended to its whole line or circle on request, an open polyline past its ends.
+                foreach (var a in c1.Segs().Concat(CurveExtension.Rays(c1, extThis)))
+                    foreach (var b in c2.Segs().Concat(CurveExtension.Rays(c2, extOther)))
                         found.AddRange(Seg.Cross(a, b, extThis && (this is Line || this is Arc), extOther && (entity is Line || entity is Arc)));
             }
             else

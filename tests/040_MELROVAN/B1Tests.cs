@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Commands the B1 host tests load to make their drawing: the selected entities go to a layer; the selected
+    /// <summary>Commands the B1 host tests load to make their drawing: the selected entities (if any) go to a layer; the selected
     /// polylines get thickness 0.1 (the designed lines that the adherence analysis reads); the host waits.</summary>
     public class MelB1TestCommands
     {
@@ -23,14 +23,14 @@ namespace Tests
         public void Layer()
         {
             var ed = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor;
-            string name = ed.GetString("Layer: ").StringResult;
+            string name = ed.GetString(new Autodesk.AutoCAD.EditorInput.PromptStringOptions("Layer: ") { AllowSpaces = true }).StringResult;
             var sel = ed.GetSelection();
             var db = HostApplicationServices.WorkingDatabase;
             using (var tr = db.TransactionManager.StartTransaction())
             {
                 var lt = (LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForWrite);
                 if (!lt.Has(name)) lt.Add(new LayerTableRecord { Name = name });
-                foreach (ObjectId id in sel.Value.GetObjectIds()) ((Entity)tr.GetObject(id, OpenMode.ForWrite)).Layer = name;
+                if (sel.Status == Autodesk.AutoCAD.EditorInput.PromptStatus.OK) foreach (ObjectId id in sel.Value.GetObjectIds()) ((Entity)tr.GetObject(id, OpenMode.ForWrite)).Layer = name;
                 tr.Commit();
             }
         }
@@ -40,6 +40,32 @@ namespace Tests
         public void Wait()
         {
             for (int i = 0; i < 15; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(100); }
+        }
+
+        // The selected polylines get constant width 4 (wide passes).
+        [CommandMethod("TESTB1WIDTH")]
+        public void Width()
+        {
+            var sel = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor.GetSelection();
+            using (var tr = HostApplicationServices.WorkingDatabase.TransactionManager.StartTransaction())
+            {
+                foreach (ObjectId id in sel.Value.GetObjectIds()) ((Polyline)tr.GetObject(id, OpenMode.ForWrite)).ConstantWidth = 4;
+                tr.Commit();
+            }
+        }
+
+        // Each polyline's first vertex and lineweight, a line each (the host's LIST shows no lineweight).
+        [CommandMethod("TESTB1WEIGHTS")]
+        public void Weights()
+        {
+            using (var tr = HostApplicationServices.WorkingDatabase.TransactionManager.StartTransaction())
+            {
+                var ms = (BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(HostApplicationServices.WorkingDatabase), OpenMode.ForRead);
+                foreach (ObjectId id in ms)
+                    if (tr.GetObject(id, OpenMode.ForRead) is Polyline p)
+                        Console.WriteLine(FormattableString.Invariant($"WEIGHT {p.GetPoint2dAt(0).X:0},{p.GetPoint2dAt(0).Y:0} {p.LineWeight}"));
+                tr.Commit();
+            }
         }
 
         [CommandMethod("TESTTHICK")]
@@ -61,12 +87,13 @@ namespace Tests
     public class MelB1Tests
     {
         // Child: the host with the add-ins of intcad.scr, fed the lines of input.txt. The B1 dialogs named in args are
-        // used as a user would: "DIALOG:control=value;...;button" fills the controls (numbers, texts, ticks) and clicks
-        // the buttons in that order. Other boxes are printed and closed (the progress window is left alone).
+        // used as a user would: "DIALOG:control=value;...;button" fills the controls (numbers, texts, ticks, options) and
+        // clicks the buttons in that order, once per such argument. Other boxes are printed and closed (the progress window
+        // is left alone).
         static int Drive_MelB1Host(string[] args)
         {
             Console.SetIn(new StringReader(File.ReadAllText("input.txt")));
-            var steps = args.Select(a => a.Split(new[] { ':' }, 2)).ToDictionary(a => a[0], a => a[1].Split(';'));
+            var steps = args.Select(a => a.Split(new[] { ':' }, 2)).GroupBy(a => a[0]).ToDictionary(g => g.Key, g => new Queue<string[]>(g.Select(a => a[1].Split(';'))));
             var done = new HashSet<Form>();
             var t = new Timer { Interval = 200 };
             t.Tick += (s, e) =>
@@ -75,8 +102,9 @@ namespace Tests
                 {
                     if (done.Contains(f) || !f.Visible || f.GetType().Name == "PARALELISMO") continue;
                     done.Add(f);
-                    if (steps.TryGetValue(f.GetType().Name, out string[] acts))
+                    if (steps.TryGetValue(f.GetType().Name, out var queue) && queue.Count > 0)
                     {
+                        string[] acts = queue.Dequeue();
                         Console.WriteLine("DIALOG: " + f.Text);
                         // Out of the tick, so that the timer answers the boxes that the dialog's work opens.
                         f.BeginInvoke(new Action(() =>
@@ -88,6 +116,7 @@ namespace Tests
                                 if (kv.Length == 1) ((Button)c).PerformClick();
                                 else if (c is NumericUpDown n) n.Value = decimal.Parse(kv[1], CultureInfo.InvariantCulture);
                                 else if (c is CheckBox k) k.Checked = kv[1] == "1";
+                                else if (c is RadioButton r) r.Checked = kv[1] == "1";
                                 else c.Text = kv[1];
                             }
                         }));
@@ -101,14 +130,18 @@ namespace Tests
             return Autodesk.AutoCAD.Host.CommandLine.Main(new[] { "/b", @"c:\teltano\agrocad\temp\intcad.scr" });
         }
 
-        internal static string Host(string input, params string[] dialogs)
+        internal static string Host(string input, params string[] dialogs) => Host(null, input, dialogs);
+
+        // As above, with files the host finds in its data folder (c:\teltano\agrocad\data): name and text.
+        internal static string Host((string name, string text)[] data, string input, params string[] dialogs)
         {
             string home = Child.NewFolder(), bin = AppDomain.CurrentDomain.BaseDirectory;
             string root = Path.GetFullPath(Path.Combine(bin, "..", "..", ".."));
             var (setup, installed) = Child.Run(Path.Combine(bin, "acad.exe"), "/setup \"" + Path.Combine(root, "015_IntCAD", "intcad.scr") + "\" \"" +
                 Path.Combine(root, "003_AGE", "bin", "Debug") + "\" \"" + Path.Combine(root, "040_MELROVAN", "bin", "Debug") + "\"", home);
             Assert.True(setup == 0, installed);
-            Directory.CreateDirectory(Path.Combine(home, "c:", "teltano", "agrocad", "data"));
+            string folder = Directory.CreateDirectory(Path.Combine(home, "c:", "teltano", "agrocad", "data")).FullName;
+            foreach (var (name, text) in data ?? new (string, string)[0]) File.WriteAllText(Path.Combine(folder, name), text);
             File.WriteAllText(Path.Combine(home, "input.txt"), input.Replace("TESTS.EXE", Path.Combine(bin, "Tests.exe")) + "\nQUIT\n");
             var (code, output) = Child.Run(Child.Exe, "MelB1Host " + string.Join(" ", dialogs.Select(d => "\"" + d + "\"")), home);
             Assert.True(code == 0, output);
@@ -175,8 +208,8 @@ namespace Tests
             string output = Host("(setq NOM_LAY_PLANTIO \"0\" NOM_LAY_COLHEITA \"C\")\nPLINE\n0,0\n100,0\n100,100\n0,100\nC\nPLINE\n0,10\n100,10\n\n" +
                 "k0754r14531\n50,100\n\n50,10\n50,50\nLIST\n", "OFFSET_VARIAVEL:cbLayer=LIN;nrQtd=3;nrEsp=2;chkRepetir=1;btnAdicionar;btnOK");
             string[] lines = Listed(output).Where(p => p.Contains("Layer: \"LIN\"")).ToArray();
-            Assert.Equal(19, lines.Length);
             Assert.All(lines, p => Assert.Contains("length  100.0000", p));
+            Assert.Equal(Enumerable.Range(6, 19).Select(k => 2 * k), lines.Select(p => (int)Y(p)));
         }
 
         // k51961145 (VIRGULAS) hands the comma's measures to the Lisp side as its variables and calls (vi2) there.
@@ -274,24 +307,120 @@ namespace Tests
         }
 
         // SIM and NAL first ask for the login, which is refused: the simulator does not open, NAL selects nothing;
-        // k1061571c4 stops at its access code when the code typed is not its own.
+        // k1061571c4 stops at its access code when the code typed is not its own; so does ZLOC's automatic mode.
         [Fact]
         public void GuardedCommandsStopAtTheLoginOrTheAccessCode()
         {
-            string output = Host("SIM\nNAL\nk1061571c4\nnada\n");
+            string output = Host("SIM\nNAL\nk1061571c4\nnada\nNETLOAD TESTS.EXE\nPLINE\n0,0\n100,0\n\nPLINE\n0,10\n100,10\n\nPLINE\n0,20\n100,20\n\n" +
+                "ZLOC\nTESTWAIT\nZLOC\nTESTWAIT\n0,0\n0,10\n0,20\n\nTESTWAIT\nTESTB1WEIGHTS\n", "ZLOC:btnSel", "ZLOC:rbManual=1;nrStep=2;btnSel");
             string sim = output.Substring(output.IndexOf("Command: SIM"), output.IndexOf("Command: NAL") - output.IndexOf("Command: SIM"));
             Assert.Contains("Login failed", sim);
             Assert.DoesNotContain("Simulador", output);
             string nal = output.Substring(output.IndexOf("Command: NAL"), output.IndexOf("Command: k1061571c4") - output.IndexOf("Command: NAL"));
             Assert.Contains("Login failed", nal);
             Assert.DoesNotContain("Select objects", nal);
-            string code = output.Substring(output.IndexOf("Command: k1061571c4"));
+            int k = output.IndexOf("Command: k1061571c4");
+            string code = output.Substring(k, output.IndexOf("Command: NETLOAD", k) - k);
             Assert.Contains("Access Nr:  nada", code);
             Assert.DoesNotContain("Type:", code);
+            // ZLOC's automatic references stop at the login; its manual ones weight every second picked line.
+            Assert.Contains("BOX: Login Login failed", output.Substring(output.IndexOf("Command: ZLOC")));
+            Assert.Equal(new[] { "WEIGHT 0,0 LineWeight050", "WEIGHT 0,10 ByLineWeightDefault", "WEIGHT 0,20 LineWeight050" }, Regex.Matches(output, "WEIGHT .*").Cast<Match>().Select(m => m.Value));
+        }
+
+        // k31399 fills the outline between two guides (CAN_EIXOS apart): the first guide's rows up to half the narrowest gap,
+        // the second's beyond them; the outline goes. k07753751 lays rows both ways from the guide crossing the outline,
+        // every PULAORI-th heavier. k0513 makes square-ended tracks LAR wide at each spacing from the lines, GAP inside the
+        // outline they cross; k076037 offsets the planting line every 3 across the plot; k6662 offsets the outline inwards.
+        [Fact]
+        public void PlantingRowsFillTheOutlines()
+        {
+            string output = Host("NETLOAD TESTS.EXE\nTESTLAYER\nPLANTIO\n\nTESTLAYER\nTRACKS\n\n(setq CAN_EIXOS 10 NOM_LAY_PLANTIO \"plantio\" PULAORI 2 LAR 3 GAP 1)\n" +
+                "PLINE\n0,0\n100,0\n100,60\n0,60\nC\nPLINE\n-10,-3\n110,-3\n\nPLINE\n0,65\n100,64\n\nk31399\n100,30\n\n-10,-3\n0,65\n\n" +
+                "PLINE\n1000,0\n1100,0\n1100,95\n1000,95\nC\nPLINE\n990,47\n1110,47\n\nk07753751\n1100,30\n\n990,47\n\n*Cancel*\n*Cancel*\n" +
+                "PLINE\n0,1000\n100,1000\n100,1100\n0,1100\nC\nPLINE\n-10,1050\n110,1050\n\nPLINE\n-10,1020\n110,1020\n\nk0513\n100,1030\n-10,1050\n-10,1020\n\n5\n" +
+                "PLINE\n1000,1000\n1100,1000\n1100,1100\n1000,1100\nC\nPLINE\n990,1050\n1110,1050\n\nk076037\n1100,1030\n\n990,1050\n\n" +
+                "PLINE\n2000,0\n2100,0\n2100,100\n2000,100\nC\nk6662\n2100,50\n\n4\n3\nTESTB1WEIGHTS\nLIST\n");
+            string[] lw = Listed(output), rows = lw.Where(p => p.Contains("Layer: \"plantio\"")).ToArray();
+            Assert.DoesNotContain(lw, p => p.Contains("area   6000.0000"));
+            Assert.Equal(new[] { 7, 17, 27, 54, 44, 34 }, rows.Where(p => X(p) <= 100).Select(p => (int)Math.Round(Y(p))));
+            Assert.Equal(new[] { 7, 17, 27, 37, 47, 57, 67, 77, 87 }, rows.Where(p => X(p) >= 1000).Select(p => (int)Y(p)).OrderBy(y => y));
+            Assert.Equal(new[] { 7, 27, 47, 67, 87 }, Regex.Matches(output, @"WEIGHT 1[01]00,(\d+) LineWeight050").Cast<Match>().Select(m => int.Parse(m.Groups[1].Value)).OrderBy(y => y));
+            string[] tracks = lw.Where(p => p.Contains("Layer: \"TRACKS\"")).ToArray();
+            Assert.Equal(4, tracks.Count(p => p.Contains("area   294.0000") && X(p) == 1));
+            Assert.Equal(new[] { 1013.5, 1023.5, 1043.5, 1053.5 }, tracks.Select(Y).OrderBy(y => y));
+            var offsets = Listed(output, "POLYLINE  Layer").Where(p => p.Contains("Layer: \"PLANTIO\"") && p.Contains("length  100.0000")).Select(Y);
+            Assert.Equal(Enumerable.Range(0, 33).Where(k => k != 16).Select(k => 1002.0 + 3 * k), offsets.OrderBy(y => y));
+            Assert.Equal(new[] { "10000.0000", "9216.0000", "7744.0000", "6400.0000" }, lw.Where(p => X(p) >= 2000).Select(p => Regex.Match(p, @"area\s+(\S+)").Groups[1].Value));
+        }
+
+        // mam (MANOBRAS) chains the picked cuts from the clicked start, each from its nearer end; k70342 copies passes to the
+        // manoeuvre layer; k9933 rebuilds the broken row between two neighbours in one polyline on its layer; k94635 closes
+        // neighbours within reach, not touching the short stub, into one pass pair; k60545a puts points every ESP along
+        // the lines from the clicked side, every second line VDES in; k1N59 turns a wide pass across its middle.
+        [Fact]
+        public void ManoeuvresJoinCopyAndTurnThePasses()
+        {
+            string output = Host("NETLOAD TESTS.EXE\nTESTLAYER\nMAN\n\nTESTLAYER\nAGROCAD PLL\n\n(setq NOM_LAY_MANOBRAS \"man\" VDES 5 ESP 10)\n" +
+                "PLINE\n0,0\n100,0\n\nPLINE\n0,10\n100,10\n\nmam\n0,0\n0,10\n\n0,0\nPLINE\n0,700\n100,700\n\nk70342\n0,700\n\n" +
+                "PLINE\n0,1000\n100,1000\n\nPLINE\n0,1010\n100,1010\n\nPLINE\n0,1005\n40,1005\n\nPLINE\n60,1005\n100,1005\n\nTESTLAYER\nMEIO\n20,1005\n80,1005\n\nk9933\n0,1000\n0,1010\n\n" +
+                "PLINE\n1000,0\n1050,0\n1100,0\n\nPLINE\n1000,3\n1050,3\n1100,3\n\nk94635\n1050,0\n1050,3\n\n1\n5\n" +
+                "PLINE\n2000,0\n2100,0\n\nPLINE\n2100,10\n2000,10\n\nk60545a\n2000,0\n2100,10\n\n2000,0\n" +
+                "PLINE\n3000,0\n3010,0\n\nTESTLAYER\nAGROCAD PLL\n3005,0\n\nTESTB1WIDTH\n3005,0\n\nk1N59\n3005,0\n\nLIST\n", "MANOBRAS:btnDesenhar");
+            string path = Listed(output, "POLYLINE  Layer").Single();
+            Assert.Contains("length  210.0000", path);
+            Assert.Equal(new[] { "0,0", "100,0", "100,10", "0,10" }, Points(path));
+            string[] lw = Listed(output);
+            Assert.Contains(lw, p => p.Contains("Layer: \"MAN\"") && Y(p) == 700);
+            string row = lw.Single(p => p.Contains("Layer: \"MEIO\""));
+            Assert.Equal(("100,1005", "0,1005"), (Points(row).First(), Points(row).Last()));
+            Assert.Equal(new[] { "1000,0", "1050,0", "1100,0", "1100,3", "1050,3", "1000,3" }, Points(lw.Single(p => p.Contains("Closed") && p.Contains("area   300.0000"))));
+            var points = Listed(output, "POINT  Layer").Select(p => Points(p).Single()).ToArray();
+            Assert.Equal(Enumerable.Range(0, 11).Select(k => (2000 + 10 * k) + ",0").Concat(Enumerable.Range(0, 10).Select(k => (2005 + 10 * k) + ",10")), points);
+            string[] turned = lw.Where(p => p.Contains("Layer: \"AGROCAD PLL\"")).ToArray();
+            Assert.Equal(2, turned.Length);
+            Assert.All(turned, p => Assert.Equal(new[] { "3005,2", "3005,-2" }, Points(p)));
+        }
+
+        // agkespmin ties each stake (every 10) to the neighbour within reach (agkpllism.txt); xcarr draws the road axis
+        // midway between two plots; k736 stakes a line every 25 from the clicked end; agkdesvp ties the samples where the
+        // second line is 2 or more away; cflu colours segments by the lines sharing their vertices; k6512 draws the
+        // coverages' centre line; LLLI links points no farther than 20 apart; k791311n clips a line to the outline.
+        [Fact]
+        public void StakesTiesAndAxesAlongThePasses()
+        {
+            string output = Host(new[] { ("agkpllism.txt", "5;4;10;20;1\n") }, "NETLOAD TESTS.EXE\nTESTLAYER\nAXS COVERAGES\n\nTESTLAYER\nTEMP\n\n" +
+                "PLINE\n0,0\n50,0\n100,0\n\nPLINE\n0,3\n50,3\n100,3\n\nagkespmin\n50,0\n50,3\n\n" +
+                "PLINE\n1000,0\n1100,0\n1100,100\n1000,100\nC\nPLINE\n1106,0\n1206,0\n1206,100\n1106,100\nC\nxcarr\n1000,50\n1206,50\n\n" +
+                "PLINE\n0,1000\n100,1000\n\nk736\n50,1000\n\n25\n4\n100,1000\n" +
+                "PLINE\n1000,1000\n1100,1000\n\nPLINE\n1000,1001\n1100,1005\n\nagkdesvp\n1050,1000\n1000,1001\n\n2\n10\n" +
+                "PLINE\n2010,10\n2020,10\n2030,10\n\nPLINE\n2020,10\n2020,20\n\ncflu\n2030,10\n2020,20\n\n" +
+                "PLINE\n3000,0\n3100,0\n3100,10\n3000,10\nC\nPLINE\n3100,0\n3200,0\n3200,10\n3100,10\nC\nk6512\n3000,5\n3200,5\n\n" +
+                "POINT\n4000,0\nPOINT\n4005,0\nPOINT\n4010,0\nPOINT\n4050,0\nPOINT\n4055,0\nLLLI\n4000,0\n4005,0\n4010,0\n4050,0\n4055,0\n\n20\n" +
+                "PLINE\n5000,0\n5100,0\n5100,100\n5000,100\nC\nPLINE\n4990,50\n5110,50\n\nk791311n\n5100,30\n\n4990,50\n\nLIST\n");
+            string[] lw = Listed(output);
+            string[] Coloured(string rgb, int x0, int x1) => lw.Where(p => p.Contains("Color: " + rgb) && X(p) >= x0 && X(p) <= x1).ToArray();
+            Assert.Equal(Enumerable.Range(1, 10).Select(k => new[] { 10 * k + ",0", 10 * k + ",3" }), Coloured("255,0,0", 0, 100).Select(Points));
+            Assert.All(Points(Coloured("255,255,0", 1000, 1206).Single()), p => Assert.StartsWith("1103,", p));
+            Assert.Equal(new[] { 75, 50, 25, 0 }, Coloured("0,255,0", 0, 100).Select(p => (int)X(p)));
+            Assert.Equal(new[] { 1030, 1040, 1050, 1060, 1070, 1080, 1090, 1100 }, Coloured("255,0,0", 1000, 1100).Select(p => (int)X(p)));
+            Assert.Equal(new[] { "2010,10", "2020,10" }, Points(Coloured("0,255,0", 2000, 2100).Single()));
+            Assert.Equal(new[] { "2020,10", "2030,10" }, Points(Coloured("0,0,255", 2000, 2100).Single()));
+            Assert.Equal(new[] { "3000,5", "3100,5", "3100,5", "3200,5" }, Points(lw.Single(p => p.Contains("Layer: \"AXS COVERAGES\""))));
+            Assert.Equal(new[] { "4000,0|4005,0|4010,0", "4050,0|4055,0" }, lw.Where(p => X(p) >= 4000 && X(p) < 4990).Select(p => string.Join("|", Points(p))));
+            Assert.Equal(new[] { "5000,50", "5100,50" }, Points(lw.Single(p => !p.Contains("Closed") && X(p) >= 4990)));
         }
 
         // The entities after the last LIST, one string each.
         static string[] Listed(string output, string kind = "LWPOLYLINE") =>
-            output.Substring(output.LastIndexOf("Command: LIST")).Split(new[] { kind }, StringSplitOptions.None).Skip(1).ToArray();
+            Regex.Split(output.Substring(output.LastIndexOf("Command: LIST")), @"\n(?=\s+[A-Z]+\s+Layer: )").Skip(1).Where(p => p.TrimStart().StartsWith(kind)).ToArray();
+
+        // The points of a listed entity ("x,y", rounded to 0.01).
+        static string[] Points(string listed) => Regex.Matches(listed, @"X=\s*(-?[\d.]+)\s+Y=\s*(-?[\d.]+)").Cast<Match>()
+            .Select(m => string.Join(",", new[] { 1, 2 }.Select(g => Math.Round(double.Parse(m.Groups[g].Value, CultureInfo.InvariantCulture), 2).ToString(CultureInfo.InvariantCulture)))).ToArray();
+
+        // The first point of a listed entity.
+        static double X(string listed) => double.Parse(Regex.Match(listed, @"X=\s*(-?[\d.]+)").Groups[1].Value, CultureInfo.InvariantCulture);
+        static double Y(string listed) => double.Parse(Regex.Match(listed, @"Y=\s*(-?[\d.]+)").Groups[1].Value, CultureInfo.InvariantCulture);
     }
 }
