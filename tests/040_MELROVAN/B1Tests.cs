@@ -54,7 +54,7 @@ namespace Tests
             }
         }
 
-        // Each polyline's first vertex and lineweight, a line each (the host's LIST shows no lineweight).
+        // Each polyline's first vertex, lineweight and extended data, a line each (the host's LIST shows neither).
         [CommandMethod("TESTB1WEIGHTS")]
         public void Weights()
         {
@@ -63,7 +63,8 @@ namespace Tests
                 var ms = (BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(HostApplicationServices.WorkingDatabase), OpenMode.ForRead);
                 foreach (ObjectId id in ms)
                     if (tr.GetObject(id, OpenMode.ForRead) is Polyline p)
-                        Console.WriteLine(FormattableString.Invariant($"WEIGHT {p.GetPoint2dAt(0).X:0},{p.GetPoint2dAt(0).Y:0} {p.LineWeight}"));
+                        Console.WriteLine(FormattableString.Invariant($"WEIGHT {p.GetPoint2dAt(0).X:0},{p.GetPoint2dAt(0).Y:0} {p.LineWeight}") +
+                            string.Concat((p.XData?.AsArray() ?? new TypedValue[0]).Select(v => " " + v.Value)));
                 tr.Commit();
             }
         }
@@ -345,6 +346,7 @@ namespace Tests
             Assert.DoesNotContain(lw, p => p.Contains("area   6000.0000"));
             Assert.Equal(new[] { 7, 17, 27, 54, 44, 34 }, rows.Where(p => X(p) <= 100).Select(p => (int)Math.Round(Y(p))));
             Assert.Equal(new[] { 7, 17, 27, 37, 47, 57, 67, 77, 87 }, rows.Where(p => X(p) >= 1000).Select(p => (int)Y(p)).OrderBy(y => y));
+            Assert.Equal(4, Regex.Matches(output, @"WEIGHT 1,10\d\d\.?\d* \w+ AGKTRACKS TRACKS AGKDATA 0#S#-501#TRACKS\n").Count);
             Assert.Equal(new[] { 7, 27, 47, 67, 87 }, Regex.Matches(output, @"WEIGHT 1[01]00,(\d+) LineWeight050").Cast<Match>().Select(m => int.Parse(m.Groups[1].Value)).OrderBy(y => y));
             string[] tracks = lw.Where(p => p.Contains("Layer: \"TRACKS\"")).ToArray();
             Assert.Equal(4, tracks.Count(p => p.Contains("area   294.0000") && X(p) == 1));
