@@ -34,7 +34,8 @@ namespace Tests
         }
 
         // Behind the guidance licence (set in a child process), an object model exported to a card folder and
-        // imported back gives the same grower, farm, field, products, field boundary with its outer ring, and AB line.
+        // imported back gives the same grower, farm, field, products, field boundary with its outer and inner rings,
+        // AB line and AB curve.
         [Theory]
         [InlineData("GS3_2630")]
         [InlineData("GS2_2600")]
@@ -42,30 +43,27 @@ namespace Tests
         {
             string home = Child.NewFolder();
             var (code, output) = Child.Run(Child.Exe, "RcdRoundTrip " + display + " \"" + Path.Combine(home, "card") + "\"", home);
+            AssertCardCameBack(code, output);
+        }
+
+        internal static void AssertCardCameBack(int code, string output)
+        {
             Assert.True(code == 0, output);
             Assert.Contains("setup ok", output);
             Assert.Contains("boundary of Field C", output);
             Assert.Contains("exterior -22 -22 -21.99 -21.99 -22", output);
+            Assert.Contains("interior -46.996 -46.994 -46.994 -46.996 -46.996", output);
             Assert.Contains("AB 1 -47,-22 -46.99,-21.99", output);
+            Assert.Contains("Curve 1 -47,-22 -46.995,-21.995 -46.99,-21.994", output);
         }
 
         // Child: grants the licensed features the card mappers ask for, exports AdaptMapperTests.Setup() through the
         // display's card engine and imports the card back; prints what came back.
         static int Drive_RcdRoundTrip(string[] args)
         {
-            var features = typeof(LicenseManager).GetField("licensedFeatures", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-            foreach (LicenseFeature feature in Enum.GetValues(typeof(LicenseFeature)))
-                ((System.Collections.Generic.HashSet<LicenseFeature>)features.GetValue(LicenseManager.Instance)).Add(feature);
             DisplayInfo display = args[0] == "GS2_2600" ? DisplayInfo.Current_GS2_2600 : DisplayInfo.Current_GS3_2630;
             var instantiator = new RcdModelFactoryInstantiator(Guid.NewGuid());
-            SetupModel setup = AdaptMapperTests.Setup();
-            setup.Guidance.ABLines[0].SaveMethod = new RallaRia.Representation.RepresentationSystem.DefinedTypeValue(RallaRia.Representation.RepresentationSystem.DefinedTypeEnumerationInstanceList.dtiABLineMethodBPoint);
-            Func<RallaRia.Representation.RepresentationSystem.VariableRepresentation, double, RallaRia.Representation.RepresentationSystem.VariableNumber> degrees = (representation, value) =>
-                new RallaRia.Representation.RepresentationSystem.VariableNumber(representation, RallaRia.Representation.UnitSystem.UnitSystemManager.Instance.UnitOfMeasures["arcdeg"], value);
-            setup.Guidance.ABLines[0].Heading = degrees(RallaRia.Representation.RepresentationSystem.RepresentationInstanceList.vrABLineHeading, 45);
-            setup.OperationalBoundaries[0].Mbr = new MBR { North = degrees(RallaRia.Representation.RepresentationSystem.RepresentationInstanceList.vrLatitude, -21.99), South = degrees(RallaRia.Representation.RepresentationSystem.RepresentationInstanceList.vrLatitude, -22),
-                East = degrees(RallaRia.Representation.RepresentationSystem.RepresentationInstanceList.vrLongitude, -46.99), West = degrees(RallaRia.Representation.RepresentationSystem.RepresentationInstanceList.vrLongitude, -47) };
-            var objectModel = new RallaRia.CommonDataFramework.ObjectModel.ObjectModel { SetupModel = setup, Profile = "Farm office" };
+            var objectModel = LicensedObjectModel();
             IDataModel dataModel;
             if (display == DisplayInfo.Current_GS2_2600)
             {
@@ -77,17 +75,45 @@ namespace Tests
                 new ProfileModelExporter(display).Export((IRcdProfileModelFactory)instantiator.CreateModelFactory(args[1], display), new GS3_2630MapperFactory(), objectModel);
                 dataModel = new ProfileModelImporter().Import((IRcdProfileModelFactory)instantiator.CreateModelFactory(args[1], display), ImportSettings.DefaultSettings);
             }
-            ISetupModel back = dataModel.ObjectModels.Single(m => display == DisplayInfo.Current_GS2_2600 || m.Profile == "Farm office").SetupModel;
+            PrintBack((SetupModel)objectModel.SetupModel, dataModel.ObjectModels.Single(m => display == DisplayInfo.Current_GS2_2600 || m.Profile == "Farm office").SetupModel);
+            return 0;
+        }
+
+        // In a child only: grants every licensed feature and gives AdaptMapperTests.Setup() the AB line save method and
+        // heading and the boundary MBR that a card carries, and an AB curve, in the profile "Farm office".
+        internal static RallaRia.CommonDataFramework.ObjectModel.ObjectModel LicensedObjectModel()
+        {
+            var features = typeof(LicenseManager).GetField("licensedFeatures", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            foreach (LicenseFeature feature in Enum.GetValues(typeof(LicenseFeature)))
+                ((System.Collections.Generic.HashSet<LicenseFeature>)features.GetValue(LicenseManager.Instance)).Add(feature);
+            SetupModel setup = AdaptMapperTests.Setup();
+            setup.Guidance.ABLines[0].SaveMethod = new RallaRia.Representation.RepresentationSystem.DefinedTypeValue(RallaRia.Representation.RepresentationSystem.DefinedTypeEnumerationInstanceList.dtiABLineMethodBPoint);
+            Func<RallaRia.Representation.RepresentationSystem.VariableRepresentation, double, RallaRia.Representation.RepresentationSystem.VariableNumber> degrees = (representation, value) =>
+                new RallaRia.Representation.RepresentationSystem.VariableNumber(representation, RallaRia.Representation.UnitSystem.UnitSystemManager.Instance.UnitOfMeasures["arcdeg"], value);
+            setup.Guidance.ABLines[0].Heading = degrees(RallaRia.Representation.RepresentationSystem.RepresentationInstanceList.vrABLineHeading, 45);
+            setup.OperationalBoundaries[0].Mbr = new MBR { North = degrees(RallaRia.Representation.RepresentationSystem.RepresentationInstanceList.vrLatitude, -21.99), South = degrees(RallaRia.Representation.RepresentationSystem.RepresentationInstanceList.vrLatitude, -22),
+                East = degrees(RallaRia.Representation.RepresentationSystem.RepresentationInstanceList.vrLongitude, -46.99), West = degrees(RallaRia.Representation.RepresentationSystem.RepresentationInstanceList.vrLongitude, -47) };
+            var curve = new MultiPointLine { Points = { new Point(-47.0, -22.0), new Point(-46.995, -21.995), new Point(-46.99, -21.994) } };
+            setup.Guidance.AbCurves.Add(new ABCurve { Id = Guid.NewGuid(), Name = "Curve 1", TaggedEntity = setup.Fields[0], APoint = curve.Points[0], BPoint = curve.Points[2], Mbr = setup.OperationalBoundaries[0].Mbr, Heading = degrees(RallaRia.Representation.RepresentationSystem.RepresentationInstanceList.vrHeading, 45), GeometryCollection = { curve.ToGeometry() } });
+            return new RallaRia.CommonDataFramework.ObjectModel.ObjectModel { SetupModel = setup, Profile = "Farm office" };
+        }
+
+        // Asserts the setup that came back and prints its boundary, AB lines and AB curves.
+        internal static void PrintBack(SetupModel setup, ISetupModel back)
+        {
             AssertSameSetup(setup, back);
             Console.WriteLine("setup ok");
             Boundary boundary = back.OperationalBoundaries.Single();
             Assert.Equal(setup.Fields[0].Id, boundary.TaggedEntity.Id);
             Console.WriteLine("boundary of " + back.Fields.Single(f => f.Id == boundary.TaggedEntity.Id).Name);
-            var exterior = ((RallaRia.CommonDataFramework.ObjectModel.Setup.Polygon)boundary.GeometryCollection.Single().Shape).Exteriors.Single();
-            Console.WriteLine("exterior " + string.Join(" ", exterior.Points.Select(p => Math.Round(p.Latitude, 6))));
+            var polygon = (RallaRia.CommonDataFramework.ObjectModel.Setup.Polygon)boundary.GeometryCollection.Single().Shape;
+            Console.WriteLine("exterior " + string.Join(" ", polygon.Exteriors.Single().Points.Select(p => Math.Round(p.Latitude, 6))));
+            Console.WriteLine("interior " + string.Join(" ", polygon.Interiors.Single().Points.Select(p => Math.Round(p.Longitude, 6))));
+            Func<System.Collections.Generic.IEnumerable<Point>, string> points = list => string.Join(" ", list.Select(p => Math.Round(p.Longitude, 6) + "," + Math.Round(p.Latitude, 6)));
             foreach (ABLine line in back.Guidance.ABLines)
-                Console.WriteLine(line.Name + " " + Math.Round(line.APoint.Longitude, 6) + "," + Math.Round(line.APoint.Latitude, 6) + " " + Math.Round(line.BPoint.Longitude, 6) + "," + Math.Round(line.BPoint.Latitude, 6));
-            return 0;
+                Console.WriteLine(line.Name + " " + points(new[] { line.APoint, line.BPoint }));
+            foreach (ABCurve curve in back.Guidance.AbCurves)
+                Console.WriteLine(curve.Name + " " + points(((MultiPoint)curve.GeometryCollection.Single().Shape).Points));
         }
 
         // A log whose XML is cut short cannot be read: Clean moves it and its binary data into BadFiles and

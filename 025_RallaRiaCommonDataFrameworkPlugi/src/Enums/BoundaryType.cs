@@ -40,7 +40,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD.Enums
         DrivenInterior = DrivenInteriorHeadland,
 
         // The names under which 028 maps the display's other boundary kinds.
-        NonDriven = 6,
+        NonDriven = Interior,
         DrivenHeadland = 7,
         Arbitrary = 8,
         NormalBypass = 9,
