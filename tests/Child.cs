@@ -59,6 +59,16 @@ namespace Tests
             }
         }
 
+        /// <summary>README's setup step in <paramref name="home"/>: the AutoCAD stand-in's acad.exe installs 015's intcad.scr with
+        /// the builds (bin/Debug) of the parts named.</summary>
+        public static void SetupHost(string home, params string[] parts)
+        {
+            string bin = AppDomain.CurrentDomain.BaseDirectory, root = Path.GetFullPath(Path.Combine(bin, "..", "..", ".."));
+            var (code, output) = Run(Path.Combine(bin, "acad.exe"), "/setup \"" + Path.Combine(root, "015_IntCAD", "intcad.scr") + "\"" +
+                string.Concat(parts.Select(p => " \"" + Path.Combine(root, p, "bin", "Debug") + "\"")), home);
+            Xunit.Assert.True(code == 0, output);
+        }
+
         /// <summary>Child entry: "Tests.exe NAME" runs the driver of that name in this fresh process.</summary>
         [STAThread]
         public static int Main(string[] args)

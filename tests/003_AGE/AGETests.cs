@@ -46,9 +46,7 @@ namespace Tests
         internal static string Host(string input, string driver = "AGEHost")
         {
             string home = Child.NewFolder(), bin = AppDomain.CurrentDomain.BaseDirectory;
-            string root = Path.GetFullPath(Path.Combine(bin, "..", "..", ".."));
-            var (setup, installed) = Child.Run(Path.Combine(bin, "acad.exe"), "/setup \"" + Path.Combine(root, "015_IntCAD", "intcad.scr") + "\" \"" + Path.Combine(root, "003_AGE", "bin", "Debug") + "\"", home);
-            Assert.True(setup == 0, installed);
+            Child.SetupHost(home, "003_AGE");
             var (code, output) = Child.Run(Child.Exe, driver, home, input: input);
             Assert.True(code == 0, output);
             return output;

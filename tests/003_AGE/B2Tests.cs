@@ -66,8 +66,7 @@ namespace Tests
         static string Host(string input, params string[] dialog)
         {
             string home = Child.NewFolder(), bin = AppDomain.CurrentDomain.BaseDirectory;
-            var (setup, installed) = Child.Run(Path.Combine(bin, "acad.exe"), "/setup \"" + Path.Combine(Root, "015_IntCAD", "intcad.scr") + "\" \"" + Path.GetDirectoryName(AgeDll) + "\"", home);
-            Assert.True(setup == 0, installed);
+            Child.SetupHost(home, "003_AGE");
             var (code, output) = Child.Run(Child.Exe, "B2Host " + string.Join(" ", dialog.DefaultIfEmpty("NONE")), home, input: input);
             Assert.True(code == 0, output);
             return output;

@@ -87,9 +87,8 @@ namespace Tests
         [Fact]
         public void CbmpWritesTheBoundarysThumbnailAndRing()
         {
-            string home = Child.NewFolder(), bin = AppDomain.CurrentDomain.BaseDirectory, root = Path.GetFullPath(Path.Combine(bin, "..", "..", ".."));
-            var (setup, installed) = Child.Run(Path.Combine(bin, "acad.exe"), "/setup \"" + Path.Combine(root, "015_IntCAD", "intcad.scr") + "\" \"" + Path.Combine(root, "003_AGE", "bin", "Debug") + "\"", home);
-            Assert.True(setup == 0, installed);
+            string home = Child.NewFolder();
+            Child.SetupHost(home, "003_AGE");
             var (code, output) = Child.Run(Child.Exe, "AGEHost", home, input: "PLINE\n0,0\n200,0\n200,100\n0,100\nC\nCBMP\n0,0\nQUIT\n");
             Assert.True(code == 0, output);
             string ring = File.ReadAllText(Data(home, "THUMB.txt"));
@@ -127,8 +126,7 @@ namespace Tests
         public void ClassificationTagsWhatTouchesThePickedFieldAndPaintsIt()
         {
             string home = Child.NewFolder(), bin = AppDomain.CurrentDomain.BaseDirectory, root = Path.GetFullPath(Path.Combine(bin, "..", "..", ".."));
-            var (setup, installed) = Child.Run(Path.Combine(bin, "acad.exe"), "/setup \"" + Path.Combine(root, "015_IntCAD", "intcad.scr") + "\" \"" + Path.Combine(root, "003_AGE", "bin", "Debug") + "\"", home);
-            Assert.True(setup == 0, installed);
+            Child.SetupHost(home, "003_AGE");
             string palettes = Path.Combine(home, "c:", "examplevendor", "agengine", "config", "palettes");
             Directory.CreateDirectory(palettes);
             File.Copy(Path.Combine(root, "003_AGE", "bin", "Debug", "arco-íris.txt"), Path.Combine(palettes, "arco-íris.txt"));

@@ -94,9 +94,7 @@ namespace Tests
         public void HostLoadsComandosFreeCommandsWorkAndTheOthersStopAtTheLogin()
         {
             string home = Child.NewFolder(), bin = AppDomain.CurrentDomain.BaseDirectory;
-            string root = Path.GetFullPath(Path.Combine(bin, "..", "..", ".."));
-            var (setup, installed) = Child.Run(Path.Combine(bin, "acad.exe"), "/setup \"" + Path.Combine(root, "015_IntCAD", "intcad.scr") + "\" \"" + Path.Combine(root, "013_Comandos", "bin", "Debug") + "\"", home);
-            Assert.True(setup == 0, installed);
+            Child.SetupHost(home, "013_Comandos");
             Directory.CreateDirectory(Path.Combine(home, "c:", "teltano", "agrocad", "data"));
             var gated = typeof(Comandos.Comandos).Assembly.GetTypes().SelectMany(t => t.GetMethods()).SelectMany(m => m.GetCustomAttributes<CommandMethodAttribute>())
                 .Select(c => c.GlobalName).Except(Free).ToList();

@@ -35,9 +35,7 @@ namespace Tests
         {
             string home = Child.NewFolder(), bin = AppDomain.CurrentDomain.BaseDirectory;
             string root = Path.GetFullPath(Path.Combine(bin, "..", "..", ".."));
-            string builds = string.Concat(Directory.GetDirectories(root).Select(d => Path.Combine(d, "bin", "Debug")).Where(Directory.Exists).Select(d => " \"" + d + "\""));
-            var (setup, installed) = Child.Run(Path.Combine(bin, "acad.exe"), "/setup \"" + Path.Combine(root, "015_IntCAD", "intcad.scr") + "\"" + builds, home);
-            Assert.True(setup == 0, installed);
+            Child.SetupHost(home, Directory.GetDirectories(root).Where(d => Directory.Exists(Path.Combine(d, "bin", "Debug"))).Select(Path.GetFileName).ToArray());
 
             var (code, output) = Child.Run(Path.Combine(bin, "IntCAD.exe"), "", home, input: "PLINE\n0,0\n100,0\n100,50\nC\nLIST\nQUIT\n");
             Assert.True(code == 0, output);

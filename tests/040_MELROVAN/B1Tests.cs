@@ -137,10 +137,7 @@ namespace Tests
         internal static string Host((string name, string text)[] data, string input, params string[] dialogs)
         {
             string home = Child.NewFolder(), bin = AppDomain.CurrentDomain.BaseDirectory;
-            string root = Path.GetFullPath(Path.Combine(bin, "..", "..", ".."));
-            var (setup, installed) = Child.Run(Path.Combine(bin, "acad.exe"), "/setup \"" + Path.Combine(root, "015_IntCAD", "intcad.scr") + "\" \"" +
-                Path.Combine(root, "003_AGE", "bin", "Debug") + "\" \"" + Path.Combine(root, "040_MELROVAN", "bin", "Debug") + "\"", home);
-            Assert.True(setup == 0, installed);
+            Child.SetupHost(home, "003_AGE", "040_MELROVAN");
             string folder = Directory.CreateDirectory(Path.Combine(home, "c:", "teltano", "agrocad", "data")).FullName;
             foreach (var (name, text) in data ?? new (string, string)[0]) File.WriteAllText(Path.Combine(folder, name), text);
             File.WriteAllText(Path.Combine(home, "input.txt"), input.Replace("TESTS.EXE", Path.Combine(bin, "Tests.exe")) + "\nQUIT\n");

@@ -171,10 +171,7 @@ namespace Tests
         internal static (string home, string output) Host(IEnumerable<string> lines, Action<string> prepare = null)
         {
             string home = Child.NewFolder();
-            string root = Path.GetFullPath(Path.Combine(Bin, "..", "..", ".."));
-            string builds = string.Join(" ", new[] { "003_AGE", "040_MELROVAN" }.Select(p => "\"" + Path.Combine(root, p, "bin", "Debug") + "\""));
-            var (setup, installed) = Child.Run(Path.Combine(Bin, "acad.exe"), "/setup \"" + Path.Combine(root, "015_IntCAD", "intcad.scr") + "\" " + builds, home);
-            Assert.True(setup == 0, installed);
+            Child.SetupHost(home, "003_AGE", "040_MELROVAN");
             Directory.CreateDirectory(Path.Combine(home, "c:", "teltano", "agrocad", "data"));
             prepare?.Invoke(home);
             File.WriteAllText(Path.Combine(home, "input.txt"), string.Join("\n", lines.Concat(new[] { "QUIT", "" })));

@@ -330,10 +330,7 @@ namespace Tests
             foreach (string d in dialogs) Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(home, d)));
             File.WriteAllLines(Path.Combine(home, "dialogs.txt"), dialogs);
             for (int i = 0; i + 1 < files.Length; i += 2) File.WriteAllText(Path.Combine(data, files[i]), files[i + 1]);
-            string root = Path.GetFullPath(Path.Combine(bin, "..", "..", ".."));
-            string builds = string.Join(" ", new[] { "003_AGE", "040_MELROVAN" }.Select(p => "\"" + Path.Combine(root, p, "bin", "Debug") + "\""));
-            var (setup, installed) = Child.Run(Path.Combine(bin, "acad.exe"), "/setup \"" + Path.Combine(root, "015_IntCAD", "intcad.scr") + "\" " + builds, home);
-            Assert.True(setup == 0, installed);
+            Child.SetupHost(home, "003_AGE", "040_MELROVAN");
             File.WriteAllText(Path.Combine(home, "input.txt"), string.Join("\n", new[] { "NETLOAD " + Path.Combine(bin, "Tests.exe") }.Concat(lines).Concat(new[] { "TESTTAGS", "QUIT", "" })));
             var (code, output) = Child.Run(Child.Exe, "MelrovanB4Host input.txt", home);
             Assert.True(code == 0, output);

@@ -151,10 +151,7 @@ namespace Tests
         static string HostIn(string home, string driver, params string[] lines)
         {
             string bin = AppDomain.CurrentDomain.BaseDirectory;
-            string root = Path.GetFullPath(Path.Combine(bin, "..", "..", ".."));
-            string builds = string.Join(" ", new[] { "003_AGE", "040_MELROVAN" }.Select(p => "\"" + Path.Combine(root, p, "bin", "Debug") + "\""));
-            var (setup, installed) = Child.Run(Path.Combine(bin, "acad.exe"), "/setup \"" + Path.Combine(root, "015_IntCAD", "intcad.scr") + "\" " + builds, home);
-            Assert.True(setup == 0, installed);
+            Child.SetupHost(home, "003_AGE", "040_MELROVAN");
             File.WriteAllText(Path.Combine(home, "input.txt"), string.Join("\n", lines.Concat(new[] { "QUIT", "" })));
             var (code, output) = Child.Run(Child.Exe, driver + " input.txt files.txt", home, iomap: false);
             Assert.True(code == 0, output);

@@ -180,10 +180,7 @@ namespace Tests
         static string Host(string input, string home, string eitosButtons = "btnEntrada,btnEitos")
         {
             string bin = AppDomain.CurrentDomain.BaseDirectory;
-            string root = Path.GetFullPath(Path.Combine(bin, "..", "..", ".."));
-            string builds = string.Join(" ", new[] { "003_AGE", "040_MELROVAN" }.Select(p => "\"" + Path.Combine(root, p, "bin", "Debug") + "\""));
-            var (setup, installed) = Child.Run(Path.Combine(bin, "acad.exe"), "/setup \"" + Path.Combine(root, "015_IntCAD", "intcad.scr") + "\" " + builds, home);
-            Assert.True(setup == 0, installed);
+            Child.SetupHost(home, "003_AGE", "040_MELROVAN");
             File.WriteAllText(Path.Combine(home, "input.txt"), input.Replace("NETLOAD", "NETLOAD " + Path.Combine(bin, "Tests.exe")));
             var (code, output) = Child.Run(Child.Exe, "MelB6Host input.txt " + eitosButtons, home);
             Assert.True(code == 0, output);
