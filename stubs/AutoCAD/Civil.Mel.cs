@@ -7,6 +7,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
@@ -39,14 +40,9 @@ namespace Autodesk.Civil.DatabaseServices
         public string AreaHatchPatternName { get; set; } = "";
     }
 
-    public class SurfaceAnalysisWatershedDataCollection : IEnumerable<SurfaceAnalysisWatershedData>
+    public class SurfaceAnalysisWatershedDataCollection : ReadOnlyCollection<SurfaceAnalysisWatershedData>
     {
-        readonly List<SurfaceAnalysisWatershedData> list;
-        internal SurfaceAnalysisWatershedDataCollection(List<SurfaceAnalysisWatershedData> items) { list = items; }
-        public int Count => list.Count;
-        public SurfaceAnalysisWatershedData this[int index] => list[index];
-        public IEnumerator<SurfaceAnalysisWatershedData> GetEnumerator() => list.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+        internal SurfaceAnalysisWatershedDataCollection(List<SurfaceAnalysisWatershedData> items) : base(items) { }
     }
 
     public class SurfaceVolumeInfo

@@ -5,6 +5,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
@@ -383,23 +384,13 @@ namespace Autodesk.Civil.DatabaseServices
         public TinSurfaceEdge Edge2 { get; internal set; }
         public TinSurfaceEdge Edge3 { get; internal set; }
     }
-    public class TinSurfaceVertexCollection : IEnumerable<TinSurfaceVertex>
+    public class TinSurfaceVertexCollection : ReadOnlyCollection<TinSurfaceVertex>
     {
-        readonly List<TinSurfaceVertex> list;
-        internal TinSurfaceVertexCollection(IEnumerable<TinSurfaceVertex> v) { list = v.ToList(); }
-        public int Count => list.Count;
-        public TinSurfaceVertex this[int index] => list[index];
-        public IEnumerator<TinSurfaceVertex> GetEnumerator() => list.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+        internal TinSurfaceVertexCollection(IEnumerable<TinSurfaceVertex> v) : base(v.ToList()) { }
     }
-    public class TinSurfaceTriangleCollection : IEnumerable<TinSurfaceTriangle>
+    public class TinSurfaceTriangleCollection : ReadOnlyCollection<TinSurfaceTriangle>
     {
-        readonly List<TinSurfaceTriangle> list;
-        internal TinSurfaceTriangleCollection(List<TinSurfaceTriangle> t) { list = t; }
-        public int Count => list.Count;
-        public TinSurfaceTriangle this[int index] => list[index];
-        public IEnumerator<TinSurfaceTriangle> GetEnumerator() => list.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+        internal TinSurfaceTriangleCollection(List<TinSurfaceTriangle> t) : base(t) { }
     }
 
     /// <summary>A Delaunay triangulation of points with elevations, and a grid of buckets to find the triangle under a point.</summary>
