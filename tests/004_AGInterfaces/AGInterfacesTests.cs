@@ -16,7 +16,7 @@ namespace Tests
     {
         static readonly Assembly AGE = typeof(AGInterfaces.EXPORT).Assembly;
 
-        static void Granted()
+        internal static void Granted()
         {
             foreach (var type in new[] { AGE.GetType("AGInterfaces.Licensing"), typeof(Field).Assembly.GetType("Teltano.FieldData.Licensing"),
                 typeof(Teltano.Shapefile.Writer).Assembly.GetType("Teltano.Shapefile.Licensing") })
@@ -57,7 +57,7 @@ namespace Tests
 
         /// <summary>The files the import dialog reads from the program folder (C:\Teltano\AgEngine): the brand logos
         /// and the coordinate-system list, made in the child's working folder as Mono names them.</summary>
-        static void ProgramFolder()
+        internal static void ProgramFolder()
         {
             var images = Path.Combine("C:\\Teltano\\AgEngine\\IMAGES\\IE");
             Directory.CreateDirectory(images);
@@ -70,7 +70,7 @@ namespace Tests
 
         /// <summary>Opens IMPORT as a program would, picks the brand and the folder, checks every item of the
         /// tree and presses Import; prints what _importRet holds, one featureset a line.</summary>
-        static int Import(string brand, string folder, Action<AGInterfaces.IMPORT> options = null)
+        internal static int Import(string brand, string folder, Action<AGInterfaces.IMPORT> options = null)
         {
             var form = new AGInterfaces.IMPORT("secret", 4326);
             var closer = Child.CloseDialogs(form, text => Console.WriteLine("BOX " + text));
@@ -91,7 +91,7 @@ namespace Tests
                 tree.CollapseAll();
                 tree.ExpandAll();
                 tree.ExpandAll();
-                void Check(TreeNodeCollection nodes) { foreach (TreeNode node in nodes) { node.Checked = true; Check(node.Nodes); } }
+                void Check(TreeNodeCollection nodes) { foreach (TreeNode node in nodes) { node.Checked = true; Console.WriteLine("NODE " + node.Text); Check(node.Nodes); } }
                 Check(tree.Nodes);
                 ((Button)Get(form, "btnOK")).PerformClick();
                 form.Close();
@@ -152,6 +152,8 @@ namespace Tests
             Assert.Contains("FS Polygon 2 T1 ext|T1 hole", log);
             Assert.Contains("FS LineString 1 T1 AB", log);
             Assert.Contains("FS LineString 1 T1 curve", log);
+            // Each guidance line listed once under the field (the AB line and the curve).
+            Assert.Equal(2, log.Split('\n').Count(l => l.StartsWith("NODE (")));
         }
 
         // Child: ITF, as IMPORT opens it for CSV/TXT, reads a comma-separated point file (the file dialog's answer is

@@ -113,7 +113,7 @@ namespace AGInterfaces.Models
 
         /// <summary>
         /// Reads the profile at that index (the single stream of a card without profiles is 0) and
-        /// adds each of its fields, with its boundary, guidances, flags and operations, to _CardContents.
+        /// adds each of its fields to _CardContents; a field's contents are listed when its node expands.
         /// </summary>
         internal void ImportStream(int profile)
         {
@@ -132,7 +132,6 @@ namespace AGInterfaces.Models
                 if (_CardContents.Any(x => x.TALHAO_NOME == field.Description && x.FAZENDA_NOME == farm?.Description && x.CLIENTE_NOME == grower?.Name))
                     continue;
                 var item = new IDS(grower?.Name, grower?.Id.ReferenceId ?? 0, farm?.Description, farm?.Id.ReferenceId ?? 0, field.Description, field.Id.ReferenceId) { dataModel = _dataModel };
-                ListFieldContents(item);
                 _CardContents.Add(item);
             }
         }

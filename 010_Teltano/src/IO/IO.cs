@@ -10,12 +10,13 @@ namespace Teltano.IO
     public static class IO
     {
         /// <summary>
-        /// The files of a folder (and of its subfolders, with subfolders) matching the filter, e.g. "*.shp", sorted.
+        /// The files of a folder (and of its subfolders, with subfolders) matching the filter, e.g. "*.shp", or any of
+        /// the patterns of a filter such as "*.kml|*.kmz", sorted.
         /// </summary>
         public static List<string> BrowseFiles(string folder, bool subfolders, string filter)
         {
             var option = subfolders ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly;
-            return Directory.GetFiles(folder, filter, option).OrderBy(f => f, StringComparer.OrdinalIgnoreCase).ToList();
+            return filter.Split('|').SelectMany(f => Directory.GetFiles(folder, f, option)).Distinct().OrderBy(f => f, StringComparer.OrdinalIgnoreCase).ToList();
         }
 
         /// <summary>
