@@ -37,7 +37,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ManualDocPlugin
                 throw new LicenseRequiredException(pluginName);
             }
 
-            return _dataModelImporter.ImportManualDoc(cardPath, null);
+            return _dataModelImporter.ImportManualDoc(cardPath, importSettings);
         }
 
         public bool SupportsBinaryData(byte[] binaryData)

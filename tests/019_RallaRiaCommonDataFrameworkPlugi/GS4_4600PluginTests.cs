@@ -91,6 +91,33 @@ namespace Tests
         }
     
         [Fact]
+        public void FrameDetailsListEveryEventOfTheFrameStream()
+        {
+            var session = Guid.NewGuid();
+            var context = ProtobufSerializer.Deserialize<ProtoSessionContext>(SessionBlob(session).Context);
+            var events = new EventStream();
+            events.time_delta_ms.AddRange(new[] { 100, 250 });
+            events.event_data.AddRange(new[] { "e0", "e1" }.Select(g => new RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.Models.Protobuf.common.ProtoGenericEvent { event_type_guid = g }));
+            var streams = new ProtoStreamsBlob();
+            streams.stream_id.Add(1);
+            streams.stream_type.Add(E_STREAM_TYPE.ES_EVENT_STREAM);
+            streams.data_byte_array.Add(ProtobufSerializer.Serialize(events));
+            string card = Child.NewFolder(), log = Path.Combine(card, "JD-Data", "log");
+            Directory.CreateDirectory(log);
+            using (var writer = new RecordWriterFactory().ProtobufWriter(Path.Combine(log, "session.log")))
+            {
+                writer.WriteRecord(new FileRecord { file_record_type = EFileRecordType.FRT_SESSION_CONTEXT, context = context });
+                writer.WriteRecord(new FileRecord { file_record_type = EFileRecordType.FRT_CHUNK, chunk = new ProtoTimeSpaceChunk { session_guid = session.ToString(), delta_time_from_session_start = 5000, streams_blob = ProtobufSerializer.Serialize(streams) } });
+                writer.WriteFooter();
+            }
+
+            // The card browser's frame node: the start sample, then each event at its time, as the import's event items read them.
+            var frame = new Plugin().GetDetails(new RallaRia.CommonDataFramework.ObjectModel.Utilities.Raw.CardModelItem { Type = "Frame", Id = "session.log", Name = "1", Path = card }).Result;
+            var samples = Assert.IsType<System.Collections.Generic.List<RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Raw.Models.EventSample>>(frame);
+            Assert.Equal(new[] { "5000 ", "5100 e0", "5350 e1" }, samples.Select(s => s.ActualTime + " " + s.EventData?.event_type_guid));
+        }
+
+        [Fact]
         public void AdaptPluginIsFoundByItsNameAndRefusedWithoutALicence()
         {
             var plugin = new AgGateway.ADAPT.PluginManager.PluginFactory(ISOXMLTests.PluginFolder()).GetPlugin("GS4_4600Plugin");

@@ -95,7 +95,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Raw.Facto
       private IEnumerable<EventSample> CreateSamplesForStream(ProtoTimeSpaceChunk chunk, EventSample previousSample, EventStream eventStream)
       {
          // Each chunk restarts from its own offset rather than carrying on from the previous
-         // chunk. For example, a chunk at 5000 with deltas [x, 20, 30] gives times 5020 and 5050.
+         // chunk. For example, a chunk at 5000 with deltas [100, 250] gives times 5100 and 5350.
          var actualTime = chunk.delta_time_from_session_start;
 
          if (previousSample == null)
@@ -103,9 +103,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Raw.Facto
             yield return CreateStartSample(actualTime);
          }
 
-         // Index 0 is skipped, so its delta never counts toward the time and its event data is
-         // never emitted.
-         for (var i = 1; i < eventStream.time_delta_ms.Count; i++)
+         for (var i = 0; i < eventStream.time_delta_ms.Count; i++)
          {
             // The addition is on long?, so a null chunk offset makes every time in that chunk
             // null.

@@ -93,7 +93,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Raw.Facto
             yield return CreateStartSample(chunk, stream, actualTime);
          }
 
-         // Unlike the event streams, this loop starts at index 0, because the start sample stands
+         // The loop starts at index 0, as for the event streams, because the start sample stands
          // in for the origin and each listed delta follows it.
          for (var i = 0; i < stream.time_delta_ms.Count; i++)
          {
