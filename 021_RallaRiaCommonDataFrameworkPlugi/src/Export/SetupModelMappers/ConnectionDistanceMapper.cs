@@ -76,10 +76,10 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Export.S
                 return _variableNumberRepresentationMapper.Map(nonSteeringAxleToConnectionOffset);
             }
 
-            // The sign is flipped on the source VariableNumber itself. This changes the caller's
-            // object, and mapping the same object twice restores the original sign.
-            nonSteeringAxleToConnectionOffset.SourceValue *= -1;
-            return _variableNumberRepresentationMapper.Map(nonSteeringAxleToConnectionOffset);
+            // The sign is flipped on the mapped copy, so the caller's object keeps its value.
+            var offset = _variableNumberRepresentationMapper.Map(nonSteeringAxleToConnectionOffset);
+            offset.Value *= -1;
+            return offset;
         }
     }
 }

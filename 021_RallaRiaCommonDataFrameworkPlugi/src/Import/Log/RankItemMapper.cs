@@ -29,6 +29,11 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
         /// Constant representing 1E-1. 
         /// </summary>
         public const double ReverseIe1 = 1E-1;
+
+        /// <summary>
+        /// Constant representing 1E-3.
+        /// </summary>
+        public const double ReverseIe3 = 1E-3;
         private readonly ICenterPointCalculator _centerPointCalculator;
         private readonly IHeadingCalculator _headingCalculator;
         private readonly IDistanceCalculator _distanceCalculator;
@@ -173,6 +178,8 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
             double cumulativeSpeedValue = 0;
             bool inReverse = false;
             EDifferentialType signalTypeValue = EDifferentialType.DT_UNDEFINED;
+            var isFirstDeltaAdded = false;
+            var isFirstLatLonDeltaAdded = false;
             var implementLatLonStream = GetImplementLatLonStream(gpsId, streamsBlob);
             // An implement stream that lacks latitude or longitude deltas cannot place points. In
             // that case the default lat/lon stream is used for position-related values.
@@ -206,10 +213,11 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
             {
                 // A negative first delta places the start sample before the chunk's start time.
                 // Both clocks are shifted back by it, matching the time CreateInitialRankItem
-                // gives the initial item.
+                // gives the initial item, and the loops below do not add it again.
                 if (latLonPairStream.time_delta_ms.Count > 0 && latLonPairStream.time_delta_ms[0] < 0)
                 {
                     cumulativeTime += latLonPairStream.time_delta_ms[0];
+                    isFirstDeltaAdded = true;
                 }
 
                 // The lat/lon clock is shifted the same way as the pair clock. This keeps the two
@@ -217,6 +225,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
                 if (latLonStream != null && latLonStream.time_delta_ms.Count > 0 && latLonStream.time_delta_ms[0] < 0)
                 {
                     cumulativeLatLonStreamTime += latLonStream.time_delta_ms[0];
+                    isFirstLatLonDeltaAdded = true;
                 }
 
                 var initialRankItem = CreateInitialRankItem(timeSpaceChunk, latLonPairStream, latLonStream);
@@ -227,7 +236,10 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
             // There should always be at least 1 element family in all of the streams of the pair stream
             for (var i = 0; i < latLonPairStream.time_delta_ms.Count; ++i)
             {
-                cumulativeTime += latLonPairStream.time_delta_ms[i];
+                if (!isFirstDeltaAdded || i > 0)
+                {
+                    cumulativeTime += latLonPairStream.time_delta_ms[i];
+                }
                 // Deltas are in degrees scaled by 1E9. For example, 123456789 * 1E-9 = 0.123456789
                 // degrees added to the running coordinate.
                 cumulativeLeftLatitude += latLonPairStream.latitude_left_delta_arcdeg_scale1E9[i] * ReverseIe9;
@@ -259,12 +271,13 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
                         // Breaking leaves latlonStreamIndex in place, so the next pair sample
                         // resumes at this epoch. Each epoch is therefore applied exactly once
                         // across the whole chunk.
-                        if (cumulativeLatLonStreamTime + latLonStream.time_delta_ms[latlonStreamIndex] > cumulativeTime)
+                        var latLonTimeDelta = isFirstLatLonDeltaAdded && latlonStreamIndex == 0 ? 0 : latLonStream.time_delta_ms[latlonStreamIndex];
+                        if (cumulativeLatLonStreamTime + latLonTimeDelta > cumulativeTime)
                         {
                             break;
                         }
 
-                        cumulativeLatLonStreamTime += latLonStream.time_delta_ms[latlonStreamIndex];
+                        cumulativeLatLonStreamTime += latLonTimeDelta;
 
                         // Elevation, pitch, roll, yaw and speed are running sums of deltas. A
                         // missing entry adds nothing, so the previous value carries forward.
@@ -296,17 +309,17 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
 
                     if (latLonStream.pitch_delta_arcdeg_scale10.Any())
                     {
-                        pitch = new VariableNumber(RepresentationInstanceList.vrPitchAngle, KnownUnitOfMeasures.ArcDegreeUom, cumulativePitchValue);
+                        pitch = new VariableNumber(RepresentationInstanceList.vrPitchAngle, KnownUnitOfMeasures.ArcDegreeUom, cumulativePitchValue * ReverseIe1);
                     }
 
                     if (latLonStream.roll_delta_arcdeg_scale10.Any())
                     {
-                        roll = new VariableNumber(RepresentationInstanceList.vrRollAngle, KnownUnitOfMeasures.ArcDegreeUom, cumulativeRollValue);
+                        roll = new VariableNumber(RepresentationInstanceList.vrRollAngle, KnownUnitOfMeasures.ArcDegreeUom, cumulativeRollValue * ReverseIe1);
                     }
 
                     if (latLonStream.yaw_rate_delta_arcdeg_per_sec_scale10.Any())
                     {
-                        yaw = new VariableNumber(RepresentationInstanceList.vrYawRate, KnownUnitOfMeasures.ArcDegreePerSecondUom, cumulativeYawValue);
+                        yaw = new VariableNumber(RepresentationInstanceList.vrYawRate, KnownUnitOfMeasures.ArcDegreePerSecondUom, cumulativeYawValue * ReverseIe1);
                     }
                     
                     if (latLonStream.differential_type.Any())
@@ -333,7 +346,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
 
                     if (latLonStream.speed_delta_m_per_sec_scale1E3.Any())
                     {
-                        speed = new VariableNumber(RepresentationInstanceList.vrGPSSpeed, KnownUnitOfMeasures.MeterPerSecondUom, cumulativeSpeedValue);
+                        speed = new VariableNumber(RepresentationInstanceList.vrGPSSpeed, KnownUnitOfMeasures.MeterPerSecondUom, cumulativeSpeedValue * ReverseIe3);
                     }
 
                 }
@@ -429,19 +442,19 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
                 if (latLonStream.pitch_delta_arcdeg_scale10.Any())
                 {
                     var cumulativePitchValue = latLonStream.start_pitch_arcdeg_scale10 ?? 0;
-                    pitch = new VariableNumber(RepresentationInstanceList.vrPitchAngle, KnownUnitOfMeasures.ArcDegreeUom, cumulativePitchValue);
+                    pitch = new VariableNumber(RepresentationInstanceList.vrPitchAngle, KnownUnitOfMeasures.ArcDegreeUom, cumulativePitchValue * ReverseIe1);
                 }
 
                 if (latLonStream.roll_delta_arcdeg_scale10.Any())
                 {
                     var cumulativeRollValue = latLonStream.start_roll_arcdeg_scale10 ?? 0;
-                    roll = new VariableNumber(RepresentationInstanceList.vrRollAngle, KnownUnitOfMeasures.ArcDegreeUom, cumulativeRollValue);
+                    roll = new VariableNumber(RepresentationInstanceList.vrRollAngle, KnownUnitOfMeasures.ArcDegreeUom, cumulativeRollValue * ReverseIe1);
                 }
 
                 if (latLonStream.yaw_rate_delta_arcdeg_per_sec_scale10.Any())
                 {
                     var cumulativeYawValue = latLonStream.start_yaw_rate_arcdeg_per_sec_scale10 ?? 0;
-                    yaw = new VariableNumber(RepresentationInstanceList.vrYawRate, KnownUnitOfMeasures.ArcDegreePerSecondUom, cumulativeYawValue);
+                    yaw = new VariableNumber(RepresentationInstanceList.vrYawRate, KnownUnitOfMeasures.ArcDegreePerSecondUom, cumulativeYawValue * ReverseIe1);
                 }
 
                 if (latLonStream.accuracy.Any())
@@ -464,7 +477,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
                 if (latLonStream.speed_delta_m_per_sec_scale1E3.Any())
                 {
                     var cumulativeSpeedValue = latLonStream.start_speed_m_per_sec_scale1E3 ?? 0;
-                    speed = new VariableNumber(RepresentationInstanceList.vrGPSSpeed, KnownUnitOfMeasures.MeterPerSecondUom, cumulativeSpeedValue);
+                    speed = new VariableNumber(RepresentationInstanceList.vrGPSSpeed, KnownUnitOfMeasures.MeterPerSecondUom, cumulativeSpeedValue * ReverseIe3);
                 }
 
                 if (latLonStream.in_reverse.Any())
@@ -629,6 +642,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
             EDataEpochReason dataReason = latLonStream.start_epoch_reason ?? 0;
             double cumulativeSpeedValue = latLonStream.start_speed_m_per_sec_scale1E3 ?? 0;
             var inReverse = latLonStream.start_in_reverse ?? false;
+            var isFirstDeltaAdded = false;
 
             if (this.ShouldCreateInitialItem(latLonStream, hasPreviousChunk))
             {
@@ -636,6 +650,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
                     latLonStream.time_delta_ms[0] < 0)
                 {
                     cumulativeTime += latLonStream.time_delta_ms[0];
+                    isFirstDeltaAdded = true;
                 }
 
                 var initialRankItem = this.CreateInitialRankItemForNoRank(timeSpaceChunk, latLonStream);
@@ -646,7 +661,10 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
             // There should always be at least 1 element family in all of the streams of the pair stream
             for (var i = 0; i < latLonStream.time_delta_ms.Count; ++i)
             {
-                cumulativeTime += latLonStream.time_delta_ms[i];
+                if (!isFirstDeltaAdded || i > 0)
+                {
+                    cumulativeTime += latLonStream.time_delta_ms[i];
+                }
 
                 // Position advances only when both the latitude and longitude delta lists are
                 // non-empty. Otherwise the point stays at the start.
@@ -670,21 +688,21 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
                 if (latLonStream.pitch_delta_arcdeg_scale10.Any())
                 {
                     cumulativePitchValue += latLonStream.pitch_delta_arcdeg_scale10[i];
-                    pitch = new VariableNumber(RepresentationInstanceList.vrPitchAngle, KnownUnitOfMeasures.ArcDegreeUom, cumulativePitchValue);
+                    pitch = new VariableNumber(RepresentationInstanceList.vrPitchAngle, KnownUnitOfMeasures.ArcDegreeUom, cumulativePitchValue * ReverseIe1);
                 }
 
                 VariableNumber roll = null;
                 if (latLonStream.roll_delta_arcdeg_scale10.Any())
                 {
                     cumulativeRollValue += latLonStream.roll_delta_arcdeg_scale10[i];
-                    roll = new VariableNumber(RepresentationInstanceList.vrRollAngle, KnownUnitOfMeasures.ArcDegreeUom, cumulativeRollValue);
+                    roll = new VariableNumber(RepresentationInstanceList.vrRollAngle, KnownUnitOfMeasures.ArcDegreeUom, cumulativeRollValue * ReverseIe1);
                 }
 
                 VariableNumber yaw = null;
                 if (latLonStream.yaw_rate_delta_arcdeg_per_sec_scale10.Any())
                 {
                     cumulativeYawValue += latLonStream.yaw_rate_delta_arcdeg_per_sec_scale10[i];
-                    yaw = new VariableNumber(RepresentationInstanceList.vrYawRate, KnownUnitOfMeasures.ArcDegreePerSecondUom, cumulativeYawValue);
+                    yaw = new VariableNumber(RepresentationInstanceList.vrYawRate, KnownUnitOfMeasures.ArcDegreePerSecondUom, cumulativeYawValue * ReverseIe1);
                 }
 
                 DefinedTypeValue signalType = null;
@@ -737,7 +755,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
                 if (latLonStream.speed_delta_m_per_sec_scale1E3.Any())
                 {
                     cumulativeSpeedValue += latLonStream.speed_delta_m_per_sec_scale1E3[i];
-                    speed = new VariableNumber(RepresentationInstanceList.vrGPSSpeed, KnownUnitOfMeasures.MeterPerSecondUom, cumulativeSpeedValue);
+                    speed = new VariableNumber(RepresentationInstanceList.vrGPSSpeed, KnownUnitOfMeasures.MeterPerSecondUom, cumulativeSpeedValue * ReverseIe3);
                 }
 
                 if (latLonStream.in_reverse.Any())
@@ -794,19 +812,19 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
             if (latLonStream.pitch_delta_arcdeg_scale10.Any())
             {
                 var cumulativePitchValue = latLonStream.start_pitch_arcdeg_scale10 ?? 0;
-                pitch = new VariableNumber(RepresentationInstanceList.vrPitchAngle, KnownUnitOfMeasures.ArcDegreeUom, cumulativePitchValue);
+                pitch = new VariableNumber(RepresentationInstanceList.vrPitchAngle, KnownUnitOfMeasures.ArcDegreeUom, cumulativePitchValue * ReverseIe1);
             }
 
             if (latLonStream.roll_delta_arcdeg_scale10.Any())
             {
                 var cumulativeRollValue = latLonStream.start_roll_arcdeg_scale10 ?? 0;
-                roll = new VariableNumber(RepresentationInstanceList.vrRollAngle, KnownUnitOfMeasures.ArcDegreeUom, cumulativeRollValue);
+                roll = new VariableNumber(RepresentationInstanceList.vrRollAngle, KnownUnitOfMeasures.ArcDegreeUom, cumulativeRollValue * ReverseIe1);
             }
 
             if (latLonStream.yaw_rate_delta_arcdeg_per_sec_scale10.Any())
             {
                 var cumulativeYawValue = latLonStream.start_yaw_rate_arcdeg_per_sec_scale10 ?? 0;
-                yaw = new VariableNumber(RepresentationInstanceList.vrYawRate, KnownUnitOfMeasures.ArcDegreePerSecondUom, cumulativeYawValue);
+                yaw = new VariableNumber(RepresentationInstanceList.vrYawRate, KnownUnitOfMeasures.ArcDegreePerSecondUom, cumulativeYawValue * ReverseIe1);
             }
 
             if (latLonStream.differential_type.Any())
@@ -835,7 +853,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
             if (latLonStream.speed_delta_m_per_sec_scale1E3.Any())
             {
                 var cumulativeSpeedValue = latLonStream.start_speed_m_per_sec_scale1E3 ?? 0;
-                speed = new VariableNumber(RepresentationInstanceList.vrGPSSpeed, KnownUnitOfMeasures.MeterPerSecondUom, cumulativeSpeedValue);
+                speed = new VariableNumber(RepresentationInstanceList.vrGPSSpeed, KnownUnitOfMeasures.MeterPerSecondUom, cumulativeSpeedValue * ReverseIe3);
             }
 
             if (latLonStream.in_reverse.Any())

@@ -73,6 +73,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
 			double scaleFactor = workingData.ScaleFactor;
 
 			long cumulativeTime = currentChunk.delta_time_from_session_start.GetValueOrDefault();
+			var isFirstDeltaAdded = false;
 			// Start speed is stored scaled by 1E3. With a scale factor of 1000, a stored 2500
 			// becomes 2.5.
 			var cumulativeValue = latLonStream.start_speed_m_per_sec_scale1E3.GetValueOrDefault() / scaleFactor;
@@ -85,11 +86,11 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
 				if (latLonStream.start_speed_m_per_sec_scale1E3.HasValue)
 				{
 					// A negative first delta places the start sample before the chunk time, so the
-					// start item is shifted back by it. The loop below then adds that same delta
-					// again.
+					// start item is shifted back by it, and the loop below does not add it again.
 					if (latLonStream.time_delta_ms.Count > 0 && latLonStream.time_delta_ms[0] < 0)
 					{
 						cumulativeTime += latLonStream.time_delta_ms[0];
+						isFirstDeltaAdded = true;
 					}
 
 					cumulativeValue = RoundToEpsilon(cumulativeValue);
@@ -99,7 +100,10 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
 
 			for (var i = 0; i < latLonStream.time_delta_ms.Count; i++)
 			{
-				cumulativeTime += latLonStream.time_delta_ms[i];
+				if (!isFirstDeltaAdded || i > 0)
+				{
+					cumulativeTime += latLonStream.time_delta_ms[i];
+				}
 				// Total applied volume deltas are treated as absolute values, not increments, so
 				// they replace the running value.
 				if (RepresentationIsTotalQuantityAppliedVolume(workingData.Representation))

@@ -58,14 +58,16 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
         private static IEnumerable<StateItem> MapStateItemsForStatusStream(StatusStream statusStream, ProtoTimeSpaceChunk currentChunk, bool hasPreviousChunk)
         {
             var cumulativeTime = currentChunk.delta_time_from_session_start.GetValueOrDefault();
+            var isFirstDeltaAdded = false;
 
             // The start state is emitted only for the first chunk. With a negative first delta it
-            // is moved back by that delta, which the loop then applies again.
+            // is moved back by that delta, and the loop does not apply it again.
             if (!hasPreviousChunk && statusStream.start_workstate != null)
             {
                 if (statusStream.time_delta_ms.Count > 0 && statusStream.time_delta_ms[0] < 0)
                 {
                     cumulativeTime += statusStream.time_delta_ms[0];
+                    isFirstDeltaAdded = true;
                 }
 
                 yield return CreateStateItem(cumulativeTime, statusStream.start_workstate);
@@ -73,7 +75,10 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
 
             for (int i = 0; i < statusStream.time_delta_ms.Count; i++)
             {
-                cumulativeTime += statusStream.time_delta_ms[i];
+                if (!isFirstDeltaAdded || i > 0)
+                {
+                    cumulativeTime += statusStream.time_delta_ms[i];
+                }
 
                 // Assumes workstate has at least as many entries as time_delta_ms, or indexing
                 // throws.
