@@ -60,7 +60,8 @@ namespace Tests
         }
 
         // One boundary vehicle datum record as it stands in a card file: header, then suppression
-        // status, timestamp, entry count and one 48-byte datum entry (id, checksum, version, date).
+        // status, timestamp, entry count and one 48-byte datum entry (id, checksum, version, date:
+        // year × 10000, here 20245000, the middle of 2024).
         static byte[] DatumRecord(uint id, uint entryId)
         {
             byte[] body = new byte[8 + 48];
@@ -69,6 +70,7 @@ namespace Tests
             body[7] = 1;
             BitConverter.GetBytes(entryId).CopyTo(body, 8);
             BitConverter.GetBytes((ushort)2).CopyTo(body, 16);
+            BitConverter.GetBytes(20245000u).CopyTo(body, 18);
             var header = new RecordHeader
             {
                 Signature = new[] { (byte)'C', (byte)'N', (byte)'H', (byte)'1' },
@@ -254,10 +256,14 @@ namespace Tests
             DatumEntry created = datums.e.c();
             created.EPSG = 4326;
             created.IsRecorded = true;
-            created.ReferenceDate = new DateTime(2024, 1, 1);
+            created.ReferenceDate = new DateTime(2024, 12, 30, 12, 0, 0);
             Assert.Equal(2, record.b().Count);
             Datum read = new DatumList(record).e.Entry(1);
             Assert.Equal((4326.0, true), (read.EPSG, read.IsRecorded));
+            // The year's fraction is over 365 days: half of 2024 is 1 July at noon, and a date set
+            // reads back within the record's step (a ten-thousandth of a year, under an hour) before it.
+            Assert.Equal("2024-07-01 12:00", new DatumList(record).e.Entry(0).ReferenceDate.ToString("yyyy-MM-dd HH:mm"));
+            Assert.InRange(read.ReferenceDate, new DateTime(2024, 12, 30, 11, 0, 0), new DateTime(2024, 12, 30, 12, 0, 0));
 
             datums.e.d(read, out ICNHV2SetupDatum copy);
             Assert.Equal((4326.0, true, 3), (copy.EPSG, copy.IsRecorded, record.b().Count));

@@ -135,6 +135,25 @@ namespace Tests
         }
 
         [Fact]
+        public void RasterVarietyLayerCellsAreSizedInMetres()
+        {
+            // A 50 × 50 grid over about 500 m each way, south-west corner at 22° S, 47° W.
+            var setup = Setup();
+            var grid = new RasterGrid { NumberOfColumns = 50, NumberOfRows = 50, Origin = new Point(-47.0, -22.0) };
+            grid.Grid.AddRange(Enumerable.Range(0, 50).Select(c => new RasterGridColumn { Cells = Enumerable.Range(0, 50).Select(r => new RasterGridCell()).ToList() }));
+            Func<double, VariableNumber> degrees = v => new VariableNumber(RepresentationInstanceList.vrLongitude, "arcdeg", v);
+            setup.VarietyLocator.Add(new VarietyLocator
+            {
+                Id = Guid.NewGuid(), Name = "Planting", TaggedEntity = setup.Fields[0],
+                Mbr = new MBR { West = degrees(-47.0), South = degrees(-22.0), East = degrees(-46.99516), North = degrees(-21.99549) },
+                GeometryCollection = { new Geometry { GeometryType = GeometryType.Raster, Shape = grid } }
+            });
+
+            var layer = Assert.IsType<AgGateway.ADAPT.ApplicationDataModel.ReferenceLayers.RasterReferenceLayer>(new Exporter().Export(new ObjectModel { SetupModel = setup }).ReferenceLayers.Single());
+            Assert.Equal((10.0, 10.0), (Math.Round(layer.CellWidth.Value.Value), Math.Round(layer.CellHeight.Value.Value)));
+        }
+
+        [Fact]
         public void OwnIdsAreFoundBackAndOthersGiveStableIds()
         {
             var own = Guid.NewGuid();

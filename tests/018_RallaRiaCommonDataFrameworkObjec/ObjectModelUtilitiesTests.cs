@@ -101,6 +101,29 @@ namespace Tests
             Assert.False(table.ContainsKey(406));
         }
 
+        private static MBR Mbr(double west, double south, double east, double north)
+        {
+            Func<double, VariableNumber> degrees = v => new VariableNumber(RepresentationInstanceList.vrLongitude, "arcdeg", v);
+            return new MBR { West = degrees(west), South = degrees(south), East = degrees(east), North = degrees(north) };
+        }
+
+        [Fact]
+        public void VarietyRasterCoversTheZoneRowsAndCapsItsCellCount()
+        {
+            // 3 m cells, 2 columns by 6 rows; the zone reaches 4.2 m north of the south edge, into the second row only.
+            var variety = new VarietyInfo { ShapeLookupId = 1, Variety = new CropVariety { Id = Guid.NewGuid() } };
+            var zone = Ring(-47.001, -22.001, -46.999, -22.001, -46.999, -22.0 + 4.2 / 110775.0, -47.001, -22.0 + 4.2 / 110775.0, -47.001, -22.001);
+            zone.Id = 1;
+            var converter = new RallaRia.CommonDataFramework.ObjectModel.Utilities.Spatial.PolygonConverter();
+            var grid = converter.ConvertPolygonToRasterGrid(new Polygon { Exteriors = { zone } }, Mbr(-47.0, -22.0, -47.0 + 5.9 / 103260.0, -22.0 + 17.9 / 110775.0), new List<VarietyInfo> { variety });
+            Assert.Equal((2, 6), (grid.NumberOfColumns, grid.NumberOfRows));
+            Assert.All(grid.Grid, column => Assert.Equal(new[] { true, true, false, false, false, false }, column.Cells.Select(c => c.ProductId == variety.Variety.Id)));
+
+            // 5 km by 5 km: √(25 km² / 3,145,728) ≈ 2.8 m a side, so the 3 m minimum stands (1667 columns).
+            grid = converter.ConvertPolygonToRasterGrid(new Polygon(), Mbr(-47.0, -22.0, -47.0 + 5000 / 103260.0, -22.0 + 5000 / 110775.0), new List<VarietyInfo>());
+            Assert.Equal(1667, grid.NumberOfColumns);
+        }
+
         private static WorkingData Data(long id, Representation representation = null) => new WorkingData { Id = id, Representation = representation };
 
         [Fact]

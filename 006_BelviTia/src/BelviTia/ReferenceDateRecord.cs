@@ -31,12 +31,11 @@ namespace BelviTia
 
 		public DateTime GetDate()
 		{
-			// 307584000000000 ticks is 356 days, so the year fraction is scaled over 356 days, not
-			// 365.
+			// 315360000000000 ticks is 365 days, so the year fraction is scaled over 365 days.
 			double num = (double)ScaledDate * 0.0001;
 			int num2 = (int)num;
 			double fraction = num - (double)num2;
-			long num3 = (long)(307584000000000.0 * fraction);
+			long num3 = (long)(315360000000000.0 * fraction);
 			DateTime result = new DateTime(num2, 1, 1);
 			result = result.AddTicks(num3);
 			return result;
@@ -44,9 +43,9 @@ namespace BelviTia
 
 		public void SetDate(DateTime date)
 		{
-			// The divisor decimal also holds 307584000000000 ticks, with scale 1, so the fraction
-			// is elapsed ticks over 30758400000000.0. SetDate always sets the type to fixed.
-			decimal num = (decimal)(date - new DateTime(date.Year, 1, 1)).Ticks / new decimal(-829030400, 716149, 0, isNegative: false, 1);
+			// The fraction is elapsed ticks over the 315360000000000 ticks of 365 days, as in
+			// GetDate. SetDate always sets the type to fixed.
+			decimal num = (decimal)(date - new DateTime(date.Year, 1, 1)).Ticks / 315360000000000m;
 			ScaledDate = (uint)(((decimal)date.Year + num) * new decimal(10000));
 			SetDateType(BelviTia.CNHV2ReferenceDateType.CNHV2FixedDate);
 		}

@@ -18,8 +18,8 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Utilities.Spatial
         private const int MinRxGridSize = 8;
         private readonly IRasterGridCellCreator _rasterGridCellCreator;
         /// <summary>
-        /// Cap on the cell count: the cell area is sized so that width times height divided by this
-        /// value gives the side length in metres.
+        /// Cap on the cell count: the cell side is the square root of width times height divided
+        /// by this value.
         /// </summary>
         private const long MaxGridSize = 3145728;
         private readonly IRingCalculator _ringCalculator = new RingCalculator();
@@ -117,11 +117,12 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Utilities.Spatial
             for (int j = 0; j < numberOfRows; j++)
             {
                 // This is the cell's south-west corner. The other corners are offset in metres
-                // from it.
+                // from it. Rows run north, but the corner caches count rows southward (a cell's
+                // south corners sit on the next row), so the cache row counts from the north.
                 var longitude = lowPoint.Longitude + (cellIndexX) * cellWidthInDegrees;
                 var latitude = lowPoint.Latitude + j * cellHeightInDegrees;
                 var lowUtmPoint = new Point(longitude, latitude).ToUtmPoint(null, utmZone);
-                var cell = _rasterGridCellCreator.Create(polygon, lowUtmPoint, cellSize, legend, cellIndexX, j, exteriorRasterCache, interiorRasterCache);
+                var cell = _rasterGridCellCreator.Create(polygon, lowUtmPoint, cellSize, legend, cellIndexX, numberOfRows - 1 - j, exteriorRasterCache, interiorRasterCache);
                 column.Add(cell);
             }
 
@@ -130,10 +131,10 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Utilities.Spatial
 
         private static double CalculateCellSize(double extentWidthInMeters, double extentHeightInMeters, int minCellSize)
         {
-            // This divides the extent area by the cell count, so it is an area, but it is then
-            // used as a side length. Example: 2000 m by 1500 m gives 3,000,000 / 3,145,728 ≈ 0.95,
-            // which is below either minimum, so the minimum is used.
-            var gridSize = ((extentWidthInMeters * extentHeightInMeters) / MaxGridSize);
+            // The extent area over the cell count is a cell's area; its square root is the side.
+            // Example: 5000 m by 5000 m gives √(25,000,000 / 3,145,728) ≈ 2.8 m, below either
+            // minimum, so the minimum is used.
+            var gridSize = Math.Sqrt((extentWidthInMeters * extentHeightInMeters) / MaxGridSize);
 
             if (gridSize < minCellSize)
             {

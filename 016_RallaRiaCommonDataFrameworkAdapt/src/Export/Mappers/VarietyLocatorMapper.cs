@@ -83,11 +83,11 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
                 // Single throws if the collection holds more than one raster geometry.
                 var rasterGrid = (RasterGrid)varietyLocator.GeometryCollection.Single(x => x.GeometryType == GeometryType.Raster).Shape;
 
-                // Point is built as (south, west) and (north, east), so the latitude comes first.
+                // Point is built as (west, south) and (east, north): longitude first.
                 // The corners are projected to UTM so that the cell sizes come out in meters.
-                var swCornerUtm = new Point(varietyLocator.Mbr.South.TargetValue, varietyLocator.Mbr.West.TargetValue)
+                var swCornerUtm = new Point(varietyLocator.Mbr.West.TargetValue, varietyLocator.Mbr.South.TargetValue)
                     .ToUtmPoint();
-                var neCornerUtm = new Point(varietyLocator.Mbr.North.TargetValue, varietyLocator.Mbr.East.TargetValue)
+                var neCornerUtm = new Point(varietyLocator.Mbr.East.TargetValue, varietyLocator.Mbr.North.TargetValue)
                     .ToUtmPoint();
 
                 // Cell size is the projected extent divided by the cell count. For example, 500 m
