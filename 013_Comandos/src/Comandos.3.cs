@@ -207,7 +207,7 @@ namespace Comandos
             {
                 // Colour indices step by 2 from 100, so 50 bands reach 198, which still fits in a
                 // short.
-                color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(Autodesk.AutoCAD.Colors.ColorMethod.ByLayer, (checked((short)(100 + i * 2))));
+                color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(Autodesk.AutoCAD.Colors.ColorMethod.ByAci, (checked((short)(100 + i * 2))));
                 arr[i] = new SurfaceAnalysisSlopeData(min + step * i, min + step * checked(i + 1), color);
                 checked { i++; }
             }

@@ -251,8 +251,8 @@ namespace Comandos
             foreach (Autodesk.AutoCAD.Geometry.Point3d pt in sinks)
             {
                 Autodesk.AutoCAD.DatabaseServices.DBPoint dp = new Autodesk.AutoCAD.DatabaseServices.DBPoint(pt);
-                dp.Color = Autodesk.AutoCAD.Colors.Color.FromRgb(0, 255, 255);
                 dp.SetDatabaseDefaults();
+                dp.Color = Autodesk.AutoCAD.Colors.Color.FromRgb(0, 255, 255);
                 // Added through the caller's transaction, so the markers are kept or discarded
                 // together with the waterdrops created in that transaction.
                 btr.AppendEntity(dp);

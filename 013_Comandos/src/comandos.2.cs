@@ -631,7 +631,7 @@ namespace Comandos
             {
                 // The colour index is n × 2 + 100, so 10 steps use indexes 100, 102 … 118. Indexes
                 // only stay within the 255 colour range while steps is no more than 78.
-                color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(Autodesk.AutoCAD.Colors.ColorMethod.ByLayer, (short)(((n * 2) + 100)));
+                color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(Autodesk.AutoCAD.Colors.ColorMethod.ByAci, (short)(((n * 2) + 100)));
                 surfaceElevationData[n] = new Autodesk.Civil.DatabaseServices.SurfaceAnalysisElevationData(elevationMin + (elevationInterval * n), elevationMin + (elevationInterval * (n + 1)), color);
             }
 

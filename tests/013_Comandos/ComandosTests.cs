@@ -158,16 +158,21 @@ namespace Tests
                         var z = First().Vertices.Select(v => v.Location).ToList();
                         Console.WriteLine("VERTICES " + z.Count + " OFFPLANE " + Num(z.Max(p => Math.Abs(p.Z - (100 + 0.1 * p.X + 0.05 * p.Y)))));
                         break;
-                    case "slopes": // AgkQSlo's classes: CustomSlopes (DEFAULT_SLOPES.TXT), CalculateSlopeRegions
+                    case "slopes": // AgkQSlo's classes: CustomSlopes (DEFAULT_SLOPES.TXT), CalculateSlopeRegions; AgkElv's bands
                         Surface(db, (x, y) => 0.1 * x);
                         foreach (var d in ((SurfaceAnalysisSlopeData[])call("CustomSlopes", new object[] { First() })).Concat((SurfaceAnalysisSlopeData[])call("CalculateSlopeRegions", new object[] { First(), 2, (short)100 })))
                             Console.WriteLine("CLASS " + Num(d.MinimumSlope) + " " + Num(d.MaximumSlope) + " " + d.Scheme.ColorIndex);
+                        foreach (var d in Comandos.Comandos.CalculateElevationRegions(First(), 2, 100))
+                            Console.WriteLine("BAND " + Num(d.MinimumElevation) + " " + Num(d.MaximumElevation) + " " + d.Scheme.ColorIndex);
                         break;
-                    case "waterdrop": // QCHUVA's paths and sinks (AgkSChu_old)
-                        Surface(db, (x, y) => ((x - 20) * (x - 20) + (y - 20) * (y - 20)) / 10);
+                    case "waterdrop": // QCHUVA's paths and sinks (AgkSChu_old), on a bowl or on a plane (z = 0.5x)
+                    case "plane":
+                        if (args[0] == "plane") Surface(db, (x, y) => 0.5 * x);
+                        else Surface(db, (x, y) => ((x - 20) * (x - 20) + (y - 20) * (y - 20)) / 10);
                         c.AgkSChu_old();
-                        var sinks = ((BlockTableRecord)SymbolUtilityServices.GetBlockModelSpaceId(db).GetObject(OpenMode.ForRead)).Cast<ObjectId>().Select(i => i.GetObject(OpenMode.ForRead)).OfType<DBPoint>().Where(p => p.Color.ColorValue.B == 255).ToList();
-                        Console.WriteLine("SINKS " + sinks.Count + " FARTHEST " + Num(sinks.Max(p => Math.Sqrt((p.Position.X - 20) * (p.Position.X - 20) + (p.Position.Y - 20) * (p.Position.Y - 20)))));
+                        var sinks = ((BlockTableRecord)SymbolUtilityServices.GetBlockModelSpaceId(db).GetObject(OpenMode.ForRead)).Cast<ObjectId>().Select(i => i.GetObject(OpenMode.ForRead)).OfType<DBPoint>().ToList();
+                        Console.WriteLine("SINKS " + sinks.Count + " " + string.Join(" ", sinks.Select(p => p.Color.ToString()).Distinct()) + " FARTHEST " + Num(sinks.Max(p => Math.Sqrt((p.Position.X - 20) * (p.Position.X - 20) + (p.Position.Y - 20) * (p.Position.Y - 20)))) + " MAX X " + Num(sinks.Max(p => p.Position.X)));
+                        if (args[0] == "plane") break;
                         Comandos.Comandos.oSurface_Shared = First(); // K56h354: the gradual rain of SCHUVA, 100 triangles a click
                         var chuva = new Comandos.SCHUVA();
                         Console.WriteLine("GRADUAL " + typeof(Comandos.SCHUVA).GetMethod("Chover", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(chuva, null) + " OF " + First().Triangles.Count);
@@ -232,24 +237,28 @@ namespace Tests
         public void KrigingAddsPointsOnThePlane() => Assert.Contains("VERTICES 125 OFFPLANE 0", Job("smooth"));
 
         [Fact]
-        public void SlopeClassesFromTheFileAndFromSteps()
+        public void SlopeAndElevationClassesFromTheFileAndFromSteps()
         {
             var o = Job("slopes", "0,5\n3,2\n");
             Assert.Contains("CLASS 0 0.05 3", o);
             Assert.Contains("CLASS 0.05 0.1 2", o);
-            Assert.Contains("CLASS 0.1 0.15 256", o);
-            Assert.Contains("CLASS 0.15 0.2 256", o);
+            Assert.Contains("CLASS 0.1 0.15 100", o);
+            Assert.Contains("CLASS 0.15 0.2 102", o);
             Assert.Contains("CLASS 0.2 0.1 1", o);
+            // AgkElv: min 0, mean 2 in 2 steps: bands 2 tall, colours 100 and 102, then 1 above them.
+            Assert.Contains("BAND 0 2 100\nBAND 2 4 102\nBAND 4 6 1", o.Replace("\r", ""));
         }
 
+        // The sinks are cyan points; on z = 0.5x every path runs down to the surface's edge at x = 0.
         [Fact]
-        public void WaterRunsToTheBottomOfTheBowl()
+        public void WaterRunsToTheBottomOfTheBowlOrToTheEdge()
         {
             var o = Job("waterdrop");
             Assert.Contains("GRADUAL 32 OF 32", o);
-            var m = Regex.Match(o, @"SINKS (\d+) FARTHEST ([\d.]+)");
-            Assert.True(int.Parse(m.Groups[1].Value) > 0, m.Value);
+            var m = Regex.Match(o, @"SINKS (\d+) 0,255,255 FARTHEST ([\d.]+)");
+            Assert.True(m.Success && int.Parse(m.Groups[1].Value) > 0, o);
             Assert.True(double.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture) < 2, m.Value);
+            Assert.Matches(@"SINKS 32 0,255,255 FARTHEST [\d.]+ MAX X 0\r?\n", Job("plane"));
         }
 
         [Fact]
