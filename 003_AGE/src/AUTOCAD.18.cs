@@ -19,7 +19,7 @@ namespace AGE
         {
             // Only a No answer goes on to the picking loop; answering Yes leaves the command
             // before any layer is created or any point is asked for.
-            if (System.Windows.Forms.MessageBox.Show("Destacar apenas os talh\xF5es cadastrados DO PROJETO ATUAL?\n\nClique NÃO se quiser destacar todos os talh\xF5es registrados,\nmesmo que n\xE3o estejam desenhados neste projeto.", "Visualiza\xE7\xE3o de Talh\xF5es", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes) return;
+            if (System.Windows.Forms.MessageBox.Show("Destacar apenas os talh\u00F5es cadastrados DO PROJETO ATUAL?\n\nClique NÃO se quiser destacar todos os talh\u00F5es registrados,\nmesmo que n\xE3o estejam desenhados neste projeto.", "Visualiza\xE7\xE3o de Talh\u00F5es", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes) return;
             Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
             _ = doc.Database;
 

@@ -55,11 +55,13 @@ namespace Tests
         static string[] OnLayer(string output, string layer) => Listed(output).Where(p => p.Contains("Layer: \"" + layer + "\"")).ToArray();
 
         // aeGET and aeCAD draw on the fields layer the region that the drawing's lines close around the pick (like
-        // BPOLY): a square halved by a line gives the half that was clicked.
+        // BPOLY): a square halved by a line gives the half that was clicked; aeCAD first asks (its box closed: No) which
+        // fields to highlight.
         [Fact]
         public void FieldIsTracedFromTheLinesAroundThePick()
         {
             string output = Host("PLINE\n0,0\n100,0\n100,100\n0,100\nC\nLINE\n60,0\n60,100\n\naeGET\n25,50\n\naeCAD\n80,50\n\nLIST\nQUIT\n");
+            Assert.Contains("BOX: Visualização de Talhões\nDestacar apenas os talhões cadastrados DO PROJETO ATUAL?", output.Replace("\r", ""));
             string[] fields = OnLayer(output, "TALHOES");
             Assert.Equal(2, fields.Length);
             Assert.Contains("area   6000.0000", fields[0]);
