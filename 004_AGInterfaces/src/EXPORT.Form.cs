@@ -25,6 +25,7 @@ namespace AGInterfaces
         internal bool rename;
         internal List<Field> fields;
         internal List<Featureset> featuresets;
+        internal Teltano.GeoJson.GEOJSON_EXPORT geojson;
         internal string _exception = "";
 
         internal ComboBox cbBrand, cbFormat, cbCoords, cbNameMode;
@@ -117,9 +118,13 @@ namespace AGInterfaces
             {
                 if (fields != null && (exportFormat)cbFormat.SelectedItem == exportFormat.GJSON)
                 {
-                    var geojson = new Teltano.GeoJson.GEOJSON_EXPORT(secret, Teltano.GeoJson.GEOJSON_EXPORT.OutputFormat.FILE, folder);
+                    // One file for all the fields, named as SHP_EXPORT names a field's files (client__farm__field); the
+                    // field's name is left out when there are several.
+                    var first = fields.First();
+                    string baseName = fields.Count == 1 ? $"{first.ClientName}__{first.FarmName}__{first.FieldName}" : $"{first.ClientName}__{first.FarmName}";
+                    geojson = new Teltano.GeoJson.GEOJSON_EXPORT(secret, Teltano.GeoJson.GEOJSON_EXPORT.OutputFormat.FILE, folder, baseName);
                     var (done, message) = geojson.ExportGeoJSON(fields.Select(f => EPSG == epsgOut ? f : f.Reproject(EPSG, epsgOut)).ToList());
-                    _exception = message;
+                    _exception = done ? message : geojson._exceptions.LastOrDefault()?.Message ?? AGK_Translation_Loader.I18n.TXT("@Adapt_lbStatus_Vazio");
                     return done;
                 }
                 var shp = new SHP_EXPORT(folder, EPSG, epsgOut, (Brands.Name)cbBrand.SelectedItem, ckbSubfolders.Checked, ckbGroups.Checked,

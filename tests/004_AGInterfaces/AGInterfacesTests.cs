@@ -40,8 +40,26 @@ namespace Tests
             return result == DialogResult.OK ? 0 : 1;
         }
 
+        // Child: the same dialog as GeoJSON: 009's own licence check refuses and the status says why; behind that check
+        // (the exporter the dialog made, granted as a licence would grant it) the file is named after the field.
+        static int Drive_ExportGeoJson(string[] args)
+        {
+            Granted();
+            var fields = new List<Field> { ISOXMLTests.NewField("T1", -47) };
+            var form = new AGInterfaces.EXPORT("secret", 4326, fields, false);
+            ((ComboBox)Get(form, "cbFormat")).SelectedIndex = 1;
+            ((TextBox)Get(form, "txtFolder")).Text = args[0];
+            form.Show();
+            ((Button)Get(form, "btnOK")).PerformClick();
+            Console.WriteLine("STATUS " + ((Label)Get(form, "lbStatus")).Text);
+            var geojson = (Teltano.GeoJson.GEOJSON_EXPORT)Get(form, "geojson");
+            typeof(Teltano.GeoJson.GEOJSON_EXPORT).GetProperty("authorized").SetValue(geojson, true);
+            Console.WriteLine("FILE " + geojson.ExportGeoJSON(fields).Item2);
+            return 0;
+        }
+
         [Fact]
-        public void Export_writes_a_field_in_a_brand_layout()
+        public void Export_writes_a_field_in_a_brand_layout_or_as_geojson()
         {
             string home = Child.NewFolder(), output = Path.Combine(home, "out");
             Directory.CreateDirectory(output);
@@ -51,6 +69,11 @@ namespace Tests
             Assert.Contains("Client#Farm#T1#Boundary.shp", files);
             Assert.Contains("Client#Farm#T1#PointFeature.shp", files);
             Assert.Contains(files, f => f.Contains("AreaFeature"));
+            (code, log) = Child.Run(Child.Exe, "ExportGeoJson " + output, home, iomap: false);
+            Assert.True(code == 0, log);
+            Assert.Contains("STATUS Feature GEOJSON-IMP is not licensed.", log);
+            Assert.Contains("FILE " + Path.Combine(output, "Client__Farm__T1.geojson"), log);
+            Assert.True(File.Exists(Path.Combine(output, "Client__Farm__T1.geojson")));
         }
 
         static object Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic, null, args.Select(a => a.GetType()).ToArray(), null).Invoke(o, args);
