@@ -210,7 +210,7 @@ namespace Autodesk.Civil.DatabaseServices
         public void SetSlopeData(SurfaceAnalysisSlopeData[] data) { s.Track(); s.slopes = data; }
 
         /// <summary>The path of a drop of water let fall at <paramref name="location"/>: it runs down the steepest slope of each
-        /// triangle until it reaches a low point or leaves the surface. One 3D polyline, added to model space; none when the
+        /// triangle until it reaches a low point or the surface's edge. One 3D polyline, added to model space; none when the
         /// point is off the surface or on flat ground. A 2D polyline (at elevation 0) when <paramref name="type"/> asks for one.</summary>
         public ObjectIdCollection CreateWaterdrop(Point2d location, WaterdropObjectType type)
         {
@@ -227,10 +227,19 @@ namespace Autodesk.Civil.DatabaseServices
                 if (g < 1e-12) break;
                 double x = p.X - gx / g * step, y = p.Y - gy / g * step;
                 var next = s.Tin.Find(x, y);
-                if (next == null) break;
+                bool edge = next == null;
+                if (edge)
+                {
+                    // The step leaves the surface: the path runs on to the edge, found by halving the step.
+                    double inside = 0, outside = 1;
+                    for (int k = 0; k < 60; k++) { double m = (inside + outside) / 2; if (s.Tin.Find(p.X + (x - p.X) * m, p.Y + (y - p.Y) * m) != null) inside = m; else outside = m; }
+                    x = p.X + (x - p.X) * inside; y = p.Y + (y - p.Y) * inside;
+                    next = s.Tin.Find(x, y) ?? t;
+                }
                 double z = next.Z(x, y);
                 if (z >= p.Z - 1e-12) break;
                 pts.Add(new Point3d(x, y, z));
+                if (edge) break;
                 t = next;
             }
             if (pts.Count < 2) return ids;

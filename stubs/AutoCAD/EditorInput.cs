@@ -336,10 +336,11 @@ namespace Autodesk.AutoCAD.EditorInput
         /// <summary>The current space's entities on thawed layers (on layers that are also on, unless <paramref name="all"/>).</summary>
         IEnumerable<Entity> Space(bool all = false) => ((BlockTableRecord)doc.Database.CurrentSpaceId.obj).Select(id => id.obj).OfType<Entity>()
             .Where(e => !e.IsErased && !(((LayerTable)doc.Database.LayerTableId.obj)[e.Layer].obj is LayerTableRecord l && (l.IsFrozen || (l.IsOff && !all))));
-        /// <summary>The entity nearest to the point within the pick box (a hundredth of the drawing's size).</summary>
-        Entity Pick(Point3d p)
+        /// <summary>The entity nearest to the point within the pick box (a hundredth of the drawing's size), among those
+        /// that pass the filter.</summary>
+        Entity Pick(Point3d p, SelectionFilter filter = null)
         {
-            var all = Space().ToList();
+            var all = Space().Where(e => filter == null || filter.Matches(e)).ToList();
             if (all.Count == 0) return null;
             var db = doc.Database;
             double box = Math.Max(1e-3, db.Extmin.DistanceTo(db.Extmax) / 100);
@@ -380,7 +381,7 @@ namespace Autodesk.AutoCAD.EditorInput
                 else if (u == "P") found.AddRange(previous.Where(i => !i.IsErased).Select(i => (Entity)i.obj));
                 else if ((u == "W" || u == "C") && TryPoint(Ask("First corner:") ?? "", out var c1) && TryPoint(Ask("Opposite corner:") ?? "", out var c2))
                     found.AddRange(InWindow(c1, c2, u == "C"));
-                else if (TryPoint(a, out var p)) { var e = Pick(p); if (e != null) { found.Add(e); picked[e] = p; } else WriteMessage("\n0 found"); }
+                else if (TryPoint(a, out var p)) { var e = Pick(p, filter); if (e != null) { found.Add(e); picked[e] = p; } else WriteMessage("\n0 found"); }
                 else { var k = options.Keywords.Match(a); if (k == null) WriteMessage("\n*Invalid selection*"); }
                 if (options.SingleOnly && found.Count > 0) break;
             }
@@ -399,6 +400,7 @@ namespace Autodesk.AutoCAD.EditorInput
         public PromptSelectionResult SelectCrossingWindow(Point3d pt1, Point3d pt2, SelectionFilter filter) => Result(InWindow(pt1, pt2, true), filter, SelectionMethod.Crossing);
         PromptSelectionResult ByShape(Point3dCollection pts, bool closed, bool crossing, SelectionFilter filter)
         {
+            if (pts.Count < (closed ? 3 : 2)) return new PromptSelectionResult(PromptStatus.Error, null);
             var c = Geo.Coords(closed ? pts.Concat(new[] { pts[0] }) : pts);
             NetTopologySuite.Geometries.Geometry g = closed ? (NetTopologySuite.Geometries.Geometry)Geo.Factory.CreatePolygon(c) : Geo.Factory.CreateLineString(c);
             return Result(Space().Where(e => crossing ? g.Intersects(Geo.Shape(e, false)) : g.Covers(Geo.Shape(e, false))), filter, closed ? SelectionMethod.Window : SelectionMethod.Fence);

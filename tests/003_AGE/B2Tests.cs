@@ -94,12 +94,14 @@ namespace Tests
             Regex.Matches(polyline, @"Y=\s*(-?[\d.]+)").Cast<Match>().Select(m => double.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture)).ToArray();
 
         // AGK-OFF (no licence check): the offset goes through the clicked point (5 from the bent base); a click in the
-        // field it crosses fills it with furrows 5 apart parallel to it, but the base's own (inside its 3 m cover).
+        // field it crosses fills it with furrows 5 apart parallel to it, but the base's own (inside its 3 m cover). Enter
+        // with no destination first: no offset, so the crossing selection fails and nothing is drawn.
         [Fact]
         public void OffsetThenFurrowsFillTheFieldAtTheOffsetsSpacing()
         {
             string output = Host("PLINE\n-10,-12\n110,-12\n110,48\n-10,48\nC\nPLINE\n-20,0\n50,2\n120,0\n\n" +
-                "AGK-OFF\n50,2\n50,7\n\n50,20\n\nLIST\nQUIT\n");
+                "AGK-OFF\n50,2\n\nAGK-OFF\n50,2\n50,7\n\n50,20\n\nLIST\nQUIT\n");
+            Assert.DoesNotContain("Exception", output);
             var furrows = Polylines(output).Skip(2).ToArray();
             Assert.Equal(11, furrows.Length);
             // The furrows' vertices at the base's bend (x = 50), one spacing apart.

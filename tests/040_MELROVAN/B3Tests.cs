@@ -249,12 +249,13 @@ namespace Tests
             Assert.Contains("SURFACE TERRENO 1121 0.00 50.00 E0 S0", output);
         }
 
-        // k613845 (DV 10, radius 1) along a line across the bowl (ends at 20.25): a circle of radius 1 each time the ground
-        // has fallen or risen 10 since the last one, three in all, then the Lisp side's (geometria_virgula).
+        // k613845 (DV 10, radius 1) along a line across the bowl (ends at 20.25), picked where a vertex of the surface lies
+        // under it (its filter takes polylines only): a circle of radius 1 each time the ground has fallen or risen 10 since
+        // the last one, three in all, then the Lisp side's (geometria_virgula).
         [Fact]
         public void K613845MarksEachDropOfTheGroundAlongTheLine()
         {
-            var (_, output) = Host(OnBowl("(setq DV \"10\")", "(setq R \"1\")", "PLINE 5,50 95,50", "", "k613845", "33,50", "", "LIST"));
+            var (_, output) = Host(OnBowl("(setq DV \"10\")", "(setq R \"1\")", "PLINE 5,50 95,50", "", "k613845", "50,50", "", "LIST"));
             var circles = Regex.Matches(output.Substring(output.LastIndexOf("Command: LIST")), @"center point, X=\s*([\d.]+)\s+Y=\s*50.0000[\s\S]*?radius  1.0000");
             Assert.Equal(new[] { "17.9000", "45.3000", "82.2000" }, circles.Cast<Match>().Select(m => m.Groups[1].Value));
             Assert.Contains("Command: (geometria_virgula)", output);
