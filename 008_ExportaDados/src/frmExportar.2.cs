@@ -192,10 +192,10 @@ namespace ExportaDados
                     }
                 }
                 // A newly added client is looked up again by name so the instance held by the
-                // setup is the one used below.
+                // setup is the one used below. The list is set, so the setup writes it.
                 if (client == null)
                 {
-                    setupStream.Setup.Clients.Add(factory.CreateClient(cliente));
+                    setupStream.Setup.Clients = new List<IClient>(setupStream.Setup.Clients) { factory.CreateClient(cliente) };
                     client = setupStream.Setup.FindClient(cliente);
                 }
                 #endregion
@@ -419,7 +419,7 @@ namespace ExportaDados
         }
 
         /// <summary>
-        /// One session layer is created and passed to CreatePointFlagLayers for every named flag.
+        /// A session layer is created and passed to CreatePointFlagLayers for each named flag.
         /// Flags are matched to named flags by Name.
         /// </summary>
         private static IList<IFlagSessionLayer> CreateFlagLayers(RcdModelFactory factory, Guid fieldID, IList<IFlag> namedFlag, FlagType flagType, IMBR mbr, List<Flag> Flags)
@@ -427,10 +427,9 @@ namespace ExportaDados
             List<IFlagSessionLayer> flagLayers = new List<IFlagSessionLayer>();
             List<Point> flagCoords = new List<Point>();
 
-            IFlagSessionLayer flagLayer = factory.CreateFlagSessionLayer(fieldID, mbr);
-
             foreach (IFlag flag in namedFlag)
             {
+                IFlagSessionLayer flagLayer = factory.CreateFlagSessionLayer(fieldID, mbr);
                 foreach (var item in Flags)
                 {
                     if (item.Name == flag.Name)
@@ -625,7 +624,8 @@ namespace ExportaDados
             if (useDrivenHeadlands)
             {
                 IHeadlandGroup headland = factory.CreateHeadland(I18n.TXT("@JD_EXP_CABECEIRA"), CreateExteriorHeadlandOffset(offsetEX), CreateInteriorHeadlandOffset(offsetIN));
-                headland.IsDrivenExterior = false;
+                // A boundary's first group must be a driven exterior one; CriaBoundary writes the headland parts of those alone.
+                headland.IsDrivenExterior = true;
                 headland.IsTurnPredictor = true;
 
                 headlandGroups.Add(headland);

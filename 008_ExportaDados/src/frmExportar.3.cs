@@ -733,7 +733,7 @@ namespace ExportaDados
                 }
                 if (Cliente == null)
                 {
-                    setupStream.Setup.Clients.Add(factory.CreateClient((string)AddCliente.nomeEscolhido.ToString()));
+                    setupStream.Setup.Clients = new List<IClient>(setupStream.Setup.Clients) { factory.CreateClient((string)AddCliente.nomeEscolhido.ToString()) };
                     // The stream is exported and the setup saved before the list is reloaded, so
                     // the new client is read back from the card.
                     setupStream.Export();

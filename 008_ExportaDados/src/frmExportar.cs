@@ -54,7 +54,7 @@ namespace ExportaDados
         /// of _pathExport: a subfolder named by the field's code (LeCodigo) or, for the files directly in _pathExport, the
         /// field chosen in the combos. Its shapefiles (longitude/latitude): LIMITE (the boundary; pieces are joined by
         /// UneLimites), LIMITE_INTERNO (interior boundaries; NOME, PASSAVEL), CABECEIRA (headlands), BANDEIRA (flags; NOME),
-        /// CURVA (adaptive curves; NOME). A GreenStar card also gets CreateABCurves' AB curve.
+        /// CURVA (adaptive curves; NOME).
         /// </summary>
         private void exporta(BackgroundWorker worker, DoWorkEventArgs e)
         {
@@ -107,7 +107,8 @@ namespace ExportaDados
                     var pontos = x.Coordinates.ToPoint();
                     var curva = factory.CreateCurvedTrackLine(mbr, factory.CreateSpatialPoint(pontos[0].X, pontos[0].Y), CreateVariableNumber(127, "cm", 0.0), CreateVariableNumber(128, "cm", 0.0));
                     curva.Name = Atributo(x, "NOME");
-                    CriaValoresNaLinha(curva, pontos, worker, e);
+                    // The curve's points are offsets from its reference point (its first).
+                    CriaValoresNaLinha(curva, pontos.Select(p => new Point(p.X - pontos[0].X, p.Y - pontos[0].Y, p.Z)).ToList(), worker, e);
                     curvas.Add(curva);
                 }
                 stream.CurvedTrackLines = curvas;
@@ -128,7 +129,7 @@ namespace ExportaDados
                     CreateFlagExportStream(factory, field, namedFlags, mbr, flags).Export();
                 }
 
-                exportar(factory, setupStream, stream, factory is GS3ModelFactory gs3Factory ? CreateABCurves(gs3Factory, field) : null);
+                exportar(factory, setupStream, stream, null);
             }
         }
 

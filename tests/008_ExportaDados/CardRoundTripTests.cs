@@ -6,11 +6,15 @@ using System.Reflection;
 using System.Windows.Forms;
 using DotSpatial.Data;
 using DotSpatial.Topology;
+using RallaRia.CommonDataFramework.Plugins.RCD.Models;
+using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.Factories;
+using RallaRia.CommonDataFramework.Plugins.RCDMapper;
+using RallaRia.CommonDataFramework.ObjectModel;
 using Xunit;
 
 namespace Tests
 {
-    // 008 writes a field (boundary, flag, and the GreenStar card's AB curve) into a card folder made by the test; 014 reads the
+    // 008 writes fields (boundary, interior boundary, headland, flags, curve) into a card folder made by the test; 014 reads the
     // card back into shapefiles. Both run as their windows are used, each in a child process whose working folder holds the
     // program folders (C:\Teltano\... as names there: no MONO_IOMAP) and whose PATH has the SUBST stand-in.
     public class CardRoundTripTests
@@ -18,9 +22,9 @@ namespace Tests
         static object Get(object o, string name) => o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
         static void Call(object o, string name) => o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, new object[] { o, EventArgs.Empty });
 
-        /// <summary>Shows the form, does the steps once it is up and closes it when its worker ends; message boxes (also the
-        /// form's own while it is made) are told and closed.</summary>
-        static void Run(Func<Form> make, Action<Form> steps)
+        /// <summary>Shows the form, does the steps once it is up and closes it when its worker has ended <paramref name="runs"/> times
+        /// (each end but the last starts the export again); message boxes (also the form's own while it is made) are told and closed.</summary>
+        static void Run(Func<Form> make, Action<Form> steps, int runs = 1)
         {
             Form form = null;
             var closer = new Timer { Interval = 300 };
@@ -34,50 +38,79 @@ namespace Tests
             };
             closer.Start();
             form = make();
-            ((BackgroundWorker)Get(form, "bgw")).RunWorkerCompleted += (s, e) => { Console.WriteLine("DONE " + e.Error?.ToString()); form.Close(); };
+            ((BackgroundWorker)Get(form, "bgw")).RunWorkerCompleted += (s, e) =>
+            {
+                Console.WriteLine("DONE " + e.Error?.ToString());
+                if (--runs > 0) form.BeginInvoke(new Action(() => Call(form, "btnExportar_Click"))); else form.Close();
+            };
             form.Shown += (s, e) => steps(form);
             form.ShowDialog();
             closer.Stop();
         }
 
-        // Child: a setup named S1 (an empty card's, as 026 writes it), the field's shapefiles in the data folder's
-        // Cliente#Fazenda#T1, a GreenStar 3 card with one profile, and 008's window: the setup read, then the export.
+        static FeatureSet Shape(FeatureType type, string nome, params Coordinate[] pontos)
+        {
+            var fs = new FeatureSet(type) { CoordinateType = double.IsNaN(pontos[0].Z) ? CoordinateType.Regular : CoordinateType.Z };
+            fs.DataTable.Columns.Add("NOME", typeof(string));
+            fs.AddFeature(type == FeatureType.Polygon ? new Polygon(pontos) : type == FeatureType.Line ? (IBasicGeometry)new LineString(pontos) : new DotSpatial.Topology.Point(pontos[0])).DataRow["NOME"] = nome;
+            return fs;
+        }
+
+        static Coordinate[] Anel(double x, double y, double lado) =>
+            new[] { new Coordinate(x, y), new Coordinate(x + lado, y), new Coordinate(x + lado, y + lado), new Coordinate(x, y + lado), new Coordinate(x, y) };
+
+        // Child: a setup named S1 (an empty card's of the display args[2], as 026 writes it), two fields in the data folder
+        // (Agro Sul#Boa Vista#Talhao 01 with an interior boundary, a headland, flags Pedra and Cupim and a curve with its Z;
+        // Agro Sul#Santa Rita#T2 with its boundary), a card with its profile folder (GS3_2630\ or Command_Center\), and
+        // 008's window twice: the setup read, then the export.
         static int Drive_ExportaCartao(string[] args)
         {
-            string home = args[0], data = Path.Combine(home, "data"), campo = Path.Combine(data, "Cliente#Fazenda#T1");
+            string home = args[0], data = Path.Combine(home, "data"), campo = Path.Combine(data, "Agro Sul#Boa Vista#Talhao 01"), campo2 = Path.Combine(data, "Agro Sul#Santa Rita#T2");
             Environment.SetEnvironmentVariable("PATH", args[1] + ":" + Environment.GetEnvironmentVariable("PATH"));
-            var empty = RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.Factories.GS3ModelFactory.Create(Path.Combine(home, "empty"), Guid.NewGuid(), true);
-            empty.CreateSetupStream().Export();
+            string empty = Path.Combine(home, "empty");
+            var factories = new Func<RcdModelFactory>[] {
+                () => GS3ModelFactory.Create(empty, Guid.NewGuid(), true),
+                () => GS2ModelFactory.Create(empty, Guid.NewGuid(), true),
+                () => CommandCenterModelFactory.Create(empty, Guid.NewGuid(), true) };
+            int kind = Array.IndexOf(Displays, args[2]);
+            factories[kind]().CreateSetupStream().Export();
             // Without MONO_IOMAP a Windows path is one name: the form lists the setups as the folders in the one named
             // "C:\...\Setups" and copies a setup from the one named "C:\...\Setups\S1".
             string setups = "C:\\Teltano\\AgroCAD\\JDPlugin\\Setups";
             Directory.CreateDirectory(Path.Combine(setups, "S1"));
             Directory.CreateDirectory(setups + "\\S1");
-            File.Copy(Directory.GetFiles(Path.Combine(home, "empty"), "setup.fds", SearchOption.AllDirectories)[0], Path.Combine(setups + "\\S1", "setup.fds"));
+            File.Copy(Directory.GetFiles(empty, "setup.fds", SearchOption.AllDirectories)[0], Path.Combine(setups + "\\S1", "setup.fds"));
             Directory.CreateDirectory(campo);
-            var limite = new FeatureSet(FeatureType.Polygon);
-            limite.AddFeature(new Polygon(new[] { new Coordinate(-47, -22), new Coordinate(-46.99, -22), new Coordinate(-46.99, -21.99), new Coordinate(-47, -21.99), new Coordinate(-47, -22) }));
-            limite.SaveAs(Path.Combine(campo, "LIMITE.shp"), true);
-            var bandeira = new FeatureSet(FeatureType.Point);
-            bandeira.DataTable.Columns.Add("NOME", typeof(string));
-            bandeira.AddFeature(new DotSpatial.Topology.Point(new Coordinate(-46.995, -21.995))).DataRow["NOME"] = "Rock";
+            Directory.CreateDirectory(campo2);
+            Shape(FeatureType.Polygon, "", Anel(-47, -22, 0.01)).SaveAs(Path.Combine(campo, "LIMITE.shp"), true);
+            Shape(FeatureType.Polygon, "Lagoa", Anel(-46.996, -21.996, 0.002)).SaveAs(Path.Combine(campo, "LIMITE_INTERNO.shp"), true);
+            Shape(FeatureType.Polygon, "", Anel(-46.999, -21.999, 0.008)).SaveAs(Path.Combine(campo, "CABECEIRA.shp"), true);
+            var bandeira = Shape(FeatureType.Point, "Pedra", new Coordinate(-46.998, -21.998));
+            bandeira.AddFeature(new DotSpatial.Topology.Point(new Coordinate(-46.992, -21.992))).DataRow["NOME"] = "Cupim";
             bandeira.SaveAs(Path.Combine(campo, "BANDEIRA.shp"), true);
-            Directory.CreateDirectory(Path.Combine(home, "card", "GS3_2630", "Perfil1"));
+            Shape(FeatureType.Line, "Curva A", new Coordinate(-46.999, -21.999, 1), new Coordinate(-46.995, -21.997, 1), new Coordinate(-46.991, -21.991, 1)).SaveAs(Path.Combine(campo, "CURVA.shp"), true);
+            Shape(FeatureType.Polygon, "", Anel(-47.02, -22, 0.01)).SaveAs(Path.Combine(campo2, "LIMITE.shp"), true);
+            Directory.CreateDirectory(args[2] == "RCD" ? Path.Combine(home, "card") : Path.Combine(home, "card", args[2], "Perfil1"));
 
+            AGK_Translation_Loader.I18n.Load();
             typeof(ExportaDados.frmExportar).GetField("_pathExport", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, data);
             Run(() => new ExportaDados.frmExportar(), form =>
             {
                 ((TextBox)Get(form, "txtCaminho")).Text = Path.Combine(home, "card");
+                ((RadioButton)Get(form, new[] { "rdbGreenStar", "rdbGS2", "rdbSDU" }[kind])).Checked = true;
                 ((ComboBox)Get(form, "cbxSetup")).SelectedItem = "S1";
                 Call(form, "btnLer_Click");
                 Call(form, "btnExportar_Click");
-            });
+            }, 2);
             // The program names it <data>\RETORNO.TXT: without MONO_IOMAP, a file of that name beside the data folder.
             Console.WriteLine("RETORNO " + File.ReadAllText(data + "\\RETORNO.TXT").Trim());
             return 0;
         }
 
-        // Child: 014's window on the card folder: the card read, its items listed, then imported as lines into args[1].
+        static readonly string[] Displays = { "GS3_2630", "RCD", "Command_Center" };
+
+        // Child: 014's window on the card folder: the card read, its items listed, then imported as lines into args[1]; then
+        // 028's importer of the display args[2] (behind its licence, granted here) reads the card.
         static int Drive_ImportaCartao(string[] args)
         {
             typeof(ImportaDados.Form1).GetField("_dirDados", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, args[1]);
@@ -89,28 +122,44 @@ namespace Tests
                 Console.WriteLine("ITEMS " + ((Label)Get(form, "lbStatus")).Text + ": " + string.Join("|", ((ListBox)Get(form, "lsbPexportar")).Items.Cast<object>()));
                 Call(form, "btnImportar_Click");
             });
+            RcdDisplayPluginTests.LicensedObjectModel();
+            var display = new[] { DisplayInfo.Current_GS3_2630, DisplayInfo.Current_GS2_2600, DisplayInfo.Current_Command_Center }[Array.IndexOf(Displays, args[2])];
+            var factory = new RcdModelFactoryInstantiator(Guid.NewGuid()).CreateModelFactory(args[0], display);
+            var model = display == DisplayInfo.Current_GS2_2600 ? new NonProfileModelImporter().Import(factory, ImportSettings.DefaultSettings)
+                : new ProfileModelImporter().Import((IRcdProfileModelFactory)factory, ImportSettings.DefaultSettings);
+            Console.WriteLine("028 " + string.Join("|", model.ObjectModels.SelectMany(m => m.SetupModel.Fields).Select(f => f.Farm.Client.Name + "#" + f.Farm.Name + "#" + f.Name).OrderBy(n => n)));
             return 0;
         }
 
-        [Fact]
-        public void Exports_a_field_to_a_card_and_reads_it_back_into_shapefiles()
+        // 008 exports two fields twice into the same card of each display kind; 014 reads back the client, the boundary
+        // with its interior and headland, both flags by name and the curve, and no AB curve; 028 reads the card.
+        [Theory]
+        [InlineData("GS3_2630")]
+        [InlineData("RCD")]
+        [InlineData("Command_Center")]
+        public void Exports_two_fields_to_a_card_and_reads_them_back_into_shapefiles(string display)
         {
             string home = Child.NewFolder();
             string subst = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "stubs", "subst"));
-            var (code, log) = Child.Run(Child.Exe, "ExportaCartao " + home + " " + subst, home, iomap: false);
+            var (code, log) = Child.Run(Child.Exe, "ExportaCartao " + home + " " + subst + " " + display, home, iomap: false);
             Assert.True(code == 0, log);
+            Assert.Equal(2, log.Split('\n').Count(l => l.Trim() == "DONE"));
+            Assert.DoesNotContain("BOX", log);
             Assert.Contains("RETORNO 1", log);
 
             string shp = Path.Combine(home, "shp");
-            (code, log) = Child.Run(Child.Exe, "ImportaCartao " + Path.Combine(home, "card") + " " + shp, home, iomap: false);
+            (code, log) = Child.Run(Child.Exe, "ImportaCartao " + Path.Combine(home, "card") + " " + shp + " " + display, home, iomap: false);
             Assert.True(code == 0, log);
-            var files = Directory.GetFiles(shp, "*.shp").Select(Path.GetFileName).ToList();
-            var contorno = FeatureSet.Open(Path.Combine(shp, files.First(f => f.StartsWith("CONTORNO_"))));
-            Assert.Equal("T1", contorno.Features[0].DataRow["TALHAO"]);
-            Assert.Equal(5, contorno.Features[0].Coordinates.Count);
-            var flags = FeatureSet.Open(Path.Combine(shp, files.First(f => f.StartsWith("FLAGS_"))));
-            Assert.Equal("Rock", flags.Features[0].DataRow["FLAG"]);
-            Assert.Contains(files, f => f.StartsWith("CTL_") && f.EndsWith("_LINHA.shp"));
+            Assert.DoesNotContain("AB Curves", log);
+            Assert.Contains("028 Agro Sul#Boa Vista#Talhao 01|Agro Sul#Santa Rita#T2", log);
+            var rows = Directory.GetFiles(shp, "*.shp").SelectMany(f => FeatureSet.Open(f).Features.Select(x => Path.GetFileName(f).Split('_')[0] + " " +
+                string.Join(",", x.DataRow.ItemArray) + " " + string.Join(" ", x.Coordinates.Select(c => Math.Round(c.X, 4) + "/" + Math.Round(c.Y, 4))))).ToList();
+            Assert.Contains(rows, r => r.StartsWith("CONTORNO Agro Sul,Boa Vista,Talhao 01,Exterior,, "));
+            Assert.Contains(rows, r => r.StartsWith("CONTORNO Agro Sul,Boa Vista,Talhao 01,Interior,Lagoa,Sim "));
+            Assert.Contains(rows, r => r.StartsWith("CONTORNO Agro Sul,Boa Vista,Talhao 01,Headland Exterior,"));
+            Assert.Contains(rows, r => r.StartsWith("CONTORNO Agro Sul,Santa Rita,T2,Exterior,, "));
+            Assert.Equal(new[] { "FLAGS Agro Sul,Boa Vista,Talhao 01,Pedra -46.998/-21.998", "FLAGS Agro Sul,Boa Vista,Talhao 01,Cupim -46.992/-21.992" }, rows.Where(r => r.StartsWith("FLAGS")));
+            Assert.Equal(new[] { "CTL Agro Sul,Boa Vista,Talhao 01 -46.999/-21.999 -46.995/-21.997 -46.991/-21.991" }, rows.Where(r => r.StartsWith("CTL")));
         }
     }
 }

@@ -6,12 +6,13 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Interfaces
 		line = 1,
 		polygon = 2,
 		// The names 026 passes for the layers it reads: each is a point, line or polygon layer,
-		// UnknownType one whose kind the file alone tells.
+		// UnknownType one whose kind the file alone tells. A curved track line is written as
+		// points, each with its slope (RCDSpatialLayerExporter.ExportShapeAsPoints).
 		Point = point,
 		POINT = point,
 		IS_POINT = point,
 		POLYLINE = line,
-		CurveTrackLine = line,
+		CurveTrackLine = point,
 		DrainageMap = line,
 		Polygon = polygon,
 		GeneralPolygon = polygon,
