@@ -706,10 +706,9 @@ namespace MELROVAN
                                 IDPSTART = "1";
                                 LEITOS.Add(acumulo);
                                 NUM++;
-                                // The overflowing row is not added to the fresh accumulator, so
-                                // each new pass starts at zero time and zero length and leaves
-                                // that row out of its totals.
-                                acumulo = new List<double>() { NUM, 0, 0 };
+                                // The overflowing row opens the new pass, so the fresh
+                                // accumulator starts with that row's time and length.
+                                acumulo = new List<double>() { NUM, tempo_individual, acEnt.Length };
                             }
                             else
                             {

@@ -22,6 +22,7 @@ namespace MELROVAN
             {
                 Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
                 Editor ed = doc.Editor;
+                ed.PointMonitor += ed_PointMonitor;
             }
 
             [CommandMethodAttribute("XMONITOR")]
@@ -29,6 +30,7 @@ namespace MELROVAN
             {
                 Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
                 Editor ed = doc.Editor;
+                ed.PointMonitor -= ed_PointMonitor;
             }
 
             /// <summary>

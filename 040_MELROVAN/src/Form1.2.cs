@@ -370,6 +370,9 @@ namespace MELROVAN
                     // If no segment was read, the list is empty and this index throws. The catch
                     // shows the exception and aborts.
                     dados = INXURRADA[0].Split('|');
+                    // An end row that matches no segment closes the last group, so it is drawn
+                    // too.
+                    INXURRADA.Add("|||");
 
                     string b1 = dados[0] + dados[1];
                     string b2 = dados[0] + dados[1] + dados[2];
@@ -468,8 +471,8 @@ namespace MELROVAN
                         else
                         {
                             // Same end and angle but a different length: the previous, longer
-                            // segment is stored with its count, and counting restarts for this
-                            // length without resetting cont.
+                            // segment is stored with its count, and counting restarts at 1 for
+                            // this length.
                             if (b3a != b3)
                             {
                                 //Criar 
@@ -480,6 +483,7 @@ namespace MELROVAN
                                 Numerais.Add(pto);
                                 Numerais.Add(cont);
                                 mostrarP.Add(Numerais);
+                                cont = 1;
                             }
                             else
                             {
@@ -603,6 +607,9 @@ namespace MELROVAN
                     // An empty selection of usable segments makes this index throw. The catch
                     // reports the error and aborts.
                     string[] dados = INXURRADA[0].Split('|');
+                    // An end row that matches no segment closes the last group, so it is drawn
+                    // too.
+                    INXURRADA.Add("|||");
 
                     string b1 = dados[0] + dados[1];
                     string b2 = dados[0] + dados[1] + dados[2];
@@ -689,7 +696,7 @@ namespace MELROVAN
                         else
                         {
                             // A different length at the same end and angle stores the previous
-                            // segment. Only an exact repeat increments cont.
+                            // segment and restarts cont at 1. Only an exact repeat increments it.
                             if (b3a != b3)
                             {
                                 //Criar 
@@ -700,6 +707,7 @@ namespace MELROVAN
                                 Numerais.Add(pto);
                                 Numerais.Add(cont);
                                 mostrarP.Add(Numerais);
+                                cont = 1;
                             }
                             else
                             {

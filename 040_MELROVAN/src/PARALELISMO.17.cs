@@ -153,9 +153,8 @@ namespace MELROVAN
                       SelectionSet selectionSet1 = promptSelectionResult.Value;
                       // MaxValue is a sentinel. If the fence selects lines but none of them
                       // intersects the transect, it stays MaxValue and the station falls to the
-                      // outside-tolerance branch with a deviation of zero or the previous value.
-                      // Because flag also stays false, it is then added to the missing totals as
-                      // well.
+                      // outside-tolerance branch with that deviation. Because flag also stays
+                      // false, it is then added to the missing totals as well.
                       double num16 = double.MaxValue;
                       for (int index1 = 0; index1 < selectionSet1.Count; ++index1)
                       {
@@ -182,14 +181,14 @@ namespace MELROVAN
                         polyline3.Color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(ColorMethod.ByAci, (short) 3);
                         num1 += num9;
                         ++num5;
-                        num6 += num14;
+                        num6 += num16;
                       }
                       else
                       {
                         polyline3.Color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(ColorMethod.ByAci, (short) 30);
                         num2 += num9;
                         ++num7;
-                        num8 += num14;
+                        num8 += num16;
                       }
                     }
                     if (!flag)

@@ -269,14 +269,13 @@ namespace MELROVAN
                     for (int i = 0;i < POLYLINES.Count;i++)
                     {
                         int ii = i + 1;
-                        // Colour indexes are reused as 1 to 101 in order; above that every
-                        // watershed gets the DivRem remainder of 1 by 101, which is 1, so all
-                        // later watersheds share colour index 1.
+                        // Colour indexes are used as 1 to 101 in order; above that they wrap
+                        // round again from 1 (the 102nd watershed gets 1, the 103rd 2).
                         if (ii > 101)
                         {
                             int div;
-                            int rnd = Math.DivRem(1, 101, out div);
-                            ii = div;
+                            int rnd = Math.DivRem(i, 101, out div);
+                            ii = div + 1;
                         }
 
                         Autodesk.AutoCAD.Colors.Color COR = Autodesk.AutoCAD.Colors.Color.FromColorIndex(Autodesk.AutoCAD.Colors.ColorMethod.ByAci, (short)ii);

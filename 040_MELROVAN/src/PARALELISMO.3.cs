@@ -191,7 +191,7 @@ namespace MELROVAN
                     PDO.AllowArbitraryInput = true;
 
                     PDO.DefaultValue = 2.0;
-                    double espac = doc.Editor.GetDistance(PDO).Value;
+                    double espacamento = doc.Editor.GetDistance(PDO).Value;
 
                     //angulo mínimo
                     PromptDistanceOptions PDOangmin = new PromptDistanceOptions("\nAngulo Mínimo: ");
@@ -235,6 +235,9 @@ namespace MELROVAN
                     {
                         ObjectId ID_Ent = acSSet.GetObjectIds()[i];
                         Polyline pl = acTrans.GetObject(ID_Ent, OpenMode.ForWrite) as Polyline;
+                        // The spacing is reset for every polyline, since it is rescaled per line
+                        // below.
+                        double espac = espacamento;
 
                         // The layer is read before the null check, so a non-polyline object would
                         // throw here outside the try.
@@ -263,8 +266,7 @@ namespace MELROVAN
                                 {
                                     // With this option the spacing is stretched so the whole
                                     // spacings divide the length exactly. Example: length 10.5
-                                    // over 5 gives 2.1. espac is overwritten here, so each later
-                                    // polyline uses the value left by the one before.
+                                    // over 5 gives 2.1.
                                     espac = pl.Length / nvezes;
                                 }
                                 // Adds nvezes-1 interior stations; the end of the line is not

@@ -123,14 +123,14 @@ public partial class PARALELISMO : Form
                     for (int p2 = 0; p2 < param87.NumGeometries; p2++)
                     {
                       // The threshold is tested on the area of the whole intersection, not on each
-                      // part. Each part is written, but the full intersection area is added once
-                      // per part.
+                      // part. Each part is written, and the intersection's area is added once
+                      // below.
                       if (param87.Area() > 0.0000000000001)
                       {
                         param_ovr.AddFeature(param87.GetBasicGeometryN(p2));
-                        vtotal = vtotal + param87.Area();
                       }
                     }
+                    if (param87.Area() > 0.0000000000001) vtotal = vtotal + param87.Area();
                   }
                 }
                 catch

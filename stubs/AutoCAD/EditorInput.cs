@@ -254,12 +254,20 @@ namespace Autodesk.AutoCAD.EditorInput
                 if (a == null) return new PromptPointResult(PromptStatus.Cancel, "", default);
                 if (a == "") { if (options.AllowNone) return new PromptPointResult(PromptStatus.None, "", default); continue; }
                 if (a.StartsWith("@") && TryPoint(a.Substring(1), out var d) && options.UseBasePoint) return new PromptPointResult(PromptStatus.OK, "", options.BasePoint + d.GetAsVector());
-                if (TryPoint(a, out var p)) return new PromptPointResult(PromptStatus.OK, "", p);
+                if (TryPoint(a, out var p)) { Hover(p); return new PromptPointResult(PromptStatus.OK, "", p); }
                 var k = options.Keywords.Match(a);
                 if (k != null) return new PromptPointResult(PromptStatus.Keyword, k, default);
                 if (options.AllowArbitraryInput) return new PromptPointResult(PromptStatus.Keyword, a, default);
                 WriteMessage("\nInvalid point.");
             }
+        }
+        /// <summary>The console host's cursor is at each point typed: the point monitor's handlers see it there, and the
+        /// tooltip they add is written out.</summary>
+        void Hover(Point3d p)
+        {
+            var e = new PointMonitorEventArgs { Context = new InputPointContext { PointComputed = true, ComputedPoint = p, DrawContext = new Autodesk.AutoCAD.GraphicsInterface.ViewportDraw { Viewport = new Autodesk.AutoCAD.GraphicsInterface.Viewport() } } };
+            PointMonitor?.Invoke(this, e);
+            if (e.toolTip != "") WriteMessage("\nTooltip: " + e.toolTip);
         }
         public PromptPointResult GetCorner(string message, Point3d basePoint) => GetPoint(new PromptPointOptions(message));
         public PromptPointResult GetCorner(PromptCornerOptions options) => GetPoint(new PromptPointOptions(options.Message));
@@ -447,8 +455,9 @@ namespace Autodesk.AutoCAD.EditorInput
 
     public class PointMonitorEventArgs : EventArgs
     {
-        public void AppendToolTipText(string value) { }
-        /// <summary>The point under the cursor (the stand-in's console host never raises PointMonitor).</summary>
+        internal string toolTip = "";
+        public void AppendToolTipText(string value) => toolTip += value;
+        /// <summary>The point under the cursor (the console host's: the point typed at a point prompt).</summary>
         public InputPointContext Context { get; internal set; }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the AutoCAD API (Autodesk.AutoCAD.EditorInput, GraphicsInterface): the input point context of the
-// editor's PointMonitor event. The stand-in's console host has no cursor, so it never raises the event.
+// editor's PointMonitor event, which the console host raises at each point typed at a point prompt.
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.GraphicsInterface;
 

@@ -221,18 +221,21 @@ namespace Tests
 
         // k46373 (ADERENCIA) measures, every step along the designed lines (thickness 0.1 on the designed layer), the
         // executed line across them: within the largest deviation (0.2 off) it adheres, beyond it (1 off) but within
-        // reach it does not; the ends, where the executed line stops, find none. The shares go to the Lisp side, which
-        // draws the legend.
+        // reach it does not; the ends, where the executed line stops, find none. A second executed line across each, farther off
+        // (1 and 2) and drawn later, leaves the mean deviations those of the nearest (0.2, 1). The shares go to the Lisp side,
+        // which draws the legend.
         [Fact]
         public void AdherenceSharesTheStationsByDeviation()
         {
             string output = Host("NETLOAD TESTS.EXE\nPLINE\n0,0\n100,0\n\nPLINE\n0,50\n100,50\n\nTESTTHICK\nALL\n\nTESTLAYER\nPRO\nALL\n\n" +
-                "PLINE\n0,0.2\n100,0.2\n\nPLINE\n0,51\n100,51\n\nTESTLAYER\nEXE\n50,0.2\n50,51\n\nk46373\n(setq A PCT_AC)\n(setq B PCT_IN)\n(setq C TOT_AMO)\n",
+                "PLINE\n0,0.2\n100,0.2\n\nPLINE\n0,51\n100,51\n\nPLINE\n0,-1\n100,-1\n\nPLINE\n0,48\n100,48\n\nTESTLAYER\nEXE\n50,0.2\n50,51\n50,-1\n50,48\n\nk46373\n(setq A PCT_AC)\n(setq B PCT_IN)\n(setq C TOT_AMO)\n(setq D DSV_AC)\n(setq E DSV_IN)\n",
                 "ADERENCIA:cbLayPro=PRO;cbLayExe=EXE;nrAlcance=3;nrDesvio=0.3;nrPasso=10;btnOK");
             Assert.Contains("Command: (LEGENDA_ADERE)", output);
             Assert.Contains("Command: (setq A PCT_AC)\n45.45", output);
             Assert.Contains("Command: (setq B PCT_IN)\n45.45", output);
             Assert.Contains("Command: (setq C TOT_AMO)\n22", output);
+            Assert.Contains("Command: (setq D DSV_AC)\n0.2\n", output);
+            Assert.Contains("Command: (setq E DSV_IN)\n1\n", output);
         }
 
         // Child: the simulator as the SIM command leaves it behind its login (the drawing's one TIN surface picked), in

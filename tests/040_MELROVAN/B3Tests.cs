@@ -147,6 +147,10 @@ namespace Tests
         }
         static object Hidden(Form f, string name) => f.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(f);
 
+        /// <summary>k7137 behind its access code: the runoff lines of the polylines selected (earlier ones kept).</summary>
+        [CommandMethod("TESTB3RUNOFF")]
+        public void Runoff() => Melrovan("Form1").GetMethod("Classifica_Enxurrada").Invoke(null, new object[] { CoreApp.DocumentManager.MdiActiveDocument.Editor.GetSelection().Value, false });
+
         /// <summary>Each surface: name, vertices, lowest and highest elevation and its analysis ranges' count.</summary>
         [CommandMethod("TESTB3SURFACES")]
         public void Surfaces()
@@ -228,15 +232,20 @@ namespace Tests
             Assert.Equal(new[] { "0.0000;5.0000;0;255;0", "5.0000;45.0000;255;0;0" }, File.ReadAllLines(Data(home, "decl2.txt")));
         }
 
-        // lag on a bowl: one watershed (the whole surface, 10000) drains to the low point far from the edge: its outline, a
-        // pond of radius sqrt(10000 / 20 / pi) there and a hatch, and its line in watersheds.txt (colour 1, the area).
+        // lag on an egg crate (z = cos(pi x / 20) + cos(pi y / 20) every 20 from 0 to 440): 121 watersheds, one for each low
+        // point (40 apart from 20,20; together the whole surface, 193600), each draining far from the edge: its outline, a
+        // pond and a hatch there, and its line in watersheds.txt (colour, area); the colours run 1 to 101, then from 1 again.
         [Fact]
         public void LagFindsThePondOfEachWatershedAndWritesThem()
         {
-            var (home, output) = Host(OnBowl("lag", "LIST"));
-            Assert.Equal(new[] { "1,10000.00" }, File.ReadAllLines(Data(home, "watersheds.txt")));
+            var crate = from x in Enumerable.Range(0, 23) from y in Enumerable.Range(0, 23)
+                        select FormattableString.Invariant($"POINT {x * 20},{y * 20},{(x % 2 == 0 ? 1 : -1) + (y % 2 == 0 ? 1 : -1)}");
+            var (home, output) = Host(crate.Concat(new[] { "NETLOAD " + Path.Combine(Bin, "Tests.exe"), "TESTB3TIN", "lag", "LIST" }));
+            var sheds = File.ReadAllLines(Data(home, "watersheds.txt")).Select(l => l.Split(',')).ToList();
+            Assert.Equal(Enumerable.Range(0, 121).Select(i => (i % 101 + 1).ToString()), sheds.Select(l => l[0]));
+            Assert.Equal(193600, sheds.Sum(l => double.Parse(l[1], CultureInfo.InvariantCulture)), 6);
             string list = output.Substring(output.LastIndexOf("Command: LIST"));
-            Assert.Contains("area   10000.0000", list);
+            Assert.Contains("area   1600.0000", list);
             Assert.Contains("HATCH", list);
             Assert.Contains("Command: (LEGENDA_WSHEDS)", output);
         }
@@ -362,13 +371,20 @@ namespace Tests
             Assert.DoesNotContain("Exception", output);
         }
 
-        // k7137 stops at its access code: a wrong one, and nothing is asked or drawn.
+        // k7137 stops at its access code: a wrong one, and nothing is asked or drawn. Behind it, the runoff of the polylines
+        // (layer TEMP): segments ending at one point in one direction weigh, from the longest down, as many as share each
+        // part (two of 10 and one of 4 ending at 50,0: 2, green, and 3, yellow); a segment alone weighs 1 (blue), the last
+        // in sort order (ending at 10,5) too; the heaviest on top.
         [Fact]
-        public void K7137StopsAtTheAccessCode()
+        public void K7137StopsAtTheAccessCodeAndBehindItWeighsTheRunoff()
         {
-            var (_, output) = Host(new[] { "PLINE 0,0 100,0", "", "k7137", "errado", "LIST" });
+            var (_, output) = Host(new[] { "PLINE 0,0 100,0", "", "k7137", "errado", "LIST",
+                "PLINE 40,0 50,0", "", "PLINE 40,0 50,0", "", "PLINE 46,0 50,0", "", "PLINE 0,5 10,5", "",
+                "NETLOAD " + Path.Combine(Bin, "Tests.exe"), "TESTB3LAYER", "TEMP", "TESTB3RUNOFF", "ALL", "", "LIST" });
             Assert.DoesNotContain("Select objects", Run(output, "k7137"));
-            Assert.Single(Regex.Matches(output, "LWPOLYLINE"));
+            Assert.Single(Regex.Matches(Run(output, "LIST"), "LWPOLYLINE"));
+            var runoff = Regex.Matches(output.Substring(output.LastIndexOf("Command: LIST")), @"Layer: ""TEMP""[^L]*Color: (\d+)[^L]*length +(\S+)");
+            Assert.Equal(new[] { "5 100.0000", "5 10.0000", "3 10.0000", "2 4.0000" }, runoff.Cast<Match>().Select(m => m.Groups[1].Value + " " + m.Groups[2].Value));
         }
     }
 }

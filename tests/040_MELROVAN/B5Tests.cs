@@ -108,10 +108,11 @@ namespace Tests
         // what the commands wrote: the transfer file, the areas of the shapefiles, the catalogue's lines.
         static int Drive_MelrovanB5Host(string[] args)
         {
-            // Fields: two overlapping squares (projected, SIRGAS 2000 / UTM 23S); a mask over the right half of the first.
+            // Fields (projected, SIRGAS 2000 / UTM 23S): a square and a C open to it that overlaps it in two parts (5 x 3 each);
+            // a mask over the right half of the first.
             var fields = new FeatureSet(FeatureType.Polygon) { Projection = ProjectionInfo.FromEpsgCode(31983) };
             Square(fields, 0, 0, 10, 0);
-            Square(fields, 5, 0, 10, 0);
+            fields.AddFeature(new Polygon(new[] { new Coordinate(5, 0), new Coordinate(15, 0), new Coordinate(15, 10), new Coordinate(5, 10), new Coordinate(5, 7), new Coordinate(12, 7), new Coordinate(12, 3), new Coordinate(5, 3) }));
             fields.SaveAs(Data + "TALHOES.shp", true);
             var mask = new FeatureSet(FeatureType.Polygon);
             Square(mask, 5, -5, 20, 0);
@@ -159,7 +160,7 @@ namespace Tests
             return output;
         }
 
-        // k051 writes the overlaps of a polygon shapefile and its totals (save code, total area, overlap area);
+        // k051 writes the overlaps of a polygon shapefile and its totals (save code, total area, overlap area: its two parts once);
         // k051clip erases the mask from the fields and asks the Lisp side to insert the result; kpla buffers the plant
         // lines into strips 1 wide and kras the track lines; kpis keeps the plant strips (drawn by the test, as the Lisp side
         // does) that a track strip's outline crosses; AGKCSYS tells a projected file; csyslist lists the catalogue; GFEPSGWRITER keeps the EPSG
@@ -176,8 +177,8 @@ namespace Tests
                 "csyslist", "(setq EPSG 31983)", "GFEPSGWRITER", "(setq ARQ \"zona.kml\")", "ccpolygon",
                 "PLINE 100,0 110,0 110,10 100,10 C", "PLINE 105,0 115,0 115,10 105,10 C", "k589", "ALL", "", "NETLOAD " + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tests.exe"), "TESTB5STRIPS", "kpis", "TESTB5LIST",
                 "k732", "000000");
-            Assert.Contains("TRANSFER 1 200 50 0 100", output);
-            Assert.Contains("AREA RES_OVL 50.000", output);
+            Assert.Contains("TRANSFER 1 172 30 0 100", output);
+            Assert.Contains("AREA RES_OVL 30.000", output);
             Assert.Contains("AREA DIF 50.000", output);
             Assert.Contains("no function definition: INSERE_CLIP_OVL", output);
             Assert.Matches("AREA AREAS_PLANTAS 21\\.5[0-9]{2}", output);

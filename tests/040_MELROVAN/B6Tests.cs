@@ -232,7 +232,7 @@ namespace Tests
         }
 
         // EITOS: the start row picked near (0,3); the three rows, in order from it, split between the two harvesters by
-        // time (the row that overflows the first one's share opens the second strip); the tables of the strips.
+        // time (the row that overflows the first one's share opens the second strip and counts in it); the tables of the strips.
         [Fact]
         public void EitosSplitsTheBlockIntoStripsFromItsStartRow()
         {
@@ -241,10 +241,10 @@ namespace Tests
             var tags = Regex.Matches(output, "TAG (.*)").Cast<Match>().Select(m => m.Groups[1].Value).OrderBy(s => s).ToList();
             Assert.Equal(new[] { "y=0 1;2;0;0;2;5.00;0.00;80.00 0,0 1000,0", "y=1.5 1;2;0;1;2;5.00;0.00;80.00 0,1.5 1000,1.5", "y=3 1;1;1;1;2;5.00;0.00;80.00 0,3 1000,3" }, tags);
             var rows = Regex.Matches(output, @"\| (.*) \|").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
-            Assert.Contains("0.30 | 24.00 | 1 | 00:24", rows);
-            Assert.Contains("TOTAL | 0.30 | 24.00 | 00:24", rows);
+            Assert.Contains("0.45 | 36.00 | 1 | 00:36", rows);
+            Assert.Contains("TOTAL | 0.45 | 36.00 | 00:36", rows);
             Assert.Contains("1 | 0.15 | 12.00 | 00:12", rows);
-            Assert.Contains("2 | 0.15 | 12.00 | 00:12", rows);
+            Assert.Contains("2 | 0.30 | 24.00 | 00:24", rows);
         }
 
         // EITOS's regrouping (btnCla): the row picked gives the block, whose rows are joined where their ends meet (the first

@@ -62,7 +62,7 @@ namespace Tests
             string input = string.Join("\n", new[]
             {
                 "UUID", "(setq A AGKUUID)",
-                "PLINE 0,0 100,0 100,50", "", "TestMe2", "100,25", "", "PDF", "ALL", "",
+                "PLINE 0,0 100,0 100,50", "", "TestMe2", "100,25", "", "PDF", "ALL", "", "SMONITOR", "POINT 50,1", "XMONITOR", "POINT 50,2",
                 "CreateText", "LIST",
                 "NETLOAD " + Path.Combine(bin, "Tests.exe"), "TESTRIBBON",
                 "AGKUPDATEON", "TESTPANELS", "(setq #AGKMENULANG_ \"pt-BR\")",
@@ -97,6 +97,10 @@ namespace Tests
             Assert.Equal("en-US", langs[1]);
             // Each CriaEvento adds a handler to the host's quit.
             Assert.Equal(2, Regex.Matches(output, @"\*\* Captura de evento de saída\.\.\.").Count);
+            // SMONITOR: the curve under the point typed gets a tooltip; after XMONITOR, no more.
+            int on = output.IndexOf("Command: SMONITOR"), off = output.IndexOf("Command: XMONITOR");
+            Assert.Matches(@"50,1\s+Tooltip: \S", output.Substring(on, off - on));
+            Assert.DoesNotContain("Tooltip", output.Substring(off));
             Assert.DoesNotContain("Exception in command", output);
         }
     }
