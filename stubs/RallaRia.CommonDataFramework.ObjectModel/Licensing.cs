@@ -1,7 +1,7 @@
 // Stand-in for the licence check of the RallaRia common data framework. It always refuses: no plug-in
 // and no feature is licensed, whatever application id it is given (the program's licence checks stay
-// in force; see README). Nothing in the program fills its set of licensed features; tests that begin
-// behind the check set it by reflection in a child process of their own.
+// in force; see README). Nothing in the program fills its sets of licensed plug-ins and features; tests
+// that begin behind the check fill them by reflection in a child process of their own.
 using System;
 
 namespace RallaRia.CommonDataFramework.ObjectModel.Licensing
@@ -35,8 +35,10 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Licensing
 
         public void Initialize(Guid applicationId) => ApplicationId = applicationId;
 
-        /// <summary>Always false: there is no licence to grant one.</summary>
-        public bool IsPluginSupported(string pluginName) => false;
+        private readonly System.Collections.Generic.HashSet<string> licensedPlugins = new System.Collections.Generic.HashSet<string>();
+
+        /// <summary>False: there is no licence to grant one (the set stays empty).</summary>
+        public bool IsPluginSupported(string pluginName) => licensedPlugins.Contains(pluginName);
 
         private readonly System.Collections.Generic.HashSet<LicenseFeature> licensedFeatures = new System.Collections.Generic.HashSet<LicenseFeature>();
 

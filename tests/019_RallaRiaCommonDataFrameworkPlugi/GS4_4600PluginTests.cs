@@ -68,11 +68,15 @@ namespace Tests
         {
             var session = Guid.NewGuid();
             var (context, chunk) = SessionBlob(session);
+            // One product allocation, which carries the import settings' equipment delays.
+            var sessionContext = ProtobufSerializer.Deserialize<ProtoSessionContext>(context);
+            sessionContext.operations_context = new OperationsContext { prod_alloc = { new ProductAllocation() } };
+            sessionContext.reference_data_context = new ReferenceDataContext();
             string card = Child.NewFolder(), log = Path.Combine(card, "Manual-Data", "log");
             Directory.CreateDirectory(log);
             using (var writer = new RecordWriterFactory().ProtobufWriter(Path.Combine(log, "session.log")))
             {
-                writer.WriteRecord(new FileRecord { file_record_type = EFileRecordType.FRT_SESSION_CONTEXT, context = ProtobufSerializer.Deserialize<ProtoSessionContext>(context) });
+                writer.WriteRecord(new FileRecord { file_record_type = EFileRecordType.FRT_SESSION_CONTEXT, context = sessionContext });
                 writer.WriteRecord(new FileRecord { file_record_type = EFileRecordType.FRT_CHUNK, chunk = ProtobufSerializer.Deserialize<ProtoTimeSpaceChunk>(chunk) });
                 writer.WriteFooter();
             }
@@ -81,13 +85,24 @@ namespace Tests
             Assert.Throws<LicenseRequiredException>(() => new RallaRia.CommonDataFramework.Plugins.Protobuf.ManualDocPlugin.Plugin().Import(card));
             Assert.Empty(new DataModelImporter().ImportManualDoc(card, null).ObjectModels);
 
-            // ... behind them, the card's log file is read record by record.
-            var logFiles = new CardModelFactory().CreateManualDocModel(card).LogFiles.ToList();
-            Assert.Equal(3, new ProtobufRecordReader().GetAllRecords(logFiles.Single().LogFilePath).Count());
-            var documentation = new DocumentationMapper().MapManualDoc(logFiles, null, ImportSettings.DefaultSettings).Single();
+            // ... behind them (granted in a child), the plug-in reads the card's log file with the caller's import settings.
+            var (code, output) = Child.Run(Child.Exe, "ManualDocImport \"" + card + "\"", Child.NewFolder());
+            Assert.True(code == 0, output);
+        }
+
+        // Child: grants the ManualDoc plug-in and the Cloudsteer feature and imports the card through the plug-in.
+        static int Drive_ManualDocImport(string[] args)
+        {
+            var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+            ((System.Collections.Generic.HashSet<string>)typeof(LicenseManager).GetField("licensedPlugins", flags).GetValue(LicenseManager.Instance)).Add("RallaRia.CommonDataFramework.Plugins.Protobuf.ManualDocPlugin");
+            ((System.Collections.Generic.HashSet<LicenseFeature>)typeof(LicenseManager).GetField("licensedFeatures", flags).GetValue(LicenseManager.Instance)).Add(LicenseFeature.Cloudsteer);
+            var settings = ImportSettings.DefaultSettings;
+            var documentation = new RallaRia.CommonDataFramework.Plugins.Protobuf.ManualDocPlugin.Plugin().Import(args[0], settings).ObjectModels.Single().Documentation.Single();
             Assert.Equal("ManualDoc", documentation.DisplayInformation.DisplayName);
-            var gps = documentation.GetSessions().Single().EquipmentModel.GPSUnits.Single();
-            Assert.Equal(3, gps.Stream.DataItems.Count());
+            var sessionContext = documentation.GetSessions().Single();
+            Assert.Equal(3, sessionContext.EquipmentModel.GPSUnits.Single().Stream.DataItems.Count());
+            Assert.Same(settings.EquipmentDynamicsSettings, sessionContext.OperationsContext.ProductAllocations.Single().EquipmentDynamicsSettings);
+            return 0;
         }
     
         [Fact]
