@@ -29,6 +29,7 @@ namespace Tests
         static int Drive_ExportAgres(string[] args)
         {
             Granted();
+            AGK_Translation_Loader.I18n.Load();
             var field = ISOXMLTests.NewField("T1", -47);
             field.Flags.Add(new Flag { Name = "Rock", Point = new Point(-46.995, -21.995) });
             var form = new AGInterfaces.EXPORT("secret", 4326, new List<Field> { field }, false);
@@ -37,6 +38,7 @@ namespace Tests
             form.Shown += (s, e) => ((Button)Get(form, "btnOK")).PerformClick();
             var result = form.ShowDialog();
             Console.WriteLine(result + " " + Get(form, "_exception"));
+            Console.WriteLine("TEXTS " + string.Join(" | ", new[] { form.Text }.Concat(new[] { "btnOK", "btnCancel", "ckbAtts", "lbStatus" }.Select(n => ((Control)Get(form, n)).Text))));
             return result == DialogResult.OK ? 0 : 1;
         }
 
@@ -51,6 +53,7 @@ namespace Tests
             Assert.Contains("Client#Farm#T1#Boundary.shp", files);
             Assert.Contains("Client#Farm#T1#PointFeature.shp", files);
             Assert.Contains(files, f => f.Contains("AreaFeature"));
+            Assert.Contains("TEXTS AgEngine - Exportar | Exportar | Sair | Exportar atributos | Exportação concluída.", log);
         }
 
         static object Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic, null, args.Select(a => a.GetType()).ToArray(), null).Invoke(o, args);

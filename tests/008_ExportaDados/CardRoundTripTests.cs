@@ -65,8 +65,10 @@ namespace Tests
             Directory.CreateDirectory(Path.Combine(home, "card", "GS3_2630", "Perfil1"));
 
             typeof(ExportaDados.frmExportar).GetField("_pathExport", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, data);
+            AGK_Translation_Loader.I18n.Load();
             Run(() => new ExportaDados.frmExportar(), form =>
             {
+                Console.WriteLine("TEXTS " + string.Join(" | ", new[] { form.Text }.Concat(new[] { "lbPasta", "btnExportar", "btnStop", "btnSair" }.Select(n => ((Control)Get(form, n)).Text))));
                 ((TextBox)Get(form, "txtCaminho")).Text = Path.Combine(home, "card");
                 ((ComboBox)Get(form, "cbxSetup")).SelectedItem = "S1";
                 Call(form, "btnLer_Click");
@@ -82,6 +84,8 @@ namespace Tests
         {
             typeof(ImportaDados.Form1).GetField("_dirDados", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, args[1]);
             Directory.CreateDirectory(args[1]);
+            AGK_Translation_Loader.I18n.Load();
+            Console.WriteLine("PROGRESS " + AGK_Translation_Loader.I18n.TXT("@JD_IMP_Lendo Vértices - Curvas AB"));
             Run(() => new ImportaDados.Form1(), form =>
             {
                 ((TextBox)Get(form, "txtCaminho")).Text = args[0];
@@ -100,10 +104,15 @@ namespace Tests
             var (code, log) = Child.Run(Child.Exe, "ExportaCartao " + home + " " + subst, home, iomap: false);
             Assert.True(code == 0, log);
             Assert.Contains("RETORNO 1", log);
+            Assert.Contains("TEXTS Exportar Dados | Pasta: | Exportar | Interromper | Sair", log);
+            // The headland offsets' unit (representations 14 and 162) is a length the representation system knows.
+            AGK_Translation_Loader.I18n.Load();
+            Assert.Equal("utLength", RallaRia.Representation.UnitSystem.UnitSystemManager.Instance.UnitOfMeasures[AGK_Translation_Loader.I18n.TXT("@JD_EXP_UNIDADE")].UnitType.DomainID);
 
             string shp = Path.Combine(home, "shp");
             (code, log) = Child.Run(Child.Exe, "ImportaCartao " + Path.Combine(home, "card") + " " + shp, home, iomap: false);
             Assert.True(code == 0, log);
+            Assert.Contains("PROGRESS Lendo vértices - Curvas AB", log);
             var files = Directory.GetFiles(shp, "*.shp").Select(Path.GetFileName).ToList();
             var contorno = FeatureSet.Open(Path.Combine(shp, files.First(f => f.StartsWith("CONTORNO_"))));
             Assert.Equal("T1", contorno.Features[0].DataRow["TALHAO"]);

@@ -46,7 +46,7 @@ namespace Tests
         public void TranslationsShipWithTheLoader()
         {
             AGK_Translation_Loader.I18n.Load();
-            Assert.Equal("GEI IMP title", AGK_Translation_Loader.I18n.TXT("@GEI_IMP_title"));
+            Assert.Equal("Importar dados", AGK_Translation_Loader.I18n.TXT("@GEI_IMP_title"));
             Assert.Equal("@NO_SUCH_KEY", AGK_Translation_Loader.I18n.TXT("@NO_SUCH_KEY"));
         }
     }

@@ -44,6 +44,7 @@ namespace Tests
             Field("open").SetValue(form, new OpenFileDialog { FileName = args[0] });
             Child.CloseDialogs(form, text => Console.WriteLine("BOX: " + text));
             Call(form, "btnProcessa_Click", null, EventArgs.Empty);
+            Console.WriteLine("STATUS " + ((ToolStripStatusLabel)Field("status").GetValue(form)).Text);
             return 0;
         }
 
@@ -70,8 +71,8 @@ namespace Tests
             var (code, output) = Child.Run(Child.Exe, "SeedingClean \"" + file + "\" " + (elevation ? "z" : "-"), Child.NewFolder());
             Assert.True(code == 0, output);
             string dir = Path.GetDirectoryName(file);
-            return (output, FeatureSet.Open(Directory.GetFiles(dir, "plantio  [*POINTS].shp").Single()),
-                FeatureSet.Open(Directory.GetFiles(dir, "plantio  [*LINES].shp").Single()));
+            return (output, FeatureSet.Open(Directory.GetFiles(dir, "plantio  [PONTOS].shp").Single()),
+                FeatureSet.Open(Directory.GetFiles(dir, "plantio  [LINHAS].shp").Single()));
         }
 
         [Fact]
@@ -90,7 +91,8 @@ namespace Tests
             var rows = new[] { 0, 1, 2, 7, 8, 9 }.SelectMany(t => new[] { 1, 2, 3 }.Select(s => (s, 10.0 * t + s, (double)t))).ToArray();
             var (box, points, lines) = Clean(Seeding(false, null, rows), true);
 
-            Assert.Contains("plantio - SHP CLEAN status Finalizado: 12 SHP CLEAN status De 18", box);
+            Assert.Contains("plantio - Concluído: 12 pontos removidos de 18", box);
+            Assert.Contains("STATUS Limpeza concluída.", box);
             Assert.Equal(new[] { 2.0, 12, 22, 72, 82, 92 }, Features(points).Select(f => f.Coordinates[0].X));
             Assert.Equal(new[] { 102.0, 112, 122, 172, 182, 192 }, Features(points).Select(f => f.Coordinates[0].Z));
             Assert.All(points.DataTable.Rows.Cast<System.Data.DataRow>(), r => Assert.Equal(2, r["SECTIONID"]));
@@ -122,7 +124,7 @@ namespace Tests
                 (1, 50, 5));                                    // none of the rules: dropped
             var (box, points, lines) = Clean(file, false);
 
-            Assert.Contains("11 SHP CLEAN status De 15", box);
+            Assert.Contains("11 pontos removidos de 15", box);
             Assert.Equal(new[] { 3, 2, 3, 10 }, points.DataTable.Rows.Cast<System.Data.DataRow>().Select(r => (int)r["SECTIONID"]));
             Assert.Equal(new[] { 11.5, 20, 30, 40.5 }, Features(points).Select(f => f.Coordinates[0].X));
             Assert.All(Features(points), f => Assert.Equal(0, f.Coordinates[0].Z));

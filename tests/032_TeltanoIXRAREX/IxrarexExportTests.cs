@@ -23,6 +23,7 @@ namespace Tests
         // Child: the export as its callers run it; the alert it shows is answered and its text printed.
         static int Drive_IxrarexExport(string[] args)
         {
+            AGK_Translation_Loader.I18n.Load();
             Child.CloseDialogs(null, text => Console.WriteLine("BOX: " + text));
             Console.WriteLine("EXPORTED " + IXRAREX_EXPORT.ExportCN1("secret", args[0], false, 0, TwoFields()));
             return 0;
@@ -36,6 +37,7 @@ namespace Tests
             Assert.True(code == 0, output);
             Assert.Contains("EXPORTED False", output);
             Assert.Contains("IXRAREX-EXP is not licensed", output);
+            Assert.Contains("Erro ao exportar o cartão.", output);
             Assert.False(Directory.Exists(card));
 
             // Behind the licence check, the card library's factory refuses the export's key; behind

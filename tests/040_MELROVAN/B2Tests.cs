@@ -158,6 +158,7 @@ namespace Tests
                 {
                     if (f.Name == "DVPT")
                     {
+                        if (dvpt == 0) Console.WriteLine("DVPT " + f.Text + " | " + string.Join(" | ", new[] { "lblSpc", "btnAplicar", "btnSair" }.Select(n => f.Controls.Find(n, true)[0].Text)));
                         ((CheckBox)f.Controls.Find("chkLimites", true)[0]).Checked = ++dvpt == 2;
                         if (dvpt == 3) { ((Button)f.Controls.Find("btnTabela", true)[0]).PerformClick(); continue; }
                         ((NumericUpDown)f.Controls.Find("nrSpc", true)[0]).Value = decimal.Parse(args[1], CultureInfo.InvariantCulture);
@@ -257,6 +258,7 @@ namespace Tests
             Assert.Contains("LISP $CEN = 5 5 0", output);
             Assert.Contains("LISP TMPCEN = 315 5 0", output);
             Assert.Contains("Command: DVPT\n\nSelecione as linhas: \nSelect objects:", output);
+            Assert.Contains("DVPT Inserir Pontos por Espaçamento | Distância entre Pontos (m) | Aplicar | Sair", output);
             Assert.Contains("The SS is good and has 1 entities.", output);
             Assert.Equal(new[] { "4", "8", "4" }, Regex.Matches(output, "Número de vértices: (\\d+)").Cast<Match>().Select(m => m.Groups[1].Value));
             var points = Listed(output).Where(e => e.StartsWith("POINT")).Select(e => e.Substring(e.LastIndexOf(' ') + 1));

@@ -326,7 +326,7 @@ namespace Tests
             Assert.Equal(new[] { ("255,0,0", "10.5000,5.0000"), ("0,255,0", "89.5000,5.0000") }, lines.Skip(22).Take(2).Select(l => (l.color, l.points[0])));
             Assert.Equal(new[] { "50.0000,20.0000 56.7688,27.3610", "50.0000,20.0000 43.2184,27.3491" }, lines.Skip(24).Take(2).Select(l => string.Join(" ", l.points)));
             Assert.Matches(@"LISP +\(56\.7687\d*,27\.3609\d*\) \(43\.2184\d*,27\.3491\d*\)", output);
-            Assert.Contains("f1 string21 50,20\nf1 string22", output);
+            Assert.Contains("Clique o ponto:  50,20\n\nNenhuma direção com essa declividade no ponto.", output);
             var fan = lines.Skip(26).ToList();
             Assert.Equal(29, fan.Count);
             Assert.All(fan, l => Assert.Equal(("45.0000,22.0000", 10.0), (l.points[0], Length(l.points))));
