@@ -45,8 +45,8 @@ namespace MELROVAN
             int PULAORI = Convert.ToInt32(acDoc.GetLispSymbol("PULAORI").ToString());
             while (true)
             {
-                acEd.WriteMessage(TXT("@CPS_string1") + Convert.ToDouble(acDoc.GetLispSymbol("CAN_EIXOS").ToString()).ToString("0.00"));
-                acEd.WriteMessage(TXT("@CPS_string2"));
+                acEd.WriteMessage(I18n.TXT("@CPS_string1") + Convert.ToDouble(acDoc.GetLispSymbol("CAN_EIXOS").ToString()).ToString("0.00"));
+                acEd.WriteMessage(I18n.TXT("@CPS_string2"));
                 PromptSelectionOptions PSelOpt = new PromptSelectionOptions();
                 SelectionFilter SSF;
                 // The first pick takes only closed lightweight polylines: group 70 flag 1 is
@@ -77,7 +77,7 @@ namespace MELROVAN
                     {
                         try
                         {
-                            acEd.WriteMessage(TXT("@CPS_string3"));
+                            acEd.WriteMessage(I18n.TXT("@CPS_string3"));
                             // The second pick takes only open polylines (flag 0 or 128) as guide
                             // lines, so an outline and a guide cannot share a pick.
                             SSF = new SelectionFilter(new TypedValue[]
@@ -286,7 +286,7 @@ namespace MELROVAN
                 {
                     // Reached when the outline pick is not OK; a positive non-zero spacing is
                     // stored in the LISP symbol, and cancelling ends the command.
-                    PromptDoubleOptions PROPT = new PromptDoubleOptions(TXT("@CPS_string4"));
+                    PromptDoubleOptions PROPT = new PromptDoubleOptions(I18n.TXT("@CPS_string4"));
                     PROPT.DefaultValue = Convert.ToDouble(acDoc.GetLispSymbol("CAN_EIXOS"));
                     PROPT.UseDefaultValue = true;
                     PROPT.AllowNegative = false;

@@ -328,8 +328,9 @@ namespace Tests
 
         // k31399 fills the outline between two guides (CAN_EIXOS apart): the first guide's rows up to half the narrowest gap,
         // the second's beyond them; the outline goes. k07753751 lays rows both ways from the guide crossing the outline,
-        // every PULAORI-th heavier. k0513 makes square-ended tracks LAR wide at each spacing from the lines, GAP inside the
-        // outline they cross; k076037 offsets the planting line every 3 across the plot; k6662 offsets the outline inwards.
+        // every PULAORI-th heavier, its prompts telling the spacing. k0513 makes square-ended tracks LAR wide at each spacing
+        // from the lines, GAP inside the outline they cross; k076037 offsets the planting line every 3 across the plot; k6662
+        // offsets the outline inwards.
         [Fact]
         public void PlantingRowsFillTheOutlines()
         {
@@ -344,6 +345,7 @@ namespace Tests
             Assert.Equal(new[] { 7, 17, 27, 54, 44, 34 }, rows.Where(p => X(p) <= 100).Select(p => (int)Math.Round(Y(p))));
             Assert.Equal(new[] { 7, 17, 27, 37, 47, 57, 67, 77, 87 }, rows.Where(p => X(p) >= 1000).Select(p => (int)Y(p)).OrderBy(y => y));
             Assert.Equal(4, Regex.Matches(output, @"WEIGHT 1,10\d\d\.?\d* \w+ AGKTRACKS TRACKS AGKDATA 0#S#-501#TRACKS\n").Count);
+            Assert.Contains("\nEspaçamento entre linhas atual: 10.00\nSelecione os contornos fechados (Enter para mudar o espaçamento): ", output);
             Assert.Equal(new[] { 7, 27, 47, 67, 87 }, Regex.Matches(output, @"WEIGHT 1[01]00,(\d+) LineWeight050").Cast<Match>().Select(m => int.Parse(m.Groups[1].Value)).OrderBy(y => y));
             string[] tracks = lw.Where(p => p.Contains("Layer: \"TRACKS\"")).ToArray();
             Assert.Equal(4, tracks.Count(p => p.Contains("area   294.0000") && X(p) == 1));
