@@ -96,6 +96,7 @@ namespace Tests
             typeof(ExportaDados.frmExportar).GetField("_pathExport", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, data);
             Run(() => new ExportaDados.frmExportar(), form =>
             {
+                Console.WriteLine("TEXTS " + string.Join(" | ", new[] { form.Text }.Concat(new[] { "lbPasta", "btnExportar", "btnStop", "btnSair" }.Select(n => ((Control)Get(form, n)).Text))));
                 ((TextBox)Get(form, "txtCaminho")).Text = Path.Combine(home, "card");
                 ((RadioButton)Get(form, new[] { "rdbGreenStar", "rdbGS2", "rdbSDU" }[kind])).Checked = true;
                 ((ComboBox)Get(form, "cbxSetup")).SelectedItem = "S1";
@@ -115,6 +116,8 @@ namespace Tests
         {
             typeof(ImportaDados.Form1).GetField("_dirDados", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, args[1]);
             Directory.CreateDirectory(args[1]);
+            AGK_Translation_Loader.I18n.Load();
+            Console.WriteLine("PROGRESS " + AGK_Translation_Loader.I18n.TXT("@JD_IMP_Lendo Vértices - Curvas AB"));
             Run(() => new ImportaDados.Form1(), form =>
             {
                 ((TextBox)Get(form, "txtCaminho")).Text = args[0];
@@ -146,10 +149,15 @@ namespace Tests
             Assert.Equal(2, log.Split('\n').Count(l => l.Trim() == "DONE"));
             Assert.DoesNotContain("BOX", log);
             Assert.Contains("RETORNO 1", log);
+            Assert.Contains("TEXTS Exportar Dados | Pasta: | Exportar | Interromper | Sair", log);
+            // The headland offsets' unit (representations 14 and 162) is a length the representation system knows.
+            AGK_Translation_Loader.I18n.Load();
+            Assert.Equal("utLength", RallaRia.Representation.UnitSystem.UnitSystemManager.Instance.UnitOfMeasures[AGK_Translation_Loader.I18n.TXT("@JD_EXP_UNIDADE")].UnitType.DomainID);
 
             string shp = Path.Combine(home, "shp");
             (code, log) = Child.Run(Child.Exe, "ImportaCartao " + Path.Combine(home, "card") + " " + shp + " " + display, home, iomap: false);
             Assert.True(code == 0, log);
+            Assert.Contains("PROGRESS Lendo vértices - Curvas AB", log);
             Assert.DoesNotContain("AB Curves", log);
             Assert.Contains("028 Agro Sul#Boa Vista#Talhao 01|Agro Sul#Santa Rita#T2", log);
             var rows = Directory.GetFiles(shp, "*.shp").SelectMany(f => FeatureSet.Open(f).Features.Select(x => Path.GetFileName(f).Split('_')[0] + " " +
