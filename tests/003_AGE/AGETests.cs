@@ -119,10 +119,11 @@ namespace Tests
             Assert.Contains("X=   10.0000  Y=  -80.0000", frame);
         }
 
-        // Child: opens 002's FUN dialog twice as a user would: reads the distance it shows, types 7.5 and applies; the
-        // second time it only reads what it shows.
+        // Child: opens 002's FUN dialog twice as a user would, with the program's texts loaded: reads the distance and
+        // the apply button it shows, types 7.5 and applies; the second time it only reads what it shows.
         static int Drive_AGEKeys(string[] args)
         {
+            AGK_Translation_Loader.I18n.Load();
             var age = Assembly.LoadFrom(args[0]);
             for (int pass = 0; pass < 2; pass++)
             {
@@ -130,7 +131,7 @@ namespace Tests
                 fun.Shown += (s, e) =>
                 {
                     var dist = (NumericUpDown)fun.Controls.Find("nrDist", true)[0];
-                    Console.WriteLine("SHOWN: " + dist.Value.ToString("0.00", CultureInfo.InvariantCulture));
+                    Console.WriteLine("SHOWN: " + dist.Value.ToString("0.00", CultureInfo.InvariantCulture) + " " + fun.Controls.Find("btnApply", true)[0].Text);
                     dist.Value = 7.5m;
                     ((Button)fun.Controls.Find("btnApply", true)[0]).PerformClick();
                 };
@@ -140,14 +141,14 @@ namespace Tests
         }
 
         // The FUN dialog keeps its distance in the engine's key store (AGE_SETKEY when it changes, AGE_GETKEY with the
-        // default 3 when it opens): the value typed once is the one shown next time.
+        // default 3 when it opens): the value typed once is the one shown next time. Its button shows its designer's text.
         [Fact]
         public void KeyStoreKeepsTheDialogsValueBetweenOpenings()
         {
             string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", ".."));
             var (code, output) = Child.Run(Child.Exe, "AGEKeys \"" + Path.Combine(root, "003_AGE", "bin", "Debug", "AGE.dll") + "\"", Child.NewFolder());
             Assert.True(code == 0, output);
-            Assert.Contains("SHOWN: 3.00", output);
+            Assert.Contains("SHOWN: 3.00 Desenhar", output);
             Assert.Contains("SHOWN: 7.50", output);
         }
     }

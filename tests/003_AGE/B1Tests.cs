@@ -14,8 +14,8 @@ namespace Tests
     public class B1Tests
     {
         // Child: the host as in AGETests, where the engine's number box is answered with args[0] and the AEC dialog (area
-        // labels) with text height args[1] and its polygons box ticked, each by its OK button; other boxes are printed
-        // and closed.
+        // labels; its title printed) with text height args[1] and its polygons box ticked, each by its OK button; other
+        // boxes are printed and closed.
         static int Drive_B1Host(string[] args)
         {
             var t = new Timer { Interval = 200 };
@@ -30,6 +30,7 @@ namespace Tests
                     }
                     else if (f is AEC)
                     {
+                        Console.WriteLine("AEC: " + f.Text);
                         ((NumericUpDown)f.Controls.Find("nrHText", true)[0]).Value = decimal.Parse(args[1], CultureInfo.InvariantCulture);
                         ((CheckBox)f.Controls.Find("chkCriarPol", true)[0]).Checked = true;
                         ((Button)f.Controls.Find("btnOK", true)[0]).PerformClick();
@@ -102,7 +103,8 @@ namespace Tests
         }
 
         // aeENC draws the regions the inner lines cut from the outer polygon; GOAEC, through its dialog (text height 3,
-        // polygons), also labels each with its area in hectares; GOSUM writes the sum of closed outlines at a pick.
+        // polygons), also labels each with its area in hectares; GOSUM writes the sum of closed outlines at a pick. The
+        // dialog's title and its first prompt are the program's texts.
         [Fact]
         public void EnclosedAreasAreDrawnLabelledAndSummed()
         {
@@ -114,6 +116,8 @@ namespace Tests
             string[] texts = Listed(output, "TEXT  Layer");
             Assert.Equal(new[] { "0.50 ha", "1.50 ha" }, texts.Select(t => t.Substring(t.IndexOf("Text ") + 5).Split('\n')[0].Trim()).OrderBy(t => t));
             Assert.All(texts, t => Assert.Contains("height 3.0000", t));
+            Assert.Contains("AEC: Rótulos de área", output);
+            Assert.Contains("Selecione as áreas (polilinhas fechadas): ", output);
 
             output = Host("PLINE\n0,0\n100,0\n100,100\n0,100\nC\nPLINE\n200,0\n250,0\n250,100\n200,100\nC\nGOSUM\nALL\n\n300,300\nLIST\nQUIT\n");
             Assert.Contains("1.50 ha", Listed(output, "TEXT  Layer").Single());

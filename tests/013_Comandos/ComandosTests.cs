@@ -225,7 +225,7 @@ namespace Tests
         {
             var o = Job("tin");
             Assert.Contains("RESULT OK 25", o);
-            Assert.Contains("SURFACE cmd string1 32 102.25", o);
+            Assert.Contains("SURFACE Terreno 32 102.25", o);
         }
 
         [Fact]
@@ -252,8 +252,14 @@ namespace Tests
             Assert.True(double.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture) < 2, m.Value);
         }
 
+        // The prompts and the volume surface's name are the texts that Comandos.TXT reads (Idioma resources).
         [Fact]
-        public void VolumeBetweenTwoSurfaces() => Assert.Contains("FILL 25 CUT 25 cmd string37", Job("volume", null, "ALL||ALL|"));
+        public void VolumeBetweenTwoSurfaces()
+        {
+            var o = Job("volume", null, "ALL||ALL|");
+            Assert.Contains("FILL 25 CUT 25 Volume", o);
+            Assert.Contains("Selecione os pontos da superfície base: ", o);
+        }
 
         [Fact]
         public void GridCellsTakeTheSurfaceElevation()
