@@ -230,7 +230,7 @@ namespace Tests
         {
             var o = Job("tin");
             Assert.Contains("RESULT OK 25", o);
-            Assert.Contains("SURFACE cmd string1 32 102.25", o);
+            Assert.Contains("SURFACE Terreno 32 102.25", o);
         }
 
         [Fact]
@@ -261,8 +261,14 @@ namespace Tests
             Assert.Matches(@"SINKS 32 0,255,255 FARTHEST [\d.]+ MAX X 0\r?\n", Job("plane"));
         }
 
+        // The prompts and the volume surface's name are the texts that Comandos.TXT reads (Idioma resources).
         [Fact]
-        public void VolumeBetweenTwoSurfaces() => Assert.Contains("FILL 25 CUT 25 cmd string37", Job("volume", null, "ALL||ALL|"));
+        public void VolumeBetweenTwoSurfaces()
+        {
+            var o = Job("volume", null, "ALL||ALL|");
+            Assert.Contains("FILL 25 CUT 25 Volume", o);
+            Assert.Contains("Selecione os pontos da superfície base: ", o);
+        }
 
         [Fact]
         public void GridCellsTakeTheSurfaceElevation()
