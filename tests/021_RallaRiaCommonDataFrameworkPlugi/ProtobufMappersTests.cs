@@ -90,23 +90,23 @@ namespace Tests
         [Fact]
         public void StreamsOfAChunkShareTheirTimesAndRankItemsTheirUnits()
         {
-            // One chunk at 10000 ms whose streams start 200 ms before it: deltas -200 and 500.
-            var deltas = new[] { -200, 500 };
-            var values = new ValueStream { start_value = 2500 };
+            // One chunk at 7000 ms whose streams start 300 ms before it: deltas -300, 200 and 700.
+            var deltas = new[] { -300, 200, 700 };
+            var values = new ValueStream { start_value = 1800 };
             values.time_delta_ms.AddRange(deltas);
-            values.value_delta.AddRange(new long[] { 500, 500 });
+            values.value_delta.AddRange(new long[] { 200, -400, 1000 });
             var on = new ProtoWorkStateStatus { state = { EWorkState.WS_ON } };
-            var states = new StatusStream { start_workstate = on, workstate = { on, on } };
+            var states = new StatusStream { start_workstate = on, workstate = { on, on, on } };
             states.time_delta_ms.AddRange(deltas);
-            var gps = new LatLonStream { start_latitude_arcdeg_scale1E9 = -20_000_000_000, start_longitude_arcdeg_scale1E9 = -50_000_000_000, start_heading_arcdeg_scale10 = 900, start_speed_m_per_sec_scale1E3 = 2500, start_pitch_arcdeg_scale10 = 25 };
+            var gps = new LatLonStream { start_latitude_arcdeg_scale1E9 = -20_000_000_000, start_longitude_arcdeg_scale1E9 = -50_000_000_000, start_heading_arcdeg_scale10 = 900, start_speed_m_per_sec_scale1E3 = 1800, start_pitch_arcdeg_scale10 = -30 };
             gps.time_delta_ms.AddRange(deltas);
-            gps.latitude_delta_arcdeg_scale1E9.AddRange(new long[] { 1000, 1000 });
-            gps.longitude_delta_arcdeg_scale1E9.AddRange(new long[] { 0, 0 });
-            gps.speed_delta_m_per_sec_scale1E3.AddRange(new[] { 500, 500 });
-            gps.pitch_delta_arcdeg_scale10.AddRange(new[] { 5, 5 });
+            gps.latitude_delta_arcdeg_scale1E9.AddRange(new long[] { 1000, 1000, 1000 });
+            gps.longitude_delta_arcdeg_scale1E9.AddRange(new long[] { 0, 0, 0 });
+            gps.speed_delta_m_per_sec_scale1E3.AddRange(new[] { 200, -400, 1000 });
+            gps.pitch_delta_arcdeg_scale10.AddRange(new[] { 10, 10, -5 });
             var rank = new LatLonPairStream { start_latitude_left_arcdeg_scale1E9 = -20e9, start_longitude_left_arcdeg_scale1E9 = -50.00001e9, start_latitude_right_arcdeg_scale1E9 = -20e9, start_longitude_right_arcdeg_scale1E9 = -49.99999e9 };
-            // The rank's own samples fall at 9800, 9800, 10200 and 10300.
-            rank.time_delta_ms.AddRange(new[] { -200, 400, 100 });
+            // The rank's own samples fall at 6700, 6700, 6950 and 7600.
+            rank.time_delta_ms.AddRange(new[] { -300, 250, 650 });
             foreach (var side in new[] { rank.latitude_left_delta_arcdeg_scale1E9, rank.longitude_left_delta_arcdeg_scale1E9, rank.latitude_right_delta_arcdeg_scale1E9, rank.longitude_right_delta_arcdeg_scale1E9 })
                 side.AddRange(new long[] { 1000, 1000, 1000 });
             var blob = new ProtoStreamsBlob();
@@ -117,23 +117,23 @@ namespace Tests
                 blob.stream_type.Add(type);
                 blob.data_byte_array.Add(data);
             }
-            var chunks = new[] { new ProtoTimeSpaceChunk { delta_time_from_session_start = 10000, streams_blob = ProtobufSerializer.Serialize(blob) } };
+            var chunks = new[] { new ProtoTimeSpaceChunk { delta_time_from_session_start = 7000, streams_blob = ProtobufSerializer.Serialize(blob) } };
             var speed = new OmLog.WorkingData { Id = 7, Representation = RepresentationInstanceList.vrVehicleSpeed, Uom = "m1sec-1", ScaleFactor = 1000 };
 
             // The start item takes the first delta, the first item shares its time, and each later delta is added once.
             var valueItems = new ValueItemMapper().Map(speed, chunks, null, new List<CropInputIDMapEntry>()).Select(v => (v.SessionElapsedTime, v.VariableNumber.SourceValue)).ToList();
-            Assert.Equal(new[] { (9800L, 2.5), (9800L, 3.0), (10300L, 3.5) }, valueItems);
+            Assert.Equal(new[] { (6700L, 1.8), (6700L, 2.0), (6900L, 1.6), (7600L, 2.6) }, valueItems);
             Assert.Equal(valueItems, new SpeedValueItemMapper().Map(speed, chunks, null).Select(v => (v.SessionElapsedTime, v.VariableNumber.SourceValue)));
-            Assert.Equal(new[] { 9800L, 9800, 10300 }, new StateItemMapper().Map(new OmLog.ConsolidatedWorkingState { Id = 8 }, chunks).Select(s => s.SessionElapsedTime));
+            Assert.Equal(new[] { 6700L, 6700, 6900, 7600 }, new StateItemMapper().Map(new OmLog.ConsolidatedWorkingState { Id = 8 }, chunks).Select(s => s.SessionElapsedTime));
 
             // Rank items take the GPS epochs up to their own time, speed in m/s and pitch in degrees
-            // (the stream holds thousandths and tenths): at 10200 the epoch of 10300 is not yet in.
+            // (the stream holds thousandths and tenths): item 1 takes the epoch at its own 6700, and at 6950 the epoch of 7600 is not yet in.
             var rankItems = new RankItemMapper().Map(new OmLog.Rank { Id = 4 }, chunks, null).ToList();
-            Assert.Equal(new[] { 9800L, 9800, 10200, 10300 }, rankItems.Select(r => r.SessionElapsedTime));
-            Assert.Equal(new[] { (2.5, 2.5), (3.0, 3.0), (3.5, 3.5) }, new[] { 0, 2, 3 }.Select(i => (Math.Round(rankItems[i].Speed.SourceValue, 9), Math.Round(rankItems[i].Pitch.SourceValue, 9))));
+            Assert.Equal(new[] { 6700L, 6700, 6950, 7600 }, rankItems.Select(r => r.SessionElapsedTime));
+            Assert.Equal(new[] { (1.8, -3.0), (2.0, -2.0), (1.6, -1.0), (2.6, -1.5) }, rankItems.Select(r => (Math.Round(r.Speed.SourceValue, 9), Math.Round(r.Pitch.SourceValue, 9))));
             var gpsItems = new RankItemMapper().MapForGPS(new OmLog.Rank { Id = 3 }, chunks, null).ToList();
             Assert.Equal(valueItems, gpsItems.Select(r => (r.SessionElapsedTime, Math.Round(r.Speed.SourceValue, 9))));
-            Assert.Equal(new[] { 2.5, 3.0, 3.5 }, gpsItems.Select(r => Math.Round(r.Pitch.SourceValue, 9)));
+            Assert.Equal(new[] { -3.0, -2.0, -1.0, -1.5 }, gpsItems.Select(r => Math.Round(r.Pitch.SourceValue, 9)));
         }
 
         [Fact]
