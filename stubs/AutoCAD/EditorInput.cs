@@ -159,7 +159,7 @@ namespace Autodesk.AutoCAD.EditorInput
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
-    /// <summary>Matches entities against DXF group filters: 0 type, 2 block name, 8 layer, 62 colour, 70 flags (closed or open), 1001 XData application, -4 operators &lt;OR &lt;AND &lt;NOT.</summary>
+    /// <summary>Matches entities against DXF group filters: 0 type, 2 block name, 8 layer, 39 thickness, 62 colour, 70 flags (closed or open), 90 vertex count (lightweight polylines), 1001 XData application, -4 operators &lt;OR &lt;AND &lt;NOT.</summary>
     public class SelectionFilter
     {
         readonly TypedValue[] values;
@@ -201,6 +201,8 @@ namespace Autodesk.AutoCAD.EditorInput
                 case 8: return Wild(e.Layer, (string)v.Value);
                 case 2: return e is BlockReference b && Wild(b.Name, (string)v.Value);
                 case 62: return e.ColorIndex == Convert.ToInt32(v.Value);
+                case 39: return e.GetType().GetProperty("Thickness")?.GetValue(e) is double t && t == Convert.ToDouble(v.Value);
+                case 90: return e is Polyline p && p.NumberOfVertices == Convert.ToInt32(v.Value);
                 case 70: return e is Curve c && ((Convert.ToInt32(v.Value) & 1) == 1) == c.Closed;
                 case 1001: return e.XData?.AsArray().Any(t => t.TypeCode == 1001 && Wild((string)t.Value, (string)v.Value)) == true;
                 case 67: return Convert.ToInt32(v.Value) == 0 ? e.BlockName != BlockTableRecord.PaperSpace : e.BlockName == BlockTableRecord.PaperSpace;

@@ -16,7 +16,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>Commands the B1 host tests load to make their drawing: the selected entities (if any) go to a layer; the selected
-    /// polylines get thickness 0.1 (the designed lines that the adherence analysis reads); the host waits.</summary>
+    /// polylines get the thickness given (0.1 the designed lines that the adherence analysis reads, 0.2 the executed ones); the host waits.</summary>
     public class MelB1TestCommands
     {
         [CommandMethod("TESTLAYER")]
@@ -73,11 +73,12 @@ namespace Tests
         public void Thick()
         {
             var ed = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor;
+            double thickness = ed.GetDouble("Thickness: ").Value;
             var sel = ed.GetSelection();
             var db = HostApplicationServices.WorkingDatabase;
             using (var tr = db.TransactionManager.StartTransaction())
             {
-                foreach (ObjectId id in sel.Value.GetObjectIds()) ((Polyline)tr.GetObject(id, OpenMode.ForWrite)).Thickness = 0.1;
+                foreach (ObjectId id in sel.Value.GetObjectIds()) ((Polyline)tr.GetObject(id, OpenMode.ForWrite)).Thickness = thickness;
                 tr.Commit();
             }
         }
@@ -219,17 +220,17 @@ namespace Tests
             Assert.Contains("Command: (setq X RAIO Y DEC)\n3", output);
         }
 
-        // k46373 (ADERENCIA) measures, every step along the designed lines (thickness 0.1 on the designed layer), the
-        // executed line across them: within the largest deviation (0.2 off) it adheres, beyond it (1 off) but within
-        // reach it does not; the ends, where the executed line stops, find none. A second executed line across each, farther off
-        // (1 and 2) and drawn later, leaves the mean deviations those of the nearest (0.2, 1). The shares go to the Lisp side,
-        // which draws the legend.
+        // k46373 (ADERENCIA) measures, every step along the designed lines (thickness 0.1), the executed line (thickness 0.2,
+        // on the same layer: only the thickness tells them apart) across them: within the largest deviation (0.2 off) it
+        // adheres, beyond it (1 off) but within reach it does not; the ends, where the executed line stops, find none. A second
+        // executed line across each, farther off (1 and 2) and drawn later, leaves the mean deviations those of the nearest
+        // (0.2, 1). The shares go to the Lisp side, which draws the legend.
         [Fact]
         public void AdherenceSharesTheStationsByDeviation()
         {
-            string output = Host("NETLOAD TESTS.EXE\nPLINE\n0,0\n100,0\n\nPLINE\n0,50\n100,50\n\nTESTTHICK\nALL\n\nTESTLAYER\nPRO\nALL\n\n" +
-                "PLINE\n0,0.2\n100,0.2\n\nPLINE\n0,51\n100,51\n\nPLINE\n0,-1\n100,-1\n\nPLINE\n0,48\n100,48\n\nTESTLAYER\nEXE\n50,0.2\n50,51\n50,-1\n50,48\n\nk46373\n(setq A PCT_AC)\n(setq B PCT_IN)\n(setq C TOT_AMO)\n(setq D DSV_AC)\n(setq E DSV_IN)\n",
-                "ADERENCIA:cbLayPro=PRO;cbLayExe=EXE;nrAlcance=3;nrDesvio=0.3;nrPasso=10;btnOK");
+            string output = Host("NETLOAD TESTS.EXE\nPLINE\n0,0\n100,0\n\nPLINE\n0,50\n100,50\n\nTESTTHICK\n0.1\nALL\n\n" +
+                "PLINE\n0,0.2\n100,0.2\n\nPLINE\n0,51\n100,51\n\nPLINE\n0,-1\n100,-1\n\nPLINE\n0,48\n100,48\n\nTESTTHICK\n0.2\n50,0.2\n50,51\n50,-1\n50,48\n\nTESTLAYER\nL\nALL\n\nk46373\n(setq A PCT_AC)\n(setq B PCT_IN)\n(setq C TOT_AMO)\n(setq D DSV_AC)\n(setq E DSV_IN)\n",
+                "ADERENCIA:cbLayPro=L;cbLayExe=L;nrAlcance=3;nrDesvio=0.3;nrPasso=10;btnOK");
             Assert.Contains("Command: (LEGENDA_ADERE)", output);
             Assert.Contains("Command: (setq A PCT_AC)\n45.45", output);
             Assert.Contains("Command: (setq B PCT_IN)\n45.45", output);
