@@ -46,6 +46,14 @@ namespace Tests
             Row(0);
         }
 
+        // Classifies the objects picked next as AB lines (cbTipo's "LINHA AB": open two-vertex polylines with export tags).
+        [CommandMethod("TESTLAB")]
+        public void ClassifyABLines()
+        {
+            Find<ComboBox>("cbTipo").SelectedIndex = 1;
+            Click("button4");
+        }
+
         // Moves group 0 to field T2 (the combos' other tags left empty keep theirs), then maps the groups by CFT.
         [CommandMethod("TESTRETAG")]
         public void Retag()
@@ -343,12 +351,12 @@ namespace Tests
         const string Drawing = "PLINE 0,0 100,0 100,100 0,100 C\nPLINE 200,0 300,0 300,50 200,50 C\nPLINE 0,200 50,200 100,250\n\nPOINT 10,10";
 
         // The classification window: picked objects go into the double-clicked group with the combos' tags (client, farm,
-        // field, glebe, and the type by shape); the group's row counts them; a new field tag rewrites the group's objects;
+        // field, glebe, and the type by shape); classified as AB lines, the open three-vertex one is not taken; the group's row counts them; a new field tag rewrites the group's objects;
         // the statistics list the groups' objects by type; the CFT map colours and lists the groups, its legend becomes a table; removing the group clears their tags.
         [Fact]
         public void ClassificationWindowTagsGroupsMapsAndRemovesThem()
         {
-            string output = Host(new string[0], Drawing, "k6145517164640", "TESTCLASSIFY", "ALL", "", "TESTTAGS", "TESTSTATS", "TESTRETAG", "500,500", "TESTTAGS", "LIST", "TESTREMOVE");
+            string output = Host(new string[0], Drawing, "k6145517164640", "TESTCLASSIFY", "ALL", "", "TESTLAB", "ALL", "", "TESTTAGS", "TESTSTATS", "TESTRETAG", "500,500", "TESTTAGS", "LIST", "TESTREMOVE");
             Assert.Contains("ROW 0|ADA, BEX, FLG|4|12|0.60|C1|F1|T1|G1", output);
             string[] tags = Tags(output);
             Assert.Equal(new[]
