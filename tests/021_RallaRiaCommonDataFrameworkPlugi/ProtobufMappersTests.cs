@@ -109,15 +109,19 @@ namespace Tests
             rank.time_delta_ms.AddRange(new[] { -300, 250, 650 });
             foreach (var side in new[] { rank.latitude_left_delta_arcdeg_scale1E9, rank.longitude_left_delta_arcdeg_scale1E9, rank.latitude_right_delta_arcdeg_scale1E9, rank.longitude_right_delta_arcdeg_scale1E9 })
                 side.AddRange(new long[] { 1000, 1000, 1000 });
-            var blob = new ProtoStreamsBlob();
-            foreach (var (id, type, data) in new[] { (7u, E_STREAM_TYPE.ES_WORKING_DATA_STREAM, ProtobufSerializer.Serialize(values)), (8u, E_STREAM_TYPE.ES_WORKSTATE_STREAM, ProtobufSerializer.Serialize(states)),
-                (3u, E_STREAM_TYPE.ES_LAT_LON_STREAM, ProtobufSerializer.Serialize(gps)), (4u, E_STREAM_TYPE.ES_RANK_LOCATION_STREAM, ProtobufSerializer.Serialize(rank)) })
+            ProtoTimeSpaceChunk Chunk(long time, params (uint id, E_STREAM_TYPE type, byte[] data)[] streams)
             {
-                blob.stream_id.Add(id);
-                blob.stream_type.Add(type);
-                blob.data_byte_array.Add(data);
+                var blob = new ProtoStreamsBlob();
+                foreach (var (id, type, data) in streams)
+                {
+                    blob.stream_id.Add(id);
+                    blob.stream_type.Add(type);
+                    blob.data_byte_array.Add(data);
+                }
+                return new ProtoTimeSpaceChunk { delta_time_from_session_start = time, streams_blob = ProtobufSerializer.Serialize(blob) };
             }
-            var chunks = new[] { new ProtoTimeSpaceChunk { delta_time_from_session_start = 7000, streams_blob = ProtobufSerializer.Serialize(blob) } };
+            var chunks = new[] { Chunk(7000, (7u, E_STREAM_TYPE.ES_WORKING_DATA_STREAM, ProtobufSerializer.Serialize(values)), (8u, E_STREAM_TYPE.ES_WORKSTATE_STREAM, ProtobufSerializer.Serialize(states)),
+                (3u, E_STREAM_TYPE.ES_LAT_LON_STREAM, ProtobufSerializer.Serialize(gps)), (4u, E_STREAM_TYPE.ES_RANK_LOCATION_STREAM, ProtobufSerializer.Serialize(rank))) };
             var speed = new OmLog.WorkingData { Id = 7, Representation = RepresentationInstanceList.vrVehicleSpeed, Uom = "m1sec-1", ScaleFactor = 1000 };
 
             // The start item takes the first delta, the first item shares its time, and each later delta is added once.
@@ -131,6 +135,19 @@ namespace Tests
             var rankItems = new RankItemMapper().Map(new OmLog.Rank { Id = 4 }, chunks, null).ToList();
             Assert.Equal(new[] { 6700L, 6700, 6950, 7600 }, rankItems.Select(r => r.SessionElapsedTime));
             Assert.Equal(new[] { (1.8, -3.0), (2.0, -2.0), (1.6, -1.0), (2.6, -1.5) }, rankItems.Select(r => (Math.Round(r.Speed.SourceValue, 9), Math.Round(r.Pitch.SourceValue, 9))));
+            // A later chunk at 9000 ms (no start item) whose streams also begin before it: rank samples at 8850 and 9200,
+            // GPS epochs at 8850 and 9100. The rank item at 8850 takes the epoch of 8850.
+            var laterGps = new LatLonStream { start_speed_m_per_sec_scale1E3 = 1200, start_pitch_arcdeg_scale10 = 10 };
+            laterGps.time_delta_ms.AddRange(new[] { -150, 250 });
+            laterGps.speed_delta_m_per_sec_scale1E3.AddRange(new[] { 400, -100 });
+            laterGps.pitch_delta_arcdeg_scale10.AddRange(new[] { 20, -40 });
+            var laterRank = new LatLonPairStream();
+            laterRank.time_delta_ms.AddRange(new[] { -150, 350 });
+            foreach (var side in new[] { laterRank.latitude_left_delta_arcdeg_scale1E9, laterRank.longitude_left_delta_arcdeg_scale1E9, laterRank.latitude_right_delta_arcdeg_scale1E9, laterRank.longitude_right_delta_arcdeg_scale1E9 })
+                side.AddRange(new long[] { 1000, 1000 });
+            var later = Chunk(9000, (3u, E_STREAM_TYPE.ES_LAT_LON_STREAM, ProtobufSerializer.Serialize(laterGps)), (4u, E_STREAM_TYPE.ES_RANK_LOCATION_STREAM, ProtobufSerializer.Serialize(laterRank)));
+            var laterItems = new RankItemMapper().Map(new OmLog.Rank { Id = 4 }, chunks.Append(later), null).Skip(4);
+            Assert.Equal(new[] { (8850L, 1.6, 3.0), (9200L, 1.5, -1.0) }, laterItems.Select(r => ((long)r.SessionElapsedTime, Math.Round(r.Speed.SourceValue, 9), Math.Round(r.Pitch.SourceValue, 9))));
             var gpsItems = new RankItemMapper().MapForGPS(new OmLog.Rank { Id = 3 }, chunks, null).ToList();
             Assert.Equal(valueItems, gpsItems.Select(r => (r.SessionElapsedTime, Math.Round(r.Speed.SourceValue, 9))));
             Assert.Equal(new[] { -3.0, -2.0, -1.0, -1.5 }, gpsItems.Select(r => Math.Round(r.Pitch.SourceValue, 9)));

@@ -266,7 +266,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
                     // sample is at 1000 ms and the lat/lon clock is at 0 with deltas 400, 500,
                     // 300. The first two epochs are applied, bringing the clock to 900. The third
                     // would reach 1200, so it waits for a later sample.
-                    while (cumulativeTime >= cumulativeLatLonStreamTime && latlonStreamIndex < latLonStream.time_delta_ms.Count)
+                    while (latlonStreamIndex < latLonStream.time_delta_ms.Count)
                     {
                         // Breaking leaves latlonStreamIndex in place, so the next pair sample
                         // resumes at this epoch. Each epoch is therefore applied exactly once
