@@ -56,7 +56,7 @@ namespace AGE
 
                 // LParam packs screen coordinates with X in the low word and Y in the high word.
                 // Point(int) splits them.
-                Point cursor = this.PointToClient(new Point(m.LParam.ToInt32()));
+                Point cursor = this.PointToClient(new Point(unchecked((int)m.LParam.ToInt64())));
 
                 if (cursor.X <= resizeArea) //form resiz. 
                 {
@@ -288,7 +288,11 @@ namespace AGE
                 // is scaled to 40x40 so it fits the 60-pixel image column.
                 if (File.Exists("C:\\Teltano\\AgEngine\\IMAGES\\HELP\\" + ITEM[6] + ".png"))
                 {
-                    img = new Bitmap(Image.FromFile("C:\\Teltano\\AgEngine\\IMAGES\\HELP\\" + ITEM[6] + ".png"), 40, 40);
+                    img.Dispose();
+                    using (Image src = Image.FromFile("C:\\Teltano\\AgEngine\\IMAGES\\HELP\\" + ITEM[6] + ".png"))
+                    {
+                        img = new Bitmap(src, 40, 40);
+                    }
                 }
 
                 dgHelp.Rows.Add(img, ITEM[0], ITEM[2], ITEM[1], ITEM[3], ITEM[4], ITEM[5]);
@@ -422,7 +426,7 @@ namespace AGE
             {
                 // Field 5 is compared as text, so its written format decides the date order. Ties
                 // are ordered by title.
-                LLH = LLH.OrderBy(w => w[5]).ThenBy(w => w[0]).ToList(); // Data e Titulo
+                LLH = LLH.OrderByDescending(w => w[5]).ThenBy(w => w[0]).ToList(); // Data e Titulo
             }
 
             return LLH;

@@ -184,6 +184,8 @@ namespace Tests
                         string Rows() => string.Join("|", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value));
                         Find<TextBox>(f, "txtBusca").Text = "coordenadas";
                         Console.WriteLine("FOUND " + Rows());
+                        Find<ComboBox>(f, "cbOrdem").SelectedIndex = 1;
+                        Console.WriteLine("RECENT " + Rows());
                         Find<TextBox>(f, "txtBusca").Text = "";
                         Find<CheckBox>(f, "chkComandos").Checked = false;
                         Console.WriteLine("TUTORIALS " + Rows());
@@ -268,13 +270,14 @@ namespace Tests
             Assert.Contains("DRAWN 0 True 3 34.142135623731", output);
         }
 
-        // 002's HELP lists the shipped index: the search finds the topics by title or description (sorted by title); only
-        // the tutorials when commands are unticked; leaving gives RETURN 0.
+        // 002's HELP lists the shipped index: the search finds the topics by title or description (sorted by title, or the
+        // most recent first); only the tutorials when commands are unticked; leaving gives RETURN 0.
         [Fact]
         public void HelpSearchesTheShippedIndex()
         {
             string output = Dialog("HELP");
             Assert.Contains("FOUND GOCOO - Sistema de coordenadas|GOGRI - Grade de coordenadas|GOPTO - Coordenada de um ponto", output);
+            Assert.Contains("RECENT GOCOO - Sistema de coordenadas|GOPTO - Coordenada de um ponto|GOGRI - Grade de coordenadas", output);
             Assert.Contains("TUTORIALS Cadastro de areas licenciadas", output);
             Assert.Contains("RETURN 0", output);
         }
