@@ -323,6 +323,7 @@ namespace AGE {
                                                 string[] VS = TP.Value.ToString().Split('#');//0 - FAZENDA, 1 - PROPRIEDADE, 2 - safra, 
                                                 // The AGKEXPORT string must hold at least three
                                                 // '#'-separated fields: farm, property and year.
+                                                if (VS.Length < 3) continue;
                                                 string DETALHE = VS[0] + "#" + VS[1] + "#" + VS[2];
 
                                                 
@@ -393,6 +394,7 @@ namespace AGE {
 
                                                 if (TP.TypeCode == (int)DxfCode.ExtendedDataAsciiString) {
 
+                                                    if (TP.Value.ToString().Split('#').Length < 3) continue;
                                                     safraG = TP.Value.ToString();
 
                                                     //1. FAZENDA#PROPRIEDADE#ANOCOLHEITA
