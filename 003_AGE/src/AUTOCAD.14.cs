@@ -468,6 +468,7 @@ namespace AGE
                                 {
                                     foreach (List<NetTopologySuite.Geometries.Coordinate> LC in PLINESOK2)
                                     {
+                                        PLINES = new List<NetTopologySuite.Geometries.Coordinate>();
                                         foreach (NetTopologySuite.Geometries.Coordinate pp in LC)
                                         {
                                             PLINES.Add(new NetTopologySuite.Geometries.Coordinate(pp.X, pp.Y));
