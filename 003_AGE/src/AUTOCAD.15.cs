@@ -351,7 +351,7 @@ namespace AGE
                             // layer prompt above forbids them.
                             pStrOpts.AllowSpaces = true;
                             PromptResult pStrRes = doc.Editor.GetString(pStrOpts);
-                            if (pStrRes != null)
+                            if (pStrRes.Status == PromptStatus.OK)
                             {
                                 //Retorna as coordenadas do polígono/limite
                                 var coords = new List<List<Teltano.FieldData.Point>>();
