@@ -126,11 +126,13 @@ namespace AGE
 
                             if (solid != null)
                             {
-                                // Uses corners 0 to 2 and repeats corner 0 to close the shape,
-                                // giving four coordinates. The solid is sent with the lines, not
+                                // Uses corners 0, 1, 3 and 2 (a solid's corners run in Z order, as
+                                // Add2DSolid is given them) and repeats corner 0 to close the shape,
+                                // giving five coordinates. The solid is sent with the lines, not
                                 // the outlines.
                                 Coords.Add(new Coordinate(solid.GetPointAt(0).X, solid.GetPointAt(0).Y));
                                 Coords.Add(new Coordinate(solid.GetPointAt(1).X, solid.GetPointAt(1).Y));
+                                Coords.Add(new Coordinate(solid.GetPointAt(3).X, solid.GetPointAt(3).Y));
                                 Coords.Add(new Coordinate(solid.GetPointAt(2).X, solid.GetPointAt(2).Y));
                                 Coords.Add(new Coordinate(solid.GetPointAt(0).X, solid.GetPointAt(0).Y));
 
@@ -221,6 +223,7 @@ namespace AGE
 
                     //==== ENVIANDO INFORMAÇÕES PARA PUBLICAÇÃO
                     bool response = AGENGINE.AE_MAPS_PUBLISH(ltal_coords, lines_coords, points_coords, ltal_lines, lines, Points, ltal_colors, lines_colors, points_colors, Convert.ToInt32(COORDINATES.AE_EPSG_CODE), SIMPLIFICAR);
+                    tr.Commit();
 
                     if (response)
                     {
@@ -303,13 +306,12 @@ namespace AGE
                                 // throws here, and the catch aborts the whole command.
                                 Coords.Add(Coords[0]);
 
-                                LinearRing linearRing = new LinearRing(Coords.ToArray());
-                                Polygon polygon = new Polygon(linearRing);
-                                Polygon[] polygons = { polygon };
-
-                                // Only rings with more than two coordinates become plots.
-                                if (Coords.Count > 2)
+                                // Only rings with more than three coordinates become plots.
+                                if (Coords.Count > 3)
                                 {
+                                    LinearRing linearRing = new LinearRing(Coords.ToArray());
+                                    Polygon polygon = new Polygon(linearRing);
+                                    Polygon[] polygons = { polygon };
                                     LTAL.Add(new MultiPolygon(polygons));
                                 }
 
@@ -609,11 +611,9 @@ namespace AGE
                                         if (acQhx != null)
                                         {
                                             string LayerUP = acQhx.Layer.ToUpper();
-                                            // The layer name is upper-cased, but the AGENGINE
-                                            // names are compared as they are. A route therefore
-                                            // counts only when that configured name is itself
-                                            // upper case.
-                                            if (LayerUP == AGENGINE.LAY_GUIDELINES || LayerUP == AGENGINE.LAY_CROPLINES || LayerUP == AGENGINE.LAY_OPTIMIZED_GUIDELINES)
+                                            // The layer name and the AGENGINE names are both
+                                            // upper-cased before they are compared.
+                                            if (LayerUP == AGENGINE.LAY_GUIDELINES.ToUpper() || LayerUP == AGENGINE.LAY_CROPLINES.ToUpper() || LayerUP == AGENGINE.LAY_OPTIMIZED_GUIDELINES.ToUpper())
                                             {
                                                 bool close = acQhx.Closed;
                                                 Coords = new List<Coordinate>();
@@ -728,7 +728,7 @@ namespace AGE
                     for (int i = 0; i < selSet.Count; i++)
                     {
                         ObjectId acQhxv = selSet.GetObjectIds()[i];
-                        Entity acQhx = tr.GetObject(acQhxv, OpenMode.ForWrite) as Entity;
+                        Entity acQhx = tr.GetObject(acQhxv, OpenMode.ForRead) as Entity;
 
                         if (acQhx != null)
                         {
@@ -746,8 +746,8 @@ namespace AGE
                     //fazer freeze nas layers que não estão aqui
                     foreach (string layerName in all_layers_name)
                     {
-                        // The compare is case-sensitive against the upper-cased selected names.
-                        if (!list_layers_selected.Contains(layerName))
+                        // The layer name is upper-cased to compare against the selected names.
+                        if (!list_layers_selected.Contains(layerName.ToUpper()))
                         {
                             try
                             {

@@ -81,7 +81,7 @@ namespace Tests
         }
 
         // ARAIO dissolves touching outlines into one field, the separate one stays apart; jtal links all of them, the
-        // far one by a thin strip, into one outline.
+        // far one by a thin strip, into one outline, and leaves out a two-vertex line in the selection.
         [Fact]
         public void TouchingOutlinesAreDissolvedIntoOneField()
         {
@@ -89,6 +89,8 @@ namespace Tests
             string output = Host(fields + "ARAIO\nALL\n\nLIST\nQUIT\n");
             Assert.Equal(new[] { "area   200.0000", "area   100.0000" }, OnLayer(output, "TALHOES").Select(p => p.Split('\n').First(l => l.Contains("area")).Trim()));
             output = Host(fields + "jtal\nALL\n\nLIST\nQUIT\n");
+            Assert.Contains("area   300.0013", Listed(output).Last());
+            output = Host(fields + "PLINE\n30,30\n40,30\n\njtal\nALL\n\nLIST\nQUIT\n");
             Assert.Contains("area   300.0013", Listed(output).Last());
         }
 
