@@ -441,10 +441,13 @@ namespace AGE
                                             break;
                                     }
 
-                                    foreach (List<Coordinate> Seg in Segmentos)
+                                    if (Segmentos.Count > 1)
                                     {
-                                        // Pieces keep the layer of the polyline they came from.
-                                        CriaPlineLayer(Seg, Poly.Layer, 0, false);
+                                        foreach (List<Coordinate> Seg in Segmentos)
+                                        {
+                                            // Pieces keep the layer of the polyline they came from.
+                                            CriaPlineLayer(Seg, Poly.Layer, 0, false);
+                                        }
                                     }
 
                                     // The source is erased only when the break produced more than
