@@ -70,7 +70,7 @@ namespace AGE
             new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), 
             new TypedValue((int)DxfCode.LayerName, AGENGINE.LAY_FIELDS) };
             SelectionFilter filter = new SelectionFilter(filList);
-            PromptSelectionResult psrMain = L_EDITOr.GetSelection();
+            PromptSelectionResult psrMain = L_EDITOr.GetSelection(filter);
             if (psrMain.Status == PromptStatus.OK)
             {
                 SelectionSet ssetMain = psrMain.Value;
@@ -640,9 +640,9 @@ namespace AGE
                                         acBlkRef.AttributeCollection.AppendAttribute(acAttRef);
                                         acTrans.AddNewlyCreatedDBObject(acAttRef, true);
                                     }
+                                    c_nxt++;
                                 }
                             }
-                            c_nxt++;
                         }
                     }
 

@@ -94,13 +94,16 @@ namespace Tests
             Assert.Contains("area   300.0013", Listed(output).Last());
         }
 
-        // k60div cuts the field along the selected line (a 0.01 cut): two halves on the fields layer, drawn closed.
+        // k60div cuts the field (taken from the fields layer only) along the selected line (a 0.01 cut): two halves on the
+        // fields layer, drawn closed.
         [Fact]
         public void FieldIsDividedAlongTheCuttingLine()
         {
-            string output = Host("(setq AGK_PRODUCT_DESCRIPTION \"AGKEZ\")\nPLINE\n0,0\n100,0\n100,50\n0,50\nC\nPLINE\n50,-10\n50,60\n\nk60div\n0,0\n\n50,-10\n\nLIST\nQUIT\n");
-            string[] halves = OnLayer(output, "TALHOES");
-            Assert.Equal(2, halves.Length);
+            string output = Host("(setq AGK_PRODUCT_DESCRIPTION \"AGKEZ\")\nk60div\n\n(setvar \"CLAYER\" \"TALHOES\")\nPLINE\n0,0\n100,0\n100,50\n0,50\nC\n(setvar \"CLAYER\" \"0\")\nPLINE\n50,-10\n50,60\n\nk60div\n0,0\n\n50,-10\n\nLIST\nQUIT\n");
+            string[] fields = OnLayer(output, "TALHOES");
+            Assert.Equal(3, fields.Length);
+            Assert.Contains("area   5000.0000", fields[0]); // the field itself stays
+            string[] halves = fields.Skip(1).ToArray();
             Assert.All(halves, h => Assert.Contains("area   2499.7500", h));
             Assert.Contains("at point  X=   49.9950  Y=    0.0000", halves[0]);
             Assert.Equal(5, halves[0].Split(new[] { "at point" }, StringSplitOptions.None).Length - 1);
