@@ -375,6 +375,16 @@ namespace AGE
 
                 }
 
+                using (Transaction acTrans = acCurDB.TransactionManager.StartTransaction())
+                {
+                    foreach (ObjectId idDel in ObjToDelete)
+                    {
+                        Entity entDel = acTrans.GetObject(idDel, OpenMode.ForWrite) as Entity;
+                        if (entDel != null) entDel.Erase();
+                    }
+                    acTrans.Commit();
+                }
+
                 if (BaseLine.Count > 1)
                 {
                     // The split receives the raw picked points, not their projections onto the
