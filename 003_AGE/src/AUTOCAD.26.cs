@@ -188,10 +188,11 @@ namespace AGE
                             }
                             InsereLegendaParalelismo(AGENGINE._parallelismRet.MIN, AGENGINE._parallelismRet.MAX, TOTALEN, PERTOLEN, LONGELEN);
                         }
-                        catch (Exception ex)
+                        catch (System.Exception ex)
                         {
+                            // The error may come after the commit above, so trans is not aborted
+                            // here: leaving the using block aborts it only if it is still open.
                             System.Windows.Forms.MessageBox.Show(ex.Message.ToString());
-                            trans.Abort();
                         }
                     }
 
@@ -433,7 +434,7 @@ namespace AGE
                                     {
                                         try
                                         {
-                                            CONTINUE = AGENGINE.AGE_CHECK(inc, Points, 1, 0.8, true, false);
+                                            CONTINUE |= AGENGINE.AGE_CHECK(inc, Points, 1, 0.8, true, false);
                                         }
                                         catch
                                         {
