@@ -125,7 +125,9 @@ namespace AGE
                         PromptPointOptions opt = new PromptPointOptions("");
                         opt.Message = "\nClique no Ponto: ";
                         opt.AllowNone = true;
-                        Point3d p3d = doc.Editor.GetPoint(opt).Value;
+                        PromptPointResult resP = doc.Editor.GetPoint(opt);
+                        if (resP.Status != PromptStatus.OK) return;
+                        Point3d p3d = resP.Value;
 
                         System.Windows.Forms.Cursor.Current = Cursors.Default;
 
