@@ -79,17 +79,14 @@ namespace AGE
 								Polyline AbrePLine = AbreEntidade as Polyline;
 								if (AbrePLine != null)
 								{
-									// With CLOSEDONLY, only a polyline not flagged closed whose
-									// start and end lie under 0.05 drawing units apart is moved to
+									// With CLOSEDONLY, only a polyline flagged closed, or one whose
+									// start and end lie under 0.05 drawing units apart, is moved to
 									// the layer.
 									if (CLOSEDONLY == true)
 									{
-										if (AbrePLine.Closed == false)
+										if (AbrePLine.Closed == true || AbrePLine.StartPoint.DistanceTo(AbrePLine.EndPoint) < 0.05)
 										{
-											if (AbrePLine.StartPoint.DistanceTo(AbrePLine.EndPoint) < 0.05)
-											{
-												AbrePLine.Layer = LAYNAME;
-											}
+											AbrePLine.Layer = LAYNAME;
 										}
 									}
 									else
