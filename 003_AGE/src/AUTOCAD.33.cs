@@ -18,7 +18,8 @@ namespace AGE
     {
         /// <summary>
         /// Refreshes the terrain drawing. Surface data is rebuilt first when UPD_SURFACE is set.
-        /// Each layer whose flag is set is then emptied, and every layer is switched on or off to
+        /// Each layer whose flag is set is then emptied, except the points layer while the
+        /// triangulation is empty, and every layer is switched on or off to
         /// match its flag. Only the enabled layers are redrawn. A layer whose flag is false is
         /// hidden but keeps its old entities, so turning it back on later shows stale geometry
         /// until it is redrawn.
@@ -45,7 +46,7 @@ namespace AGE
             {
                 aeClearLayer(db, ed, LAY_TERRAIN_BOUNDARIES);
             }
-            if (SHOW_PTS)
+            if (SHOW_PTS && AGE_TERRAIN_TRIANGLES.Count > 0)
             {
                 aeClearLayer(db, ed, LAY_TERRAIN_POINTS);
             }
@@ -62,8 +63,8 @@ namespace AGE
             //-------------------------------------------------
             using (var tr = db.TransactionManager.StartTransaction())
             {
-                // With an empty triangulation nothing is drawn, points included, even though the
-                // enabled layers were already cleared above.
+                // With an empty triangulation nothing is drawn, points included. The points layer
+                // is then left as it was, while the other enabled layers were cleared above.
                 if (AGE_TERRAIN_TRIANGLES.Count > 0)
                 {
                     //--------------------------------------------------------------------------------
@@ -238,16 +239,17 @@ namespace AGE
             {
                 SelectionSet selSet = selectionResult.Value;
                 selSet.GetObjectIds();
+                List<CoordinateZ> _layerPts = GetSurfacePoints(false);
                 using (var tr = db.TransactionManager.StartTransaction())
                 {
                     for (int i = 0; i < selSet.Count; i++)
                     {
                         DBPoint acPt = tr.GetObject(selSet.GetObjectIds()[i], OpenMode.ForRead) as DBPoint;
-                        // This checks against the points of the last surface build, not the
-                        // entities currently on the points layer. NTS Coordinate equality compares
+                        // This checks against the entities currently on the points layer, read
+                        // before the selection is processed. NTS Coordinate equality compares
                         // X and Y only, so a point with the same plan position but a different Z
                         // counts as present and is skipped.
-                        if (!AGE_TERRAIN_POINTS.Contains(new CoordinateZ(acPt.Position.X, acPt.Position.Y, acPt.Position.Z)))
+                        if (!_layerPts.Contains(new CoordinateZ(acPt.Position.X, acPt.Position.Y, acPt.Position.Z)))
                         {
                             // Added points only enter the surface at the next update that re-reads
                             // the points layer.
@@ -374,16 +376,16 @@ namespace AGE
         }
 
         /// <summary>
-        /// Builds summary info from an empty builder, so every summary field and custom key not in
-        /// LATTS is dropped when db.SummaryInfo is assigned. Each inner list is read as key at
+        /// Builds summary info from the drawing's current summary info, so existing fields and
+        /// custom keys are kept and keys in LATTS are set or replaced. Each inner list is read as key at
         /// index 0 and value at index 1. A list shorter than two items throws.
         /// </summary>
         public static void WriteCustomFields(Database db, List<List<string>> LATTS)
         {
-            DatabaseSummaryInfoBuilder dsiBuilder = new DatabaseSummaryInfoBuilder();
+            DatabaseSummaryInfoBuilder dsiBuilder = new DatabaseSummaryInfoBuilder(db.SummaryInfo);
             foreach (List<string> _attb in LATTS)
             {
-                dsiBuilder.CustomPropertyTable.Add(_attb[0], _attb[1]);
+                dsiBuilder.CustomPropertyTable[_attb[0]] = _attb[1];
             }
             DatabaseSummaryInfo dsi = dsiBuilder.ToDatabaseSummaryInfo();
             db.SummaryInfo = dsi;
