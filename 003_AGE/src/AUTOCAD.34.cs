@@ -199,8 +199,8 @@ namespace AGE
                                     if (poly.Closed) { coordEnvVar.Add(coordEnvVar[0]); }
 
                                     // A closed triangle already gives four coordinates here, so
-                                    // more than two means at least a real shape.
-                                    if (coordEnvVar.Count > 2)
+                                    // a ring of more than three whose ends meet is at least a real shape.
+                                    if (coordEnvVar.Count > 3 && coordEnvVar[0].Equals2D(coordEnvVar[coordEnvVar.Count - 1]))
                                     {
 
                                         Coordinate centroid_POLY = AGENGINE.AGE_CENTROID(coordEnvVar);
@@ -240,7 +240,7 @@ namespace AGE
                             // objeto da quadra
                             ObjectId objid = objId[i];
                             Polyline poly = trans.GetObject(objid, OpenMode.ForWrite) as Polyline;
-                            if (poly != null)
+                            if (poly != null && listCoords[i].Count > 3 && listCoords[i][0].Equals2D(listCoords[i][listCoords[i].Count - 1]))
                             {
 
                                 Polygon PolygonAux = new Polygon(
@@ -575,7 +575,7 @@ namespace AGE
                             }
                             if (!regTable.Has("AGKFXR"))
                             {
-                                regTable.UpgradeOpen(); //Abre em modo de escrita
+                                regTable = (RegAppTable)trans.GetObject(db.RegAppTableId, OpenMode.ForWrite, false); //Abre em modo de escrita
                                 RegAppTableRecord regAppTblRec = new RegAppTableRecord();
                                 regAppTblRec.Name = "AGKFXR";
                                 regTable.Add(regAppTblRec);
