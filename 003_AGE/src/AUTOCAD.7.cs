@@ -435,7 +435,7 @@ namespace AGE
 							else if (attr.Value?.GetType() == typeof(double))
 							{
 								double dblVal;
-								double.TryParse(attr.Value.ToString(), NumberStyles.Any,
+								double.TryParse(((double) attr.Value).ToString("R", CultureInfo.InvariantCulture), NumberStyles.Any,
 												CultureInfo.InvariantCulture, out dblVal);
 								record[i].Assign(dblVal);
 							}
@@ -532,7 +532,7 @@ namespace AGE
 					}
 
 					//add/update data in the record
-					using (Records records = table.GetObjectTableRecords(0, objectID, OpenMode.OpenForRead, false))
+					using (Records records = table.GetObjectTableRecords(0, objectID, OpenMode.OpenForWrite, false))
 					{
 						if (records.Count > 0)
 						{
