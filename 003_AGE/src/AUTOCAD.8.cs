@@ -190,7 +190,7 @@ namespace AGE
                             for (int i = 0; i < objs.Length; i++)
                             {
                                 ObjectId id = objs[i];
-                                DBObject dbo = (DBObject)trans.GetObject(id, OpenMode.ForWrite);
+                                DBObject dbo = (DBObject)trans.GetObject(id, OpenMode.ForRead);
                                 Autodesk.AutoCAD.DatabaseServices.Entity ent = dbo as Autodesk.AutoCAD.DatabaseServices.Entity;
                                 LayerTableRecord ltr = (LayerTableRecord)trans.GetObject(ent.LayerId, OpenMode.ForRead);
                                 // Objects on frozen or off layers are left out of the rebuilt
@@ -268,7 +268,7 @@ namespace AGE
                                                                 // Group comes from AGKDATA below.
                                                                 obj.GroupNr = group;
 
-                                                                buf.Dispose();
+                                                                buf?.Dispose();
                                                                 // Any failure while reading AGKDATA is swallowed. An
                                                                 // exception inside the loop skips the Group
                                                                 // assignment at the end of this block.
@@ -385,7 +385,7 @@ namespace AGE
                                                             // Group, and GroupNr and Rate are not set.
                                                             obj.Group = _Group;
 
-                                                            buf.Dispose();
+                                                            buf?.Dispose();
                                                             try
                                                             {
                                                                 buf = point.GetXDataForApplication("AGKDATA");
