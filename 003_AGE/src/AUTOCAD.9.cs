@@ -595,7 +595,7 @@ namespace AGE
 
 
                 if (bIsClass)
-                    TrocaCorObj(_objtoPaint.Code, Color.FromColorIndex(ColorMethod.ByLayer, 251));
+                    TrocaCorObj(_objtoPaint.Code, Color.FromColorIndex(ColorMethod.ByAci, 251));
 
 
             }
