@@ -137,6 +137,7 @@ namespace AGE
                                     int r = 0;
                                     int c = 0;
                                     List<int> SinagSQ = new List<int> { 0, 2, 4, 1, 3 };
+                                    var usedPat = new HashSet<int>();
 
                                     for (int i = v; i < aSel.Count;)
                                     {
@@ -155,6 +156,11 @@ namespace AGE
                                             {
                                                 loopi = CD;
                                                 CD = CD - STEP;
+                                            }
+                                            if (loopi < 0 || loopi >= aSel.Count || !usedPat.Add(loopi))
+                                            {
+                                                loopi = Enumerable.Range(0, aSel.Count).First(x => !usedPat.Contains(x));
+                                                usedPat.Add(loopi);
                                             }
                                         }
                                         else if (SNA)
@@ -408,7 +414,7 @@ namespace AGE
                                 // alike.
                                 lastTrans3.Commit();
                             }
-                            catch (Exception ex)
+                            catch (System.Exception ex)
                             {
                                 System.Windows.Forms.MessageBox.Show(ex.Message.ToString());
                                 lastTrans3.Abort();
