@@ -46,7 +46,7 @@ namespace Tests
             };
             form.ShowDialog();
             Console.WriteLine("FILES " + string.Join("|", Directory.GetFileSystemEntries(root, "*", SearchOption.AllDirectories)));
-            // DoExport swallows what ExportJD throws: its first step, the plug-in load, is made again to print the refusal.
+            // ExportJD's first step, the plug-in load, is made again to print the refusal.
             try { form.GetType().GetMethod("LoadAdaptPluginToMemory", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new[] { Enum.Parse(form.GetType().Assembly.GetType("AGInterfaces.Models.ADAPT+PluginFormat"), "GS4_4600") }); }
             catch (TargetInvocationException e) { Console.WriteLine("REFUSED " + e.GetBaseException().Message); }
             Console.Out.Flush();
@@ -62,7 +62,7 @@ namespace Tests
             // Mono's WinForms may still crash in a finalizer as the child exits: the printed results are checked, not the exit code.
             var (_, log) = Child.Run(Child.Exe, "SMConvert", home, iomap: false);
             Assert.Contains("REFUSED Plugin.Initialize() must be called using your application id.", log);
-            Assert.Contains("@JD_EXP_Erro_EXPORT", log);
+            Assert.Contains("@JD_EXP_Erro_EXPORT  Plugin.Initialize() must be called using your application id.", log);
             Assert.DoesNotContain("vazios ou não encontrados", log);
             Assert.Contains("FILES ", log);
             Assert.DoesNotContain("Gen4", log);

@@ -211,12 +211,13 @@ namespace AGInterfaces.CONVERTERS
         }
 
         /// <summary>
-        /// Returns false when no fields were read, or when any exception is thrown; those
-        /// exceptions are swallowed here. The wait cursor is restored in every case.
+        /// Returns false when no fields were read, or when any exception is thrown; that
+        /// exception is kept in _error. The wait cursor is restored in every case.
         /// </summary>
         private bool DoExport(string distLinha)
         {
             bool retval = false;
+            string startFolder = _mappedFolder;
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
@@ -286,8 +287,8 @@ namespace AGInterfaces.CONVERTERS
                 LFields = null;
                 GC.Collect();
             }
-            catch
-            { }
+            catch (Exception ex)
+            { _error = ex; _mappedFolder = startFolder; retval = false; }
             finally { Cursor.Current = Cursors.Default; }
 
             return retval;
@@ -307,7 +308,7 @@ namespace AGInterfaces.CONVERTERS
                 DialogResult dr = MessageBox.Show(I18n.TXT("@MergeFolder"), this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 if (dr == DialogResult.No) _mergeISO = false;
                 else _mergeISO = true;
-                res = folder.Substring(0, folder.LastIndexOf(@"\TASKDATA"));
+                res = folder.Substring(0, folder.LastIndexOf(@"\TASKDATA", StringComparison.InvariantCultureIgnoreCase));
             }
             else if (folder.EndsWith(@"cn1", StringComparison.InvariantCultureIgnoreCase))
             {
@@ -320,11 +321,11 @@ namespace AGInterfaces.CONVERTERS
                 }
                 else _mergeISO = true;
             }
-            else if (folder.EndsWith(@"OMNI", StringComparison.InvariantCultureIgnoreCase)) res = folder.Substring(0, folder.LastIndexOf(@"\OMNI"));
-            else if (folder.EndsWith(@"SendTo2020", StringComparison.InvariantCultureIgnoreCase)) res = folder.Substring(0, folder.LastIndexOf(@"\SendTo2020"));
-            else if (folder.EndsWith(@"GFF", StringComparison.InvariantCultureIgnoreCase)) res = folder.Substring(0, folder.LastIndexOf(@"\GFF"));
-            else if (folder.EndsWith(@"AgData", StringComparison.InvariantCultureIgnoreCase)) res = folder.Substring(0, folder.LastIndexOf(@"\AgData"));
-            else if (folder.EndsWith(@"AgGPS", StringComparison.InvariantCultureIgnoreCase)) res = folder.Substring(0, folder.LastIndexOf(@"\AgGPS"));
+            else if (folder.EndsWith(@"\OMNI", StringComparison.InvariantCultureIgnoreCase)) res = folder.Substring(0, folder.LastIndexOf(@"\OMNI", StringComparison.InvariantCultureIgnoreCase));
+            else if (folder.EndsWith(@"\SendTo2020", StringComparison.InvariantCultureIgnoreCase)) res = folder.Substring(0, folder.LastIndexOf(@"\SendTo2020", StringComparison.InvariantCultureIgnoreCase));
+            else if (folder.EndsWith(@"\GFF", StringComparison.InvariantCultureIgnoreCase)) res = folder.Substring(0, folder.LastIndexOf(@"\GFF", StringComparison.InvariantCultureIgnoreCase));
+            else if (folder.EndsWith(@"\AgData", StringComparison.InvariantCultureIgnoreCase)) res = folder.Substring(0, folder.LastIndexOf(@"\AgData", StringComparison.InvariantCultureIgnoreCase));
+            else if (folder.EndsWith(@"\AgGPS", StringComparison.InvariantCultureIgnoreCase)) res = folder.Substring(0, folder.LastIndexOf(@"\AgGPS", StringComparison.InvariantCultureIgnoreCase));
             return res;
         }
 
@@ -636,14 +637,17 @@ namespace AGInterfaces.CONVERTERS
 
             // A typed setup name that is not in the list gets temporary setup folders. Both are
             // seeded with the AgroCAD template, so pathSetup finds a setup.fds for that name.
+            bool new4600 = !Directory.Exists(folder4600), new2630 = !Directory.Exists(folder2630);
             if (ckbNoProfile.Checked && ckbNoProfile.Enabled)
                 if (!Directory.Exists(folder4600) || !Directory.Exists(folder2630))
                 {
                     Directory.CreateDirectory(folder4600);
-                    File.Copy(@"C:\Teltano\AgroCAD\JDPlugin\Setups\AgroCAD\setup.fds", setupFile4600);
+                    if (!File.Exists(setupFile4600))
+                        File.Copy(@"C:\Teltano\AgroCAD\JDPlugin\Setups\AgroCAD\setup.fds", setupFile4600);
 
                     Directory.CreateDirectory(folder2630);
-                    File.Copy(@"C:\Teltano\AgroCAD\JDPlugin\Setups\AgroCAD\setup.fds", setupFile2630);
+                    if (!File.Exists(setupFile2630))
+                        File.Copy(@"C:\Teltano\AgroCAD\JDPlugin\Setups\AgroCAD\setup.fds", setupFile2630);
                 }
 
             if (ckb3m.Checked) retval3m = DoExport("3m"); else retval3m = true;
@@ -651,13 +655,13 @@ namespace AGInterfaces.CONVERTERS
             // "15m.shp". An unchecked spacing counts as success.
             if (ckb15m.Checked) retval15m = DoExport("15m"); else retval15m = true;
 
-            // The temporary folders are removed after both spacings have run, so a typed name
-            // leaves no setup behind.
+            // The temporary folders made above are removed after both spacings have run, so a
+            // typed name leaves no setup behind and a setup folder that was there stays.
             if (ckbNoProfile.Checked && ckbNoProfile.Enabled)
                 if (Directory.Exists(folder4600) || Directory.Exists(folder2630))
                 {
-                    if (Directory.Exists(folder4600)) Directory.Delete(folder4600, true);
-                    if (Directory.Exists(folder2630)) Directory.Delete(folder2630, true);
+                    if (new4600 && Directory.Exists(folder4600)) Directory.Delete(folder4600, true);
+                    if (new2630 && Directory.Exists(folder2630)) Directory.Delete(folder2630, true);
                 }
 
             if (retval3m && retval15m)
@@ -687,9 +691,11 @@ namespace AGInterfaces.CONVERTERS
         private void ckbMultiSetup_CheckedChanged(object sender, EventArgs e)
         {
             if (((CheckBox)sender).Name != "ckbNoProfile")
+            {
                 cbSetups.Enabled = !ckbMultiSetup.Checked;
 
-            ckbNoProfile.Enabled = !ckbMultiSetup.Checked;
+                ckbNoProfile.Enabled = !ckbMultiSetup.Checked;
+            }
         }
 
         private void ckbMode_CheckedChanged(object sender, EventArgs e)
