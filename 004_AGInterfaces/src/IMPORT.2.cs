@@ -234,7 +234,7 @@ namespace AGInterfaces
                                 // Empty levels are pruned before placeholders are added. Otherwise
                                 // a field with no jobs would still show an expandable entry.
                                 LimpaNodesVazios(tree);
-                                tree.Nodes[0].EnsureVisible();
+                                if (tree.Nodes.Count > 0) tree.Nodes[0].EnsureVisible();
                                 // Childless third-level nodes get a placeholder child so they show
                                 // an expand sign. Their real contents are filled in from
                                 // tree_BeforeExpand.
@@ -498,6 +498,7 @@ namespace AGInterfaces
                                     // alone.
                                     if (node.Text.EndsWith(".shp") ||
                                         node.Text.EndsWith(".gjson") ||
+                                        node.Text.EndsWith(".geojson") ||
                                         node.Text.EndsWith(".kml") ||
                                         node.Text.EndsWith(".kmz")) node.Checked = e.Node.Checked;
                                 }

@@ -484,9 +484,8 @@ namespace AGInterfaces
                     // expansion depend on it.
                     _impInstance = imp;
                     tree.ExpandAll();
-                    // Scrolls the tree to its first node. This is reached only when contents
-                    // exist, so at least one root node is expected.
-                    tree.Nodes[0].EnsureVisible();
+                    // Scrolls the tree to its first node, when pruning has left one.
+                    if (tree.Nodes.Count > 0) tree.Nodes[0].EnsureVisible();
                 }
             }
             else
@@ -528,7 +527,7 @@ namespace AGInterfaces
 
                     _impInstance = imp;
                     tree.ExpandAll();
-                    tree.Nodes[0].EnsureVisible();
+                    if (tree.Nodes.Count > 0) tree.Nodes[0].EnsureVisible();
                 }
             }
             else
@@ -596,7 +595,7 @@ namespace AGInterfaces
 
                 _impInstance = imp;
                 tree.ExpandAll();
-                tree.Nodes[0].EnsureVisible();
+                if (tree.Nodes.Count > 0) tree.Nodes[0].EnsureVisible();
             }
         }
         /// <summary>
@@ -631,7 +630,7 @@ namespace AGInterfaces
 
                     _impInstance = imp;
                     tree.ExpandAll();
-                    tree.Nodes[0].EnsureVisible();
+                    if (tree.Nodes.Count > 0) tree.Nodes[0].EnsureVisible();
                 }
             }
             else
