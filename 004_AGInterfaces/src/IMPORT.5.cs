@@ -224,8 +224,8 @@ namespace AGInterfaces
                             Line _line = _polygon[0];
                             var _point = _line[0];
                             bool _isBoundary = false;
-                            // This loop needs _field.Boundary to be non-null whenever a
-                            // polygon-type landmark reaches this branch.
+                            // The loop runs only when the field has a boundary.
+                            if (_field.Boundary != null)
                             foreach (Polygon _border in _field.Boundary)
                             {
                                 var _line2 = _border[0];
@@ -327,6 +327,10 @@ namespace AGInterfaces
                 if (_sessao.Products != null && _sessao.Products.Count > 0)
                 {
                     _id += " - ";
+                    if (_tarefa.Crop != null)
+                    {
+                        _myTask.PRODUTO += " - ";
+                    }
                     foreach (ProductUse _prod in _sessao.Products)
                     {
                         if (_prod.Product != null)
