@@ -350,10 +350,14 @@ namespace AGInterfaces
                 statusStrip.Update();
                 if (e.Node.Level != 2)
                 {
+                    lbStatus.Text = "";
+                    this.Cursor = Cursors.Default;
                     return;
                 }
                 if (e.Node.Nodes[0].Text != _charTemp)
                 {
+                    lbStatus.Text = "";
+                    this.Cursor = Cursors.Default;
                     return;
                 }
                 var imp = (Models.ADAPT)_impInstance;
