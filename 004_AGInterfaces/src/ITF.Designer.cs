@@ -313,6 +313,7 @@ namespace AGInterfaces
             catch (Exception ex)
             {
                 MessageBox.Show(file + "\n\n" + ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
             }
 
 
@@ -338,6 +339,9 @@ namespace AGInterfaces
             LTipos.Clear();
             LErros.Clear();
             qtErros = 0;
+            poslat = -1;
+            poslong = -1;
+            poselev = -1;
             listDados.Invoke(new System.Action(() =>
             {
                 listDados.GridLines = true;
@@ -448,7 +452,7 @@ namespace AGInterfaces
                                             LTipos[item] = false;
                                         }
                                     }
-                                    foreach (var att in tamatt)
+                                    foreach (var att in tamatt.Take(qtAtts))
                                     {
                                         atributosTXT.Add(att);
                                     }
@@ -639,7 +643,7 @@ namespace AGInterfaces
                 primeiroDaspas = dmsCoord.IndexOf('"');
                 if (primeiroDaspas > 1)
                 {
-                    dmsCoord = dmsCoord.Substring(0, primeiroDaspas + 2) + ' ' + dmsCoord.Substring(primeiroDaspas + 2);
+                    dmsCoord = dmsCoord.Substring(0, primeiroDaspas + 1) + ' ' + dmsCoord.Substring(primeiroDaspas + 1);
                 }
                 int minuto = dmsCoord.IndexOf('\'');
                 dmsCoord = dmsCoord.Substring(0, minuto + 1) + ' ' + dmsCoord.Substring(minuto + 1);
@@ -654,7 +658,7 @@ namespace AGInterfaces
             double gr = Convert.ToDouble(dmsArr[0].Trim('d'), CultureInfo.InvariantCulture);
             double min = Convert.ToDouble(dmsArr[1].Trim('\''), CultureInfo.InvariantCulture);
             double sec = Convert.ToDouble(dmsArr[2].Trim('"'), CultureInfo.InvariantCulture);
-            if (gr > 0)
+            if (!dmsArr[0].StartsWith("-"))
             {
                 dCoord = gr + (min / 60 + sec / 3600);
             }
@@ -725,7 +729,7 @@ namespace AGInterfaces
                 try
                 {
                     List<string> LFormatVal = FormatCheck(atributosTXT[poslong + (row * qtAtts)], atributosTXT[poslat + (row * qtAtts)]);
-                    if (!ckDMS)
+                    if (!ckDMS || (ckbDMS.Checked && !LFormatVal[1].Contains("'")))
                     {
                         if(dec_sep == ",")
                         {
@@ -800,6 +804,7 @@ namespace AGInterfaces
             if (r!=null)
             {
                 MessageBox.Show(r.Message, Name, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                e.Cancel = true;
                 return;
             }
             
@@ -807,11 +812,13 @@ namespace AGInterfaces
             
             try
             {
-                Teltano.Shapefile.Writer.SaveAsSHP(feat, srf, EPSG_OUT);
+                if (!Teltano.Shapefile.Writer.SaveAsSHP(feat, srf, EPSG_OUT))
+                    throw new Exception(Teltano.Shapefile.Writer.Error_Message);
             }
             catch(Exception ex)
             {
                 MessageBox.Show(I18n.TXT("@ITF_Erro_4") + ":\n" + srf + "\n\n" + ex.Message, I18n.TXT("@ITF_APPNAME"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                e.Cancel = true;
             }
         }
 
@@ -906,7 +913,13 @@ namespace AGInterfaces
         {
             btnImporta.Enabled = false;
             qtPtos = atributosTXT.Count / qtAtts;
-            GeraSHP(bgw, new System.ComponentModel.DoWorkEventArgs(argument: bgw));
+            var args = new System.ComponentModel.DoWorkEventArgs(argument: bgw);
+            GeraSHP(bgw, args);
+            if (args.Cancel)
+            {
+                btnImporta.Enabled = true;
+                return;
+            }
             
             DialogResult = DialogResult.OK;
             Close();

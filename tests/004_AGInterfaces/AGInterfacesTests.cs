@@ -189,7 +189,7 @@ namespace Tests
             Granted();
             File.WriteAllLines("C:\\Teltano\\AgEngine\\CONFIG\\COORDINATE_SYSTEMS.txt", new[] { "4326;WGS 84" });
             AGE.GetType("AGInterfaces.Utils").GetMethod("SetDataFolder", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
-            File.WriteAllLines(args[0], new[] { "NAME,LAT,LON", "P1,-22.0,-47.0", "P2,-22.001,-47.001", "P3,-22.002,-47.002" });
+            File.WriteAllLines(args[0], new[] { "NAME,LAT,LON", "P1,-22.0,-47.0,", "P2,-22.001,-47.001", "P3,-22.002,-47.002" });
             var itf = new AGInterfaces.ITF();
             var closer = Child.CloseDialogs(itf, text => Console.WriteLine("BOX " + text));
             closer.Start();
