@@ -81,7 +81,7 @@ namespace AGInterfaces.Models
                 }
 
                 AgGateway.ADAPT.ApplicationDataModel.Logistics.Farm farm = null;
-                if (!log.FarmId.HasValue)
+                if (!log.FarmId.HasValue || !_catalog.Farms.Exists(x => x.Id.ReferenceId == log.FarmId))
                 {
                     // The grower is resolved before the farm and the farm before the field,
                     // because each placeholder lookup filters on the ids settled in the step
