@@ -134,9 +134,9 @@ namespace AGInterfaces.Models
                     if (item.FLAGS == null)
                     {
                         // Reference layers are grouped by the value of their third context item
-                        // (index 2). The filter only ensures Count >= 2, so a layer with exactly
-                        // two context items throws here.
-                        var flags = _dataModel.ReferenceLayers?.Where(x => x.FieldIds != null && x.FieldIds.Contains(item.TALHAO_ID) && x.ContextItems?.Count >= 2)?.GroupBy(x => x.ContextItems[2].Value).ToList();
+                        // (index 2). The filter keeps only layers with at least three context
+                        // items.
+                        var flags = _dataModel.ReferenceLayers?.Where(x => x.FieldIds != null && x.FieldIds.Contains(item.TALHAO_ID) && x.ContextItems?.Count >= 3)?.GroupBy(x => x.ContextItems[2].Value).ToList();
                         foreach (var flag in flags)
                         {
                             List<ShapeReferenceLayer> RefLayers = new List<ShapeReferenceLayer>();
