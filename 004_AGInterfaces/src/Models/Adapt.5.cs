@@ -645,7 +645,7 @@ namespace AGInterfaces.Models
 
             values = values.MergeIdenticalPoints();
             var groupByProduct = values.OrderBy(x => x.productId).GroupBy(x => x.productId).ToArray();
-            if (groupByProduct.Length > 0)
+            if (groupByProduct.Any(x => x.Key == operacao.PRODUTO))
             {
                 // Only the group whose key equals the operation's product becomes features. Points
                 // grouped under any other product description are left out.
