@@ -48,13 +48,17 @@ namespace AGInterfaces.Models
                 //EDITA A LINHA ONDE O ERRO FOI ENCONTRADO
                 int lineNumber = err.LineNumber - 1;
                 int linePos = err.LinePosition - 1;
+                if (lineNumber < 0 || lineNumber >= fileLines.Length)
+                {
+                    return false;
+                }
                 string badLine = fileLines[lineNumber];
                 string newLine = "";
                 if (!err.Message.Contains("'@'"))
                 {
-                    // This cuts out the character just before the reported position. For example,
-                    // with LinePosition 5, linePos is 4 and index 3 is removed.
-                    newLine = badLine.Substring(0, linePos - 1) + badLine.Substring(linePos);
+                    // This cuts out the character at the reported position. For example,
+                    // with LinePosition 5, linePos is 4 and index 4 is removed.
+                    newLine = (linePos >= 0 && linePos < badLine.Length) ? badLine.Remove(linePos, 1) : badLine;
                 }
                 else
                 {
