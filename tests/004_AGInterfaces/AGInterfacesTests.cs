@@ -345,7 +345,7 @@ namespace Tests
             Granted();
             string tap = Path.Combine(args[0], "tap"), shp = Path.Combine(args[0], "shp"), back = Path.Combine(args[0], "back");
             Directory.CreateDirectory(tap);
-            File.WriteAllText(Path.Combine(tap, "T1.geojson"), Square);
+            File.WriteAllText(Path.Combine(tap, "T1.geojson"), Square.Replace("]]]", "]],[[-46.996,-21.996],[-46.994,-21.996],[-46.994,-21.994],[-46.996,-21.996]]]"));
             var dialog = new Teltano.Topcon.TAP.IMPORT_EXPORT();
             dialog.Shown += (s, e) =>
             {
@@ -373,6 +373,9 @@ namespace Tests
             var json = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(Path.Combine(home, "back", "T1.geojson")));
             Assert.Equal("T1", (string)json["features"][0]["properties"]["NAME"]);
             Assert.Contains("Polygon", (string)json["features"][0]["geometry"]["type"]);
+            // The file's polygon with a hole stays one polygon (written as a multipolygon of one) with its two rings.
+            Assert.Single(json["features"]);
+            Assert.Equal(2, json["features"][0]["geometry"]["coordinates"][0].Count());
         }
     }
 }

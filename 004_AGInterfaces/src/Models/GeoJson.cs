@@ -106,7 +106,7 @@ namespace AGInterfaces.Models
             {
                 // The geometry type is matched case-insensitively. Types not listed below, such as
                 // MultiPoint, are ignored, and their attributes are discarded.
-                var featureType = feature.Geometry.Type.ToUpperInvariant();
+                var featureType = feature.Geometry?.Type?.ToUpperInvariant();
 
                 List<Teltano.GeoAPI.Attribute> attributes = new List<Teltano.GeoAPI.Attribute>();
                 if (feature.Properties != null)
@@ -238,7 +238,7 @@ namespace AGInterfaces.Models
 
                     case "MULTILINESTRING":
                         List<List<List<double?>>> multiLines = JsonConvert.DeserializeObject<List<List<List<double?>>>>(feature.Geometry.Coordinates.ToString());
-                        if (multiLines?[0].Count == 0 || multiLines[0][1].Count < 2)
+                        if (multiLines?.Count == 0 || multiLines?[0].Count == 0 || multiLines[0][1].Count < 2)
                             break;
                         // Each part of a MultiLineString becomes its own Line feature, and all of
                         // them carry the parent's attributes.
@@ -278,19 +278,22 @@ namespace AGInterfaces.Models
 
                     case "POLYGON":
                         List<List<List<double?>>> ordering = JsonConvert.DeserializeObject<List<List<List<double?>>>>(feature.Geometry.Coordinates.ToString());
-                        if (ordering?[0].Count == 0 || ordering[0][1].Count < 2)
+                        if (ordering?.Count == 0 || ordering?[0].Count == 0 || ordering[0][1].Count < 2)
                             break;
-                        //for if there are multiple outer rings
+                        // The first ring is the outer ring and the others are its holes.
+                        Polygon polygon = new Polygon();
                         foreach (var polyline in ordering)
                         {
-                            Polygon polygon = new Polygon();
-                            foreach (var coord in ordering[0])
+                            List<Teltano.FieldData.Point> ring = polygon.OuterRing;
+                            if (polyline != ordering[0])
+                                polygon.InnerRings.Add(new Ring { Points = ring = new List<Teltano.FieldData.Point>() });
+                            foreach (var coord in polyline)
                             {
                                 if (!coord[0].HasValue || !coord[1].HasValue)
                                     continue;
                                 if (coord.Count == 2)
                                 {
-                                    polygon.OuterRing.Add(new Teltano.FieldData.Point((double)coord[0], (double)coord[1]));
+                                    ring.Add(new Teltano.FieldData.Point((double)coord[0], (double)coord[1]));
                                 }
                                 else if (coord[2].HasValue)
                                 {
@@ -298,23 +301,23 @@ namespace AGInterfaces.Models
                                     // such a vertex is kept as 2D.
                                     if (coord.Count == 4 && (coord[2].Value == -7000000))
                                     {
-                                        polygon.OuterRing.Add(new Teltano.FieldData.Point((double)coord[0], (double)coord[1]));
+                                        ring.Add(new Teltano.FieldData.Point((double)coord[0], (double)coord[1]));
                                         continue;
                                     }
 
                                     // One 3D vertex marks the whole polygon layer as XYZ.
                                     polygonLayer.CoordinateType = Featureset.Coordinate_Type.XYZ;
-                                    polygon.OuterRing.Add(new Teltano.FieldData.Point((double)coord[0], (double)coord[1], coord[2]));
+                                    ring.Add(new Teltano.FieldData.Point((double)coord[0], (double)coord[1], coord[2]));
                                 }
                             }
-
-                            if (attributes.Count > 0)
-                            {
-                                polygon.Attributes = attributes;
-                            }
-
-                            polygonLayer.AddFeature(polygon);
                         }
+
+                        if (attributes.Count > 0)
+                        {
+                            polygon.Attributes = attributes;
+                        }
+
+                        polygonLayer.AddFeature(polygon);
 
                         break;
 
