@@ -507,6 +507,7 @@ namespace AGInterfaces.Models
                             {
                                 attName = "RawMass";
                                 RawMass = val;
+                                found_RawMass = true;
                             }
 
                             if (attribute.Type == CNHV2AttributeType.CNHV2AttributeTypeMoisture)
@@ -555,6 +556,7 @@ namespace AGInterfaces.Models
                                 {
                                     attName = "RawMass";
                                     RawMass = val;
+                                    found_RawMass = true;
                                 }
 
                                 if (attribute.Type == CNHV2AttributeType.CNHV2AttributeTypeMoisture)
