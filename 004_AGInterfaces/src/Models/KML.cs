@@ -80,7 +80,7 @@ namespace AGInterfaces.Models
                 }
             }
 
-            XmlReader reader = XmlReader.Create(ARQUIVO);
+            using (XmlReader reader = XmlReader.Create(ARQUIVO))
 
             while (reader.Read())
             {
@@ -138,9 +138,8 @@ namespace AGInterfaces.Models
                                         {
                                             List<string> coord = new List<string>();
                                             // KML tuples are whitespace-separated "lon,lat,alt"
-                                            // groups. Only spaces split them, so tabs or newlines
-                                            // inside a token stay in it.
-                                            string[] vTemp = subReader.ReadString().Split(' ');
+                                            // groups, split on any whitespace.
+                                            string[] vTemp = subReader.ReadString().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
                                             for (int i = 0; i < vTemp.Length; i++)
                                                 if ((vTemp[i] != " ") && (vTemp[i] != "") && (vTemp[i] != "\n"))
                                                     coord.Add(vTemp[i]);
@@ -148,14 +147,15 @@ namespace AGInterfaces.Models
                                             for (int i = 0; i < coord.Count; i++)
                                                 vTempX.AddRange(coord[i].Split(',').ToList<string>());
                                             List<CoordinateZ> pontosED = new List<CoordinateZ>();
-                                            // Values are read three at a time. A 2D "lon,lat" list
-                                            // misaligns, and a tail short of three values throws
+                                            // Each tuple is read on its own. A missing altitude is
+                                            // taken as 0, and a tuple short of two values throws
                                             // and is dropped by the catch.
-                                            for (int idx = 0; idx < vTempX.Count(); idx += 3)
+                                            for (int idx = 0; idx < coord.Count; idx++)
                                             {
                                                 try
                                                 {
-                                                    pontosED.Add(new CoordinateZ(Convert.ToDouble(vTempX[idx], INVARIANT), Convert.ToDouble(vTempX[idx + 1], INVARIANT), Convert.ToDouble(vTempX[idx + 2], INVARIANT)));
+                                                    string[] tupla = coord[idx].Split(',');
+                                                    pontosED.Add(new CoordinateZ(Convert.ToDouble(tupla[0], INVARIANT), Convert.ToDouble(tupla[1], INVARIANT), tupla.Length > 2 ? Convert.ToDouble(tupla[2], INVARIANT) : 0));
                                                 }
                                                 catch { }
                                             }
@@ -251,9 +251,8 @@ namespace AGInterfaces.Models
                     return new List<Featureset>();
                 }
 
-                // The line and polygon loops update the EPSG on the points featureset, not on
-                // their own.
-                Fpontos.EPSG = EPSG_OUT;
+                // The line and polygon loops update the EPSG on their own featuresets.
+                Flinhas.EPSG = EPSG_OUT;
 
                 var feature = linha.To_4326(System.Convert.ToInt32(COORDINATES.AE_EPSG_CODE)).To_Teltano_Geometry(OgcGeometryType.LineString);
                 if (attLinhas.Count > 0)
@@ -272,7 +271,7 @@ namespace AGInterfaces.Models
                     return new List<Featureset>();
                 }
 
-                Fpontos.EPSG = EPSG_OUT;
+                Fpoligonos.EPSG = EPSG_OUT;
 
                 var feature = poligono.To_4326(System.Convert.ToInt32(COORDINATES.AE_EPSG_CODE)).To_Teltano_Geometry(OgcGeometryType.Polygon);
                 if (attPoligonos.Count > 0)
