@@ -201,10 +201,9 @@ namespace AGInterfaces.Models
                                             break;
 
                                         case ShpNameMode.Farm_Client_Field:
-                                            // This mode puts farm and client together with no
-                                            // separator, then four underscores before the field
-                                            // name.
-                                            fname = $"{field.FarmName}{field.ClientName}____{field.FieldName}__";
+                                            // This mode puts farm, client and field in that
+                                            // order, each followed by a double underscore.
+                                            fname = $"{field.FarmName}__{field.ClientName}__{field.FieldName}__";
                                             break;
 
                                         case ShpNameMode.Farm_Field:
