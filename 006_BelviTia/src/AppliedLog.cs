@@ -35,7 +35,7 @@ class AppliedLog : DataFile {
         ProfileTable profiles = fieldMap.GetProfileTable();
         ProductTable products = rates.GetProductTable();
         for (int nCount = GetRecordCount(), i = 0; i < nCount; ++i) {
-            this.GetEntry(i).Load(profiles, products);
+            this.GetEntry(i)?.Load(profiles, products);
         }
     }
 
