@@ -128,7 +128,7 @@ namespace BelviTia
 			}
 			else
 			{
-				MetaFile = new Voyager2HandshakeFile(Path.Combine(path, StringResources.LookupString(9948)), false);
+				MetaFile = new Voyager2HandshakeFile(path, false);
 				FileInfo file = new FileInfo(path);
 				CardPath = file.Directory.FullName;
 			}
