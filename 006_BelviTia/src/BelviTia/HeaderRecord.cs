@@ -48,7 +48,7 @@ namespace BelviTia
 
 		public uint GetDate()
 		{
-			return Checksum;
+			return (uint)ScaledDate;
 		}
 
 		/// <summary>
@@ -64,6 +64,10 @@ namespace BelviTia
 			return valid;
 		}
 
+		/// <summary>
+		/// This hides the base GetDateType and returns the entry's size in bytes, by which
+		/// BoundaryVehicleDatumRecord sizes the buffer it writes the entry into.
+		/// </summary>
 		public int GetDateType()
 		{
 			return 48;
