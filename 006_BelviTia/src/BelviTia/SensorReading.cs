@@ -114,7 +114,7 @@ namespace BelviTia
 			double result;
 			if (samples > 0.0)
 			{
-				result = GetTemperature() + (double)GetTotal() / samples;
+				result = (double)GetTotal() / samples;
 			}
 			else
 			{
