@@ -243,6 +243,7 @@ class BoundaryPolygonsRecord : V2Record
 
     public byte[] ToBytes()
     {
+        if (this.label == null) { this.label = String.Empty; }
         // Label length plus two 4-byte slots for the codes plus 8 bytes per point; for example a
         // 5-character label with 3 points gives 5 + 8 + 24 = 37 bytes.
         byte[] byteArray = new byte[this.label.Length + 8 + this.polygon.GetPointCount() * 4 * 2];
