@@ -41,8 +41,9 @@ class CnhvDataset : ICNHV2Dataset
             int lastPointIndex = 0;
             int count = v2Harvest.GetRecordCount();
             FileHeader gpsRecord = this.task.GetFileHeader();
-            // The summary record is fetched without a null or validity check on its file.
-            FlowSource harvestRecord = this.task.GetSkippedCount().Save();
+            // The summary record is null when its file is absent.
+            HarvestLoadSummaryFile harvestSummary = this.task.GetSkippedCount();
+            FlowSource harvestRecord = harvestSummary != null ? harvestSummary.Save() : null;
             NirConstituentLog lossRecord = this.task.GetNirConstituentLog();
             for (int i = 0; i < count; i++)
             {
@@ -126,8 +127,8 @@ class CnhvDataset : ICNHV2Dataset
     }
 
     /// <summary>
-    /// Nothing is loaded without a GPS track. The cotton summary file is dereferenced without a
-    /// null check.
+    /// Nothing is loaded without a GPS track. When the cotton summary file is absent, the summary
+    /// record passed on is null.
     /// </summary>
     protected void LoadCottonSamples()
     {
@@ -140,7 +141,7 @@ class CnhvDataset : ICNHV2Dataset
             {
                 int lastPointIndex = 0;
                 int count = v2Weight.GetRecordCount();
-                CottonIndexSource cottonRecord = v2Cotton.a();
+                CottonIndexSource cottonRecord = v2Cotton != null ? v2Cotton.a() : null;
                 FileHeader gpsRecord = this.task.GetFileHeader();
                 for (int i = 0; i < count; i++)
                 {
@@ -338,9 +339,8 @@ class CnhvDataset : ICNHV2Dataset
         return;
     }
     /// <summary>
-    /// In the forage loader a sample is added even when FindNext returns null, because the check
-    /// below tests v2Time again instead of the position. The loss records are indexed by i, as in
-    /// the harvest loader.
+    /// In the forage loader a sample is added only when FindNext returns a position. The loss
+    /// records are indexed by i, as in the harvest loader.
     /// </summary>
     protected void LoadForageSamples()
     {
@@ -361,7 +361,7 @@ class CnhvDataset : ICNHV2Dataset
                     uint referenceTime = v2Time.GetId();
                     GpsPositionRecord v2Position = this.pointList.FindNext(referenceTime, ref lastPointIndex);
 
-                    if (v2Time != null)
+                    if (v2Position != null)
                     {
                         NirSensorRecord forLoss = null;
                         if (lossRecord != null)
@@ -378,7 +378,7 @@ class CnhvDataset : ICNHV2Dataset
         return;
     }
     /// <summary>
-    /// As with forage, samples are kept even when no GPS position matched, and no range check is
+    /// As with forage, samples are kept only when a GPS position matched, and no range check is
     /// done.
     /// </summary>
     protected void LoadCaneSamples()
@@ -397,7 +397,7 @@ class CnhvDataset : ICNHV2Dataset
                 {
                     uint referenceTime = v2Time.GetId();
                     GpsPositionRecord v2Position = this.pointList.FindNext(referenceTime, ref lastPointIndex);
-                    if (v2Time != null)
+                    if (v2Position != null)
                     {
                         DatasetSample tempSample = new DatasetSample();
                         tempSample.SetProteinSources(gpsRecord, v2Position, v2Time, sugRecord);
