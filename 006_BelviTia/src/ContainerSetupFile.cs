@@ -78,6 +78,10 @@ internal class ContainerSetupFile : DataFile
             return null;
         }
         ContainerRecord container = new ContainerRecord(V2_SUID.GenerateSUID(), StringResources.LookupString(8231));
+        if (!IsLoaded)
+        {
+            this.Load();
+        }
         Records.Add(container);
         return container;
     }
