@@ -104,6 +104,7 @@ internal abstract class DataFile
             }
             catch
             {
+                throw;
             }
             stream.Flush();
             // OpenOrCreate does not truncate the file. This cuts off leftover bytes when the new
@@ -260,9 +261,9 @@ internal abstract class DataFile
             else
             {
                 uint id = source.GetId();
-                // searchStart carries over between iterations. A later source record whose id sits
-                // before the previous match is therefore not found, and it gets appended as if it
-                // were new.
+                // searchStart is reset for each source record, so a match is found wherever it sits
+                // in the local list.
+                searchStart = 0;
                 existing = this.FindRecordByIdFrom(id, ref searchStart);
             }
             if (existing == null)

@@ -126,6 +126,17 @@ namespace Tests
             Assert.Equal(1u, file.GetVehicleDatum().GetId());
             Assert.Equal(22.0, ((HeaderRecord)((BoundaryVehicleDatumRecord)file.GetRecord(1)).b()[0]).GetVersion());
         }
+
+        [Fact]
+        public void MergeMatchesRecordsWhateverTheirOrder()
+        {
+            string dir = Child.NewFolder();
+            File.WriteAllBytes(Path.Combine(dir, "local"), DatumRecord(1, 11).Concat(DatumRecord(2, 22)).ToArray());
+            File.WriteAllBytes(Path.Combine(dir, "other"), DatumRecord(2, 22).Concat(DatumRecord(1, 11)).ToArray());
+            var file = new VehicleDatumFile(Path.Combine(dir, "local"), false);
+            file.MergeFrom(new VehicleDatumFile(Path.Combine(dir, "other"), true));
+            Assert.Equal(2, file.GetRecordCount());
+        }
     
 
         // A record as it stands in a card file, with the given type, id (string or number) and name.
