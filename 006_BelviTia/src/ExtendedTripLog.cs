@@ -30,7 +30,8 @@ class ExtendedTripLog : DataFile {
     public void ApplyTripPoints(ExtendedSummaryFile overview) {
         ExtendedSummary rec = overview.GetSummary();
         for (int nCount = GetRecordCount(), i = 0; i < nCount; ++i) {
-            this.GetTrip(i).Update(ref rec);
+            EngineSource trip = this.GetTrip(i);
+            if (trip != null) trip.Update(ref rec);
         }
     }
     /// <summary>
