@@ -174,9 +174,11 @@ internal class FarmSetupFile : DataFile
 
         foreach (System.IO.DirectoryInfo di in FileSearch.Find(d, "*", new SearchOptions() { Casing = MatchCasing.CaseInsensitive }))
         {
-            // Each match is mapped to its "Field Information.v2" sibling. The match is
+            // Each match is mapped to its "Field Information.v2" sibling, or to that file inside
+            // it when the name does not match. The match is
             // case-insensitive and anchored at the end of the name.
-            System.IO.FileInfo dif = new System.IO.FileInfo(System.Text.RegularExpressions.Regex.Replace(di.FullName, "Field.v2$", "Field Information.v2", System.Text.RegularExpressions.RegexOptions.IgnoreCase));
+            string dip = System.Text.RegularExpressions.Regex.Replace(di.FullName, "Field.v2$", "Field Information.v2", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            System.IO.FileInfo dif = new System.IO.FileInfo(dip == di.FullName ? System.IO.Path.Combine(di.FullName, "Field Information.v2") : dip);
             string difn = dif.FullName;
 
             // A missing info file is created empty so that FieldFile has something to open.
@@ -220,6 +222,9 @@ internal class FarmSetupFile : DataFile
     {
         string ids = V2_SUID.GenerateSUID();
 
+        // Populate the list from disk before the new entry is added to it.
+        this.GetRecordType();
+
         // Each field lives in its own directory named by a newly generated SUID.
         string fdn = System.IO.Path.Combine(this.GetRecordCount(), ids + "/Field Information.v2");
 
@@ -247,6 +252,8 @@ internal class FarmSetupFile : DataFile
         if (V2_SUID.IsSUIDValid(id) == false || id.Trim().Length != 8)
             throw new System.ArgumentException("ID must be 8 characters long", "id");
 
+        this.GetRecordType();
+
         string fdn = System.IO.Path.Combine(this.GetRecordCount(), id + "/Field Information.v2");
 
         if (!System.IO.Directory.Exists(this.GetRecordCount()))
@@ -267,6 +274,8 @@ internal class FarmSetupFile : DataFile
 
     public FieldFile CopyRecord(FieldFile field)
     {
+        this.GetRecordType();
+
         FieldFile f = (FieldFile)field.Duplicate(this.GetRecordCount(), false);
 
         records.Add(f);
