@@ -324,6 +324,10 @@ internal class FieldFile : DataFile
     {
         SwathSetup item = new SwathSetup(name, this.GetFieldRecord().GetIdString());
         SwathRecords.Add(item);
+        if (SwathFiles.Count > 0 || SwathGroupFiles.Count > 0)
+        {
+            SwathFiles.Add(new SwathSetupFile(Path.Combine(this.GetRecordType(), item.GetIdString() + StringResources.LookupString(8345)), item, RecordOwnership.OwnRecord));
+        }
         return item;
     }
     /// <summary>
