@@ -317,13 +317,13 @@ class FieldNotesRecord : V2Record
 
         // Text shorter than its slot leaves the existing buffer bytes after it untouched; text
         // longer than its slot overwrites the next field or throws near the end of the buffer.
-        bMove = Encoding.ASCII.GetBytes(SoilSeriesCode);
+        bMove = Encoding.ASCII.GetBytes(SoilSeriesCode ?? "");
         bMove.CopyTo(buffer, tBufIndex);
         // The index advances by the fixed slot width, not by the encoded length, so the offsets
         // match the reader.
         tBufIndex += 8;
 
-        bMove = TextEncodings.Default.GetBytes(Description);
+        bMove = TextEncodings.Default.GetBytes(Description ?? "");
         bMove.CopyTo(buffer, tBufIndex);
         tBufIndex += 18;
 
