@@ -109,7 +109,8 @@ internal static class FileOps
                     foreach (var subdir in dirs)
                     {
                         // Recurses so that each subdirectory is recreated under the new directory.
-                        FileOps.CopyPath(subdir.FullName, destDirName);
+                        if (!FileOps.CopyPath(subdir.FullName, destDirName))
+                            return false;
                     }
 
                     return true;
