@@ -95,6 +95,7 @@ class ForageRecord : V2Record
         calibrationTable = null;
         fr.Extras.CopyTo(Extras, 0);
         fr.SampleData.CopyTo(SampleData, 0);
+        NutrientSet.CopyFrom(fr.NutrientSet);
     }
 
     public uint GetId2()
