@@ -235,8 +235,9 @@ class GpsPositionRecord : V2Record
 
     protected override int ByteBufferLength()
     {
-        // 28 + 13 counts only the version 2 fields; version 3 adds 9 more bytes beyond this
-        // length.
+        // 28 + 13 counts the version 2 fields; version 3 adds 9 more bytes to this length.
+        if (header != null && header.recVersion == 3)
+            return 50; //28+13+9
         return 41; //28+13
     }
 

@@ -158,6 +158,19 @@ namespace Tests
             return head.Concat(body).ToArray();
         }
 
+        [Fact]
+        public void GpsPositionOfVersion3IsWrittenBackUnchanged()
+        {
+            // Version 3 carries 9 bytes more than version 2; the version byte is within the
+            // checksum's range, so the checksum is summed again.
+            byte[] gps = Rec(V2Record.V2RecTypes.GpsLog, 5u, "GPS", Enumerable.Range(1, 50).Select(b => (byte)b).ToArray());
+            gps[9] = 3;
+            gps[4] = (byte)gps.Skip(9).Sum(b => b);
+            var written = new MemoryStream();
+            Read(gps, out _).Write(new BinaryWriter(written));
+            Assert.Equal(gps, written.ToArray());
+        }
+
         static byte[] Bytes(params object[] values)
         {
             var stream = new MemoryStream();
