@@ -72,6 +72,8 @@ internal class GrowerSetupFile : DataFile
             return null;
 
         GrowerSetupRecord g = new GrowerSetupRecord(V2_SUID.GenerateSUID(), "All Growers");
+        if (!IsLoaded)
+            Load();
         Records.Add(g);
 
         return g;
@@ -90,6 +92,8 @@ internal class GrowerSetupFile : DataFile
             throw new System.ArgumentException("ID must be 8 characters long", "id");
 
         GrowerSetupRecord g = new GrowerSetupRecord(id, "Grower");
+        if (!IsLoaded)
+            Load();
         Records.Add(g);
 
         return g;

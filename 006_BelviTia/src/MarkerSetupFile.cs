@@ -69,6 +69,9 @@ internal class MarkerSetupFile : DataFile
         if (IsReadOnly)
             throw new CardException(4002);
 
+        if (!IsLoaded)
+            Load();
+
         if (Records.Count >= 12)
             return null;
 

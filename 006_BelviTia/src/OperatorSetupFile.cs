@@ -75,6 +75,9 @@ internal class OperatorSetupFile : DataFile
 
         OperatorSetupRecord p = new OperatorSetupRecord(id, "JOHN DOE");
 
+        if (!IsLoaded)
+            Load();
+
         Records.Add(p);
 
         return p;

@@ -71,6 +71,9 @@ internal class TagSetupFile : DataFile
 
         TagSetupRecord x = new TagSetupRecord(id, "Tagged Location");
 
+        if (!IsLoaded)
+            Load();
+
         Records.Add(x);
 
         return x;
