@@ -92,6 +92,6 @@ class GrowerSetupRecord : V2Record
 
         // Text is written from offset 0 with no padding; text that encodes to more than 18 bytes
         // makes CopyTo throw.
-        TextEncodings.Default.GetBytes(GrowerName).CopyTo(buffer, 0);
+        TextEncodings.Default.GetBytes(GrowerName ?? string.Empty).CopyTo(buffer, 0);
     }
 }
