@@ -238,7 +238,7 @@ internal class PrescriptionSetupFile : DataFile
                     target_dir.MergeFrom(source_grid_dir);
 
                 else
-                    polygons = (PrescriptionPolygonsFile)source_grid_dir.Duplicate(this.GetRecordType(), true);
+                    polygons = (PrescriptionPolygonsFile)source_grid_dir.Duplicate(System.IO.Path.GetDirectoryName(this.GetRecordType()), true);
             }
 
         }
@@ -252,7 +252,7 @@ internal class PrescriptionSetupFile : DataFile
                     target_dir.MergeFrom(source_raster_dir);
 
                 else
-                    raster = (PrescriptionRasterFile)source_raster_dir.Duplicate(this.GetRasterFilePath(), true);
+                    raster = (PrescriptionRasterFile)source_raster_dir.Duplicate(System.IO.Path.GetDirectoryName(this.GetRasterFilePath()), true);
             }
         }
     }
@@ -309,7 +309,9 @@ internal class PrescriptionSetupFile : DataFile
         {
             // The DataFile cast calls the base Save, which writes the file, instead of the record
             // accessor with the same name.
-            sr.SetItemCount(this.raster.Save().GetCellCount());
+            var rasterRecord = this.raster.Save();
+            if (rasterRecord != null)
+                sr.SetItemCount(rasterRecord.GetCellCount());
             ((DataFile)this.raster).Save();
         }
     }
