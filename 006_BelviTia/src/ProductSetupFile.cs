@@ -74,6 +74,9 @@ internal class ProductSetupFile : DataFile
 
         ProductEnums x = new ProductEnums(V2_SUID.GenerateSUID(), "DUMMY");
 
+        if (!IsLoaded)
+            Load();
+
         Records.Add(x);
 
         return x;
@@ -90,6 +93,9 @@ internal class ProductSetupFile : DataFile
             return null;
 
         ProductEnums p = new ProductEnums(id, "");
+
+        if (!IsLoaded)
+            Load();
 
         Records.Add(p);
 
