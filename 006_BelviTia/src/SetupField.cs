@@ -388,6 +388,10 @@ internal class SetupField : ICNHV2SetupField
 			Boundary.a(copy);
 			NativeField.SetPolygonsFile(copy);
 		}
+		else
+		{
+			Boundary.a(polygonsFile);
+		}
 	}
 
 	/// <summary>
@@ -454,13 +458,21 @@ internal class SetupField : ICNHV2SetupField
 			string filename = Path.Combine(GetNative().GetDirectory(), SUID + StringResources.LookupString(10049));
 			// The local copy is kept when it is already on disk and saves with a newer timestamp
 			// than the incoming file.
-			if (File.Exists(filename) && ((V2Record)((ProcessFile)processFile.Duplicate(filename, true)).Save()).GetTimestamp() > ((V2Record)processFile.Save()).GetTimestamp())
+			if (File.Exists(filename) && ((V2Record)ReadProcessFile(filename, SUID).Save()).GetTimestamp() > ((V2Record)processFile.Save()).GetTimestamp())
 			{
 				return;
 			}
 			ProcessFile copy = (ProcessFile)processFile.Duplicate(Path.Combine(NativeField.GetDirectory(), SUID + StringResources.LookupString(10049)), true);
 			VarietyZones.a(copy);
 			NativeField.SetProcessFile(copy);
+		}
+	}
+
+	private static ProcessFile ReadProcessFile(string path, string fieldSuid)
+	{
+		using (FileStream input = File.Open(path, FileMode.Open))
+		{
+			return new ProcessFile(new BinaryReader(input), path, Path.GetFileNameWithoutExtension(path), fieldSuid);
 		}
 	}
 
