@@ -82,10 +82,10 @@ internal class SetupObstacle : ICNHV2SetupObstacle
 			}
 			return CNHV2ObstacleType.CNHV2ObstacleTypeObstacle;
 		}
-		// The value being assigned is ignored, and the native flag is always set to true.
+		// The native flag is set only when the assigned value is the warning type.
 		set
 		{
-			Native.f(true);
+			Native.f(value == CNHV2ObstacleType.CNHV2ObstacleTypeWarning);
 		}
 	}
 
