@@ -223,6 +223,11 @@ class TaskFile : DataFile {
             task.maintenanceLog = (MaintenanceLog)maintlog.Duplicate(task.GetRecordCount(), true);
         }
 
+        RefillEventFile refilllog = GetMapLog();
+        if (refilllog != null) {
+            task.mapLog = (RefillEventFile)refilllog.Duplicate(task.GetRecordCount(), true);
+        }
+
         ForageLoadLog forageload = GetForageLoadLog();
         if (forageload != null) {
             task.forageLoadLog = (ForageLoadLog)forageload.Duplicate(task.GetRecordCount(), true);
@@ -891,6 +896,18 @@ class TaskFile : DataFile {
             }
         }
         {
+            RefillEventFile src = fd.GetMapLog();
+            if (src != null) {
+                RefillEventFile dst = GetMapLog();
+                if (dst != null) {
+                    dst.MergeFrom(src);
+                }
+                else {
+                    mapLog = (RefillEventFile)src.Duplicate(GetRecordCount(), true);
+                }
+            }
+        }
+        {
             ForageLoadLog src = fd.GetForageLoadLog();
             if (src != null) {
                 ForageLoadLog dst = GetForageLoadLog();
@@ -1015,6 +1032,9 @@ class TaskFile : DataFile {
         }
         if (maintenanceLog != null) {
             ((DataFile)maintenanceLog).Save();
+        }
+        if (mapLog != null) {
+            mapLog.Save();
         }
         if (forageLoadLog != null) {
             ((DataFile)forageLoadLog).Save();
