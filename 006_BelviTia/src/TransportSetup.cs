@@ -64,6 +64,7 @@ class TransportSetup : DataFile
             return null;
         }
         BinTransportSetup rec = new BinTransportSetup(BelviTia.V2_SUID.GenerateSUID(), StringResources.LookupString(8891));
+        if (!IsLoaded) Load();
         Records.Add(rec);
         return rec;
     }
