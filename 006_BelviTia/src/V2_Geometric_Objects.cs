@@ -75,9 +75,8 @@ internal class GridSpatial : SpatialObject
         Columns = src.Columns;
         Rows = src.Rows;
         CellCount = src.CellCount;
-        // The cell array is shared with the source grid, so setting a cell in one changes the
-        // other.
-        Cells = src.Cells;
+        // The cell array is copied, so setting a cell in one grid does not change the other.
+        Cells = (byte[])src.Cells.Clone();
     }
 
     /// <summary>
@@ -173,6 +172,8 @@ internal class GridSpatial : SpatialObject
             return;
 
         Latitude = _fLat;
+        LatRaw = INVALID_RAW;
+        LonRaw = INVALID_RAW;
     }
 
     public double GetLongitude()
@@ -186,6 +187,8 @@ internal class GridSpatial : SpatialObject
             return;
 
         Longitude = _fLon;
+        LatRaw = INVALID_RAW;
+        LonRaw = INVALID_RAW;
     }
 
     public double GetLatSpacing()
@@ -217,9 +220,11 @@ internal class GridSpatial : SpatialObject
 
     public void SetColumns(ushort _nColumns)
     {
-        // Changing columns or rows does not resize Cells or update CellCount, so indexes keep
-        // using the old size.
+        // Changing columns or rows reallocates Cells and updates CellCount, with all cells invalid.
         Columns = _nColumns;
+        CellCount = Columns * Rows;
+        Cells = new byte[CellCount];
+        ClearCells();
     }
 
     public ushort GetRows()
@@ -230,6 +235,9 @@ internal class GridSpatial : SpatialObject
     public void SetRows(ushort _nRows)
     {
         Rows = _nRows;
+        CellCount = Columns * Rows;
+        Cells = new byte[CellCount];
+        ClearCells();
     }
 
     /// <summary>
@@ -520,6 +528,8 @@ internal class PointSpatial : SpatialObject
             return;
 
         Latitude = _fLat;
+        LatRaw = INVALID_RAW;
+        LonRaw = INVALID_RAW;
     }
 
     /// <summary>
@@ -536,6 +546,8 @@ internal class PointSpatial : SpatialObject
             return;
 
         Longitude = _fLon;
+        LatRaw = INVALID_RAW;
+        LonRaw = INVALID_RAW;
     }
 
     public int GetLatRaw()
@@ -661,10 +673,9 @@ internal class PolygonSpatial : SpatialObject
     /// </returns>
     public override int ByteBufferLength()
     {
-        int nLength = 0;
+        int nLength = 2;
         int n = Points.Count;
-        // An empty polygon reports zero bytes, although WriteBuffer would still need 2 for the
-        // count.
+        // An empty polygon still reports the 2 bytes WriteBuffer needs for the count.
         if (n > 0)
         {
             // All points serialise to the same size, so the first one gives the size for all.
