@@ -193,10 +193,10 @@ namespace ExportaDados
         }
 
         /// <summary>
-        /// Adds one shape with one part to the layer. With addExtraPointEndOfShape set, the part
-        /// gets a single (-999.9, -999.9) point and vertices and slopes are not read, so they may
-        /// be null. Otherwise vertices is read as rows of (x, y) and slopes needs at least one
-        /// entry per row.
+        /// Adds point shapes to the layer. With addExtraPointEndOfShape set, one shape gets the
+        /// (-999.9, -999.9) point and vertices and slopes are not read, so they may be null.
+        /// Otherwise each row of vertices, read as (x, y), becomes a shape, and slopes needs at
+        /// least one entry per row.
         /// </summary>
         private static void CreatePoints(IABCurve abCurve, DefShapeLayerBase layer, double[,] vertices, double[] slopes, bool addExtraPointEndOfShape)
         {
@@ -212,6 +212,8 @@ namespace ExportaDados
                 // row count. For example, a [4,2] array has Length 8, which gives 4 points.
                 for (var i = 0; i < vertices.Length / 2; ++i)
                 {
+                    // In a point layer a shape holds one point, so each row is a shape of its own.
+                    if (i > 0) point = layer.NewShape().NewPart().NewPoint();
                     point.SetXY(vertices[i, 0], vertices[i, 1]);
                     // This sets the slope for the point just placed, so slopes[i] must line up
                     // with row i.
