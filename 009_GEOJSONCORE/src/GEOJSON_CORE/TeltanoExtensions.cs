@@ -412,6 +412,9 @@ namespace GEOJSON_CORE
                     return GeoJSON.Net.GeoJSONObjectType.Point;
 
                 default:
+                    // A list of adaptive curves has a generic List name, so it is matched on FullName.
+                    if (object_type.FullName.Contains("AdaptiveCurve"))
+                        return GeoJSON.Net.GeoJSONObjectType.MultiLineString;
                     break;
             }
 
