@@ -402,7 +402,7 @@ namespace Teltano.GeoJson
             // Flag names are compared without regard to case, and the counter starts at 1. For
             // example, with "Rock" stored, a flag "rock" becomes "rock 1". If "rock 1" is also
             // taken, it becomes "rock 2".
-            while (LCurvesNames.Exists(x => x.ToLowerInvariant() == flagName.ToLowerInvariant()))
+            while (LCurvesNames.Exists(x => x?.ToLowerInvariant() == flagName?.ToLowerInvariant()))
             {
                 flagName = $"{flagName_orig} {i}";
                 i++;
