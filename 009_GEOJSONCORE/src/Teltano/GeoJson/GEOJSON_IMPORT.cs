@@ -40,7 +40,7 @@ namespace Teltano.GeoJson
             this.authorized = LicenseProvider.ValidateFeature("GEOJSON-IMP");
             _outputPath = outputPath;
             _outputFormat = outputFormat;
-            _baseName = baseName;
+            _baseName = string.IsNullOrEmpty(baseName) ? "geojson" : baseName;
         }
 
         private class TypedFeatureProps
