@@ -224,7 +224,13 @@ namespace Comandos
             options.AllowNone = false;
             options.AllowZero = false;
             options.AllowNegative = false;
-            double value = editor.GetDouble(options).Value;
+            PromptDoubleResult result = editor.GetDouble(options);
+            if (result.Status != PromptStatus.OK)
+              {
+              transaction.Abort();
+              return;
+              }
+            double value = result.Value;
             double tamanho = Conversions.ToDouble(value.ToString());
             ObjectIdCollection surfaceIds = civilDocument.GetSurfaceIds();
             // Each surface is cast to TinSurface, so a surface of another type throws. The catch
