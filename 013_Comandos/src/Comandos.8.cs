@@ -419,6 +419,10 @@ namespace Comandos
 
 											// "o incremento de distancia do ponto"
 											i2 += distBla;
+
+											// A step that does not advance would repeat the same point forever.
+											if (!(distBla > 0))
+												break;
 										}
 
 										Point3d Dbpoint1 = new Point3d();

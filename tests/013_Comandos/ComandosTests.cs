@@ -102,7 +102,7 @@ namespace Tests
             string input = string.Join("\n", new[]
             {
                 "HASURFACES", "(setq A HASURF)", "RemoveTable", "NETLOAD " + Path.Combine(bin, "Tests.exe"), "TESTODTABLE", "RemoveTable", "RemoveTable",
-                "PLINE 0,0 100,0", "", "k9611b ALL", "", "4", "30",
+                "PLINE 0,0 100,0", "", "k9611b ALL", "", "4", "30", "k9611b ALL", "", "4", "0",
                 "POINT 0,0,1", "POINT 10,0,2", "POINT 20,5,3", "TESTODPOINTS", "k9611 ALL", "", "0", "50", "0", "LIST",
                 "TESTTIN", "HASURFACES", "(setq B HASURF)", "TESTLAYEROFF", "HASURFACES", "(setq C HASURF)",
             }.Concat(gated).Concat(new[] { "QUIT", "" }));
@@ -115,7 +115,7 @@ namespace Tests
             Assert.Contains("Command: (setq C HASURF)\n\"0\"", output);
             Assert.Equal(2, Regex.Matches(output, "The table doesn't exist").Count);
             Assert.Single(Regex.Matches(output, "The table is removed successfully"));
-            // k9611b: the 100 long line in 3 steps of 33.33, a strip 4 wide round each; k9611: from point to point a strip as wide
+            // k9611b: the 100 long line in 3 steps of 33.33, a strip 4 wide round each (a distance of 0 adds none); k9611: from point to point a strip as wide
             // as the object data of the points says (2).
             Assert.Contains("at point  X=   33.3333  Y=    2.0000", output);
             Assert.Contains("at point  X=  100.0000  Y=   -2.0000", output);
