@@ -554,6 +554,7 @@ namespace ImportaDados
 
             catch (Exception)
             {
+                throw;
             }
         }
 
@@ -581,9 +582,8 @@ namespace ImportaDados
 
                     n++;
 
-                    // Only the type of the last flag layer chooses the output; points of other
-                    // types are still gathered but written only if the last layer matches their
-                    // kind.
+                    // The type of the last flag layer chooses the output; points of the other
+                    // kind are also written when any were gathered.
                     flagType = flag.FlagType;
 
                     pbrImport.Invoke(new Action(() =>
@@ -659,12 +659,12 @@ namespace ImportaDados
 
             if (ERRO == false)
             {
-                if (flagType == FlagType.AB_POINT)
+                if (flagType == FlagType.AB_POINT || pontos.Count > 0)
                 {
                     CriaShapePontos_FLAGS(l, atributos, pontos, worker, e);
                 }
 
-                else if (flagType == FlagType.AB_LINE || flagType == FlagType.AB_SWATH)
+                if (flagType == FlagType.AB_LINE || flagType == FlagType.AB_SWATH || linhas.Count > 0)
                 {
                     CriaShapeLinha_FLAGS(l, atributos, linhas, worker, e);
                 }
