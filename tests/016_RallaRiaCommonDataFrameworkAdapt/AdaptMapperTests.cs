@@ -254,6 +254,12 @@ namespace Tests
             Assert.False(logged.Disposed);
             adapt.Documents.LoggedData.Single().ReleaseSpatialData();
             Assert.True(logged.Disposed);
+
+            // The record takes its field from the session, also when the documentation names none.
+            var fieldless = Spraying(setup, 8.0);
+            fieldless.Field = null;
+            var again = new Importer().Map(new Exporter().Export(new ObjectModel { SetupModel = setup, Documentation = new List<IDocumentation> { fieldless } }));
+            Assert.Equal("Field C", again.Documentation.Single().GetSessions().Single().Field.Name);
         }
     }
 }

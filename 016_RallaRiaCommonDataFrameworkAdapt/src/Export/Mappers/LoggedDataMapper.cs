@@ -160,7 +160,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
                     Description = session.Name,
                     EquipmentConfigurationGroup = MapEquipmentConfigurationGroup(catalog, session),
                     FarmId = GetFarmId(session.Farm, catalog),
-                    FieldId = GetFieldId(documentation.Field, catalog, setupModel),
+                    FieldId = GetFieldId(session.Field, catalog, setupModel),
                     GrowerId = GetGrowerId(session, catalog),
                     Notes = GetNotes(session, catalog),
                     PersonRoleIds = GetPersonRoleIds(session, catalog),
