@@ -90,17 +90,15 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
 
             // none product allocation other tool data
             var otherTypeWorkingFunctions = _noneProductAllocationWorkingFunctionUtility.GetOtherTypeWorkingFunctions(sessionContext);
-            // A null list of other working functions ends the sequence here, so no data collection
-            // records are produced either. An empty list carries on.
-            if (otherTypeWorkingFunctions == null)
+            // A null list of other working functions produces no UserToolData records, and the
+            // data collection records still follow. An empty list carries on.
+            if (otherTypeWorkingFunctions != null)
             {
-                yield break;
-            }
-
-            // Each non-null other-type working function yields its own UserToolData record.
-            foreach (var workingFunction in otherTypeWorkingFunctions.Where(w => w != null))
-            {
-                yield return MapOperationData(catalog, sessionContext, startTime, loadId, workingFunction, OperationTypeEnum.UserToolData);
+                // Each non-null other-type working function yields its own UserToolData record.
+                foreach (var workingFunction in otherTypeWorkingFunctions.Where(w => w != null))
+                {
+                    yield return MapOperationData(catalog, sessionContext, startTime, loadId, workingFunction, OperationTypeEnum.UserToolData);
+                }
             }
 
             // data collection data
