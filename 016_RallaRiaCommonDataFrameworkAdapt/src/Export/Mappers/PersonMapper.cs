@@ -33,7 +33,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
         {
             // Looking up first means repeated operators with the same Id reuse one catalog person
             // instead of adding duplicates.
-            return FindExistingPerson(@operator, catalog) ?? CreateAndAddPerson(@operator, catalog);
+            return @operator == null ? null : FindExistingPerson(@operator, catalog) ?? CreateAndAddPerson(@operator, catalog);
         }
         public List<Person> Map(List<Operator> operators, Catalog catalog)
         {
