@@ -154,6 +154,21 @@ namespace Tests
         }
 
         [Fact]
+        public void JobOrderHoldsOnlyTheJobsFieldsAndACancelledJobComesBackClosed()
+        {
+            var setup = Setup();
+            var other = new Field { Id = Guid.NewGuid(), Name = "Field D", Farm = setup.Farms[0], Client = setup.Clients[0] };
+            setup.Fields.Add(other);
+            setup.Jobs.Add(new Job { Id = Guid.NewGuid(), Name = "Spray D", JobStatus = JobStatus.CANCELED,
+                WorkDefinitions = { new WorkDefinition { Id = Guid.NewGuid(), WorkLocation = new WorkLocation { FieldRef = other.Id.ToString() } } } });
+
+            var adapt = new Exporter().Export(new ObjectModel { SetupModel = setup });
+            var order = adapt.Documents.WorkOrders.Single();
+            Assert.Equal(new[] { "Field D" }, order.FieldIds.Select(id => adapt.Catalog.Fields.Single(f => f.Id.ReferenceId == id).Description));
+            Assert.Equal(JobStatus.Closed, new Importer().Map(adapt).SetupModel.Jobs.Single().JobStatus);
+        }
+
+        [Fact]
         public void OwnIdsAreFoundBackAndOthersGiveStableIds()
         {
             var own = Guid.NewGuid();

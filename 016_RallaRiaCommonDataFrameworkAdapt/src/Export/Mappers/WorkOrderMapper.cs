@@ -185,9 +185,10 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
 			var desiredFields =
 				setupModel.Fields.Where(x => fieldIds.Contains(x.Id.ToString()));
 
-			// The mapper receives the whole setup model, so every field in it is mapped regardless
-			// of the job's work definitions.
-			return _fieldMapper.Map(setupModel, catalog, Context.Undefined);
+			// The mapper receives the whole setup model, so only the mapped fields matching the
+			// job's work definitions are kept.
+			return _fieldMapper.Map(setupModel, catalog, Context.Undefined)
+				.Where(x => desiredFields.Any(f => x.Id.IsMatchingId(f.Id.ToString()))).ToList();
 		}
 
 		private int? FindAndMapGrower(IEnumerable<Field> fields, Catalog catalog)
