@@ -44,7 +44,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Extensions
             List<T> collectionFromCatalog = GetCollectionFromCatalog<T>(catalog);
             lock (collectionFromCatalog)
             {
-                return filter(collectionFromCatalog);
+                return filter(collectionFromCatalog).ToList();
             }
         }
 
