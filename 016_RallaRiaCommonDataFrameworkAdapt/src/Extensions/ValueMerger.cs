@@ -35,9 +35,8 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Extensions
                 return original;
             }
 
-            // With both values present the original wins only when positive; zero or negative
-            // originals are replaced, e.g. original 0 and new 5 gives 5.
-            return original.Value?.Value > 0 ? original : newValue;
+            // With both values present the new value wins, e.g. original 0 and new 5 gives 5.
+            return newValue;
         }
     }
 }
