@@ -18,7 +18,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Converters
                 case ShapeTypeEnum.Polygon:
                     return GeometryType.MultiPolygon;
                 case ShapeTypeEnum.MultiLineString:
-                    return GeometryType.EmptyPolygon;
+                    return GeometryType.MultiLineString;
                 case ShapeTypeEnum.MultiPolygon:
                     return GeometryType.MultiPolygon;
                 case ShapeTypeEnum.LinearRing:
