@@ -75,16 +75,18 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
         }
 
         /// <summary>
-        /// Returns null when either point is missing. Only the easting difference in UTM is used,
-        /// so the end point is assumed due east or west of the center. For example, eastings of
-        /// 500100 and 500000 give 100 m.
+        /// Returns null when either point is missing. The radius is the straight-line distance in UTM
+        /// between the center and the end point. For example, eastings of 500100 and 500000 on the
+        /// same northing give 100 m.
         /// </summary>
         private VariableNumber GetRadius(PivotGuidancePattern pivotGuidancePattern)
         {
             if (pivotGuidancePattern.EndPoint == null || pivotGuidancePattern.Center == null) { return null;}
             var endPoint = pivotGuidancePattern.EndPoint.ToCdfPoint().ToUtmPoint();
             var originPoint = pivotGuidancePattern.Center.ToCdfPoint().ToUtmPoint();
-            var radius = Math.Abs(endPoint.Easting - originPoint.Easting);
+            var deltaEasting = endPoint.Easting - originPoint.Easting;
+            var deltaNorthing = endPoint.Northing - originPoint.Northing;
+            var radius = Math.Sqrt(deltaEasting * deltaEasting + deltaNorthing * deltaNorthing);
             return new VariableNumber(RepresentationInstanceList.vrRadiusOffset.DomainId, "m" ,radius);
         }
     }
