@@ -81,9 +81,9 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
         {
             // Ring ids continue from the highest id already in boundaryFeatures, including
             // features the caller passed in, or start at 0 when the list is empty. For example,
-            // with features 0 and 1 present, the next ring gets 2. Every feature in the list must
-            // have an Id for the cast to succeed.
-            var id = boundaryFeatures.Any() ? boundaryFeatures.Max(x => (int)x.Id) + 1 : 0;
+            // with features 0 and 1 present, the next ring gets 2. Null entries are skipped, and
+            // every other feature must have an Id for the cast to succeed.
+            var id = boundaryFeatures.Any(x => x != null) ? boundaryFeatures.Where(x => x != null).Max(x => (int)x.Id) + 1 : 0;
             return _multipointMapper.Map(ring, id, fieldBoundary.GpsSource);
         }
 

@@ -170,8 +170,8 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
         }
 
         /// <summary>
-        /// Returns 0 when the list is empty or holds only nulls. The Max call still reads every
-        /// entry, null ones included.
+        /// Returns 0 when the list is empty or holds only nulls. The Max call skips null
+        /// entries.
         /// </summary>
         private int GetShapeId(List<BoundaryFeature> boundaryFeatures)
         {
@@ -179,7 +179,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
             {
                 return 0;
             }
-            return boundaryFeatures.Max(x => (int)x.Id) + 1;
+            return boundaryFeatures.Where(x => x != null).Max(x => (int)x.Id) + 1;
         }
     }
 }
