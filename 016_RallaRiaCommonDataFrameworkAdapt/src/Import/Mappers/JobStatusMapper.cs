@@ -13,7 +13,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
 		{
 			if (workStatus == WorkStatusEnum.Canceled)
 			{
-				return JobStatus.Ready;
+				return JobStatus.Closed;
 			}
 
 			if (workStatus == WorkStatusEnum.Available || workStatus == WorkStatusEnum.Assigned)
