@@ -47,8 +47,8 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
             {
                 return null;
             }
-            // Only the first polygon contributes, and later polygons do not widen the rectangle.
-            return Map(multiPolygon.Polygons.FirstOrDefault());
+            // Every polygon contributes its exterior ring, so the rectangle covers them all.
+            return GetMbrFromPoints(multiPolygon.Polygons.Where(p => p?.ExteriorRing?.Points != null).SelectMany(p => p.ExteriorRing.Points).ToList());
         }
 
         public MBR Map(BoundingBox boundingBox)
