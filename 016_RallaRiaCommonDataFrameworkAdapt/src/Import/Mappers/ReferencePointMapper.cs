@@ -43,17 +43,20 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
             }
 
 
-            // The side has to be read before the next line overwrites the sign. The result keeps
-            // the magnitude in LateralOffset and the side in LateralOffsetType; for example, a
-            // YOffset of -1.5 becomes 1.5 with type left.
+            // The side is read from the signed value, and the magnitude goes into a copy so the
+            // source keeps its sign. The result keeps the magnitude in LateralOffset and the side
+            // in LateralOffsetType; for example, a YOffset of -1.5 becomes 1.5 with type left.
             DefinedTypeValue lateralOffsetType = GetLateralOffsetType(referencePoint.YOffset);
-            if (referencePoint.YOffset != null && referencePoint.YOffset.Value != null)
-                referencePoint.YOffset.Value.Value = Math.Abs(referencePoint.YOffset.Value.Value);
+            NumericRepresentationValue lateralOffset = referencePoint.YOffset;
+            if (lateralOffset != null && lateralOffset.Value != null)
+                lateralOffset = new NumericRepresentationValue(lateralOffset.Representation,
+                    lateralOffset.UserProvidedUnitOfMeasure,
+                    new NumericValue(lateralOffset.Value.UnitOfMeasure, Math.Abs(lateralOffset.Value.Value)));
 
             var jdReferencePoint = new ReferencePoint
             {
                 InlineOffset = _variableNumberMapper.Map(referencePoint.XOffset),
-                LateralOffset = _variableNumberMapper.Map(referencePoint.YOffset),
+                LateralOffset = _variableNumberMapper.Map(lateralOffset),
                 LateralOffsetType = lateralOffsetType
             };
             return jdReferencePoint;
