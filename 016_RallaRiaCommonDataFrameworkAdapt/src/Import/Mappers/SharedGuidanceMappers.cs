@@ -12,10 +12,8 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
     {
         public static VariableNumber GetHeading(IHeadingCalculator headingCalculator, double? heading, Point A, Point B, VariableRepresentation representation)
         {
-            // GetValueOrDefault evaluates its argument first, so the heading is always calculated
-            // from A and B even when a logged heading is present; a null A or B throws here
-            // regardless.
-            double value = heading.GetValueOrDefault(headingCalculator.Calculate(A.ToCdfPoint(), B.ToCdfPoint()));
+            // The heading is calculated from A and B only when no logged heading is present.
+            double value = heading ?? headingCalculator.Calculate(A.ToCdfPoint(), B.ToCdfPoint());
 
             return new VariableNumber(representation, UnitSystemManager.Instance.UnitOfMeasures["arcdeg"], value);
         }
