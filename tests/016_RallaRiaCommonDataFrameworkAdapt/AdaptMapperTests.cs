@@ -208,6 +208,8 @@ namespace Tests
             Assert.Equal("km1hr-1", mapper.Map(adaptValue).SourceUnitOfMeasure.DomainID);
             adaptValue.Value.UnitOfMeasure = new UnitOfMeasure();
             Assert.Null(mapper.Map(adaptValue));
+            adaptValue.Value.UnitOfMeasure = null;
+            Assert.Null(mapper.Map(adaptValue));
         }
 
         // A documentation as a card plug-in hands it over: its sessions, read on demand.

@@ -33,7 +33,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers {
       var numericValue = value.Value;
       // A user-supplied unit overrides the unit carried on the value itself; with neither code
       // present the value yields null rather than a unitless number.
-      var uom = value.UserProvidedUnitOfMeasure != null ? value.UserProvidedUnitOfMeasure.Code : numericValue.UnitOfMeasure.Code;
+      var uom = value.UserProvidedUnitOfMeasure != null ? value.UserProvidedUnitOfMeasure.Code : numericValue.UnitOfMeasure?.Code;
       if (uom == null) {
         return null;
       }
