@@ -46,7 +46,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
             var deviceElementUses = operationData.GetAllDeviceElementUses();
 
             var frame = MapFrame(catalog, operationData.EquipmentConfigurationIds);
-            var workingElements = GetWorkingElementsWithWorkingData(catalog, operationData.GetSpatialRecords(), deviceElementUses);
+            var workingElements = GetWorkingElementsWithWorkingData(catalog, operationData.GetSpatialRecords != null ? operationData.GetSpatialRecords() : Enumerable.Empty<SpatialRecord>(), deviceElementUses);
 
             // Several elements can report the same working data, so the flattened list is
             // de-duplicated by id; elements with null data are skipped.
@@ -71,8 +71,8 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
             // instances the function holds, so back-references land on those objects.
             LinkWorkingFunctionElementsAndData(workingElements, workingData, deviceElementUses);
 
-            // This checks that the delegate is assigned, not that it returns records; it must be
-            // set before the earlier call to it, or that call throws first.
+            // This checks that the delegate is assigned, not that it returns records; the earlier
+            // call makes the same check and uses no records when it is unassigned.
             if (operationData.GetSpatialRecords != null)
             {
                 workingFunction.StreamView.SpatialRows = _spatialRowMapper.Map(operationData.GetSpatialRecords(), deviceElementUses.ToList(), startDate, catalog, documents, products, operationData.EquipmentConfigurationIds);
@@ -117,11 +117,12 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
                     workingElement = _workingElementMapper.Merge(catalog, matchingDeviceElementUses);
                 }
 
-                // Data is taken only from the representative use, so working data on the other
-                // uses sharing the id is not attached to the element here.
-                if (deviceElementUse.GetWorkingDatas != null)
+                // Data is gathered from every use sharing the id, once per data id, so working data
+                // on the other uses is attached to the element as well.
+                var usesWithData = matchingDeviceElementUses.Where(x => x.GetWorkingDatas != null).ToList();
+                if (usesWithData.Any())
                 {
-                    var workingDatas = deviceElementUse.GetWorkingDatas();
+                    var workingDatas = usesWithData.SelectMany(x => x.GetWorkingDatas()).CDFDistinctBy(x => x.Id.FindRallaRiaLongId()).ToList();
                     workingElement.WorkingData = _workingDataMapper.Map(workingDatas, spatialRecords);
                 }
 
