@@ -76,6 +76,16 @@ namespace Tests
             var otherWrap = other.GetSessions().Single().EventStream.DataItems.ElementAt(1).EventAttribute;
             Assert.Empty(otherWrap.VariableNumbers);
             Assert.Empty(otherWrap.StringParams);
+
+            // Dot decimals are read the same where the machine's culture writes a decimal comma.
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var item = new HidExtractor().Map(path).First().GetSessions().Single().EventStream.DataItems.First();
+                Assert.Equal((33.5, -101.8), (item.Latitude, item.Longitude));
+            }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
         }
 
         [Fact]

@@ -15,8 +15,8 @@ namespace RallaRia.CommonDataFramework.HidExtractor.Hid
         {
             double columnValue;
             var str = GetValue(dr, columnName, columnIndex);
-            // Parsing uses the current culture. Empty or unparseable text gives null, never zero.
-            return double.TryParse(str, out columnValue) ? columnValue : (double?)null;
+            // Parsing uses the invariant culture. Empty or unparseable text gives null, never zero.
+            return double.TryParse(str, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out columnValue) ? columnValue : (double?)null;
         }
 
         public long? GetLong(DataRow dr, string columnName, int columnIndex)
