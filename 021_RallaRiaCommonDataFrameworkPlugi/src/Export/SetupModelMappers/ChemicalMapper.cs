@@ -42,7 +42,8 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Export.S
 
             var gen4Chemicals = products.Chemicals
                 ?.Where(x => x != null)
-                .Select(y => Map(y, gen4SetupModel)).ToList();
+                .Select(y => Map(y, gen4SetupModel))
+                .Where(x => x != null).ToList();
 
             // A carrier is added only if no mapped chemical has its CarrierID as StringGuid.
             // Braces are removed before comparing, so "{id}" and "id" match.
