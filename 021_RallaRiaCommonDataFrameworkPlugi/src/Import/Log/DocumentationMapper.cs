@@ -58,7 +58,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
       {
         // The display label is picked per log: MTG2Doc when the session source type is ST_MTG2Doc,
         // ManualDoc for every other source type.
-        return logFiles.Select(logFile => Map(logFile, setupModel, importSettings, logFile.SessionContext.source_type == ESourceType.ST_MTG2Doc ? MTG2DocDisplayName : ManualDocDisplayName)).Where(d => d != null);
+        return logFiles.Select(logFile => Map(logFile, setupModel, importSettings, logFile != null && logFile.SessionContext.source_type == ESourceType.ST_MTG2Doc ? MTG2DocDisplayName : ManualDocDisplayName)).Where(d => d != null);
       }
       IEnumerable<IDocumentation> documentationCollection = new List<IDocumentation>();
       return documentationCollection;
