@@ -99,13 +99,13 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
         switch (productMixComponent.crop_input_type)
         {
           case ECropInputType.CIT_Fertilizer:
-            // A component not present in the reference data makes FirstOrDefault return null, and
-            // the following member access throws.
-            productTypeErid = referenceDataContext.fertilizer.FirstOrDefault(x => x.crop_input.entity.erid == productMixComponent.crop_input_erid).crop_input.product_type_erid;
+            // A component not present in the reference data keeps the empty identifier, so it never
+            // counts as a carrier.
+            productTypeErid = referenceDataContext.fertilizer.FirstOrDefault(x => x.crop_input.entity.erid == productMixComponent.crop_input_erid)?.crop_input.product_type_erid ?? "";
             break;
 
           case ECropInputType.CIT_Chemical:
-            productTypeErid = referenceDataContext.chemical.FirstOrDefault(x => x.crop_input.entity.erid == productMixComponent.crop_input_erid).crop_input.product_type_erid;
+            productTypeErid = referenceDataContext.chemical.FirstOrDefault(x => x.crop_input.entity.erid == productMixComponent.crop_input_erid)?.crop_input.product_type_erid ?? "";
             break;
         }
 
@@ -129,11 +129,11 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
         switch (productMixComponent.crop_input_type)
         {
           case ECropInputType.CIT_Fertilizer:
-            productTypeErid = referenceDataContext.fertilizer.FirstOrDefault(x => x.crop_input.entity.erid == productMixComponent.crop_input_erid).crop_input.product_type_erid;
+            productTypeErid = referenceDataContext.fertilizer.FirstOrDefault(x => x.crop_input.entity.erid == productMixComponent.crop_input_erid)?.crop_input.product_type_erid ?? "";
             break;
 
           case ECropInputType.CIT_Chemical:
-            productTypeErid = referenceDataContext.chemical.FirstOrDefault(x => x.crop_input.entity.erid == productMixComponent.crop_input_erid).crop_input.product_type_erid;
+            productTypeErid = referenceDataContext.chemical.FirstOrDefault(x => x.crop_input.entity.erid == productMixComponent.crop_input_erid)?.crop_input.product_type_erid ?? "";
             break;
         }
 
