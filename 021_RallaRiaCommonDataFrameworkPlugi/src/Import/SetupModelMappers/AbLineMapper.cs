@@ -38,15 +38,17 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.S
         public List<ABLine> Map(CardModel.SetupModel.SetupModel gen4SetupModel, SetupModel comSetupModel)
         {
             // A missing list gives an empty list, and null entries are dropped before mapping.
-            return gen4SetupModel.Guidance.Tracks.ABLine?.Where(x => x != null).Select(s => Map(gen4SetupModel, comSetupModel, s)).ToList() ??
+            return gen4SetupModel.Guidance.Tracks.ABLine?.Where(x => x != null).Select(s => Map(gen4SetupModel, comSetupModel, s)).Where(x => x != null).ToList() ??
                    new List<ABLine>();
         }
 
         private ABLine Map(CardModel.SetupModel.SetupModel gen4SetupModel, SetupModel comSetupModel, GenAbLine gen4AbLine)
         {
-            // Track data creates the object that the following assignments fill in. There is no
-            // null check on this result, unlike the curve mapper.
+            // Track data creates the object that the following assignments fill in. A
+            // null result skips the record, as in the curve mapper.
             var comAbLine = _trackDataMapper.Map<ABLine>(gen4AbLine);
+            if (comAbLine == null)
+                return null;
             comAbLine.SaveMethod = _definedValueRepresentationMapper.Map(gen4AbLine._SaveMethod);
             // The tagged entity mapper receives both the card setup and the common setup, so
             // comSetupModel must be the model being built for this card.
