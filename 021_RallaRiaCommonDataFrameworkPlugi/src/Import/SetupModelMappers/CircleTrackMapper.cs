@@ -42,9 +42,9 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.S
 
         public List<RallaRia.CommonDataFramework.ObjectModel.Setup.CircleTrack> Map(RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.SetupModel.SetupModel gen4SetupModel, RallaRia.CommonDataFramework.ObjectModel.Setup.SetupModel comSetupModel)
         {
-            // Guidance and Tracks are dereferenced without null checks, so a model lacking either
-            // throws here; only the track list itself may be null.
-            var gen4Readers = gen4SetupModel.Guidance.Tracks.CircleTrack;
+            // A model lacking Guidance or Tracks is treated like one whose track list is
+            // null.
+            var gen4Readers = gen4SetupModel.Guidance?.Tracks?.CircleTrack;
 
             // A null track list yields an empty list rather than null. Null entries are skipped,
             // but a track the entity mapper rejects still appears as a null element.
