@@ -60,7 +60,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.S
 
         private CDFComSetupModel.Client MapClient(string clientStringGuid, SetupModel gen4SetupModel, CDFComSetupModel.SetupModel comSetupModel)
         {
-            var gen4Client = gen4SetupModel.Client.FirstOrDefault(x => x.StringGuid == clientStringGuid);
+            var gen4Client = gen4SetupModel.Client?.FirstOrDefault(x => x.StringGuid == clientStringGuid);
             return _clientMapper.Map(gen4Client, comSetupModel);
         }
     }

@@ -54,9 +54,8 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.S
 
         private Client MapClient(string clientStringGuid, SetupModel_Gen4 gen4SetupModel, SetupModel comSetupModel)
         {
-            // An unmatched GUID passes null to the client mapper. A null client list throws here
-            // rather than returning null.
-            var gen4Client = gen4SetupModel.Client.FirstOrDefault(x => x.StringGuid == clientStringGuid);
+            // An unmatched GUID, or a null client list, passes null to the client mapper.
+            var gen4Client = gen4SetupModel.Client?.FirstOrDefault(x => x.StringGuid == clientStringGuid);
             return _clientMapper.Map(gen4Client, comSetupModel);
         }
 
