@@ -87,7 +87,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.S
             // and MapGeometry would then throw on it.
             if (geoJsonFlag.geometry is List<FlagShape> flagShapes)
             {
-                geometries.AddRange(flagShapes.Select(MapGeometry).Where(mapGeometry => mapGeometry != null));
+                geometries.AddRange(flagShapes.Where(x => x != null).Select(MapGeometry).Where(mapGeometry => mapGeometry != null));
             }
             else
             {
