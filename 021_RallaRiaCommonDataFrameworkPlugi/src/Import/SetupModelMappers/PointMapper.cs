@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.SetupModel;
@@ -39,19 +41,19 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.S
             }
             var point = new RallaRia.CommonDataFramework.ObjectModel.Setup.Point
             {
-                Longitude = double.Parse(coordinates[0].ToString()),
-                Latitude = double.Parse(coordinates[1].ToString())
+                Longitude = double.Parse(Convert.ToString(coordinates[0], CultureInfo.InvariantCulture), CultureInfo.InvariantCulture),
+                Latitude = double.Parse(Convert.ToString(coordinates[1], CultureInfo.InvariantCulture), CultureInfo.InvariantCulture)
             };
             // Elevation and slope are set only when present, and their specified flags mark them
             // as real values rather than defaults.
             if (coordinates.Length > 2)
             {
-                point.Elevation = double.Parse(coordinates[2].ToString());
+                point.Elevation = double.Parse(Convert.ToString(coordinates[2], CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
                 point.ElevationSpecified = true;
             }
             if (coordinates.Length > 3)
             {
-                point.Slope = double.Parse(coordinates[3].ToString());
+                point.Slope = double.Parse(Convert.ToString(coordinates[3], CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
                 point.SlopeSpecified = true;
             }
 
