@@ -58,9 +58,9 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Utilitie
 
         private static List<uint?> GetDeviceIds(ProtoSessionContext protoSessionContext)
         {
-            // Any missing level of the equipment model gives an empty list, but a null session
-            // context itself throws, so this parameter is not optional in practice.
-            var deviceIds = protoSessionContext.equipment_model?.device_information_view?.SelectMany(di => di?.device?.Select(d => d?.device_id) ?? new List<uint?>())?.ToList() ?? new List<uint?>();
+            // Any missing level of the equipment model, or a null session context, gives an
+            // empty list.
+            var deviceIds = protoSessionContext?.equipment_model?.device_information_view?.SelectMany(di => di?.device?.Select(d => d?.device_id) ?? new List<uint?>())?.ToList() ?? new List<uint?>();
             return deviceIds;
         }
 
