@@ -73,9 +73,9 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Core.Crypto
                 using (var encrypt = new CryptoStream(instreama, cryptoTransform, CryptoStreamMode.Read))
                 {
                     var read = encrypt.Read(buffer, 0, BufferSize);
-                    // A read shorter than the buffer is taken as the last one, and the loop stops
-                    // after writing it.
-                    while (read >= BufferSize)
+                    // Reading continues until the stream returns no more bytes, since a read may
+                    // be shorter than the buffer before the end is reached.
+                    while (read > 0)
                     {
                         outputStream.Write(buffer, 0, read);
                         read = encrypt.Read(buffer, 0, BufferSize);
