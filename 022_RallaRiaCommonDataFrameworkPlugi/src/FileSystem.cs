@@ -333,6 +333,8 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Core
         {
             filePath = CleanFilePath(filePath);
             var newFileName = Path.ChangeExtension(filePath, newExtension);
+            if (string.Equals(newFileName, filePath, StringComparison.Ordinal))
+                return newFileName;
             // Any existing file with the new extension is deleted first, because File.Move throws
             // when the destination exists.
             if (File.Exists(newFileName))
