@@ -193,9 +193,9 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Core.Util
                 // empty dictionary for that case.
                 if (schemaObject.GetType().Name == "XmlSchemaElement")
                 {
-                    // The element's inline type is cast directly, so an element with a simple
-                    // inline type throws InvalidCastException here.
-                    mainElement = (XmlSchemaComplexType) ((XmlSchemaElement) schemaObject).SchemaType;
+                    // An element whose inline type is not a complex type leaves mainElement
+                    // null here.
+                    mainElement = ((XmlSchemaElement) schemaObject).SchemaType as XmlSchemaComplexType;
                 }
                 else if (schemaObject.GetType().Name == "XmlSchemaComplexType")
                 {
