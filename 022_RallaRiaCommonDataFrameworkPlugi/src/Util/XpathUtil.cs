@@ -50,7 +50,14 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Core.Util
 
         protected string GetRootElementName()
         {
-            return GetFirstName(RootElementQuery);
+            var iterator = GetIterator(RootElementQuery);
+
+            if (iterator.MoveNext() && iterator.Current != null)
+            {
+                return iterator.Current.Name;
+            }
+
+            return "";
         }
 
         /// <summary>
