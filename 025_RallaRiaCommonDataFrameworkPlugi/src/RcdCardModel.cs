@@ -350,7 +350,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD
 
         /// <summary>
         /// Returns false as soon as any other log, matched by name, lists a file with the same full
-        /// path. An empty log list returns true.
+        /// path, or is not imported so its files cannot be read. An empty log list returns true.
         /// </summary>
         protected static bool CanDeleteLoadFile(FileSystemInfo loadToDelete, string streamName, IEnumerable<ILogStream> allStreams)
         {
@@ -358,6 +358,10 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD
             {
                 if (stream.Name != streamName)
                 {
+                    if (!stream.IsImported)
+                    {
+                        return false;
+                    }
                     foreach (var allLoadFiles in stream.LoadResolutionFiles)
                     {
                         if (allLoadFiles.FullName == loadToDelete.FullName)
@@ -390,7 +394,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Models.RCD
         /// <summary>
         /// Only logs this call actually imported are returned, so only those are released
         /// afterwards, and logs that were already loaded stay in memory. A log whose import throws
-        /// is skipped quietly and its load files are then not counted.
+        /// is skipped quietly, and CanDeleteLoadFile then keeps every load file it checks.
         /// </summary>
         protected static IList<ILogStream> ImportStreamsNotInMemory(IEnumerable<ILogStream> allLogStreams)
         {
