@@ -101,6 +101,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
                 _Items = new VariableRepresentationValueType[2];
                 _ItemsElementName = new ItemsChoiceType[2];
             }
+            ModelUtil.SetType(ref this.dtDrainType, drainType);
             ditchDataRef = ModelUtil.ConvertGuid(ditchDataID);
             trackRef = ModelUtil.ConvertGuid(ditchTrackID);
             FileName = CreateFileName("DrainDesign");
