@@ -71,7 +71,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         internal static DefaultLotType Create(IDefaultSeedLot entity)
         {
             DefaultLotType dt = new DefaultLotType();
-            Set(dt, (DefaultLotType)entity);
+            dt.SeedWeight = entity.SeedWeight;
             return dt;
         }
         #endregion
