@@ -120,7 +120,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
             }
             if (((vrSeedsPerContainer != null) 
                         && !ModelUtil.RepresentationMatches(SeedsPerContainer,29))) {
-                errors.Add(ModelUtil.FormValidationError("ISeedWeight.SeedsPerContainer", string.Format(Strings.DomainIdNotInGroupErrorFmt,RallaRia.Representation.RepresentationSystem.RepresentationInstanceList.vrSeedsPerContainer.DomainId)));
+                errors.Add(ModelUtil.FormValidationError("ISeedWeight.SeedsPerContainer", string.Format(Strings.DomainIdNotInGroupErrorFmt,ModelUtil.GetRepDomainId(SeedsPerContainer), RallaRia.Representation.RepresentationSystem.RepresentationInstanceList.vrSeedsPerContainer.DomainId)));
             }
             if (((vrWeightPerContainer != null) 
                         && !ModelUtil.RepresentationMatches(WeightPerContainer,18))) {
