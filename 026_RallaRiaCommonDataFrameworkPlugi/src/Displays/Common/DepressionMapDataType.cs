@@ -108,7 +108,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
             };
             plan.Add(item);
             ISpatialValueDouble notImplementedArea = null;
-            RCDSpatialLayerExporter.ExportShapeLayer(a, ShapeLayer, plan.ToArray(), RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Interfaces.SpatialShapeLayerType.Boundary, false, ref notImplementedArea);
+            RCDSpatialLayerExporter.ExportShapeLayer(a, ShapeLayer, plan.ToArray(), RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Interfaces.SpatialShapeLayerType.Zone, false, ref notImplementedArea);
         }
         public void SetReferences(ISurfaceWaterManagementStream stream)
         {
