@@ -90,6 +90,32 @@ namespace Tests
             }
         }
 
+        // A field's comment changed on a setup read back from a GS3 2630 card is written by the next export.
+        [Fact]
+        public void CommentChangedOnAReadSetupIsWritten()
+        {
+            IRcdModelFactory factory = new RcdModelFactoryInstantiator(Guid.NewGuid()).CreateModelFactory(Child.NewFolder(), DisplayInfo.Current_GS3_2630);
+            ISetup setup = factory.CreateSetup();
+            IClient client = factory.CreateClient("Grower");
+            IFarm farm = factory.CreateFarm("Home farm", client);
+            IField field = factory.CreateField("North", farm, new VariableNumber(RepresentationInstanceList.vrSpatialFieldArea, UnitSystemManager.Instance.UnitOfMeasures["ha"], 12.5));
+            field.Comment = "Dry";
+            setup.Clients = new List<IClient> { client };
+            setup.Farms = new List<IFarm> { farm };
+            setup.Fields = new List<IField> { field };
+            factory.CreateSetupStream(setup).Export();
+
+            ISetupStream stream = factory.CreateSetupStream();
+            ((IImport)stream).Import();
+            Assert.Equal("Dry", stream.Setup.Fields.Single().Comment);
+            stream.Setup.Fields.Single().Comment = "Wet";
+            stream.Export();
+
+            ISetupStream read = factory.CreateSetupStream();
+            ((IImport)read).Import();
+            Assert.Equal("Wet", read.Setup.Fields.Single().Comment);
+        }
+
         // The field's boundary, one exterior ring, written through the factory's import/export catalog.
         internal static IBoundary WriteBoundary(IRcdModelFactory factory, IField field)
         {

@@ -141,6 +141,11 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         protected override void SetModelData(DisplayInfo displayInfo)
         {
             _FileSchemaVersion = SetupType.GetFileSchemaVersion(displayInfo ?? CurrentDisplayInfo);
+            if (_Setup != null)
+            {
+                // A comment set on a field after the setup was given is written as the display takes it.
+                Converters.SetupConverter.GetConverter(displayInfo ?? CurrentDisplayInfo).Set(_Setup.Fields);
+            }
         }
 
         protected override void Cleanup()
