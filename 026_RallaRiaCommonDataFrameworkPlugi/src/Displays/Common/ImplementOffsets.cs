@@ -183,7 +183,8 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
                                              ModelUtil.GetRepDomainId(VerticalCuttingEdgeToGroundOffset),
                                              ModelUtil.GetRepDomainId(CuttingEdgeOffsetRepTag))));
             }
-            if (!ModelUtil.RepresentationMatches(ControlPoint.InlineOffset, CpInlineOffsetRepTag))
+            if (_ControlPoint != null &&
+                !ModelUtil.RepresentationMatches(ControlPoint.InlineOffset, CpInlineOffsetRepTag))
             {
                 errors.Add(ModelUtil.FormValidationError(
                                 "IImplementOffsets.ControlPoint.InlineOffset"
@@ -192,7 +193,8 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
                                                 ModelUtil.GetRepDomainId(CpInlineOffsetRepTag))));
             }
 
-            if (!ModelUtil.RepresentationMatches(ControlPoint.LateralOffset, CpLateralOffsetRepTag))
+            if (_ControlPoint != null &&
+                !ModelUtil.RepresentationMatches(ControlPoint.LateralOffset, CpLateralOffsetRepTag))
             {
                 errors.Add(ModelUtil.FormValidationError(
                                 "IImplementOffsets.ControlPoint.LateralOffset"
