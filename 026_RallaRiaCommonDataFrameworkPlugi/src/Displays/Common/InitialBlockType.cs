@@ -72,6 +72,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
 
         public IMeter GetMeter(int id)
         {
+            if (_EquipmentConfiguration == null) return null;
             foreach (InitialBlockTypeEquipmentConfiguration config in _EquipmentConfiguration)
             {
                 if (config._Meter != null)
@@ -87,6 +88,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
 
         public ISection GetSection(int id)
         {
+            if (_EquipmentConfiguration == null) return null;
             foreach (InitialBlockTypeEquipmentConfiguration config in _EquipmentConfiguration)
             {
                 if (config._Section != null)
@@ -102,6 +104,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
 
         public IConnector GetConnector(Guid id)
         {
+            if (_EquipmentConfiguration == null) return null;
             foreach (InitialBlockTypeEquipmentConfiguration config in _EquipmentConfiguration)
             {
                 if (config._Connector != null)
