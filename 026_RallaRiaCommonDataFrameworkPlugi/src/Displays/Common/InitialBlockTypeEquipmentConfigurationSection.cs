@@ -244,7 +244,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
             string name = String.Format("Section{0}_State", ID + 1);
 
 
-            if (col != null && !spatialMap.ContainsKey(col.Name))
+            if (col != null && !spatialMap.ContainsKey(name))
             {
                 elem.SpatialColumn = new DefinedTypeSpatialColumn(name,
                     dtCol.RepresentationDomainId);
