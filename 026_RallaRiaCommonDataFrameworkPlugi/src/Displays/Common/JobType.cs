@@ -174,7 +174,8 @@ public class JobType : EntityReplicationNamedType, IJob {
 	public override void SetReferences(ISetup setup) {
 		base.SetReferences(setup);
 
-		_JobTask.SetReferences(setup);
+		if (_JobTask != null)
+			_JobTask.SetReferences(setup);
 		ModelUtil.SetReferences(_JobFieldDefinition, setup);
         ModelUtil.SetReferences(_JobNote, setup);
 
