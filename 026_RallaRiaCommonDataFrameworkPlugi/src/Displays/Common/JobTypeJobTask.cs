@@ -34,6 +34,8 @@ public class JobTypeJobTask : TaskBaseType, IJobTask {
 
 			if(_relatedTask != null)
 				relatedTask = ModelUtil.ConvertGuid(_relatedTask.ID);
+			else
+				relatedTask = null;
 		}
 	}
 
