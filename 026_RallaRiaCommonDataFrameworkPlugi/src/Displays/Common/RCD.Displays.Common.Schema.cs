@@ -71,7 +71,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
                 return operationID;
             }
             set {
-                if(operationID < 0){ throw new ArgumentOutOfRangeException("value"); }
+                if(value < 0){ throw new ArgumentOutOfRangeException("value"); }
                 operationID = value;
             }
         }
@@ -238,18 +238,23 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
                 switch(value) {
                     case ProductDetailType.BufferZone :
                         valType = ModelUtil.CreateDefinedTypeVal("dtProductDetailsProductType", "dtiBufferZone");
+                        _ItemElementName = ItemChoiceType.productDetailsProductType;
                         break;
                     case ProductDetailType.WaitingTime :
                         valType = ModelUtil.CreateDefinedTypeVal("dtProductDetailsProductType", "dtiWaitingTime");
+                        _ItemElementName = ItemChoiceType.productDetailsProductType;
                         break;
                     case ProductDetailType.ProductContent :
                         valType = ModelUtil.CreateDefinedTypeVal("dtProductDetailsProductType", "dtiProductContent");
+                        _ItemElementName = ItemChoiceType.productDetailsProductType;
                         break;
                     case ProductDetailType.ActiveIngredient:
                         valType = ModelUtil.CreateDefinedTypeVal("dtProductDetailsProductType", "dtiActiveIngredient");
+                        _ItemElementName = ItemChoiceType.productDetailsProductType;
                         break;
                     case ProductDetailType.ProductLimitIndication :
                         valType = ModelUtil.CreateDefinedTypeVal("dtProductDetailsProductType", "dtiProductLimitIndication");
+                        _ItemElementName = ItemChoiceType.productDetailsProductType;
                         break;
                     case ProductDetailType.ThousandCropWeight :
                         valType = ModelUtil.CreateDefinedTypeVal("dtProductDetailsSeedType", "dtiThousandCropWeight");
