@@ -213,7 +213,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
                 IEntityProcessor[] layers = _SpatialItems._FlagSessionLayer;
                 ModelUtil.ValidateReferences(layers, errors);
 
-                foreach (var layer in _SpatialItems._FlagSessionLayer)
+                foreach (var layer in _SpatialItems._FlagSessionLayer ?? new SpatialCatalogSpatialItemsFlagSessionLayer[0])
                 {
                     layer.ValidateShapeLayer();
                 }
