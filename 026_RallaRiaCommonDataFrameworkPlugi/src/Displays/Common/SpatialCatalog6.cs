@@ -46,6 +46,8 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
 
         private DisplayInfo _previousDisplayInfo;
 
+        private XmlSchemaSet _previousSchemaSet;
+
         static SpatialCatalog6()
         {
             XmlSerializerNamespaces.Add("rcdscbase", "urn:schemas-rallaria-com:RCD:SpatialCatalog:Base");
@@ -235,7 +237,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
 
         protected override XmlSchemaSet Schemas
         {
-            get { return XmlSchemaSet; }
+            get { return _previousSchemaSet ?? XmlSchemaSet; }
         }
 
         protected override void DoCopy(string cardPath, bool overwrite)
@@ -301,7 +303,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         {
             _previousDisplayInfo = displayInfo;
             SetFileSchemaContentVersion(displayInfo);
-            XmlSchemaSet = SchemaBuilder.GetInstance(displayInfo).BuildSpatialCatalog6Schemas();
+            _previousSchemaSet = SchemaBuilder.GetInstance(displayInfo).BuildSpatialCatalog6Schemas();
         }
 
         protected override void SetModelData(DisplayInfo displayInfo)
