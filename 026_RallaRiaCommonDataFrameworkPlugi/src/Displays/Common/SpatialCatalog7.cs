@@ -646,6 +646,11 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
 
         private void SetCurvedTrackLineFieldId()
         {
+            if (this.Field == null)
+            {
+                return;
+            }
+
             foreach (var item in this._curvedTrackLines)
             {
                 item.FieldID = this.Field.ID;
