@@ -123,6 +123,9 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
                 throw new System.ArgumentOutOfRangeException("id");
             }
             SpatialCatalogSpatialItemsBoundaryNameIDPair[] namepairs = this._NameIDPair;
+            if ((namepairs == null)) {
+                return null;
+            }
             int i = 0;
             for (i = 0; (i < namepairs.Length); i = (i + 1)) {
                 if ((namepairs[i]._ID == ((sbyte)(id)))) {
