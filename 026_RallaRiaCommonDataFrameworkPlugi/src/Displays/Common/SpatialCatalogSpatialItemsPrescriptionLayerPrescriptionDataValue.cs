@@ -310,10 +310,10 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         /// Creates an Rx Rate from an Rx Value.
         /// </summary>
         /// <param name="rxValue">>Value to use; should be in terms of the source UOM</param>
-        /// <returns>VariableNumber with value converted to target UOM</returns>
+        /// <returns>VariableNumber with value in terms of the source UOM</returns>
         public VariableNumber CreateRxRate(double rxValue)
         {
-            return new VariableNumber(variableRepresentation, UnitSystemManager.Instance.UnitOfMeasures[targetUOM].DomainID, rxValue);
+            return new VariableNumber(variableRepresentation, UnitSystemManager.Instance.UnitOfMeasures[sourceUOM].DomainID, rxValue);
         }
         
         internal void SetRxRates(IList<double> value) 
