@@ -69,6 +69,11 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
         public override void SetReferences()
         {
             base.SetReferences();
+            if (_CropInputAlias == null)
+            {
+                return;
+            }
+
             foreach (var productMap in _CropInputAlias)
             {
                 System.Guid productId = System.Guid.Parse(productMap.eridCropInputRef);
