@@ -99,8 +99,8 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
       [XmlIgnore]
       public ISpatialValueByte ElevationQualitySpatialValue
       {
-         get { return _elevationQualitySpatialValue; }
-         set { _elevationQualitySpatialValue = value; }
+         get { return _elevationQualityValue; }
+         set { _elevationQualityValue = value; }
       }
 
       /// <summary>
