@@ -108,6 +108,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
             set
             {
                 _isoName = value;
+                _ISOName = value;
             }
         }
 
@@ -124,6 +125,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
             set
             {
                 _tankName = value;
+                _TankName = value;
             }
         }
 
@@ -140,6 +142,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
             set
             {
                 _configName = value;
+                _ConfigName = value;
             }
         }
 
