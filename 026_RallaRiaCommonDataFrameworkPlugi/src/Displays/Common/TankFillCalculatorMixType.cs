@@ -141,7 +141,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
             _plannedArea = ModelUtil.CreateVariableNum(vrPlannedArea);
             _plannedRate = ModelUtil.CreateVariableNum(vrPlannedTargetRate);
             _plannedTankSize = ModelUtil.CreateVariableNum(vrPlannedTankSize);
-            _productMix = setup.FindProductMix(new Guid(_ProductMixRef.eridRef));
+            _productMix = _ProductMixRef != null ? setup.FindProductMix(new Guid(_ProductMixRef.eridRef)) : null;
             ClearNamespaces();
         }
 
