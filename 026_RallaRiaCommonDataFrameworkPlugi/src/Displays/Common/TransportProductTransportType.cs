@@ -24,6 +24,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
 
         public TransportProductTransportType(TransportProductClass productClass, IBrandedEntity product)
         {
+            Type = TransportType.Product;
             _product = product;
             ProductClass = productClass;
             Product = product;
@@ -31,6 +32,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
 
         public TransportProductTransportType(TransportProductClass productClass, IProductMix productMix)
         {
+            Type = TransportType.Product;
             _productMix = productMix;
             ProductClass = productClass;
             ProductMix = productMix;
