@@ -151,6 +151,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Dis
          if (_product == null)
             _product = setup.FindProduct(productRef);
 
+         if (this._SectionRef != null)
          foreach (RecordedOperationTypeProductInfoSectionRef sectionRef in this._SectionRef)
          {
             // Find a meter whose sections contain this id
