@@ -63,7 +63,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels
 
             public override Type ComponentType
             {
-                get { return _elem.GetType(); }
+                get { return _elem == null ? typeof(T) : _elem.GetType(); }
             }
 
             public override string DisplayName
@@ -81,7 +81,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels
 
             public override Type PropertyType
             {
-                get { return _elem.GetType(); }
+                get { return _elem == null ? typeof(T) : _elem.GetType(); }
             }
 
             public override bool CanResetValue(object component)
