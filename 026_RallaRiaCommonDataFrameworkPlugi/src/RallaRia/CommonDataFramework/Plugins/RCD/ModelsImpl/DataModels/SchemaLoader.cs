@@ -174,9 +174,8 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels
                     break;
                 case DisplayName.GS3_2630:
                 case DisplayName.GS3_2630_Cooperator:
-                    // For a GS3_2630 display that is neither the current, the current cooperator
-                    // nor the previous info, no branch assigns, so the manager built earlier is
-                    // returned unchanged, which is null when called from the constructor.
+                    // A GS3_2630 display that is neither the current, the current cooperator
+                    // nor the previous info also reads the GS3_2630 schemas.
                     if (_displayInfo == DisplayInfo.Current_GS3_2630 || _displayInfo == DisplayInfo.Current_GS3_2630_Cooperator)
                     {
                         _resourceManager = new ResourceManager(typeof(Current_GS3_2630));                        
@@ -184,6 +183,10 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels
                     else if (_displayInfo == DisplayInfo.Previous_GS3_2630)
                     {
                         _resourceManager = new ResourceManager(typeof(Current_GS3_2630));                        
+                    }
+                    else
+                    {
+                        _resourceManager = new ResourceManager(typeof(Current_GS3_2630));
                     }
                     break;
                 default:
