@@ -199,9 +199,8 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels
             get
             {
                 long size = 0;
-                // Files that do not exist are counted as well here, unlike AssociatedFiles, and
-                // FileInfo.Length throws FileNotFoundException for them.
-                foreach (FileInfo file in GetAssociatedFiles())
+                // Only files that exist are counted, as in AssociatedFiles.
+                foreach (FileInfo file in AssociatedFiles)
                 {
                     size += file.Length;
                 }
@@ -754,8 +753,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels
                     ThrowErrorIfNotValid(this);
                 }
 
-                // The start is recorded only after validation, so truncation measures only what
-                // DoExport wrote.
+                // The start is recorded only after validation, just before DoExport writes.
                 start = stream != null ? stream.Position : 0;
 
                 DoExport(stream, validate);
@@ -779,9 +777,8 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels
             }
             finally
             {
-                // After a successful write to a FileStream, the length is set to position minus
-                // start; writing 300 bytes from position 0 gives 300, which cuts off any older
-                // longer content beyond the new data.
+                // After a successful write to a FileStream, the length is set to the end position
+                // of the new data, which cuts off any older longer content beyond it.
                 if (ShouldTruncate(stream, success))
                 {
                     Truncate(stream, start);
@@ -875,7 +872,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels
 
         private static void Truncate(Stream stream, long start)
         {
-            stream.SetLength(stream.Position - start);
+            stream.SetLength(stream.Position);
         }
 
         private static bool ShouldTruncate(Stream stream, bool exported)
