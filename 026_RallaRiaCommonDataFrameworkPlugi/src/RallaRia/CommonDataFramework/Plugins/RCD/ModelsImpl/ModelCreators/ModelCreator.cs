@@ -364,10 +364,10 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.ModelCreators
         /// </summary>
         public virtual IRcdCardModel CreateCardModel()
         {
-            // The display passed here is fixed rather than taken from CurrentDisplayInfo.
+            // The display passed here is taken from CurrentDisplayInfo.
             return new RcdCardModel(
                 CardPath,
-                DisplayInfo.Current_GS2_2600,
+                CurrentDisplayInfo,
                 DeleteStream,
                 CreateSetupStream,
                 CreateLogStream,
