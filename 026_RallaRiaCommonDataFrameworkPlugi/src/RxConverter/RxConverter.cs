@@ -321,7 +321,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.RxC
 			{
 				Region region = GetRegion(polygon);
 
-				if (region != null)
+				if (region != null && polygon.AttributeValues[shapeLayer.PrescriptionValue.ColumnName] != null)
 				{
 					var rate =
 						System.Convert.ToDouble(polygon.AttributeValues[shapeLayer.PrescriptionValue.ColumnName]);
@@ -561,7 +561,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.RxC
 				// any other column type is cast directly and throws unless it already is one.
 				if (dataType == typeof(double) || dataType == typeof(float))
 				{
-					if (row[0] != null)
+					if (row[0] != null && row[0] != DBNull.Value)
 					{
 						double val = (dataType == typeof(double)) ? (double)(gotValue) : (float)gotValue;
 
@@ -569,7 +569,8 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.RxC
 					}
 					else
 					{
-						gotValue = null;
+						// A polygon without a rate gets no rate and no legend.
+						continue;
 					}
 				}
 				rates.Add(((VariableNumber)gotValue));
