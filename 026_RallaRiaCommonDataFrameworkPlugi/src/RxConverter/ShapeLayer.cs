@@ -222,6 +222,10 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.RxC
                 {
                     throw new ArgumentException("Shape file contains rate which are negative");
                 }
+                if (_legendColors.ContainsKey(rate.SourceValue))
+                {
+                    continue;
+                }
                 Color color = GetRandomColor();
                 // Colours already handed out are drawn again, so no two rates share a colour and a
                 // pixel maps back to at most one rate.
@@ -236,8 +240,8 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.RxC
                                                                             rate.SourceValue), color);
 
                 shapeConverter.LegendCollection.Add(legend);
-                // Keyed by the raw rate value, so two rates with the same SourceValue make Add
-                // throw.
+                // Keyed by the raw rate value; a rate whose SourceValue is already present is
+                // skipped above.
                 _legendColors.Add(rate.SourceValue,legend.Value);
             }
         }        
