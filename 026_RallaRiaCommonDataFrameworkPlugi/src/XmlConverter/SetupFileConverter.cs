@@ -29,6 +29,8 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Xml
 			{	// Search all OperationalValues, and change comma (if any) to period
 				foreach (XmlNode childNode in rootNode.ChildNodes)
 				{
+					if (childNode.Attributes == null)
+						continue;
 					foreach (XmlAttribute attr in childNode.Attributes)
 					{
 						if (attr.Name == "value")
