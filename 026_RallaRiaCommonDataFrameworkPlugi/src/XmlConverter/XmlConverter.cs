@@ -239,7 +239,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels.RCD.Xml
 		{
 			// The search starts again at the removal point, because the text after the removed
 			// part moves left.
-			for (int index = text.IndexOf(textToRemove); index > 0; index = text.IndexOf(textToRemove, index))
+			for (int index = text.IndexOf(textToRemove); index >= 0 && textToRemove.Length > 0; index = text.IndexOf(textToRemove, index))
 			{
 				text = text.Remove(index, textToRemove.Length);
 			}
