@@ -84,15 +84,15 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools
 				VariableNumber minHorizontal = x0.SourceValue < x1.SourceValue ? x0 : x1;
 				
 				// if the line is a single point
-				if (x0 == x1 && y0 == y1) {
+				if (x0.TargetValue == x1.TargetValue && y0.TargetValue == y1.TargetValue) {
 					rslt = (x0.TargetValue == x.TargetValue && y1.TargetValue == y.TargetValue);
-				} else if(y0 == y1) { // if the line is horizontal
+				} else if(y0.TargetValue == y1.TargetValue) { // if the line is horizontal
 					rslt = (y.TargetValue == y1.TargetValue && (x.TargetValue >= minHorizontal.TargetValue && x.TargetValue <= maxHorizontal.TargetValue));
 				} else { // validate that point is on the line
 					// y = mx + b
 					double slope = (y1.TargetValue - y0.TargetValue) / (x1.TargetValue - x0.TargetValue);	// m
 					double intercept = (y0.TargetValue - slope * x0.TargetValue);	// b
-					if (y.SourceValue <= maxVal.SourceValue && y.SourceValue > minVal.SourceValue) {
+					if (y.SourceValue <= maxVal.SourceValue && y.SourceValue >= minVal.SourceValue) {
 						if (maxHorizontal.SourceValue >= x.SourceValue || minHorizontal.SourceValue >= x.SourceValue) {
 							rslt = (y.TargetValue == (slope * x.TargetValue + intercept));
 						}
