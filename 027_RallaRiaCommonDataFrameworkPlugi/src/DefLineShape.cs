@@ -96,11 +96,13 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools
 
       var bw = new BinaryWriter(ms, Encoding.ASCII);
       bw.Write((byte)1);
-      // Type 5 with a line count, then per line a point count and X, Y target values.
+      // Type 5 with a line count, then per line a byte order, type 2, a point count and X, Y target values.
       bw.Write(5);
       bw.Write(_lines.Count);
       foreach(DefLine line in _lines)
       {
+        bw.Write((byte)1);
+        bw.Write(2);
         bw.Write(line.Count);
         line.ResetPointCursor();
         while(line.MoveToNextPoint())
