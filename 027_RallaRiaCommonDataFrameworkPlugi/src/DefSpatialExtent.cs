@@ -66,7 +66,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools
             get
             {
                 // check for special case if target is set on the spatial extent
-                if (null != _uomTarget)
+                if (null != _uomTarget && null != _north)
                 {
                     // apply the extent's target to North
                     _north.SetTarget(_uomTarget);
@@ -104,7 +104,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools
             get
             {
                 // check for special case if target is set on the spatial extent
-                if (null != _uomTarget)
+                if (null != _uomTarget && null != _south)
                 {
                     // apply the extent's target to South
                     _south.SetTarget(_uomTarget);
@@ -139,7 +139,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools
             get
             {
                 // check for special case if target is set on the spatial extent
-                if (null != _uomTarget)
+                if (null != _uomTarget && null != _east)
                 {
                     // apply the extent's target to East
                     _east.SetTarget(_uomTarget);
@@ -174,7 +174,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools
             get
             {
                 // check for special case if target is set on the spatial extent
-                if (null != _uomTarget)
+                if (null != _uomTarget && null != _west)
                 {
                     // apply the extent's target to West
                     _west.SetTarget(_uomTarget);
