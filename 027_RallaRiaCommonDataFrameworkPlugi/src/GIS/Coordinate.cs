@@ -6,10 +6,10 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.GIS
 	public struct Coordinate
 	{
 		/// <summary>
-		/// The constructor always sets this to false; only the default struct value reports IsEmpty
+		/// The constructor always sets this to true; only the default struct value (false) reports IsEmpty
 		/// as true.
 		/// </summary>
-		private readonly bool _null;
+		private readonly bool _hasValue;
 		private double _x;
 		private double _y;
         /// <summary>
@@ -22,7 +22,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.GIS
 		/// <param name="y">Y value</param>
 		public Coordinate(double x, double y)
 		{
-			_null = false;
+			_hasValue = true;
 			_x = x;
 			_y = y;
 		}
@@ -34,7 +34,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.GIS
 		public double Y { get { return _y; } set { _y = value; } }
 
         /// <summary>True if the coordinate values do not exist</summary>
-        public bool IsEmpty { get { return _null; } }
+        public bool IsEmpty { get { return !_hasValue; } }
 
 		/// <summary>True if the coordinate values are equal</summary>
 		public bool Equals(Coordinate point)
