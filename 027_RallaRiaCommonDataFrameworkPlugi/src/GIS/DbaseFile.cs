@@ -81,9 +81,9 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.GIS
                             var buffer = _dbaseBinaryReader.ReadBytes(_dbaseColumns[j].Length);
                             string valueString = Encoding.UTF7.GetString(buffer).Replace("\0", "").Trim();
                             Double valueDouble;
-                            // Parsing uses the current culture, so a comma-decimal culture can
-                            // misread values written with a '.' separator.
-                            if (Double.TryParse(valueString, NumberStyles.Float, CultureInfo.CurrentCulture.NumberFormat, out valueDouble))
+                            // Parsing uses the invariant culture, so values written with a '.'
+                            // separator read the same under any machine culture.
+                            if (Double.TryParse(valueString, NumberStyles.Float, CultureInfo.InvariantCulture.NumberFormat, out valueDouble))
                             {
                                 dataRowObjects[_dbaseColumns[j].FieldName] = valueDouble;
                             }
@@ -94,7 +94,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.GIS
                             var buffer = _dbaseBinaryReader.ReadBytes(_dbaseColumns[j].Length);
                             string valueString = Encoding.UTF7.GetString(buffer).Replace("\0", "").Trim();
                             short valueAsShort;
-                            if (Int16.TryParse(valueString, NumberStyles.Float, CultureInfo.CurrentCulture.NumberFormat, out valueAsShort))
+                            if (Int16.TryParse(valueString, NumberStyles.Float, CultureInfo.InvariantCulture.NumberFormat, out valueAsShort))
                             {
                                 dataRowObjects[_dbaseColumns[j].FieldName] = valueAsShort;
                             }
@@ -105,7 +105,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.GIS
                             var buffer = _dbaseBinaryReader.ReadBytes(_dbaseColumns[j].Length);
                             string valueString = Encoding.UTF7.GetString(buffer).Replace("\0", "").Trim();
                             Int32 valueAsInt;
-                            if (Int32.TryParse(valueString, NumberStyles.Float, CultureInfo.CurrentCulture.NumberFormat, out valueAsInt))
+                            if (Int32.TryParse(valueString, NumberStyles.Float, CultureInfo.InvariantCulture.NumberFormat, out valueAsInt))
                             {
                                 dataRowObjects[_dbaseColumns[j].FieldName] = valueAsInt;
                             }
@@ -116,7 +116,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.GIS
                             var buffer = _dbaseBinaryReader.ReadBytes(_dbaseColumns[j].Length);
                             string valueString = Encoding.UTF7.GetString(buffer).Replace("\0", "").Trim();
                             Int64 valueAsInt;
-                            if (Int64.TryParse(valueString, NumberStyles.Float, CultureInfo.CurrentCulture.NumberFormat, out valueAsInt))
+                            if (Int64.TryParse(valueString, NumberStyles.Float, CultureInfo.InvariantCulture.NumberFormat, out valueAsInt))
                             {
                                 dataRowObjects[_dbaseColumns[j].FieldName] = valueAsInt;
                             }
@@ -129,7 +129,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.GIS
                             // here before parsing.
                             string valueString = Encoding.UTF8.GetString(buffer);
                             float valueFloat;
-                            if (float.TryParse(valueString, NumberStyles.Float, CultureInfo.CurrentCulture.NumberFormat, out valueFloat))
+                            if (float.TryParse(valueString, NumberStyles.Float, CultureInfo.InvariantCulture.NumberFormat, out valueFloat))
                             {
                                 dataRowObjects[_dbaseColumns[j].FieldName] = valueFloat;
                             }
