@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools;
 using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.ImportExport.RCD;
 using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Interfaces;
@@ -12,6 +14,7 @@ using RallaRia.Representation.RepresentationSystem;
 using RallaRia.Representation.UnitSystem;
 using Xunit;
 using SpatialLayerType = RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Processor.SpatialLayerType;
+using ShapefileIO = RallaRia.CommonDataFramework.Plugins.ShapefileIO;
 
 namespace Tests
 {
@@ -94,6 +97,37 @@ namespace Tests
             // A shape layer import refuses the raster grid file.
             ISpatialValueDouble slope = null;
             Assert.Throws<ArgumentException>(() => RCDSpatialLayerImporter.ImportShapeLayer(path, null, SpatialShapeLayerType.point, false, ref slope));
+        }
+
+        [Fact]
+        public void PrescriptionShapeFileByARelativePathKeepsItsProjectionAndDecimalRatesUnderACommaCulture()
+        {
+            string folder = Child.NewFolder();
+            var columns = new ShapefileIO.Models.DbfColumnCollection();
+            columns.Add("RATE", 'N', 10).DecimalCount = 2;
+            var writer = new ShapefileIO.Export.ShapefileWriter(Path.Combine(folder, "rx.shp"), columns, ShapefileIO.Models.ShapeType.Point);
+            var point = new ShapefileIO.Models.PointModel { Longitude = -47.5, Latitude = -21.25 };
+            writer.AppendShape(new ShapefileIO.Models.ShapeModel { ShapeType = ShapefileIO.Models.ShapeType.Point, Parts = new List<ShapefileIO.Models.PartModel> { new ShapefileIO.Models.PartModel { Points = new List<ShapefileIO.Models.PointModel> { point } } },
+                Box = new ShapefileIO.Models.BoundingBox { MinPoint = point, MaxPoint = point } }, new Dictionary<string, object> { { "RATE", 12.5 } });
+            writer.WriteProjection("GEOGCS[\"GCS_WGS_1984\",DATUM[\"D_WGS_1984\",SPHEROID[\"WGS_1984\",6378137.0,298.257223563]],PRIMEM[\"Greenwich\",0.0],UNIT[\"Degree\",0.0174532925199433]]");
+            writer.MarkComplete();
+
+            string directory = Environment.CurrentDirectory;
+            var culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                Environment.CurrentDirectory = Path.GetDirectoryName(folder);
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
+                var file = new RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.GIS.ShapeFile(Path.Combine(Path.GetFileName(folder), "rx.shp"), true);
+                Assert.NotNull(file.ProjectionFile);
+                Assert.Equal(12.5, file.GetAllGeometries()[0].AttributeValues["RATE"]);
+                file.Close();
+            }
+            finally
+            {
+                Environment.CurrentDirectory = directory;
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]

@@ -53,8 +53,8 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.GIS
 
    ReadIndexFileHeader();
 
-   // ChangeExtension already returns the full path, so Combine returns that same path.
-   var projectionFile = Path.Combine(Path.GetDirectoryName(_filename), Path.ChangeExtension(_filename, ".prj"));
+   // ChangeExtension keeps the directory part of the shape file path.
+   var projectionFile = Path.ChangeExtension(_filename, ".prj");
    if (FileSystem.Current.FileExists(projectionFile))
     _projectionFileReader = new PRJImporter(projectionFile);
   }
