@@ -68,11 +68,14 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Geometry
             int lastPoint = points.Count - 1;
             List<int> pointIndexsToKeep = new List<int>();
             pointIndexsToKeep.Add(firstPoint);
-            pointIndexsToKeep.Add(lastPoint);
+            if (lastPoint > firstPoint)
+            {
+                pointIndexsToKeep.Add(lastPoint);
+            }
             // Walks back past trailing copies of the first point, as in a closed ring, so the base
             // segment has nonzero length. This needs at least one point, and if every point equals
-            // the first one, lastPoint falls below zero.
-            while (points[firstPoint].Equals(points[lastPoint]))
+            // the first one, lastPoint stops at the first point.
+            while (lastPoint > firstPoint && points[firstPoint].Equals(points[lastPoint]))
             {
                 lastPoint--;
             }
