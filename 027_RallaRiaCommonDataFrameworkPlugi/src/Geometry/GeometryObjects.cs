@@ -60,19 +60,22 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Geometry
         /// </summary>
         protected override void CalculateExtent()
         {
+            GisExtent extent = new GisExtent();
             if (_geometryObjects != null && _geometryObjects.Count > 0)
             {
-                BoundingBox = _geometryObjects[0].BoundingBox;
+                extent = _geometryObjects[0].BoundingBox;
+                BoundingBox = extent;
             }
             foreach (GeometryObject geometry in _geometryObjects)
             {
                 if (!geometry.BoundingBox.IsEmpty())
                 {
                     GisExtent newExtent = new GisExtent();
-                    newExtent.XMin = System.Math.Min(BoundingBox.XMin, geometry.BoundingBox.XMin);
-                    newExtent.XMax = System.Math.Max(BoundingBox.XMax, geometry.BoundingBox.XMax);
-                    newExtent.YMin = System.Math.Min(BoundingBox.YMin, geometry.BoundingBox.YMin);
-                    newExtent.YMax = System.Math.Max(BoundingBox.YMax, geometry.BoundingBox.YMax);
+                    newExtent.XMin = System.Math.Min(extent.XMin, geometry.BoundingBox.XMin);
+                    newExtent.XMax = System.Math.Max(extent.XMax, geometry.BoundingBox.XMax);
+                    newExtent.YMin = System.Math.Min(extent.YMin, geometry.BoundingBox.YMin);
+                    newExtent.YMax = System.Math.Max(extent.YMax, geometry.BoundingBox.YMax);
+                    extent = newExtent;
                     BoundingBox = newExtent;
                 }
             }
