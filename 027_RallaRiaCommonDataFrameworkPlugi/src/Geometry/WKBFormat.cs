@@ -79,9 +79,9 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Geometry
 
         private void WriteRing(MyRing myRing)
         {
-            // Type code 6 is written for a ring on its own, followed directly by a count of
-            // points.
-            _writer.Write((int)6);
+            // A ring on its own is written as a line string (type code 2), followed directly by
+            // a count of points.
+            _writer.Write((int)2);
             _writer.Write(myRing.Vertices.Count);
             foreach (MyPoint child in myRing.Vertices)
             {
@@ -121,12 +121,14 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Geometry
 
         private void WritePolyLine(MyPolyLine myPolyLine)
         {
-            // Type code 5 is written here, followed by counts of points. The child line strings
-            // get no byte-order or type header of their own.
+            // Type code 5 is written here. Each child line string gets its own byte-order and
+            // type header, followed by its count of points.
             _writer.Write((int)5);
             _writer.Write(myPolyLine.Lines.Count);
             foreach (MyLineString child in myPolyLine.Lines)
             {
+                _writer.Write((byte)1);
+                _writer.Write((int)2);
                 _writer.Write(child.Vertices.Count);
                 foreach (MyPoint grandChild in child.Vertices)
                 {
