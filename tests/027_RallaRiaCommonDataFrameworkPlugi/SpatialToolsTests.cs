@@ -25,23 +25,27 @@ namespace Tests
         [Fact]
         public void PointLayerWithValuesIsExportedAndImportedBack()
         {
-            var points = new[] { (x: -93.125, y: 41.5, elevation: 300.25, passes: 3, slope: 1.5), (x: -93.25, y: 41.625, elevation: 310.5, passes: 7, slope: 2.25) };
+            var points = new[] { (x: -93.125, y: 41.5, elevation: 300.25, passes: 3, slope: 1.5, signal: DefinedTypeEnumerationInstanceList.dtiSignalTypeRTK),
+                (x: -93.25, y: 41.625, elevation: 310.5, passes: 7, slope: 2.25, signal: (EnumerationMember)null) };
             var layer = new DefPointShapeLayer(Uom("arcdeg"), Uom("arcdeg"));
             var elevation = layer.AddSpatialValueRepresentationNumber(RepresentationInstanceList.vrElevation, Uom("m"), Uom("m"));
             var passes = layer.AddSpatialValueInt32();
             ISpatialValueDouble slope = layer.AddSpatialValueDouble();
+            var signal = layer.AddSpatialValueDefinedType(RepresentationInstanceList.dtSignalType);
             foreach (var p in points)
             {
                 layer.NewShape().NewPart().NewPoint().SetXY(p.x, p.y);
                 elevation.Value = new VariableNumber(RepresentationInstanceList.vrElevation, Uom("m"), p.elevation);
                 passes.Value = p.passes;
                 slope.Value = p.slope;
+                signal.Value = p.signal == null ? null : new DefinedTypeValue(p.signal);
             }
             string path = Path.Combine(Child.NewFolder(), "points.shp");
-            RCDSpatialLayerExporter.ExportShapeLayer(path, layer, new[] { DataPlaneDefinition.CreateDataPlane(elevation, "ELEV"), DataPlaneDefinition.CreateDataPlane(passes, "PASS") },
+            RCDSpatialLayerExporter.ExportShapeLayer(path, layer, new[] { DataPlaneDefinition.CreateDataPlane(elevation, "ELEV"), DataPlaneDefinition.CreateDataPlane(passes, "PASS"), DataPlaneDefinition.CreateDataPlane(signal, "SIG") },
                 SpatialShapeLayerType.point, true, ref slope);
 
-            var planes = new DataPlaneDefinition[] { new DataPlaneDefinitionInt32("PASS"), new DataPlaneDefinitionVariableRepresentation("ELEV", Uom("m"), Uom("m"), RepresentationInstanceList.vrElevation) };
+            var planes = new DataPlaneDefinition[] { new DataPlaneDefinitionInt32("PASS"), new DataPlaneDefinitionVariableRepresentation("ELEV", Uom("m"), Uom("m"), RepresentationInstanceList.vrElevation),
+                new DataPlaneDefinitionDefinedTypeRepresentation("SIG", RepresentationInstanceList.dtSignalType) };
             ISpatialValueDouble importedSlope = null;
             var imported = RCDSpatialLayerImporter.ImportShapeLayer(path, planes, SpatialShapeLayerType.point, true, ref importedSlope);
 
@@ -56,6 +60,9 @@ namespace Tests
                 Assert.Equal(p.passes, ((ISpatialValueInt32)planes[0].SpatialValue).Value);
                 Assert.Equal(p.elevation, ((ISpatialValueRepresentationNumber)planes[1].SpatialValue).Value.SourceValue);
                 Assert.Equal(p.slope, importedSlope.Value);
+                var importedSignal = (ISpatialValueDefinedType)planes[2].SpatialValue;
+                Assert.Equal(p.signal != null, importedSignal.IsValid());
+                Assert.Same(p.signal, importedSignal.Value?.EnumerationMember);
             }
             Assert.False(imported.MoveToNextShape());
         }

@@ -67,8 +67,9 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.ImportExport.RCD
         }
 
         /// <summary>
-        /// The stored integer is used as an index into EnumerationMembers. An index outside the
-        /// list throws, and a null row marks the value invalid.
+        /// The stored byte is matched against the low byte of each member's DomainTag, which is what
+        /// this one-byte column keeps of the tag written. A byte matching no member, such as the 255
+        /// written for an invalid value, or a null row, marks the value invalid.
         /// </summary>
         public override bool ImportShapeData(ColumnReader columnReader)
         {
@@ -78,7 +79,15 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.ImportExport.RCD
             {
                 // This uses the value's own DefinedRepresentation, not the one held by this
                 // definition.
-                v.Value = new DefinedTypeValue(v.DefinedRepresentation, v.DefinedRepresentation.EnumerationMembers[data.SInt32_T_Val]);
+                foreach (var member in v.DefinedRepresentation.EnumerationMembers)
+                {
+                    if ((byte)member.DomainTag == data.UInt8_T_Val)
+                    {
+                        v.Value = new DefinedTypeValue(v.DefinedRepresentation, member);
+                        return true;
+                    }
+                }
+                v.SetInvalid();
                 return true;
             }
             
