@@ -24,8 +24,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.ImportExport.RCD
         }
 
         /// <summary>
-        /// Reads Rows × Columns records row-major. The 32-bit field is cast to int, so values above
-        /// int.MaxValue wrap to negative numbers.
+        /// Reads Rows × Columns records row-major. The one-byte field supplies each cell value.
         /// </summary>
         public override void ImportRasterData(ColumnReader columnReader, SpatialRasterGridLayer spatialRasterGridLayer,
             DefRasterGridLayer spatialRasterLayer)
@@ -37,7 +36,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.ImportExport.RCD
                 {
                     var data = columnReader.ReadRow();
                     spatialRasterLayer.SetCurrentCell(iX, iY);
-                    v.Value = (int)data.UInt32_T_Val;
+                    v.Value = data.UInt8_T_Val;
                 }
         }
 
