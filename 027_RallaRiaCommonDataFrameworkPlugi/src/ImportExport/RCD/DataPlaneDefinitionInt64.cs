@@ -23,7 +23,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.ImportExport.RCD
         }
 
         /// <summary>
-        /// Reads one 32-bit record per cell, row-major over Rows × Columns. The cell is selected
+        /// Reads one two-byte record per cell, row-major over Rows × Columns. The cell is selected
         /// before the value is assigned.
         /// </summary>
         public override void ImportRasterData(ColumnReader columnReader, SpatialRasterGridLayer spatialRasterGridLayer,
@@ -36,7 +36,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.ImportExport.RCD
                 {
                     var data = columnReader.ReadRow();
                     spatialRasterLayer.SetCurrentCell(iX, iY);
-                    v.Value = (int)data.UInt32_T_Val;
+                    v.Value = Convert.ToInt32(data.UInt16_T_Val);
                 }
         }
 
