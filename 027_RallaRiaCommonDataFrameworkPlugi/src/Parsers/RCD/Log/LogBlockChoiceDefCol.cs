@@ -30,8 +30,12 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Parsers.RCD.Log
         internal static void Skip(Stream stream)
         {
             LogBlockDefCol.Skip(stream);
+            int numChoices = StreamUtil.ExtractInt16(stream, Endian.Little);
             stream.Seek(2 /* Base value */, SeekOrigin.Current);
-            stream.Seek(StreamUtil.ExtractInt16(stream, Endian.Little), SeekOrigin.Current);
+            for (int choice = 0; choice < numChoices; choice++)
+            {
+                stream.Seek(StreamUtil.ExtractInt16(stream, Endian.Little), SeekOrigin.Current);
+            }
         }
 
         private void Init(JdBinaryReader reader, Encoding encoding)
