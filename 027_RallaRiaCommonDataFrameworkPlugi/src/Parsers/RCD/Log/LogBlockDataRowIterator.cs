@@ -170,6 +170,9 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Parsers.RCD.Log
         public void Reset()
         {
             _stream.Seek(_startPos, SeekOrigin.Begin);
+            _isFinal = false;
+            _defRow = null;
+            _current = null;
         }
 
         #endregion
