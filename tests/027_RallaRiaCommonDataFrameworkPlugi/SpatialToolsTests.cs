@@ -226,17 +226,19 @@ namespace Tests
 
         // One log block (ASCII, no internal logging) with columns Speed (Delta16, precision 0.1,
         // base 10), Crop (Choice: Corn, Soy) and Target (Delta8, precision 1, base 100, infrequently
-        // changing), three data rows, a redefinition after the second, and the final row.
-        private static byte[] LogBytes()
+        // changing), three data rows, a redefinition after the second, and the final row. A newer
+        // header may hold bytes beyond the known fields.
+        private static byte[] LogBytes(int extraHeaderBytes = 0)
         {
             var stream = new MemoryStream();
             var w = new BinaryWriter(stream);
             void Text(string s) { w.Write((short)s.Length); w.Write(Encoding.ASCII.GetBytes(s)); }
             void Column(short type, string name, bool infrequent) { w.Write(type); w.Write(type); Text(name); w.Write(infrequent); }
             void Masks(bool redefinitionNext, byte nulls, byte duplicates, byte redefined) { w.Write((short)2); w.Write(redefinitionNext); w.Write(nulls); w.Write(duplicates); w.Write(redefined); }
-            w.Write((short)1); w.Write((short)157);
+            w.Write((short)1); w.Write((short)(157 + extraHeaderBytes));
             Text(Guid.NewGuid().ToString()); w.Write(false); w.Write((short)1); w.Write((short)0);
             for (int i = 0; i < 3; i++) Text(Guid.NewGuid().ToString());
+            w.Write(new byte[extraHeaderBytes]);
             w.Write((short)1); w.Write((short)0); w.Write((short)3);
             Column(3, "Speed", false); w.Write((short)0); w.Write(0.1); w.Write(100.0); w.Write(10.0);
             Column(1, "Crop", false); w.Write((short)2); w.Write((short)0); Text("Corn"); Text("Soy");
@@ -266,6 +268,7 @@ namespace Tests
             Assert.Equal(new[] { 120.0, 120.0, 125.0 }, rows.Select(r => r.GetDouble("Target")));
 
             Assert.Equal(3, new LogFileParser(LogBytes()).Parse(true).DataRowCount);
+            Assert.Equal(3, new LogFileParser(LogBytes(4)).Parse(true).DataRowCount);
         }
     }
 

@@ -33,30 +33,15 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Parsers.RCD.Log 
     public Encoding Encoding { get; private set; }
 
     /// <summary>
-    /// Mirrors Init's layout without decoding anything; it ignores the stored header length, so it
-    /// only lands correctly when every field is present with its own length prefix.
+    /// Moves past the header by its stored length, as Init does, so a header shorter or longer than
+    /// the normal one is skipped whole too.
     /// </summary>
     internal static void Skip(Stream stream) {
-      // Skip encoding type and header length
-      stream.Seek(4, SeekOrigin.Current); //sizeof(short) + sizeof(short)
+      // Skip encoding type
+      stream.Seek(2, SeekOrigin.Current); //sizeof(short)
 
-      // Skip signature
+      // Skip the header length and the header bytes it counts
       Int16 len = StreamUtil.ExtractInt16(stream);
-      stream.Seek(len, SeekOrigin.Current);
-
-      // Skip Internal logging T/F, major, and minor
-      stream.Seek(5, SeekOrigin.Current); //sizeof(short) + sizeof(short) + sizeof(byte)
-
-      // Session id
-      len = StreamUtil.ExtractInt16(stream);
-      stream.Seek(len, SeekOrigin.Current);
-
-      // Task id
-      len = StreamUtil.ExtractInt16(stream);
-      stream.Seek(len, SeekOrigin.Current);
-
-      // Field id
-      len = StreamUtil.ExtractInt16(stream);
       stream.Seek(len, SeekOrigin.Current);
     }
 
@@ -105,6 +90,8 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Parsers.RCD.Log 
 
                   if (!MoveStreamPos(reader, ref len, 38)) {
                     _fieldID = ReadGuid(reader, Encoding);
+                    // skip any trailing header bytes beyond the known fields
+                    reader.ReadBytes(len);
                   }
                 }
               }
