@@ -138,6 +138,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Parsers.RCD.Log 
         _current = _current,
         _currIndex = _currIndex,
         _disposed = _disposed,
+        _isCached = _isCached,
         _endPos = _endPos,
         _offsets = _offsets,
         _offsetRowCountMap = _offsetRowCountMap,
