@@ -112,9 +112,9 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools
                     throw new ApplicationException(SpatialTools.RasterLayerCellOutOfBounds);
                 }
 
-                // Checks only the layer mask, not this value's own, so a cell written by another
-                // value returns this value's stored number (0 if never written).
-                if (_rasterLayer.IsCellValid(currentColumn, currentRow))
+                // Checks both the layer mask and this value's own, so a cell written only by
+                // another value returns null.
+                if (_rasterLayer.IsCellValid(currentColumn, currentRow) && _mask[currentColumn, currentRow])
                 {
                     // Built in the source unit from the representation's domain, then pointed at
                     // the target unit.
