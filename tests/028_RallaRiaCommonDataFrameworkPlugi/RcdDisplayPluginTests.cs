@@ -121,7 +121,8 @@ namespace Tests
         [Fact]
         public void CleanMovesAnInvalidLogAndItsBinaryToBadFiles()
         {
-            string card = Child.NewFolder();
+            // The card's own path holds the name of its RCD folder too, and keeps it.
+            string card = Directory.CreateDirectory(Path.Combine(Child.NewFolder(), "RCD cards")).FullName;
             var instantiator = new RcdModelFactoryInstantiator(Guid.NewGuid());
             Assert.Throws<LicenseRequiredException>(() => new RallaRia.CommonDataFramework.Plugins.RCD.GS2_2600Plugin.ModelExporter().Export(instantiator.CreateModelFactory(card, DisplayInfo.Current_GS2_2600),
                 new GS2_2600MapperFactory(), new RallaRia.CommonDataFramework.ObjectModel.ObjectModel { SetupModel = SetupWithoutGuidance() }));

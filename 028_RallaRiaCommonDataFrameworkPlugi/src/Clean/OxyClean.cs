@@ -116,10 +116,14 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.Clean
             // example above, "RCD" becomes "BadFiles\x".
             var standardFolder = folder.Split(Path.DirectorySeparatorChar).First();
 
-            _fileSystem.CreateDirectory(Path.Combine(cardPath, folder.Replace(standardFolder, InvalidFilesDirectory)));
-            // Replace swaps every occurrence of the folder name in the path, not only the segment
-            // under the card.
-            var invalidbinaryFilePath = binaryFilePath.Replace(standardFolder, InvalidFilesDirectory);
+            _fileSystem.CreateDirectory(Path.Combine(cardPath, InvalidFilesDirectory + folder.Substring(standardFolder.Length)));
+            // Only the first occurrence of the folder name after the card path is swapped, so the
+            // card's own path is kept.
+            var searchStart = binaryFilePath.StartsWith(cardPath, System.StringComparison.Ordinal) ? cardPath.Length : 0;
+            var standardIndex = binaryFilePath.IndexOf(standardFolder, searchStart, System.StringComparison.Ordinal);
+            var invalidbinaryFilePath = standardIndex < 0
+                ? binaryFilePath
+                : binaryFilePath.Remove(standardIndex, standardFolder.Length).Insert(standardIndex, InvalidFilesDirectory);
             var sourceDirectory = new FileInfo(binaryFilePath).Directory;
             var destinationDirectory = new FileInfo(invalidbinaryFilePath).Directory;
             _fileSystem.CreateDirectory(destinationDirectory.FullName);
