@@ -348,13 +348,7 @@ namespace AGInterfaces
                 this.Cursor = Cursors.WaitCursor;
                 lbStatus.Text = I18n.TXT("@Adapt_lbStatus_Analisar") + "...";
                 statusStrip.Update();
-                if (e.Node.Level != 2)
-                {
-                    lbStatus.Text = "";
-                    this.Cursor = Cursors.Default;
-                    return;
-                }
-                if (e.Node.Nodes[0].Text != _charTemp)
+                if (e.Node.Level != 2 || e.Node.Nodes[0].Text != _charTemp)
                 {
                     lbStatus.Text = "";
                     this.Cursor = Cursors.Default;

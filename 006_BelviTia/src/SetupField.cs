@@ -447,14 +447,9 @@ internal class SetupField : ICNHV2SetupField
 			VarietyZones = new VarietyZoneCollection();
 		}
 		string text = FieldItem.b().GetProcessFile(false).GetFilePath();
-		string text2 = Path.GetFileNameWithoutExtension(text);
 		if (File.Exists(text))
 		{
-			ProcessFile processFile;
-			using (FileStream input = File.Open(text, FileMode.Open))
-			{
-				processFile = new ProcessFile(new BinaryReader(input), text, text2, FieldItem.SUID);
-			}
+			ProcessFile processFile = ReadProcessFile(text, FieldItem.SUID);
 			string filename = Path.Combine(GetNative().GetDirectory(), SUID + StringResources.LookupString(10049));
 			// The local copy is kept when it is already on disk and saves with a newer timestamp
 			// than the incoming file.

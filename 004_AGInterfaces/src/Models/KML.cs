@@ -143,9 +143,6 @@ namespace AGInterfaces.Models
                                             for (int i = 0; i < vTemp.Length; i++)
                                                 if ((vTemp[i] != " ") && (vTemp[i] != "") && (vTemp[i] != "\n"))
                                                     coord.Add(vTemp[i]);
-                                            List<string> vTempX = new List<string>();
-                                            for (int i = 0; i < coord.Count; i++)
-                                                vTempX.AddRange(coord[i].Split(',').ToList<string>());
                                             List<CoordinateZ> pontosED = new List<CoordinateZ>();
                                             // Each tuple is read on its own. A missing altitude is
                                             // taken as 0, and a tuple short of two values throws

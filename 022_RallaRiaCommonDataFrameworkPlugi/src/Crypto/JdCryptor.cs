@@ -80,8 +80,6 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Core.Crypto
                         outputStream.Write(buffer, 0, read);
                         read = encrypt.Read(buffer, 0, BufferSize);
                     }
-
-                    outputStream.Write(buffer, 0, read);
                 }
             }
 

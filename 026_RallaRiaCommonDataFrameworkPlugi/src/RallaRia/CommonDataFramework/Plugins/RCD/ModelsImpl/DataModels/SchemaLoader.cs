@@ -174,20 +174,9 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels
                     break;
                 case DisplayName.GS3_2630:
                 case DisplayName.GS3_2630_Cooperator:
-                    // A GS3_2630 display that is neither the current, the current cooperator
-                    // nor the previous info also reads the GS3_2630 schemas.
-                    if (_displayInfo == DisplayInfo.Current_GS3_2630 || _displayInfo == DisplayInfo.Current_GS3_2630_Cooperator)
-                    {
-                        _resourceManager = new ResourceManager(typeof(Current_GS3_2630));                        
-                    }
-                    else if (_displayInfo == DisplayInfo.Previous_GS3_2630)
-                    {
-                        _resourceManager = new ResourceManager(typeof(Current_GS3_2630));                        
-                    }
-                    else
-                    {
-                        _resourceManager = new ResourceManager(typeof(Current_GS3_2630));
-                    }
+                    // Every GS3_2630 display info, the current, the current cooperator, the previous
+                    // and any other, reads the GS3_2630 schemas.
+                    _resourceManager = new ResourceManager(typeof(Current_GS3_2630));
                     break;
                 default:
                     throw new NotSupportedException();
