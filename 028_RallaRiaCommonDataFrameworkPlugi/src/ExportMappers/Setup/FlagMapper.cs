@@ -50,6 +50,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Setup
 
             var flagEntity = _factory.CreateFlag(flagCategory.Id, NameSanitizer.Clean(flagCategory.Name));
             _entityMapper.Map(flagCategory, flagEntity, existingFlagEntityNames);
+            setup.Flags.Add(flagEntity);
 
             return flagEntity;
         }
