@@ -30,7 +30,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Setup
                 return null;
             }
 
-            return operators.Select(o => CreateOperator(o, setup)).ToList();
+            return operators.Select(o => Map(o, setup)).ToList();
         }
 
         public IOperator Map(Operator operatorType, ISetup setup)
