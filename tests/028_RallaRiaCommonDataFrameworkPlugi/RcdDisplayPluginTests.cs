@@ -35,7 +35,7 @@ namespace Tests
 
         // Behind the guidance licence (set in a child process), an object model exported to a card folder and
         // imported back gives the same grower, farm, field, products, field boundary with its outer and inner rings,
-        // AB line and AB curve.
+        // AB line and AB curve, and a user-defined type listed before its parent keeps the parent's name.
         [Theory]
         [InlineData("GS3_2630")]
         [InlineData("GS2_2600")]
@@ -44,6 +44,7 @@ namespace Tests
             string home = Child.NewFolder();
             var (code, output) = Child.Run(Child.Exe, "RcdRoundTrip " + display + " \"" + Path.Combine(home, "card") + "\"", home);
             AssertCardCameBack(code, output);
+            Assert.Contains("types Clay<Soil Soil<", output);
         }
 
         internal static void AssertCardCameBack(int code, string output)
@@ -64,6 +65,8 @@ namespace Tests
             DisplayInfo display = args[0] == "GS2_2600" ? DisplayInfo.Current_GS2_2600 : DisplayInfo.Current_GS3_2630;
             var instantiator = new RcdModelFactoryInstantiator(Guid.NewGuid());
             var objectModel = LicensedObjectModel();
+            var soil = new UserDefinedType { Id = Guid.NewGuid(), Name = "Soil" };
+            ((SetupModel)objectModel.SetupModel).UserDefinedTypes.AddRange(new[] { new UserDefinedType { Id = Guid.NewGuid(), Name = "Clay", Parent = soil }, soil });
             IDataModel dataModel;
             if (display == DisplayInfo.Current_GS2_2600)
             {
@@ -75,7 +78,9 @@ namespace Tests
                 new ProfileModelExporter(display).Export((IRcdProfileModelFactory)instantiator.CreateModelFactory(args[1], display), new GS3_2630MapperFactory(), objectModel);
                 dataModel = new ProfileModelImporter().Import((IRcdProfileModelFactory)instantiator.CreateModelFactory(args[1], display), ImportSettings.DefaultSettings);
             }
-            PrintBack((SetupModel)objectModel.SetupModel, dataModel.ObjectModels.Single(m => display == DisplayInfo.Current_GS2_2600 || m.Profile == "Farm office").SetupModel);
+            ISetupModel back = dataModel.ObjectModels.Single(m => display == DisplayInfo.Current_GS2_2600 || m.Profile == "Farm office").SetupModel;
+            PrintBack((SetupModel)objectModel.SetupModel, back);
+            Console.WriteLine("types " + string.Join(" ", back.UserDefinedTypes.Select(t => t.Name + "<" + t.Parent?.Name)));
             return 0;
         }
 

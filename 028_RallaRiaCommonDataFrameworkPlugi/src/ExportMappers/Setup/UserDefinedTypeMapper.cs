@@ -36,14 +36,21 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Setup
                 return new List<IUserDefinedType>();
             }
 
-            return userDefinedTypes.Select(d => CreateUserDefinedType(d, setup)).ToList();
+            var mapped = new Dictionary<UserDefinedType, IUserDefinedType>();
+            return userDefinedTypes.Select(d => CreateUserDefinedType(d, setup, mapped)).ToList();
         }
 
-        private IUserDefinedType CreateUserDefinedType(UserDefinedType userDefinedType, ISetup setup)
+        private IUserDefinedType CreateUserDefinedType(UserDefinedType userDefinedType, ISetup setup, IDictionary<UserDefinedType, IUserDefinedType> mapped)
         {
             if (userDefinedType == null)
             {
                 return null;
+            }
+
+            IUserDefinedType existing;
+            if (mapped.TryGetValue(userDefinedType, out existing))
+            {
+                return existing;
             }
 
             if (setup.UserDefinedTypes == null)
@@ -61,6 +68,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Setup
             // Added before the parent is mapped, so the parent's recursive call sees this type's
             // name among the existing ones.
             setup.UserDefinedTypes.Add(rcdUserDefinedType);
+            mapped[userDefinedType] = rcdUserDefinedType;
 
             // A missing ReferenceId becomes 0.
             rcdUserDefinedType.RefID = userDefinedType.ReferenceId.GetValueOrDefault(0);
@@ -68,9 +76,9 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Setup
             rcdUserDefinedType.Instances = userDefinedType.UserDefinedTypeInstances?.Select(x => _userDefinedTypeInstanceMapper.Map(x)).ToList()
                 ?? new List<IUserDefinedTypeInstance>();
 
-            // Recurses up the parent chain until a null parent. Each ancestor is mapped anew and
-            // also added to the setup.
-            rcdUserDefinedType.Parent = CreateUserDefinedType(userDefinedType.Parent, setup);
+            // Recurses up the parent chain until a null parent. Each ancestor is mapped once and
+            // also added to the setup; later references reuse the mapped instance.
+            rcdUserDefinedType.Parent = CreateUserDefinedType(userDefinedType.Parent, setup, mapped);
             return rcdUserDefinedType;
         }
     }
