@@ -34,7 +34,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Spatial
             
             // A missing curve list and a list with no curves for this field both return null
             // rather than an empty stream.
-            if (cdfSetupModel.Guidance.AbCurves == null) { return null; }
+            if (cdfSetupModel.Guidance == null || cdfSetupModel.Guidance.AbCurves == null) { return null; }
             // Curves with no tagged entity are skipped, so only curves tagged with this field's ID
             // are kept.
             var setupABCurves = cdfSetupModel.Guidance.AbCurves.Where(a => a.TaggedEntity != null && a.TaggedEntity.Id == field.ID).ToList();
