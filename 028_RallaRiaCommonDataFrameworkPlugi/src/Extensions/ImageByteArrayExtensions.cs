@@ -9,11 +9,9 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.Extensions
     {
         public static Bitmap ToBitMap(this ImageByteArray imageByteArray)
         {
-            // Copies the bytes into a new array for the stream.
-            using (var ms = new MemoryStream(imageByteArray.Bytes.ToArray()))
-            {
-                return new Bitmap(ms);
-            }
+            // Copies the bytes into a new array for the stream, which stays open for the bitmap's
+            // lifetime, as GDI+ requires.
+            return new Bitmap(new MemoryStream(imageByteArray.Bytes.ToArray()));
         }
     }
 }
