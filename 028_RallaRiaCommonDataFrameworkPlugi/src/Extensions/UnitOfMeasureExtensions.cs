@@ -25,6 +25,10 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.Extensions
             {
                 // Components are compared by position, using the source's component count as the
                 // loop limit.
+                if (compositeUom.Components.Count != compositeUnit.Components.Count)
+                {
+                    return false;
+                }
                 for (var i = 0; i < compositeUom.Components.Count; i++)
                 {
                     if (!CanConvert(compositeUom.Components[i].Unit, compositeUnit.Components[i].Unit))
