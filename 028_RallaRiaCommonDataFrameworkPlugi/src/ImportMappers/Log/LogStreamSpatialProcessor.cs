@@ -201,7 +201,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ImportMappers.Log
         {
           return numRows;
         }
-        numRows += (int)item.SpatialLayer.ShapeCount;
+        numRows += item.SpatialLayer == null ? 0 : (int)item.SpatialLayer.ShapeCount;
       }
 
       return numRows;
