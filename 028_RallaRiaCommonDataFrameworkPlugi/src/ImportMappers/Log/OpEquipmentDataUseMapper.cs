@@ -123,7 +123,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ImportMappers.Log
         {
             // Returned as a deferred query, evaluated each time it is enumerated.
             return workingFunction.WorkingElements.Where(
-                x => x.WorkingData.Any(d => IsEquivalentWorkingData(workingData, d)));
+                x => workingData != null && x.WorkingData.Any(d => IsEquivalentWorkingData(workingData, d)));
         }
     }
 }
