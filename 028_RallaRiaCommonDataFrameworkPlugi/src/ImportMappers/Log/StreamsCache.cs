@@ -54,7 +54,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ImportMappers.Log
             return _valueStreamCache
                             .Where(s => s.LogOperationId == logOperation.ID)
                             .Where(s => s.DomainTag == equipmentElement.Representation.DomainTag)
-                            .Where(s =>(element.Parent != null && s.ParentId == parentId) || s.MetadataId == meterId)
+                            .Where(s => (element.Parent == null || s.ParentId == parentId) && s.MetadataId == meterId)
                             .SingleOrDefault()?
                             .InnerStream;
         }
@@ -86,7 +86,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ImportMappers.Log
             // Same matching rule as value streams, with the section ID in place of the meter ID.
             return _stateStreamCache.Where(s => s.LogOperationId == logOperation.ID)
                                     .Where(s => s.DomainTag == equipmentElement.Representation.DomainTag)
-                                    .Where(s => (element.Parent != null && s.ParentId == parentId) || s.MetadataId == sectionId)
+                                    .Where(s => (element.Parent == null || s.ParentId == parentId) && s.MetadataId == sectionId)
                              .SingleOrDefault()?
                              .InnerStream;
         }
