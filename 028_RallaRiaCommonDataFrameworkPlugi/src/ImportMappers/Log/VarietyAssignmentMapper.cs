@@ -17,8 +17,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ImportMappers.Log
         public VarietyAssignment Map(ILogOperation logOperation, Frame frame, OperationsContext operationsContext)
         {
             var cropVariety = GetCropVariety(logOperation, operationsContext);
-            // workingFunction is dereferenced in GetRowElements, so a null result here fails there
-            // when the operation has sections.
+            // A null workingFunction gives null row elements in GetRowElements.
             var workingFunction = frame.FindWorkingFunction(logOperation.ID);
 
             var varietyAssignment = new VarietyAssignment
@@ -40,11 +39,11 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ImportMappers.Log
             // The log's product only supplies an ID; the variety returned comes from the context's
             // product allocations.
             var newCropVariety = logOperation.ProductInfoUse?.Product as ICropVariety;
-            // First throws when the product is a crop variety but no allocation can resolve its
-            // ID; a non-variety product or null allocations gives null.
+            // A crop variety whose ID no allocation can resolve, a non-variety product or null
+            // allocations gives null.
             return (newCropVariety != null && operationsContext.ProductAllocations != null)
                 ? operationsContext.ProductAllocations.Select(p => p.Products)
-                .Select(p => p.FindCropVariety(newCropVariety.ID)).First(c => c != null)
+                .Select(p => p.FindCropVariety(newCropVariety.ID)).FirstOrDefault(c => c != null)
                 : null;
         }
 
@@ -52,7 +51,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ImportMappers.Log
         {
             // Null means no section information, which differs from an empty list of matching
             // elements.
-            if (logOperation?.ProductInfoUse?.Sections == null || workingFunction.WorkingElements == null)
+            if (logOperation?.ProductInfoUse?.Sections == null || workingFunction?.WorkingElements == null)
                 return null;
 
             var sectionIds = logOperation.ProductInfoUse.Sections.Select(s => s.ID).ToList();
