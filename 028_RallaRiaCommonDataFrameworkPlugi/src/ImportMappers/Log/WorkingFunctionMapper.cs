@@ -200,6 +200,11 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ImportMappers.Log
         {
             var nextId = GetNextId(workingDatas);
             var product = GetProduct(logOperation, setupModel);
+            if (product == null)
+            {
+                return null;
+            }
+
             return _workingDataMapper.Map(product, nextId, logTaskRegion, logOperation);
         }
 
