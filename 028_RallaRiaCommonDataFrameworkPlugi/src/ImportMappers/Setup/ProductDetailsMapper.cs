@@ -31,7 +31,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ImportMappers.Setup
                 return null;
             }
 
-            return productDetails.Select(x => Map(x, setupModel)).ToList();
+            return productDetails?.Select(x => Map(x, setupModel)).ToList();
         }
 
         private ProductDetails Map(IProductDetail eicProductDetail, ISetupModel setupModel)
