@@ -93,7 +93,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ImportMappers.Setup
             {
                 foreach (var c in productMixUse.Components)
                 {
-                    if (c.Product.MaterialClassification == productMixUse.MixCarrier.Product.MaterialClassification)
+                    if (c.Product?.MaterialClassification == productMixUse.MixCarrier.Product.MaterialClassification)
                     {
                         var sr = NumberConverter.Convert(c.SolutionRate, setupModelUnitOfMeasureSystem);
                         if (sr.TargetUnitOfMeasure.CanConvert(productMixUse.MixCarrier.SolutionRate.SourceUnitOfMeasure))
