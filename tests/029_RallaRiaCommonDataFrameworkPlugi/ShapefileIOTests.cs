@@ -34,6 +34,7 @@ namespace Tests
             columns.Add("ID", 'I', 4);
             columns.Add("DONE", 'L', 1);
             columns.Add("SOWN", 'D', 8);
+            columns.Add("SEEN", '@', 8);
 
             // Rings given the other way round from the file's (exterior clockwise, holes counter-clockwise).
             double[] outer = { -50, -20, -49, -20, -49, -19, -50, -19, -50, -20 };
@@ -43,7 +44,7 @@ namespace Tests
                 Parts = new List<PartModel> { Part(true, -48, -21, -48, -20.5, -47, -20.5, -48, -21) } };
 
             var writer = new ShapefileWriter(path, columns, ShapeType.Polygon);
-            writer.AppendShape(first, new Dictionary<string, object> { { "NAME", "Talhão 1" }, { "AREA", 12.346 }, { "ID", 7 }, { "DONE", true }, { "SOWN", new DateTime(2024, 9, 15) } });
+            writer.AppendShape(first, new Dictionary<string, object> { { "NAME", "Talhão 1" }, { "AREA", 12.346 }, { "ID", 7 }, { "DONE", true }, { "SOWN", new DateTime(2024, 9, 15) }, { "SEEN", new DateTime(2024, 9, 15, 14, 5, 9) } });
             writer.AppendShape(second, new Dictionary<string, object> { { "ID", 8 }, { "DONE", false }, { "SOWN", new DateTime(2024, 10, 1) } });
             writer.WriteProjection("GEOGCS[\"GCS_WGS_1984\"]");
             writer.WriteMetadata("{\"crop\":\"soy\"}");
@@ -55,7 +56,7 @@ namespace Tests
 
             IShapeLayer layer = new ShapeLayerFactory().Create(path);
             Assert.Equal(ShapeType.Polygon, layer.ShapeType);
-            Assert.Equal(new[] { "NAME", "AREA", "ID", "DONE", "SOWN" }, layer.TableMetaData.Select(c => c.Name));
+            Assert.Equal(new[] { "NAME", "AREA", "ID", "DONE", "SOWN", "SEEN" }, layer.TableMetaData.Select(c => c.Name));
             Assert.Equal("utf-8", layer.CpgFileContent);
             Assert.Equal("GEOGCS[\"GCS_WGS_1984\"]", layer.EsriProjectionString);
             Assert.Equal("{\"crop\":\"soy\"}", layer.MetaDataContent);
@@ -78,7 +79,8 @@ namespace Tests
             Assert.Equal(7L, rows[0]["ID"]);
             Assert.Equal(true, rows[0]["DONE"]);
             Assert.Equal(new DateTime(2024, 9, 15), rows[0]["SOWN"]);
-            Assert.Equal(new object[] { null, null, 8L, false, new DateTime(2024, 10, 1) }, rows[1].Values);
+            Assert.Equal(new DateTime(2024, 9, 15, 14, 5, 9), rows[0]["SEEN"]);
+            Assert.Equal(new object[] { null, null, 8L, false, new DateTime(2024, 10, 1), null }, rows[1].Values);
         }
 
         private static double[] Reversed(double[] lonLat) =>

@@ -40,8 +40,8 @@ namespace RallaRia.CommonDataFramework.Plugins.ShapefileIO.Export
                 position = column.BytePosition + 1;
 
                 object currentValue;
-                // A missing key leaves the value null; text and 'F'/'N' columns then become
-                // blanks, but the casts for other types throw.
+                // A missing key leaves the value null; the column then becomes blanks, or zeros in
+                // a binary column.
                 row.TryGetValue(column.Name, out currentValue);
 
                 // Exactly column.Length bytes are copied, so each converter must return at least
@@ -56,7 +56,11 @@ namespace RallaRia.CommonDataFramework.Plugins.ShapefileIO.Export
         {
             var data = new byte[] { };
 
-            if (_stringTypes.Contains(column.ColumnType))
+            if (currentValue == null)
+            {
+                data = "OI+@".Contains(column.ColumnType) ? new byte[column.Length] : ConvertString(column, null, encoding);
+            }
+            else if (_stringTypes.Contains(column.ColumnType))
             {
                 data = ConvertString(column, currentValue, encoding);
             }
@@ -119,9 +123,13 @@ namespace RallaRia.CommonDataFramework.Plugins.ShapefileIO.Export
         private byte[] ConvertTimeStamp(object currentValue)
         {
             var date = (DateTime)currentValue;
-            // "hh" and "tt" give a 12-hour time with the current culture's AM/PM marker, so
-            // 14:05:09 becomes "02:05:09PM".
-            return _binaryConverter.GetBytes(date.ToString("hh:mm:sstt"), 10);
+            // The first four bytes hold the Julian day number and the last four the
+            // milliseconds since midnight, both little-endian.
+            var bytes = new byte[8];
+            var julianDay = (int)(date.Date - DateTime.MinValue).TotalDays + 1721426;
+            Array.Copy(_binaryConverter.GetBytes(julianDay, Endian.Little), 0, bytes, 0, 4);
+            Array.Copy(_binaryConverter.GetBytes((int)date.TimeOfDay.TotalMilliseconds, Endian.Little), 0, bytes, 4, 4);
+            return bytes;
         }
 
         private string GetNumericString(IColumn column, object currentValue)

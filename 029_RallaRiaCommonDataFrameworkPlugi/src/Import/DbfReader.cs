@@ -115,6 +115,12 @@ namespace RallaRia.CommonDataFramework.Plugins.ShapefileIO.Import
             {
                 return (long)_binaryConverter.ReadInt(bytes, start, Endian.Little);
             }
+            if (column.ColumnType == DbfFile.TimeStampColumnType)
+            {
+                // The Julian day number, then the milliseconds since midnight; day 0 is a blank.
+                var day = _binaryConverter.ReadInt(bytes, start, Endian.Little);
+                return day == 0 ? null : (object)DateTime.MinValue.AddDays(day - 1721426).AddMilliseconds(_binaryConverter.ReadInt(bytes, start + 4, Endian.Little));
+            }
 
             var text = _stringBinaryConverter.BytesToString(bytes, start, column.Length, encoding).Trim();
             if (text.Length == 0)
@@ -132,8 +138,7 @@ namespace RallaRia.CommonDataFramework.Plugins.ShapefileIO.Import
             if (type == typeof(DateTime))
             {
                 DateTime date;
-                var format = column.ColumnType == DbfFile.TimeStampColumnType ? "hh:mm:sstt" : "yyyyMMdd";
-                return DateTime.TryParseExact(text, format, CultureInfo.CurrentCulture, DateTimeStyles.None, out date) ? date : (object)null;
+                return DateTime.TryParseExact(text, "yyyyMMdd", CultureInfo.CurrentCulture, DateTimeStyles.None, out date) ? date : (object)null;
             }
 
             double number;
