@@ -94,7 +94,7 @@ namespace Tests
             var shapes = new[]
             {
                 new ShapeModel { ShapeType = ShapeType.Point, Box = Box(3, 4, 3, 4), Parts = new List<PartModel> { Part(true, 3, 4) } },
-                new ShapeModel { ShapeType = ShapeType.MultiPoint, Box = Box(1, 2, 5, 6), Parts = new List<PartModel> { Part(true, 1, 2, 5, 6) } },
+                new ShapeModel { ShapeType = ShapeType.MultiPoint, Box = Box(1, 2, 5, 6), Parts = new List<PartModel> { Part(true, 1, 2, 5, 6), Part(true, 3, 3) } },
                 new ShapeModel { ShapeType = ShapeType.PolyLine, Box = Box(0, 0, 2, 3), Parts = new List<PartModel> { Part(true, 0, 0, 1, 1), Part(true, 2, 2, 2, 3) } },
             };
             string folder = Child.NewFolder();
@@ -113,7 +113,7 @@ namespace Tests
 
             Assert.Equal(new[] { ShapeType.Point, ShapeType.MultiPoint, ShapeType.PolyLine }, read.Select(s => s.ShapeType).ToArray());
             Assert.Equal(new double[] { 3, 4 }, Coordinates(read[0].Parts.Single()));
-            Assert.Equal(new double[] { 1, 2, 5, 6 }, Coordinates(read[1].Parts.Single()));
+            Assert.Equal(new double[] { 1, 2, 5, 6, 3, 3 }, Coordinates(read[1].Parts.Single()));
             Assert.Equal(5, read[1].Box.MaxPoint.Longitude);
             Assert.Equal(new[] { new double[] { 0, 0, 1, 1 }, new double[] { 2, 2, 2, 3 } }, read[2].Parts.Select(Coordinates));
         }

@@ -41,8 +41,9 @@ namespace RallaRia.CommonDataFramework.Plugins.ShapefileIO.Export
             var bytes = new List<byte>();
 
             bytes.AddRange(GetHeader(shapeModel));
-            // Only the first part's points are written as content.
-            bytes.AddRange(GetContent(shapeModel.Parts.First()));
+            // Every part's points are written as content, in part order.
+            foreach (var part in shapeModel.Parts)
+                bytes.AddRange(GetContent(part));
 
             return bytes.ToArray();
         }
@@ -54,8 +55,8 @@ namespace RallaRia.CommonDataFramework.Plugins.ShapefileIO.Export
             // points.
             bytes.AddRange(GetLittleEndianBytes((int)ShapeType.MultiPoint));
             bytes.AddRange(GetBoxBytes(shape));
-            // This count covers points in every part, while the content holds only the first part,
-            // so the two agree only when there is a single part.
+            // This count covers points in every part, matching the content, which holds the points
+            // of every part.
             bytes.AddRange(GetLittleEndianBytes(shape.Parts.Where(x => x.Points != null).SelectMany(x => x.Points).Count()));
             return bytes.ToArray();
         }
