@@ -24,6 +24,7 @@ namespace RallaRia.CommonDataFramework.Plugins.ShapefileIO.Export
             // Every part must hold at least one non-null point before anything is written.
             if (shapeModel == null ||
                 shapeModel.Parts == null ||
+                shapeModel.Parts.Count != 1 ||
                 shapeModel.Parts.Any(x => x == null) ||
                 shapeModel.Parts.Any(x => x.Points == null) ||
                 shapeModel.Parts.Any(x => x.Points.Count == 0) ||
@@ -38,8 +39,8 @@ namespace RallaRia.CommonDataFramework.Plugins.ShapefileIO.Export
 
             header.AddRange(GetHeader(shapeModel));
 
-            // Each part adds only its first point, so a shape with several parts writes several
-            // point records after one type code.
+            // Each part adds only its first point; a point shape holds exactly one part, so one
+            // point record follows the type code.
             for (var partIndex = 0; partIndex < shapeModel.Parts.Count; partIndex++)
             {
                 var content = GetContent(shapeModel.Parts[partIndex]);
