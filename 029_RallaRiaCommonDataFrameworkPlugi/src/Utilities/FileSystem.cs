@@ -15,7 +15,7 @@ namespace RallaRia.CommonDataFramework.Plugins.ShapefileIO.Utilities
         public FileStream GetFileStream(string filepath)
         {
             // FileMode.Open throws if no file matches, because the resolved path is then null.
-            return new FileStream(GetFileIgnoreCase(filepath), FileMode.Open);
+            return new FileStream(GetFileIgnoreCase(filepath), FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
         }
 
         public Stream Create(string filepath)
