@@ -375,6 +375,7 @@ namespace Seeding_Cleaner {
 		}
 
 		private void btnSHP_Click(object sender, EventArgs e) {
+			OpenFileDialog anterior = open;
 			open = new OpenFileDialog();
 			open.Filter = "Shapefiles |*.shp";
 			open.Title = AGK_Translation_Loader.I18n.TXT("@SHP_CLEAN_Shape_Browse");
@@ -387,6 +388,7 @@ namespace Seeding_Cleaner {
 					listSHP.Items.Clear();
 					btnProcessa.Enabled = false;
 				}
+				open = anterior;
 				return;
 			}
 

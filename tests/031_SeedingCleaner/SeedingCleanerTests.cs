@@ -30,7 +30,8 @@ namespace Tests
         }
 
         // Child: the form behind its licence check (its constructor, which makes the check, is skipped), the file
-        // picked as btnSHP_Click does, then Process clicked. args: shapefile, "z" to keep the elevation.
+        // picked as btnSHP_Click does, then Process clicked. args: shapefile, "z" to keep the elevation, and
+        // "cancel" to open the file box again and cancel it first.
         static int Drive_SeedingClean(string[] args)
         {
             AGK_Translation_Loader.I18n.Load();
@@ -42,7 +43,9 @@ namespace Tests
             ((ListBox)Field("listSHP").GetValue(form)).Items.Add(Path.GetFileName(args[0]));
             Call(form, "BuscaAttList", args[0]);
             Field("open").SetValue(form, new OpenFileDialog { FileName = args[0] });
+            Field("_shapefile").SetValue(form, args[0]);
             Child.CloseDialogs(form, text => Console.WriteLine("BOX: " + text));
+            if (args.Length > 2) Call(form, "btnSHP_Click", null, EventArgs.Empty);
             Call(form, "btnProcessa_Click", null, EventArgs.Empty);
             Console.WriteLine("STATUS " + ((ToolStripStatusLabel)Field("status").GetValue(form)).Text);
             return 0;
@@ -66,9 +69,9 @@ namespace Tests
 
         static IFeature[] Features(IFeatureSet fs) => Enumerable.Range(0, fs.Features.Count).Select(fs.GetFeature).ToArray();
 
-        static (string box, IFeatureSet points, IFeatureSet lines) Clean(string file, bool elevation)
+        static (string box, IFeatureSet points, IFeatureSet lines) Clean(string file, bool elevation, bool cancelBrowse = false)
         {
-            var (code, output) = Child.Run(Child.Exe, "SeedingClean \"" + file + "\" " + (elevation ? "z" : "-"), Child.NewFolder());
+            var (code, output) = Child.Run(Child.Exe, "SeedingClean \"" + file + "\" " + (elevation ? "z" : "-") + (cancelBrowse ? " cancel" : ""), Child.NewFolder());
             Assert.True(code == 0, output);
             string dir = Path.GetDirectoryName(file);
             return (output, FeatureSet.Open(Directory.GetFiles(dir, "plantio  [PONTOS].shp").Single()),
@@ -89,7 +92,7 @@ namespace Tests
         {
             // Two passes (a 5 s gap between them) of three times, sections 1-3 at each time.
             var rows = new[] { 0, 1, 2, 7, 8, 9 }.SelectMany(t => new[] { 1, 2, 3 }.Select(s => (s, 10.0 * t + s, (double)t))).ToArray();
-            var (box, points, lines) = Clean(Seeding(false, null, rows), true);
+            var (box, points, lines) = Clean(Seeding(false, null, rows), true, cancelBrowse: true);
 
             Assert.Contains("plantio - Concluído: 12 pontos removidos de 18", box);
             Assert.Contains("STATUS Limpeza concluída.", box);
