@@ -275,16 +275,14 @@ namespace Teltano.IXRAREX
                         List<Headland> LExtHeadlands = new List<Headland>();
                         List<Headland> LIntHeadlands = new List<Headland>();
 
-                        // If field.Boundaries is null, ?. yields null and the .Count on the next
-                        // line throws a NullReferenceException. This is outside any inner try, so
-                        // it aborts the whole export. The same applies to the headland and
-                        // internal lists.
-                        LExtBnds = field.Boundaries?.Where(x => x.Type == Boundary.BoundaryType.EXTERNAL)?.ToList();
+                        // If field.Boundaries is null, the list is taken as empty. The same
+                        // applies to the headland and internal lists.
+                        LExtBnds = field.Boundaries?.Where(x => x.Type == Boundary.BoundaryType.EXTERNAL)?.ToList() ?? new List<Boundary>();
 
                         if (LExtBnds.Count > 0)
                         {
                             hasExtBnd = true;
-                            LExtHeadlands = field.Headlands?.Where(x => x.Type == Boundary.BoundaryType.EXTERNAL)?.ToList();
+                            LExtHeadlands = field.Headlands?.Where(x => x.Type == Boundary.BoundaryType.EXTERNAL)?.ToList() ?? new List<Headland>();
                             if (LExtHeadlands.Count > 0)
                             {
                                 hasExtHeadland = true;    
@@ -297,12 +295,12 @@ namespace Teltano.IXRAREX
                                 hasPrescriptions = true;
                             }
                         }
-                        LIntBnds = field.Boundaries?.Where(x => x.Type == Boundary.BoundaryType.INTERNAL)?.ToList();
+                        LIntBnds = field.Boundaries?.Where(x => x.Type == Boundary.BoundaryType.INTERNAL)?.ToList() ?? new List<Boundary>();
 
                         if (LIntBnds.Count > 0)
                         {
                             hasIntBnd = true;
-                            LIntHeadlands = field.Headlands?.Where(x => x.Type == Boundary.BoundaryType.INTERNAL)?.ToList();
+                            LIntHeadlands = field.Headlands?.Where(x => x.Type == Boundary.BoundaryType.INTERNAL)?.ToList() ?? new List<Headland>();
                             if (LIntHeadlands.Count > 0)
                             {
                                 hasIntHeadland = true;
@@ -1303,10 +1301,9 @@ namespace Teltano.IXRAREX
                     }
 
 
-                    // Unlike the checks above, this dereferences ABCurves, ABLines and Adaptives
-                    // without ?. and uses the non-short-circuit &. All three lists must be
-                    // non-null whenever fld is found, or this throws.
-                    if (fld == null || fld.ABCurves.Count == 0 & fld.ABLines.Count == 0 & fld.Adaptives.Count == 0)
+                    // Unlike the checks above, a null ABCurves, ABLines or Adaptives list counts
+                    // as empty here, and the non-short-circuit & evaluates all three.
+                    if (fld == null || (fld.ABCurves?.Count ?? 0) == 0 & (fld.ABLines?.Count ?? 0) == 0 & (fld.Adaptives?.Count ?? 0) == 0)
                     {
                         for (int k = 0; k < field.GuidanceCollection.Count; k++)
                         {
