@@ -439,15 +439,16 @@ namespace Teltano.FieldData
 
             double degLat = Math.Truncate(lat);
             double latAux = lat;
-            var aux = lat.ToString(System.Globalization.CultureInfo.InvariantCulture).Split('.');
+            var aux = (lat.ToString(System.Globalization.CultureInfo.InvariantCulture) + ".").Split('.');
+            aux[1] = aux[1].PadRight(4, '0');
             string minString = aux[1].Substring(0, 2);
             string segString = aux[1].Substring(2, 2) + "." + aux[1].Substring(4);
 
             double minDegLat = Convert.ToDouble(minString, System.Globalization.CultureInfo.InvariantCulture) / 60;
             double segDegLat = Convert.ToDouble(segString, System.Globalization.CultureInfo.InvariantCulture) / 3600;
-            // The sign comes from the whole degrees, so minutes and seconds are subtracted for
+            // The sign comes from the input value, so minutes and seconds are subtracted for
             // negative values.
-            if (degLat > 0)
+            if (lat > 0)
                 latAux = degLat + minDegLat + segDegLat;
             else
                 latAux = degLat - minDegLat - segDegLat;
@@ -455,13 +456,14 @@ namespace Teltano.FieldData
 
             double degLon = Math.Truncate(lon);
             double lonAux = lon;
-            aux = lon.ToString(System.Globalization.CultureInfo.InvariantCulture).Split('.');
+            aux = (lon.ToString(System.Globalization.CultureInfo.InvariantCulture) + ".").Split('.');
+            aux[1] = aux[1].PadRight(4, '0');
             minString = aux[1].Substring(0, 2);
             segString = aux[1].Substring(2, 2) + "." + aux[1].Substring(4);
 
             double minDegLon = Convert.ToDouble(minString, System.Globalization.CultureInfo.InvariantCulture) / 60;
             double segDegLon = Convert.ToDouble(segString, System.Globalization.CultureInfo.InvariantCulture) / 3600;
-            if (degLon > 0)
+            if (lon > 0)
                 lonAux = degLon + minDegLon + segDegLon;
             else
                 lonAux = degLon - minDegLon - segDegLon;
@@ -480,7 +482,7 @@ namespace Teltano.FieldData
 
             double degLat = Math.Truncate(lat);
             double latAux = lat;
-            var auxLat = lat.ToString(System.Globalization.CultureInfo.InvariantCulture).Split('.');
+            var auxLat = (lat.ToString(System.Globalization.CultureInfo.InvariantCulture) + ".").Split('.');
             double dec = Convert.ToDouble("0." + auxLat[1], System.Globalization.CultureInfo.InvariantCulture) * 60;
             double segLat = (dec % 1) * 60;
 
@@ -494,15 +496,15 @@ namespace Teltano.FieldData
             if (segLat >= 10)
                 segLatStr = segLat.ToString(System.Globalization.CultureInfo.InvariantCulture);
             else
-                segLatStr = "0" + segLat.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                segLatStr = "0" + ((decimal)segLat).ToString(System.Globalization.CultureInfo.InvariantCulture);
 
-            latAux = Convert.ToDouble(degLat.ToString(System.Globalization.CultureInfo.InvariantCulture) + "." + minLat + segLatStr.Replace(".", ""), System.Globalization.CultureInfo.InvariantCulture);
+            latAux = Math.Sign(lat) * Convert.ToDouble(Math.Abs(degLat).ToString(System.Globalization.CultureInfo.InvariantCulture) + "." + minLat + segLatStr.Replace(".", ""), System.Globalization.CultureInfo.InvariantCulture);
 
             //longitude
 
             double degLon = Math.Truncate(lon);
             double lonAux = lon;
-            var auxLon = lon.ToString(System.Globalization.CultureInfo.InvariantCulture).Split('.');
+            var auxLon = (lon.ToString(System.Globalization.CultureInfo.InvariantCulture) + ".").Split('.');
             dec = Convert.ToDouble("0." + auxLon[1], System.Globalization.CultureInfo.InvariantCulture) * 60;
             double segLon = (dec % 1) * 60;
 
@@ -516,9 +518,9 @@ namespace Teltano.FieldData
             if (segLon >= 10)
                 segLonStr = segLon.ToString(System.Globalization.CultureInfo.InvariantCulture);
             else
-                segLonStr = "0" + segLon.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                segLonStr = "0" + ((decimal)segLon).ToString(System.Globalization.CultureInfo.InvariantCulture);
 
-            lonAux = Convert.ToDouble(degLon.ToString(System.Globalization.CultureInfo.InvariantCulture) + "." + minLon + segLonStr.Replace(".", ""), System.Globalization.CultureInfo.InvariantCulture);
+            lonAux = Math.Sign(lon) * Convert.ToDouble(Math.Abs(degLon).ToString(System.Globalization.CultureInfo.InvariantCulture) + "." + minLon + segLonStr.Replace(".", ""), System.Globalization.CultureInfo.InvariantCulture);
 
             return (latAux, lonAux);
         }

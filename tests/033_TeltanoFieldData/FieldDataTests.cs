@@ -70,6 +70,8 @@ namespace Tests
             var (lat, lon) = CoordinateSystemConversion.DMS2DD(-15.473012, -47.523012);
             Assert.Equal(-15.7917, lat, 4);
             Assert.Equal(-47.8750, lon, 4);
+            (lat, lon) = CoordinateSystemConversion.DMS2DD(-15, 0.3);
+            Assert.Equal((-15.0, 0.5), (lat, Math.Round(lon, 4)));
         }
 
         [Fact]
