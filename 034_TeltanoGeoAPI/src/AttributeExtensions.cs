@@ -180,8 +180,8 @@ namespace Teltano.GeoAPI
                     if (index == -1)
                     {
                         // A missing field takes the type of the first value seen under that name.
-                        // A null template value throws here.
-                        newAttributes[a] = new Attribute(att.Name, att.Value.GetType());
+                        // A null template value gives a field with no value.
+                        newAttributes[a] = new Attribute(att.Name, att.Value?.GetType());
                     }
                     else
                     {

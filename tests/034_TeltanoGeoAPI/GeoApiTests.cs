@@ -163,14 +163,15 @@ namespace Tests
             var b = new Point { point = new FPoint(1, 1) };
             b.Attributes.Add(new Attribute("NAME", "b"));
             b.Attributes.Add(new Attribute("ID", 2));
+            b.Attributes.Add(new Attribute("NOTE", null));
             var fs = new Featureset(GeometryType.Point);
             fs.AddFeature(a);
             fs.AddFeature(b);
 
             fs.Features.AddMissingFields();
-            Assert.Equal(new[] { "ID", "NAME" }, a.Attributes.GetAttributesNames());
-            Assert.Equal(new object[] { 1, "" }, a.Attributes.GetAttributesValues());
-            Assert.Equal(new object[] { 2, "b" }, b.Attributes.GetAttributesValues());
+            Assert.Equal(new[] { "ID", "NAME", "NOTE" }, a.Attributes.GetAttributesNames());
+            Assert.Equal(new object[] { 1, "", null }, a.Attributes.GetAttributesValues());
+            Assert.Equal(new object[] { 2, "b", null }, b.Attributes.GetAttributesValues());
         }
 
         [Fact]
