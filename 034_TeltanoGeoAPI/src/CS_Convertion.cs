@@ -150,23 +150,19 @@ namespace Teltano.GeoAPI
 
             if (string.IsNullOrEmpty(Proj4StrIN))
             {
-                // Every EPSG code in these two ranges gets the same UTM zone 22 south definition
-                // with a fixed towgs84 shift, whatever zone the code itself names. This only
+                // Every EPSG code in these two ranges gets a UTM definition for the zone and
+                // hemisphere the code names, with a fixed towgs84 shift. This only
                 // applies when the caller passed no string of their own.
                 if ((CSIn >= 29168 && CSIn <= 29172) || (CSIn >= 29187 && CSIn <= 29195))
                 {
-                    Proj4StrIN = "+proj=utm +zone=22 +south +ellps=aust_SA " +
-                                  "+towgs84=-67.5265149,13.88,-34.2087138,0,0,0,0 " +
-                                  "+units=m +no_defs +type=crs";
+                    Proj4StrIN = SAD69Proj4String(CSIn);
                 }
             }
             if (string.IsNullOrEmpty(Proj4StrOUT))
             {
                 if ((CSOut >= 29168 && CSOut <= 29172) || (CSOut >= 29187 && CSOut <= 29195))
                 {
-                    Proj4StrOUT = "+proj=utm +zone=22 +south +ellps=aust_SA " +
-                                  "+towgs84=-67.5265149,13.88,-34.2087138,0,0,0,0 " +
-                                  "+units=m +no_defs +type=crs";
+                    Proj4StrOUT = SAD69Proj4String(CSOut);
                 }
             }
 
@@ -468,6 +464,19 @@ namespace Teltano.GeoAPI
             return Reproject(new List<Teltano.FieldData.Point>() { Point }, CSIn, CSOut, Proj4Str)[0];
         }
 
+        /// <summary>
+        /// Definição proj4 SAD69 UTM para o fuso e hemisfério indicados pelo código EPSG.
+        /// </summary>
+        private static string SAD69Proj4String(int epsg)
+        {
+            bool north = epsg <= 29172;
+            int zone = north ? epsg - 29150 : epsg - 29170;
+
+            return "+proj=utm +zone=" + zone + (north ? " " : " +south ") + "+ellps=aust_SA " +
+                   "+towgs84=-67.5265149,13.88,-34.2087138,0,0,0,0 " +
+                   "+units=m +no_defs +type=crs";
+        }
+
         #region NTS
 
         /// <summary>
@@ -525,15 +534,11 @@ namespace Teltano.GeoAPI
 
             if ((CSIn >= 29168 && CSIn <= 29172) || (CSIn >= 29187 && CSIn <= 29195))
             {
-                from_Proj4String = "+proj=utm +zone=22 +south +ellps=aust_SA " +
-                                   "+towgs84=-67.5265149,13.88,-34.2087138,0,0,0,0 " +
-                                   "+units=m +no_defs +type=crs";
+                from_Proj4String = SAD69Proj4String(CSIn);
             }
             if ((CSOut >= 29168 && CSOut <= 29172) || (CSOut >= 29187 && CSOut <= 29195))
             {
-                to_Proj4String = "+proj=utm +zone=22 +south +ellps=aust_SA " +
-                                 "+towgs84=-67.5265149,13.88,-34.2087138,0,0,0,0 " +
-                                 "+units=m +no_defs +type=crs";
+                to_Proj4String = SAD69Proj4String(CSOut);
             }
 
             ProjectionInfo from = null;
@@ -597,7 +602,7 @@ namespace Teltano.GeoAPI
                     }
                 }
             }
-            catch { }
+            catch { throw; }
 
             return outlist;
         }
@@ -661,15 +666,11 @@ namespace Teltano.GeoAPI
 
             if ((CSIn >= 29168 && CSIn <= 29172) || (CSIn >= 29187 && CSIn <= 29195))
             {
-                from_Proj4String = "+proj=utm +zone=22 +south +ellps=aust_SA " +
-                                   "+towgs84=-67.5265149,13.88,-34.2087138,0,0,0,0 " +
-                                   "+units=m +no_defs +type=crs";
+                from_Proj4String = SAD69Proj4String(CSIn);
             }
             if ((CSOut >= 29168 && CSOut <= 29172) || (CSOut >= 29187 && CSOut <= 29195))
             {
-                to_Proj4String = "+proj=utm +zone=22 +south +ellps=aust_SA " +
-                                 "+towgs84=-67.5265149,13.88,-34.2087138,0,0,0,0 " +
-                                 "+units=m +no_defs +type=crs";
+                to_Proj4String = SAD69Proj4String(CSOut);
             }
 
             ProjectionInfo from = null;
@@ -732,7 +733,7 @@ namespace Teltano.GeoAPI
                     }
                 }
             }
-            catch { }
+            catch { throw; }
 
             return outlist;
         }
