@@ -425,7 +425,7 @@ namespace Teltano.GeoAPI
                             // Value* to two characters after the first '.', and Unit* to two
                             // characters after the first '/'. If the separator is missing, IndexOf
                             // returns -1 and the size becomes 2. A value shorter than the size
-                            // makes Substring throw, and the whole feature then comes back null.
+                            // is kept whole.
                             if (isMedicionFile && at_Type == typeof(string))
                             {
                                 var originalString = rowDotSpatial[index].ToString();
@@ -452,7 +452,7 @@ namespace Teltano.GeoAPI
                                         break;
                                 }
 
-                                var validString = originalString.Substring(0, size);
+                                var validString = originalString.Substring(0, Math.Min(size, originalString.Length));
                                 result.Attributes.Add(new Attribute(at_Name_Cw, validString));
 
                                 continue;
@@ -814,20 +814,22 @@ namespace Teltano.GeoAPI
                                {
                                    if (intersectionMatrix.Get(LocationType.Interior, LocationType.Exterior) == DimensionType.Surface && !listInt.Contains(index1))
                                    {
-                                       external_boundaries.Add(new Teltano.GeoAPI.Polygon()
-                                       {
-                                           Attributes = fs_Teltano.Features[index1].Attributes,
-                                           OuterRing = (geometry.Coordinates).ToPoint()
-                                       });
+                                       for (int part = 0; part < geometry.NumGeometries; part++)
+                                           external_boundaries.Add(new Teltano.GeoAPI.Polygon()
+                                           {
+                                               Attributes = fs_Teltano.Features[index1].Attributes,
+                                               OuterRing = ((geometry.GetBasicGeometryN(part) as DotSpatial.Topology.Polygon).ExteriorRing.Coordinates).ToPoint()
+                                           });
                                        listInt.Add(index1);
                                    }
                                    else if (intersectionMatrix.Get(LocationType.Interior, LocationType.Exterior) == DimensionType.False && !listExt.Contains(index1))
                                    {
-                                       internal_boundaries.Add(new Teltano.GeoAPI.Polygon()
-                                       {
-                                           Attributes = fs_Teltano.Features[index1].Attributes,
-                                           OuterRing = (geometry.Coordinates).ToPoint()
-                                       });
+                                       for (int part = 0; part < geometry.NumGeometries; part++)
+                                           internal_boundaries.Add(new Teltano.GeoAPI.Polygon()
+                                           {
+                                               Attributes = fs_Teltano.Features[index1].Attributes,
+                                               OuterRing = ((geometry.GetBasicGeometryN(part) as DotSpatial.Topology.Polygon).ExteriorRing.Coordinates).ToPoint()
+                                           });
                                        listExt.Add(index1);
                                    }
                                }
@@ -873,14 +875,16 @@ namespace Teltano.GeoAPI
 
                     (external_boundaries, internal_boundaries) = SeparateInternalAndExternalBoundaries(fs_Teltano);
 
-                    // Every internal boundary is attached as a hole to every external polygon,
-                    // without checking which one contains it. The Ring reuses the internal
+                    // Each internal boundary is attached as a hole to every external polygon
+                    // that contains it. The Ring reuses the internal
                     // polygon's point list instead of a copy.
                     foreach (Polygon external_polygon in external_boundaries)
                     {
                         if(internal_boundaries.Count > 0){
                             List<Ring> inner_rings = new List<Ring>();
                             foreach(Polygon interior_ring in internal_boundaries){
+                                if (!To_DotSpatial_Geometry(external_polygon).Contains(To_DotSpatial_Geometry(interior_ring)))
+                                    continue;
                                 var r = new Ring(){
                                     Points = interior_ring.OuterRing
                                 };
@@ -1087,6 +1091,7 @@ namespace Teltano.GeoAPI
                                 var outterRing = new LinearRing(poly_DotSpatial);
 
                                 var outterPoly = new DotSpatial.Topology.Polygon(outterRing);
+                                var firstIndex = result.Count;
                                 
                                 // processando os buracos separadamente
                                 var holesCount = polygon.InnerRings.Count;
@@ -1118,14 +1123,12 @@ namespace Teltano.GeoAPI
 
                                 }
                                 
-                                // Only the last difference is kept, then intersected with the
-                                // original outer ring. This is repeated for each polygon, so a
-                                // MultiPolygon returns one geometry for its last polygon. If a
-                                // polygon has no touching holes, LastOrDefault gives null and the
-                                // call throws, so the method returns null.
-                                result = new List<DotSpatial.Topology.Geometry>(){ result.LastOrDefault() };
-                                var differences = result.FirstOrDefault().Intersection(new DotSpatial.Topology.Polygon(outterRing));
-                                result = new List<DotSpatial.Topology.Geometry>(){ new DotSpatial.Topology.Polygon(differences.Coordinates) };
+                                // For each polygon only its last difference is kept, then
+                                // intersected with the original outer ring, giving one geometry
+                                // per polygon. A polygon with no touching holes keeps its shell.
+                                result.RemoveRange(firstIndex, result.Count - firstIndex);
+                                var differences = outterPoly.Intersection(new DotSpatial.Topology.Polygon(outterRing));
+                                result.Add(new DotSpatial.Topology.Polygon(differences.Coordinates));
                             }
 
                             return result;

@@ -138,6 +138,13 @@ namespace Tests
             Assert.Equal(new[] { Boundary.BoundaryType.Exterior, Boundary.BoundaryType.Interior }, field.Boundaries.Select(b => b.Type).ToArray());
             Assert.Equal(new double?[] { 30, 0 }, field.Boundaries.Select(b => b.Rate));
 
+            // A second field with a hole of its own and its own internal boundary: each field keeps its own outline and hole.
+            fs.AddFeature(Square(20, 0, 10, hole: true));
+            fs.AddFeature(Square(25, 5, 3));
+            multi = fs.CreateMultiPolygon();
+            Assert.Equal(XY(Square(20, 0, 10).OuterRing), XY(multi.Polygons[1].OuterRing));
+            Assert.Equal(new[] { XY(Square(2, 2, 3).OuterRing), XY(Square(25, 5, 3).OuterRing) }, multi.Polygons.Select(p => XY(Assert.Single(p.InnerRings).Points)));
+
             var lone = new Featureset(GeometryType.Polygon);
             lone.AddFeature(Square(0, 0, 10));
             Assert.Empty(lone.SeparateInternalAndExternalBoundaries().external);
