@@ -266,13 +266,12 @@ namespace Teltano.GeoAPI
             {
                 var teltanoGeometry = To_Teltano_Geometry(feature_NTS.Geometry);
                 if (teltanoGeometry == null) { return null; }
-                string[] attributesNames = feature_NTS.Attributes.GetNames();
-                object[] attributesValues = feature_NTS.Attributes.GetValues();
+                string[] attributesNames = feature_NTS.Attributes?.GetNames() ?? new string[0];
+                object[] attributesValues = feature_NTS.Attributes?.GetValues() ?? new object[0];
                 for (int i = 0; i < attributesNames.Length; i++)
                 {
-                    // A null attribute value throws here, and the catch turns the whole feature
-                    // into null.
-                    if (attributesValues[i].GetType() != typeof(DBNull))
+                    // A null attribute value is kept as null.
+                    if (attributesValues[i] == null || attributesValues[i].GetType() != typeof(DBNull))
                     {
                         teltanoGeometry.Attributes.Add(new Attribute(attributesNames[i], attributesValues[i]));
                     }

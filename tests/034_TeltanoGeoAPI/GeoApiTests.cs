@@ -79,6 +79,8 @@ namespace Tests
             Assert.Equal(new double?[] { 3, 6 }, backLine.Points.Select(p => p.Z));
             Assert.Equal(XY(line.Points), XY(backLine.Points));
             Assert.Equal(new object[] { "row 1", 2.5 }, backLine.Attributes.GetAttributesValues());
+            var blank = new NetTopologySuite.Features.Feature(line.To_NTS_Geometry(), new NetTopologySuite.Features.AttributesTable { { "NAME", null } });
+            Assert.Equal(new object[] { null }, blank.To_Teltano_Feature().Attributes.GetAttributesValues());
 
             var back = multi.To_NTS_Featureset().To_Teltano_Featureset();
             Assert.Equal(GeometryType.MultiPolygon, back.GeometryType);
