@@ -75,14 +75,20 @@ namespace Teltano.ISOXML
                         // Fields on the card come first and the new fields are appended after
                         // them, before MergeRepeatedFields combines any repeats.
                         var cf = ReadExistingCard(_outputPath);
+                        if (cf == null)
+                            return false;
                         cf.AddRange(LFields);
                         LFields = cf.MergeRepeatedFields();
                     }
                 }
             }
 
-            // The model persists on the instance. A second export call adds to the catalog built
-            // by the first instead of starting over.
+            // Each export call starts a new model and new name lists, so nothing from an earlier
+            // call carries over.
+            _dataModel = null;
+            LCurvesNames = new List<string>();
+            LFlagsNames = new List<string>();
+            boundaryList = new List<List<string>>();
             if (_dataModel == null)
             {
                 _dataModel = new ApplicationDataModel();
@@ -217,8 +223,7 @@ namespace Teltano.ISOXML
 
                 // The card must already be written when this runs, because it edits the exported
                 // TASKDATA.XML. boundaryList entries are appended in the same order as the
-                // boundary polygons. The list is kept on the instance and is never cleared, so a
-                // second export call also carries the entries from earlier calls.
+                // boundary polygons. The list is started afresh by each export call.
                 XMLEdit.AddMissingValues(Path.Combine(_outputPath, "TASKDATA", "TASKDATA.XML"), boundaryList);
             }
             catch (Exception ex)
@@ -282,7 +287,7 @@ namespace Teltano.ISOXML
                 foreach (var aField in dataModel.Catalog.Fields)
                 {
                     // Each field's farm and grower must resolve in the catalog. A missing link
-                    // throws and ends the read with the fields gathered so far.
+                    // throws and ends the read with no fields returned.
                     AgGateway.ADAPT.ApplicationDataModel.Logistics.Farm farm = aField.FarmId.Value.GetFarm(dataModel.Catalog);
                     AgGateway.ADAPT.ApplicationDataModel.Logistics.Grower grower = farm.GrowerId.Value.GetGrower(dataModel.Catalog);
 
@@ -427,6 +432,11 @@ namespace Teltano.ISOXML
                     {
                         var guidanceGroup = dataModel.Catalog.GuidanceGroups.Find(x => x.Id.ReferenceId == ggID);
 
+                        // Groups named FLAGS hold flags written by this exporter and are not read
+                        // back as curves.
+                        if (guidanceGroup.Description == "FLAGS")
+                            continue;
+
                         foreach (var gpID in guidanceGroup.GuidancePatternIds)
                         {
                             var guidance = dataModel.Catalog.GuidancePatterns.Find(x => x.Id.ReferenceId == gpID);
@@ -496,11 +506,12 @@ namespace Teltano.ISOXML
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
-                // Any read failure returns the fields gathered up to that point. The merge then
-                // goes on with a partial card instead of stopping the export.
-                return lF;
+                // Any read failure returns null with the error kept in _exception, so the export
+                // stops instead of overwriting the card with a partial field list.
+                _exception = ex;
+                return null;
             }
 
             return lF;
@@ -1517,8 +1528,6 @@ namespace Teltano.ISOXML
                         };
 
                         fieldBoundary.InteriorBoundaryAttributes.Add(intAttribute);
-
-                        boundaryList.Add(new List<string> { "INT_BND_PASS", boundaryName });
                     }
 
                     foreach (var intHead in LIntHead)

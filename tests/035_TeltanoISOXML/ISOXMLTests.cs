@@ -150,6 +150,14 @@ namespace Tests
             Assert.Equal(Groups(north), Groups(merged[0]));
             Assert.Equal(new[] { "1", "2" }, merged[0].Element("PLN").Elements("LSG").Select(l => (string)l.Attribute("A")));
 
+            // A card that cannot be read back (a partfield with no farm) stops the export and is left as it was.
+            string card = Path.Combine(folder, "TASKDATA", "TASKDATA.XML");
+            var farmless = XDocument.Load(card);
+            farmless.Root.Element("PFD").Attribute("F").Remove();
+            farmless.Save(card);
+            Assert.Equal(1, Child.Run(Child.Exe, "ISOXMLExport \"" + folder + "\" East,-46.8", folder).code);
+            Assert.Equal(farmless.ToString(), XDocument.Load(card).ToString());
+
             Assert.Equal(new[] { "West" }, Export(folder, "West,-47.1", "/LP").Root.Elements("PFD").Select(p => (string)p.Attribute("C")));
         }
 
