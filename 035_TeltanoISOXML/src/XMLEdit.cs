@@ -167,8 +167,8 @@ namespace Teltano.ISOXML
                         }
                         int commentPosition = line.IndexOf("<PLN");
                         // Anything after the tag on the same line is dropped, and the name is
-                        // inserted without XML escaping.
-                        string newLine = line.Substring(0, commentPosition) + "<PLN A=\"" + classification + "\" B=\"" + newName + "\">";
+                        // inserted with XML escaping.
+                        string newLine = line.Substring(0, commentPosition) + "<PLN A=\"" + classification + "\" B=\"" + System.Security.SecurityElement.Escape(newName) + "\">";
 
                         rewrite.Add(newLine);
                         boundary++;

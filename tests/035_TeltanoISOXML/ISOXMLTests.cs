@@ -171,6 +171,7 @@ namespace Tests
                 + " " + string.Join("", p.Elements("LSG").Select(l => l.Attribute("A").Value))).ToArray();
             Assert.Equal(new[] { "1 North ext 12", "10 North head 1", "8 North wet 1" }, Polygons(Export(Child.NewFolder(), "North,-47,headland")));
             Assert.Equal(new[] { "1 1_North ext 122", "10 10_North ext_Ext_Head 1" }, Polygons(Export(Child.NewFolder(), "North,-47,headland", "/LP")));
+            Assert.Equal(new[] { "1 Silva & Filhos ext 12" }, Polygons(Export(Child.NewFolder(), "\"Silva & Filhos,-47\"")));
         }
 
         // A guidance name met again in a field is numbered, in its group and in its pattern alike.
