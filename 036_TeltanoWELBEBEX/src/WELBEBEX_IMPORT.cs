@@ -161,9 +161,21 @@ namespace Teltano.WELBEBEX
                                                         lstCoord.Add(new Coordinate(seg.P1.X, seg.P1.Y));
                                                     }
 
-                                                    Polygon poly = new Polygon(lstCoord);
+                                                    if (IsHoleRing(lstCoord) && lp.Count > 0)
+                                                    {
+                                                        // A counter-clockwise ring is a hole of the preceding outer ring.
+                                                        Polygon outer = lp[lp.Count - 1];
+                                                        List<ILinearRing> rings = new List<ILinearRing>(outer.Holes ?? new ILinearRing[0]);
+                                                        lstCoord.Add(new Coordinate(lstCoord[0].X, lstCoord[0].Y));
+                                                        rings.Add(new LinearRing(lstCoord));
+                                                        lp[lp.Count - 1] = new Polygon(outer.ExteriorRing, rings.ToArray());
+                                                    }
+                                                    else
+                                                    {
+                                                        Polygon poly = new Polygon(lstCoord);
 
-                                                    lp.Add(poly);
+                                                        lp.Add(poly);
+                                                    }
                                                 }
                                             }
 
@@ -245,6 +257,18 @@ namespace Teltano.WELBEBEX
             }
 
 
+        }
+
+        private static bool IsHoleRing(List<Coordinate> ring)
+        {
+            double area = 0;
+            for (int i = 0; i < ring.Count; i++)
+            {
+                Coordinate a = ring[i];
+                Coordinate b = ring[(i + 1) % ring.Count];
+                area += a.X * b.Y - b.X * a.Y;
+            }
+            return area > 0;
         }
     }
 }

@@ -124,7 +124,15 @@ namespace Teltano.Shapefile
                                             }
                                             var ply = new Polygon(polycoords);
 
-                                            plys.Add(ply);
+                                            // Outer rings are clockwise; a counter-clockwise ring
+                                            // (positive signed area) is a hole of the polygon before it.
+                                            double area = 0;
+                                            for (int k = 0; k < polycoords.Count; k++)
+                                                area += polycoords[k].X * polycoords[(k + 1) % polycoords.Count].Y - polycoords[(k + 1) % polycoords.Count].X * polycoords[k].Y;
+                                            if (area > 0 && plys.Count > 0)
+                                                plys[plys.Count - 1] = new Polygon(plys[plys.Count - 1].ExteriorRing, plys[plys.Count - 1].Holes.Concat(new[] { ply.ExteriorRing }).ToArray());
+                                            else
+                                                plys.Add(ply);
                                         }
                                         catch (Exception ex) { }
                                     }

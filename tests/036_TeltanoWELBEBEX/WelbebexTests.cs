@@ -121,6 +121,9 @@ namespace Tests
             fs.DataTable.Columns.Add("NAME", typeof(string));
             fs.AddFeature(new DotSpatial.Topology.Polygon(new[] { 0.0, 1, 1, 0 }.Zip(new[] { 0.0, 0, 1, 1 }, (x, y) => new DotSpatial.Topology.Coordinate(x, y)))).DataRow["NAME"] = "a";
             fs.AddFeature(new DotSpatial.Topology.Polygon(new[] { 2.0, 3, 3, 2 }.Zip(new[] { 0.0, 0, 1, 1 }, (x, y) => new DotSpatial.Topology.Coordinate(x, y)))).DataRow["NAME"] = "b";
+            // c has a hole (outer ring clockwise, hole counter-clockwise in the file).
+            fs.AddFeature(new DotSpatial.Topology.Polygon(new DotSpatial.Topology.LinearRing(new[] { 4.0, 5, 5, 4 }.Zip(new[] { 0.0, 0, 1, 1 }, (x, y) => new DotSpatial.Topology.Coordinate(x, y))),
+                new DotSpatial.Topology.ILinearRing[] { new DotSpatial.Topology.LinearRing(new[] { 4.25, 4.75, 4.75, 4.25 }.Zip(new[] { 0.25, 0.25, 0.75, 0.75 }, (x, y) => new DotSpatial.Topology.Coordinate(x, y))) })).DataRow["NAME"] = "c";
             string file = Path.Combine(Child.NewFolder(), "damaged.shp");
             fs.SaveAs(file, true);
             // The first ring's last vertex (x at byte 220: file header 100, record header 8, shape 44, part 4, four vertices)
@@ -133,10 +136,11 @@ namespace Tests
             var import = GeoJsonTests.Behind(new WELBEBEX_IMPORT("", Child.NewFolder()));
             Assert.True(import.WelbebexFix(file), import._exception?.ToString());
             var fixedSet = FeatureSet.Open(import._fileConverted);
-            Assert.Equal("a b", Column(fixedSet, "NAME"));
-            Assert.Equal(2, fixedSet.Features.Count);
+            Assert.Equal("a b c", Column(fixedSet, "NAME"));
+            Assert.Equal(3, fixedSet.Features.Count);
             Assert.Equal(6, fixedSet.GetFeature(0).Coordinates.Count);
             Assert.Equal(5, fixedSet.GetFeature(1).Coordinates.Count);
+            Assert.Equal(0.75, ((DotSpatial.Topology.IGeometry)fixedSet.GetFeature(2).BasicGeometry).Area, 9);   // the hole stays a hole
         }
     }
 }
