@@ -127,6 +127,7 @@ namespace Teltano.JD
                 _ipts = ipts;
                 _units = units;
                 _profileNameInTracks = profileNameInTracks;
+                _dataModel = null;
                 
                 // An existing setup is always read with the GEN_4600 or GS3_2630 plugin, depending
                 // only on whether the target is GEN_4600. LoadSetup may then swap the plugin again
@@ -156,7 +157,7 @@ namespace Teltano.JD
 
                 // This is the profile name of the imported setup. It is needed later to find that
                 // setup's own setup.fds, because the description is overwritten just below.
-                string oldDescription = _catalog.Description;
+                string oldDescription = _catalog.Description ?? string.Empty;
                 _catalog.Description = profileName;
 
                 // Runs before new boundaries are added, so it only drops empty boundaries that
@@ -218,15 +219,15 @@ namespace Teltano.JD
                     List<Headland> LIntHead = new List<Headland>();
                     // Interior boundaries and headlands are only taken when there is at least one
                     // exterior boundary. Without one, none of them are written.
-                    LExtBnd = field.Boundaries?.Where(x => x.Type == Boundary.BoundaryType.Exterior).ToList();
+                    LExtBnd = field.Boundaries?.Where(x => x.Type == Boundary.BoundaryType.Exterior).ToList() ?? new List<Boundary>();
                     if (LExtBnd.Count > 0) 
                     {
                         hasBnd = true;
-                        LExtHead = field.Headlands?.Where(x => x.Type == Boundary.BoundaryType.Exterior).ToList();
+                        LExtHead = field.Headlands?.Where(x => x.Type == Boundary.BoundaryType.Exterior).ToList() ?? new List<Headland>();
                         LIntBnd = field.Boundaries?.Where(x => x.Type == Boundary.BoundaryType.Interior).ToList();
                         if (LIntBnd.Count > 0)
                         {
-                            LIntHead = field.Headlands?.Where(x => x.Type == Boundary.BoundaryType.Interior).ToList();
+                            LIntHead = field.Headlands?.Where(x => x.Type == Boundary.BoundaryType.Interior).ToList() ?? new List<Headland>();
                         }
                     }
 
@@ -330,7 +331,7 @@ namespace Teltano.JD
                 // rewrites.
                 _welveliaPlugin.Export(_dataModel, _outputPath, null);
                 // GEN_4600 output is never merged with the setup file.
-                if (!string.IsNullOrEmpty(_defaultSetup) && outputFormat != JDFormat.GEN_4600)
+                if (!string.IsNullOrEmpty(_defaultSetup) && outputFormat != JDFormat.GEN_4600 && File.Exists(flddatDefaultSetup))
                 {
                     MergeSetupData(flddatSetup, flddatDefaultSetup);
                     // Only the temporary copy made above is deleted; the original source file is
@@ -1038,9 +1039,9 @@ namespace Teltano.JD
                     name += @" " + group;
                     
                 
-                // Cleanup is requested as AbCurve, which removes only same-named curve patterns
-                // that have NumbersOfSwathsLeft set.
-                GuidanceCleanup(field, adaptCatalog, name, GuidancePatternTypeEnum.AbCurve);
+                // Cleanup is requested as AdaptiveCurve, which removes only same-named curve
+                // patterns that have no NumbersOfSwathsLeft value.
+                GuidanceCleanup(field, adaptCatalog, name, GuidancePatternTypeEnum.AdaptiveCurve);
 
                 List<Point> MBR_points = new List<Point>();
                 foreach (AdaptiveCurve line in lines)
@@ -1367,7 +1368,7 @@ namespace Teltano.JD
                         var grpRemove = false;
                         foreach (var guidanceID in grp.GuidancePatternIds)
                         {
-                            foreach (GuidancePattern pattern in adaptCatalog.GuidancePatterns.Where(x => x.Id.ReferenceId == guidanceID))
+                            foreach (GuidancePattern pattern in adaptCatalog.GuidancePatterns.Where(x => x.Id.ReferenceId == guidanceID).ToList())
                             {
                                 switch (tipo)
                                 {
