@@ -84,18 +84,9 @@ namespace Teltano.Shapefile
                         origin.CoordinateType = dfs.CoordinateType;
                         origin.CopyTableSchema(dfs);
 
-                        // i is the smaller of the shape count and the row count. With 10 shapes
-                        // and 8 rows only shapes 0 to 7 are rebuilt, so each rebuilt shape has a
-                        // row at the same index.
-                        int i = 0;
-                        if (dfs.ShapeIndices.Count > dfs.DataTable.Rows.Count)
-                        {
-                            i = dfs.DataTable.Rows.Count;
-                        }
-                        else
-                        {
-                            i = dfs.ShapeIndices.Count;
-                        }
+                        // i is the shape count, so every shape is rebuilt. With 10 shapes and 8
+                        // rows, shapes 8 and 9 are rebuilt without a row at the same index.
+                        int i = dfs.ShapeIndices.Count;
 
                         var ft = dfs.FeatureType;
                         switch (ft)
@@ -152,9 +143,9 @@ namespace Teltano.Shapefile
                             case FeatureType.Line:
                                 {
                                     // When shapes outnumber attribute rows, all rebuilt lines
-                                    // become one MultiLineString carrying row 0. i is then the row
-                                    // count, so with 5 shapes and 1 row only shape 0's parts are
-                                    // merged.
+                                    // become one MultiLineString carrying row 0. i is the shape
+                                    // count, so with 5 shapes and 1 row the parts of all 5 shapes
+                                    // are merged.
                                     var toMerge = true;
 
                                     if (dfs.ShapeIndices.Count > dfs.DataTable.Rows.Count)
