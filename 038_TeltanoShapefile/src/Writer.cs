@@ -102,8 +102,8 @@ namespace Teltano.Shapefile
                         // default DS save as WGS84
                         var p1 = KnownCoordinateSystems.Geographic.World.WGS1984;
                         // Reprojection only happens when the target code differs from the source
-                        // code. Any failure is swallowed, so the data may stay in source
-                        // coordinates while still being labelled with the target code below.
+                        // code. Any failure is passed on to the outer handler and ends up in
+                        // Error_Message.
                         if (EPSG != fs_Teltano.EPSG)
                         {
                             // re-project
@@ -113,7 +113,7 @@ namespace Teltano.Shapefile
                                 fs.Projection = ProjectionInfo.FromEpsgCode(fs_Teltano.EPSG);
                                 fs.Reproject(p1);
                             }
-                            catch { }
+                            catch { throw; }
                         }
                         // The code 4326 uses DotSpatial's built-in WGS84 definition, and any other
                         // code is looked up. An unknown code throws here and ends up in
@@ -134,7 +134,7 @@ namespace Teltano.Shapefile
                     // the .cpg all share the corrected path.
                     shpFile = FixSHPName(shpFile);
                     fs.SaveAs(shpFile, true);
-                    CreateCPG(shpFile);
+                    CreateCPG(shpFile, Encoding.Default);
                     ret = true;
                 }
                 catch (Exception ex)
@@ -215,8 +215,8 @@ namespace Teltano.Shapefile
                     {
                         // default DS save as WGS84
                         var p1 = KnownCoordinateSystems.Geographic.World.WGS1984;
-                        // Same projection handling as in SaveAsSHP: a failed reprojection is
-                        // ignored silently.
+                        // Same projection handling as in SaveAsSHP: a failed reprojection ends up
+                        // in Error_Message.
                         if (EPSG != fs_Teltano.EPSG)
                         {
                             // re-project
@@ -226,7 +226,7 @@ namespace Teltano.Shapefile
                                 fs.Projection = ProjectionInfo.FromEpsgCode(fs_Teltano.EPSG);
                                 fs.Reproject(p1);
                             }
-                            catch { }
+                            catch { throw; }
                         }
                         if (EPSG == 4326)
                         {
@@ -240,7 +240,7 @@ namespace Teltano.Shapefile
                     }
                     shpFile = FixSHPName(shpFile);
                     fs.SaveAs(shpFile, true);
-                    CreateCPG(shpFile);
+                    CreateCPG(shpFile, Encoding.Default);
                     ret = true;
                 }
                 catch (Exception ex)
@@ -314,7 +314,7 @@ namespace Teltano.Shapefile
                     // The .prj always contains WGS84 WKT, whatever the actual coordinates are.
                     using (var tw = new StreamWriter(Path.ChangeExtension(shpFile, ".prj")))
                         tw.Write(ProjNet.CoordinateSystems.GeographicCoordinateSystem.WGS84.WKT);
-                    CreateCPG(shpFile);
+                    CreateCPG(shpFile, Encoding.UTF8);
                     ret = true;
                 }
                 catch (Exception ex)
@@ -324,8 +324,8 @@ namespace Teltano.Shapefile
                 }
             }
 
-            // If To_NTS_Featureset returned null, this line throws after the null test above.
-            features.Clear();
+            // Skipped when To_NTS_Featureset returned null.
+            features?.Clear();
             GC.Collect();
 
             return ret;
@@ -380,7 +380,7 @@ namespace Teltano.Shapefile
                     }
                     using (var tw = new StreamWriter(Path.ChangeExtension(shpFile, ".prj")))
                         tw.Write(ProjNet.CoordinateSystems.GeographicCoordinateSystem.WGS84.WKT);
-                    CreateCPG(shpFile);
+                    CreateCPG(shpFile, encoding);
                     ret = true;
                 }
                 catch (Exception ex)
@@ -390,8 +390,8 @@ namespace Teltano.Shapefile
                 }
             }
 
-            // Throws when features is null, just as in the other overload.
-            features.Clear();
+            // Skipped when features is null, just as in the other overload.
+            features?.Clear();
             GC.Collect();
 
             return ret;
@@ -442,13 +442,12 @@ namespace Teltano.Shapefile
         }
 
         /// <summary>
-        /// The .cpg records the system's default ANSI code page number, not the encoding the
-        /// attributes were written in.
+        /// The .cpg records the code page number of the encoding the attributes were written in.
         /// </summary>
-        private static void CreateCPG(string file)
+        private static void CreateCPG(string file, Encoding encoding)
         {
             // Atualiza cpg para não ocasionar warnings de encoding
-            var codePage = Encoding.Default.CodePage;
+            var codePage = encoding.CodePage;
 
             using (var tw = new StreamWriter(Path.ChangeExtension(file, ".cpg"), false, Encoding.UTF8))
                 tw.Write(codePage);

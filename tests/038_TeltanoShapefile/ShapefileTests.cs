@@ -90,7 +90,7 @@ namespace Tests
             Assert.True(fs.SaveAsSHP_NTS(Path.Combine(dir, "field")));
             Assert.True(fs.SaveAsSHP_NTS(Path.Combine(dir, "a.back.shp")));
             Assert.Equal(new[] { "a.back.shp", "farm.shp", "field.shp" }, Directory.GetFiles(dir, "*.shp").Select(Path.GetFileName).OrderBy(n => n));
-            Assert.Equal(System.Text.Encoding.Default.CodePage.ToString(), File.ReadAllText(Path.Combine(dir, "field.cpg")));
+            Assert.Equal(System.Text.Encoding.UTF8.CodePage.ToString(), File.ReadAllText(Path.Combine(dir, "field.cpg")));
 
             Assert.False(new Featureset(GeometryType.Line).SaveAsSHP_NTS(Path.Combine(dir, "empty.shp")));
             Assert.False(File.Exists(Path.Combine(dir, "empty.shp")));
