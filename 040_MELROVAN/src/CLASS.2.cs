@@ -108,6 +108,7 @@ namespace MELROVAN
                                             string new_gle = cbGLE.Text.Trim();
                                             string new_tip = "";
                                             rb = pol.GetXDataForApplication("AGKEXPORT");
+                                            if (rb == null) rb = new ResultBuffer();
                                             var rbArray = rb.GetEnumerator();
                                             while (rbArray.MoveNext())
                                             {
@@ -210,8 +211,9 @@ namespace MELROVAN
                                 // aborts the whole batch, so no group is left half updated.
                                 acTrans.Commit();
                             }
-                            catch
+                            catch (System.Exception ex)
                             {
+                                MessageBox.Show(ex.Message.ToString());
                                 acTrans.Abort();
                             }
                         }
