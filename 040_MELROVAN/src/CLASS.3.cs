@@ -295,7 +295,7 @@ namespace MELROVAN
                                                     // three '#' fields of AGKEXPORT; fewer than three
                                                     // fields throws and aborts the run.
                                                     string codigo = codAgk[0]+" | "+codAgk[1]+" | "+codAgk[2];
-                                                    string layer_nome = codAgk[0] + " | " + codAgk[1] + " | " + codAgk[2];
+                                                    string layer_nome = codAgk[0] + " - " + codAgk[1] + " - " + codAgk[2];
                                                     if (cria_layer)
                                                     {
                                                         PARALELISMO.Cria_Layer(layer_nome, Color.White);
