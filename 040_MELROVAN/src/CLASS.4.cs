@@ -395,7 +395,14 @@ namespace MELROVAN
                                                         case "NOME":
                                                             LAYERADD = OBJETO;
                                                             break;
+                                                        case "GRUPO":
+                                                            // The group's layer, as the map by group names it.
+                                                            using (ResultBuffer xG = acEnt.GetXDataForApplication("AGKGROUP"))
+                                                                if (xG != null) LAYERADD = I18n.TXT("@CLASS_string35") + xG.AsArray().Last().Value.ToString().Trim();
+                                                            break;
                                                     }
+                                                    // An entity with no group or an empty field keeps its layer.
+                                                    if (LAYERADD == "") continue;
 
 
                                                     // The layer is created, or reused, before it is
@@ -416,7 +423,7 @@ namespace MELROVAN
                                 MessageBox.Show(I18n.TXT("@CLASS_string50"));
                                 acTrans.Commit();
                             }
-                            catch (Exception ex)
+                            catch (System.Exception ex)
                             {
                                 MessageBox.Show(ex.Message.ToString());
                                 acTrans.Abort();
