@@ -115,7 +115,7 @@ namespace MELROVAN
                                 // previous one, so the pieces join end to end. With NRVERT 4 and
                                 // vertices 0 to 9 the pieces are 0-3, 3-6 and 6-9. Each holds four
                                 // vertices, three of them new.
-                                for (int v = 0; v < acPoly.NumberOfVertices; v++)
+                                for (int v = 0; v < LPTSPAI.Count; v++)
                                 {
                                     if (QPTS == NRVERT)
                                     {
@@ -125,11 +125,11 @@ namespace MELROVAN
                                         QPTS = 2;
                                         LQUES.Add(LPTS);
                                         LPTS = new List<Point2d>() { LPTS.Last() };
-                                        LPTS.Add(acPoly.GetPoint2dAt(v));
+                                        LPTS.Add(LPTSPAI[v]);
                                     }
                                     else
                                     {
-                                        LPTS.Add(acPoly.GetPoint2dAt(v));
+                                        LPTS.Add(LPTSPAI[v]);
                                         QPTS++;
                                     }
                                 }
