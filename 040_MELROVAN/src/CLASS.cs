@@ -372,15 +372,15 @@ namespace MELROVAN
                                 int i_ = 0;
                                 foreach (ObjectIdCollection col in lstFeicoes)
                                 {
+                                    if (i_ >= leftSelecteds.Count) break;
                                     foreach (ObjectId entId in col)
                                     {
                                         Entity ent = acCurTranDie.GetObject(entId, OpenMode.ForWrite) as Entity;
                                         if (ent != null)
                                         {
                                             AddRegAppTableRecord("AGKGROUP");
-                                            // Group i_ takes the i_-th free row, so there must be
-                                            // at least as many free rows as groups formed or
-                                            // indexing here runs past the end of leftSelecteds.
+                                            // Group i_ takes the i_-th free row; groups beyond the
+                                            // number of free rows are left without a group row.
                                             ResultBuffer rbList = new ResultBuffer(new TypedValue(1001, "AGKGROUP"), new TypedValue(1000, leftSelecteds[i_].ToString()));
                                             ent.XData = rbList;
                                             ent.Color = leftColors[i_];
