@@ -150,11 +150,11 @@ namespace MELROVAN
                                         for (int i2 = 0; i2 < acPoly.NumberOfVertices; i2++)
                                         {
                                             // Repeated vertices are skipped, and each point is
-                                            // transformed by the current UCS matrix before it is
+                                            // transformed from world into the current UCS before it is
                                             // passed to the selection.
-                                            if (!acPts3d.Contains(acPoly.GetPoint3dAt(i2).TransformBy(acEditor.CurrentUserCoordinateSystem)))
+                                            if (!acPts3d.Contains(acPoly.GetPoint3dAt(i2).TransformBy(acEditor.CurrentUserCoordinateSystem.Inverse())))
                                             {
-                                                acPts3d.Add(acPoly.GetPoint3dAt(i2).TransformBy(acEditor.CurrentUserCoordinateSystem));
+                                                acPts3d.Add(acPoly.GetPoint3dAt(i2).TransformBy(acEditor.CurrentUserCoordinateSystem.Inverse()));
                                             }
                                         }
 
