@@ -197,8 +197,8 @@ namespace MELROVAN
                             string tipo_da_linha = "";
                             // The xdata string is rebuilt from the first row of the block with
                             // fixed formats (integers, then three values to two decimals), so
-                            // every merged line carries a normalised copy. Any bad field leaves it
-                            // empty.
+                            // every merged line carries a normalised copy. A string with a bad
+                            // field is copied as stored.
                             if (LIDSLINHAS.Count > 0)
                             {
                                 var idprimeiroobj = acTrans.GetObject(LIDSLINHAS[0], OpenMode.ForRead) as Polyline;
@@ -234,6 +234,7 @@ namespace MELROVAN
                                             }
                                             catch
                                             {
+                                                tipo_da_linha = tv.Value.ToString();
                                             }
                                         }
                                     }
@@ -624,7 +625,7 @@ namespace MELROVAN
                                     // Every merged line gets the xdata string read from the
                                     // block's first row, so all lines in a block share that
                                     // block's attributes. tipo_da_linha stays empty when that row
-                                    // has no readable xdata.
+                                    // has no xdata string.
                                     CriaPline(c, "0", (short)LINFOBLOCOS[x].NRO, tipo_da_linha);
                                 }
                                 else
