@@ -503,7 +503,7 @@ namespace MELROVAN
                             // in-memory values, so every line of a block carries the same four
                             // trailing fields. The lookup depends on LIDXBLOCOS having the same
                             // positions as LINFOBLOCOS.
-                            string COMPLE = ";1;5.0;1.5;80";
+                            string COMPLE = ";1;" + (5.0).ToString("0.0") + ";" + (1.5).ToString("0.0") + ";80";
                             
                             if (LIDXBLOCOS.Contains(BLOCON))
                             {   
