@@ -198,6 +198,7 @@ namespace MELROVAN
 							double offset = 3;
 							for (int j = 0; j < selectionSet.Count; j++)
 							{
+								pc = transaction.GetObject(selectionSet.GetObjectIds()[j], OpenMode.ForWrite) as Polyline;
 								double drawnOffsetDistance = offset;
 								bool DrawnCurveGenerator = false;
 								bool InvertedCurveGenerator = false;
@@ -253,10 +254,10 @@ namespace MELROVAN
 												catch
 												{
 													// When the crossing lies beyond the curve's ends,
-													// the nearest point on its extension is used
+													// the nearest point on the curve itself is used
 													// instead. Insertion goes before that segment, or
 													// after the last one at the end parameter.
-													Point3d nearlinept1 = poly1.GetClosestPointTo(cpplantio[i], true);
+													Point3d nearlinept1 = poly1.GetClosestPointTo(cpplantio[i], false);
 													double s1 = poly1.GetParameterAtPoint(nearlinept1);
 
 													if (s1 != poly1.EndParam)
@@ -368,7 +369,7 @@ namespace MELROVAN
 												}
 												catch
 												{
-													Point3d nearlinept2 = poly2.GetClosestPointTo(cpplantio[i], true);
+													Point3d nearlinept2 = poly2.GetClosestPointTo(cpplantio[i], false);
 													double s2 = poly2.GetParameterAtPoint(nearlinept2);
 
 													if (s2 != poly2.EndParam)

@@ -333,7 +333,8 @@ namespace Tests
         // k31399 fills the outline between two guides (CAN_EIXOS apart): the first guide's rows up to half the narrowest gap,
         // the second's beyond them; the outline goes. k07753751 lays rows both ways from the guide crossing the outline,
         // every PULAORI-th heavier, its prompts telling the spacing. k0513 makes square-ended tracks LAR wide at each spacing
-        // from the lines, GAP inside the outline they cross; k076037 offsets the planting line every 3 across the plot; k6662
+        // from the lines, GAP inside the outline they cross; k076037 offsets the planting line every 3 across the plot (rows
+        // extended to its sides); k6662
         // offsets the outline inwards.
         [Fact]
         public void PlantingRowsFillTheOutlines()
@@ -343,6 +344,7 @@ namespace Tests
                 "PLINE\n1000,0\n1100,0\n1100,95\n1000,95\nC\nPLINE\n990,47\n1110,47\n\nk07753751\n1100,30\n\n990,47\n\n*Cancel*\n*Cancel*\n" +
                 "PLINE\n0,1000\n100,1000\n100,1100\n0,1100\nC\nPLINE\n-10,1050\n110,1050\n\nPLINE\n-10,1020\n110,1020\n\nk0513\n100,1030\n-10,1050\n-10,1020\n\n5\n" +
                 "PLINE\n1000,1000\n1100,1000\n1100,1100\n1000,1100\nC\nPLINE\n990,1050\n1110,1050\n\nk076037\n1100,1030\n\n990,1050\n\n" +
+                "PLINE\n-1000,1000\n-950,1000\n-950,1100\n-1000,1100\nC\nPLINE\n-990,1050\n-960,1050\n\nk076037\n-950,1030\n\n-990,1050\n\n" +
                 "PLINE\n2000,0\n2100,0\n2100,100\n2000,100\nC\nk6662\n2100,50\n\n4\n3\nTESTB1WEIGHTS\nLIST\n");
             string[] lw = Listed(output), rows = lw.Where(p => p.Contains("Layer: \"plantio\"")).ToArray();
             Assert.DoesNotContain(lw, p => p.Contains("area   6000.0000"));
@@ -356,6 +358,8 @@ namespace Tests
             Assert.Equal(new[] { 1013.5, 1023.5, 1043.5, 1053.5 }, tracks.Select(Y).OrderBy(y => y));
             var offsets = Listed(output, "POLYLINE  Layer").Where(p => p.Contains("Layer: \"PLANTIO\"") && p.Contains("length  100.0000")).Select(Y);
             Assert.Equal(Enumerable.Range(0, 33).Where(k => k != 16).Select(k => 1002.0 + 3 * k), offsets.OrderBy(y => y));
+            // A planting line shorter than its plot: the rows reach the plot's sides.
+            Assert.Equal(32, Listed(output, "POLYLINE  Layer").Count(p => p.Contains("Layer: \"PLANTIO\"") && p.Contains("length  50.0000")));
             Assert.Equal(new[] { "10000.0000", "9216.0000", "7744.0000", "6400.0000" }, lw.Where(p => X(p) >= 2000).Select(p => Regex.Match(p, @"area\s+(\S+)").Groups[1].Value));
         }
 
