@@ -251,11 +251,11 @@ namespace MELROVAN
 
                                     catch
                                     {
-                                        // Extended mode projects onto the polyline's extension, so
-                                        // the closest point can sit before the start or after the
-                                        // end. The truncated parameter then decides whether the
-                                        // vertex goes in at the front or the back.
-                                        Autodesk.AutoCAD.Geometry.Point3d sy7 = db5.GetClosestPointTo(dad[ship], true);
+                                        // Projecting onto the polyline itself puts the closest
+                                        // point at its start or its end. The truncated parameter
+                                        // then decides whether the vertex goes in at the front or
+                                        // the back.
+                                        Autodesk.AutoCAD.Geometry.Point3d sy7 = db5.GetClosestPointTo(dad[ship], false);
 
                                         double d7 = db5.GetParameterAtPoint(sy7);
 
@@ -384,10 +384,10 @@ namespace MELROVAN
                                     {
                                         SelectionSet dsdsd = psr77.Value;
 
-                                        // The outline itself can be in its own crossing set. More
-                                        // than one hit means other lines touch it, so it is made a
+                                        // The filter keeps the outline out of its own crossing set,
+                                        // so any hit means other lines touch it, and it is made a
                                         // clipping boundary and not offset.
-                                        if (dsdsd.Count > 1)
+                                        if (dsdsd.Count > 0)
                                         {
                                             ischeck.Remove(acObjId3);
 
@@ -460,9 +460,13 @@ namespace MELROVAN
                                 }
 
 
-                                // A DotSpatial ring must be closed. This relies on the polyline's
-                                // vertices giving a closed ring, because a closed polyline does
-                                // not repeat its first vertex.
+                                if (dsd6.Count > 0 && (dsd6[0].X != dsd6[dsd6.Count - 1].X || dsd6[0].Y != dsd6[dsd6.Count - 1].Y))
+                                {
+                                    dsd6.Add(new Coordinate(dsd6[0].X, dsd6[0].Y));
+                                }
+
+                                // A DotSpatial ring must be closed. A closed polyline does not
+                                // repeat its first vertex, so it is added at the end above.
                                 var finalPoly1 = new Polygon(new LinearRing(dsd6.ToArray()));
 
                                 finalPoly3.Add(finalPoly1);
