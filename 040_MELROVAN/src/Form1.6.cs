@@ -308,10 +308,11 @@ namespace MELROVAN
 								polyline2.Elevation = elevation;
 								polyline.IntersectWith(polyline2, Intersect.OnBothOperands, point3dCollection, IntPtr.Zero, IntPtr.Zero);
 								polyline2.Erase();
-								// A half-ray from the mean point toward -X. Unlike the full line,
-								// it is not moved to the outline's elevation.
+								// A half-ray from the mean point toward -X. Like the full line,
+								// it is moved to the outline's elevation.
 								ObjectId objectId3 = CriaEstaca(pointps, PolarPoints(pointps, Math.PI, 100000.0), Color.FromRgb(0, byte.MaxValue, 0));
 								Polyline polyline3 = transaction.GetObject(objectId3, OpenMode.ForWrite) as Polyline;
+								polyline3.Elevation = elevation;
 								polyline.IntersectWith(polyline3, Intersect.OnBothOperands, point3dCollection2, IntPtr.Zero, IntPtr.Zero);
 								polyline3.Erase();
 								Point3d point3d = ((point3dCollection2.Count % 2 == 0) ? new Point3d((point3dCollection2[0].X + point3dCollection2[1].X) / 2.0, (point3dCollection2[0].Y + point3dCollection2[1].Y) / 2.0, elevation) : new Point3d((point3dCollection[0].X + point3dCollection[1].X) / 2.0, (point3dCollection[0].Y + point3dCollection[1].Y) / 2.0, elevation));
