@@ -155,12 +155,14 @@ namespace MELROVAN
                                 {
                                     PTS.Reverse();
                                 }
-                                GPTS.AddRange (PTS);
                                 // The heading is taken after any reversal, so it is the direction
                                 // of travel at the new path end.
                                 double anglott2 = angpts(PTS[nmVrtnx - 2], PTS[nmVrtnx - 1]);
 
                                 pcup = PTS[nmVrtnx - 1];
+                                // The curve below runs from the previous end to PTS's last point,
+                                // so PTS is turned to end at the entry while it is built.
+                                PTS.Reverse();
 
                                 // With a zero radius no curves or stakes are made, and the pieces
                                 // are simply concatenated. In that case estac1 stays in the
@@ -369,9 +371,10 @@ namespace MELROVAN
                                         {
                                            double d2 = Math.Sqrt(Math.Pow(plnx.GetPoint3dAt(nmVrtnx - 1).X - icol_add1[0].X, 2) + Math.Pow(plnx.GetPoint3dAt(nmVrtnx - 1).Y - icol_add1[0].Y, 2));
                                             // Appends the extension point as a new last vertex of
-                                            // plnx in the drawing. PTS, which was already added to
-                                            // GPTS, is not updated.
+                                            // plnx in the drawing. PTS gets the same point so its
+                                            // count matches plnx.
                                             plnx.AddVertexAt(nmVrtnx, new Point2d(icol_add1[0].X, icol_add1[0].Y), 0, 0, 0);
+                                            PTS.Add(new Point2d(icol_add1[0].X, icol_add1[0].Y));
                                         }
          
                                     }
@@ -396,6 +399,9 @@ namespace MELROVAN
                                     estac1pol.Erase();
                                     estac2pol.Erase();
                                 }
+                                // Back in travel order, the pass follows its curve.
+                                PTS.Reverse();
+                                GPTS.AddRange (PTS);
                             }
                             tr.Commit();
                         }

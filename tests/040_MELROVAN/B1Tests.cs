@@ -366,11 +366,13 @@ namespace Tests
         // mam (MANOBRAS) chains the picked cuts from the clicked start, each from its nearer end; k70342 copies passes to the
         // manoeuvre layer; k9933 rebuilds the broken row between two neighbours in one polyline on its layer; k94635 closes
         // neighbours within reach, not touching the short stub, into one pass pair; k60545a puts points every ESP along
-        // the lines from the clicked side, every second line VDES in; k1N59 turns a wide pass across its middle.
+        // the lines from the clicked side, every second line VDES in; k1N59 turns a wide pass across its middle; mnb joins
+        // two passes by a turn of its radius.
         [Fact]
         public void ManoeuvresJoinCopyAndTurnThePasses()
         {
-            string output = Host("NETLOAD TESTS.EXE\nTESTLAYER\nMAN\n\nTESTLAYER\nAGROCAD PLL\n\n(setq NOM_LAY_MANOBRAS \"man\" VDES 5 ESP 10)\n" +
+            string output = Host("PLINE\n4000,0\n4100,0\n\nPLINE\n4000,10\n4100,10\n\nmnb\n4050,0\n4050,10\n\n5\n4000,0\n" +
+                "NETLOAD TESTS.EXE\nTESTLAYER\nMAN\n\nTESTLAYER\nAGROCAD PLL\n\n(setq NOM_LAY_MANOBRAS \"man\" VDES 5 ESP 10)\n" +
                 "PLINE\n0,0\n100,0\n\nPLINE\n0,10\n100,10\n\nmam\n0,0\n0,10\n\n0,0\nPLINE\n0,700\n100,700\n\nk70342\n0,700\n\n" +
                 "PLINE\n0,1000\n100,1000\n\nPLINE\n0,1010\n100,1010\n\nPLINE\n0,1005\n40,1005\n\nPLINE\n60,1005\n100,1005\n\nTESTLAYER\nMEIO\n20,1005\n80,1005\n\nk9933\n0,1000\n0,1010\n\n" +
                 "PLINE\n1000,0\n1050,0\n1100,0\n\nPLINE\n1000,3\n1050,3\n1100,3\n\nk94635\n1050,0\n1050,3\n\n1\n5\n" +
@@ -389,6 +391,8 @@ namespace Tests
             string[] turned = lw.Where(p => p.Contains("Layer: \"AGROCAD PLL\"")).ToArray();
             Assert.Equal(2, turned.Length);
             Assert.All(turned, p => Assert.Equal(new[] { "3005,2", "3005,-2" }, Points(p)));
+            // mnb: the first pass, a half circle of radius 5 and the second pass back.
+            Assert.Contains(lw, p => p.Contains("length  215.6434") && Points(p).Last() == "4000,10");
         }
 
         // agkespmin ties each stake (every 10) to the neighbour within reach (agkpllism.txt); xcarr draws the road axis
