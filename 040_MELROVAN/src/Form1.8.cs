@@ -526,11 +526,11 @@ namespace MELROVAN
                                 {
                                     if(pontosPossiveis2.Count > 0)
                                     {
-                                        // Keeps a new fallback sample only when its signed
+                                        // Keeps a new fallback sample only when its absolute
                                         // difference from the target is below that of the last one
                                         // kept, so pontosPossiveis2.Last() is the best fallback
                                         // found.
-                                        if (decl1 - pdr2.Value < pontodel.Last() - pdr2.Value)
+                                        if (Math.Abs(decl1 - pdr2.Value) < Math.Abs(pontodel.Last() - pdr2.Value))
                                         {
                                             pontosPossiveis2.Add(pt);
                                             pontodel.Add(decl1);
