@@ -54,7 +54,7 @@ namespace MELROVAN
                     }
 
                     // Records are read again so the one just added is included.
-                    using (Records tblRecs = tbl.GetObjectTableRecords(0, objectID, Autodesk.Gis.Map.Constants.OpenMode.OpenForRead, false))
+                    using (Records tblRecs = tbl.GetObjectTableRecords(0, objectID, Autodesk.Gis.Map.Constants.OpenMode.OpenForWrite, false))
                     {
                         if (tblRecs.Count > 0)
                         {
@@ -262,7 +262,7 @@ namespace MELROVAN
                                     // lines whose end lies outside the closed shape are drawn.
                                     if (pl.Closed) //plinha fechada
                                     {
-                                        double a1 = ms.Atan2(item[0].Y - item[1].Y, item[0].X - item[1].X);
+                                        double a1 = ms.Atan2(item[1].Y - item[0].Y, item[1].X - item[0].X);
                                         // 100000 is the ray length and must exceed the extent of
                                         // the polyline, or crossings past the ray's end are
                                         // missed.
@@ -271,7 +271,7 @@ namespace MELROVAN
                                         ObjectId idc = CriaPlineLayer(cor, "0");
                                         Point3dCollection col = new Point3dCollection();
                                         var curv = (Entity)acT.GetObject(idc, OpenMode.ForRead);
-                                        Polyline pc = idc.GetObject(OpenMode.ForRead) as Polyline;
+                                        Polyline pc = idc.GetObject(OpenMode.ForWrite) as Polyline;
                                         pc.IntersectWith(ent, Intersect.OnBothOperands, col, System.IntPtr.Zero, System.IntPtr.Zero);
                                         // The temporary ray exists only for the intersection test
                                         // and is erased straight away.

@@ -328,16 +328,16 @@ namespace Tests
                 "bgd", "10", "30", "50,20", "*Cancel*", "vir2", "10", "30", "50,20", "TESTB3LISP", "DADOSVIRGULA",
                 "vir2", "10", "50", "50,20", "dira", "10", "40", "45,22", "*Cancel*", "LIST"));
             var lines = Listed(output).Where(e => e.type == "LWPOLYLINE").Skip(2).ToList();
-            var along = lines.Take(20).ToList();
+            var along = lines.Take(24).ToList();
             Assert.All(along, l => Assert.Equal(10, Length(l.points)));
             Assert.Equal(new[] { 20, 20, 30, 30, 40, 40, 50, 50, 60, 60, 70, 70 }, along.Take(12).Select(l => XY(l.points[0])[0]).Select(x => (int)x));
             Assert.All(along.Skip(12), l => Assert.True(XY(l.points[1]).Any(v => v < 60 || v > 90)));
             Assert.Contains("Maior Distancia (VERDE): 9.22 Menor Distancia (VERMELHA): 6.68", output);
-            Assert.Equal(new[] { ("255,0,0", "10.5000,5.0000"), ("0,255,0", "89.5000,5.0000") }, lines.Skip(22).Take(2).Select(l => (l.color, l.points[0])));
-            Assert.Equal(new[] { "50.0000,20.0000 56.7688,27.3610", "50.0000,20.0000 43.2184,27.3491" }, lines.Skip(24).Take(2).Select(l => string.Join(" ", l.points)));
+            Assert.Equal(new[] { ("255,0,0", "10.5000,5.0000"), ("0,255,0", "89.5000,5.0000") }, lines.Skip(26).Take(2).Select(l => (l.color, l.points[0])));
+            Assert.Equal(new[] { "50.0000,20.0000 56.7688,27.3610", "50.0000,20.0000 43.2184,27.3491" }, lines.Skip(28).Take(2).Select(l => string.Join(" ", l.points)));
             Assert.Matches(@"LISP +\(56\.7687\d*,27\.3609\d*\) \(43\.2184\d*,27\.3491\d*\)", output);
             Assert.Contains("Clique o ponto:  50,20\n\nNenhuma direção com essa declividade no ponto.", output);
-            var fan = lines.Skip(26).ToList();
+            var fan = lines.Skip(30).ToList();
             Assert.Equal(29, fan.Count);
             Assert.All(fan, l => Assert.Equal(("45.0000,22.0000", 10.0), (l.points[0], Length(l.points))));
             Assert.DoesNotContain("Exception", output);
