@@ -184,6 +184,7 @@ public partial class PARALELISMO : Form
 							// polyline is measured on the unclipped surface.
 							int topo = surface.BoundariesDefinition.Count;
 							surface.BoundariesDefinition.AddBoundaries(seleciona_id, 100, SurfaceBoundaryType.DataClip, true);
+							surface.Rebuild();
 							//PROCESSA CORTES E EXTRACOES
 							double normalita = Math.Round(surface.GetTerrainProperties().MeanGradeOrSlope * 100, 2, MidpointRounding.AwayFromZero);
 							double max       = surface.GetGeneralProperties().MaximumElevation;
@@ -196,7 +197,7 @@ public partial class PARALELISMO : Form
 							// Contours are extracted only when the elevation range exceeds one
 							// interval; they run downward from max - vert and stop before reaching
 							// min.
-							if (max - min > vert)
+							if (vert > 0 && max - min > vert)
 							{
 								double contour = max - vert;
 								while (contour > min)
