@@ -116,11 +116,10 @@ namespace MELROVAN
                         else
                         { NOMEGLEBA = System.Convert.ToDouble(ShapeData.DataTable.Rows[h][coluna1]).ToString("0") + System.Convert.ToDouble(ShapeData.DataTable.Rows[h][coluna2]).ToString("0") +  System.Convert.ToDouble(ShapeData.DataTable.Rows[h][coluna3]).ToString("0"); }
                         
-                        // The farm key is the first five characters of the plot name. With tipo
-                        // "S" that is exactly the zero-padded coulna1 value. In the other branch
-                        // it takes five digits of the unpadded concatenation, e.g. 12, 3 and 45
-                        // give "12345". A shorter name such as "123" throws on Substring.
-                        string NOMEFAZENDA = NOMEGLEBA.Substring(0, 5).ToUpper();
+                        // With tipo "S" the farm key is the first five characters of the plot
+                        // name, exactly the zero-padded coulna1 value. In the other branch it is
+                        // the unpadded coluna1 value.
+                        string NOMEFAZENDA = tipo == "S" ? NOMEGLEBA.Substring(0, 5).ToUpper() : System.Convert.ToDouble(ShapeData.DataTable.Rows[h][coluna1]).ToString("0");
                         Coordinate[] Cord = ShapeData.Features[h].Coordinates.ToArray();
                         List<Point2dCollection> Poligonos = new List<Point2dCollection>();
                         // The polygon split is driven by Cord, so a feature with no coordinates
@@ -203,8 +202,8 @@ namespace MELROVAN
                         {
 
                             p.Show();
-                            // There is one DWG per farm key. Plots whose names share the same
-                            // first five characters end up in the same file.
+                            // There is one DWG per farm key. Plots that share the same farm key
+                            // end up in the same file.
                             p.andamento.Maximum = ObjIdFazendas.Count;
                             p.andamento.Minimum = 0;
                             p.andamento.Value = 0;
