@@ -157,8 +157,12 @@ namespace MELROVAN
                 }
                 catch { TR.Abort(); }
             }
-            // If no pair produced any record, LTN is empty and this index throws outside any
-            // handler.
+            // If no pair produced any record, LTN is empty and there is nothing to copy.
+            if (LTN.Count == 0)
+            {
+                Cursor.Current = Cursors.Default;
+                return;
+            }
             string tabISRECORD = LTN[0];
             string tabRECORD = LTN[0];
             Table tabPAI1 = TABELAS[tabRECORD];
@@ -379,7 +383,7 @@ namespace MELROVAN
                     }
 
                     // Records are fetched again so the newly attached record is included.
-                    using (Autodesk.Gis.Map.ObjectData.Records recordsApontador = tableODApontadores.GetObjectTableRecords((int)0, objectID, Autodesk.Gis.Map.Constants.OpenMode.OpenForRead, false))
+                    using (Autodesk.Gis.Map.ObjectData.Records recordsApontador = tableODApontadores.GetObjectTableRecords((int)0, objectID, Autodesk.Gis.Map.Constants.OpenMode.OpenForWrite, false))
                     {
                         if (recordsApontador.Count == 0)
                         {
@@ -527,10 +531,6 @@ namespace MELROVAN
             Point3d PT = PT1.Value;
             double SLOPE_REF = -0.5;
             Transaction TR = db.TransactionManager.StartTransaction();
-            TinSurface oSurface = TR.GetObject(surfaceId, OpenMode.ForRead) as TinSurface;
-            // The triangle is found before the try, so a point off the surface fails outside the
-            // handler.
-            TinSurfaceTriangle TRI = oSurface.FindTriangleAtXY(PT.X, PT.Y);
             // TRIS and LLPTS are shared static state, reset at the start of each trace;
             // FluxoSlopeControlada fills them.
             TRIS = new List<TinSurfaceTriangle>();
@@ -538,6 +538,10 @@ namespace MELROVAN
             {
                 try
                 {
+                    TinSurface oSurface = TR.GetObject(surfaceId, OpenMode.ForRead) as TinSurface;
+                    // The triangle is found inside the handler, so a point off the surface is
+                    // reported and the transaction is disposed.
+                    TinSurfaceTriangle TRI = oSurface.FindTriangleAtXY(PT.X, PT.Y);
                     LLPTS = new List<Point2dCollection>();
 
                     Cursor.Current = Cursors.WaitCursor;
@@ -550,7 +554,7 @@ namespace MELROVAN
                     Cursor.Current = Cursors.Default;
                     TR.Commit();
                 }
-                catch (Autodesk.AutoCAD.Runtime.Exception exc)
+                catch (System.Exception exc)
                 {
                     MessageBox.Show(exc.Message.ToString());
                     TR.Abort();
@@ -664,7 +668,7 @@ namespace MELROVAN
                             TinSurfaceTriangle NTRI;
                             // The neighbour is whichever of the edge's two triangles is not the
                             // current one.
-                            if (!EDGES[NARs[i]].Triangle1.Equals(TRI))
+                            if (EDGES[NARs[i]].Triangle1.Equals(TRI))
                             {
                                 NTRI = EDGES[NARs[i]].Triangle2;
                             }
