@@ -311,7 +311,7 @@ namespace MELROVAN
                                 }
                                 // Every extracted contour is erased once sampled. Only the derived
                                 // candidate lines stay in the drawing.
-                                polyline.Erase();
+                                if (!polyline.IsErased) polyline.Erase();
                             }
 
                             tr.Commit();
@@ -359,13 +359,17 @@ namespace MELROVAN
                 pdo.AllowZero = false;
                 pdo.DefaultValue = 2;
                 pdo.AllowArbitraryInput = true;
-                double RAIO = acDoc.Editor.GetDistance(pdo).Value;
+                PromptDoubleResult pdr = acDoc.Editor.GetDistance(pdo);
+                if (pdr.Status != PromptStatus.OK) return;
+                double RAIO = pdr.Value;
 
                 pdo.AllowNegative = false;
                 pdo.AllowZero = false;
                 pdo.DefaultValue = 2;
                 pdo.AllowArbitraryInput = true;
-                double LARG = acDoc.Editor.GetDistance(pdo).Value;
+                pdr = acDoc.Editor.GetDistance(pdo);
+                if (pdr.Status != PromptStatus.OK) return;
+                double LARG = pdr.Value;
 
 
 
@@ -468,7 +472,7 @@ namespace MELROVAN
                                     // A temporary perpendicular stub of half-length RAIO (green,
                                     // layer 0) tests how close the neighbouring line is.
                                     ObjectId linha2trechocriado = CriaEstaca(polongado3, polongado4, Color.FromRgb(0, 255, 0), "0");
-                                    Polyline polylinha2 = linha2trechocriado.GetObject(OpenMode.ForRead) as Polyline;
+                                    Polyline polylinha2 = linha2trechocriado.GetObject(OpenMode.ForWrite) as Polyline;
                                     Esbocos.Add(linha2trechocriado);
 
                                     foreach (ObjectId idp in PolilinhasQueIntersectam)
@@ -517,8 +521,8 @@ namespace MELROVAN
                                                 CriaPlineLayer(pts, "0", true, LineWeight.LineWeight000);
                                             }
                                         }
-                                        polylinha2.Erase();
                                     }
+                                    polylinha2.Erase();
                                 }
                             }
                             catch
@@ -683,7 +687,7 @@ namespace MELROVAN
                         }
                         tr.Commit();
                     }
-                    catch (Exception ex)
+                    catch (System.Exception ex)
                     {
                         MessageBox.Show(ex.Message.ToString());
                         tr.Abort();
