@@ -238,10 +238,12 @@ namespace MELROVAN
                         List<Point2d> pontosPossiveis = new List<Point2d>();
                         List<Point2d> pontosRetorno = new List<Point2d>();
                         double el0 = TINsurface.FindElevationAtXY(ppr.Value.X, ppr.Value.Y);
-                        // Sweeps the full circle in 0.1 degree steps, about 3600 samples. The
-                        // angle builds up by repeated addition, so the last sample may fall just
-                        // short of or just past 359.9.
-                        for (double ang = 0; ang < 360; ang += 0.1)
+                        // Sweeps the full circle in 0.1 degree steps, about 3600 samples, from the
+                        // first direction off the slope (inicio), so a run across 0 degrees is one.
+                        // The angle builds up by repeated addition, so the last sample may fall just
+                        // short of or just past the end.
+                        double inicio = 360;
+                        for (double ang = 0; ang < inicio + 360; ang += 0.1)
                         {
                             // Samples off the surface throw and are skipped here. They neither add
                             // to a run nor close it, so a run can continue across a gap.
@@ -259,14 +261,14 @@ namespace MELROVAN
                                 // For 5 that is 4.95 to 5.05, and for 0 only an exactly flat
                                 // sample matches.
                                 if (decl1 <= pdr2.Value * 1.01 && decl1 >= pdr2.Value * 0.99)
-                                { pontosPossiveis.Add(pt); }
+                                { if (ang > inicio) pontosPossiveis.Add(pt); }
                                 else
                                 {
                                     // Consecutive matching angles form one run, and the run
                                     // becomes its middle sample, so a wide band of suitable
-                                    // directions yields a single line. A run is closed only by a
-                                    // non-matching sample, so a run still open at the end of the
-                                    // sweep is not added.
+                                    // directions yields a single line. A run is closed by a
+                                    // non-matching sample, or by the end of the sweep (below).
+                                    inicio = Math.Min(inicio, ang);
                                     if (pontosPossiveis.Count > 0)
                                     {
                                         pontosRetorno.Add(pontosPossiveis[pontosPossiveis.Count / 2]);
@@ -278,6 +280,8 @@ namespace MELROVAN
                             {
                             }
                         }
+                        if (pontosPossiveis.Count > 0)
+                            pontosRetorno.Add(pontosPossiveis[pontosPossiveis.Count / 2]);
                         if (pontosRetorno.Count > 0)
                         {
                             foreach (Point2d PTS in pontosRetorno)
@@ -355,7 +359,9 @@ namespace MELROVAN
                     try { el0 = TINsurface.FindElevationAtXY(ppr.Value.X, ppr.Value.Y); }
                     catch { }
                       
-                    for (double ang = 0; ang < 360; ang += 0.1)
+                    // As in bgd: one turn from the first direction off the slope.
+                    double inicio = 360;
+                    for (double ang = 0; ang < inicio + 360; ang += 0.1)
                     {
                         try
                         {
@@ -373,9 +379,10 @@ namespace MELROVAN
                                 double decl1 = (el0 - el1) / raio * 100;
 
                                 if (decl1 <= pdr2.Value * 1.01 && decl1 >= pdr2.Value * 0.99)
-                                { pontosPossiveis.Add(pt); }
+                                { if (ang > inicio) pontosPossiveis.Add(pt); }
                                 else
                                 {
+                                    inicio = Math.Min(inicio, ang);
                                     if (pontosPossiveis.Count > 0)
                                     {
                                         pontosRetorno.Add(pontosPossiveis[pontosPossiveis.Count / 2]);
@@ -388,6 +395,8 @@ namespace MELROVAN
                         {
                         }
                     }
+                    if (pontosPossiveis.Count > 0)
+                        pontosRetorno.Add(pontosPossiveis[pontosPossiveis.Count / 2]);
 
                     // At least two directions are needed, and only the first two found (lowest
                     // angles) are passed on.

@@ -150,8 +150,7 @@ namespace MELROVAN
 
 
                             // Opens a nested transaction inside tr. If tr_in aborts, the erases
-                            // are lost. The outer tr is never committed, so it ends when it is
-                            // disposed.
+                            // are lost. The outer tr is committed afterwards, which keeps them.
                             using (Transaction tr_in = db.TransactionManager.StartTransaction())
                             {
                                 try
@@ -172,6 +171,7 @@ namespace MELROVAN
                                     tr_in.Abort();
                                 }
                             }
+                            tr.Commit();
                         }
                         catch
                         { }
@@ -219,9 +219,11 @@ namespace MELROVAN
                     catch
                     { }
                     // Sweeps the full circle in 0.1 degree steps, which is about 3600 surface
-                    // lookups per point. The step is added as a floating-point value, so the last
-                    // angle may land slightly before or after 359.9.
-                    for (double ang = 0; ang < 360; ang = ang + 0.1)
+                    // lookups per point, from the first direction off the target grade (inicio),
+                    // so a zone across 0 degrees is taken whole. The step is added as a
+                    // floating-point value, so the last angle may land slightly before or after.
+                    double inicio = 360;
+                    for (double ang = 0; ang < inicio + 360; ang = ang + 0.1)
                     {
                         try
                         {
@@ -251,10 +253,11 @@ namespace MELROVAN
                                 // the lower one, so no direction can match.
                                 if (edcalc <= pSloRes * 1.01 && edcalc >= pSloRes * 0.99)
                                 {
-                                    listPT.Add(P1);
+                                    if (ang > inicio) listPT.Add(P1);
                                 }
                                 else
                                 {
+                                    inicio = Math.Min(inicio, ang);
                                     if (listPT.Count > 0)
                                     {
                     // detectou fim de uma zona de cumprimento possivel (guarda o valor do meio da zona na lista de pontos OK)
@@ -267,6 +270,11 @@ namespace MELROVAN
                         }
                         catch
                         { }
+                    }
+                    if (listPT.Count > 0)
+                    {
+                        listOKzone.Add(listPT[listPT.Count / 2]);
+                        listPT.Clear();
                     }
                     // desenha a virgula no meio da zona disponivel
                     if (listOKzone.Count > 1)
@@ -386,8 +394,9 @@ namespace MELROVAN
 
             System.IO.StreamWriter file = new System.IO.StreamWriter("c:\\teltano\\agrocad\\data" + "\\ltransfer.txt", true);
             // Each entry is (centre end1 end2) in Lisp list form. The numbers are formatted using
-            // the current culture, so a comma decimal separator would break the Lisp syntax.
-            file.WriteLine("(list (list " + PC.X + " " + PC.Y + ")" + "(list " + P2d1.X + " " + P2d1.Y + ")" + "(list " + P2d2.X + " " + P2d2.Y + "))");
+            // the invariant culture, so the decimal separator is always a point.
+            System.Globalization.CultureInfo ic = System.Globalization.CultureInfo.InvariantCulture;
+            file.WriteLine("(list (list " + PC.X.ToString(ic) + " " + PC.Y.ToString(ic) + ")" + "(list " + P2d1.X.ToString(ic) + " " + P2d1.Y.ToString(ic) + ")" + "(list " + P2d2.X.ToString(ic) + " " + P2d2.Y.ToString(ic) + "))");
             file.Close();
         }
 
@@ -429,7 +438,8 @@ namespace MELROVAN
             Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.SetLispSymbol("DADOSVIRGULA", xx);
 
             System.IO.StreamWriter file = new System.IO.StreamWriter("c:\\teltano\\agrocad\\data" + "\\ltransfer.txt", true);
-            file.WriteLine("(list (list " + PC.X + " " + PC.Y + ")" + "(list " + P2d1.X + " " + P2d1.Y + ")" + "(list " + P2d2.X + " " + P2d2.Y + "))");
+            System.Globalization.CultureInfo ic = System.Globalization.CultureInfo.InvariantCulture;
+            file.WriteLine("(list (list " + PC.X.ToString(ic) + " " + PC.Y.ToString(ic) + ")" + "(list " + P2d1.X.ToString(ic) + " " + P2d1.Y.ToString(ic) + ")" + "(list " + P2d2.X.ToString(ic) + " " + P2d2.Y.ToString(ic) + "))");
             file.Close();
 
 
