@@ -179,10 +179,11 @@ namespace MELROVAN
 
                             // Stepping back 0.001 along the parameter gives a point just before
                             // the closest point, so ang2 is the local direction of the first guide
-                            // there. At parameter 0 this asks for a point before the start.
-                            double param = acPoly.GetParameterAtPoint(new Point3d(pto_menor_area_1.X, pto_menor_area_1.Y, 0));
-                            Point3d ptAnt = acPoly.GetPointAtParameter(param - 0.001);
-                            double ang2 = Math.Atan2((pto_menor_area_1.Y - ptAnt.Y), (pto_menor_area_1.X - ptAnt.X));
+                            // there. At parameter 0 the step is taken forward from the start instead.
+                            double param = acPoly.GetParameterAtPoint(acPoly.GetClosestPointTo(new Point3d(pto_menor_area_1.X, pto_menor_area_1.Y, 0), false));
+                            Point3d ptAnt = acPoly.GetPointAtParameter(Math.Max(param - 0.001, 0));
+                            Point3d ptAtu = acPoly.GetPointAtParameter(Math.Max(param, 0.001));
+                            double ang2 = Math.Atan2((ptAtu.Y - ptAnt.Y), (ptAtu.X - ptAnt.X));
 
                             Point2d ptoA = PolarPoints(pto_menor_area_1, ang2 + (Math.PI / 2), 1);
                             Point2d ptoB = PolarPoints(pto_menor_area_1, ang2 - (Math.PI / 2), 1);
@@ -210,8 +211,9 @@ namespace MELROVAN
                             }
 
                             param = acPoly2.GetParameterAtPoint(new Point3d(pto_menor_area_2.X, pto_menor_area_2.Y, 0));
-                            Point3d ptAnt2 = acPoly2.GetPointAtParameter(param - 0.001);
-                            ang2 = Math.Atan2((pto_menor_area_2.Y - ptAnt2.Y), (pto_menor_area_2.X - ptAnt2.X));
+                            Point3d ptAnt2 = acPoly2.GetPointAtParameter(Math.Max(param - 0.001, 0));
+                            Point3d ptAtu2 = acPoly2.GetPointAtParameter(Math.Max(param, 0.001));
+                            ang2 = Math.Atan2((ptAtu2.Y - ptAnt2.Y), (ptAtu2.X - ptAnt2.X));
 
                             ptoA = PolarPoints(pto_menor_area_2, ang2 + (Math.PI / 2), 1);
                             ptoB = PolarPoints(pto_menor_area_2, ang2 - (Math.PI / 2), 1);

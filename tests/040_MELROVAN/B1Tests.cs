@@ -330,7 +330,7 @@ namespace Tests
             Assert.Equal(new[] { "WEIGHT 0,0 LineWeight050", "WEIGHT 0,10 ByLineWeightDefault", "WEIGHT 0,20 LineWeight050" }, Regex.Matches(output, "WEIGHT .*").Cast<Match>().Select(m => m.Value));
         }
 
-        // k31399 fills the outline between two guides (CAN_EIXOS apart): the first guide's rows up to half the narrowest gap,
+        // k31399 fills the outline between two guides (CAN_EIXOS apart; the narrowest gap lies past the first one's end): the first guide's rows up to half the narrowest gap,
         // the second's beyond them; the outline goes. k07753751 lays rows both ways from the guide crossing the outline,
         // every PULAORI-th heavier, its prompts telling the spacing. k0513 makes square-ended tracks LAR wide at each spacing
         // from the lines, GAP inside the outline they cross; k076037 offsets the planting line every 3 across the plot (rows
@@ -340,7 +340,7 @@ namespace Tests
         public void PlantingRowsFillTheOutlines()
         {
             string output = Host("NETLOAD TESTS.EXE\nTESTLAYER\nPLANTIO\n\nTESTLAYER\nTRACKS\n\n(setq CAN_EIXOS 10 NOM_LAY_PLANTIO \"plantio\" PULAORI 2 LAR 3 GAP 1)\n" +
-                "PLINE\n0,0\n100,0\n100,60\n0,60\nC\nPLINE\n-10,-3\n110,-3\n\nPLINE\n0,65\n100,64\n\nk31399\n100,30\n\n-10,-3\n0,65\n\n" +
+                "PLINE\n0,0\n100,0\n100,60\n0,60\nC\nPLINE\n-10,-3\n50,-3\n90,-3\n\nPLINE\n0,65\n100,64\n\nk31399\n100,30\n\n-10,-3\n0,65\n\n" +
                 "PLINE\n1000,0\n1100,0\n1100,95\n1000,95\nC\nPLINE\n990,47\n1110,47\n\nk07753751\n1100,30\n\n990,47\n\n*Cancel*\n*Cancel*\n" +
                 "PLINE\n0,1000\n100,1000\n100,1100\n0,1100\nC\nPLINE\n-10,1050\n110,1050\n\nPLINE\n-10,1020\n110,1020\n\nk0513\n100,1030\n-10,1050\n-10,1020\n\n5\n" +
                 "PLINE\n1000,1000\n1100,1000\n1100,1100\n1000,1100\nC\nPLINE\n990,1050\n1110,1050\n\nk076037\n1100,1030\n\n990,1050\n\n" +
