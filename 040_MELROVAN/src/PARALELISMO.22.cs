@@ -230,7 +230,7 @@ namespace MELROVAN
                     double tamanho_pl0 = LLPTS00.Length;
                     bool deu_certo = false;
 
-                    for (int i1 = 0; i1 < LLPTS.Count(); i1++)
+                    for (int i1 = i + 1; i1 < LLPTS.Count(); i1++)
                     {
                         List<Coordinate> LLPTS1 = LLPTS[i1];
                         LineString LLPTS11s = new LineString(LLPTS1.ToArray());

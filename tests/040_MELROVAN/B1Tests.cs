@@ -186,6 +186,10 @@ namespace Tests
                 "VINHACA:nrMaxDis=30;nrMinAng=150;nrMaxLen=1000;nrMinLen=100;btnOK");
             string joined = Listed(output).Single(p => p.Contains("Layer: \"VINHACA\""));
             Assert.Contains("length  200.0000", joined);
+            // Three curves in a row and one apart: one line through the three and the one apart, each drawn once.
+            output = Host("NETLOAD TESTS.EXE\n(setq NOM_LAY_PLANTIO \"0\" NOM_LAY_MATACAO \"M\")\nPLINE\n0,0\n100,0\n\nPLINE\n110,0\n200,0\n\nPLINE\n210,0\n300,0\n\n" +
+                "PLINE\n0,500\n100,500\n\nK51N4464\nALL\n\nTESTWAIT\nLIST\n", "VINHACA:nrMaxDis=30;nrMinAng=150;nrMaxLen=1000;nrMinLen=100;btnOK");
+            Assert.Equal(new[] { "300.0000", "100.0000" }, Listed(output).Where(p => p.Contains("Layer: \"VINHACA\"")).Select(p => Regex.Match(p, @"length\s+(\S+)").Groups[1].Value));
         }
 
         // COLPV colours red the polylines reached from the picked one through neighbours 1.5 apart; a far one stays.
