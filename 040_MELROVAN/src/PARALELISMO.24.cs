@@ -183,10 +183,9 @@ namespace MELROVAN
                                     }
                                     else
                                     {
-                                        // No new neighbour was found on either side. This leaves
-                                        // the while loop directly, and the transaction is disposed
-                                        // without the Commit below.
-                                        break;
+                                        // No new neighbour was found on either side. This ends
+                                        // the while loop after the Commit below.
+                                        continuar = false;
                                     }
                                 }
                                 catch
@@ -459,6 +458,11 @@ namespace MELROVAN
 
 
 
+
+                if (ids.Count == 0)
+                {
+                    return;
+                }
 
                 NpgsqlConnection cnn1 = new NpgsqlConnection(STRCONEXAO_WELTETRA);
                 cnn1.Open();
