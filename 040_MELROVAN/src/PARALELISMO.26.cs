@@ -684,7 +684,7 @@ namespace MELROVAN
 
 
         /// <summary>
-        /// Expects each row to have at most eight fields. Field 1 must parse as the area in the
+        /// Fields past the eighth are left out. Field 1 must parse as the area in the
         /// current culture. Row layout: title, headers, one row per entry, then the total.
         /// </summary>
         public static void Tabela_Dinamica_Weltetra(List<List<String>> DADOS)
@@ -741,8 +741,8 @@ namespace MELROVAN
                 double AREA = 0;
                 for (int a = 0; a < DADOS.Count; a++)
                 {
-                    // A row with more than eight fields goes past the last column.
-                    for (int b = 0; b < DADOS[a].Count; b++)
+                    // Fields past the last column are not written.
+                    for (int b = 0; b < DADOS[a].Count && b < DTABELA.Columns.Count; b++)
                     {
                         DTABELA.Cells[a + 2, b].TextHeight = 40;
                         DTABELA.Cells[a + 2, b].Alignment = CellAlignment.MiddleCenter;
