@@ -123,11 +123,11 @@ namespace MELROVAN
                 }
 
                 List<string> real = new List<string>();
-                // The column layout of the total row decides which fields are shown. A 4-field row
-                // means the extra column was dropped, so 3 cells are written, otherwise 4. The
+                // The column layout of the total row decides which fields are shown. A 4-field row,
+                // or a dropped extra column, means 3 cells are written, otherwise 4. The
                 // percentage cell is always the literal "100.0".
-                if (listacsv.Last().Count == 4)
-                    real = new List<string>() { listacsv.Last()[3], listacsv.Last()[0], "100.0" };
+                if (listacsv.Last().Count == 4 || exclAmbiental0)
+                    real = new List<string>() { listacsv.Last().Last(), listacsv.Last()[0], "100.0" };
                 else
                     real = new List<string>() { listacsv.Last()[4], listacsv.Last()[0], listacsv.Last()[1], "100.0" };
 
@@ -255,10 +255,10 @@ namespace MELROVAN
                                                     }
 
                                                     // Erase sits inside the loop over boundaries. If a
-                                                    // line meets a second boundary, Erase is called
-                                                    // again on an object that is already erased, which
-                                                    // throws and aborts the whole transaction.
-                                                    polyline1.Erase();
+                                                    // line meets a second boundary, the object is
+                                                    // already erased, so Erase is skipped.
+                                                    if (!polyline1.IsErased)
+                                                        polyline1.Erase();
                                                 }
                                             }
                                         }
@@ -534,10 +534,10 @@ namespace MELROVAN
                                     {
                                         // The totals are reordered by sorted label, compared
                                         // without regard to case. If two fields share a label,
-                                        // their entry is added once for each matching label.
+                                        // their entry is still added only once.
                                         handle.Sort();
                                         List<TAB_SOMA> TABELA_SOMATORIOS2 = new List<TAB_SOMA>();
-                                        foreach (string i in handle)
+                                        foreach (string i in handle.Select(h => h.ToUpper()).Distinct())
                                         {
                                             foreach (TAB_SOMA j in TABELA_SOMATORIOS)
                                             {
