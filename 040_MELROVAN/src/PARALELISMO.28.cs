@@ -470,8 +470,8 @@ namespace MELROVAN
                                     if (direcao) { dist = LARG; }
                                     // Points are placed while dist <= Length, so a line of length
                                     // 10 with spacing 3 gets points at 0, 3, 6 and 9; an ESP of
-                                    // zero or less never ends this loop.
-                                    while (dist <= objRef2.Length)
+                                    // zero or less places no points.
+                                    while (ESP > 0 && dist <= objRef2.Length)
                                     {
                                         CriaPonto(objRef2.GetPointAtDist(dist));
                                         dist = dist + ESP;
@@ -508,7 +508,7 @@ namespace MELROVAN
             filterlist.SetValue(new TypedValue((int)DxfCode.Start, "LWPOLYLINE"),0);
             filterlist.SetValue(new TypedValue((int)DxfCode.LayerName, "AGROCAD PLL"), 1);
             SelectionFilter filter = new SelectionFilter(filterlist);
-            acSSPrompt = ed.GetSelection();
+            acSSPrompt = ed.GetSelection(filter);
             if (acSSPrompt.Status == PromptStatus.OK)
             {
                 SelectionSet acSSet = acSSPrompt.Value;

@@ -380,8 +380,8 @@ namespace Tests
                 "PLINE\n0,0\n100,0\n\nPLINE\n0,10\n100,10\n\nmam\n0,0\n0,10\n\n0,0\nPLINE\n0,700\n100,700\n\nk70342\n0,700\n\n" +
                 "PLINE\n0,1000\n100,1000\n\nPLINE\n0,1010\n100,1010\n\nPLINE\n0,1005\n40,1005\n\nPLINE\n60,1005\n100,1005\n\nTESTLAYER\nMEIO\n20,1005\n80,1005\n\nk9933\n0,1000\n0,1010\n\n" +
                 "PLINE\n1000,0\n1050,0\n1100,0\n\nPLINE\n1000,3\n1050,3\n1100,3\n\nk94635\n1050,0\n1050,3\n\n1\n5\n" +
-                "PLINE\n2000,0\n2100,0\n\nPLINE\n2100,10\n2000,10\n\nk60545a\n2000,0\n2100,10\n\n2000,0\n" +
-                "PLINE\n3000,0\n3010,0\n\nTESTLAYER\nAGROCAD PLL\n3005,0\n\nTESTB1WIDTH\n3005,0\n\nk1N59\n3005,0\n\nLIST\n", "MANOBRAS:btnDesenhar");
+                "PLINE\n2000,0\n2100,0\n\nPLINE\n2100,10\n2000,10\n\nk60545a\n2000,0\n2100,10\n\n2000,0\n(setq ESP 0)\nk60545a\n2000,0\n2100,10\n\n2000,0\n(setq ESP 10)\n" +
+                "PLINE\n3000,0\n3010,0\n\nPLINE\n3000,50\n3010,50\n\nTESTLAYER\nAGROCAD PLL\n3005,0\n\nTESTB1WIDTH\n3005,0\n3005,50\n\nk1N59\n3005,0\n3005,50\n\nLIST\n", "MANOBRAS:btnDesenhar");
             string path = Listed(output, "POLYLINE  Layer").Single();
             Assert.Contains("length  210.0000", path);
             Assert.Equal(new[] { "0,0", "100,0", "100,10", "0,10" }, Points(path));
@@ -397,6 +397,8 @@ namespace Tests
             Assert.All(turned, p => Assert.Equal(new[] { "3005,2", "3005,-2" }, Points(p)));
             // mnb: the first pass, a half circle of radius 5 and the second pass back.
             Assert.Contains(lw, p => p.Contains("length  215.6434") && Points(p).Last() == "4000,10");
+            // A spacing of 0 puts no point; a wide pass off the layer AGROCAD PLL stays.
+            Assert.Contains(lw, p => p.Contains("Layer: \"0\"") && Points(p).SequenceEqual(new[] { "3000,50", "3010,50" }));
         }
 
         // agkespmin ties each stake (every 10) to the neighbour within reach (agkpllism.txt); xcarr draws the road axis
