@@ -88,7 +88,7 @@ namespace MELROVAN
             string LAYTALHAO;
             // The field layer name comes from a LISP variable and is upper-cased, so comparison
             // with layer names ignores case.
-            LAYTALHAO = doc.GetLispSymbol("NOM_LAY_TALHOES").ToString().ToUpper();
+            LAYTALHAO = Convert.ToString(doc.GetLispSymbol("NOM_LAY_TALHOES")).ToUpper();
             Boolean FIM = false;
 
             // cria o registro da aplicação proprio
