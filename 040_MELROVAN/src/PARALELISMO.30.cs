@@ -68,7 +68,7 @@ namespace MELROVAN
                                     attRef.Rotation = attDef.Rotation;
                                     attRef.Tag = attDef.Tag;
                                     attRef.FieldLength = attDef.FieldLength;
-                                    attRef.Height = attDef.Height;
+                                    attRef.Height = attDef.Height * ESCALA;
 
                                     // Each pair is read as tag at index 0 and value at index 1.
                                     // When the same tag appears more than once, the last match
@@ -162,7 +162,6 @@ namespace MELROVAN
             {
             } finally
             {
-                db.Dispose();
             }
         }
 
@@ -211,7 +210,6 @@ namespace MELROVAN
             }
             finally
             {
-                db.Dispose();
             }
         }
 
@@ -246,7 +244,6 @@ namespace MELROVAN
             }
             finally
             {
-                db.Dispose();
             }
         }
 
