@@ -286,9 +286,10 @@ namespace MELROVAN
                         using (BlockTableRecord btr = new BlockTableRecord())
                         {
                             int contador = layouts.Count - 1;
-                            // The suffix is the template's layout count minus one, so a template
-                            // holding Model and STATISTICS gives "*Paper_Space1" whatever the
-                            // current drawing already holds.
+                            // The suffix starts at the template's layout count minus one, so a
+                            // template holding Model and STATISTICS starts at "*Paper_Space1", and
+                            // grows past any name the current drawing already holds.
+                            while (blockTable.Has("*Paper_Space" + contador)) contador++;
                             btr.Name = "*Paper_Space" + contador;
                             blockTable.Add(btr);
                             tr2.AddNewlyCreatedDBObject(btr, true);
