@@ -558,7 +558,7 @@ namespace MELROVAN
 
                                 // PSO is passed without the TINSURFACE filter, so any picked
                                 // object can come back; a non-surface makes tinSurf null and the
-                                // loop below then fails on its first point.
+                                // command then ends without changing any point.
                                 acSSPrompt = ed.GetSelection(PSO);
                                 if (acSSPrompt.Status == PromptStatus.OK)
                                 {
@@ -573,6 +573,11 @@ namespace MELROVAN
                             }
 
                             TinSurface tinSurf = tr.GetObject(TINOID, OpenMode.ForWrite) as TinSurface;
+                            if (tinSurf == null)
+                            {
+                                Cursor.Current = Cursors.Default;
+                                return;
+                            }
 
                             SurfaceStyle surfaceStyle = (SurfaceStyle)tinSurf.StyleId.GetObject(OpenMode.ForRead);
                             if (surfaceStyle != null)
