@@ -522,8 +522,8 @@ namespace MELROVAN
                             civTinSurf acSurf = tr.GetObject(id, OpenMode.ForWrite) as civTinSurf;
                             // Only the first surface named "SAMPLING", compared without case, is
                             // erased. Any surface that is not a TIN surface gives null here and
-                            // ends up in the catch.
-                            if (acSurf.Name.ToUpper() == "SAMPLING")
+                            // is skipped.
+                            if (acSurf != null && acSurf.Name.ToUpper() == "SAMPLING")
                             {
                                 acSurf.Erase();
                                 break;
@@ -571,7 +571,7 @@ namespace MELROVAN
                         foreach (ObjectId id in ids)
                         {
                             SAMP_ = tr.GetObject(id, OpenMode.ForWrite) as civTinSurf;
-                            if (SAMP_.Name.ToUpper() == "SAMPLING")
+                            if (SAMP_ != null && SAMP_.Name.ToUpper() == "SAMPLING")
                             {
                                 EXIST = true;
                                 // An existing "SAMPLING" surface is emptied and reused rather than
