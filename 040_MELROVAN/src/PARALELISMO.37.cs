@@ -35,7 +35,7 @@ namespace MELROVAN
                         new TypedValue((int)DxfCode.Start, "TINSURFACE")
                     };
                     SelectionFilter pgnFilter1 = new SelectionFilter(filterIlist1);
-                    acSSPrompt = ed.GetSelection(pgnOptions);
+                    acSSPrompt = ed.GetSelection(pgnOptions, pgnFilter1);
                     if (acSSPrompt.Status == PromptStatus.OK)
                     {
                         id = acSSPrompt.Value[0].ObjectId;
@@ -298,7 +298,7 @@ namespace MELROVAN
                             new TypedValue((int)DxfCode.Start, "TINSURFACE")
                         };
                         SelectionFilter pgnFilter1 = new SelectionFilter(filterIlist1);
-                        acSSPrompt = ed.GetSelection(pgnOptions);
+                        acSSPrompt = ed.GetSelection(pgnOptions, pgnFilter1);
                         if (acSSPrompt.Status == PromptStatus.OK)
                         {
                             id = acSSPrompt.Value[0].ObjectId;
