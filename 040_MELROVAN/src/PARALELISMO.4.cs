@@ -238,9 +238,9 @@ namespace MELROVAN
                                         PG_PT.Add(new Coordinate(point.X, point.Y));
                                     }
                                     // The ring is closed explicitly when the first and last
-                                    // vertices are more than 0.1 apart, because a LinearRing must
+                                    // vertices differ, because a LinearRing must
                                     // end where it starts.
-                                    if (PG_PT.Last().Distance(PG_PT.First()) > 0.1)
+                                    if (PG_PT.Last().Distance(PG_PT.First()) > 0)
                                         PG_PT.Add(PG_PT.First());
 
                                     // Fewer than three coordinates cannot form a ring, so such
@@ -283,7 +283,7 @@ namespace MELROVAN
                                 else
                                 {
                                     Polyline pline = obj as Polyline;
-                                    string Layer = pline.Layer;
+                                    string Layer = pline != null ? pline.Layer : null;
                                     if (pline != null)
                                     {
                                         int vertices = pline.NumberOfVertices;
@@ -386,7 +386,7 @@ namespace MELROVAN
                         else
                         {
                             Polyline pline = obj as Polyline;
-                            string Layer = pline.Layer;
+                            string Layer = pline != null ? pline.Layer : null;
                             if (pline != null)
                             {
                                 double CPL = (double)pline.Length;
@@ -498,8 +498,8 @@ namespace MELROVAN
             }
         }
         /// <summary>
-        /// Returns the absolute difference of two angles in radians. When one angle lies in the
-        /// first quadrant and the other in the fourth, it returns 2π minus that difference instead.
+        /// Returns the absolute difference of two angles in radians. When that difference
+        /// exceeds π, it returns 2π minus that difference instead.
         /// </summary>
         public static double Desvio_Angular(double ANG1, double ANG2)
         {
@@ -519,7 +519,7 @@ namespace MELROVAN
             if (s2 > 0 && c2 < 0) { Q2 = 2; }
             if (s2 < 0 && c2 < 0) { Q2 = 3; }
             if (s2 < 0 && c2 > 0) { Q2 = 4; }
-            if ((Q1 == 1 && Q2 == 4) || (Q1 == 4 && Q2 == 1))
+            if (Math.Abs(ANG1 - ANG2) > Math.PI)
             {
                 ANG3 = (2 * Math.PI) - Math.Abs(ANG1 - ANG2);
             }
@@ -604,6 +604,7 @@ namespace MELROVAN
                                 // start point. No vertex is added for it.
                                 DISCANG = ANG2;
                                 pt_ini = pt_fin;
+                                b_sair = true; break;
                             }
                         }
                         catch  //estouro a distância na pl
