@@ -332,8 +332,6 @@ namespace MELROVAN
             {
                 SelectionSet sSet = psr.Value;
 
-                Transaction trans = db.TransactionManager.StartTransaction();
-
                 // STEP (a LISP variable) sets how many picked objects to skip between pairs. With
                 // STEP 1 the pairs are (0,1), (3,4) and so on. A missing or non-integer value
                 // throws before any prompt.
@@ -360,6 +358,8 @@ namespace MELROVAN
                         SINGLESIDE = true;
                     }
 
+                    Transaction trans = db.TransactionManager.StartTransaction();
+
                     using (Transaction t1 = trans)
                     {
                         try
@@ -376,7 +376,7 @@ namespace MELROVAN
                                 ObjectId id2 = sSet[i].ObjectId;
                                 // Lines are not converted here, so a LINE in the pair makes MidLin
                                 // return Null.
-                                MidLin(id1, id2, ALMAX, 0, SINGLESIDE, false);
+                                MidLin(id1, id2, ALMAX, 0, true, SINGLESIDE);
                                 i += 1 + step;
                             }
 
