@@ -27,6 +27,11 @@ namespace MELROVAN
             if (acSSPrompt.Status == PromptStatus.OK)
             {
                 SelectionSet acSSet = acSSPrompt.Value;
+                if (acSSet.Count < 2)
+                {
+                    ed.WriteMessage("\nSelecione duas polilinhas.");
+                    return;
+                }
                 PromptDistanceOptions pDisOpts = new PromptDistanceOptions("\nDeslocamento Máximo: ")
                 {
                     AllowNegative = false,
@@ -35,9 +40,10 @@ namespace MELROVAN
                     AllowArbitraryInput = true,
                     DefaultValue = 2
                 };
-                // GetDistance is called without checking its status, so Value is read even if the
-                // prompt was cancelled.
-                double Deslocamento = (double)dwg.Editor.GetDistance(pDisOpts).Value;
+                // The command stops if the prompt is cancelled.
+                PromptDoubleResult pDisRes = dwg.Editor.GetDistance(pDisOpts);
+                if (pDisRes.Status != PromptStatus.OK) return;
+                double Deslocamento = (double)pDisRes.Value;
 
                 PromptDistanceOptions pDisOpts1 = new PromptDistanceOptions("\nEspaçamento Amostras: ")
                 {
@@ -47,7 +53,9 @@ namespace MELROVAN
                     AllowArbitraryInput = true,
                     DefaultValue = 2
                 };
-                double Amostragem = (double)dwg.Editor.GetDistance(pDisOpts1).Value;
+                PromptDoubleResult pDisRes1 = dwg.Editor.GetDistance(pDisOpts1);
+                if (pDisRes1.Status != PromptStatus.OK) return;
+                double Amostragem = (double)pDisRes1.Value;
 
                 Transaction acTrans = db.TransactionManager.StartTransaction();
 
@@ -63,8 +71,7 @@ namespace MELROVAN
                     ObjectId acObjId = acSSet.GetObjectIds()[0];
                     handlex = acObjId.Handle.ToString();
 
-                    // The selection must hold at least two polylines; if it holds fewer, this
-                    // index throws outside any handler.
+                    // The selection holds at least two polylines, as checked above.
                     handley = acSSet.GetObjectIds()[1].Handle.ToString();
                     DBObject acEnt = acTrans.GetObject(acObjId, OpenMode.ForRead);
 
@@ -155,12 +162,13 @@ namespace MELROVAN
 
                                             foreach (ObjectId id in Selected)
                                             {
+                                                if (id == acObjId) continue;
                                                 Polyline acPlydwg = id.GetObject(OpenMode.ForRead) as Polyline;
+                                                pts.Clear();
                                                 // ExtendThis extends the probe, so a hit can fall
                                                 // anywhere along the normal through the sample
-                                                // point. The same pts collection is reused for every
-                                                // id in Selected, so points found for an earlier
-                                                // polyline are checked again.
+                                                // point. The pts collection is cleared for every
+                                                // id in Selected.
                                                 acPolyEst.IntersectWith(acPlydwg, Intersect.ExtendThis, pts, (IntPtr)0, (IntPtr)0);
 
                                                 foreach (Point3d pp in pts)
@@ -347,6 +355,9 @@ namespace MELROVAN
                                         // index where that key first appeared. The three lists
                                         // grow together, so their indexes match.
                                         lst_Contar[lst.IndexOf(XY)] = lst_Contar[lst.IndexOf(XY)] + 1;
+                                        lst.Add(XY);
+                                        lst_Contar.Add(0);
+                                        lst_pt2d.Add(pt2d);
                                     }
                                     else
                                     {
@@ -386,7 +397,7 @@ namespace MELROVAN
                             XYA = lst_pt2d[g - 1].X.ToString("0.0") + lst_pt2d[g - 1].Y.ToString("0.0");
                             XY = lst_pt2d[g].X.ToString("0.0") + lst_pt2d[g].Y.ToString("0.0");
                             //Itera a list de quantidades de linhas sobrepostas, onde é indicado a quantidade de cada segmento
-                            double Pontos = lst_Contar[g];
+                            double Pontos = lst_Contar[lst.IndexOf(XY)];
 
                             //Verifica se já foi contado e aumenta quando necessário
                             //Garante que apenas cada segmento seja tomado como único, ao invés de como sobreposto a outros
@@ -416,7 +427,7 @@ namespace MELROVAN
                     ///para essa comparação, é preciso subtrair os itens onde houve comparação com suas posições futuras no buffer
                     ///O buffer tem 2 posições, garante que a linha anterior e a próxima sejam testadas para terras ladas
                     ///
-                    for (int t = 0; t < lst_PtDificuldade.Count - 1; t++)
+                    for (int t = 0; t < lst_PtDificuldade.Count; t++)
                     {
                         // Skips the markers and any segment that touches (0,0), so no bar is drawn
                         // across the gap between two polylines.

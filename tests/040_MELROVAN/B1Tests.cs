@@ -424,7 +424,7 @@ namespace Tests
             Assert.Equal(new[] { 75, 50, 25, 0 }, Coloured("0,255,0", 0, 100).Select(p => (int)X(p)));
             Assert.Equal(new[] { 1030, 1040, 1050, 1060, 1070, 1080, 1090, 1100 }, Coloured("255,0,0", 1000, 1100).Select(p => (int)X(p)));
             Assert.Equal(new[] { "2010,10", "2020,10" }, Points(Coloured("0,255,0", 2000, 2100).Single()));
-            Assert.Equal(new[] { "2020,10", "2030,10" }, Points(Coloured("0,0,255", 2000, 2100).Single()));
+            Assert.Equal(new[] { "2020,10|2030,10", "2020,10|2020,20" }, Coloured("0,0,255", 2000, 2100).Select(p => string.Join("|", Points(p))));
             Assert.Equal(new[] { "3000,5", "3100,5", "3100,5", "3200,5" }, Points(lw.Single(p => p.Contains("Layer: \"AXS COVERAGES\""))));
             Assert.Equal(new[] { "4000,0|4005,0|4010,0", "4050,0|4055,0" }, lw.Where(p => X(p) >= 4000 && X(p) < 4990).Select(p => string.Join("|", Points(p))));
             Assert.Equal(new[] { "5000,50", "5100,50" }, Points(lw.Single(p => !p.Contains("Closed") && X(p) >= 4990)));
