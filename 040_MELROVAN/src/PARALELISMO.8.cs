@@ -283,7 +283,7 @@ namespace MELROVAN
                                                     // used against each neighbour. It is erased after
                                                     // testing.
                                                     ObjectId id_eixocen = CriaEstaca(ptinic, ptinic_eixo, Color.FromRgb(0, 255, 0), "0");
-                                                    Polyline pline_eixocen = id_eixocen.GetObject(OpenMode.ForRead) as Polyline;
+                                                    Polyline pline_eixocen = id_eixocen.GetObject(OpenMode.ForWrite) as Polyline;
 
                                                     var interceptos = new List<List<object>>();
                                                     hasVizinho = false;
