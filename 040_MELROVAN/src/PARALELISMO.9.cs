@@ -251,9 +251,12 @@ namespace MELROVAN
             pr.AllowArbitraryInput = true;
             pr.DefaultValue = 0.5;
 
-            // The prompt forbids zero and negative values, but if the user cancels, Value is read
-            // anyway and the height is not a valid input.
-            double texto_h = doc.Editor.GetDistance(pr).Value;
+            // The prompt forbids zero and negative values; if the user cancels, the command ends
+            // without labelling.
+            PromptDoubleResult pdr = doc.Editor.GetDistance(pr);
+            if (pdr.Status != PromptStatus.OK)
+                return;
+            double texto_h = pdr.Value;
             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
             using (Transaction tr = db.TransactionManager.StartTransaction()) {
                 try {
