@@ -80,7 +80,7 @@ namespace MELROVAN
             page.Rotate = 180;
 
             // Get an XGraphics object for drawing
-            XGraphics gfx = XGraphics.FromPdfPage(page);
+            XGraphics gfx;
 
             TypedValue[] acTypValAr = new TypedValue[1] { new TypedValue(0, "LWPOLYLINE") };
 
@@ -137,20 +137,23 @@ namespace MELROVAN
                         }
 
 
-                        page.Orientation = PdfSharp.PageOrientation.Portrait;
-                        page.CropBox = new PdfRectangle(new XPoint(0, 0), new XPoint(MAXX, MAXY *2));
-                        // The page is sized from the drawing extents in PDF points, one drawing
-                        // unit per point. For example, X from 100 to 350 and Y from 50 to 450 give
-                        // a page 250 wide and 400 + 200 = 600 high. Vertices are drawn at their
-                        // raw coordinates and are not shifted by MINX or MINY.
-                        page.Width = MAXX - MINX;
-                        page.Height = MAXY - MINY+200;
-
-
-
-                        foreach(List<XPoint> item in acPlineAr)
+                        if (acPlineAr.Count > 0)
                         {
-                            DrawLines(gfx, item.ToArray());
+                            page.Orientation = PdfSharp.PageOrientation.Portrait;
+                            page.CropBox = new PdfRectangle(new XPoint(0, 0), new XPoint(MAXX, MAXY *2));
+                            // The page is sized from the drawing extents in PDF points, one drawing
+                            // unit per point. For example, X from 100 to 350 and Y from 50 to 450 give
+                            // a page 250 wide and 400 + 200 = 600 high. Vertices are drawn shifted
+                            // by MINX and MINY so the extents start at the page origin.
+                            page.Width = MAXX - MINX;
+                            page.Height = MAXY - MINY+200;
+
+                            gfx = XGraphics.FromPdfPage(page);
+
+                            foreach(List<XPoint> item in acPlineAr)
+                            {
+                                DrawLines(gfx, item.Select(p => new XPoint(p.X - MINX, p.Y - MINY)).ToArray());
+                            }
                         }
 
 
@@ -168,7 +171,14 @@ namespace MELROVAN
             }
             Cursor.Current = Cursors.Default;
             // The file is written even when the selection is cancelled, leaving one empty page.
-            document.Save("d:\\estudos\\HelloWorld.pdf");
+            try
+            {
+                document.Save("d:\\estudos\\HelloWorld.pdf");
+            }
+            catch (System.IO.IOException ex)
+            {
+                System.Windows.Forms.MessageBox.Show(ex.Message);
+            }
 
 
         }
