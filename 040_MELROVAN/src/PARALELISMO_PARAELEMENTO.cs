@@ -300,13 +300,14 @@ namespace MELROVAN
                                                 // gives a line to extend to the neighbours; it is
                                                 // erased after use.
                                                 ObjectId setaDesenhada = CriaEstaca(PolarPoints(ptSeta, beta1 + 1.5707963267948966, 0.100), PolarPoints(ptSeta, beta1 - 1.5707963267948966, 0.100), Autodesk.AutoCAD.Colors.Color.FromRgb(0, 255, 0), "0");
-                                                DBObject defId = setaDesenhada.GetObject(OpenMode.ForRead);
+                                                DBObject defId = setaDesenhada.GetObject(OpenMode.ForWrite);
                                                 Polyline linhaGuia = (defId as Polyline);
                                                 // Criei pline de guia que passa no meio da polyline que estou fazendo as estacas
                                                 foreach (ObjectId elements in objectsIds)
                                                 {
                                                     DBObject defId1 = elements.GetObject(OpenMode.ForRead);
                                                     Polyline intersec = (defId1 as Polyline);
+                                                    if (intersec == null) continue;
                                                     // ExtendThis stretches the guide to infinity, so
                                                     // every crossing along the perpendicular is found,
                                                     // on both sides.
