@@ -57,10 +57,8 @@ namespace MELROVAN {
             }
             else
             {
-                _codprop = "";
+                _codprop = Convert.ToDouble(vDoc.GetLispSymbol("CODPROP")).ToString("0");
             }
-
-            _codprop = Convert.ToDouble(vDoc.GetLispSymbol("CODPROP")).ToString("0");
 
             List<WELTETRA_TAL> _lViral = new List<WELTETRA_TAL>();
             List<PROJETO_TAL> _lProjeto = new List<PROJETO_TAL>();
@@ -90,8 +88,8 @@ namespace MELROVAN {
                             foreach (ObjectId objectId in acSSet.GetObjectIds()) {
                                     Polyline acPoly = vTransaction.GetObject((objectId), OpenMode.ForRead) as Polyline;
                                     Point2dCollection ptCollection = new Point2dCollection();
-                                    if (acPoly != null) {
-                                        string _codtal = acPoly.Layer.Substring(6).Trim();
+                                    if (acPoly != null && acPoly.Layer.Length > _codprop.Length + 1) {
+                                        string _codtal = acPoly.Layer.Substring(_codprop.Length + 1).Trim();
 
                                         if (_lCodTal.Contains(_codtal)) {
                                             _lArea[_lCodTal.IndexOf(_codtal)] = _lArea[_lCodTal.IndexOf(_codtal)] + acPoly.Area;
@@ -205,7 +203,8 @@ namespace MELROVAN {
                             }
 
                             try {
-                                int tt = Convert.ToInt32(l[3]);
+                                // Unit 1's rows hold the cut in field 4 (the table's CORTE); the others' hold their area there.
+                                int tt = Convert.ToInt32(l[_unid == "1" ? 4 : 3]);
                                 if(tt < _tempCortal) {
                                     _tempCortal = tt;
                                 }
@@ -243,7 +242,7 @@ namespace MELROVAN {
                     _dadosTemp[3] = _anos;
                     _dadosTemp[4] = _confs;
                     if (_tempCortal == 9999) {
-                        _dadosTemp[3] = "0";
+                        _dadosTemp[4] = "0";
                     }
 
                     _dados.Add(_dadosTemp);
@@ -385,7 +384,7 @@ namespace MELROVAN {
             Database vDb = vDoc.Database;
             Editor vEd = vDoc.Editor;
 
-            String _codprop = vDoc.GetLispSymbol("CODPROP").ToString();
+            String _codprop = Convert.ToString(vDoc.GetLispSymbol("CODPROP") ?? 0);
 
             String _unid = VerificaUnidadeWeltetra();
             vDoc.SetLispSymbol("UNIDADE_WELTETRA", _unid);
@@ -432,7 +431,7 @@ namespace MELROVAN {
                                 Polyline acPoly = vTransaction.GetObject((objectId), OpenMode.ForRead) as Polyline;
                                 
                                 Point2dCollection ptCollection = new Point2dCollection();
-                                if (acPoly != null) {
+                                if (acPoly != null && acPoly.Layer.Length > _codprop.Length + 1) {
                                     _codtal = acPoly.Layer.Substring(1).Trim();
                                     _codtal = _codtal.Substring(_codprop.Length);
 
@@ -451,7 +450,12 @@ namespace MELROVAN {
                     NpgsqlConnection cn = new NpgsqlConnection(PARALELISMO.STRCONEXAO_WELTETRA);
                     cn.Open();
                     rd = new NpgsqlCommand(MontaSelect_VLG(_codtal, _safra, _codprop), cn).ExecuteReader();
-                    rd.Read();
+                    if (!rd.Read()) {
+                        rd.Close();
+                        cn.Close();
+                        MessageBox.Show("Nenhum registro encontrado para o talhão/safra.");
+                        return;
+                    }
 
                     String _nom = rd[0].ToString(); //nome cliente
                     String _kmr = rd[6].ToString(); //kmr
