@@ -47,8 +47,8 @@ namespace MELROVAN
                             plineVERT.IntersectWith(plineBDY, Intersect.OnBothOperands, intersectionPoints, IntPtr.Zero, IntPtr.Zero);
 
                             // The guide needs at least two crossings with the boundary, so it runs
-                            // across the site; otherwise no offset lines are made, but the erasing
-                            // further down still runs.
+                            // across the site; otherwise no offset lines are made and only the
+                            // RETAS erasing further down runs.
                             if (intersectionPoints.Count > 1)
                             {
                                 string layer_BDY = plineBDY.Layer;
@@ -202,7 +202,10 @@ namespace MELROVAN
                             }
                             SVID = ObjectId.Null;
                         }
-                        plineVERT.Erase();
+                        if (plineVERT.ObjectId != mlgId)
+                        {
+                            plineVERT.Erase();
+                        }
                         Cursor.Current = Cursors.Default;
                         acTrans.Commit();
                     }

@@ -243,17 +243,18 @@ namespace Tests
             Assert.Contains("Command: (setq E DSV_IN)\n1\n", output);
         }
 
-        // Child: the simulator as the SIM command leaves it behind its login (the drawing's one TIN surface picked), in
-        // a drawing of a 100 x 100 field on a surface rising 2 % to the east. The user picks the field's boundary
-        // (btnSelBnd on the scenarios tab, which reopens the window), sets the spacing to 10, ticks the longitudinal
-        // slope and keeps the parameters as the default (btnPadrao). Boxes are printed and closed.
+        // Child: the simulator as the SIM command leaves it behind its login (the drawing's one TIN surface picked, the
+        // guidelines' layer made), in a drawing of a 100 x 100 field on a surface rising 2 % to the east, a line inside
+        // it. The user picks the field's boundary (btnSelBnd on the scenarios tab, which reopens the window), sets
+        // the spacing to 10, ticks the longitudinal slope and keeps the parameters as the default (btnPadrao), then lays
+        // arbitrary lines from that line (btnArb). Boxes are printed and closed.
         static int Drive_MelB1Simulator(string[] args)
         {
             AGK_Translation_Loader.I18n.Load();
             // The engine's layers, which AGE's options give in the host.
             AGE.AGENGINE.LAY_COVERED = "COBERTURA";
             AGE.AGENGINE.LAY_GUIDELINES = "LINHAS";
-            Console.SetIn(new StringReader("ALL\n\n"));
+            Console.SetIn(new StringReader("ALL\n\nALL\n\n\n"));
             Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.Add("");
             var db = HostApplicationServices.WorkingDatabase;
             using (var tr = db.TransactionManager.StartTransaction())
@@ -263,6 +264,11 @@ namespace Tests
                 foreach (var (x, y) in new[] { (0, 0), (100, 0), (100, 100), (0, 100) }) field.AddVertexAt(field.NumberOfVertices, new Point2d(x, y), 0, 0, 0);
                 ms.AppendEntity(field);
                 tr.AddNewlyCreatedDBObject(field, true);
+                ((LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForWrite)).Add(new LayerTableRecord { Name = "LINHAS" });
+                var line = new Polyline();
+                foreach (var (x, y) in new[] { (20, 50), (80, 50) }) line.AddVertexAt(line.NumberOfVertices, new Point2d(x, y), 0, 0, 0);
+                ms.AppendEntity(line);
+                tr.AddNewlyCreatedDBObject(line, true);
                 var tin = (TinSurface)TinSurface.Create("TERRENO", CivilApplication.ActiveDocument.Styles.SurfaceStyles[0]).GetObject(OpenMode.ForWrite);
                 var pts = new Point3dCollection();
                 for (int x = -20; x <= 120; x += 20) for (int y = -20; y <= 120; y += 20) pts.Add(new Point3d(x, y, 100 + 0.02 * x));
@@ -292,6 +298,10 @@ namespace Tests
             ((NumericUpDown)Find(sim2, "nrEntre")).Value = 10;
             ((CheckBox)Find(sim2, "chkLong")).Checked = true;
             ((Button)Find(sim2, "btnPadrao")).PerformClick();
+            // The line picked, no strip: its guide meets no edge of the field, so no lines are laid.
+            ((Button)Find(sim2, "btnArb")).PerformClick();
+            using (var tr = db.TransactionManager.StartTransaction())
+                Console.WriteLine("GUIDES: " + ((BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(db), OpenMode.ForRead)).Count(id => ((Entity)tr.GetObject(id, OpenMode.ForRead)).Layer == "LINHAS"));
             return 0;
         }
 
@@ -310,6 +320,8 @@ namespace Tests
             Assert.Equal(13, saved.Length);
             Assert.Equal("10.0000", saved[0]);
             Assert.Equal("1", saved[6]);
+            // The guide drawn for a picked line that meets no edge of the field stays.
+            Assert.Contains("GUIDES: 1", output);
         }
 
         // SIM and NAL first ask for the login, which is refused: the simulator does not open, NAL selects nothing;
