@@ -40,9 +40,9 @@ namespace MELROVAN
                         plineVERT.Elevation = 0.00;
                         ObjectId bdyId = BDID;
                         Polyline plineBDY = acTrans.GetObject(bdyId, OpenMode.ForWrite) as Polyline;
-                        plineBDY.Elevation = 0.00;
                         if (plineBDY != null)
                         {
+                            plineBDY.Elevation = 0.00;
                             Point3dCollection intersectionPoints = new Point3dCollection();
                             plineVERT.IntersectWith(plineBDY, Intersect.OnBothOperands, intersectionPoints, IntPtr.Zero, IntPtr.Zero);
 
@@ -464,7 +464,7 @@ namespace MELROVAN
                             {
                                 try
                                 {
-                                    Polyline polyB = acTrans.GetObject(IDREGION, OpenMode.ForWrite) as Polyline;
+                                    Polyline polyB = acTrans.GetObject(IDREGION, OpenMode.ForWrite, true) as Polyline;
                                     if ((polyB != null))
                                     {
                                         if (!polyB.IsErased)
@@ -485,7 +485,7 @@ namespace MELROVAN
                             {
                                 try
                                 {
-                                    Polyline polyB = acTrans.GetObject(CVID1, OpenMode.ForWrite) as Polyline;
+                                    Polyline polyB = acTrans.GetObject(CVID1, OpenMode.ForWrite, true) as Polyline;
                                     if ((polyB != null))
                                     {
                                         if (!polyB.IsErased)
@@ -504,7 +504,7 @@ namespace MELROVAN
                             {
                                 try
                                 {
-                                    Polyline polyV = acTrans.GetObject(SVID, OpenMode.ForWrite) as Polyline;
+                                    Polyline polyV = acTrans.GetObject(SVID, OpenMode.ForWrite, true) as Polyline;
                                     if ((polyV != null))
                                     {
                                         if (!polyV.IsErased)
@@ -525,7 +525,7 @@ namespace MELROVAN
                             {
                                 try
                                 {
-                                    Polyline polyB = acTrans.GetObject(CVID2, OpenMode.ForWrite) as Polyline;
+                                    Polyline polyB = acTrans.GetObject(CVID2, OpenMode.ForWrite, true) as Polyline;
                                     if ((polyB != null))
                                     {
                                         if (!polyB.IsErased)
@@ -546,7 +546,7 @@ namespace MELROVAN
                             {
                                 try
                                 {
-                                    Polyline polyV = acTrans.GetObject(SVID1, OpenMode.ForWrite) as Polyline;
+                                    Polyline polyV = acTrans.GetObject(SVID1, OpenMode.ForWrite, true) as Polyline;
                                     if ((polyV != null))
                                     {
                                         if (!polyV.IsErased)
@@ -567,7 +567,7 @@ namespace MELROVAN
                             {
                                 try
                                 {
-                                    Polyline polyV = acTrans.GetObject(SVID2, OpenMode.ForWrite) as Polyline;
+                                    Polyline polyV = acTrans.GetObject(SVID2, OpenMode.ForWrite, true) as Polyline;
                                     if ((polyV != null))
                                     {
                                         if (!polyV.IsErased)

@@ -44,9 +44,9 @@ namespace MELROVAN
                         PRINCIPAL.Elevation = 0;
                         ObjectId IDMASC = BDID;
                         Polyline MASC = tr.GetObject(IDMASC, OpenMode.ForWrite) as Polyline;
-                        MASC.Elevation = 0;
                         if (MASC != null)
                         {
+                            MASC.Elevation = 0;
                             Point3dCollection intect = new Point3dCollection();
                             PRINCIPAL.IntersectWith(MASC, Intersect.OnBothOperands, intect, System.IntPtr.Zero, System.IntPtr.Zero);
                             // Nothing is generated unless the guide line crosses the boundary
@@ -192,7 +192,10 @@ namespace MELROVAN
                             }
                             SVID = ObjectId.Null;
                         }
-                        PRINCIPAL.Erase();
+                        if (PRINCIPAL.ObjectId != IDLINHA)
+                        {
+                            PRINCIPAL.Erase();
+                        }
                         System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
                         tr.Commit();
                     }
@@ -441,7 +444,7 @@ namespace MELROVAN
                         // skip it. IsErased guards against erasing twice.
                         if (DELREGIONS && IDREGION != ObjectId.Null)
                         {
-                            Polyline ERASAR = tr.GetObject(IDREGION, OpenMode.ForWrite) as Polyline;
+                            Polyline ERASAR = tr.GetObject(IDREGION, OpenMode.ForWrite, true) as Polyline;
                             if (ERASAR != null && !ERASAR.IsErased)
                             {
                                 ERASAR.Erase();
@@ -452,7 +455,7 @@ namespace MELROVAN
                         {
                             if (CVID1 != ObjectId.Null)
                             {
-                                Polyline ERASAR = tr.GetObject(CVID1, OpenMode.ForWrite) as Polyline;
+                                Polyline ERASAR = tr.GetObject(CVID1, OpenMode.ForWrite, true) as Polyline;
                                 if (ERASAR != null && !ERASAR.IsErased)
                                 {
                                     ERASAR.Erase();
@@ -462,7 +465,7 @@ namespace MELROVAN
                             // The curve-1 option also removes the guide line held in SVID.
                             if (SVID != ObjectId.Null)
                             {
-                                Polyline ERASAR = tr.GetObject(SVID, OpenMode.ForWrite) as Polyline;
+                                Polyline ERASAR = tr.GetObject(SVID, OpenMode.ForWrite, true) as Polyline;
                                 if (ERASAR != null && !ERASAR.IsErased)
                                 {
                                     ERASAR.Erase();
@@ -472,7 +475,7 @@ namespace MELROVAN
                         }
                         if (DELCURVE2 && CVID2 != ObjectId.Null)
                         {
-                            Polyline ERASAR = tr.GetObject(CVID2, OpenMode.ForWrite) as Polyline;
+                            Polyline ERASAR = tr.GetObject(CVID2, OpenMode.ForWrite, true) as Polyline;
                             if (ERASAR != null && !ERASAR.IsErased)
                             {
                                 ERASAR.Erase();
@@ -481,7 +484,7 @@ namespace MELROVAN
                         }
                         if (DELSMOO1 && SVID1 != ObjectId.Null)
                         {
-                            Polyline ERASAR = tr.GetObject(SVID1, OpenMode.ForWrite) as Polyline;
+                            Polyline ERASAR = tr.GetObject(SVID1, OpenMode.ForWrite, true) as Polyline;
                             if (ERASAR != null && !ERASAR.IsErased)
                             {
                                 ERASAR.Erase();
@@ -490,7 +493,7 @@ namespace MELROVAN
                         }
                         if (DELSMOO2 && SVID2 != ObjectId.Null)
                         {
-                            Polyline ERASAR = tr.GetObject(SVID2, OpenMode.ForWrite) as Polyline;
+                            Polyline ERASAR = tr.GetObject(SVID2, OpenMode.ForWrite, true) as Polyline;
                             if (ERASAR != null && !ERASAR.IsErased)
                             {
                                 ERASAR.Erase();
