@@ -93,7 +93,7 @@ namespace MELROVAN
                     SelectionFilter FILTPOL = new SelectionFilter(FLTPOL);
                     PromptSelectionResult PSRPOL;
 
-                    PSRPOL = oEd.GetSelection(PSOPOL);
+                    PSRPOL = oEd.GetSelection(PSOPOL, FILTPOL);
 
                     if (PSRPOL.Status == PromptStatus.OK)
                         SFID = PSRPOL.Value[0].ObjectId;
