@@ -76,7 +76,7 @@ namespace MELROVAN
 						TypedValue[] tvs = new TypedValue[1];  
 						tvs.SetValue(new TypedValue((int)DxfCode.Start, "TINSURFACE"), 0);
 						SelectionFilter FILB2 = new SelectionFilter(tvs);
-						PromptSelectionResult RES = ed.GetSelection(pso); 
+						PromptSelectionResult RES = ed.GetSelection(pso, FILB2); 
 						if (RES.Status == PromptStatus.OK)
 						{
 							SFID = RES.Value[0].ObjectId;
