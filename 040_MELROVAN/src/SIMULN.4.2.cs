@@ -144,7 +144,7 @@ namespace MELROVAN
                                 // Polyline3d. If the result is not a Polyline3d, the cast gives
                                 // null and nothing is drawn.
                                 ID1 = ConvertSplineToPolylineBuiltIn(ID1, false);
-                                Polyline3d PL3D = TR.GetObject(ID1, OpenMode.ForRead) as Polyline3d;
+                                Polyline3d PL3D = TR.GetObject(ID1, OpenMode.ForWrite) as Polyline3d;
                                 if (PL3D != null && PL3D != null)
                                 {
                                    
@@ -282,7 +282,7 @@ namespace MELROVAN
                             {
                                 // The entity is reopened by ID1 here, which is the same entity
                                 // already held in A.
-                                Polyline3d PL3D = TR.GetObject(ID1, OpenMode.ForRead) as Polyline3d;
+                                Polyline3d PL3D = TR.GetObject(ID1, OpenMode.ForWrite) as Polyline3d;
                                 if (PL3D != null && PL3D != null)
                                 {
                                     List<Coordinate> COORDS = new List<Coordinate>();
@@ -333,7 +333,7 @@ namespace MELROVAN
                                 if (A.GetType().ToString() == "Autodesk.AutoCAD.DatabaseServices.Spline")
                                 {
                                     ID2 = ConvertSplineToPolylineBuiltIn(ID2, false);
-                                    Polyline3d PL3D = TR.GetObject(ID2, OpenMode.ForRead) as Polyline3d;
+                                    Polyline3d PL3D = TR.GetObject(ID2, OpenMode.ForWrite) as Polyline3d;
                                     if (PL3D != null && PL3D != null)
                                     {
                                         List<Coordinate> COORDS = new List<Coordinate>();
@@ -450,7 +450,7 @@ namespace MELROVAN
 
                                 if (A.GetType().ToString() == "Autodesk.AutoCAD.DatabaseServices.Polyline3d")
                                 {
-                                    Polyline3d PL3D = TR.GetObject(ID2, OpenMode.ForRead) as Polyline3d;
+                                    Polyline3d PL3D = TR.GetObject(ID2, OpenMode.ForWrite) as Polyline3d;
                                     if (PL3D != null && PL3D != null)
                                     {
                                         List<Coordinate> COORDS = new List<Coordinate>();
