@@ -479,6 +479,10 @@ namespace MELROVAN
                             {
                                 acTrans.Abort();
                             }
+                            catch (NetTopologySuite.Geometries.TopologyException)
+                            {
+                                acTrans.Abort();
+                            }
                         }
                     }
                     else
