@@ -378,14 +378,17 @@ namespace MELROVAN
                                             // holding the last one drawn.
                                             SIMULN.IDREGION = CriaPlineLayer(g.Coordinates.ToList(), "0", Color.FromColorIndex(ColorMethod.ByAci, 2), 0, true, 0);
                                         }
-                                        // SOMBRA and REGION take the first kept piece.
-                                        SOMBRA = geomsx[0];
-                                        // Only the first two ids are stored for later updates,
-                                        // though every selected line cut the region.
-                                        SIMULN.SVID1 = OBJS[0];
-                                        SIMULN.SVID2 = OBJS[1];
-                                        OffsetsMata(UPDATEONLY, false, false);
-                                        SIMULN.REGION = geomsx[0];
+                                        if (geomsx.Count > 0)
+                                        {
+                                            // SOMBRA and REGION take the first kept piece.
+                                            SOMBRA = geomsx[0];
+                                            // Only the first two ids are stored for later updates,
+                                            // though every selected line cut the region.
+                                            SIMULN.SVID1 = OBJS[0];
+                                            SIMULN.SVID2 = OBJS[1];
+                                            OffsetsMata(UPDATEONLY, false, false);
+                                            SIMULN.REGION = geomsx[0];
+                                        }
                                     }
                                 }
                             }
