@@ -28,11 +28,6 @@ namespace MELROVAN
             Database DB = DOC.Database;
             using (DocumentLock DL = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument())
             {
-                // The form is hidden so the user can pick in the drawing. It is shown again only
-                // after the loop ends, and that happens on the normal path only, because Show is
-                // not inside a finally block.
-                Hide();
-
                 // Layer names and colours come from LISP symbols in the drawing. If one of these
                 // symbols is undefined, ToString is called on what GetLispSymbol returns, and the
                 // whole operation stops before any selection.
@@ -42,6 +37,11 @@ namespace MELROVAN
                 AGENGINE.RGB_OPTIMIZED_GUIDELINES = AGENGINE.AGE_STR2COLOR(DOC.GetLispSymbol("COR_LAY_MANOBRAS").ToString());
                 AGENGINE.LAY_CROPLINES = DOC.GetLispSymbol("NOM_LAY_COLHEITA").ToString();
                 AGENGINE.RGB_CROPLINES = AGENGINE.AGE_STR2COLOR(DOC.GetLispSymbol("COR_LAY_COLHEITA").ToString());
+
+                // The form is hidden so the user can pick in the drawing. It is shown again only
+                // after the loop ends, and that happens on the normal path only, because Show is
+                // not inside a finally block.
+                Hide();
 
                 bool IGUAIS = true;
                 // Each pass lets the user pick one covered area. The loop ends when there are no
@@ -136,8 +136,7 @@ namespace MELROVAN
 
                                     // The line layers checked are planting, harvest, manoeuvre and
                                     // "SLOPES_CHECK". The layer is tested again inside the loop
-                                    // against the upper-cased name, so a polyline whose layer name
-                                    // differs only in letter case is skipped.
+                                    // with both names upper-cased, so letter case does not matter.
                                     TypedValue[] TVS2 = new TypedValue[9];
                                     TVS2.SetValue(new TypedValue(-4, "<AND"), 0);
                                     TVS2.SetValue(new TypedValue(0, "LWPOLYLINE"), 1);
@@ -160,7 +159,7 @@ namespace MELROVAN
                                             if (PL != null)
                                             {
                                                 string LAYER = PL.Layer.ToUpper();
-                                                if (LAYER == AGENGINE.LAY_GUIDELINES || LAYER == AGENGINE.LAY_CROPLINES || LAYER == AGENGINE.LAY_OPTIMIZED_GUIDELINES || LAYER == "SLOPES_CHECK")
+                                                if (LAYER == AGENGINE.LAY_GUIDELINES.ToUpper() || LAYER == AGENGINE.LAY_CROPLINES.ToUpper() || LAYER == AGENGINE.LAY_OPTIMIZED_GUIDELINES.ToUpper() || LAYER == "SLOPES_CHECK")
                                                 {
                                                     bool FECHADO = PL.Closed;
                                                     LC = new List<Coordinate>();
