@@ -78,7 +78,8 @@ namespace MELROVAN
                                 //DIREITA
                                 for (int kk = 0; kk < 200; kk++)
                                 {
-                                    foreach (Curve offsetCurve in plineVERT.GetOffsetCurves(delta * kk))
+                                    DBObjectCollection offsetCurves = plineVERT.GetOffsetCurves(delta * kk);
+                                    foreach (Curve offsetCurve in offsetCurves)
                                     {
                                         Polyline pLineLocal = offsetCurve as Polyline;
 
@@ -137,12 +138,14 @@ namespace MELROVAN
                                             }
                                         }
                                     }
+                                    foreach (DBObject o in offsetCurves) o.Dispose();
                                 }
 
                                 //ESQUERDA
                                 for (int kk = 1; kk < 200; kk++)
                                 {
-                                    foreach (Curve offsetCurve in plineVERT.GetOffsetCurves(delta * -kk))
+                                    DBObjectCollection offsetCurves = plineVERT.GetOffsetCurves(delta * -kk);
+                                    foreach (Curve offsetCurve in offsetCurves)
                                     {
                                         Polyline pLineLocal = offsetCurve as Polyline;
 
@@ -187,6 +190,7 @@ namespace MELROVAN
                                             }
                                         }
                                     }
+                                    foreach (DBObject o in offsetCurves) o.Dispose();
                                 }
                             }
                         }

@@ -178,10 +178,10 @@ namespace MELROVAN
                                     dist = Math.Abs(dist);
                                     // Only the first curve of each offset is used for this side
                                     // test.
-                                    Point3d PT_CURVA = ((Polyline)sv1.GetOffsetCurves(dist)[0]).GetClosestPointTo(PTCURVA, false);
+                                    Point3d PT_CURVA = PontoNoOffset(sv1, dist, PTCURVA);
                                     double d1_1 = new Point2d(PT_CURVA.X, PT_CURVA.Y).GetDistanceTo(new Point2d(PTCURVA.X, PTCURVA.Y));
 
-                                    Point3d PT_CURVA2 = ((Polyline)sv1.GetOffsetCurves(-dist)[0]).GetClosestPointTo(PTCURVA, false);
+                                    Point3d PT_CURVA2 = PontoNoOffset(sv1, -dist, PTCURVA);
                                     double d1_2 = new Point2d(PT_CURVA2.X, PT_CURVA2.Y).GetDistanceTo(new Point2d(PTCURVA.X, PTCURVA.Y));
                                     dist = Math.Abs(dist);
                                     double menor = d1_1;
@@ -198,7 +198,8 @@ namespace MELROVAN
                                     // curves of that same offset, not the later offsets.
                                     for (double i = dist; Math.Abs(i) <= menor; i += dist)
                                     {
-                                        foreach (Entity pl in sv1.GetOffsetCurves(i))
+                                        DBObjectCollection curvas_off1 = sv1.GetOffsetCurves(i);
+                                        foreach (Entity pl in curvas_off1)
                                         {
                                             Polyline pld = (Polyline)pl as Polyline;
                                             Point2dCollection pts = new Point2dCollection();
@@ -234,6 +235,7 @@ namespace MELROVAN
                                                 break;
 
                                         }
+                                        foreach (DBObject o in curvas_off1) o.Dispose();
                                     }
 
                                     // linha_med holds the last sv1 offset that touched the area,
@@ -262,10 +264,10 @@ namespace MELROVAN
                                     sv1.Erase();
 
                                     dist = Math.Abs(dist);
-                                    PT_CURVA = ((Polyline)sv2.GetOffsetCurves(dist)[0]).GetClosestPointTo(PTCURVA, false);
+                                    PT_CURVA = PontoNoOffset(sv2, dist, PTCURVA);
                                     double d2_1 = new Point2d(PT_CURVA.X, PT_CURVA.Y).GetDistanceTo(new Point2d(PTCURVA.X, PTCURVA.Y));
 
-                                    PT_CURVA2 = ((Polyline)sv2.GetOffsetCurves(-dist)[0]).GetClosestPointTo(PTCURVA, false);
+                                    PT_CURVA2 = PontoNoOffset(sv2, -dist, PTCURVA);
                                     double d2_2 = new Point2d(PT_CURVA2.X, PT_CURVA2.Y).GetDistanceTo(new Point2d(PTCURVA.X, PTCURVA.Y));
                                     dist = Math.Abs(dist);
                                     menor = d2_1;
@@ -282,7 +284,8 @@ namespace MELROVAN
                                     for (double i = dist; true; i += dist)
                                     {
                                         bool aborta = false;
-                                        foreach (Entity pl in sv2.GetOffsetCurves(i))
+                                        DBObjectCollection curvas_off2 = sv2.GetOffsetCurves(i);
+                                        foreach (Entity pl in curvas_off2)
                                         {
                                             Polyline pld = (Polyline)pl as Polyline;
                                             Point2dCollection pts = new Point2dCollection();
@@ -315,6 +318,7 @@ namespace MELROVAN
                                             }
 
                                         }
+                                        foreach (DBObject o in curvas_off2) o.Dispose();
                                         if (aborta == true)
                                             break;
                                     }
@@ -343,6 +347,20 @@ namespace MELROVAN
             }
 
             return erros;
+        }
+
+        private static Point3d PontoNoOffset(Polyline pl, double dist, Point3d pt)
+        {
+            DBObjectCollection curvas = pl.GetOffsetCurves(dist);
+            try
+            {
+                return ((Polyline)curvas[0]).GetClosestPointTo(pt, false);
+            }
+            finally
+            {
+                foreach (DBObject o in curvas) o.Dispose();
+                curvas.Dispose();
+            }
         }
 
         private void button1_Click(object sender, EventArgs e)
