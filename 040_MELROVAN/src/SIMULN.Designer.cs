@@ -85,7 +85,6 @@ namespace MELROVAN
                             Autodesk.AutoCAD.Geometry.Point3d ptTeste;
                             while (true)
                             {
-                                ptTeste = spline.GetPointAtDist(distAtual + passo);
                                    
                                 if (distAtual + passo > distAtPoint)
                                 {
@@ -94,6 +93,7 @@ namespace MELROVAN
                                 }
                                 else
                                 {
+                                    ptTeste = spline.GetPointAtDist(distAtual + passo);
                                     if (Form1.find_angle(Lp2d[Lp2d.Count - 2], new Autodesk.AutoCAD.Geometry.Point2d(ptTeste.X, ptTeste.Y), Lp2d[Lp2d.Count - 1]) >= angMinRad)
                                     {
                                         ptAtual = ptTeste;
@@ -513,7 +513,7 @@ namespace MELROVAN
 
             using (Autodesk.AutoCAD.DatabaseServices.Transaction xtr = workingDatabase.TransactionManager.StartTransaction())
             {
-                var lt = (Autodesk.AutoCAD.DatabaseServices.LayerTable)xtr.GetObject(workingDatabase.LayerTableId, Autodesk.AutoCAD.DatabaseServices.OpenMode.ForWrite);
+                var lt = (Autodesk.AutoCAD.DatabaseServices.LayerTable)xtr.GetObject(workingDatabase.LayerTableId, Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead);
                 if (!lt.Has(layName))
                 {
                     var ltr = new Autodesk.AutoCAD.DatabaseServices.LayerTableRecord();
