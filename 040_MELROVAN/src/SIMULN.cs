@@ -75,6 +75,7 @@ namespace MELROVAN
         private Label lblLongAlta;
         private Label lblTitQtd;
         private Label lblQtd;
+        private Point3d[] PTCURVAS = new Point3d[2];
 
         // CONSTRUTOR
         public SIMULN()
@@ -398,7 +399,7 @@ namespace MELROVAN
                     SOMBRA = null;
                 }
 
-                // One pass per curve. When CHANGE is false, both passes reuse the stored PTCURVA.
+                // One pass per curve. When CHANGE is false, each pass reuses the point stored for its curve.
                 for (int n = 0; n < 2; n++)
                 {
                     ObjectId TMP;
@@ -415,6 +416,7 @@ namespace MELROVAN
                         if (ppr.Status == Autodesk.AutoCAD.EditorInput.PromptStatus.OK)
                         {
                             PTCURVA = ppr.Value;
+                            PTCURVAS[n] = PTCURVA;
                             SINGLEONLY = false;
                             this.btnTrocaPT.Enabled = true;
                         }
@@ -426,6 +428,10 @@ namespace MELROVAN
                             this.btnTrocaPT.Enabled = false;
                             return CRVS;
                         }
+                    }
+                    else if (PTCURVAS[n] != Point3d.Origin)
+                    {
+                        PTCURVA = PTCURVAS[n];
                     }
 
                     using (Transaction T = ACAO.DocumentManager.MdiActiveDocument.Database.TransactionManager.StartTransaction())
