@@ -128,8 +128,10 @@ namespace Tests
         [Fact]
         public void TransbdPlacesTippingPointsForEqualLoads()
         {
-            string output = Host("PLINE 300,10 300,410\n\nPLINE 100,810 100,10\n\nPLINE 50,10 50,410\n\nPLINE 0,0 400,0\n\nTESTB6BNALOG\nALL\n\n200,0",
-                "nrTCH=100,nrCarga=15,btnCalcular");
+            string output = Host("PLINE 300,10 300,410\n\nPLINE 100,810 100,10\n\nPLINE 50,10 50,410\n\nPLINE 0,0 400,0\n\nTESTB6BNALOG\nALL\n\n200,0\nTESTB6BNALOG\nALL\n\n200,0",
+                "nrTCH=100,nrCarga=15,btnCalcular;nrTCH=300,nrCarga=1,btnSair");
+            // At 1 t a point the lines would need 73 points: the box shows its most, 30.
+            Assert.Contains("DIALOG nrPontos: 30\n", output);
             Assert.Contains("DIALOG nrPontos: 2\nDIALOG lblMLPT: 800.00 metros lineares por ponto.\nDIALOG lblHaPPT: 0.12 hectares por ponto.\nDIALOG lblTonPP: 12.00 toneladas efetivas por ponto.", output);
             Assert.Equal(new[] { "PL 0 c2 n2 300,10 a0", "PL 0 c1 n2 100,810 a0", "PL 0 c1 n2 50,10 a0", "PL 0 c256 n2 0,0 a0" }, Listed(output, "PL"));
             Assert.Equal(new[] { "PT c1 83.33,0", "PT c2 300,0" }, Listed(output, "PT"));
