@@ -585,24 +585,20 @@ namespace Teltano.GeoAPI
                 to = ProjectionInfo.FromEpsgCode(CSOut);
             }
 
-            try
+            DotSpatial.Projections.Reproject.ReprojectPoints(inputCoordinates, null, from, to, 0, LCoords.Count);
+
+            // Here the output is rebuilt only when the first X changed; otherwise the input
+            // list is returned.
+            if (inputCoordinates[0] != LCoords[0].X)
             {
-                DotSpatial.Projections.Reproject.ReprojectPoints(inputCoordinates, null, from, to, 0, LCoords.Count);
+                outlist = new List<Coordinate>();
 
-                // Here the output is rebuilt only when the first X changed; otherwise the input
-                // list is returned.
-                if (inputCoordinates[0] != LCoords[0].X)
+                for (int i = 0; i < inputCoordinates.Length; i += 2)
                 {
-                    outlist = new List<Coordinate>();
-
-                    for (int i = 0; i < inputCoordinates.Length; i += 2)
-                    {
-                        // Only X and Y are written back, so the results are plain 2D coordinates.
-                        outlist.Add(new Coordinate(inputCoordinates[i], inputCoordinates[i + 1]));
-                    }
+                    // Only X and Y are written back, so the results are plain 2D coordinates.
+                    outlist.Add(new Coordinate(inputCoordinates[i], inputCoordinates[i + 1]));
                 }
             }
-            catch { throw; }
 
             return outlist;
         }
@@ -717,23 +713,19 @@ namespace Teltano.GeoAPI
                 to = ProjectionInfo.FromEpsgCode(CSOut);
             }
 
-            try
+            DotSpatial.Projections.Reproject.ReprojectPoints(inputCoordinates, null, from, to, 0, LCoords.Count);
+
+            if (inputCoordinates[0] != LCoords[0].X)
             {
-                DotSpatial.Projections.Reproject.ReprojectPoints(inputCoordinates, null, from, to, 0, LCoords.Count);
+                outlist = new List<CoordinateZ>();
 
-                if (inputCoordinates[0] != LCoords[0].X)
+                for (int i = 0; i < inputCoordinates.Length; i += 2)
                 {
-                    outlist = new List<CoordinateZ>();
-
-                    for (int i = 0; i < inputCoordinates.Length; i += 2)
-                    {
-                        // i walks the interleaved array two at a time, so i/2 is the point index;
-                        // for example, i = 4 is point 2.
-                        outlist.Add(new CoordinateZ(inputCoordinates[i], inputCoordinates[i + 1], inputZ[i / 2]));
-                    }
+                    // i walks the interleaved array two at a time, so i/2 is the point index;
+                    // for example, i = 4 is point 2.
+                    outlist.Add(new CoordinateZ(inputCoordinates[i], inputCoordinates[i + 1], inputZ[i / 2]));
                 }
             }
-            catch { throw; }
 
             return outlist;
         }

@@ -107,13 +107,9 @@ namespace Teltano.Shapefile
                         if (EPSG != fs_Teltano.EPSG)
                         {
                             // re-project
-                            try
-                            {
-                                p1 = ProjectionInfo.FromEpsgCode(EPSG);
-                                fs.Projection = ProjectionInfo.FromEpsgCode(fs_Teltano.EPSG);
-                                fs.Reproject(p1);
-                            }
-                            catch { throw; }
+                            p1 = ProjectionInfo.FromEpsgCode(EPSG);
+                            fs.Projection = ProjectionInfo.FromEpsgCode(fs_Teltano.EPSG);
+                            fs.Reproject(p1);
                         }
                         // The code 4326 uses DotSpatial's built-in WGS84 definition, and any other
                         // code is looked up. An unknown code throws here and ends up in
@@ -220,13 +216,9 @@ namespace Teltano.Shapefile
                         if (EPSG != fs_Teltano.EPSG)
                         {
                             // re-project
-                            try
-                            {
-                                p1 = ProjectionInfo.FromEpsgCode(EPSG);
-                                fs.Projection = ProjectionInfo.FromEpsgCode(fs_Teltano.EPSG);
-                                fs.Reproject(p1);
-                            }
-                            catch { throw; }
+                            p1 = ProjectionInfo.FromEpsgCode(EPSG);
+                            fs.Projection = ProjectionInfo.FromEpsgCode(fs_Teltano.EPSG);
+                            fs.Reproject(p1);
                         }
                         if (EPSG == 4326)
                         {

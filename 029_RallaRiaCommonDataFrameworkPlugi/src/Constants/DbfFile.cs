@@ -29,6 +29,8 @@ namespace RallaRia.CommonDataFramework.Plugins.ShapefileIO.Constants
         public const char FloatColumnType = 'F';
         public const char ByteArrayColumnType = 'B';
         public const char TimeStampColumnType = '@';
+        /// <summary>A time stamp's day is a Julian day number; this is DateTime.MinValue's.</summary>
+        public const int JulianDayOfMinValue = 1721426;
         /// <summary>
         /// Type codes read into the same .NET type are grouped together, so a lookup has to check
         /// every code in the group.

@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Text;
 using RallaRia.CommonDataFramework.ObjectModel.Utilities;
+using RallaRia.CommonDataFramework.Plugins.ShapefileIO.Constants;
 using RallaRia.CommonDataFramework.Plugins.ShapefileIO.Models;
 using RallaRia.CommonDataFramework.Plugins.ShapefileIO.Utilities;
 
@@ -126,7 +127,7 @@ namespace RallaRia.CommonDataFramework.Plugins.ShapefileIO.Export
             // The first four bytes hold the Julian day number and the last four the
             // milliseconds since midnight, both little-endian.
             var bytes = new byte[8];
-            var julianDay = (int)(date.Date - DateTime.MinValue).TotalDays + 1721426;
+            var julianDay = (int)(date.Date - DateTime.MinValue).TotalDays + DbfFile.JulianDayOfMinValue;
             Array.Copy(_binaryConverter.GetBytes(julianDay, Endian.Little), 0, bytes, 0, 4);
             Array.Copy(_binaryConverter.GetBytes((int)date.TimeOfDay.TotalMilliseconds, Endian.Little), 0, bytes, 4, 4);
             return bytes;

@@ -119,7 +119,7 @@ namespace RallaRia.CommonDataFramework.Plugins.ShapefileIO.Import
             {
                 // The Julian day number, then the milliseconds since midnight; day 0 is a blank.
                 var day = _binaryConverter.ReadInt(bytes, start, Endian.Little);
-                return day == 0 ? null : (object)DateTime.MinValue.AddDays(day - 1721426).AddMilliseconds(_binaryConverter.ReadInt(bytes, start + 4, Endian.Little));
+                return day == 0 ? null : (object)DateTime.MinValue.AddDays(day - DbfFile.JulianDayOfMinValue).AddMilliseconds(_binaryConverter.ReadInt(bytes, start + 4, Endian.Little));
             }
 
             var text = _stringBinaryConverter.BytesToString(bytes, start, column.Length, encoding).Trim();
