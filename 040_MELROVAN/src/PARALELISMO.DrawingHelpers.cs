@@ -1,6 +1,5 @@
-// Batch B1: PARALELISMO's drawing and geometry helpers that its callers name and no file holds (040_MELROVAN.md,
-// gap (c) 5), written from their calls: CriaPolilinha (k51961145's path, lag, xcarr), CriaPontoCor (k166ru2433's
-// crossings), circum (k967's turning radius).
+// PARALELISMO's drawing and geometry helpers, written from their calls: CriaPolilinha (k51961145's path, lag,
+// xcarr), CriaPontoCor (k166ru2433's crossings), circum (k967's turning radius).
 using System;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.Colors;

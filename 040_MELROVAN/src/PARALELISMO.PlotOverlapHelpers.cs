@@ -1,4 +1,4 @@
-// Batch B5 (040_013.plan.md): PARALELISMO's helpers that PARALELISMO.8.cs calls and no file held.
+// PARALELISMO's helpers that xcarr and k589 (PARALELISMO.RoadAxesAndPlotOverlaps.cs) call.
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.AutoCAD.ApplicationServices;

@@ -1,4 +1,4 @@
-// Batch B6 (040_013.plan.md): the text style of the ERP (Weltetra) labels and tables, and where the ERP database is.
+// PARALELISMO: the text style of the ERP (Weltetra) labels and tables, and where the ERP database is.
 using System;
 using Autodesk.AutoCAD.DatabaseServices;
 using Npgsql;
