@@ -512,7 +512,7 @@ namespace MELROVAN
                                 {
                                     bool continueK = true;
                                     pt = pl.GetPoint2dAt(i0 - 1);
-                                    if (i0 != (int)vertexNumber)
+                                    if (i0 != vertexNumber)
                                     { ptNext = pl.GetPoint2dAt(i0); }
                                     else
                                     {

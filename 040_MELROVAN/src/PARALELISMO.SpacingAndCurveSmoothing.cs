@@ -348,7 +348,7 @@ namespace MELROVAN
                             string Layer = pline3.Layer;
                             if (pline3 != null)
                             {
-                                double CPL = (double)pline3.Length;
+                                double CPL = pline3.Length;
                                 int QtdP = 1;
                                 // QtdP is at least 1, so a line shorter than the spacing still
                                 // gets one interval.
@@ -389,7 +389,7 @@ namespace MELROVAN
                             string Layer = pline != null ? pline.Layer : null;
                             if (pline != null)
                             {
-                                double CPL = (double)pline.Length;
+                                double CPL = pline.Length;
                                 int QtdP = 1;
                                 if (CPL >= ESP)
                                     QtdP = System.Convert.ToInt32(Math.Truncate((CPL / ESP)));
@@ -540,7 +540,7 @@ namespace MELROVAN
             string Layer = lwp.Layer;
             Point2dCollection PG_PT = new Point2dCollection();   // lista de pontos 
             int vertices = lwp.NumberOfVertices;
-            double CPL = (double)lwp.Length;
+            double CPL = lwp.Length;
             // ESP is both the shortest chord searched and the remaining length below which the
             // walk stops.
             double ESP = 1.5;

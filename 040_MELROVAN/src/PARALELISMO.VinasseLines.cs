@@ -368,8 +368,7 @@ namespace MELROVAN
 
         private static double DistPts(Coordinate P1, Coordinate P2)
         {
-            double L = Math.Sqrt(Math.Pow(P2.X - P1.X, 2) + Math.Pow(P2.Y - P1.Y, 2));
-            return L;
+            return Math.Sqrt(Math.Pow(P2.X - P1.X, 2) + Math.Pow(P2.Y - P1.Y, 2));
         }
         /// <summary>
         /// Creates the layer only if it is absent, so an existing layer keeps its own colour. Its
@@ -536,7 +535,7 @@ namespace MELROVAN
             //Progress meter
             PARALELISMO acPMTr3 = new PARALELISMO();
             acPMTr3.Show();
-            acPMTr3.andamento.Maximum = (int)lst.Count;
+            acPMTr3.andamento.Maximum = lst.Count;
             //Fim progress meter
             while (lst.Count > 0)
             {
