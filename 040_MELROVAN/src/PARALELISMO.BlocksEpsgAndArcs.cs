@@ -414,17 +414,17 @@ namespace MELROVAN
                                             // degrees gives about 0.873 drawing units.
                                             arc_length = (2 * Math.PI * arcdata.Radius) / 360 * ang_max;
 
-                                            double arc_angle;
-                                            // Despite its name, this holds the segment's arc
+                                            double seg_arc_length;
+                                            // This holds the segment's arc
                                             // length, found as the parameter interval in radians
                                             // times the radius.
-                                            arc_angle = arcdata.GetInterval().Length * arcdata.Radius;
+                                            seg_arc_length = arcdata.GetInterval().Length * arcdata.Radius;
 
                                             // Here numSeg is how many A_ANGMIN-sized steps fit
                                             // into the arc, so it equals the sweep in degrees
                                             // divided by A_ANGMIN.
-                                            numSeg = System.Convert.ToInt32(Math.Truncate(arc_angle / (arc_length)));
-                                            deltaSeg = arc_angle / System.Convert.ToDouble(numSeg);
+                                            numSeg = System.Convert.ToInt32(Math.Truncate(seg_arc_length / (arc_length)));
+                                            deltaSeg = seg_arc_length / System.Convert.ToDouble(numSeg);
 
                                             // A segment count below 5, or chords longer than 3
                                             // units, switch to roughly one segment per 3 units of
@@ -434,7 +434,7 @@ namespace MELROVAN
                                             if (numSeg < 5 || deltaSeg > 3.0)
                                             {
                                                 double resulPol;
-                                                resulPol = Math.Truncate(arc_angle / 3);
+                                                resulPol = Math.Truncate(seg_arc_length / 3);
 
                                                 if (resulPol > numSeg)
                                                 {

@@ -628,8 +628,8 @@ namespace MELROVAN
             Editor ed = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor;
             try
             {
-                // Despite the name, true here means the object matched.
-                bool NaoEsta=false;
+                // True here means the object matched.
+                bool Atende=false;
                 using (Records tblRecs = tables.GetObjectRecords(0, id, Autodesk.Gis.Map.Constants.OpenMode.OpenForWrite, false))
                 {
                     if (tblRecs.Count == 0) //Nao Tem OD no objeto selecionado
@@ -655,42 +655,42 @@ namespace MELROVAN
                             {
                                 if (valor == y)
                                 {
-                                    NaoEsta = true;
+                                    Atende = true;
                                 }
                             }
                             if (OPERA == "/=")
                             {
                                 if (valor != y)
                                 {
-                                    NaoEsta = true;
+                                    Atende = true;
                                 }
                             }
                             if (OPERA == ">")
                             {
                                 if (valor > y)
                                 {
-                                    NaoEsta = true;
+                                    Atende = true;
                                 }
                             }
                             if (OPERA == ">=")
                             {
                                 if (valor >= y)
                                 {
-                                    NaoEsta = true;
+                                    Atende = true;
                                 }
                             }
                             if (OPERA == "<")
                             {
                                 if (valor < y)
                                 {
-                                    NaoEsta = true;
+                                    Atende = true;
                                 }
                             }
                             if (OPERA == "<=")
                             {
                                 if (valor <= y)
                                 {
-                                    NaoEsta = true;
+                                    Atende = true;
                                 }
                             }
                         }
@@ -702,42 +702,42 @@ namespace MELROVAN
                             {
                                 if (valor2 == y)
                                 {
-                                    NaoEsta = true;
+                                    Atende = true;
                                 }
                             }
                             if (OPERA == "/=")
                             {
                                 if (valor2 != y)
                                 {
-                                    NaoEsta = true;
+                                    Atende = true;
                                 }
                             }
                             if (OPERA == ">")
                             {
                                 if (valor2 > y)
                                 {
-                                    NaoEsta = true;
+                                    Atende = true;
                                 }
                             }
                             if (OPERA == ">=")
                             {
                                 if (valor2 >= y)
                                 {
-                                    NaoEsta = true;
+                                    Atende = true;
                                 }
                             }
                             if (OPERA == "<")
                             {
                                 if (valor2 < y)
                                 {
-                                    NaoEsta = true;
+                                    Atende = true;
                                 }
                             }
                             if (OPERA == "<=")
                             {
                                 if (valor2 <= y)
                                 {
-                                    NaoEsta = true;
+                                    Atende = true;
                                 }
                             }
                         }
@@ -749,19 +749,19 @@ namespace MELROVAN
                             {
                                 if (valor3 == y)
                                 {
-                                    NaoEsta = true;
+                                    Atende = true;
                                 }
                             }
                             if (OPERA == "/=")
                             {
                                 if (valor3 != y)
                                 {
-                                    NaoEsta = true;
+                                    Atende = true;
                                 }
                             }
                         }
                     }
-                    return NaoEsta;
+                    return Atende;
                 }
             }
             catch

@@ -81,7 +81,7 @@ namespace MELROVAN
                         ObjectId ID_Ent = acSSet.GetObjectIds()[i];
                         Polyline pl = acTrans.GetObject(ID_Ent, OpenMode.ForWrite) as Polyline;
 
-                        double dblSegmentStartBulge = 0;
+                        double dblSegmentLength = 0;
                         // Polylines not longer than one spacing get no marks.
                         if (pl != null && pl.Length > espac)
                         {
@@ -111,15 +111,15 @@ namespace MELROVAN
                                     Point2d dblPoint = pl.GetPoint2dAt(L);
                                     if (L > 0)
                                     {
-                                        // Despite its name, this holds the straight chord length
+                                        // This holds the straight chord length
                                         // between two vertices; arc bulges are ignored, so marks
                                         // follow chords, not arcs.
-                                        dblSegmentStartBulge = Math.Sqrt(Math.Pow(dblPoint.X - PointStart.X, 2) + Math.Pow(dblPoint.Y - PointStart.Y, 2));
+                                        dblSegmentLength = Math.Sqrt(Math.Pow(dblPoint.X - PointStart.X, 2) + Math.Pow(dblPoint.Y - PointStart.Y, 2));
                                         double angulo = Math.Atan2(dblPoint.Y - PointStart.Y, dblPoint.X - PointStart.X);
                                         // Counts how many marks fall inside this segment once the
                                         // carried remainder is added in; truncation leaves the
                                         // rest for the next segment.
-                                        nvezes = (int)Math.Truncate((dblSegmentStartBulge + resto) / (espac));
+                                        nvezes = (int)Math.Truncate((dblSegmentLength + resto) / (espac));
                                         // The first mark on this segment sits where the carried
                                         // remainder reaches a full spacing, measured from the
                                         // segment start.
@@ -142,7 +142,7 @@ namespace MELROVAN
                                         // Example: espac 2, segment 5 with resto 0 gives two marks
                                         // and resto 1; a following segment of 3 gives (3+1)/2 = 2
                                         // marks, the first 1 unit in.
-                                        resto = dblSegmentStartBulge + resto - (nvezes * (espac));
+                                        resto = dblSegmentLength + resto - (nvezes * (espac));
                                     }
                                     PointStart = dblPoint;
                                 }
