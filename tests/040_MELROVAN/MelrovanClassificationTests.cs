@@ -11,9 +11,9 @@ using CoreApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 
 namespace Tests
 {
-    /// <summary>Commands the B4 host test loads: a user's steps in MELROVAN's classification window (CLASS), and a print of
+    /// <summary>Commands the classification host test loads: a user's steps in MELROVAN's classification window (CLASS), and a print of
     /// each entity's tags (XData strings) and Object Data.</summary>
-    public class MelrovanB4TestCommands
+    public class MelrovanClassificationTestCommands
     {
         static Form Class => Application.OpenForms.Cast<Form>().First(f => f.GetType().Name == "CLASS");
         static T Find<T>(string name) where T : Control => (T)Class.Controls.Find(name, true).Single();
@@ -286,13 +286,13 @@ namespace Tests
         }
     }
 
-    // Batch B4 of MELROVAN: field tags (client/farm/field), Map 3D Object Data, classification (CLASS), reports.
-    public class MelrovanB4Tests
+    // MELROVAN's field tags (client/farm/field), Map 3D Object Data, classification (CLASS), reports.
+    public class MelrovanClassificationTests
     {
         // Child: the host as MelrovanTests starts it, fed the lines of args[0]; message boxes are printed and closed (a
         // question's answer is then No), MELROVAN's modeless windows stay open; the layer sums (SOMALAY) are printed and put in a
         // table; each file dialog is answered with the next path of dialogs.txt (below the child's folder).
-        static int Drive_MelrovanB4Host(string[] args)
+        static int Drive_MelrovanClassificationHost(string[] args)
         {
             Console.SetIn(new StringReader(File.ReadAllText(args[0])));
             var answers = new System.Collections.Generic.Queue<string>(File.Exists("dialogs.txt") ? File.ReadAllLines("dialogs.txt") : new string[0]);
@@ -340,7 +340,7 @@ namespace Tests
             for (int i = 0; i + 1 < files.Length; i += 2) File.WriteAllText(Path.Combine(data, files[i]), files[i + 1]);
             Child.SetupHost(home, "003_AGE", "040_MELROVAN");
             File.WriteAllText(Path.Combine(home, "input.txt"), string.Join("\n", new[] { "NETLOAD " + Path.Combine(bin, "Tests.exe") }.Concat(lines).Concat(new[] { "TESTTAGS", "QUIT", "" })));
-            var (code, output) = Child.Run(Child.Exe, "MelrovanB4Host input.txt", home);
+            var (code, output) = Child.Run(Child.Exe, "MelrovanClassificationHost input.txt", home);
             Assert.True(code == 0, output);
             Assert.DoesNotContain("Exception in command", output);
             return output;

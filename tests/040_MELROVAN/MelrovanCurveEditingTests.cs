@@ -15,7 +15,7 @@ namespace Tests
     /// <summary>What a user draws or reads that the console host has no command for: an arc, a circle and a polyline with
     /// an arc segment (ARC, CIRCLE, PLINE's Arc), a layer, a field's tags (XData, Object Data) and their print, a table's
     /// cells, and a Lisp list a command leaves (!NAME); SSC's smoothing behind its login.</summary>
-    public class MelB2TestCommands
+    public class MelrovanCurveEditingTestCommands
     {
         [CommandMethod("TESTARCS")]
         public void Arcs()
@@ -141,13 +141,13 @@ namespace Tests
         }
     }
 
-    // Batch B2 of MELROVAN: polyline and curve editing, smoothing, selection.
-    public class MelB2Tests
+    // MELROVAN's polyline and curve editing, smoothing, selection.
+    public class MelrovanCurveEditingTests
     {
         // Child: the host as MelrovanTests starts it, fed the lines of args[0]; the DVPT dialog is answered as a user
         // would (spacing args[1], originals erased, the second time only inside the fields, Aplicar; the third time its
         // table button), other boxes are printed and closed.
-        static int Drive_MelB2Host(string[] args)
+        static int Drive_MelrovanCurveEditingHost(string[] args)
         {
             Console.SetIn(new StringReader(File.ReadAllText(args[0])));
             int dvpt = 0;
@@ -179,7 +179,7 @@ namespace Tests
             string home = Child.NewFolder(), bin = AppDomain.CurrentDomain.BaseDirectory;
             Child.SetupHost(home, "003_AGE", "040_MELROVAN");
             File.WriteAllText(Path.Combine(home, "input.txt"), "NETLOAD " + Path.Combine(bin, "Tests.exe") + "\n" + input + "\nQUIT\n");
-            var (code, output) = Child.Run(Child.Exe, "MelB2Host input.txt " + spacing, home);
+            var (code, output) = Child.Run(Child.Exe, "MelrovanCurveEditingHost input.txt " + spacing, home);
             Assert.True(code == 0, output);
             Assert.DoesNotContain("Exception in command", output);
             return output;
@@ -272,7 +272,7 @@ namespace Tests
             Assert.Equal(new[] { "CONTAGEM DE PLANTAS | ", "TALHÃO | PLANTAS", "? | 5" }, Regex.Matches(output, "(?m)^TABLE (.*)").Cast<Match>().Select(m => m.Groups[1].Value));
         }
 
-        // The tagged lines' smoothing and subdividing (the tags: XData and Object Data read through B4's GetODRecords):
+        // The tagged lines' smoothing and subdividing (the tags: XData and Object Data read through GetODRecords):
         // SSMTH adds a spline-fitted copy (precision 2) with the XData; k63516463 stretches the spacing to divide the
         // length evenly and adds the fitted copy (precision 10) with XData and the source's Object Data, and a spline's
         // polyline; krcu puts a vertex every spacing and the rest at the end, fitted at precision 99, erasing the source

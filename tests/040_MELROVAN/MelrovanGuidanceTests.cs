@@ -15,9 +15,9 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Commands the B1 host tests load to make their drawing: the selected entities (if any) go to a layer; the selected
+    /// <summary>Commands the guidance host tests load to make their drawing: the selected entities (if any) go to a layer; the selected
     /// polylines get the thickness given (0.1 the designed lines that the adherence analysis reads, 0.2 the executed ones); the host waits.</summary>
-    public class MelB1TestCommands
+    public class MelrovanGuidanceTestCommands
     {
         [CommandMethod("TESTLAYER")]
         public void Layer()
@@ -84,15 +84,15 @@ namespace Tests
         }
     }
 
-    // Batch B1 of the MELROVAN add-in: planting and guidance layout (offsets, manoeuvres, crossings, trampling, adherence,
+    // The MELROVAN add-in's planting and guidance layout (offsets, manoeuvres, crossings, trampling, adherence,
     // vinasse lines, comma curves, the simulator).
-    public class MelB1Tests
+    public class MelrovanGuidanceTests
     {
-        // Child: the host with the add-ins of intcad.scr, fed the lines of input.txt. The B1 dialogs named in args are
+        // Child: the host with the add-ins of intcad.scr, fed the lines of input.txt. The dialogs named in args are
         // used as a user would: "DIALOG:control=value;...;button" fills the controls (numbers, texts, ticks, options) and
         // clicks the buttons in that order, once per such argument. Other boxes are printed and closed (the progress window
         // is left alone).
-        static int Drive_MelB1Host(string[] args)
+        static int Drive_MelrovanGuidanceHost(string[] args)
         {
             Console.SetIn(new StringReader(File.ReadAllText("input.txt")));
             var steps = args.Select(a => a.Split(new[] { ':' }, 2)).GroupBy(a => a[0]).ToDictionary(g => g.Key, g => new Queue<string[]>(g.Select(a => a[1].Split(';'))));
@@ -142,7 +142,7 @@ namespace Tests
             string folder = Directory.CreateDirectory(Path.Combine(home, "c:", "teltano", "agrocad", "data")).FullName;
             foreach (var (name, text) in data ?? new (string, string)[0]) File.WriteAllText(Path.Combine(folder, name), text);
             File.WriteAllText(Path.Combine(home, "input.txt"), input.Replace("TESTS.EXE", Path.Combine(bin, "Tests.exe")) + "\nQUIT\n");
-            var (code, output) = Child.Run(Child.Exe, "MelB1Host " + string.Join(" ", dialogs.Select(d => "\"" + d + "\"")), home);
+            var (code, output) = Child.Run(Child.Exe, "MelrovanGuidanceHost " + string.Join(" ", dialogs.Select(d => "\"" + d + "\"")), home);
             Assert.True(code == 0, output);
             Assert.DoesNotContain("Exception in command", output);
             return output;
@@ -248,7 +248,7 @@ namespace Tests
         // it. The user picks the field's boundary (btnSelBnd on the scenarios tab, which reopens the window), sets
         // the spacing to 10, ticks the longitudinal slope and keeps the parameters as the default (btnPadrao), then lays
         // arbitrary lines from that line (btnArb). Boxes are printed and closed.
-        static int Drive_MelB1Simulator(string[] args)
+        static int Drive_MelrovanSimulator(string[] args)
         {
             AGK_Translation_Loader.I18n.Load();
             // The engine's layers, which AGE's options give in the host.
@@ -312,7 +312,7 @@ namespace Tests
         {
             string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..")), home = Child.NewFolder();
             string config = Directory.CreateDirectory(Path.Combine(home, "c:", "teltano", "agrocad", "config", "SIM")).FullName;
-            var (code, output) = Child.Run(Child.Exe, "MelB1Simulator \"" + Path.Combine(root, "040_MELROVAN", "bin", "Debug", "MELROVAN.dll") + "\"", home);
+            var (code, output) = Child.Run(Child.Exe, "MelrovanSimulator \"" + Path.Combine(root, "040_MELROVAN", "bin", "Debug", "MELROVAN.dll") + "\"", home);
             Assert.True(code == 0, output);
             Assert.Contains("FIELD GROUP ENABLED: False", output);
             Assert.Contains("FIELD GROUP ENABLED: True", output);

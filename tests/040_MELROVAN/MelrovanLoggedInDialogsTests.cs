@@ -13,9 +13,9 @@ using CoreApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 
 namespace Tests
 {
-    /// <summary>Commands the B6b host test loads: NALOG and cxr behind their login (the steps after the check), and a
+    /// <summary>Commands the logged-in dialogs host test loads: NALOG and cxr behind their login (the steps after the check), and a
     /// print of the drawing's polylines and points.</summary>
-    public class MelB6bTestCommands
+    public class MelrovanLoggedInDialogsTestCommands
     {
         static Type Melrovan(string type) => AppDomain.CurrentDomain.GetAssemblies().First(a => a.GetName().Name == "MELROVAN").GetType("MELROVAN." + type);
 
@@ -65,13 +65,13 @@ namespace Tests
         }
     }
 
-    // Batch B6 of MELROVAN, its dialogs TRANSBD (NALOG) and CAIXAS (cxr), behind their login (B6Tests shows the stop).
-    public class MelB6bTests
+    // MELROVAN's dialogs TRANSBD (NALOG) and CAIXAS (cxr), behind their login (MelrovanLogisticsTests shows the stop).
+    public class MelrovanLoggedInDialogsTests
     {
         // Child: the host as intcad.scr starts it, fed the lines of args[0]; each MELROVAN dialog, in turn, gets the steps
         // of args[1] (dialogs split by ';', steps by ','): name=value sets a box or ticks a check or radio button, a plain
         // name prints the dialog's numbers and labels and clicks that button (after the tick: what it opens gets ticks); other boxes are printed and closed.
-        static int Drive_MelB6bHost(string[] args)
+        static int Drive_MelrovanLoggedInDialogsHost(string[] args)
         {
             Console.SetIn(new StringReader(File.ReadAllText(args[0])));
             var dialogs = new System.Collections.Generic.Queue<string>(args[1].Split(';'));
@@ -113,7 +113,7 @@ namespace Tests
             string home = Child.NewFolder(), bin = AppDomain.CurrentDomain.BaseDirectory;
             Child.SetupHost(home, "003_AGE", "040_MELROVAN");
             File.WriteAllText(Path.Combine(home, "input.txt"), "NETLOAD " + Path.Combine(bin, "Tests.exe") + "\n" + input + "\nTESTB6BLIST\nQUIT\n");
-            var (code, output) = Child.Run(Child.Exe, "MelB6bHost input.txt \"" + dialogs + "\"", home);
+            var (code, output) = Child.Run(Child.Exe, "MelrovanLoggedInDialogsHost input.txt \"" + dialogs + "\"", home);
             Assert.True(code == 0, output);
             Assert.False(output.Contains("Exception in command"), output);
             return output.Replace("\r", "");

@@ -15,9 +15,9 @@ using CoreApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 
 namespace Tests
 {
-    /// <summary>Commands the B6 host test loads: the drawings that TREA and EITOS work on, EITOS itself (no command opens
+    /// <summary>Commands the logistics host test loads: the drawings that TREA and EITOS work on, EITOS itself (no command opens
     /// it) and the rows' AGKFRONTS tags.</summary>
-    public class MelB6TestCommands
+    public class MelrovanLogisticsTestCommands
     {
         /// <summary>Three tanker stops (REABAST blocks; attributes: code, distance in m, volume, name) and an OUTRO block
         /// with the same attributes.</summary>
@@ -134,13 +134,13 @@ namespace Tests
         }
     }
 
-    // Batch B6 of MELROVAN: the ERP database (PostgreSQL) and harvest logistics.
-    public class MelB6Tests
+    // MELROVAN's ERP database (PostgreSQL) and harvest logistics.
+    public class MelrovanLogisticsTests
     {
-        // Child: the host as intcad.scr starts it, fed the lines of args[0]; the B6 dialogs are answered as a user would
+        // Child: the host as intcad.scr starts it, fed the lines of args[0]; the logistics dialogs are answered as a user would
         // (TEMPOREA: 30 km/h, half an hour a turnaround, start 08:00, OK; VANTM: lanes 0.5 to 3 wide, OK; EITOS: the
         // buttons of args[1] in turn), other boxes are printed and closed.
-        static int Drive_MelB6Host(string[] args)
+        static int Drive_MelrovanLogisticsHost(string[] args)
         {
             Console.SetIn(new StringReader(File.ReadAllText(args[0])));
             string[] buttons = args[1].Split(',');
@@ -182,7 +182,7 @@ namespace Tests
             string bin = AppDomain.CurrentDomain.BaseDirectory;
             Child.SetupHost(home, "003_AGE", "040_MELROVAN");
             File.WriteAllText(Path.Combine(home, "input.txt"), input.Replace("NETLOAD", "NETLOAD " + Path.Combine(bin, "Tests.exe")));
-            var (code, output) = Child.Run(Child.Exe, "MelB6Host input.txt " + eitosButtons, home);
+            var (code, output) = Child.Run(Child.Exe, "MelrovanLogisticsHost input.txt " + eitosButtons, home);
             Assert.True(code == 0, output);
             return output.Replace("\r", "");
         }

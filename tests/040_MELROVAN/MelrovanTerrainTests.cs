@@ -15,8 +15,8 @@ using CoreApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 
 namespace Tests
 {
-    /// <summary>The command the B3 host tests load: a TIN surface ("TERRENO") of the drawing's points, which it erases.</summary>
-    public class MelrovanB3TestCommands
+    /// <summary>The command the terrain host tests load: a TIN surface ("TERRENO") of the drawing's points, which it erases.</summary>
+    public class MelrovanTerrainTestCommands
     {
         [CommandMethod("TESTB3TIN")]
         public void Tin()
@@ -165,8 +165,8 @@ namespace Tests
         }
     }
 
-    // Batch B3 of MELROVAN: terrain, Civil 3D surfaces and hydrology.
-    public class MelrovanB3Tests
+    // MELROVAN's terrain, Civil 3D surfaces and hydrology.
+    public class MelrovanTerrainTests
     {
         static string Bin => AppDomain.CurrentDomain.BaseDirectory;
 

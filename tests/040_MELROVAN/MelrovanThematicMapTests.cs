@@ -17,9 +17,9 @@ using CoreApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 
 namespace Tests
 {
-    /// <summary>Commands the B5 host tests load: the thematic map (Form1) driven as a user would, and what they read back
+    /// <summary>Commands the thematic map host tests load: the thematic map (Form1) driven as a user would, and what they read back
     /// from the drawing.</summary>
-    public class MelrovanB5TestCommands
+    public class MelrovanThematicMapTestCommands
     {
         // Form1 (what k732 opens past its access code): the shapefile chosen, its fields loaded, field VAL picked, 2 classes
         // by natural breaks, the map drawn (GERAR MTM).
@@ -90,8 +90,8 @@ namespace Tests
         }
     }
 
-    // Batch B5 of MELROVAN: GIS files, coordinate systems, thematic map.
-    public class MelrovanB5Tests
+    // MELROVAN's GIS files, coordinate systems, thematic map.
+    public class MelrovanThematicMapTests
     {
         // Windows paths are literal file names in the host's folder (it runs without Mono's path mapping).
         const string Data = @"c:\teltano\agrocad\data\";
@@ -106,7 +106,7 @@ namespace Tests
 
         // Child: writes the shapefiles the commands read, runs the host as MelrovanTests does (args[0] its input), then prints
         // what the commands wrote: the transfer file, the areas of the shapefiles, the catalogue's lines.
-        static int Drive_MelrovanB5Host(string[] args)
+        static int Drive_MelrovanThematicMapHost(string[] args)
         {
             // Fields (projected, SIRGAS 2000 / UTM 23S): a square and a C open to it that overlaps it in two parts (5 x 3 each);
             // a mask over the right half of the first.
@@ -147,7 +147,7 @@ namespace Tests
         }
 
         // The host (as MelrovanTests starts it, without path mapping), fed the lines given; returns its output.
-        static string Host(params string[] lines) => HostIn(Child.NewFolder(), "MelrovanB5Host", lines);
+        static string Host(params string[] lines) => HostIn(Child.NewFolder(), "MelrovanThematicMapHost", lines);
 
         static string HostIn(string home, string driver, params string[] lines)
         {
@@ -201,7 +201,7 @@ namespace Tests
 
         // Child: the host, fed args[0]; each file dialog is answered with the next line of args[1] (typed in its file name
         // box, then Open); other boxes are printed and closed (cancelled).
-        static int Drive_MelrovanB5Dialogs(string[] args)
+        static int Drive_MelrovanThematicMapDialogs(string[] args)
         {
             var files = new Queue<string>(File.ReadAllLines(args[1]));
             T Field<T>(object o, string name) => (T)typeof(FileDialog).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
@@ -262,7 +262,7 @@ namespace Tests
             }
             File.WriteAllLines(Path.Combine(home, "files.txt"), new[] { Path.Combine(input, "MOSAICO.shp"),
                 "\"" + Path.Combine(input, "a.kml") + "\" \"" + Path.Combine(input, "b.kmz") + "\"", Path.Combine(input, "CAR.zip") });
-            string output = HostIn(home, "MelrovanB5Dialogs", "k1053497", "S", "k130315", "K6492",
+            string output = HostIn(home, "MelrovanThematicMapDialogs", "k1053497", "S", "k130315", "K6492",
                 "NETLOAD " + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tests.exe"), "TESTB5LIST");
             Assert.Matches("ENT Polyline 0001200003045 \\S+ 0\\.00 at -45\\.000000,-22\\.606857", output);
             Assert.Matches("ENT Polyline 0001200004045 \\S+ 0\\.00 at -44\\.990270,-22\\.606857", output);
