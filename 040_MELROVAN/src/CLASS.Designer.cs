@@ -1,5 +1,5 @@
-// CLASS's designer half, which no file holds (040_MELROVAN.md, gap (c) 7): the controls and state that CLASS*.cs use,
-// the window's layout wiring the handlers of CLASS*.cs, and the group list that they read. Batch B4.
+// CLASS's designer half, which no file holds: the controls and state that CLASS*.cs use,
+// the window's layout wiring the handlers of CLASS*.cs, and the group list that they read.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

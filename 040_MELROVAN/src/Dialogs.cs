@@ -1,6 +1,5 @@
-// The 17 dialogs that 040 opens and that no file holds (040_MELROVAN.md, "Forms and openers"), declared with the
-// members their openers read or set. Each one's window and work are written by the batch named beside it; until
-// then its constructor is a placeholder.
+// Dialogs that 040 opens and that no file holds, declared with the members their openers read or set (the windows
+// and work of SAVERESTORE, SAMPLING and BGDVAR are in TerrainDialogs.cs).
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -8,25 +7,25 @@ using Autodesk.AutoCAD.Geometry;
 
 namespace MELROVAN
 {
-    /// <summary>Save and restore of surface analyses (k349340, PARALELISMO.17.cs): B3.</summary>
+    /// <summary>Save and restore of surface analyses (k349340, PARALELISMO.17.cs).</summary>
     public partial class SAVERESTORE : Form
     {
     }
 
-    /// <summary>Surface sampling grid (gamo, PARALELISMO.36.cs): B3.</summary>
+    /// <summary>Surface sampling grid (gamo, PARALELISMO.36.cs).</summary>
     public partial class SAMPLING : Form
     {
         public static double MINX, MAXX, MINY, MAXY;
     }
 
-    /// <summary>Variable whiskers (PARALELISMO.37.cs): B1.</summary>
+    /// <summary>Variable whiskers (PARALELISMO.37.cs).</summary>
     public partial class BGDVAR : Form
     {
         public static double DV, M1, M2, M3, S1, S2, S3;
     }
 
-    /// <summary>The thematic map's second window, which every Form1 makes (Form1.cs) and none shows yet: its title here, its
-    /// controls (the Idioma keys f2_*) and work are B5's.</summary>
+    /// <summary>The thematic map's second window, which every Form1 makes (Form1.cs) and none shows: it has its title
+    /// only.</summary>
     public partial class Form2 : Form
     {
         public Form2() { Text = Form1.TXT("f2_Form2"); }

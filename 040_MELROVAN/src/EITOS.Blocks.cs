@@ -1,4 +1,4 @@
-// Batch B6 (040_013.plan.md): the EITOS screen's methods that its files call and no file holds. A row's AGKFRONTS tag is
+// The EITOS screen's methods that its files call and no file holds. A row's AGKFRONTS tag is
 // BLOCO;COLHE;START;AEITO;NCOLHE;VELMAQ;TMANO;TCH (EITOS.cs, ColetaDadosBlocos).
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Batch B5 (040_013.plan.md): the thematic map's (Form1) handlers that Form1.Designer.cs wires, its class methods
+// The thematic map's (Form1) handlers that Form1.Designer.cs wires, its class methods
 // (natural breaks, discrete values, custom limits) and the layer and filled polygons its map is drawn with.
 using System;
 using System.Collections.Generic;

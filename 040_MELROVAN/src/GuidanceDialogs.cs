@@ -1,5 +1,5 @@
-// Batch B1: the dialogs of the planting and guidance commands that no file holds (040_MELROVAN.md, "Forms and
-// openers"), written from their openers and the PARALELISMO/Form1 methods that only they reach: each takes the values
+// The dialogs of the planting and guidance commands that no file holds, written from their openers and the
+// PARALELISMO/Form1 methods that only they reach: each takes the values
 // those methods need, hides itself while the method asks for its selections in the drawing, and closes.
 using System;
 using System.Collections.Generic;
@@ -14,7 +14,7 @@ using Application = Autodesk.AutoCAD.ApplicationServices.Application;
 
 namespace MELROVAN
 {
-    /// <summary>The window of a B1 dialog: its fields one under the other, then its buttons in a row.</summary>
+    /// <summary>The window of these dialogs: its fields one under the other, then its buttons in a row.</summary>
     public class B1Janela : Form
     {
         protected readonly TableLayoutPanel campos = new TableLayoutPanel { Name = "campos", ColumnCount = 2, AutoSize = true, Dock = DockStyle.Top };

@@ -1,6 +1,5 @@
-// Methods that 040's files call and that no file holds (040_MELROVAN.md, gaps (c) 5 and 7), declared with the
-// signatures of their calls. Each is written by the batch that owns its callers (040_013.plan.md); until then its
-// body is a placeholder. PARALELISMO's andamento_Click belongs to the core (the progress window).
+// Methods that 040's files call and that no file holds, declared with the signatures of their calls. PARALELISMO's
+// andamento_Click is the progress window's.
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -20,16 +19,16 @@ namespace MELROVAN
         {
         }
 
-        /// <summary>B2 (k433, sua), B4 (k1N59): a point (as CriaPontoID).</summary>
+        /// <summary>For k433, sua and k1N59: a point (as CriaPontoID).</summary>
         public static ObjectId CriaPonto(Point3d ponto) => CriaPontoID(ponto);
     }
 
     public partial class Form1
     {
-        /// <summary>B2 (ctd, k93646397, k076037), B1 (k0513): a point (as PARALELISMO.CriaPontoID).</summary>
+        /// <summary>For ctd, k93646397, k076037 and k0513: a point (as PARALELISMO.CriaPontoID).</summary>
         public static ObjectId CriaPonto(Point3d ponto) => PARALELISMO.CriaPontoID(ponto);
 
-        /// <summary>Core (it runs while every Form1 is made, so before the core's Form1 commands): the list of fields
+        /// <summary>Runs while every Form1 is made, so before any of Form1's commands: the list of fields
         /// fills panel1 beside the load button, which keeps to the right edge, with the margins of the design.</summary>
         private void panel1_Resize(object sender, EventArgs e)
         {

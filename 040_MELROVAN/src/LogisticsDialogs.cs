@@ -1,4 +1,4 @@
-// Batch B6 (040_013.plan.md): the harvest-logistics dialogs that PARALELISMO opens and no file holds.
+// The harvest-logistics dialogs that PARALELISMO opens and no file holds.
 using System;
 using System.Drawing;
 using System.Windows.Forms;

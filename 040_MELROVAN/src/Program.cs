@@ -1,5 +1,6 @@
-// MELROVAN.Program: the add-in's language settings, which no file of 040 holds (callers: idiomac in Form1.5.cs sets
-// AGKLANG_, AGKDNETLOADLANG in Form1.8.cs calls Load, the TXT of PARALELISMO.cs and Form1.cs read myCulture).
+// MELROVAN.Program: the add-in's language settings, which no file of 040 holds (callers: idiomac in
+// Form1.OffsetsAndWatershed.cs sets AGKLANG_, AGKDNETLOADLANG in Form1.Angles.cs calls Load, the TXT of PARALELISMO.cs
+// and Form1.cs read myCulture).
 // Written after 013's Comandos (AGKLANG_, myCultureInfo, Main -> I18n.Load).
 using System.Globalization;
 using AGK_Translation_Loader;

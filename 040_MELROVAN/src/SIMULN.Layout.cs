@@ -1,4 +1,4 @@
-// SIMULN's window layout, which no piece holds (040_MELROVAN.md, gap (c) 7): SIMULN.8.cs declares the controls and
+// SIMULN's window layout, which no piece holds: SIMULN.Curves.cs declares the controls and
 // the other pieces their handlers; InitializeComponent places the controls and wires each to its handler. The
 // parameters tab holds the slopes, parallels and curves groups, the statistics and the parameter files; the second
 // tab the scenarios (lvCena) and the field boundary.

@@ -1,4 +1,4 @@
-// Batch B4 (040_013.plan.md): the dialogs SOMALAY (K5147's layer sums), STATISTICS (statistics of the client/farm/field
+// The dialogs SOMALAY (K5147's layer sums), STATISTICS (statistics of the client/farm/field
 // groups, their sheets and tables) and CAIXAS (cxr: the boxes along lines or at points), and PARALELISMO's GetODRecords and TurnLayerOnVP,
 // which their callers name and no file holds.
 using System;

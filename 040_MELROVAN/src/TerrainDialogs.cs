@@ -1,4 +1,4 @@
-// Batch B3's dialogs (terrain): SAVERESTORE (k349340), SAMPLING (gamo), BGDVAR (variable whiskers), written from
+// The terrain dialogs: SAVERESTORE (k349340), SAMPLING (gamo), BGDVAR (variable whiskers), written from
 // their openers and the PARALELISMO methods they drive (save_/restore_ elevations, slopes, slope arrows; atu_grade and
 // apagaSup; Offset_Variavel; BigodeVariavel, BigodeVariavelPT).
 using System;
