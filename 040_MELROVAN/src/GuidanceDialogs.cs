@@ -15,12 +15,12 @@ using Application = Autodesk.AutoCAD.ApplicationServices.Application;
 namespace MELROVAN
 {
     /// <summary>The window of these dialogs: its fields one under the other, then its buttons in a row.</summary>
-    public class B1Janela : Form
+    public class JanelaDialogo : Form
     {
         protected readonly TableLayoutPanel campos = new TableLayoutPanel { Name = "campos", ColumnCount = 2, AutoSize = true, Dock = DockStyle.Top };
         protected readonly FlowLayoutPanel botoes = new FlowLayoutPanel { Name = "botoes", AutoSize = true, Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft };
 
-        public B1Janela(string titulo)
+        public JanelaDialogo(string titulo)
         {
             Text = titulo;
             FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -97,7 +97,7 @@ namespace MELROVAN
     /// Manoeuvres (mam): the selected polylines are the cuts, the picked point the start; Form1.desenha_manobra joins
     /// them, nearest end first, into one polyline.
     /// </summary>
-    public partial class MANOBRAS : B1Janela
+    public partial class MANOBRAS : JanelaDialogo
     {
         public MANOBRAS() : base("Manobras")
         {
@@ -143,7 +143,7 @@ namespace MELROVAN
     /// go to the Lisp side (LSP_VIRGULA_PONTOS), or are found along the selected curves by the deviation (pt_por_dv,
     /// on the side ticked) or point by point (pt_por_pt).
     /// </summary>
-    public partial class VIRGULAS : B1Janela
+    public partial class VIRGULAS : JanelaDialogo
     {
         private readonly NumericUpDown nrRaio, nrBase, nrLargura, nrComprimento, nrDeclividade, nrDesvio;
         private readonly CheckBox chkLado;
@@ -168,7 +168,7 @@ namespace MELROVAN
     /// Trans-shipment trampling (k967): the two chord lengths and the least turning radius that ANALISE_TRANSBORDO
     /// tests along the selected curves.
     /// </summary>
-    public partial class TRANSBORDO : B1Janela
+    public partial class TRANSBORDO : JanelaDialogo
     {
         private readonly NumericUpDown nrSeg1, nrSeg2, nrRaioMin;
 
@@ -183,7 +183,7 @@ namespace MELROVAN
     }
 
     /// <summary>COLPV: colours the parallel neighbours (Auto_Paralelas_LOC) of the polyline selected in the drawing.</summary>
-    public partial class COLPV : B1Janela
+    public partial class COLPV : JanelaDialogo
     {
         public COLPV() : base("Colorir paralelas vizinhas")
         {
@@ -197,7 +197,7 @@ namespace MELROVAN
     /// Adherence (k46373): the layers of the designed (LAYPRO) and executed (LAYEXE) lines, set as the Lisp variables
     /// AnaliseAderenciaProcedure reads, and its reach, largest deviation and step.
     /// </summary>
-    public partial class ADERENCIA : B1Janela
+    public partial class ADERENCIA : JanelaDialogo
     {
         private readonly ComboBox cbLayPro, cbLayExe;
         private readonly NumericUpDown nrAlcance, nrDesvio, nrPasso;
@@ -229,7 +229,7 @@ namespace MELROVAN
     /// Variable offset (k0754r14531): rows of layer, number of lines and spacing, each once or repeated ("LAYER (U)" or
     /// "LAYER (R)"), that Offset_Variavel lays from the selected curve across the selected plots.
     /// </summary>
-    public partial class OFFSET_VARIAVEL : B1Janela
+    public partial class OFFSET_VARIAVEL : JanelaDialogo
     {
         /// <summary>The drawing's layers, filled by the opener.</summary>
         public static List<string> LISTALAYS;
@@ -287,7 +287,7 @@ namespace MELROVAN
     /// Crossings (k166ru2433): which of the nine angle classes (0-10° ... over 80°) IdentificarCruzamentos marks,
     /// whether lines of one layer count (MSMLAY "SIM"/"NÃO") and whether the point style is kept.
     /// </summary>
-    public partial class CROSSING : B1Janela
+    public partial class CROSSING : JanelaDialogo
     {
         public static bool bFX0, bFX1, bFX2, bFX3, bFX4, bFX5, bFX6, bFX7, bFX8;
         public static bool MANTERESTILO;
@@ -322,7 +322,7 @@ namespace MELROVAN
     /// Vinasse lines (K51N4464, modeless, on the curves its command selected): the largest gap and least angle at which
     /// conexao_linhas_vinhaca joins lines, and the length range it colours them by.
     /// </summary>
-    public partial class VINHACA : B1Janela
+    public partial class VINHACA : JanelaDialogo
     {
         private readonly NumericUpDown nrMaxDis, nrMinAng, nrMaxLen, nrMinLen;
 
