@@ -140,8 +140,7 @@ namespace MELROVAN
             double deltaZ = p2.Y - p1.Y;
 
             // Calculate the angle in radians
-            double angleRadians = Math.Atan2(deltaZ, deltaX);
-            return angleRadians;
+            return Math.Atan2(deltaZ, deltaX);
         }
         /// <summary>
         /// Result in radians from 0 to pi. If c coincides with p0 or p1, the division is by zero

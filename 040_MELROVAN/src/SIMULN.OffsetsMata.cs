@@ -201,7 +201,7 @@ namespace MELROVAN
                                         DBObjectCollection curvas_off1 = sv1.GetOffsetCurves(i);
                                         foreach (Entity pl in curvas_off1)
                                         {
-                                            Polyline pld = (Polyline)pl as Polyline;
+                                            Polyline pld = (Polyline)pl;
                                             Point2dCollection pts = new Point2dCollection();
                                             List<Coordinate> coords = new List<Coordinate>();
                                             //verifica intersecçao na área de segurança
@@ -287,7 +287,7 @@ namespace MELROVAN
                                         DBObjectCollection curvas_off2 = sv2.GetOffsetCurves(i);
                                         foreach (Entity pl in curvas_off2)
                                         {
-                                            Polyline pld = (Polyline)pl as Polyline;
+                                            Polyline pld = (Polyline)pl;
                                             Point2dCollection pts = new Point2dCollection();
                                             List<Coordinate> coords = new List<Coordinate>();
                                             //verifica intersecçao na área de segurança

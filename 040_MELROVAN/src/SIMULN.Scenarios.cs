@@ -34,7 +34,7 @@ namespace MELROVAN
                 tvl.SetValue(new TypedValue((int)DxfCode.LayerName, LAYCEN), 0);
                 // Group code 1001 in a filter matches only entities that carry AGKCENARIO xdata.
                 // Untagged objects on the layer are not restored.
-                tvl.SetValue(new TypedValue((int)1001, "AGKCENARIO"), 1);
+                tvl.SetValue(new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKCENARIO"), 1);
                 SelectionFilter flt = new SelectionFilter(tvl);
 
                 PromptSelectionResult res = ed.SelectAll(flt);
@@ -348,7 +348,7 @@ namespace MELROVAN
                             // Otherwise STATUS stays false and the edit is rejected.
                             if (lyt.Has(LAY) && !lyt.Has(LAYN))
                             {
-                                ((LayerTableRecord)tr.GetObject(lyt[LAY], OpenMode.ForWrite) as LayerTableRecord).Name = LAYN;
+                                ((LayerTableRecord)tr.GetObject(lyt[LAY], OpenMode.ForWrite)).Name = LAYN;
                                 STATUS = true;
                             }
 
@@ -437,7 +437,7 @@ namespace MELROVAN
                         LayerTable lyt = tr.GetObject(col.LayerTableId, OpenMode.ForWrite) as LayerTable;
                         if (lyt.Has(LAYER))
                         {
-                            ((LayerTableRecord)tr.GetObject(lyt[LAYER], OpenMode.ForWrite) as LayerTableRecord).Erase();
+                            ((LayerTableRecord)tr.GetObject(lyt[LAYER], OpenMode.ForWrite)).Erase();
                         }
                         tr.Commit();
                     }
