@@ -137,10 +137,10 @@ namespace MELROVAN
         public static double angpts(Point2d p1, Point2d p2)
         {
             double deltaX = p2.X - p1.X;
-            double deltaZ = p2.Y - p1.Y;
+            double deltaY = p2.Y - p1.Y;
 
             // Calculate the angle in radians
-            return Math.Atan2(deltaZ, deltaX);
+            return Math.Atan2(deltaY, deltaX);
         }
         /// <summary>
         /// Result in radians from 0 to pi. If c coincides with p0 or p1, the division is by zero

@@ -196,27 +196,27 @@ namespace MELROVAN
 
                             ObjectId acObjId64 = acSSet64.GetObjectIds()[0];
 
-                            Polyline db3 = tr9.GetObject(acObjId64, OpenMode.ForWrite) as Polyline;
+                            Polyline crossingLine = tr9.GetObject(acObjId64, OpenMode.ForWrite) as Polyline;
 
                             ObjectId acObjId65 = acSSet65.GetObjectIds()[0];
 
-                            Polyline db5 = tr9.GetObject(acObjId65, OpenMode.ForWrite) as Polyline;
+                            Polyline editedLine = tr9.GetObject(acObjId65, OpenMode.ForWrite) as Polyline;
 
 
-                            Point3dCollection dad = new Point3dCollection();
+                            Point3dCollection crossings = new Point3dCollection();
 
                             // ExtendArgument also counts crossings with the second polyline's
                             // extension past its ends, so points that are not on it can come back
                             // here.
-                            db3.IntersectWith(db5, Autodesk.AutoCAD.DatabaseServices.Intersect.ExtendArgument, dad, IntPtr.Zero, IntPtr.Zero);
+                            crossingLine.IntersectWith(editedLine, Autodesk.AutoCAD.DatabaseServices.Intersect.ExtendArgument, crossings, IntPtr.Zero, IntPtr.Zero);
 
-                            if (dad.Count > 0)
+                            if (crossings.Count > 0)
                             {
-                                Point3dCollection dad8 = new Point3dCollection();
+                                Point3dCollection vertices = new Point3dCollection();
 
-                                for (int il = 0; il < db5.NumberOfVertices; il++)
+                                for (int il = 0; il < editedLine.NumberOfVertices; il++)
                                 {
-                                    dad8.Add(db5.GetPoint3dAt(il));
+                                    vertices.Add(editedLine.GetPoint3dAt(il));
                                 }
 
                                 List<double> dsdh = new List<double>();
@@ -225,27 +225,27 @@ namespace MELROVAN
                                 // Adding vertices changes later parameters, but each point is
                                 // looked up again on the polyline as it now stands, so the order
                                 // of the crossings does not matter.
-                                for (int ship = 0; ship < dad.Count; ship++)
+                                for (int k = 0; k < crossings.Count; k++)
                                 {
                                     try
                                     {
                                         // GetParameterAtPoint throws for a point that is not on
                                         // the curve. The catch below deals with points from the
                                         // extension.
-                                        double dsdad = db5.GetParameterAtPoint(dad[ship]);
+                                        double param = editedLine.GetParameterAtPoint(crossings[k]);
 
-                                        if (dsdad != db5.EndParam)
+                                        if (param != editedLine.EndParam)
                                         {
                                             // A lightweight polyline's parameter runs from vertex
                                             // to vertex, so truncate + 1 is the index just after
                                             // the segment that holds the point. At parameter 2.4
                                             // the new vertex goes in at index 3.
-                                            db5.AddVertexAt(Convert.ToInt32(Math.Truncate(dsdad)) + 1, new Point2d(dad[ship].X, dad[ship].Y), 0, 0, 0);
+                                            editedLine.AddVertexAt(Convert.ToInt32(Math.Truncate(param)) + 1, new Point2d(crossings[k].X, crossings[k].Y), 0, 0, 0);
                                         }
 
                                         else
                                         {
-                                            db5.AddVertexAt(Convert.ToInt32(Math.Truncate(dsdad)) + 1, new Point2d(dad[ship].X, dad[ship].Y), 0, 0, 0);
+                                            editedLine.AddVertexAt(Convert.ToInt32(Math.Truncate(param)) + 1, new Point2d(crossings[k].X, crossings[k].Y), 0, 0, 0);
                                         }
                                     }
 
@@ -255,23 +255,23 @@ namespace MELROVAN
                                         // point at its start or its end. The truncated parameter
                                         // then decides whether the vertex goes in at the front or
                                         // the back.
-                                        Autodesk.AutoCAD.Geometry.Point3d sy7 = db5.GetClosestPointTo(dad[ship], false);
+                                        Autodesk.AutoCAD.Geometry.Point3d closest = editedLine.GetClosestPointTo(crossings[k], false);
 
-                                        double d7 = db5.GetParameterAtPoint(sy7);
+                                        double closestParam = editedLine.GetParameterAtPoint(closest);
 
-                                        if (d7 != db5.EndParam)
+                                        if (closestParam != editedLine.EndParam)
                                         {
-                                            db5.AddVertexAt(Convert.ToInt32(Math.Truncate(d7)), new Point2d(dad[ship].X, dad[ship].Y), 0, 0, 0);
+                                            editedLine.AddVertexAt(Convert.ToInt32(Math.Truncate(closestParam)), new Point2d(crossings[k].X, crossings[k].Y), 0, 0, 0);
                                         }
 
                                         else
                                         {
-                                            db5.AddVertexAt(Convert.ToInt32(Math.Truncate(d7)) + 1, new Point2d(dad[ship].X, dad[ship].Y), 0, 0, 0);
+                                            editedLine.AddVertexAt(Convert.ToInt32(Math.Truncate(closestParam)) + 1, new Point2d(crossings[k].X, crossings[k].Y), 0, 0, 0);
                                         }
 
                                         // Points placed this way are also marked, which shows
                                         // which crossings were off the original polyline.
-                                        CriaPonto(dad[ship]);
+                                        CriaPonto(crossings[k]);
                                     }
                                 }
                             }
@@ -318,14 +318,14 @@ namespace MELROVAN
                     SelectionFilter filter8 = new SelectionFilter(filterlist8);
                     psr8 = editor4.GetSelection(pso4, filter8);
 
-                    PromptStringOptions kkk = new PromptStringOptions("\nSpaces: ");
+                    PromptStringOptions spacesOptions = new PromptStringOptions("\nSpaces: ");
 
 
-                    kkk.AllowSpaces = false;
+                    spacesOptions.AllowSpaces = false;
 
                     // The spacings are separated by semicolons, for example "3;6" gives offsets at
                     // ±3 and ±6. Spaces are not allowed because a space would end the prompt.
-                    String[] arrSpaces = editor4.GetString(kkk).StringResult.Split(';');
+                    String[] arrSpaces = editor4.GetString(spacesOptions).StringResult.Split(';');
 
                     if (psr8.Status == PromptStatus.OK)
                     {
@@ -382,12 +382,12 @@ namespace MELROVAN
 
                                     if (psr77.Status == PromptStatus.OK)
                                     {
-                                        SelectionSet dsdsd = psr77.Value;
+                                        SelectionSet crossingSet = psr77.Value;
 
                                         // The filter keeps the outline out of its own crossing set,
                                         // so any hit means other lines touch it, and it is made a
                                         // clipping boundary and not offset.
-                                        if (dsdsd.Count > 0)
+                                        if (crossingSet.Count > 0)
                                         {
                                             ischeck.Remove(acObjId3);
 
@@ -397,15 +397,15 @@ namespace MELROVAN
                                             }
                                         }
 
-                                        for (int il = 0; il < dsdsd.Count; il++)
+                                        for (int il = 0; il < crossingSet.Count; il++)
                                         {
-                                            ObjectId hjk = dsdsd.GetObjectIds()[il];
+                                            ObjectId crossingId = crossingSet.GetObjectIds()[il];
 
-                                            if (hjk != acObjId3 && tr.GetObject(hjk, OpenMode.ForWrite) as Polyline != null)
+                                            if (crossingId != acObjId3 && tr.GetObject(crossingId, OpenMode.ForWrite) as Polyline != null)
                                             {
-                                                if (!ischeck.Contains(hjk))
+                                                if (!ischeck.Contains(crossingId))
                                                 {
-                                                    ischeck.Add(hjk);
+                                                    ischeck.Add(crossingId);
                                                 }
                                             }
                                         }
@@ -445,9 +445,9 @@ namespace MELROVAN
 
                             for (int il = 0; il < ischeck2.Count; il++)
                             {
-                                ObjectId hjk = ischeck2[il];
+                                ObjectId boundaryId = ischeck2[il];
 
-                                Polyline mPolyline3 = tr.GetObject(hjk, OpenMode.ForWrite) as Polyline;
+                                Polyline mPolyline3 = tr.GetObject(boundaryId, OpenMode.ForWrite) as Polyline;
 
 
                                 List<Coordinate> dsd6 = new List<Coordinate>();
@@ -485,12 +485,12 @@ namespace MELROVAN
 
                             if (!ischeck2.Contains(acObjId3))
                             {
-                                foreach (string asd in arrSpaces)
+                                foreach (string spacing in arrSpaces)
                                 {
                                     // Each spacing gives an offset on both sides, a positive one
                                     // here and a negative one below. The offset curves are only
                                     // read for their vertices and are never added to the drawing.
-                                    DBObjectCollection dsd = mPolyline3.GetOffsetCurves(Convert.ToDouble(asd));
+                                    DBObjectCollection dsd = mPolyline3.GetOffsetCurves(Convert.ToDouble(spacing));
 
                                     foreach (Autodesk.AutoCAD.DatabaseServices.Entity e in dsd)
                                     {
@@ -515,7 +515,7 @@ namespace MELROVAN
                                         }
                                     }
 
-                                    foreach (Autodesk.AutoCAD.DatabaseServices.Entity e in mPolyline3.GetOffsetCurves(Convert.ToDouble(asd) * -1))
+                                    foreach (Autodesk.AutoCAD.DatabaseServices.Entity e in mPolyline3.GetOffsetCurves(Convert.ToDouble(spacing) * -1))
                                     {
                                         e.Color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(ColorMethod.ByAci, (short)178);
 
@@ -734,12 +734,12 @@ namespace MELROVAN
         {
             Autodesk.AutoCAD.ApplicationServices.Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
 
-            Autodesk.AutoCAD.EditorInput.PromptStringOptions kkk = new Autodesk.AutoCAD.EditorInput.PromptStringOptions("\nIdioma: ");
+            Autodesk.AutoCAD.EditorInput.PromptStringOptions languageOptions = new Autodesk.AutoCAD.EditorInput.PromptStringOptions("\nIdioma: ");
 
 
-            kkk.AllowSpaces = true;
+            languageOptions.AllowSpaces = true;
 
-            Program.AGKLANG_ = doc.Editor.GetString(kkk).StringResult;
+            Program.AGKLANG_ = doc.Editor.GetString(languageOptions).StringResult;
         }
     }
 }

@@ -76,12 +76,12 @@ namespace MELROVAN
 
                 if (Resultado.Status == PromptStatus.OK) //Se a seleção for bem sucedida
                 {
-                    ObjectId test1 = ObjectId.Null;
+                    ObjectId converted1 = ObjectId.Null;
                     
-                    ObjectId test2 = ObjectId.Null;
+                    ObjectId converted2 = ObjectId.Null;
                     // Splines are converted in their own committed transaction so the next
-                    // transaction can open the converted entities by the ids kept in test1 and
-                    // test2.
+                    // transaction can open the converted entities by the ids kept in converted1 and
+                    // converted2.
                     using (Transaction TR = Application.DocumentManager.MdiActiveDocument.Database.TransactionManager.StartTransaction()) //transação para converter spline em polyline
                     {
                         try
@@ -93,7 +93,7 @@ namespace MELROVAN
                             if (TR.GetObject(id1, OpenMode.ForRead).GetType().ToString() == "Autodesk.AutoCAD.DatabaseServices.Spline")
                             {
 
-                                test1 = ConvertSplineToPolylineBuiltIn(id1, false);
+                                converted1 = ConvertSplineToPolylineBuiltIn(id1, false);
                             }
 
                             
@@ -106,12 +106,12 @@ namespace MELROVAN
                                 if (TR.GetObject(id2, OpenMode.ForRead).GetType().ToString() == "Autodesk.AutoCAD.DatabaseServices.Spline")
                                 {
                                    
-                                    test2 = ConvertSplineToPolylineBuiltIn(id2, false);
+                                    converted2 = ConvertSplineToPolylineBuiltIn(id2, false);
                                 }
                             }
 
-                            // If anything throws, the abort rolls back both conversions. test1 and
-                            // test2 may already hold ids by then, and the next transaction still
+                            // If anything throws, the abort rolls back both conversions. converted1 and
+                            // converted2 may already hold ids by then, and the next transaction still
                             // uses those ids.
                             TR.Commit();
                         }
@@ -127,9 +127,9 @@ namespace MELROVAN
                             // When the first pass converted a spline, the converted entity is used
                             // instead of the selected spline.
                             ObjectId ID1 = Resultado.Value.GetObjectIds()[0]; //Id da entidade selecionada
-                            if(test1 != ObjectId.Null)
+                            if(converted1 != ObjectId.Null)
                             {
-                                ID1 = test1;
+                                ID1 = converted1;
                             }
                             DBObject A = TR.GetObject(ID1, OpenMode.ForRead);
 
@@ -321,9 +321,9 @@ namespace MELROVAN
                                 ObjectId ID2 = Resultado.Value.GetObjectIds()[1]; //Id da entidade selecionada
                                 // When the first pass converted a second spline, the converted
                                 // entity is used instead.
-                                if (test2 != ObjectId.Null)
+                                if (converted2 != ObjectId.Null)
                                 {
-                                    ID2 = test2;
+                                    ID2 = converted2;
                                 }
                                 A = TR.GetObject(ID2, OpenMode.ForRead);
 
