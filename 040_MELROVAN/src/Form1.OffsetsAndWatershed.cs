@@ -450,24 +450,24 @@ namespace MELROVAN
                                 Polyline mPolyline3 = tr.GetObject(boundaryId, OpenMode.ForWrite) as Polyline;
 
 
-                                List<Coordinate> dsd6 = new List<Coordinate>();
+                                List<Coordinate> ringCoords = new List<Coordinate>();
 
                                 for (int i1 = 0; i1 < mPolyline3.NumberOfVertices; i1++)
                                 {
-                                    Autodesk.AutoCAD.Geometry.Point2d sdsd = mPolyline3.GetPoint2dAt(i1);
+                                    Autodesk.AutoCAD.Geometry.Point2d vertex = mPolyline3.GetPoint2dAt(i1);
 
-                                    dsd6.Add(new Coordinate(sdsd.X, sdsd.Y));
+                                    ringCoords.Add(new Coordinate(vertex.X, vertex.Y));
                                 }
 
 
-                                if (dsd6.Count > 0 && (dsd6[0].X != dsd6[dsd6.Count - 1].X || dsd6[0].Y != dsd6[dsd6.Count - 1].Y))
+                                if (ringCoords.Count > 0 && (ringCoords[0].X != ringCoords[ringCoords.Count - 1].X || ringCoords[0].Y != ringCoords[ringCoords.Count - 1].Y))
                                 {
-                                    dsd6.Add(new Coordinate(dsd6[0].X, dsd6[0].Y));
+                                    ringCoords.Add(new Coordinate(ringCoords[0].X, ringCoords[0].Y));
                                 }
 
                                 // A DotSpatial ring must be closed. A closed polyline does not
                                 // repeat its first vertex, so it is added at the end above.
-                                var finalPoly1 = new Polygon(new LinearRing(dsd6.ToArray()));
+                                var finalPoly1 = new Polygon(new LinearRing(ringCoords.ToArray()));
 
                                 finalPoly3.Add(finalPoly1);
                             }
@@ -490,28 +490,28 @@ namespace MELROVAN
                                     // Each spacing gives an offset on both sides, a positive one
                                     // here and a negative one below. The offset curves are only
                                     // read for their vertices and are never added to the drawing.
-                                    DBObjectCollection dsd = mPolyline3.GetOffsetCurves(Convert.ToDouble(spacing));
+                                    DBObjectCollection offsetCurves = mPolyline3.GetOffsetCurves(Convert.ToDouble(spacing));
 
-                                    foreach (Autodesk.AutoCAD.DatabaseServices.Entity e in dsd)
+                                    foreach (Autodesk.AutoCAD.DatabaseServices.Entity e in offsetCurves)
                                     {
                                         e.Color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(ColorMethod.ByAci, (short)178);
 
                                         Polyline pACir = e as Polyline;
 
-                                        List<Coordinate> dsd5 = new List<Coordinate>();
+                                        List<Coordinate> lineCoords = new List<Coordinate>();
 
                                         for (int i1 = 0; i1 < pACir.NumberOfVertices; i1++)
                                         {
-                                            Autodesk.AutoCAD.Geometry.Point2d sdsd = pACir.GetPoint2dAt(i1);
+                                            Autodesk.AutoCAD.Geometry.Point2d vertex = pACir.GetPoint2dAt(i1);
 
-                                            dsd5.Add(new Coordinate(sdsd.X, sdsd.Y));
+                                            lineCoords.Add(new Coordinate(vertex.X, vertex.Y));
                                         }
 
                                         // A line needs at least two points, and fewer would make
                                         // LineString throw.
-                                        if (dsd5.Count > 1)
+                                        if (lineCoords.Count > 1)
                                         {
-                                            listLnstring.Add(dsd5);
+                                            listLnstring.Add(lineCoords);
                                         }
                                     }
 
@@ -521,18 +521,18 @@ namespace MELROVAN
 
                                         Polyline pACir = e as Polyline;
 
-                                        List<Coordinate> dsd5 = new List<Coordinate>();
+                                        List<Coordinate> lineCoords = new List<Coordinate>();
 
                                         for (int i1 = 0; i1 < pACir.NumberOfVertices; i1++)
                                         {
-                                            Autodesk.AutoCAD.Geometry.Point2d sdsd = pACir.GetPoint2dAt(i1);
+                                            Autodesk.AutoCAD.Geometry.Point2d vertex = pACir.GetPoint2dAt(i1);
 
-                                            dsd5.Add(new Coordinate(sdsd.X, sdsd.Y));
+                                            lineCoords.Add(new Coordinate(vertex.X, vertex.Y));
                                         }
 
-                                        if (dsd5.Count > 1)
+                                        if (lineCoords.Count > 1)
                                         {
-                                            listLnstring.Add(dsd5);
+                                            listLnstring.Add(lineCoords);
                                         }
                                     }
                                 }
@@ -601,20 +601,20 @@ namespace MELROVAN
                                         // piece becomes its own polyline.
                                         for (int il = 0; il < buffered.NumGeometries; il++)
                                         {
-                                            List<Coordinate> dse = buffered.GetGeometryN(il).Coordinates.ToList();
+                                            List<Coordinate> pieceCoords = buffered.GetGeometryN(il).Coordinates.ToList();
 
                                             Point2dCollection pts = new Point2dCollection();
 
-                                            foreach (var ds in dse)
+                                            foreach (var ds in pieceCoords)
                                             {
                                                 pts.Add(new Point2d(ds.X, ds.Y));
                                             }
 
                                             ObjectId Id6 = PARALELISMO.CriaPlineLayerLw(pts, "TRACKS", true, false);
 
-                                            Polyline pssl = tr.GetObject(Id6, OpenMode.ForWrite) as Polyline;
+                                            Polyline track = tr.GetObject(Id6, OpenMode.ForWrite) as Polyline;
 
-                                            if (pssl != null)
+                                            if (track != null)
                                             {
                                                 using (var resbuf = new ResultBuffer(
                                                     new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKTRACKS"),
@@ -623,14 +623,14 @@ namespace MELROVAN
                                                     // Each XData assignment replaces only the data of
                                                     // its own application, so the AGKTRACKS tag and the
                                                     // AGKDATA tag both stay on the entity.
-                                                    pssl.XData = resbuf;
+                                                    track.XData = resbuf;
                                                 }
 
                                                 using (var resbuf = new ResultBuffer(
                                                     new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKDATA"),
                                                     new TypedValue((int)DxfCode.ExtendedDataAsciiString, "0#S#-501#TRACKS")))
                                                 {
-                                                    pssl.XData = resbuf;
+                                                    track.XData = resbuf;
                                                 }
                                             }
                                         }
