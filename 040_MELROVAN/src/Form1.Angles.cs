@@ -24,8 +24,7 @@ namespace MELROVAN
             prSelOpts.SinglePickInSpace = true;
             Autodesk.AutoCAD.EditorInput.PromptSelectionResult res = ed.GetSelection(prSelOpts);
             if (res.Status != Autodesk.AutoCAD.EditorInput.PromptStatus.OK) return;
-            var x = res.Value;
-            foreach (Autodesk.AutoCAD.EditorInput.SelectedObject s in x)
+            foreach (Autodesk.AutoCAD.EditorInput.SelectedObject s in res.Value)
             {
                 if (s.SelectionMethod == Autodesk.AutoCAD.EditorInput.SelectionMethod.Pick)
                 {

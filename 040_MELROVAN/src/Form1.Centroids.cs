@@ -316,16 +316,14 @@ namespace MELROVAN
 								polyline.IntersectWith(polyline3, Intersect.OnBothOperands, point3dCollection2, IntPtr.Zero, IntPtr.Zero);
 								polyline3.Erase();
 								Point3d point3d = ((point3dCollection2.Count % 2 == 0) ? new Point3d((point3dCollection2[0].X + point3dCollection2[1].X) / 2.0, (point3dCollection2[0].Y + point3dCollection2[1].Y) / 2.0, elevation) : new Point3d((point3dCollection[0].X + point3dCollection[1].X) / 2.0, (point3dCollection[0].Y + point3dCollection[1].Y) / 2.0, elevation));
-								// This builds the LISP list (x y 0.0), using 5016/5017 as list
-								// begin/end and 5001 for reals. Z is always 0.
+								// This builds the LISP list (x y 0.0). Z is always 0.
 								TypedValue[] resbuf = new TypedValue[5];
-								resbuf.SetValue(new TypedValue(5016), 0);
-								resbuf.SetValue(new TypedValue(5001, point3d.X), 1);
-								resbuf.SetValue(new TypedValue(5001, point3d.Y), 2);
-								resbuf.SetValue(new TypedValue(5001, 0), 3);
-								resbuf.SetValue(new TypedValue(5017), 4);
-								TypedValue[] array = resbuf;
-								mdiActiveDocument.SetLispSymbol("TMPCEN", array);
+								resbuf.SetValue(new TypedValue((int)LispDataType.ListBegin), 0);
+								resbuf.SetValue(new TypedValue((int)LispDataType.Double, point3d.X), 1);
+								resbuf.SetValue(new TypedValue((int)LispDataType.Double, point3d.Y), 2);
+								resbuf.SetValue(new TypedValue((int)LispDataType.Double, 0), 3);
+								resbuf.SetValue(new TypedValue((int)LispDataType.ListEnd), 4);
+								mdiActiveDocument.SetLispSymbol("TMPCEN", resbuf);
 							}
 						}
 						transaction.Commit();

@@ -99,9 +99,7 @@ namespace MELROVAN
                             // Runs before any clone is created, so nothing it removes can be one
                             // of the copies made below.
                             ApagaAntigas(true, true, true, true, true, true, true);
-                            ObjectId[] ids = res.Value.GetObjectIds();
-                            List<ObjectId> AAA = ids.ToList();
-                            foreach (ObjectId ObjId in AAA)
+                            foreach (ObjectId ObjId in res.Value.GetObjectIds().ToList())
                                 if (ObjId != ObjectId.Null)
                                 {
                                     Entity ent = tr.GetObject(ObjId, OpenMode.ForWrite) as Entity;
