@@ -1,5 +1,5 @@
-// B7 - Classification, publishing & export: engine members, dialogs, result holders and AUTOCAD helpers.
-// Declared with the signatures of shared/parts/003_AGE.plan.md. The tag file (<drawing>.AGM) holds the classification
+// Classification, publishing & export: engine members, dialogs, result holders and AUTOCAD helpers.
+// The tag file (<drawing>.AGM) holds the classification
 // as JSON; the web-maps service's address is the setting AGE_MAPS_URL (environment), by default this machine.
 using System;
 using System.Collections.Generic;

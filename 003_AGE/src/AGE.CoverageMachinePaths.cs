@@ -1,6 +1,5 @@
-// B5 - Coverage, as-applied & machine paths: engine members, dialogs, result holders and AUTOCAD helpers.
-// Written from the signatures of shared/parts/003_AGE.plan.md and the commands that call them (GOCOB, GOSOB, GOCVP,
-// GOCVL, GOANI, GOTRK/ZCOR, GOREF, k60DEL, GOTUR and aePisoteio); geometry through NetTopologySuite.
+// Coverage, as-applied & machine paths: engine members, dialogs, result holders and AUTOCAD helpers.
+// Called by GOCOB, GOSOB, GOCVP, GOCVL, GOANI, GOTRK/ZCOR, GOREF, k60DEL, GOTUR and aePisoteio; geometry through NetTopologySuite.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -482,7 +481,7 @@ namespace AGE
         }
     }
 
-    /// <summary>Small geometry helpers of batch B5.</summary>
+    /// <summary>Small geometry helpers of the coverage and machine-path members.</summary>
     static class B5Geometry
     {
         public static readonly GeometryFactory Factory = new GeometryFactory();
@@ -634,7 +633,7 @@ namespace AGE
         }
     }
 
-    /// <summary>The rows of labelled controls that B5's dialogs add beside B4Dialog's numbers and boxes.</summary>
+    /// <summary>The rows of labelled controls that the coverage dialogs add beside B4Dialog's numbers and boxes.</summary>
     static class B5Dialog
     {
         public static T Row<T>(Form f, string name, T c) where T : Control

@@ -1,5 +1,4 @@
-// B4 - Curve editing: engine members, dialogs, result holders and AUTOCAD helpers.
-// Declared with the signatures of shared/parts/003_AGE.plan.md; each body still to be written by its batch is a placeholder.
+// Curve editing: engine members, dialogs, result holders and AUTOCAD helpers.
 using System;
 using System.Collections.Generic;
 using System.Linq;

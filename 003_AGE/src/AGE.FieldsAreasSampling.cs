@@ -1,5 +1,4 @@
-// B1 - Fields, areas, parcels & sampling grids: engine members, dialogs, result holders and AUTOCAD helpers.
-// Declared with the signatures of shared/parts/003_AGE.plan.md; each body still to be written by its batch is a placeholder.
+// Fields, areas, parcels & sampling grids: engine members, dialogs, result holders and AUTOCAD helpers.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -402,7 +401,7 @@ namespace AGE
         }
     }
 
-    /// <summary>Lays out the B1 dialogs: a caption (through I18n) and its control per row, buttons below.</summary>
+    /// <summary>Lays out a dialog: a caption (through I18n) and its control per row, buttons below.</summary>
     static class B1Layout
     {
         public static T Row<T>(Form f, string key, T c, ref int y) where T : Control

@@ -1,4 +1,4 @@
-// B2 - Guidance-line generation: engine members, dialogs, result holders and AUTOCAD helpers.
+// Guidance-line generation: engine members, dialogs, result holders and AUTOCAD helpers.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -452,7 +452,7 @@ namespace AGE
         }
     }
 
-    // Builds B2's dialogs: one row per value (caption through I18n as "@<FORM>_<control>", value kept under its key
+    // Builds the guidance-line dialogs: one row per value (caption through I18n as "@<FORM>_<control>", value kept under its key
     // with AGE_GETKEY/AGE_SETKEY) and a row of buttons; closing without one of them leaves the result's RETURN 0.
     static class B2Dialog
     {

@@ -1,5 +1,4 @@
-// B8 - Licence, licensed areas, coordinates, session & UI: engine members, dialogs, result holders and AUTOCAD helpers.
-// Written from the signatures of shared/parts/003_AGE.plan.md and their call sites.
+// Licence, licensed areas, coordinates, session & UI: engine members, dialogs, result holders and AUTOCAD helpers.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

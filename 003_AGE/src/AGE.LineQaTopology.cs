@@ -1,4 +1,4 @@
-// B3 - Line QA & topology editing: engine members, dialogs, result holders and AUTOCAD helpers.
+// Line QA & topology editing: engine members, dialogs, result holders and AUTOCAD helpers.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// B6 - Terrain (own DTM) & imagery: engine members, dialogs, result holders and AUTOCAD helpers.
+// Terrain (own DTM) & imagery: engine members, dialogs, result holders and AUTOCAD helpers.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,5 +1,5 @@
-// The engine's shared core (shared/parts/003_AGE.plan.md, batch C1): layer names and colours with the options
-// that set them, the persisted key store, and the small geometry helpers every batch uses.
+// The engine's shared core: layer names and colours with the options
+// that set them, the persisted key store, and the small geometry helpers the other engine files use.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
