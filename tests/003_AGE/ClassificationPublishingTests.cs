@@ -24,7 +24,7 @@ namespace Tests
     /// <summary>What GOCLA does once its licence check and dialog have passed, as commands the host test loads: the tag
     /// of client-farm-field C1/F1/T1 applied to the picked objects (each closed outline standing for what touches it),
     /// then the drawing coloured by client-farm-field.</summary>
-    public class B7TestCommands
+    public class ClassificationPublishingTestCommands
     {
         [CommandMethod("TESTB7APPLY")]
         public void Apply() => new AUTOCAD().aeApplyClass(new CLASSIFICATION_RET { RETURN = 1, Client = "C1", Farm = "F1", Field = "T1", Type = "", Group = "", b_CFT = true });
@@ -71,7 +71,7 @@ namespace Tests
         }
     }
 
-    public class B7Tests
+    public class ClassificationPublishingTests
     {
         static string Host(string input) => AGETests.Host(input);
 
@@ -106,7 +106,7 @@ namespace Tests
         }
 
         // Child: the host with the legend dialog answered by its insert button; other boxes are printed and closed.
-        static int Drive_B7Legend(string[] args)
+        static int Drive_ClassificationLegend(string[] args)
         {
             var t = new Timer { Interval = 200 };
             t.Tick += (s, e) =>
@@ -130,7 +130,7 @@ namespace Tests
             string palettes = Path.Combine(home, "c:", "examplevendor", "agengine", "config", "palettes");
             Directory.CreateDirectory(palettes);
             File.Copy(Path.Combine(root, "003_AGE", "bin", "Debug", "arco-íris.txt"), Path.Combine(palettes, "arco-íris.txt"));
-            var (code, output) = Child.Run(Child.Exe, "B7Legend", home, input: "PLINE\n0,0\n10,0\n10,10\n0,10\nC\nPLINE\n-5,5\n15,5\n\nPLINE\n30,0\n40,0\n\n" +
+            var (code, output) = Child.Run(Child.Exe, "ClassificationLegend", home, input: "PLINE\n0,0\n10,0\n10,10\n0,10\nC\nPLINE\n-5,5\n15,5\n\nPLINE\n30,0\n40,0\n\n" +
                 "POINT\n3,3\nPOINT\n20,20\nNETLOAD " + Path.Combine(bin, "Tests.exe") + "\nTESTB7APPLY\n0,0\n\nTESTB7THEME\n50,50\nLIST\nQUIT\n");
             Assert.True(code == 0, output);
             string list = output.Substring(output.LastIndexOf("Command: LIST"));
@@ -170,7 +170,7 @@ namespace Tests
 
         // Child: opens the dialog args[0] as a user would: "control=value" sets a text, box, choice or radio button,
         // "=button" clicks; then prints its result holder's fields as RET NAME=value.
-        static int Drive_B7Dialog(string[] args)
+        static int Drive_ClassificationDialog(string[] args)
         {
             AGENGINE.FAIXAS_TEMATICAS = new LEGEND_DATA { THEMEDATA = { new ThematicItem { Label = "BEX", Items = 2, Vertices = 10, COR = Color.Red } } };
             var form = (Form)Activator.CreateInstance(typeof(AGENGINE).Assembly.GetType("AGE." + args[0]));
@@ -201,7 +201,7 @@ namespace Tests
             string home = Child.NewFolder();
             return runs.Select(steps =>
             {
-                var (code, output) = Child.Run(Child.Exe, "B7Dialog " + string.Join(" ", steps), home);
+                var (code, output) = Child.Run(Child.Exe, "ClassificationDialog " + string.Join(" ", steps), home);
                 Assert.True(code == 0, output);
                 var ret = Regex.Matches(output, @"(RET \w+|ROW)[= ](.*)").Cast<Match>().ToDictionary(m => m.Groups[1].Value.Replace("RET ", ""), m => m.Groups[2].Value.Trim());
                 return ret;
@@ -246,17 +246,17 @@ namespace Tests
         }
 
         // Child: the brush dialog with a standard layer chosen (its colour follows), printed as above.
-        static int Drive_B7Brush(string[] args)
+        static int Drive_ClassificationBrush(string[] args)
         {
             AGENGINE.AGE_READ_OPTIONS();
             Console.WriteLine("LAYER " + AGENGINE.LAY_GUIDELINES + " " + AGENGINE.RGB_GUIDELINES.R + "," + AGENGINE.RGB_GUIDELINES.G + "," + AGENGINE.RGB_GUIDELINES.B);
-            return Drive_B7Dialog(new[] { "CUSTOM_BRUSH", "cmbName=" + AGENGINE.LAY_GUIDELINES, "=btnOK" });
+            return Drive_ClassificationDialog(new[] { "CUSTOM_BRUSH", "cmbName=" + AGENGINE.LAY_GUIDELINES, "=btnOK" });
         }
 
         [Fact]
         public void BrushTakesTheStandardLayersColour()
         {
-            var (code, output) = Child.Run(Child.Exe, "B7Brush", Child.NewFolder());
+            var (code, output) = Child.Run(Child.Exe, "ClassificationBrush", Child.NewFolder());
             Assert.True(code == 0, output);
             var layer = Regex.Match(output, @"LAYER (\S+) (\d+),(\d+),(\d+)");
             Assert.Contains("RET NAME=" + layer.Groups[1].Value, output);
@@ -381,7 +381,7 @@ namespace Tests
 
         // Child: maps_publish's call of AE_MAPS_PUBLISH (a field, a line, a point; SIRGAS 2000 / UTM 22S) against the
         // web-maps service at args[1]; prints the result, the link put on the clipboard and the map file written.
-        static int Drive_B7Maps(string[] args)
+        static int Drive_ClassificationMaps(string[] args)
         {
             Environment.SetEnvironmentVariable("AGE_MAPS_URL", args[1]);
             bool ok = AGENGINE.AE_MAPS_PUBLISH(new LLC { Pts(600000, 7400000, 600100, 7400000, 600100, 7400100) }, new LLC { Pts(600000, 7400200, 600100, 7400200) }, Pts(600050, 7400050),
@@ -400,7 +400,7 @@ namespace Tests
         public void MapIsPublishedToTheServiceAndItsLinkCopied()
         {
             var run = typeof(AGInterfacesTests).GetMethod("RunAgainstServer", BindingFlags.NonPublic | BindingFlags.Static);
-            var (code, log) = ((int, string))run.Invoke(null, new object[] { "B7Maps", "{}" });
+            var (code, log) = ((int, string))run.Invoke(null, new object[] { "ClassificationMaps", "{}" });
             Assert.True(code == 0, log);
             Assert.Contains("PUBLISHED True", log);
             string link = Regex.Match(log, @"LINK (\S+)").Groups[1].Value;
@@ -415,7 +415,7 @@ namespace Tests
             Assert.Equal(4, ring.Count());
             Assert.InRange((double)ring[0][0], -50.0206, -50.0205);   // 100 km east of zone 22S's central meridian, 51° W
 
-            var (code2, log2) = Child.Run(Child.Exe, "B7Maps x http://127.0.0.1:9/", Child.NewFolder());
+            var (code2, log2) = Child.Run(Child.Exe, "ClassificationMaps x http://127.0.0.1:9/", Child.NewFolder());
             Assert.True(code2 == 0, log2);
             Assert.Contains("PUBLISHED False", log2);
         }

@@ -16,7 +16,7 @@ namespace Tests
     // Batch B5 of 003 (coverage, as-applied data and machine paths): VSO, the one command without a licence check, runs
     // in the host on a drawing made by the run; the others stop at the login. Behind that check each purpose group's
     // dialog is driven as a user would, and the engine members get what the command hands them.
-    public class B5Tests
+    public class CoverageMachinePathsTests
     {
         static readonly string AgeDll = Path.Combine(Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..")), "003_AGE", "bin", "Debug", "AGE.dll");
 
@@ -27,7 +27,7 @@ namespace Tests
         // Child: opens the dialog args[0] of AGE (CVG2PTS with a shapefile's type and fields preset, as GOCVP does), sets
         // its controls (name=value; a radio button by its name alone; a list by its item's index), presses the button
         // named last and prints the result holder's fields as NAME=value.
-        static int Drive_B5Dialog(string[] args)
+        static int Drive_CoverageDialog(string[] args)
         {
             var age = Assembly.LoadFrom(AgeDll);
             if (args[0] == "CVG2PTS")
@@ -59,7 +59,7 @@ namespace Tests
 
         static Dictionary<string, string> Dialog(params string[] steps)
         {
-            var (code, output) = Child.Run(Child.Exe, "B5Dialog " + string.Join(" ", steps), Child.NewFolder());
+            var (code, output) = Child.Run(Child.Exe, "CoverageDialog " + string.Join(" ", steps), Child.NewFolder());
             Assert.True(code == 0, output);
             return output.Split('\n').Where(l => l.Contains("=")).GroupBy(l => l.Substring(0, l.IndexOf('='))).ToDictionary(g => g.Key, g => g.Last().Substring(g.Last().IndexOf('=') + 1).Trim());
         }

@@ -13,7 +13,7 @@ namespace Tests
     // Batch B4 of 003 (curve editing): the commands without a licence check run in the host on a drawing made by the
     // run; those behind it stop at the login. Behind that check, each purpose group's dialog is driven as a user would
     // and the engine members get the values it gives back, as the command hands them on.
-    public class B4Tests
+    public class CurveEditingTests
     {
         static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", ".."));
         static readonly string AgeDll = Path.Combine(Root, "003_AGE", "bin", "Debug", "AGE.dll");
@@ -30,7 +30,7 @@ namespace Tests
 
         // Child: opens the dialog args[1] of AGE.dll (args[0]), sets its controls (name=value; a radio button by its
         // name alone), presses the button named last and prints the result holder's fields as NAME=value.
-        static int Drive_B4Dialog(string[] args)
+        static int Drive_CurveDialog(string[] args)
         {
             var age = Assembly.LoadFrom(args[0]);
             var form = (Form)Activator.CreateInstance(age.GetType("AGE." + args[1]));
@@ -54,7 +54,7 @@ namespace Tests
 
         internal static Dictionary<string, string> Dialog(string name, params string[] steps)
         {
-            var (code, output) = Child.Run(Child.Exe, "B4Dialog \"" + AgeDll + "\" " + name + " " + string.Join(" ", steps), Child.NewFolder());
+            var (code, output) = Child.Run(Child.Exe, "CurveDialog \"" + AgeDll + "\" " + name + " " + string.Join(" ", steps), Child.NewFolder());
             Assert.True(code == 0, output);
             return output.Split('\n').Where(l => l.Contains("=")).ToDictionary(l => l.Substring(0, l.IndexOf('=')), l => l.Substring(l.IndexOf('=') + 1).Trim());
         }

@@ -11,12 +11,12 @@ using Xunit;
 namespace Tests
 {
     // Batch B1 of the AGE add-in: fields, areas, parcels and sampling grids.
-    public class B1Tests
+    public class FieldsAreasSamplingTests
     {
         // Child: the host as in AGETests, where the engine's number box is answered with args[0] and the AEC dialog (area
         // labels; its title printed) with text height args[1] and its polygons box ticked, each by its OK button; other
         // boxes are printed and closed.
-        static int Drive_B1Host(string[] args)
+        static int Drive_FieldsHost(string[] args)
         {
             var t = new Timer { Interval = 200 };
             t.Tick += (s, e) =>
@@ -47,7 +47,7 @@ namespace Tests
             return Autodesk.AutoCAD.Host.CommandLine.Main(new[] { "/b", @"c:\teltano\agrocad\temp\intcad.scr" });
         }
 
-        static string Host(string input, string number = "0", string textHeight = "0") => AGETests.Host(input, "B1Host " + number + " " + textHeight);
+        static string Host(string input, string number = "0", string textHeight = "0") => AGETests.Host(input, "FieldsHost " + number + " " + textHeight);
 
         // The entities after the last LIST, one string each.
         static string[] Listed(string output, string kind = "LWPOLYLINE") =>
@@ -172,7 +172,7 @@ namespace Tests
 
         // Child: opens the dialog named in args[0] as a user would (its controls, then the button named in args[1]),
         // then calls the engine with what the command would hand it, and prints the results.
-        static int Drive_B1Dialog(string[] args)
+        static int Drive_FieldsDialog(string[] args)
         {
             Form f = null;
             var gf = new GeometryFactory();
@@ -275,7 +275,7 @@ namespace Tests
 
         static string Dialog(string name, string button)
         {
-            var (code, output) = Child.Run(Child.Exe, "B1Dialog " + name + " " + button, Child.NewFolder());
+            var (code, output) = Child.Run(Child.Exe, "FieldsDialog " + name + " " + button, Child.NewFolder());
             Assert.True(code == 0, output);
             return output;
         }
@@ -354,7 +354,7 @@ namespace Tests
 
         // Child: a drawing with two field labels (the area_de_talhao block numbering puts on fields: number, area with
         // unit, area), numbered 3 and 8; prints the next number and writes the areas table at the point typed.
-        static int Drive_B1Labels(string[] args)
+        static int Drive_FieldsLabels(string[] args)
         {
             var doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.Add("");
             using (var tr = doc.Database.TransactionManager.StartTransaction())
@@ -393,7 +393,7 @@ namespace Tests
         [Fact]
         public void NumberingHelpersReadTheFieldLabels()
         {
-            var (code, output) = Child.Run(Child.Exe, "B1Labels", Child.NewFolder(), input: "100,100\n");
+            var (code, output) = Child.Run(Child.Exe, "FieldsLabels", Child.NewFolder(), input: "100,100\n");
             Assert.True(code == 0, output);
             Assert.Contains("NEXT 9", output);
             var texts = output.Split('\n').Where(l => l.StartsWith("TEXT ")).Select(l => l.Trim()).ToList();

@@ -14,7 +14,7 @@ using LC = System.Collections.Generic.List<NetTopologySuite.Geometries.Coordinat
 namespace Tests
 {
     // 003 batch B2, guidance lines: commands in the AutoCAD host, dialogs as a user drives them, engine members.
-    public class B2Tests
+    public class GuidanceLinesTests
     {
         static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", ".."));
         static readonly string AgeDll = Path.Combine(Root, "003_AGE", "bin", "Debug", "AGE.dll");
@@ -46,14 +46,14 @@ namespace Tests
         }
 
         // Child: the host's command line with the dialog answered (args as Answer's).
-        static int Drive_B2Host(string[] args)
+        static int Drive_GuidanceHost(string[] args)
         {
             Answer(args);
             return Autodesk.AutoCAD.Host.CommandLine.Main(new[] { "/b", @"c:\teltano\agrocad\temp\intcad.scr" });
         }
 
         // Child: opens the dialog args[0] of AGE (as the command does), answers it and prints its result holder.
-        static int Drive_B2Dialog(string[] args)
+        static int Drive_GuidanceDialog(string[] args)
         {
             var age = Assembly.LoadFrom(AgeDll);
             Answer(args);
@@ -67,7 +67,7 @@ namespace Tests
         {
             string home = Child.NewFolder(), bin = AppDomain.CurrentDomain.BaseDirectory;
             Child.SetupHost(home, "003_AGE");
-            var (code, output) = Child.Run(Child.Exe, "B2Host " + string.Join(" ", dialog.DefaultIfEmpty("NONE")), home, input: input);
+            var (code, output) = Child.Run(Child.Exe, "GuidanceHost " + string.Join(" ", dialog.DefaultIfEmpty("NONE")), home, input: input);
             Assert.True(code == 0, output);
             return output;
         }
@@ -75,7 +75,7 @@ namespace Tests
         // The result holder of the dialog, answered in a child with a key store of its own.
         static Dictionary<string, string> Dialog(params string[] args)
         {
-            var (code, output) = Child.Run(Child.Exe, "B2Dialog " + string.Join(" ", args), Child.NewFolder());
+            var (code, output) = Child.Run(Child.Exe, "GuidanceDialog " + string.Join(" ", args), Child.NewFolder());
             Assert.True(code == 0, output);
             return Regex.Matches(output, @"RET (\w+)=(.*)").Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => m.Groups[2].Value.Trim());
         }

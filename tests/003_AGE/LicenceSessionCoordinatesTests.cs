@@ -17,7 +17,7 @@ namespace Tests
 {
     /// <summary>Commands the B8 host test loads: the ribbon's three update panels of the Portuguese menu with a second layer
     /// (as the menu and the template would give them), and a print of the panels and layers.</summary>
-    public class B8TestCommands
+    public class LicenceSessionCoordinatesTestCommands
     {
         [CommandMethod("TESTB8SETUP")]
         public static void Setup()
@@ -49,10 +49,10 @@ namespace Tests
     }
 
     // Batch B8 of the AGE add-in: licence, licensed areas, coordinates, session and UI.
-    public class B8Tests
+    public class LicenceSessionCoordinatesTests
     {
         // Child: the host as in AGETests, with the GeoJSON of areas that Save2BI registers in the data folder.
-        static int Drive_B8Host(string[] args)
+        static int Drive_SessionHost(string[] args)
         {
             Directory.CreateDirectory(Path.Combine("c:", "teltano", "agrocad", "data"));
             File.WriteAllText(@"c:\teltano\agrocad\data\agkexport.json", "{\"type\":\"FeatureCollection\",\"features\":[{\"type\":\"Feature\",\"properties\":{\"Name\":\"T1\"}," +
@@ -78,7 +78,7 @@ namespace Tests
             string output = AGETests.Host("kll63n53\n(setq X _AGKLICINFO#)\nGOPTO\n500000,7400000\n500010,7400010\nLIST\n" +
                 "PLINE\n0,0\n100,0\n100,100\n0,100\nC\nGOUNL\nALL\n\nGOREG\nSave2BI\n" +
                 "NETLOAD " + Child.Exe + "\nTESTB8SETUP\n(setvar \"CLAYER\" \"OUTRA\")\nPLINE\n200,0\n300,0\n\n(setvar \"CLAYER\" \"0\")\n" +
-                "aei\n250,0\n\nTESTB8STATE\naeu\nTESTB8STATE\n(setq #EZKLANG_ \"pt-br\")\nEZKUPDATEON\nTESTB8STATE\nEZKUPDATEOFF\nTESTB8STATE\nEZKUPDATEPND\nTESTB8STATE\nQUIT\n", "B8Host");
+                "aei\n250,0\n\nTESTB8STATE\naeu\nTESTB8STATE\n(setq #EZKLANG_ \"pt-br\")\nEZKUPDATEON\nTESTB8STATE\nEZKUPDATEOFF\nTESTB8STATE\nEZKUPDATEPND\nTESTB8STATE\nQUIT\n", "SessionHost");
             Assert.DoesNotContain("5019", Section(output, "(setq X _AGKLICINFO#)"));
             string table = Section(output, "LIST");
             Assert.Contains("| 500000.00 , 7400000.00 |", table);
@@ -119,7 +119,7 @@ namespace Tests
         }
 
         // Child: behind the licence check, the B8 dialog args[0] driven as a user would, then what its command does with it.
-        static int Drive_B8Dialog(string[] args)
+        static int Drive_SessionDialog(string[] args)
         {
             void Show(Form f, Action<Form> user) { f.Shown += (s, e) => user(f); f.ShowDialog(); }
             T Find<T>(Form f, string name) where T : Control => (T)f.Controls.Find(name, true)[0];
@@ -224,7 +224,7 @@ namespace Tests
 
         static string Dialog(string name)
         {
-            var (code, output) = Child.Run(Child.Exe, "B8Dialog " + name, Child.NewFolder());
+            var (code, output) = Child.Run(Child.Exe, "SessionDialog " + name, Child.NewFolder());
             Assert.True(code == 0, output);
             return output;
         }

@@ -11,13 +11,13 @@ namespace Tests
     // Batch B3 of 003 (line checks and topology editing): the commands without a licence check run in the host on a
     // drawing made by the run; those behind it stop at the login. Behind that check, each purpose group's dialog is
     // driven as a user would and the engine members get the values it gives back, as the command hands them on.
-    public class B3Tests
+    public class LineQaTopologyTests
     {
         static List<Coordinate> Line(params double[] xy) => Enumerable.Range(0, xy.Length / 2).Select(i => new Coordinate(xy[2 * i], xy[2 * i + 1])).ToList();
 
         static List<List<Coordinate>> Lines(params List<Coordinate>[] lines) => lines.ToList();
 
-        static Dictionary<string, string> Dialog(string name, params string[] steps) => B4Tests.Dialog(name, steps);
+        static Dictionary<string, string> Dialog(string name, params string[] steps) => CurveEditingTests.Dialog(name, steps);
 
         static double D(Dictionary<string, string> ret, string field) => double.Parse(ret[field], CultureInfo.InvariantCulture);
 

@@ -18,7 +18,7 @@ namespace Tests
     /// The command the host test loads to stand behind GODTM's licence check: the terrain layers and the surface that
     /// GODTM leaves (its points: the drawing's points; triangulated by the add-in's own AGE_DTM_CREATE).
     /// </summary>
-    public class B6TestCommands
+    public class TerrainImageryTestCommands
     {
         [CommandMethod("TESTDTM")]
         public void Surface()
@@ -51,7 +51,7 @@ namespace Tests
     }
 
     // Batch B6 of the AGE add-in: terrain (own DTM) and imagery.
-    public class B6Tests
+    public class TerrainImageryTests
     {
         static string Bin => AppDomain.CurrentDomain.BaseDirectory;
 
@@ -122,7 +122,7 @@ namespace Tests
 
         // Child: GOBGI's background of the view (the drawing's extents, 100 x 50) from the maps service at args[0], asked
         // twice: the second image takes the first one's place.
-        static int Drive_B6Background(string[] args)
+        static int Drive_TerrainBackground(string[] args)
         {
             Environment.SetEnvironmentVariable("AGE_MAPS_URL", args[0]);
             var doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.Add("");
@@ -154,7 +154,7 @@ namespace Tests
         [Fact]
         public void BackgroundImageCoversTheView()
         {
-            var (code, output) = AgainstMapsService("{\"image?bbox=0,0,100,50&epsg=31982&width=1024&height=512\":\"picture\"}", "B6Background");
+            var (code, output) = AgainstMapsService("{\"image?bbox=0,0,100,50&epsg=31982&width=1024&height=512\":\"picture\"}", "TerrainBackground");
             Assert.True(code == 0, output);
             Assert.Single(output.Split('\n'), l => l.Trim() == "FILE picture");
             Assert.Contains("BGI_", output);
@@ -186,7 +186,7 @@ namespace Tests
         // Child: opens the B6 dialog args[0] as a user would, after the presets the command makes (GODTM's drawing values,
         // GOIMG's image header), sets "control=value" (a number, box 1/0, or list item) and clicks "=button"; prints the
         // numbers it showed and its result holder.
-        static int Drive_B6Dialog(string[] args)
+        static int Drive_TerrainDialog(string[] args)
         {
             DTM.AGE_DTM_PARAMETERS = new List<string> { "1", "0", "1", "1", "0", "0", "1", "0", "25.00", "0", "0.50", "10", "1", "3.00" };
             AGENGINE.IMGCSYSDATA = new[] { "3", "2", "31982", "PROJECTED" };
@@ -213,7 +213,7 @@ namespace Tests
 
         static Dictionary<string, string> Dialog(params string[] args)
         {
-            var (code, output) = Child.Run(Child.Exe, "B6Dialog " + string.Join(" ", args), Child.NewFolder());
+            var (code, output) = Child.Run(Child.Exe, "TerrainDialog " + string.Join(" ", args), Child.NewFolder());
             Assert.True(code == 0, output);
             return output.Split('\n').Where(l => l.StartsWith("RET ") || l.StartsWith("SHOWN ")).Select(l => l.Trim().Split(new[] { ' ' }, 2)[1].Split('='))
                 .ToDictionary(kv => kv[0], kv => kv[1]);
@@ -250,7 +250,7 @@ namespace Tests
 
         // Child: the maps service's answer for the window GOCRV's second button asks for, through AE_READ_MAPS (args[0]
         // the service's address), contoured as the dialog's values (args[1], args[2]) say.
-        static int Drive_B6Maps(string[] args)
+        static int Drive_TerrainMaps(string[] args)
         {
             Environment.SetEnvironmentVariable("AGE_MAPS_URL", args[0]);
             var pts = AGENGINE.AE_READ_MAPS(new Coordinate(0, 0), new Coordinate(100, 100), 31982);
@@ -268,7 +268,7 @@ namespace Tests
             var ret = Dialog("SURFACE", "nrDV=3", "nrMaxSz=80", "=btnMaps");
             Assert.Equal("2", ret["RETURN"]);
             string grid = "[" + string.Join(",", Grid().Select(p => "[" + p.X + "," + p.Y + "," + p.Z + "]")) + "]";
-            var (code, output) = AgainstMapsService("{\"elevation?bbox=0,0,100,100&epsg=31982\":" + grid + "}", "B6Maps", ret["DV"], ret["MAXSZ"]);
+            var (code, output) = AgainstMapsService("{\"elevation?bbox=0,0,100,100&epsg=31982\":" + grid + "}", "TerrainMaps", ret["DV"], ret["MAXSZ"]);
             Assert.True(code == 0, output);
             Assert.Contains("POINTS 9", output);
             Assert.Equal(new[] { "CONTOUR 3 30", "CONTOUR 6 60", "CONTOUR 9 90" }, output.Split('\n').Where(l => l.StartsWith("CONTOUR")).Select(l => l.Trim()));
@@ -314,7 +314,7 @@ namespace Tests
 
         // Child: GOIMG's insertion of the bitmap (args[0]) in a new drawing: placed resoY below the origin, resoX by resoY,
         // then turned by args[1] radians about the origin; prints the image as LIST does.
-        static int Drive_B6Raster(string[] args)
+        static int Drive_TerrainRaster(string[] args)
         {
             var doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.Add("");
             var cad = new AUTOCAD();
@@ -341,7 +341,7 @@ namespace Tests
             Assert.Equal(new[] { "X;Y;Z", "500005;7399995;100", "500025;7399995;102" }, File.ReadAllLines(Path.Combine(folder, "image.csv")));
             Assert.Equal(new[] { 100.0, 102 }, NetTopologySuite.IO.Esri.Shapefile.ReadAllFeatures(Path.Combine(folder, "image.shp")).Select(f => Convert.ToDouble(f.Attributes["VALUE"])));
             using (var bmp = new System.Drawing.Bitmap(r.FILE)) Assert.Equal((3, 2, 255), (bmp.Width, bmp.Height, (int)bmp.GetPixel(2, 1).R));
-            var (code, output) = Child.Run(Child.Exe, "B6Raster \"" + r.FILE + "\" " + (Math.PI / 2).ToString("R", CultureInfo.InvariantCulture), Child.NewFolder());
+            var (code, output) = Child.Run(Child.Exe, "TerrainRaster \"" + r.FILE + "\" " + (Math.PI / 2).ToString("R", CultureInfo.InvariantCulture), Child.NewFolder());
             Assert.True(code == 0, output);
             Assert.Contains("IMAGE", output);
             Assert.Contains("image.png", output);
