@@ -18,7 +18,7 @@ using LLC = System.Collections.Generic.List<System.Collections.Generic.List<NetT
 
 namespace Tests
 {
-    // 003 batch B7, classification, publishing and export: CBMP (no licence check) in the AutoCAD host, the others stop
+    // 003's classification, publishing and export: CBMP (no licence check) in the AutoCAD host, the others stop
     // at the login; behind it, each purpose group's dialog is driven as a user would and the engine members get what
     // the command hands them.
     /// <summary>What GOCLA does once its licence check and dialog have passed, as commands the host test loads: the tag
@@ -152,7 +152,7 @@ namespace Tests
             Assert.Contains("FIELD C1/F1/T2: ; ; FLAG 3 3\n", output.Replace("\r", ""));
         }
 
-        // Every licensed command of the batch stops at the login, which the stand-in refuses, before any prompt.
+        // Every licensed classification, publishing and export command stops at the login, which the stand-in refuses, before any prompt.
         [Fact]
         public void LicensedCommandsStopAtTheLogin()
         {

@@ -13,7 +13,7 @@ using LLC = System.Collections.Generic.List<System.Collections.Generic.List<NetT
 
 namespace Tests
 {
-    // Batch B5 of 003 (coverage, as-applied data and machine paths): VSO, the one command without a licence check, runs
+    // 003's coverage, as-applied data and machine paths: VSO, the one command without a licence check, runs
     // in the host on a drawing made by the run; the others stop at the login. Behind that check each purpose group's
     // dialog is driven as a user would, and the engine members get what the command hands them.
     public class CoverageMachinePathsTests
@@ -79,7 +79,7 @@ namespace Tests
             Assert.Contains("BOX: \nNenhum talhão totalmente sobreposto foi identificado.", output.Replace("\r", ""));
         }
 
-        // Every B5 command behind the licence check stops there: no dialog, no selection.
+        // Every coverage command behind the licence check stops there: no dialog, no selection.
         [Fact]
         public void LicensedCoverageCommandsStopAtTheLogin()
         {

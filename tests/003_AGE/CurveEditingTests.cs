@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Batch B4 of 003 (curve editing): the commands without a licence check run in the host on a drawing made by the
+    // 003's curve editing: the commands without a licence check run in the host on a drawing made by the
     // run; those behind it stop at the login. Behind that check, each purpose group's dialog is driven as a user would
     // and the engine members get the values it gives back, as the command hands them on.
     public class CurveEditingTests
@@ -102,7 +102,7 @@ namespace Tests
             Assert.Contains("length  100.0000", spline);
         }
 
-        // Every B4 command behind the licence check stops there: no dialog, no selection.
+        // Every curve-editing command behind the licence check stops there: no dialog, no selection.
         [Fact]
         public void LicensedCurveCommandsStopAtTheLogin()
         {

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Batch B1 of the AGE add-in: fields, areas, parcels and sampling grids.
+    // The AGE add-in's fields, areas, parcels and sampling grids.
     public class FieldsAreasSamplingTests
     {
         // Child: the host as in AGETests, where the engine's number box is answered with args[0] and the AEC dialog (area
@@ -155,7 +155,7 @@ namespace Tests
             Assert.Contains("\n9700\n", output.Replace("\r", ""));
         }
 
-        // Every B1 command behind the licence check stops at the login, which the stand-in refuses, before any prompt.
+        // Every field, area and sampling command behind the licence check stops at the login, which the stand-in refuses, before any prompt.
         [Fact]
         public void LicensedCommandsStopAtTheLogin()
         {

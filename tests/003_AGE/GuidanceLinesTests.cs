@@ -13,13 +13,13 @@ using LC = System.Collections.Generic.List<NetTopologySuite.Geometries.Coordinat
 
 namespace Tests
 {
-    // 003 batch B2, guidance lines: commands in the AutoCAD host, dialogs as a user drives them, engine members.
+    // 003's guidance lines: commands in the AutoCAD host, dialogs as a user drives them, engine members.
     public class GuidanceLinesTests
     {
         static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", ".."));
         static readonly string AgeDll = Path.Combine(Root, "003_AGE", "bin", "Debug", "AGE.dll");
 
-        // Answers B2's dialog of the given name as a user would: "control=value" sets a number, text, box or choice and
+        // Answers the guidance-line dialog of the given name as a user would: "control=value" sets a number, text, box or choice and
         // "=button" clicks; the numbers it showed are printed. Other forms are printed and closed.
         static void Answer(string[] args)
         {
@@ -135,7 +135,7 @@ namespace Tests
             Assert.Equal(new[] { 20.0, 60.0, 100.0, 100.0 }, radii);
         }
 
-        // Every other command of the batch stops at the login, before asking anything.
+        // Every other guidance-line command stops at the login, before asking anything.
         [Fact]
         public void LicensedCommandsStopAtTheLogin()
         {

@@ -15,7 +15,7 @@ using FP = Teltano.FieldData.Point;
 
 namespace Tests
 {
-    /// <summary>Commands the B8 host test loads: the ribbon's three update panels of the Portuguese menu with a second layer
+    /// <summary>Commands the session host test loads: the ribbon's three update panels of the Portuguese menu with a second layer
     /// (as the menu and the template would give them), and a print of the panels and layers.</summary>
     public class LicenceSessionCoordinatesTestCommands
     {
@@ -48,7 +48,7 @@ namespace Tests
         }
     }
 
-    // Batch B8 of the AGE add-in: licence, licensed areas, coordinates, session and UI.
+    // The AGE add-in's licence, licensed areas, coordinates, session and UI.
     public class LicenceSessionCoordinatesTests
     {
         // Child: the host as in AGETests, with the GeoJSON of areas that Save2BI registers in the data folder.
@@ -101,7 +101,7 @@ namespace Tests
         }
 
         // The session and licence commands answer as the refusing licence stand-ins make them: LIC is not authorised, the
-        // logouts find no session, GOLOG's login fails; every B8 command behind CheckLogin stops there before any prompt.
+        // logouts find no session, GOLOG's login fails; every such command behind CheckLogin stops there before any prompt.
         [Fact]
         public void LicenceCommandsAreRefused()
         {
@@ -118,7 +118,7 @@ namespace Tests
             }
         }
 
-        // Child: behind the licence check, the B8 dialog args[0] driven as a user would, then what its command does with it.
+        // Child: behind the licence check, the dialog args[0] driven as a user would, then what its command does with it.
         static int Drive_SessionDialog(string[] args)
         {
             void Show(Form f, Action<Form> user) { f.Shown += (s, e) => user(f); f.ShowDialog(); }

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Batch B3 of 003 (line checks and topology editing): the commands without a licence check run in the host on a
+    // 003's line checks and topology editing: the commands without a licence check run in the host on a
     // drawing made by the run; those behind it stop at the login. Behind that check, each purpose group's dialog is
     // driven as a user would and the engine members get the values it gives back, as the command hands them on.
     public class LineQaTopologyTests
@@ -55,7 +55,7 @@ namespace Tests
             Assert.Equal(new[] { "30.0000", "5.0000" }, Listed(output).Select(LengthOf));
         }
 
-        // Every B3 command behind the licence check stops there: no dialog, no selection.
+        // Every line-check and topology command behind the licence check stops there: no dialog, no selection.
         [Fact]
         public void LicensedLineCommandsStopAtTheLogin()
         {

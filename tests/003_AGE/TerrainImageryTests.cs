@@ -50,7 +50,7 @@ namespace Tests
         }
     }
 
-    // Batch B6 of the AGE add-in: terrain (own DTM) and imagery.
+    // The AGE add-in's terrain (own DTM) and imagery.
     public class TerrainImageryTests
     {
         static string Bin => AppDomain.CurrentDomain.BaseDirectory;
@@ -65,7 +65,7 @@ namespace Tests
             (from x in new[] { 0.0, 50, 100 } from y in new[] { 0.0, 50, 100 } select new CoordinateZ(x, y, x / 10))
             .Concat(new[] { new CoordinateZ(500, 0, 50) }).ToList();
 
-        // Every B6 command behind the licence check stops at the login, before any dialog or prompt.
+        // Every terrain and imagery command behind the licence check stops at the login, before any dialog or prompt.
         [Fact]
         public void LicensedTerrainAndImageCommandsStopAtTheLogin()
         {
@@ -183,7 +183,7 @@ namespace Tests
             }
         }
 
-        // Child: opens the B6 dialog args[0] as a user would, after the presets the command makes (GODTM's drawing values,
+        // Child: opens the terrain or imagery dialog args[0] as a user would, after the presets the command makes (GODTM's drawing values,
         // GOIMG's image header), sets "control=value" (a number, box 1/0, or list item) and clicks "=button"; prints the
         // numbers it showed and its result holder.
         static int Drive_TerrainDialog(string[] args)
