@@ -296,7 +296,7 @@ namespace AGE
         }
     }
 
-    static class B7Layout
+    static class ClassificationLayout
     {
         /// <summary>A caption (I18n key "@FORM_name") and the control beside it, in the next row.</summary>
         public static T Row<T>(Form f, T c) where T : Control
@@ -348,17 +348,17 @@ namespace AGE
 
         protected override void OnLoad(EventArgs e)
         {
-            var client = B7Layout.Text(this, "txtClient", "CLA_01");
-            var farm = B7Layout.Text(this, "txtFarm", "CLA_02");
-            var field = B7Layout.Text(this, "txtField", "CLA_03");
-            var cft = B7Layout.Check(this, "chkCFT", "CLA_04", true);
-            var type = B7Layout.Row(this, new ComboBox { Name = "cmbType", DropDownStyle = ComboBoxStyle.DropDownList });
+            var client = ClassificationLayout.Text(this, "txtClient", "CLA_01");
+            var farm = ClassificationLayout.Text(this, "txtFarm", "CLA_02");
+            var field = ClassificationLayout.Text(this, "txtField", "CLA_03");
+            var cft = ClassificationLayout.Check(this, "chkCFT", "CLA_04", true);
+            var type = ClassificationLayout.Row(this, new ComboBox { Name = "cmbType", DropDownStyle = ComboBoxStyle.DropDownList });
             type.Items.AddRange(TYPES);
             type.SelectedIndex = Math.Max(0, Array.IndexOf(TYPES, AGENGINE.AGE_GETKEY("CLA_05", "BEX")));
-            var bType = B7Layout.Check(this, "chkType", "CLA_06", true);
-            var group = B7Layout.Text(this, "txtGroup", "CLA_07");
-            var bGroup = B7Layout.Check(this, "chkGroup", "CLA_08", false);
-            B7Layout.Buttons(this, code =>
+            var bType = ClassificationLayout.Check(this, "chkType", "CLA_06", true);
+            var group = ClassificationLayout.Text(this, "txtGroup", "CLA_07");
+            var bGroup = ClassificationLayout.Check(this, "chkGroup", "CLA_08", false);
+            ClassificationLayout.Buttons(this, code =>
             {
                 var ret = new CLASSIFICATION_RET { RETURN = code };
                 if (code == 1)
@@ -387,17 +387,17 @@ namespace AGE
             foreach (var f in typeof(AGENGINE).GetFields().Where(f => f.Name.StartsWith("LAY_")))
                 if (f.GetValue(null) is string layer && typeof(AGENGINE).GetField("RGB_" + f.Name.Substring(4)) is var rgb && rgb != null)
                     standard[layer] = (System.Drawing.Color)rgb.GetValue(null);
-            var name = B7Layout.Row(this, new ComboBox { Name = "cmbName", Text = AGENGINE.AGE_GETKEY("BRU_01", AGENGINE.LAY_FIELDS) });
+            var name = ClassificationLayout.Row(this, new ComboBox { Name = "cmbName", Text = AGENGINE.AGE_GETKEY("BRU_01", AGENGINE.LAY_FIELDS) });
             name.Items.AddRange(standard.Keys.OrderBy(k => k).ToArray());
-            var colour = B7Layout.Row(this, new Button { Name = "btnColor", FlatStyle = FlatStyle.Flat, BackColor = AGENGINE.AGE_STR2COLOR(AGENGINE.AGE_GETKEY("BRU_02", "255,255,255")) });
+            var colour = ClassificationLayout.Row(this, new Button { Name = "btnColor", FlatStyle = FlatStyle.Flat, BackColor = AGENGINE.AGE_STR2COLOR(AGENGINE.AGE_GETKEY("BRU_02", "255,255,255")) });
             colour.Click += (s, a) =>
             {
                 using (var pick = new ColorDialog { Color = colour.BackColor })
                     if (pick.ShowDialog(this) == DialogResult.OK) colour.BackColor = pick.Color;
             };
             name.TextChanged += (s, a) => { if (standard.TryGetValue(name.Text, out var c)) colour.BackColor = c; };
-            var closed = B7Layout.Check(this, "chkClosedOnly", "BRU_03", false);
-            B7Layout.Buttons(this, code =>
+            var closed = ClassificationLayout.Check(this, "chkClosedOnly", "BRU_03", false);
+            ClassificationLayout.Buttons(this, code =>
             {
                 var c = colour.BackColor;
                 if (code == 1)
@@ -426,7 +426,7 @@ namespace AGE
             foreach (var item in AGENGINE.FAIXAS_TEMATICAS?.THEMEDATA ?? new List<ThematicItem>())
                 list.Items.Add(new ListViewItem(new[] { item.Label, item.Items.ToString(), item.Vertices.ToString(CultureInfo.InvariantCulture) }) { BackColor = item.COR, UseItemStyleForSubItems = false });
             Controls.Add(list);
-            B7Layout.Buttons(this, code => AGENGINE._legendaRet = new LEGENDA_RET { RETURN = code }, ("btnInsert", 1), ("btnBack", -1), ("btnClose", 0));
+            ClassificationLayout.Buttons(this, code => AGENGINE._legendaRet = new LEGENDA_RET { RETURN = code }, ("btnInsert", 1), ("btnBack", -1), ("btnClose", 0));
             base.OnLoad(e);
         }
     }
@@ -440,9 +440,9 @@ namespace AGE
         protected override void OnLoad(EventArgs e)
         {
             string last = AGENGINE.AGE_GETKEY("PUB_01", "1");
-            var targets = new[] { "rbMaps", "rbGoogle", "rbCFT" }.Select((n, i) => B7Layout.Row(this, new RadioButton { Name = n, AutoSize = true, Checked = last == (i + 1).ToString() })).ToList();
-            var simplify = B7Layout.Check(this, "chkSimplify", "PUB_02", false);
-            B7Layout.Buttons(this, code =>
+            var targets = new[] { "rbMaps", "rbGoogle", "rbCFT" }.Select((n, i) => ClassificationLayout.Row(this, new RadioButton { Name = n, AutoSize = true, Checked = last == (i + 1).ToString() })).ToList();
+            var simplify = ClassificationLayout.Check(this, "chkSimplify", "PUB_02", false);
+            ClassificationLayout.Buttons(this, code =>
             {
                 int target = targets.FindIndex(t => t.Checked) + 1;
                 if (code == 1) { AGENGINE.AGE_SETKEY("PUB_01", target.ToString()); AGENGINE.AGE_SETKEY("PUB_02", simplify.Checked ? "1" : "0"); }

@@ -53,10 +53,10 @@ namespace AGE
         /// </summary>
         public static List<List<Coordinate>> AGE_AFASTA_BDY(List<Coordinate> boundary, double afa)
         {
-            var field = B5Geometry.Area(boundary);
+            var field = CoverageGeometry.Area(boundary);
             if (field.IsEmpty) return new List<List<Coordinate>>();
             var inner = field.Buffer(-afa, new BufferParameters { JoinStyle = JoinStyle.Mitre, MitreLimit = 10 });
-            return B5Geometry.Polygons(inner).Select(p => p.ExteriorRing.Coordinates.ToList()).ToList();
+            return CoverageGeometry.Polygons(inner).Select(p => p.ExteriorRing.Coordinates.ToList()).ToList();
         }
 
         /// <summary>
@@ -86,11 +86,11 @@ namespace AGE
                     }
                 }
             var sectors = new List<List<Coordinate>>();
-            var area = gaps ? B5Geometry.Area(aoi) : B5Geometry.Factory.CreatePolygon();
+            var area = gaps ? CoverageGeometry.Area(aoi) : CoverageGeometry.Factory.CreatePolygon();
             if (area.IsEmpty || width <= 0) return (swaths, sectors, 0);
             var flat = new BufferParameters { EndCapStyle = EndCapStyle.Flat };
-            var covered = UnaryUnionOp.Union(tracks.Where(t => t.Count > 1).Select(t => AGE_LINESTRING(t).Buffer(h, flat)).ToList()) ?? B5Geometry.Factory.CreatePolygon();
-            foreach (var gap in B5Geometry.Polygons(area.Difference(covered)).Where(g => g.Area >= 0.01))
+            var covered = UnaryUnionOp.Union(tracks.Where(t => t.Count > 1).Select(t => AGE_LINESTRING(t).Buffer(h, flat)).ToList()) ?? CoverageGeometry.Factory.CreatePolygon();
+            foreach (var gap in CoverageGeometry.Polygons(area.Difference(covered)).Where(g => g.Area >= 0.01))
                 sectors.Add(gap.ExteriorRing.Coordinates.Take(gap.ExteriorRing.NumPoints - 1).ToList());
             return (swaths, sectors, area.Intersection(covered).Area);
         }
@@ -99,7 +99,7 @@ namespace AGE
         public static List<Coordinate> AGE_COLOR_TRACK(List<Coordinate> track, double width)
         {
             if (width <= 0 || track.Count < 2) return new List<Coordinate>();
-            var strip = B5Geometry.Polygons(AGE_LINESTRING(track).Buffer(width / 2, new BufferParameters { EndCapStyle = EndCapStyle.Flat })).OrderByDescending(p => p.Area).FirstOrDefault();
+            var strip = CoverageGeometry.Polygons(AGE_LINESTRING(track).Buffer(width / 2, new BufferParameters { EndCapStyle = EndCapStyle.Flat })).OrderByDescending(p => p.Area).FirstOrDefault();
             return strip == null ? new List<Coordinate>() : strip.ExteriorRing.Coordinates.Take(strip.ExteriorRing.NumPoints - 1).ToList();
         }
 
@@ -111,31 +111,31 @@ namespace AGE
         public static (List<List<Coordinate>> both, double, List<List<Coordinate>> only1, double, List<List<Coordinate>> none, double, List<List<Coordinate>> only2, double) AGE_COVEREDAREA(List<List<DotSpatial.Topology.Coordinate>> a, List<List<DotSpatial.Topology.Coordinate>> b, List<string> names)
         {
             Geometry Layer(List<List<DotSpatial.Topology.Coordinate>> rings) =>
-                UnaryUnionOp.Union(rings.Select(r => B5Geometry.Area(r.Select(c => new Coordinate(c.X, c.Y)).ToList())).Where(g => !g.IsEmpty).ToList()) ?? B5Geometry.Factory.CreatePolygon();
+                UnaryUnionOp.Union(rings.Select(r => CoverageGeometry.Area(r.Select(c => new Coordinate(c.X, c.Y)).ToList())).Where(g => !g.IsEmpty).ToList()) ?? CoverageGeometry.Factory.CreatePolygon();
             Geometry g1 = Layer(a), g2 = Layer(b);
             Geometry both = g1.Intersection(g2), only1 = g1.Difference(g2), only2 = g2.Difference(g1);
-            var holes = B5Geometry.Polygons(g1.Union(g2)).SelectMany(p => p.Holes).Select(h => (Geometry)B5Geometry.Factory.CreatePolygon(h.Coordinates)).ToList();
-            Geometry none = UnaryUnionOp.Union(holes) ?? B5Geometry.Factory.CreatePolygon();
-            return (B5Geometry.Rings(both), both.Area, B5Geometry.Rings(only1), only1.Area, B5Geometry.Rings(none), none.Area, B5Geometry.Rings(only2), only2.Area);
+            var holes = CoverageGeometry.Polygons(g1.Union(g2)).SelectMany(p => p.Holes).Select(h => (Geometry)CoverageGeometry.Factory.CreatePolygon(h.Coordinates)).ToList();
+            Geometry none = UnaryUnionOp.Union(holes) ?? CoverageGeometry.Factory.CreatePolygon();
+            return (CoverageGeometry.Rings(both), both.Area, CoverageGeometry.Rings(only1), only1.Area, CoverageGeometry.Rings(none), none.Area, CoverageGeometry.Rings(only2), only2.Area);
         }
 
         /// <summary>Whether the route (a line or ring) lies inside the covered outline, its edge included (1 mm tolerance); false without an outline.</summary>
         public static bool AGE_COVERED_CONTAINS(List<Coordinate> covered, List<Coordinate> route)
         {
-            var area = B5Geometry.Area(covered);
+            var area = CoverageGeometry.Area(covered);
             if (area.IsEmpty || route.Count == 0) return false;
-            Geometry r = route.Count == 1 ? (Geometry)B5Geometry.Factory.CreatePoint(route[0]) : AGE_LINESTRING(route);
+            Geometry r = route.Count == 1 ? (Geometry)CoverageGeometry.Factory.CreatePoint(route[0]) : AGE_LINESTRING(route);
             return area.Buffer(0.001).Covers(r);
         }
 
         /// <summary>The pieces of the line that lie inside the offset boundaries (rings), in the line's order and direction.</summary>
         public static List<List<Coordinate>> AGE_CUT_LINE(List<Coordinate> line, List<List<Coordinate>> offsets)
         {
-            var inside = UnaryUnionOp.Union(offsets.Select(o => B5Geometry.Area(o)).Where(g => !g.IsEmpty).ToList());
+            var inside = UnaryUnionOp.Union(offsets.Select(o => CoverageGeometry.Area(o)).Where(g => !g.IsEmpty).ToList());
             if (inside == null || line.Count < 2) return new List<List<Coordinate>>();
             var li = new LengthIndexedLine(AGE_LINESTRING(line));
             var pieces = new List<(double at, List<Coordinate> piece)>();
-            foreach (var l in B5Geometry.Lines(AGE_LINESTRING(line).Intersection(inside)))
+            foreach (var l in CoverageGeometry.Lines(AGE_LINESTRING(line).Intersection(inside)))
             {
                 var c = l.Coordinates.ToList();
                 double s = li.Project(c[0]), e = li.Project(c[c.Count - 1]);
@@ -155,7 +155,7 @@ namespace AGE
             var res = new List<List<Coordinate>>();
             foreach (var ring in polys)
             {
-                var poly = B5Geometry.Area(ring);
+                var poly = CoverageGeometry.Area(ring);
                 if (poly.IsEmpty) continue;
                 var rect = NetTopologySuite.Algorithm.MinimumDiameter.GetMinimumRectangle(poly).Coordinates;
                 if (rect.Length < 4) continue;
@@ -176,14 +176,14 @@ namespace AGE
                         double t = length * i / n;
                         var c = new Coordinate(mid.X + ux * t, mid.Y + uy * t);
                         var cut = AGE_LINESTRING(new[] { new Coordinate(c.X - (s1.X - s0.X), c.Y - (s1.Y - s0.Y)), new Coordinate(c.X + (s1.X - s0.X), c.Y + (s1.Y - s0.Y)) });
-                        var piece = B5Geometry.Lines(cut.Intersection(poly)).OrderByDescending(l => l.Length).FirstOrDefault();
+                        var piece = CoverageGeometry.Lines(cut.Intersection(poly)).OrderByDescending(l => l.Length).FirstOrDefault();
                         if (piece != null && piece.Length > 0) axis.Add(piece.Centroid.Coordinate);
                     }
                 }
                 else
                 {
                     var line = AGE_LINESTRING(new[] { mid, new Coordinate(mid.X + ux * length, mid.Y + uy * length) });
-                    var piece = B5Geometry.Lines(line.Intersection(poly)).OrderByDescending(l => l.Length).FirstOrDefault();
+                    var piece = CoverageGeometry.Lines(line.Intersection(poly)).OrderByDescending(l => l.Length).FirstOrDefault();
                     if (piece != null) axis.AddRange(piece.Coordinates);
                 }
                 if (axis.Count > 1) res.Add(axis);
@@ -197,9 +197,9 @@ namespace AGE
         /// </summary>
         public static List<Coordinate> AGE_GET_SHORTEST_SEGMENT(List<Coordinate> boundary, List<Coordinate> lineA, List<Coordinate> lineB)
         {
-            var area = B5Geometry.Area(boundary);
+            var area = CoverageGeometry.Area(boundary);
             if (area.IsEmpty || lineA.Count == 0 || lineB.Count == 0) return new List<Coordinate>();
-            var ring = B5Geometry.Polygons(area).OrderByDescending(p => p.Area).First().ExteriorRing;
+            var ring = CoverageGeometry.Polygons(area).OrderByDescending(p => p.Area).First().ExteriorRing;
             var li = new LengthIndexedLine(ring);
             double len = ring.Length, sA = li.Project(lineA.Last());
             double best = double.MaxValue, sEnd = 0;
@@ -215,7 +215,7 @@ namespace AGE
             if (to >= from) res.AddRange(li.ExtractLine(from, to).Coordinates);
             else { res.AddRange(li.ExtractLine(from, len).Coordinates); res.AddRange(li.ExtractLine(0, to).Coordinates); }
             if (!forward) res.Reverse();
-            return B5Geometry.Distinct(res);
+            return CoverageGeometry.Distinct(res);
         }
 
         /// <summary>
@@ -256,7 +256,7 @@ namespace AGE
         /// </summary>
         public static (List<List<Coordinate>> overlaps, double total, double overlapped) AGE_OVERLAP_APP(List<List<Coordinate>> strips)
         {
-            var polys = strips.Select(s => B5Geometry.Area(s)).Where(g => !g.IsEmpty).ToList();
+            var polys = strips.Select(s => CoverageGeometry.Area(s)).Where(g => !g.IsEmpty).ToList();
             var twice = new List<Geometry>();
             for (int i = 0; i < polys.Count; i++)
                 for (int j = i + 1; j < polys.Count; j++)
@@ -267,7 +267,7 @@ namespace AGE
                     }
             var total = UnaryUnionOp.Union(polys);
             var overlap = UnaryUnionOp.Union(twice);
-            var rings = overlap == null ? new List<List<Coordinate>>() : B5Geometry.Polygons(overlap).Where(p => p.Area > 0).Select(p => p.ExteriorRing.Coordinates.ToList()).ToList();
+            var rings = overlap == null ? new List<List<Coordinate>>() : CoverageGeometry.Polygons(overlap).Where(p => p.Area > 0).Select(p => p.ExteriorRing.Coordinates.ToList()).ToList();
             return (rings, total?.Area ?? 0, overlap?.Area ?? 0);
         }
 
@@ -281,7 +281,7 @@ namespace AGE
         public static List<Coordinate> AGE_REFUELPTS(List<List<Coordinate>> fields, List<List<Coordinate>> corridors, double range, double pctMin)
         {
             var res = new List<Coordinate>();
-            var path = B5Geometry.Distinct(fields.SelectMany(f => f).ToList());
+            var path = CoverageGeometry.Distinct(fields.SelectMany(f => f).ToList());
             double reach = range * (1 - pctMin / 100);
             if (path.Count < 2 || reach <= 0) return res;
             var ls = AGE_LINESTRING(path);
@@ -331,17 +331,17 @@ namespace AGE
             var none = new Coordinate(0, 0);
             var straight = path.Count > 1 ? path : new List<Coordinate> { prev.Last(), next.First() };
             var fallback = (new List<List<Coordinate>>(), new List<List<Coordinate>> { straight }, none, none);
-            var ring = B5Geometry.Area(turnPts);
+            var ring = CoverageGeometry.Area(turnPts);
             if (r <= 0 || ring.IsEmpty || prev.Count < 2 || next.Count < 2) return fallback;
             var prm = new BufferParameters { QuadrantSegments = 16 };
-            var opened = B5Geometry.Polygons(ring.Buffer(-r, prm).Buffer(r, prm)).OrderByDescending(p => p.Area).FirstOrDefault();
+            var opened = CoverageGeometry.Polygons(ring.Buffer(-r, prm).Buffer(r, prm)).OrderByDescending(p => p.Area).FirstOrDefault();
             if (opened == null) return fallback;
             var shell = opened.ExteriorRing.Coordinates.Take(opened.ExteriorRing.NumPoints - 1).ToList();
             LineString a = AGE_LINESTRING(prev), b = AGE_LINESTRING(next);
             double tol = 1e-4;
             // 1 = on the previous pass, 2 = on the next one, 0 = on the rounded turn between them.
-            var on = shell.Select(c => a.Distance(B5Geometry.Factory.CreatePoint(c)) < tol ? 1 : b.Distance(B5Geometry.Factory.CreatePoint(c)) < tol ? 2 : 0).ToList();
-            Geometry near = path.Count > 0 ? (Geometry)AGE_LINESTRING(path.Count > 1 ? path : new List<Coordinate> { path[0], path[0] }) : B5Geometry.Factory.CreatePoint(prev.Last());
+            var on = shell.Select(c => a.Distance(CoverageGeometry.Factory.CreatePoint(c)) < tol ? 1 : b.Distance(CoverageGeometry.Factory.CreatePoint(c)) < tol ? 2 : 0).ToList();
+            Geometry near = path.Count > 0 ? (Geometry)AGE_LINESTRING(path.Count > 1 ? path : new List<Coordinate> { path[0], path[0] }) : CoverageGeometry.Factory.CreatePoint(prev.Last());
             List<Coordinate> best = null;
             double bestDist = double.MaxValue;
             int n = shell.Count;
@@ -355,7 +355,7 @@ namespace AGE
                 run.Add(shell[j]);
                 if (on[j] == 0 || on[j] == on[i]) continue;
                 if (on[i] == 2) run.Reverse();
-                double d = run.Min(c => near.Distance(B5Geometry.Factory.CreatePoint(c)));
+                double d = run.Min(c => near.Distance(CoverageGeometry.Factory.CreatePoint(c)));
                 if (d < bestDist) { bestDist = d; best = run; }
             }
             if (best == null) return fallback;
@@ -369,12 +369,12 @@ namespace AGE
         /// <summary>The smallest of the outlines (rings) that holds the point, with its index; (-1, empty) when none does.</summary>
         public static (int idx, List<Coordinate>) AGE_SELECT_COVERED(List<List<Coordinate>> polys, Coordinate p)
         {
-            var pt = B5Geometry.Factory.CreatePoint(p);
+            var pt = CoverageGeometry.Factory.CreatePoint(p);
             int idx = -1;
             double area = double.MaxValue;
             for (int i = 0; i < polys.Count; i++)
             {
-                var g = B5Geometry.Area(polys[i]);
+                var g = CoverageGeometry.Area(polys[i]);
                 if (!g.IsEmpty && g.Covers(pt) && g.Area < area) { idx = i; area = g.Area; }
             }
             return idx < 0 ? (-1, new List<Coordinate>()) : (idx, polys[idx]);
@@ -387,8 +387,8 @@ namespace AGE
         /// </summary>
         public static List<Coordinate> AGE_STRETCH_CUT(List<Coordinate> line, List<Coordinate> boundary)
         {
-            var area = B5Geometry.Area(boundary);
-            var k = B5Geometry.Distinct(line);
+            var area = CoverageGeometry.Area(boundary);
+            var k = CoverageGeometry.Distinct(line);
             if (area.IsEmpty || k.Count < 2) return line;
             var env = new Envelope(area.EnvelopeInternal);
             foreach (var c in k) env.ExpandToInclude(c);
@@ -399,10 +399,10 @@ namespace AGE
             longer.Insert(1, k[0]);
             longer.Insert(longer.Count - 1, k[k.Count - 1]);
             var ls = AGE_LINESTRING(k);
-            var middle = B5Geometry.Factory.CreatePoint(new LengthIndexedLine(ls).ExtractPoint(ls.Length / 2));
-            var piece = B5Geometry.Lines(AGE_LINESTRING(longer).Intersection(area)).OrderBy(l => l.Distance(middle)).FirstOrDefault();
+            var middle = CoverageGeometry.Factory.CreatePoint(new LengthIndexedLine(ls).ExtractPoint(ls.Length / 2));
+            var piece = CoverageGeometry.Lines(AGE_LINESTRING(longer).Intersection(area)).OrderBy(l => l.Distance(middle)).FirstOrDefault();
             if (piece == null) return line;
-            var res = B5Geometry.Distinct(piece.Coordinates.ToList());
+            var res = CoverageGeometry.Distinct(piece.Coordinates.ToList());
             if (res[0].Distance(k[0]) > res[res.Count - 1].Distance(k[0])) res.Reverse();
             return res;
         }
@@ -417,9 +417,9 @@ namespace AGE
         public static (List<List<Coordinate>> a, List<List<Coordinate>> b, List<List<Coordinate>> c, List<List<Coordinate>> x, double eta, double areaA, double areaB, double areaC) AGE_TRAMPLING(List<List<Coordinate>> plan1, List<List<Coordinate>> plan2, double espLan, double espNeu, double lEixo)
         {
             var flat = new BufferParameters { EndCapStyle = EndCapStyle.Flat };
-            var effective = UnaryUnionOp.Union(plan1.Where(l => B5Geometry.Distinct(l).Count > 1).Select(l => AGE_LINESTRING(l).Buffer(espLan / 2, flat)).ToList()) ?? B5Geometry.Factory.CreatePolygon();
+            var effective = UnaryUnionOp.Union(plan1.Where(l => CoverageGeometry.Distinct(l).Count > 1).Select(l => AGE_LINESTRING(l).Buffer(espLan / 2, flat)).ToList()) ?? CoverageGeometry.Factory.CreatePolygon();
             var wheels = new List<Geometry>();
-            foreach (var l in plan2.Select(B5Geometry.Distinct).Where(l => l.Count > 1))
+            foreach (var l in plan2.Select(CoverageGeometry.Distinct).Where(l => l.Count > 1))
                 foreach (double side in new[] { lEixo / 2, -lEixo / 2 })
                 {
                     var track = side == 0 ? AGE_LINESTRING(l) : OffsetCurve.GetCurve(AGE_LINESTRING(l), side, 8, JoinStyle.Round, 5);
@@ -440,9 +440,9 @@ namespace AGE
                     if (count > 0) classes[Math.Min(count, 3) - 1].Add(face);
                 }
             }
-            var trodden = classes.Select(c => (UnaryUnionOp.Union(c) ?? B5Geometry.Factory.CreatePolygon()).Intersection(effective)).ToArray();
-            List<List<Coordinate>> Shells(Geometry g) => B5Geometry.Polygons(g).Where(p => p.Area > 0).Select(p => p.ExteriorRing.Coordinates.ToList()).ToList();
-            var outline = B5Geometry.Polygons(effective).SelectMany(p => new[] { p.ExteriorRing }.Concat(p.Holes)).Select(r => r.Coordinates.ToList()).ToList();
+            var trodden = classes.Select(c => (UnaryUnionOp.Union(c) ?? CoverageGeometry.Factory.CreatePolygon()).Intersection(effective)).ToArray();
+            List<List<Coordinate>> Shells(Geometry g) => CoverageGeometry.Polygons(g).Where(p => p.Area > 0).Select(p => p.ExteriorRing.Coordinates.ToList()).ToList();
+            var outline = CoverageGeometry.Polygons(effective).SelectMany(p => new[] { p.ExteriorRing }.Concat(p.Holes)).Select(r => r.Coordinates.ToList()).ToList();
             return (Shells(trodden[0]), Shells(trodden[1]), Shells(trodden[2]), outline, effective.Area, trodden[0].Area, trodden[1].Area, trodden[2].Area);
         }
 
@@ -482,7 +482,7 @@ namespace AGE
     }
 
     /// <summary>Small geometry helpers of the coverage and machine-path members.</summary>
-    static class B5Geometry
+    static class CoverageGeometry
     {
         public static readonly GeometryFactory Factory = new GeometryFactory();
 
@@ -633,8 +633,8 @@ namespace AGE
         }
     }
 
-    /// <summary>The rows of labelled controls that the coverage dialogs add beside B4Dialog's numbers and boxes.</summary>
-    static class B5Dialog
+    /// <summary>The rows of labelled controls that the coverage dialogs add beside LabelledDialog's numbers and boxes.</summary>
+    static class CoverageDialogRows
     {
         public static T Row<T>(Form f, string name, T c) where T : Control
         {
@@ -668,20 +668,20 @@ namespace AGE
         protected override void OnLoad(EventArgs e)
         {
             AGENGINE._animationRet = new ANIMATION_RET();   // closed by its window's X: RETURN 0
-            var vehicle = B5Dialog.Row(this, "cmbVehicle", new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 100 });
+            var vehicle = CoverageDialogRows.Row(this, "cmbVehicle", new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 100 });
             vehicle.Items.Add("---");
             if (Directory.Exists(VEHICLES))
                 foreach (string f in Directory.GetFiles(VEHICLES, "*.dwg").OrderBy(f => f)) vehicle.Items.Add(Path.GetFileNameWithoutExtension(f));
             vehicle.SelectedIndex = Math.Max(0, vehicle.Items.IndexOf(AGENGINE.AGE_GETKEY("ANI_00", "---")));
-            var width = B4Dialog.Number(this, "nrWidth", "ANI_01", "12", 0.1m, 1000, 2);
-            var step = B4Dialog.Number(this, "nrStep", "ANI_02", "5", 0.1m, 1000, 2);
-            var speed = B4Dialog.Number(this, "nrSpeed", "ANI_03", "10", 0.1m, 100, 2);
-            var gaps = B4Dialog.Check(this, "chkGaps", "ANI_04", true);
-            var noAnimation = B4Dialog.Check(this, "chkNoAnimation", "ANI_05", false);
-            var fill = B4Dialog.Check(this, "chkFill", "ANI_06", false);
-            var fillGaps = B4Dialog.Check(this, "chkFillGaps", "ANI_07", true);
-            var tracks = B4Dialog.Check(this, "chkTracks", "ANI_08", true);
-            B4Dialog.Buttons(this, code =>
+            var width = LabelledDialog.Number(this, "nrWidth", "ANI_01", "12", 0.1m, 1000, 2);
+            var step = LabelledDialog.Number(this, "nrStep", "ANI_02", "5", 0.1m, 1000, 2);
+            var speed = LabelledDialog.Number(this, "nrSpeed", "ANI_03", "10", 0.1m, 100, 2);
+            var gaps = LabelledDialog.Check(this, "chkGaps", "ANI_04", true);
+            var noAnimation = LabelledDialog.Check(this, "chkNoAnimation", "ANI_05", false);
+            var fill = LabelledDialog.Check(this, "chkFill", "ANI_06", false);
+            var fillGaps = LabelledDialog.Check(this, "chkFillGaps", "ANI_07", true);
+            var tracks = LabelledDialog.Check(this, "chkTracks", "ANI_08", true);
+            LabelledDialog.Buttons(this, code =>
             {
                 if (code == 1) AGENGINE.AGE_SETKEY("ANI_00", (string)vehicle.SelectedItem);
                 AGENGINE._animationRet = code == 0 ? new ANIMATION_RET() : new ANIMATION_RET
@@ -702,8 +702,8 @@ namespace AGE
         protected override void OnLoad(EventArgs e)
         {
             AGENGINE._cvg2linRet = new CVG2LIN_RET();   // closed by its window's X: RETURN 0
-            var rb = B5Dialog.Choice(this, "CVL_01", "rbStraight", "rbCentre");
-            B4Dialog.Buttons(this, code => AGENGINE._cvg2linRet = new CVG2LIN_RET { RETURN = code, METODO = code == 0 ? 0 : rb.FindIndex(r => r.Checked) }, "btnOK", "btnCancel");
+            var rb = CoverageDialogRows.Choice(this, "CVL_01", "rbStraight", "rbCentre");
+            LabelledDialog.Buttons(this, code => AGENGINE._cvg2linRet = new CVG2LIN_RET { RETURN = code, METODO = code == 0 ? 0 : rb.FindIndex(r => r.Checked) }, "btnOK", "btnCancel");
             base.OnLoad(e);
         }
     }
@@ -720,14 +720,14 @@ namespace AGE
         protected override void OnLoad(EventArgs e)
         {
             AGENGINE._cvg2ptsRet = new CVG2PTS_RET();   // closed by its window's X: RETURN 0
-            B5Dialog.Row(this, "txtType", new TextBox { Text = TIPOGEOM ?? "", ReadOnly = true, Width = 100 });
-            var field = B5Dialog.Row(this, "cmbField", new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 100 });
+            CoverageDialogRows.Row(this, "txtType", new TextBox { Text = TIPOGEOM ?? "", ReadOnly = true, Width = 100 });
+            var field = CoverageDialogRows.Row(this, "cmbField", new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 100 });
             field.Items.Add("---");
             foreach (var f in LNOMTIP ?? new List<List<string>>()) field.Items.Add(f[0]);
             field.SelectedIndex = 0;
-            var centres = B4Dialog.Check(this, "chkCtrOnly", "CVG_01", true);
+            var centres = LabelledDialog.Check(this, "chkCtrOnly", "CVG_01", true);
             centres.Enabled = TIPOGEOM == "Polygon";
-            B4Dialog.Buttons(this, code => AGENGINE._cvg2ptsRet = new CVG2PTS_RET { RETURN = code, NRFIELD = field.SelectedIndex - 1, CTRONLY = centres.Enabled && centres.Checked }, "btnOK", "btnCancel");
+            LabelledDialog.Buttons(this, code => AGENGINE._cvg2ptsRet = new CVG2PTS_RET { RETURN = code, NRFIELD = field.SelectedIndex - 1, CTRONLY = centres.Enabled && centres.Checked }, "btnOK", "btnCancel");
             base.OnLoad(e);
         }
     }
@@ -741,15 +741,15 @@ namespace AGE
         protected override void OnLoad(EventArgs e)
         {
             AGENGINE._refuelRet = new REFUEL_RET();   // closed by its window's X: RETURN 0
-            var width = B4Dialog.Number(this, "nrLRG", "REF_01", "12", 0.1m, 1000, 2);
-            var area = B4Dialog.Number(this, "nrARE", "REF_02", "50", 0.01m, 100000, 2);
-            var range = B4Dialog.Number(this, "nrCMP", "REF_03", "41666.67", 1, 100000000, 2);
-            var corridors = B4Dialog.Check(this, "chkCRU", "REF_04", false);
-            var pct = B4Dialog.Number(this, "nrPCTMIN", "REF_05", "10", 0, 99, 2);
+            var width = LabelledDialog.Number(this, "nrLRG", "REF_01", "12", 0.1m, 1000, 2);
+            var area = LabelledDialog.Number(this, "nrARE", "REF_02", "50", 0.01m, 100000, 2);
+            var range = LabelledDialog.Number(this, "nrCMP", "REF_03", "41666.67", 1, 100000000, 2);
+            var corridors = LabelledDialog.Check(this, "chkCRU", "REF_04", false);
+            var pct = LabelledDialog.Number(this, "nrPCTMIN", "REF_05", "10", 0, 99, 2);
             EventHandler toRange = (s, a) => range.Value = Math.Min(range.Maximum, Math.Max(range.Minimum, Math.Round(area.Value * 10000 / width.Value, 2)));
             width.ValueChanged += toRange;
             area.ValueChanged += toRange;
-            B4Dialog.Buttons(this, code => AGENGINE._refuelRet = new REFUEL_RET
+            LabelledDialog.Buttons(this, code => AGENGINE._refuelRet = new REFUEL_RET
             {
                 RETURN = code, LRG = (double)width.Value, ARE = (double)area.Value, CMP = (double)range.Value, CRU = corridors.Checked, PCTMIN = (double)pct.Value
             }, "btnOK", "btnCancel");
@@ -766,7 +766,7 @@ namespace AGE
         {
             AGENGINE._sobrepRet = new SOBREP_RET();   // closed by its window's X: RETURN 0
             Controls.Add(new Label { Name = "lblInfo", Text = AGK_Translation_Loader.I18n.TXT("@SOBREP_lblInfo"), Location = new System.Drawing.Point(12, 15), Width = 340 });
-            B4Dialog.Buttons(this, code => AGENGINE._sobrepRet = new SOBREP_RET { RETURN = code }, "btnOK", "btnCancel");
+            LabelledDialog.Buttons(this, code => AGENGINE._sobrepRet = new SOBREP_RET { RETURN = code }, "btnOK", "btnCancel");
             base.OnLoad(e);
         }
     }
@@ -781,14 +781,14 @@ namespace AGE
         protected override void OnLoad(EventArgs e)
         {
             AGENGINE._turnsRet = new TURNS_RET();   // closed by its window's X: RETURN 0
-            var rg = B4Dialog.Number(this, "nrRG", "TUR_01", "6", 0.1m, 1000, 2);
-            var afa = B4Dialog.Number(this, "nrAFA", "TUR_02", "10", 0, 1000, 2);
-            var espv = B4Dialog.Number(this, "nrESPV", "TUR_03", "1", 0.01m, 1000, 2);
-            var step = B4Dialog.Number(this, "nrSTEP", "TUR_04", "1", 1, 100, 0);
-            var join = B4Dialog.Check(this, "chkJOIN", "TUR_05", true);
-            var del = B4Dialog.Check(this, "chkDEL", "TUR_06", false);
-            var order = B5Dialog.Choice(this, "TUR_07", "rbSequence", "rbAlternate", "rbPairs", "rb135");
-            B4Dialog.Buttons(this, code => AGENGINE._turnsRet = new TURNS_RET
+            var rg = LabelledDialog.Number(this, "nrRG", "TUR_01", "6", 0.1m, 1000, 2);
+            var afa = LabelledDialog.Number(this, "nrAFA", "TUR_02", "10", 0, 1000, 2);
+            var espv = LabelledDialog.Number(this, "nrESPV", "TUR_03", "1", 0.01m, 1000, 2);
+            var step = LabelledDialog.Number(this, "nrSTEP", "TUR_04", "1", 1, 100, 0);
+            var join = LabelledDialog.Check(this, "chkJOIN", "TUR_05", true);
+            var del = LabelledDialog.Check(this, "chkDEL", "TUR_06", false);
+            var order = CoverageDialogRows.Choice(this, "TUR_07", "rbSequence", "rbAlternate", "rbPairs", "rb135");
+            LabelledDialog.Buttons(this, code => AGENGINE._turnsRet = new TURNS_RET
             {
                 RETURN = code, RG = (double)rg.Value, AFA = (double)afa.Value, ESPV = (double)espv.Value, STEP = (int)step.Value, JOIN = join.Checked, DEL = del.Checked,
                 PAT = order[1].Checked ? 1 : 0, SNA = order[2].Checked, M135 = order[3].Checked

@@ -337,7 +337,7 @@ namespace AGE
     /// The layout the curve-editing dialogs share: a column of labelled fields (captions through I18n as "@DIALOG_name",
     /// numbers kept with AGE_GETKEY/AGE_SETKEY) above a row of buttons, each closing the dialog with its RETURN code.
     /// </summary>
-    static class B4Dialog
+    static class LabelledDialog
     {
         public static NumericUpDown Number(Form f, string name, string key, string dflt, decimal min, decimal max, int decimals)
         {
@@ -391,8 +391,8 @@ namespace AGE
 
         protected override void OnLoad(EventArgs e)
         {
-            var ang = B4Dialog.Number(this, "nrAngDec", "A2S_01", "5", 0.1m, 90, 2);
-            B4Dialog.Buttons(this, code => AGENGINE._arc2segRet = new ARC2SEG_RET { RETURN = code, ANGDEC = (double)ang.Value }, "btnOK", "btnCancel");
+            var ang = LabelledDialog.Number(this, "nrAngDec", "A2S_01", "5", 0.1m, 90, 2);
+            LabelledDialog.Buttons(this, code => AGENGINE._arc2segRet = new ARC2SEG_RET { RETURN = code, ANGDEC = (double)ang.Value }, "btnOK", "btnCancel");
             base.OnLoad(e);
         }
     }
@@ -411,14 +411,14 @@ namespace AGE
                 Row(r);
                 r.Checked = r.Name == "rb_" + last;
             }
-            var bez = B4Dialog.Number(this, "nrBezier", "BEZ_01", "0.3", 0, 1, 2);
-            var sim = B4Dialog.Number(this, "nrSimplify", "BEZ_02", "0.5", 0.01m, 1000, 2);
-            var den = B4Dialog.Number(this, "nrDensify", "BEZ_03", "5", 0.01m, 1000, 2);
-            var ctrl = B4Dialog.Check(this, "chkControlSpc", "BEZ_04", false);
-            var vtx = B4Dialog.Number(this, "nrVtxSpc", "BEZ_05", "2", 0.01m, 1000, 2);
-            var method = B4Dialog.Check(this, "chkMethod", "BEZ_06", false);
-            var del = B4Dialog.Check(this, "chkDelete", "BEZ_07", false);
-            B4Dialog.Buttons(this, code =>
+            var bez = LabelledDialog.Number(this, "nrBezier", "BEZ_01", "0.3", 0, 1, 2);
+            var sim = LabelledDialog.Number(this, "nrSimplify", "BEZ_02", "0.5", 0.01m, 1000, 2);
+            var den = LabelledDialog.Number(this, "nrDensify", "BEZ_03", "5", 0.01m, 1000, 2);
+            var ctrl = LabelledDialog.Check(this, "chkControlSpc", "BEZ_04", false);
+            var vtx = LabelledDialog.Number(this, "nrVtxSpc", "BEZ_05", "2", 0.01m, 1000, 2);
+            var method = LabelledDialog.Check(this, "chkMethod", "BEZ_06", false);
+            var del = LabelledDialog.Check(this, "chkDelete", "BEZ_07", false);
+            LabelledDialog.Buttons(this, code =>
             {
                 string op = rb.First(r => r.Checked).Name.Substring(3);
                 if (code == 1) AGENGINE.AGE_SETKEY("BEZ_00", op);
@@ -461,7 +461,7 @@ namespace AGE
                 Controls.Add(c);
                 y += 32;
             }
-            B4Dialog.Buttons(this, code => AGENGINE._simplifyRet = new SIMPLIFY_RET { RETURN = code, KEEP = keep.Checked, TOL = (double)tol.Value }, "btnOK", "btnTol", "btnCancel");
+            LabelledDialog.Buttons(this, code => AGENGINE._simplifyRet = new SIMPLIFY_RET { RETURN = code, KEEP = keep.Checked, TOL = (double)tol.Value }, "btnOK", "btnTol", "btnCancel");
             base.OnLoad(e);
         }
     }
@@ -473,14 +473,14 @@ namespace AGE
 
         protected override void OnLoad(EventArgs e)
         {
-            var smp = B4Dialog.Number(this, "nrSpaceSamples", "SMO_01", "1", 0.01m, 1000, 2);
-            var min = B4Dialog.Number(this, "nrMinSpace", "SMO_02", "1", 0, 1000, 2);
-            var max = B4Dialog.Number(this, "nrMaxSpace", "SMO_03", "10", 0.01m, 10000, 2);
-            var ang = B4Dialog.Number(this, "nrIncludedAng", "SMO_04", "90", 0, 180, 2);
-            var rad = B4Dialog.Number(this, "nrTurningRadius", "SMO_05", "6", 0, 1000, 2);
-            var del = B4Dialog.Check(this, "chkDeleteLines", "SMO_06", false);
-            var reg = B4Dialog.Check(this, "chkSmoothRegions", "SMO_07", false);
-            B4Dialog.Buttons(this, code => AGENGINE._smoothingRet = new SMOOTHING_RET
+            var smp = LabelledDialog.Number(this, "nrSpaceSamples", "SMO_01", "1", 0.01m, 1000, 2);
+            var min = LabelledDialog.Number(this, "nrMinSpace", "SMO_02", "1", 0, 1000, 2);
+            var max = LabelledDialog.Number(this, "nrMaxSpace", "SMO_03", "10", 0.01m, 10000, 2);
+            var ang = LabelledDialog.Number(this, "nrIncludedAng", "SMO_04", "90", 0, 180, 2);
+            var rad = LabelledDialog.Number(this, "nrTurningRadius", "SMO_05", "6", 0, 1000, 2);
+            var del = LabelledDialog.Check(this, "chkDeleteLines", "SMO_06", false);
+            var reg = LabelledDialog.Check(this, "chkSmoothRegions", "SMO_07", false);
+            LabelledDialog.Buttons(this, code => AGENGINE._smoothingRet = new SMOOTHING_RET
             {
                 RETURN = code, SpaceSamples = (double)smp.Value, MinSpace = (double)min.Value, MaxSpace = (double)max.Value, IncludedAng = (double)ang.Value,
                 TurningRadius = (double)rad.Value, DeleteLines = del.Checked, SmoothRegions = reg.Checked
@@ -496,9 +496,9 @@ namespace AGE
 
         protected override void OnLoad(EventArgs e)
         {
-            var min = B4Dialog.Number(this, "nrSpacingMin", "SPC_01", "1.5", 0.01m, 10000, 2);
-            var max = B4Dialog.Number(this, "nrSpacingMax", "SPC_02", "1.5", 0.01m, 10000, 2);
-            B4Dialog.Buttons(this, code => AGENGINE._spacingRet = new SPACING_RET { RETURN = code, SpacingMin = (double)min.Value, SpacingMax = (double)max.Value },
+            var min = LabelledDialog.Number(this, "nrSpacingMin", "SPC_01", "1.5", 0.01m, 10000, 2);
+            var max = LabelledDialog.Number(this, "nrSpacingMax", "SPC_02", "1.5", 0.01m, 10000, 2);
+            LabelledDialog.Buttons(this, code => AGENGINE._spacingRet = new SPACING_RET { RETURN = code, SpacingMin = (double)min.Value, SpacingMax = (double)max.Value },
                 "btnSpacing", "btnReduce", "btnDistances", "btnReport", "btnCancel");
             base.OnLoad(e);
         }

@@ -27,7 +27,7 @@ namespace AGE
         static readonly GeometryFactory GF = new GeometryFactory();
 
         /// <summary>A ring as a valid polygonal geometry (closed here if it is not); null under three points.</summary>
-        static Geometry B1Polygon(IEnumerable<Coordinate> ring)
+        static Geometry ValidPolygon(IEnumerable<Coordinate> ring)
         {
             var pts = ring.Select(c => new Coordinate(c.X, c.Y)).ToList();
             if (pts.Count >= 3 && !pts[0].Equals2D(pts[pts.Count - 1])) pts.Add(pts[0].Copy());
@@ -36,12 +36,12 @@ namespace AGE
             return g.IsValid ? g : NetTopologySuite.Geometries.Utilities.GeometryFixer.Fix(g);
         }
 
-        static IEnumerable<Polygon> B1Parts(Geometry g) =>
+        static IEnumerable<Polygon> PolygonParts(Geometry g) =>
             Enumerable.Range(0, g?.NumGeometries ?? 0).Select(g.GetGeometryN)
-                .SelectMany(x => x is GeometryCollection ? B1Parts(x).Cast<Geometry>() : new[] { x }).OfType<Polygon>().Where(p => !p.IsEmpty && p.Area > 0);
+                .SelectMany(x => x is GeometryCollection ? PolygonParts(x).Cast<Geometry>() : new[] { x }).OfType<Polygon>().Where(p => !p.IsEmpty && p.Area > 0);
 
         /// <summary>A ring's coordinates without the repeated closing one.</summary>
-        static List<Coordinate> B1Open(Coordinate[] ring)
+        static List<Coordinate> OpenRing(Coordinate[] ring)
         {
             var l = ring.Select(c => new Coordinate(c.X, c.Y)).ToList();
             if (l.Count > 1 && l[0].Equals2D(l[l.Count - 1])) l.RemoveAt(l.Count - 1);
@@ -49,11 +49,11 @@ namespace AGE
         }
 
         /// <summary>The outer rings of the polygons, closed (first coordinate repeated), as callers that draw them open need.</summary>
-        static List<List<Coordinate>> B1Shells(Geometry g) => B1Parts(g).Select(p => B1Ring(p.ExteriorRing)).ToList();
+        static List<List<Coordinate>> ClosedShells(Geometry g) => PolygonParts(g).Select(p => RingCoordinates(p.ExteriorRing)).ToList();
 
-        static List<Coordinate> B1Ring(LineString r) => r.Coordinates.Select(c => new Coordinate(c.X, c.Y)).ToList();
+        static List<Coordinate> RingCoordinates(LineString r) => r.Coordinates.Select(c => new Coordinate(c.X, c.Y)).ToList();
 
-        static Geometry B1Union(IEnumerable<Geometry> gs)
+        static Geometry UnionOf(IEnumerable<Geometry> gs)
         {
             var l = gs.Where(g => g != null && !g.IsEmpty).ToList();
             return l.Count == 0 ? GF.CreateGeometryCollection() : NetTopologySuite.Operation.Union.UnaryUnionOp.Union(l);
@@ -66,12 +66,12 @@ namespace AGE
         /// <summary>The regions that the inner lines cut out of the outer polygons, with their areas.</summary>
         public static (List<List<Coordinate>> polys, List<double> areas) AGE_ENCLOSED_AREAS(List<List<Coordinate>> outer, List<List<Coordinate>> inner)
         {
-            Geometry outside = B1Union(outer.Select(B1Polygon));
+            Geometry outside = UnionOf(outer.Select(ValidPolygon));
             var lines = outer.Concat(inner).Where(l => l.Count > 1).Select(l => (Geometry)GF.CreateLineString(l.ToArray()));
             var pz = new NetTopologySuite.Operation.Polygonize.Polygonizer();
-            pz.Add(B1Union(lines));
+            pz.Add(UnionOf(lines));
             var faces = pz.GetPolygons().OfType<Polygon>().Where(f => f.Area > 0 && outside.Contains(f.InteriorPoint)).ToList();
-            return (faces.Select(f => B1Ring(f.ExteriorRing)).ToList(), faces.Select(f => f.Area).ToList());
+            return (faces.Select(f => RingCoordinates(f.ExteriorRing)).ToList(), faces.Select(f => f.Area).ToList());
         }
 
         /// <summary>Like BPOLY: the smallest region around (x, y) that the drawing's lines and polylines enclose,
@@ -102,14 +102,14 @@ namespace AGE
                 tr.Commit();
             }
             var pz = new NetTopologySuite.Operation.Polygonize.Polygonizer();
-            pz.Add(B1Union(lines));
+            pz.Add(UnionOf(lines));
             var pick = GF.CreatePoint(new Coordinate(x, y));
             var face = pz.GetPolygons().OfType<Polygon>().Where(f => f.Contains(pick)).OrderBy(f => f.Area).FirstOrDefault();
             var res = new List<List<Coordinate>>();
             if (face != null)
             {
-                res.Add(B1Ring(face.ExteriorRing));
-                res.AddRange(face.InteriorRings.Select(B1Ring));
+                res.Add(RingCoordinates(face.ExteriorRing));
+                res.AddRange(face.InteriorRings.Select(RingCoordinates));
             }
             return res;
         }
@@ -117,7 +117,7 @@ namespace AGE
         /// <summary>A point inside the field for its label, and the field's area.</summary>
         public static (Coordinate center, double area) AGE_LABEL_AREA(List<Coordinate> ring)
         {
-            Geometry g = B1Polygon(ring);
+            Geometry g = ValidPolygon(ring);
             if (g == null || g.IsEmpty) return (AGE_CENTROID(ring), 0);
             return (g.InteriorPoint.Coordinate, g.Area);
         }
@@ -144,7 +144,7 @@ namespace AGE
             string outFile = System.IO.Path.ChangeExtension(System.IO.Path.GetFullPath(dwg), null) + "_MEMORIAL.docx";
             System.IO.File.Copy(tpl, outFile, true);
             var lines = table.Select((r, i) => string.Format(INVARIANT, "{0} ({1}) - {2} ({3}): {4}, {5} m", r[0], r[2], table[(i + 1) % table.Count][0], table[(i + 1) % table.Count][2], r[3], r[1])).ToList();
-            Geometry field = B1Polygon(verts);
+            Geometry field = ValidPolygon(verts);
             lines.Add(string.Format(INVARIANT, "{0:0.00} m2 ({1:0.0000} ha), {2:0.00} m", field?.Area ?? 0, (field?.Area ?? 0) / 10000, field?.Length ?? 0));
             var text = new System.Text.StringBuilder();
             foreach (string line in lines)
@@ -182,8 +182,8 @@ namespace AGE
         /// <summary>Dissolves the outlines (coordinates rounded to the decimals) into one outline per merged area.</summary>
         public static List<List<Coordinate>> AGE_MERGE(List<List<Coordinate>> outlines, int decimals)
         {
-            var rounded = outlines.Select(o => B1Polygon(o.Select(c => new Coordinate(Math.Round(c.X, decimals), Math.Round(c.Y, decimals)))));
-            return B1Shells(B1Union(rounded));
+            var rounded = outlines.Select(o => ValidPolygon(o.Select(c => new Coordinate(Math.Round(c.X, decimals), Math.Round(c.Y, decimals)))));
+            return ClosedShells(UnionOf(rounded));
         }
 
         /// <summary>Every n-th point, the first one included.</summary>
@@ -194,12 +194,12 @@ namespace AGE
         public static List<List<Coordinate>> AGE_POLYGON_GRID(IEnumerable<Coordinate> boundary, double cell)
         {
             var res = new List<List<Coordinate>>();
-            Geometry area = B1Polygon(boundary);
+            Geometry area = ValidPolygon(boundary);
             if (area == null || cell <= 0) return res;
             Envelope env = area.EnvelopeInternal;
             for (double y = env.MinY; y < env.MaxY; y += cell)
                 for (double x = env.MinX; x < env.MaxX; x += cell)
-                    res.AddRange(B1Shells(area.Intersection(GF.ToGeometry(new Envelope(x, x + cell, y, y + cell)))));
+                    res.AddRange(ClosedShells(area.Intersection(GF.ToGeometry(new Envelope(x, x + cell, y, y + cell)))));
             return res;
         }
 
@@ -207,16 +207,16 @@ namespace AGE
         public static (List<List<Coordinate>> fields, List<List<Coordinate>> roads) AGE_ROAD(List<MultiPolygon> fields, List<LineString> axes, double width)
         {
             var bp = new NetTopologySuite.Operation.Buffer.BufferParameters { EndCapStyle = NetTopologySuite.Operation.Buffer.EndCapStyle.Flat };
-            Geometry road = B1Union(axes.Select(a => a.Buffer(width / 2, bp)));
+            Geometry road = UnionOf(axes.Select(a => a.Buffer(width / 2, bp)));
             var valid = fields.Select(f => f.IsValid ? (Geometry)f : NetTopologySuite.Geometries.Utilities.GeometryFixer.Fix(f)).ToList();
-            var parcels = valid.SelectMany(f => B1Shells(f.Difference(road))).ToList();
-            return (parcels, B1Shells(road.Intersection(B1Union(valid))));
+            var parcels = valid.SelectMany(f => ClosedShells(f.Difference(road))).ToList();
+            return (parcels, ClosedShells(road.Intersection(UnionOf(valid))));
         }
 
         /// <summary>One point per grid cell over the outline: the given point (Z kept) nearest the cell's centre.</summary>
         public static Coordinate[] AGE_SAMPLES_BYGRID(Coordinate[] boundary, List<CoordinateZ> pts, double cell)
         {
-            Geometry area = B1Polygon(boundary);
+            Geometry area = ValidPolygon(boundary);
             if (area == null || cell <= 0) return new Coordinate[0];
             Envelope env = area.EnvelopeInternal;
             return pts.Where(p => area.Covers(GF.CreatePoint(p)))
@@ -229,7 +229,7 @@ namespace AGE
         /// advancing from start; with a road, a strip of roadW is left between parcels. The rest is the last parcel.</summary>
         public static List<List<Coordinate>> AGE_SUBDIVIDE_FIELD(List<Coordinate> field, Coordinate start, Coordinate end, double area, bool hasRoad, double roadW)
         {
-            Geometry f = B1Polygon(field);
+            Geometry f = ValidPolygon(field);
             var res = new List<List<Coordinate>>();
             if (f == null) return res;
             double len = start.Distance(end);
@@ -243,14 +243,14 @@ namespace AGE
             while (cur < tMax && area > 0)
             {
                 Geometry rest = strip(cur, tMax);
-                if (rest.Area <= area * 1.000001) { res.AddRange(B1Shells(rest)); break; }
+                if (rest.Area <= area * 1.000001) { res.AddRange(ClosedShells(rest)); break; }
                 double lo = cur, hi = tMax;
                 for (int k = 0; k < 60; k++)
                 {
                     double mid = (lo + hi) / 2;
                     if (strip(cur, mid).Area < area) lo = mid; else hi = mid;
                 }
-                res.AddRange(B1Shells(strip(cur, hi)));
+                res.AddRange(ClosedShells(strip(cur, hi)));
                 cur = hi + (hasRoad ? roadW : 0);
             }
             return res;
@@ -259,15 +259,15 @@ namespace AGE
         /// <summary>The outer polygon less its islands, and the area left (m2).</summary>
         public static (Geometry net, double area) AGE_SUBTRACT_ISLANDS(List<Coordinate> outer, List<List<Coordinate>> holes)
         {
-            Geometry net = B1Polygon(outer) ?? GF.CreatePolygon();
-            net = net.Difference(B1Union(holes.Select(B1Polygon)));
+            Geometry net = ValidPolygon(outer) ?? GF.CreatePolygon();
+            net = net.Difference(UnionOf(holes.Select(ValidPolygon)));
             return (net, net.Area);
         }
 
         /// <summary>The area of each polygon (m2; open or degenerate ones 0), then the total.</summary>
         public static List<double> AGE_SUM_AREAS(List<List<Coordinate>> polys)
         {
-            var areas = polys.Select(p => B1Polygon(p)?.Area ?? 0).ToList();
+            var areas = polys.Select(p => ValidPolygon(p)?.Area ?? 0).ToList();
             areas.Add(areas.Sum());
             return areas;
         }
@@ -280,16 +280,16 @@ namespace AGE
             var bp = new NetTopologySuite.Operation.Buffer.BufferParameters { JoinStyle = NetTopologySuite.Operation.Buffer.JoinStyle.Mitre };
             var merged = new List<List<Coordinate>>();
             var untouched = new List<List<Coordinate>>();
-            foreach (Polygon grown in B1Parts(B1Union(valid.Select(f => f.Buffer(roadW / 2, bp)))))
+            foreach (Polygon grown in PolygonParts(UnionOf(valid.Select(f => f.Buffer(roadW / 2, bp)))))
             {
                 var members = valid.Where(f => grown.Intersects(f.InteriorPoint)).ToList();
-                if (members.Count > 1) merged.AddRange(B1Shells(grown.Buffer(-roadW / 2, bp).Union(B1Union(members))));
-                else members.ForEach(f => untouched.AddRange(B1Shells(f)));
+                if (members.Count > 1) merged.AddRange(ClosedShells(grown.Buffer(-roadW / 2, bp).Union(UnionOf(members))));
+                else members.ForEach(f => untouched.AddRange(ClosedShells(f)));
             }
             return (merged, untouched);
         }
 
-        static string B1Dms(double deg)
+        static string ToDms(double deg)
         {
             double s = Math.Round(deg * 3600, 2);
             int d = (int)(s / 3600), m = (int)((s - d * 3600) / 60);
@@ -302,7 +302,7 @@ namespace AGE
         /// {from, to, E, N, azimuth, distance}.</summary>
         public static (List<Coordinate> verts, List<List<string>> table, List<List<string>> memo) AGE_VERTICES_TABLE(List<Coordinate> ring, Coordinate start, string tipo)
         {
-            var v = B1Open(ring.ToArray());
+            var v = OpenRing(ring.ToArray());
             bool ccw = NetTopologySuite.Algorithm.Orientation.IsCCW(v.Concat(new[] { v[0] }).ToArray());
             if (ccw != (tipo == "H")) v.Reverse();
             int first = v.IndexOf(v.OrderBy(c => c.Distance(start)).First());
@@ -314,10 +314,10 @@ namespace AGE
                 Coordinate a = v[i], b = v[(i + 1) % v.Count];
                 double az = (Math.Atan2(b.X - a.X, b.Y - a.Y) * 180 / Math.PI + 360) % 360;
                 double q = az <= 90 ? az : az <= 180 ? 180 - az : az <= 270 ? az - 180 : 360 - az;
-                string rumo = (az <= 90 || az > 270 ? "N " : "S ") + B1Dms(q) + (az <= 180 ? " E" : " W");
+                string rumo = (az <= 90 || az > 270 ? "N " : "S ") + ToDms(q) + (az <= 180 ? " E" : " W");
                 string dist = a.Distance(b).ToString("0.00", INVARIANT);
-                table.Add(new List<string> { "P" + (i + 1), dist, string.Format(INVARIANT, "E {0:0.000} N {1:0.000}", a.X, a.Y), B1Dms(az), rumo });
-                memo.Add(new List<string> { "P" + (i + 1), "P" + ((i + 1) % v.Count + 1), a.X.ToString("0.000", INVARIANT), a.Y.ToString("0.000", INVARIANT), B1Dms(az), dist });
+                table.Add(new List<string> { "P" + (i + 1), dist, string.Format(INVARIANT, "E {0:0.000} N {1:0.000}", a.X, a.Y), ToDms(az), rumo });
+                memo.Add(new List<string> { "P" + (i + 1), "P" + ((i + 1) % v.Count + 1), a.X.ToString("0.000", INVARIANT), a.Y.ToString("0.000", INVARIANT), ToDms(az), dist });
             }
             return (v, table, memo);
         }
@@ -325,9 +325,9 @@ namespace AGE
 
     public partial class AUTOCAD
     {
-        const string B1_AREA_LABEL = "area_de_talhao";
+        const string AREA_LABEL_BLOCK = "area_de_talhao";
 
-        static Point3d? B1Pick(string key)
+        static Point3d? PickPoint(string key)
         {
             var r = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor.GetPoint(new Autodesk.AutoCAD.EditorInput.PromptPointOptions(AGK_Translation_Loader.I18n.TXT(key)));
             return r.Status == Autodesk.AutoCAD.EditorInput.PromptStatus.OK ? r.Value : (Point3d?)null;
@@ -336,7 +336,7 @@ namespace AGE
         /// <summary>Writes the area summary at a picked point.</summary>
         public void InserirResumoArea(string area)
         {
-            Point3d? p = B1Pick("@GOSUM_string1");
+            Point3d? p = PickPoint("@GOSUM_string1");
             if (p != null) CriaTexto(area, 2.5, p.Value, 0, TextHorizontalMode.TextLeft, TextVerticalMode.TextVerticalMid);
         }
 
@@ -344,7 +344,7 @@ namespace AGE
         /// downwards, one text line a row, columns as wide as their longest text.</summary>
         public void InserirTabVertices(List<List<string>> table, List<List<string>> memo, double textH)
         {
-            Point3d? p = B1Pick("@VERTICES_string3");
+            Point3d? p = PickPoint("@VERTICES_string3");
             if (p == null) return;
             var rows = new List<List<string>> { new[] { "@VERTICES_col0", "@VERTICES_col1", "@VERTICES_col2", "@VERTICES_col3", "@VERTICES_col4" }.Select(AGK_Translation_Loader.I18n.TXT).ToList() };
             rows.AddRange(table);
@@ -357,7 +357,7 @@ namespace AGE
             }
         }
 
-        static List<(int num, string area, double value)> B1AreaLabels()
+        static List<(int num, string area, double value)> FieldAreaLabels()
         {
             var res = new List<(int, string, double)>();
             Database db = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Database;
@@ -365,7 +365,7 @@ namespace AGE
             {
                 foreach (ObjectId id in (BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(db), OpenMode.ForRead))
                 {
-                    if (!(tr.GetObject(id, OpenMode.ForRead) is BlockReference br) || br.Name != B1_AREA_LABEL || br.AttributeCollection.Count < 3) continue;
+                    if (!(tr.GetObject(id, OpenMode.ForRead) is BlockReference br) || br.Name != AREA_LABEL_BLOCK || br.AttributeCollection.Count < 3) continue;
                     var att = br.AttributeCollection.Cast<ObjectId>().Select(a => ((AttributeReference)tr.GetObject(a, OpenMode.ForRead)).TextString).ToList();
                     if (int.TryParse(att[0], out int n))
                         res.Add((n, att[1], double.TryParse(att[2], out double v) ? v : 0));
@@ -378,8 +378,8 @@ namespace AGE
         /// <summary>Table of the numbered fields (their area labels) and the total, from a picked corner downwards.</summary>
         public void InserirTabelaAreas()
         {
-            var labels = B1AreaLabels();
-            Point3d? p = B1Pick("@GONUM_string1");
+            var labels = FieldAreaLabels();
+            Point3d? p = PickPoint("@GONUM_string1");
             if (p == null || labels.Count == 0) return;
             double h = 2.5, y = p.Value.Y;
             Action<string, string> line = (a, b) =>
@@ -396,13 +396,13 @@ namespace AGE
         /// <summary>One more than the highest field number on the drawing's area labels (1 when there is none).</summary>
         public int proximo_numero_talhao()
         {
-            var labels = B1AreaLabels();
+            var labels = FieldAreaLabels();
             return labels.Count == 0 ? 1 : labels.Max(l => l.num) + 1;
         }
     }
 
     /// <summary>Lays out a dialog: a caption (through I18n) and its control per row, buttons below.</summary>
-    static class B1Layout
+    static class RowLayout
     {
         public static T Row<T>(Form f, string key, T c, ref int y) where T : Control
         {
@@ -443,17 +443,17 @@ namespace AGE
         public AEC()
         {
             int y = 12;
-            nrHText = B1Layout.Row(this, "@AEC_lblHText", B1Layout.Number("nrHText", 2, 10000), ref y);
-            chkCriarPol = B1Layout.Row(this, "@AEC_chkCriarPol", new CheckBox { Name = "chkCriarPol" }, ref y);
-            AcceptButton = B1Layout.Button(this, "btnOK", "@AEC_btnOK", 12, y, (s, e) => Close(new AEC_RET { RETURN = 1, HText = (double)nrHText.Value, CriarPol = chkCriarPol.Checked }));
-            CancelButton = B1Layout.Button(this, "btnCancel", "@AEC_btnCancel", 196, y, (s, e) => Close(new AEC_RET { RETURN = 0 }));
-            B1Layout.Finish(this, "@AEC_AEC", y);
+            nrHText = RowLayout.Row(this, "@AEC_lblHText", RowLayout.Number("nrHText", 2, 10000), ref y);
+            chkCriarPol = RowLayout.Row(this, "@AEC_chkCriarPol", new CheckBox { Name = "chkCriarPol" }, ref y);
+            AcceptButton = RowLayout.Button(this, "btnOK", "@AEC_btnOK", 12, y, (s, e) => Close(new AEC_RET { RETURN = 1, HText = (double)nrHText.Value, CriarPol = chkCriarPol.Checked }));
+            CancelButton = RowLayout.Button(this, "btnCancel", "@AEC_btnCancel", 196, y, (s, e) => Close(new AEC_RET { RETURN = 0 }));
+            RowLayout.Finish(this, "@AEC_AEC", y);
         }
 
         protected override void OnLoad(EventArgs e)
         {
             AGENGINE._aecRet = new AEC_RET { RETURN = 0 };
-            nrHText.Value = B1Layout.Key("AEC_01", "2", nrHText);
+            nrHText.Value = RowLayout.Key("AEC_01", "2", nrHText);
             chkCriarPol.Checked = AGENGINE.AGE_GETKEY("AEC_02", "1") == "1";
             base.OnLoad(e);
         }
@@ -479,19 +479,19 @@ namespace AGE
         public GRID()
         {
             int y = 12;
-            nrD = B1Layout.Row(this, "@GRID_lblD", B1Layout.Number("nrD", 2, 100000), ref y);
-            cmbOQDES = B1Layout.Row(this, "@GRID_lblOQDES", new ComboBox { Name = "cmbOQDES", DropDownStyle = ComboBoxStyle.DropDownList }, ref y);
+            nrD = RowLayout.Row(this, "@GRID_lblD", RowLayout.Number("nrD", 2, 100000), ref y);
+            cmbOQDES = RowLayout.Row(this, "@GRID_lblOQDES", new ComboBox { Name = "cmbOQDES", DropDownStyle = ComboBoxStyle.DropDownList }, ref y);
             cmbOQDES.Items.AddRange(new object[] { AGK_Translation_Loader.I18n.TXT("@GRID_string1"), AGK_Translation_Loader.I18n.TXT("@GRID_string2"), AGK_Translation_Loader.I18n.TXT("@GRID_string3") });
-            AcceptButton = B1Layout.Button(this, "btnOK", "@GRID_btnOK", 12, y, (s, e) => Close(1));
-            CancelButton = B1Layout.Button(this, "btnCancel", "@GRID_btnCancel", 196, y, (s, e) => Close(0));
-            B1Layout.Finish(this, "@GRID_GRID", y);
+            AcceptButton = RowLayout.Button(this, "btnOK", "@GRID_btnOK", 12, y, (s, e) => Close(1));
+            CancelButton = RowLayout.Button(this, "btnCancel", "@GRID_btnCancel", 196, y, (s, e) => Close(0));
+            RowLayout.Finish(this, "@GRID_GRID", y);
         }
 
         protected override void OnLoad(EventArgs e)
         {
             AGENGINE._gridRet = new GRID_RET { RETURN = 0 };
             nrD.Minimum = 0.01m;
-            nrD.Value = B1Layout.Key("GRID_01", "10", nrD);
+            nrD.Value = RowLayout.Key("GRID_01", "10", nrD);
             int.TryParse(AGENGINE.AGE_GETKEY("GRID_02", "0"), out int sel);
             cmbOQDES.SelectedIndex = Math.Max(0, Math.Min(2, sel));
             base.OnLoad(e);
@@ -527,12 +527,12 @@ namespace AGE
             foreach (string c in new[] { "De", "Para", "Graus", "Min", "Seg", "Dist" })
                 dgv.Columns.Add("col" + c, AGK_Translation_Loader.I18n.TXT("@MEMORIAL_col" + c));
             dgv.Location = new System.Drawing.Point(12, y); Controls.Add(dgv); y += 228;
-            txtX = B1Layout.Row(this, "@MEMORIAL_lblX", new TextBox { Name = "txtX" }, ref y);
-            txtY = B1Layout.Row(this, "@MEMORIAL_lblY", new TextBox { Name = "txtY" }, ref y);
-            B1Layout.Button(this, "btnPick", "@MEMORIAL_btnPick", 12, y, (s, e) => Close(2)); y += 42;
-            AcceptButton = B1Layout.Button(this, "btnOK", "@MEMORIAL_btnOK", 12, y, (s, e) => Close(1));
-            CancelButton = B1Layout.Button(this, "btnCancel", "@MEMORIAL_btnCancel", 196, y, (s, e) => Close(0));
-            B1Layout.Finish(this, "@MEMORIAL_MEMORIAL", y);
+            txtX = RowLayout.Row(this, "@MEMORIAL_lblX", new TextBox { Name = "txtX" }, ref y);
+            txtY = RowLayout.Row(this, "@MEMORIAL_lblY", new TextBox { Name = "txtY" }, ref y);
+            RowLayout.Button(this, "btnPick", "@MEMORIAL_btnPick", 12, y, (s, e) => Close(2)); y += 42;
+            AcceptButton = RowLayout.Button(this, "btnOK", "@MEMORIAL_btnOK", 12, y, (s, e) => Close(1));
+            CancelButton = RowLayout.Button(this, "btnCancel", "@MEMORIAL_btnCancel", 196, y, (s, e) => Close(0));
+            RowLayout.Finish(this, "@MEMORIAL_MEMORIAL", y);
         }
 
         protected override void OnLoad(EventArgs e)
@@ -573,13 +573,13 @@ namespace AGE
         public NUMBERING()
         {
             int y = 12;
-            nrInicial = B1Layout.Row(this, "@NUMBERING_lblNroInicial", B1Layout.Number("nrInicial", 0, 100000), ref y);
-            cmbUni = B1Layout.Row(this, "@NUMBERING_lblUniArea", new ComboBox { Name = "cmbUni", DropDownStyle = ComboBoxStyle.DropDownList }, ref y);
+            nrInicial = RowLayout.Row(this, "@NUMBERING_lblNroInicial", RowLayout.Number("nrInicial", 0, 100000), ref y);
+            cmbUni = RowLayout.Row(this, "@NUMBERING_lblUniArea", new ComboBox { Name = "cmbUni", DropDownStyle = ComboBoxStyle.DropDownList }, ref y);
             cmbUni.Items.AddRange(new object[] { "m", "ha", "ac" });
-            B1Layout.Button(this, "btnTable", "@NUMBERING_btnTable", 12, y, (s, e) => Close(2)); y += 42;
-            AcceptButton = B1Layout.Button(this, "btnOK", "@NUMBERING_btnOK", 12, y, (s, e) => Close(1));
-            CancelButton = B1Layout.Button(this, "btnCancel", "@NUMBERING_btnCancel", 196, y, (s, e) => Close(0));
-            B1Layout.Finish(this, "@NUMBERING_NUMBERING", y);
+            RowLayout.Button(this, "btnTable", "@NUMBERING_btnTable", 12, y, (s, e) => Close(2)); y += 42;
+            AcceptButton = RowLayout.Button(this, "btnOK", "@NUMBERING_btnOK", 12, y, (s, e) => Close(1));
+            CancelButton = RowLayout.Button(this, "btnCancel", "@NUMBERING_btnCancel", 196, y, (s, e) => Close(0));
+            RowLayout.Finish(this, "@NUMBERING_NUMBERING", y);
         }
 
         protected override void OnLoad(EventArgs e)
@@ -609,19 +609,19 @@ namespace AGE
         public ROADS()
         {
             int y = 12;
-            nrWidth = B1Layout.Row(this, "@ROADS_lblWidth", B1Layout.Number("nrWidth", 2, 10000), ref y);
-            chkKeep = B1Layout.Row(this, "@ROADS_chkKeep", new CheckBox { Name = "chkKeep" }, ref y);
-            chkDel = B1Layout.Row(this, "@ROADS_chkDel", new CheckBox { Name = "chkDel" }, ref y);
-            B1Layout.Button(this, "btnCreate", "@ROADS_btnCreate", 12, y, (s, e) => Close(1));
-            B1Layout.Button(this, "btnJoin", "@ROADS_btnJoin", 196, y, (s, e) => Close(2)); y += 42;
-            CancelButton = B1Layout.Button(this, "btnCancel", "@ROADS_btnCancel", 196, y, (s, e) => Close(0));
-            B1Layout.Finish(this, "@ROADS_ROADS", y);
+            nrWidth = RowLayout.Row(this, "@ROADS_lblWidth", RowLayout.Number("nrWidth", 2, 10000), ref y);
+            chkKeep = RowLayout.Row(this, "@ROADS_chkKeep", new CheckBox { Name = "chkKeep" }, ref y);
+            chkDel = RowLayout.Row(this, "@ROADS_chkDel", new CheckBox { Name = "chkDel" }, ref y);
+            RowLayout.Button(this, "btnCreate", "@ROADS_btnCreate", 12, y, (s, e) => Close(1));
+            RowLayout.Button(this, "btnJoin", "@ROADS_btnJoin", 196, y, (s, e) => Close(2)); y += 42;
+            CancelButton = RowLayout.Button(this, "btnCancel", "@ROADS_btnCancel", 196, y, (s, e) => Close(0));
+            RowLayout.Finish(this, "@ROADS_ROADS", y);
         }
 
         protected override void OnLoad(EventArgs e)
         {
             AGENGINE._roadsRet = new ROADS_RET { RETURN = 0 };
-            nrWidth.Value = B1Layout.Key("ROADS_01", "6", nrWidth);
+            nrWidth.Value = RowLayout.Key("ROADS_01", "6", nrWidth);
             chkKeep.Checked = AGENGINE.AGE_GETKEY("ROADS_02", "0") == "1";
             chkDel.Checked = AGENGINE.AGE_GETKEY("ROADS_03", "0") == "1";
             base.OnLoad(e);
@@ -650,13 +650,13 @@ namespace AGE
         public SPLIT()
         {
             int y = 12;
-            lblATOT = B1Layout.Row(this, "@SPLIT_lblATOT", new Label { Name = "lblATOT" }, ref y);
-            nrArea = B1Layout.Row(this, "@SPLIT_lblArea", B1Layout.Number("nrArea", 2, 1000000000), ref y);
-            chkRoad = B1Layout.Row(this, "@SPLIT_chkRoad", new CheckBox { Name = "chkRoad" }, ref y);
-            nrRoadW = B1Layout.Row(this, "@SPLIT_lblRoadW", B1Layout.Number("nrRoadW", 2, 10000), ref y);
-            AcceptButton = B1Layout.Button(this, "btnOK", "@SPLIT_btnOK", 12, y, (s, e) => Close(1));
-            CancelButton = B1Layout.Button(this, "btnCancel", "@SPLIT_btnCancel", 196, y, (s, e) => Close(0));
-            B1Layout.Finish(this, "@SPLIT_SPLIT", y);
+            lblATOT = RowLayout.Row(this, "@SPLIT_lblATOT", new Label { Name = "lblATOT" }, ref y);
+            nrArea = RowLayout.Row(this, "@SPLIT_lblArea", RowLayout.Number("nrArea", 2, 1000000000), ref y);
+            chkRoad = RowLayout.Row(this, "@SPLIT_chkRoad", new CheckBox { Name = "chkRoad" }, ref y);
+            nrRoadW = RowLayout.Row(this, "@SPLIT_lblRoadW", RowLayout.Number("nrRoadW", 2, 10000), ref y);
+            AcceptButton = RowLayout.Button(this, "btnOK", "@SPLIT_btnOK", 12, y, (s, e) => Close(1));
+            CancelButton = RowLayout.Button(this, "btnCancel", "@SPLIT_btnCancel", 196, y, (s, e) => Close(0));
+            RowLayout.Finish(this, "@SPLIT_SPLIT", y);
         }
 
         protected override void OnLoad(EventArgs e)
@@ -664,9 +664,9 @@ namespace AGE
             AGENGINE._splitRet = new SPLIT_RET { RETURN = 0 };
             lblATOT.Text = ATOT.ToString("0.00", AGENGINE.INVARIANT) + " m2 (" + (ATOT / 10000).ToString("0.0000", AGENGINE.INVARIANT) + " ha)";
             nrArea.Maximum = Math.Max(0.01m, (decimal)ATOT);
-            nrArea.Value = B1Layout.Key("SPLIT_01", (ATOT / 2).ToString(AGENGINE.INVARIANT), nrArea);
+            nrArea.Value = RowLayout.Key("SPLIT_01", (ATOT / 2).ToString(AGENGINE.INVARIANT), nrArea);
             chkRoad.Checked = AGENGINE.AGE_GETKEY("SPLIT_02", "0") == "1";
-            nrRoadW.Value = B1Layout.Key("SPLIT_03", "6", nrRoadW);
+            nrRoadW.Value = RowLayout.Key("SPLIT_03", "6", nrRoadW);
             base.OnLoad(e);
         }
 
@@ -693,21 +693,21 @@ namespace AGE
         public VERTICES()
         {
             int y = 12;
-            nrHText = B1Layout.Row(this, "@VERTICES_lblHText", B1Layout.Number("nrHText", 2, 10000), ref y);
-            chkAntiH = B1Layout.Row(this, "@VERTICES_chkAntiH", new CheckBox { Name = "chkAntiH" }, ref y);
-            chkNumerarV = B1Layout.Row(this, "@VERTICES_chkNumerarV", new CheckBox { Name = "chkNumerarV" }, ref y);
-            cmbLabelSegs = B1Layout.Row(this, "@VERTICES_lblLabelSegs", new ComboBox { Name = "cmbLabelSegs", DropDownStyle = ComboBoxStyle.DropDownList }, ref y);
+            nrHText = RowLayout.Row(this, "@VERTICES_lblHText", RowLayout.Number("nrHText", 2, 10000), ref y);
+            chkAntiH = RowLayout.Row(this, "@VERTICES_chkAntiH", new CheckBox { Name = "chkAntiH" }, ref y);
+            chkNumerarV = RowLayout.Row(this, "@VERTICES_chkNumerarV", new CheckBox { Name = "chkNumerarV" }, ref y);
+            cmbLabelSegs = RowLayout.Row(this, "@VERTICES_lblLabelSegs", new ComboBox { Name = "cmbLabelSegs", DropDownStyle = ComboBoxStyle.DropDownList }, ref y);
             for (int i = 0; i < 4; i++) cmbLabelSegs.Items.Add(AGK_Translation_Loader.I18n.TXT("@VERTICES_seg" + i));
-            B1Layout.Button(this, "btnTable", "@VERTICES_btnTable", 12, y, (s, e) => Close(1));
-            B1Layout.Button(this, "btnMemorial", "@VERTICES_btnMemorial", 196, y, (s, e) => Close(2)); y += 42;
-            CancelButton = B1Layout.Button(this, "btnCancel", "@VERTICES_btnCancel", 196, y, (s, e) => Close(0));
-            B1Layout.Finish(this, "@VERTICES_VERTICES", y);
+            RowLayout.Button(this, "btnTable", "@VERTICES_btnTable", 12, y, (s, e) => Close(1));
+            RowLayout.Button(this, "btnMemorial", "@VERTICES_btnMemorial", 196, y, (s, e) => Close(2)); y += 42;
+            CancelButton = RowLayout.Button(this, "btnCancel", "@VERTICES_btnCancel", 196, y, (s, e) => Close(0));
+            RowLayout.Finish(this, "@VERTICES_VERTICES", y);
         }
 
         protected override void OnLoad(EventArgs e)
         {
             AGENGINE._verticesRet = new VERTICES_RET { RETURN = 0 };
-            nrHText.Value = B1Layout.Key("VERTICES_01", "2", nrHText);
+            nrHText.Value = RowLayout.Key("VERTICES_01", "2", nrHText);
             chkAntiH.Checked = AGENGINE.AGE_GETKEY("VERTICES_02", "0") == "1";
             chkNumerarV.Checked = AGENGINE.AGE_GETKEY("VERTICES_03", "1") == "1";
             int.TryParse(AGENGINE.AGE_GETKEY("VERTICES_04", "1"), out int segs);

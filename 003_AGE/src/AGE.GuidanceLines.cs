@@ -27,10 +27,10 @@ namespace AGE
         public static PIVOTLINES_RET _pivotlinesRet = new PIVOTLINES_RET();
         public static List<Coordinate> AGE_OPTIMIZE_LIMITS;
 
-        static readonly GeometryFactory B2GF = new GeometryFactory();
+        static readonly GeometryFactory LineFactory = new GeometryFactory();
 
         // Linear parts of a geometry (lines, or the rings of polygons) as coordinate lists.
-        static List<List<Coordinate>> B2Parts(Geometry g)
+        static List<List<Coordinate>> LinearParts(Geometry g)
         {
             var res = new List<List<Coordinate>>();
             for (int i = 0; i < g.NumGeometries; i++)
@@ -46,15 +46,15 @@ namespace AGE
             return res;
         }
 
-        static Polygon B2Ring(List<Coordinate> ring)
+        static Polygon ClosedPolygon(List<Coordinate> ring)
         {
             var pts = ring.Select(c => new Coordinate(c.X, c.Y)).ToList();
             if (!pts[0].Equals2D(pts[pts.Count - 1])) pts.Add(pts[0].Copy());
-            return B2GF.CreatePolygon(pts.ToArray());
+            return LineFactory.CreatePolygon(pts.ToArray());
         }
 
         // The line offset by dist, positive to the left of travel (NetTopologySuite's sign).
-        internal static List<Coordinate> B2Offset(List<Coordinate> line, double dist, bool round)
+        internal static List<Coordinate> OffsetLine(List<Coordinate> line, double dist, bool round)
         {
             if (dist == 0) return line.Select(c => new Coordinate(c.X, c.Y)).ToList();
             var prm = new BufferParameters { EndCapStyle = EndCapStyle.Flat, JoinStyle = round ? JoinStyle.Round : JoinStyle.Mitre, IsSingleSided = true };
@@ -62,7 +62,7 @@ namespace AGE
         }
 
         // +1 when p lies left of the line's nearest segment, -1 right.
-        static int B2Side(List<Coordinate> line, Coordinate p)
+        static int SideOf(List<Coordinate> line, Coordinate p)
         {
             int best = 0; double d = double.MaxValue;
             for (int i = 0; i + 1 < line.Count; i++)
@@ -74,7 +74,7 @@ namespace AGE
         }
 
         // A line lengthened at both ends by ext along its end segments.
-        static List<Coordinate> B2Extend(List<Coordinate> line, double ext)
+        static List<Coordinate> ExtendEnds(List<Coordinate> line, double ext)
         {
             var res = line.Select(c => new Coordinate(c.X, c.Y)).ToList();
             if (res.Count < 2 || ext == 0) return res;
@@ -130,8 +130,8 @@ namespace AGE
             var res = new List<bool>();
             foreach (var a in areas)
             {
-                var pg = B2Ring(a);
-                res.Add(!covered.Any(c => pg.Covers(B2GF.CreatePoint(c))));
+                var pg = ClosedPolygon(a);
+                res.Add(!covered.Any(c => pg.Covers(LineFactory.CreatePoint(c))));
             }
             return res;
         }
@@ -142,7 +142,7 @@ namespace AGE
             var res = new List<List<Coordinate>>();
             if (outline.Count < 2) return res;
             foreach (var piece in AGE_BREAK_BYANGLE(outline, minAng))
-                if (piece.Count > 1 && AGE_LINESTRING(piece).Length >= minLen) res.Add(B2Extend(piece, ext));
+                if (piece.Count > 1 && AGE_LINESTRING(piece).Length >= minLen) res.Add(ExtendEnds(piece, ext));
             return res;
         }
 
@@ -156,7 +156,7 @@ namespace AGE
             var cuts = breakPts.Select(p => lil.Project(p)).Concat(new[] { 0.0, ls.Length }).Distinct().OrderBy(d => d).ToList();
             for (int i = 0; i + 1 < cuts.Count; i++)
                 if (cuts[i + 1] - cuts[i] > 1e-9)
-                    res.Add(B2Extend(lil.ExtractLine(cuts[i], cuts[i + 1]).Coordinates.ToList(), ext));
+                    res.Add(ExtendEnds(lil.ExtractLine(cuts[i], cuts[i + 1]).Coordinates.ToList(), ext));
             return res;
         }
 
@@ -168,7 +168,7 @@ namespace AGE
         {
             var res = new List<List<Coordinate>>();
             if (limits == null || limits.Count < 3 || spc <= 0) return res;
-            var pg = B2Ring(limits);
+            var pg = ClosedPolygon(limits);
             var ring = pg.ExteriorRing.Coordinates;
             int i = Math.Max(0, Math.Min(itemSel, ring.Length - 2));
             Coordinate a = ring[i], b = ring[i + 1];
@@ -177,8 +177,8 @@ namespace AGE
             for (double d = spc / 2; d <= diag; d += spc)
             {
                 var p = PolarPoint(a, ang + side * Math.PI / 2, d);
-                var line = B2GF.CreateLineString(new[] { PolarPoint(p, ang, -diag), PolarPoint(p, ang, 2 * diag) });
-                foreach (var part in B2Parts(pg.Intersection(line)))
+                var line = LineFactory.CreateLineString(new[] { PolarPoint(p, ang, -diag), PolarPoint(p, ang, 2 * diag) });
+                foreach (var part in LinearParts(pg.Intersection(line)))
                     res.Add(new List<Coordinate> { part[0], part[part.Count - 1] });
             }
             return res;
@@ -188,7 +188,7 @@ namespace AGE
         public static List<Coordinate> AGK_CVR_SBUFFER(LineString line, Coordinate sidePt)
         {
             var pts = line.Coordinates.ToList();
-            return B2Offset(pts, B2Side(pts, sidePt) * line.Distance(B2GF.CreatePoint(sidePt)), false);
+            return OffsetLine(pts, SideOf(pts, sidePt) * line.Distance(LineFactory.CreatePoint(sidePt)), false);
         }
 
         static List<Coordinate> _agkCoverBase;
@@ -209,12 +209,12 @@ namespace AGE
         {
             var res = new List<List<Coordinate>>();
             if (offsetPts == null || offsetPts.Count < 2 || _agkCoverBase == null) return res;
-            var region = guides.Where(g => g.Count > 3).Select(B2Ring).Where(p => p.IsValid && p.Covers(B2GF.CreatePoint(pick))).OrderBy(p => p.Area).FirstOrDefault();
+            var region = guides.Where(g => g.Count > 3).Select(ClosedPolygon).Where(p => p.IsValid && p.Covers(LineFactory.CreatePoint(pick))).OrderBy(p => p.Area).FirstOrDefault();
             double spc = AGE_LINESTRING(offsetPts).Distance(AGE_LINESTRING(_agkCoverBase));
             if (region == null || spc <= 0) return res;
             int k = (int)Math.Ceiling((region.EnvelopeInternal.Diameter + AGE_LINESTRING(offsetPts).Distance(region)) / spc);
             for (int i = -k; i <= k; i++)
-                foreach (var part in B2Parts(region.Intersection(AGE_LINESTRING(B2Offset(offsetPts, i * spc, false)))))
+                foreach (var part in LinearParts(region.Intersection(AGE_LINESTRING(OffsetLine(offsetPts, i * spc, false)))))
                     if (part.Count > 1 && !(_agkCoverBuffer?.Covers(AGE_LINESTRING(part)) ?? false)) res.Add(part);
             return res;
         }
@@ -229,7 +229,7 @@ namespace AGE
             for (int i = 1; i <= k; i++)
                 foreach (int s in new[] { 1, -1 })
                 {
-                    var g = field.Intersection(AGE_LINESTRING(B2Offset(pts, s * i * w, false)));
+                    var g = field.Intersection(AGE_LINESTRING(OffsetLine(pts, s * i * w, false)));
                     if (!g.IsEmpty) res.Add(g);
                 }
             return res;
@@ -239,14 +239,14 @@ namespace AGE
         public static List<List<Coordinate>> AGE_CROP_LINES(List<List<Coordinate>> guides, List<List<Coordinate>> cover, int n, double spc, bool round)
         {
             var res = new List<List<Coordinate>>();
-            Geometry area = cover.Count > 0 ? B2GF.BuildGeometry(cover.Select(B2Ring).Select(p => (Geometry)p.Buffer(0)).ToList()).Union() : null;
+            Geometry area = cover.Count > 0 ? LineFactory.BuildGeometry(cover.Select(ClosedPolygon).Select(p => (Geometry)p.Buffer(0)).ToList()).Union() : null;
             foreach (var g in guides.Where(g => g.Count > 1))
                 for (int k = 1; k <= n; k++)
                 {
-                    var off = B2Offset(g, -k * spc, round);
+                    var off = OffsetLine(g, -k * spc, round);
                     if (off.Count < 2) continue;
                     if (area == null) res.Add(off);
-                    else res.AddRange(B2Parts(area.Intersection(AGE_LINESTRING(off))));
+                    else res.AddRange(LinearParts(area.Intersection(AGE_LINESTRING(off))));
                 }
             return res;
         }
@@ -263,13 +263,13 @@ namespace AGE
             var prm = new BufferParameters { JoinStyle = round ? JoinStyle.Round : JoinStyle.Mitre };
             foreach (var f in fields.Where(f => f.Count > 3))
             {
-                var pg = B2Ring(f).Buffer(0);
-                for (int k = 1; k <= nLin; k++) guides.AddRange(B2Parts(pg.Buffer(-(k - 0.5) * spc, prm)));
+                var pg = ClosedPolygon(f).Buffer(0);
+                for (int k = 1; k <= nLin; k++) guides.AddRange(LinearParts(pg.Buffer(-(k - 0.5) * spc, prm)));
                 if (withCrop)
-                    for (int k = 1; k <= (int)qtdCrop && k * spcCrop <= nLin * spc; k++) crop.AddRange(B2Parts(pg.Buffer(-k * spcCrop, prm)));
+                    for (int k = 1; k <= (int)qtdCrop && k * spcCrop <= nLin * spc; k++) crop.AddRange(LinearParts(pg.Buffer(-k * spcCrop, prm)));
                 var inside = pg.Buffer(-nLin * spc, prm);
-                inner.AddRange(B2Parts(inside));
-                covered.AddRange(B2Parts(pg.Difference(inside)));
+                inner.AddRange(LinearParts(inside));
+                covered.AddRange(LinearParts(pg.Difference(inside)));
             }
             return (guides, crop, inner, covered);
         }
@@ -305,11 +305,11 @@ namespace AGE
 
         // The line with each stretch inside zone replaced by the zone's boundary between its entry and exit, on the
         // side of pick (or the shorter way round without one); cut at the zone when detour is false.
-        static List<List<Coordinate>> B2Detour(Polygon zone, List<Coordinate> line, bool detour, Coordinate pick)
+        static List<List<Coordinate>> DetourZone(Polygon zone, List<Coordinate> line, bool detour, Coordinate pick)
         {
             var ls = AGE_LINESTRING(line);
             if (!ls.Intersects(zone)) return new List<List<Coordinate>> { line };
-            var outside = B2Parts(ls.Difference(zone));
+            var outside = LinearParts(ls.Difference(zone));
             if (!detour || outside.Count < 2) return outside;
             var ring = (LineString)zone.ExteriorRing;
             var lil = new NetTopologySuite.LinearReferencing.LengthIndexedLine(ring);
@@ -322,8 +322,8 @@ namespace AGE
                                     : lil.ExtractLine(a, ring.Length).Coordinates.Concat(lil.ExtractLine(0, b).Coordinates.Skip(1))).ToList();
                 if (a <= b) other.Reverse();
                 bool usePick = pick != null && (pick.X != 0 || pick.Y != 0);
-                double s1 = usePick ? AGE_LINESTRING(one).Distance(B2GF.CreatePoint(pick)) : AGE_LINESTRING(one).Length;
-                double s2 = usePick ? AGE_LINESTRING(other).Distance(B2GF.CreatePoint(pick)) : AGE_LINESTRING(other).Length;
+                double s1 = usePick ? AGE_LINESTRING(one).Distance(LineFactory.CreatePoint(pick)) : AGE_LINESTRING(one).Length;
+                double s2 = usePick ? AGE_LINESTRING(other).Distance(LineFactory.CreatePoint(pick)) : AGE_LINESTRING(other).Length;
                 path.AddRange((s1 <= s2 ? one : other).Skip(1));
                 path.AddRange(outside[i].Skip(1));
             }
@@ -339,10 +339,10 @@ namespace AGE
         {
             foreach (var f in fields.Where(f => f.Count > 3 && (inter || back)))
             {
-                var zone = B2Ring(f).Buffer(afa).Buffer(r).Buffer(-r) as Polygon;
+                var zone = ClosedPolygon(f).Buffer(afa).Buffer(r).Buffer(-r) as Polygon;
                 if (zone == null) continue;
-                guides = guides.SelectMany(g => B2Detour(zone, g, back, pick)).Where(g => g.Count > 1).ToList();
-                crop = crop.SelectMany(g => B2Detour(zone, g, back, pick)).Where(g => g.Count > 1).ToList();
+                guides = guides.SelectMany(g => DetourZone(zone, g, back, pick)).Where(g => g.Count > 1).ToList();
+                crop = crop.SelectMany(g => DetourZone(zone, g, back, pick)).Where(g => g.Count > 1).ToList();
             }
             return (guides, crop);
         }
@@ -350,10 +350,10 @@ namespace AGE
         /// <summary>The path's detour round the obstacle kept r clear (on pick's side) and the points where the path meets that clearance.</summary>
         public static (List<List<Coordinate>> axes, List<Coordinate> impacts) AGE_OBSTACLES_EXTRA(List<Coordinate> obstacleRing, List<Coordinate> path, double r, Coordinate pick)
         {
-            var zone = B2Ring(obstacleRing).Buffer(r) as Polygon;
+            var zone = ClosedPolygon(obstacleRing).Buffer(r) as Polygon;
             if (zone == null || path.Count < 2) return (new List<List<Coordinate>>(), new List<Coordinate>());
             var impacts = AGE_LINESTRING(path).Intersection(zone.ExteriorRing).Coordinates.Select(c => new Coordinate(c.X, c.Y)).ToList();
-            return (B2Detour(zone, path, true, pick), impacts);
+            return (DetourZone(zone, path, true, pick), impacts);
         }
 
         /// <summary>
@@ -372,7 +372,7 @@ namespace AGE
             {
                 double a = angCarr * Math.PI / 180;
                 var c0 = PolarPoint(centre, a + Math.PI / 2, largCarr / 2); var c1 = PolarPoint(centre, a - Math.PI / 2, largCarr / 2);
-                road = B2GF.CreatePolygon(new[] { c0, PolarPoint(c0, a, 2 * rExt), PolarPoint(c1, a, 2 * rExt), c1, c0.Copy() });
+                road = LineFactory.CreatePolygon(new[] { c0, PolarPoint(c0, a, 2 * rExt), PolarPoint(c1, a, 2 * rExt), c1, c0.Copy() });
             }
             var lines = new List<LineString>();
             if (tipo == "L")
@@ -387,7 +387,7 @@ namespace AGE
             }
             else
                 for (double r = rCen > 0 ? rCen : espLin; r <= rExt + 1e-9; r += espLin) lines.Add(AGE_LINESTRING(AGE_CIRCLE(centre, r, step(r))));
-            foreach (var l in lines) guides.AddRange(B2Parts(road == null ? l : l.Difference(road)));
+            foreach (var l in lines) guides.AddRange(LinearParts(road == null ? l : l.Difference(road)));
             double rOut = tipo == "M" ? rExt - recuo : rExt;
             Geometry field = AGE_LINESTRING(AGE_CIRCLE(centre, rOut, step(rOut))).Factory.CreatePolygon(AGE_CIRCLE(centre, rOut, step(rOut)).ToArray());
             if (road != null) field = field.Difference(road);
@@ -410,15 +410,15 @@ namespace AGE
             var ed = doc.Editor;
             Cria_Layer(AGENGINE.LAY_GUIDELINES, AGENGINE.RGB_GUIDELINES);
             Cria_Layer(AGENGINE.LAY_CROPLINES, AGENGINE.RGB_CROPLINES);
-            List<Coordinate> field = B2Pick(doc, "\nSelect the field: ", true), guide = field == null ? null : B2Pick(doc, "\nSelect the guide line: ", false);
+            List<Coordinate> field = PickPolyline(doc, "\nSelect the field: ", true), guide = field == null ? null : PickPolyline(doc, "\nSelect the guide line: ", false);
             if (guide == null || furrowSpc <= 0) return;
             AGENGINE.AGK_COVER_OFFSET(new CoordinateList(guide.ToArray()), 0);
-            var offset = AGENGINE.B2Offset(guide, furrowSpc, true);
+            var offset = AGENGINE.OffsetLine(guide, furrowSpc, true);
             var opt = new Autodesk.AutoCAD.EditorInput.PromptPointOptions("\nClick inside the field: ") { AllowNone = true };
             for (var pr = ed.GetPoint(opt); pr.Status == Autodesk.AutoCAD.EditorInput.PromptStatus.OK; pr = ed.GetPoint(opt))
             {
                 var furrows = AGENGINE.AGK_FURROWS(offset, new List<List<Coordinate>> { field }, new Coordinate(pr.Value.X, pr.Value.Y))
-                    .Select(f => B2Thin(f, minVertSpc)).ToList();
+                    .Select(f => ThinVertices(f, minVertSpc)).ToList();
                 if (confirm && ed.GetKeywords("\nDraw " + furrows.Count + " furrows? [Yes/No]", "Yes", "No").StringResult != "Yes") continue;
                 foreach (var f in furrows) CriaPlineLayer(f, AGENGINE.LAY_GUIDELINES, 0, false, 0);
                 if (cropIncl)
@@ -428,7 +428,7 @@ namespace AGE
         }
 
         // Drops the vertices closer than min to the last one kept; both ends stay.
-        static List<Coordinate> B2Thin(List<Coordinate> line, double min)
+        static List<Coordinate> ThinVertices(List<Coordinate> line, double min)
         {
             var res = new List<Coordinate> { line[0] };
             for (int i = 1; i < line.Count - 1; i++) if (line[i].Distance(res[res.Count - 1]) >= min) res.Add(line[i]);
@@ -437,7 +437,7 @@ namespace AGE
         }
 
         // One polyline picked by the user, as its vertices (closed: the first repeated); null when none is picked.
-        static List<Coordinate> B2Pick(Document doc, string msg, bool closed)
+        static List<Coordinate> PickPolyline(Document doc, string msg, bool closed)
         {
             var res = doc.Editor.GetEntity(msg);
             if (res.Status != Autodesk.AutoCAD.EditorInput.PromptStatus.OK) return null;
@@ -454,7 +454,7 @@ namespace AGE
 
     // Builds the guidance-line dialogs: one row per value (caption through I18n as "@<FORM>_<control>", value kept under its key
     // with AGE_GETKEY/AGE_SETKEY) and a row of buttons; closing without one of them leaves the result's RETURN 0.
-    static class B2Dialog
+    static class GuidanceDialogBuilder
     {
         static readonly System.Globalization.CultureInfo INV = System.Globalization.CultureInfo.InvariantCulture;
 
@@ -525,11 +525,11 @@ namespace AGE
         protected override void OnLoad(EventArgs e)
         {
             AGENGINE._breaxtendRet = new BREAXTEND_RET { RETURN = 0 };
-            var ang = B2Dialog.Num(this, "nrMinAng", "BRX_01", "30");
-            var len = B2Dialog.Num(this, "nrMinLen", "BRX_02", "10");
-            var ext = B2Dialog.Num(this, "nrMedExt", "BRX_03", "5");
-            Action ret(int r) => () => AGENGINE._breaxtendRet = new BREAXTEND_RET { RETURN = r, MINANG = B2Dialog.D(ang), MINLEN = B2Dialog.D(len), MEDEXT = B2Dialog.D(ext) };
-            B2Dialog.Buttons(this, ("btnAngle", ret(1)), ("btnPoints", ret(2)));
+            var ang = GuidanceDialogBuilder.Num(this, "nrMinAng", "BRX_01", "30");
+            var len = GuidanceDialogBuilder.Num(this, "nrMinLen", "BRX_02", "10");
+            var ext = GuidanceDialogBuilder.Num(this, "nrMedExt", "BRX_03", "5");
+            Action ret(int r) => () => AGENGINE._breaxtendRet = new BREAXTEND_RET { RETURN = r, MINANG = GuidanceDialogBuilder.D(ang), MINLEN = GuidanceDialogBuilder.D(len), MEDEXT = GuidanceDialogBuilder.D(ext) };
+            GuidanceDialogBuilder.Buttons(this, ("btnAngle", ret(1)), ("btnPoints", ret(2)));
             base.OnLoad(e);
         }
     }
@@ -540,24 +540,24 @@ namespace AGE
         protected override void OnLoad(EventArgs e)
         {
             AGENGINE._furrowsRet = new FURROWS_RET { RETURN = 0 };
-            var spc = B2Dialog.Num(this, "nrFurrowsSpc", "FUR_01", "3");
-            var crop = B2Dialog.Chk(this, "chkCropIncluded", "FUR_02");
-            var qtd = B2Dialog.Num(this, "nrCropQtdLin", "FUR_03", "2", 0);
-            var cspc = B2Dialog.Num(this, "nrCropSpc", "FUR_04", "1.5");
-            var vert = B2Dialog.Num(this, "nrMinVertSpc", "FUR_05", "1");
-            var round = B2Dialog.Chk(this, "chkRound", "FUR_06");
-            var carr = B2Dialog.Num(this, "nrCarrSpc", "FUR_07", "0");
-            var conf = B2Dialog.Chk(this, "chkConfirm", "FUR_08");
-            var align = B2Dialog.Num(this, "nrAlignment", "FUR_09", "0", 0);
-            var adj = B2Dialog.Chk(this, "chkAdjOnly", "FUR_10");
-            var head = B2Dialog.Num(this, "nrHeadLandsQtdLin", "FUR_11", "2", 0);
+            var spc = GuidanceDialogBuilder.Num(this, "nrFurrowsSpc", "FUR_01", "3");
+            var crop = GuidanceDialogBuilder.Chk(this, "chkCropIncluded", "FUR_02");
+            var qtd = GuidanceDialogBuilder.Num(this, "nrCropQtdLin", "FUR_03", "2", 0);
+            var cspc = GuidanceDialogBuilder.Num(this, "nrCropSpc", "FUR_04", "1.5");
+            var vert = GuidanceDialogBuilder.Num(this, "nrMinVertSpc", "FUR_05", "1");
+            var round = GuidanceDialogBuilder.Chk(this, "chkRound", "FUR_06");
+            var carr = GuidanceDialogBuilder.Num(this, "nrCarrSpc", "FUR_07", "0");
+            var conf = GuidanceDialogBuilder.Chk(this, "chkConfirm", "FUR_08");
+            var align = GuidanceDialogBuilder.Num(this, "nrAlignment", "FUR_09", "0", 0);
+            var adj = GuidanceDialogBuilder.Chk(this, "chkAdjOnly", "FUR_10");
+            var head = GuidanceDialogBuilder.Num(this, "nrHeadLandsQtdLin", "FUR_11", "2", 0);
             Action ret(int r) => () => AGENGINE._furrowsRet = new FURROWS_RET
             {
-                RETURN = r, FurrowsSpc = B2Dialog.D(spc), CropIncluded = crop.Checked, CropQtdLin = (int)qtd.Value, CropSpc = B2Dialog.D(cspc),
-                MinVertSpc = B2Dialog.D(vert), Round = round.Checked, CarrSpc = B2Dialog.D(carr), Confirm = conf.Checked,
+                RETURN = r, FurrowsSpc = GuidanceDialogBuilder.D(spc), CropIncluded = crop.Checked, CropQtdLin = (int)qtd.Value, CropSpc = GuidanceDialogBuilder.D(cspc),
+                MinVertSpc = GuidanceDialogBuilder.D(vert), Round = round.Checked, CarrSpc = GuidanceDialogBuilder.D(carr), Confirm = conf.Checked,
                 Alignment = (int)align.Value, AdjOnly = adj.Checked, HeadLandsQtdLin = (int)head.Value
             };
-            B2Dialog.Buttons(this, ("btnFurrows", ret(1)), ("btnCropLines", ret(2)), ("btnHeadlands", ret(3)));
+            GuidanceDialogBuilder.Buttons(this, ("btnFurrows", ret(1)), ("btnCropLines", ret(2)), ("btnHeadlands", ret(3)));
             base.OnLoad(e);
         }
     }
@@ -572,13 +572,13 @@ namespace AGE
             AGENGINE._optimizationRet = new OPTIMIZATION_RET { RETURN = 0 };
             var lim = AGENGINE.AGE_OPTIMIZE_LIMITS ?? new List<Coordinate>();
             var edges = Enumerable.Range(0, Math.Max(0, lim.Count - 1)).Select(i => lim[i].Distance(lim[i + 1])).ToList();
-            var edge = B2Dialog.Combo(this, "cmbEdge", edges.Select((d, i) => (i + 1) + ": " + d.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)), edges.Count == 0 ? 0 : edges.IndexOf(edges.Max()));
-            var esp = B2Dialog.Num(this, "nrEsp", "OPT_01", "3");
-            var dv = B2Dialog.Num(this, "nrDv", "OPT_02", "10");
-            B2Dialog.Buttons(this, ("btnOk", () =>
+            var edge = GuidanceDialogBuilder.Combo(this, "cmbEdge", edges.Select((d, i) => (i + 1) + ": " + d.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)), edges.Count == 0 ? 0 : edges.IndexOf(edges.Max()));
+            var esp = GuidanceDialogBuilder.Num(this, "nrEsp", "OPT_01", "3");
+            var dv = GuidanceDialogBuilder.Num(this, "nrDv", "OPT_02", "10");
+            GuidanceDialogBuilder.Buttons(this, ("btnOk", () =>
             {
                 ITEMSEL = Math.Max(0, edge.SelectedIndex);
-                AGENGINE._optimizationRet = new OPTIMIZATION_RET { RETURN = 1, ESP = B2Dialog.D(esp), DV = B2Dialog.D(dv) };
+                AGENGINE._optimizationRet = new OPTIMIZATION_RET { RETURN = 1, ESP = GuidanceDialogBuilder.D(esp), DV = GuidanceDialogBuilder.D(dv) };
             }));
             base.OnLoad(e);
         }
@@ -590,8 +590,8 @@ namespace AGE
         protected override void OnLoad(EventArgs e)
         {
             AGENGINE._pivotRet = new PIVOT_RET { RETURN = 0 };
-            var rod = B2Dialog.Txt(this, "txtRodados", "PIV_01", "");
-            B2Dialog.Buttons(this, ("btnOk", () => AGENGINE._pivotRet = new PIVOT_RET { RETURN = 1, RODADOS = rod.Text }));
+            var rod = GuidanceDialogBuilder.Txt(this, "txtRodados", "PIV_01", "");
+            GuidanceDialogBuilder.Buttons(this, ("btnOk", () => AGENGINE._pivotRet = new PIVOT_RET { RETURN = 1, RODADOS = rod.Text }));
             base.OnLoad(e);
         }
     }
@@ -606,24 +606,24 @@ namespace AGE
         {
             AGENGINE._pivotlinesRet = new PIVOTLINES_RET { RETURN = 0 };
             var tipos = new[] { "C", "L", "M", "R" };
-            var tipo = B2Dialog.Combo(this, "cmbTipo", tipos, Array.IndexOf(tipos, AGENGINE.AGE_GETKEY("PVL_01", "C")));
+            var tipo = GuidanceDialogBuilder.Combo(this, "cmbTipo", tipos, Array.IndexOf(tipos, AGENGINE.AGE_GETKEY("PVL_01", "C")));
             tipo.SelectedIndexChanged += (s, a) => AGENGINE.AGE_SETKEY("PVL_01", (string)tipo.SelectedItem);
-            var rext = B2Dialog.Num(this, "nrRExterno", "PVL_02", "400");
+            var rext = GuidanceDialogBuilder.Num(this, "nrRExterno", "PVL_02", "400");
             if (P_RAD != null && P_CEN != null && (P_RAD.X != 0 || P_RAD.Y != 0)) rext.Value = Math.Min(rext.Maximum, (decimal)Math.Round(P_CEN.Distance(P_RAD), 2));
-            var rcen = B2Dialog.Num(this, "nrRCentral", "PVL_03", "10");
-            var espLin = B2Dialog.Num(this, "nrEspLin", "PVL_04", "3");
-            var espVer = B2Dialog.Num(this, "nrEspVer", "PVL_05", "5");
-            var angLin = B2Dialog.Num(this, "nrAngLin", "PVL_06", "0");
-            var temCarr = B2Dialog.Chk(this, "chkTemCarr", "PVL_07");
-            var angCarr = B2Dialog.Num(this, "nrAngCarr", "PVL_08", "0");
-            var largCarr = B2Dialog.Num(this, "nrLargCarr", "PVL_09", "10");
-            var recuo = B2Dialog.Num(this, "nrRecuo", "PVL_10", "0", 0);
-            var rod = B2Dialog.Txt(this, "txtRodados", "PVL_11", "");
-            B2Dialog.Buttons(this, ("btnOk", () => AGENGINE._pivotlinesRet = new PIVOTLINES_RET
+            var rcen = GuidanceDialogBuilder.Num(this, "nrRCentral", "PVL_03", "10");
+            var espLin = GuidanceDialogBuilder.Num(this, "nrEspLin", "PVL_04", "3");
+            var espVer = GuidanceDialogBuilder.Num(this, "nrEspVer", "PVL_05", "5");
+            var angLin = GuidanceDialogBuilder.Num(this, "nrAngLin", "PVL_06", "0");
+            var temCarr = GuidanceDialogBuilder.Chk(this, "chkTemCarr", "PVL_07");
+            var angCarr = GuidanceDialogBuilder.Num(this, "nrAngCarr", "PVL_08", "0");
+            var largCarr = GuidanceDialogBuilder.Num(this, "nrLargCarr", "PVL_09", "10");
+            var recuo = GuidanceDialogBuilder.Num(this, "nrRecuo", "PVL_10", "0", 0);
+            var rod = GuidanceDialogBuilder.Txt(this, "txtRodados", "PVL_11", "");
+            GuidanceDialogBuilder.Buttons(this, ("btnOk", () => AGENGINE._pivotlinesRet = new PIVOTLINES_RET
             {
-                RETURN = 1, TIPO = (string)tipo.SelectedItem, REXTERNO = B2Dialog.D(rext), RCENTRAL = B2Dialog.D(rcen), ESPLIN = B2Dialog.D(espLin),
-                ESPVER = B2Dialog.D(espVer), ANGLIN = B2Dialog.D(angLin), TEMCARR = temCarr.Checked, ANGCARR = B2Dialog.D(angCarr),
-                LARGCARR = B2Dialog.D(largCarr), RECUO = (int)recuo.Value, RODADOS = rod.Text
+                RETURN = 1, TIPO = (string)tipo.SelectedItem, REXTERNO = GuidanceDialogBuilder.D(rext), RCENTRAL = GuidanceDialogBuilder.D(rcen), ESPLIN = GuidanceDialogBuilder.D(espLin),
+                ESPVER = GuidanceDialogBuilder.D(espVer), ANGLIN = GuidanceDialogBuilder.D(angLin), TEMCARR = temCarr.Checked, ANGCARR = GuidanceDialogBuilder.D(angCarr),
+                LARGCARR = GuidanceDialogBuilder.D(largCarr), RECUO = (int)recuo.Value, RODADOS = rod.Text
             }));
             base.OnLoad(e);
         }

@@ -208,11 +208,11 @@ namespace AGE
             int y = 12;
             Controls.Add(new Label { Name = "lblRelease", Text = EZK_RELEASE, Location = new System.Drawing.Point(12, y), Size = new Size(356, 22) });
             y += 30;
-            cmbIdioma = B1Layout.Row(this, "@ABOUT_lblIdioma", new ComboBox { Name = "cmbIdioma", DropDownStyle = ComboBoxStyle.DropDownList }, ref y);
+            cmbIdioma = RowLayout.Row(this, "@ABOUT_lblIdioma", new ComboBox { Name = "cmbIdioma", DropDownStyle = ComboBoxStyle.DropDownList }, ref y);
             cmbIdioma.Items.AddRange(new object[] { "PT-BR", "EN-US", "ES" });
-            AcceptButton = B1Layout.Button(this, "btnOK", "@ABOUT_btnOK", 12, y, (s, e) => Close(cmbIdioma.SelectedItem?.ToString() ?? IDIOMAATUAL, DialogResult.OK));
-            CancelButton = B1Layout.Button(this, "btnCancel", "@ABOUT_btnCancel", 196, y, (s, e) => Close(IDIOMAATUAL, DialogResult.Cancel));
-            B1Layout.Finish(this, "@ABOUT_ABOUT", y);
+            AcceptButton = RowLayout.Button(this, "btnOK", "@ABOUT_btnOK", 12, y, (s, e) => Close(cmbIdioma.SelectedItem?.ToString() ?? IDIOMAATUAL, DialogResult.OK));
+            CancelButton = RowLayout.Button(this, "btnCancel", "@ABOUT_btnCancel", 196, y, (s, e) => Close(IDIOMAATUAL, DialogResult.Cancel));
+            RowLayout.Finish(this, "@ABOUT_ABOUT", y);
         }
 
         protected override void OnLoad(EventArgs e)
@@ -243,17 +243,17 @@ namespace AGE
         public MANAGER()
         {
             int y = 12;
-            txtRaiz = B1Layout.Row(this, "@MANAGER_lblRaiz", new TextBox { Name = "txtRaiz" }, ref y);
-            cmbSafra = B1Layout.Row(this, "@MANAGER_lblSafra", new ComboBox { Name = "cmbSafra" }, ref y);
-            lstFiles = B1Layout.Row(this, "@MANAGER_lblFiles", new CheckedListBox { Name = "lstFiles", Height = 120, CheckOnClick = true }, ref y);
+            txtRaiz = RowLayout.Row(this, "@MANAGER_lblRaiz", new TextBox { Name = "txtRaiz" }, ref y);
+            cmbSafra = RowLayout.Row(this, "@MANAGER_lblSafra", new ComboBox { Name = "cmbSafra" }, ref y);
+            lstFiles = RowLayout.Row(this, "@MANAGER_lblFiles", new CheckedListBox { Name = "lstFiles", Height = 120, CheckOnClick = true }, ref y);
             txtRaiz.TextChanged += (s, e) => { cmbSafra.Items.Clear(); if (Directory.Exists(txtRaiz.Text)) cmbSafra.Items.AddRange(Directory.GetDirectories(txtRaiz.Text).Select(Path.GetFileName).ToArray<object>()); Fill(); };
             cmbSafra.TextChanged += (s, e) => Fill();
-            AcceptButton = B1Layout.Button(this, "btnSave", "@MANAGER_btnSave", 12, y, (s, e) => Close(new MANAGER_RET { RETURN = 1, SAFRA = cmbSafra.Text }));
-            B1Layout.Button(this, "btnImport", "@MANAGER_btnImport", 196, y, (s, e) =>
+            AcceptButton = RowLayout.Button(this, "btnSave", "@MANAGER_btnSave", 12, y, (s, e) => Close(new MANAGER_RET { RETURN = 1, SAFRA = cmbSafra.Text }));
+            RowLayout.Button(this, "btnImport", "@MANAGER_btnImport", 196, y, (s, e) =>
                 Close(new MANAGER_RET { RETURN = 2, SAFRA = cmbSafra.Text, FILES = lstFiles.CheckedItems.Cast<string>().Select(f => Path.Combine(txtRaiz.Text, cmbSafra.Text, f)).ToList() }));
             y += 42;
-            CancelButton = B1Layout.Button(this, "btnCancel", "@MANAGER_btnCancel", 196, y, (s, e) => Close(new MANAGER_RET { RETURN = 0 }));
-            B1Layout.Finish(this, "@MANAGER_MANAGER", y);
+            CancelButton = RowLayout.Button(this, "btnCancel", "@MANAGER_btnCancel", 196, y, (s, e) => Close(new MANAGER_RET { RETURN = 0 }));
+            RowLayout.Finish(this, "@MANAGER_MANAGER", y);
         }
 
         void Fill()
@@ -293,20 +293,20 @@ namespace AGE
         public MAPGRID()
         {
             int y = 12;
-            nrDX = B1Layout.Row(this, "@MAPGRID_lblDX", B1Layout.Number("nrDX", 2, 1000000), ref y);
-            nrDY = B1Layout.Row(this, "@MAPGRID_lblDY", B1Layout.Number("nrDY", 2, 1000000), ref y);
-            nrHT = B1Layout.Row(this, "@MAPGRID_lblHT", B1Layout.Number("nrHT", 2, 10000), ref y);
-            AcceptButton = B1Layout.Button(this, "btnOK", "@MAPGRID_btnOK", 12, y, (s, e) => Close(new MAPGRID_RET { RETURN = 1, DX = (double)nrDX.Value, DY = (double)nrDY.Value, HT = (double)nrHT.Value }));
-            CancelButton = B1Layout.Button(this, "btnCancel", "@MAPGRID_btnCancel", 196, y, (s, e) => Close(new MAPGRID_RET { RETURN = 0 }));
-            B1Layout.Finish(this, "@MAPGRID_MAPGRID", y);
+            nrDX = RowLayout.Row(this, "@MAPGRID_lblDX", RowLayout.Number("nrDX", 2, 1000000), ref y);
+            nrDY = RowLayout.Row(this, "@MAPGRID_lblDY", RowLayout.Number("nrDY", 2, 1000000), ref y);
+            nrHT = RowLayout.Row(this, "@MAPGRID_lblHT", RowLayout.Number("nrHT", 2, 10000), ref y);
+            AcceptButton = RowLayout.Button(this, "btnOK", "@MAPGRID_btnOK", 12, y, (s, e) => Close(new MAPGRID_RET { RETURN = 1, DX = (double)nrDX.Value, DY = (double)nrDY.Value, HT = (double)nrHT.Value }));
+            CancelButton = RowLayout.Button(this, "btnCancel", "@MAPGRID_btnCancel", 196, y, (s, e) => Close(new MAPGRID_RET { RETURN = 0 }));
+            RowLayout.Finish(this, "@MAPGRID_MAPGRID", y);
         }
 
         protected override void OnLoad(EventArgs e)
         {
             AGENGINE._mapgridRet = new MAPGRID_RET { RETURN = 0 };
-            nrDX.Value = B1Layout.Key("GRI_01", "1000", nrDX);
-            nrDY.Value = B1Layout.Key("GRI_02", "1000", nrDY);
-            nrHT.Value = B1Layout.Key("GRI_03", "10", nrHT);
+            nrDX.Value = RowLayout.Key("GRI_01", "1000", nrDX);
+            nrDY.Value = RowLayout.Key("GRI_02", "1000", nrDY);
+            nrHT.Value = RowLayout.Key("GRI_03", "10", nrHT);
             base.OnLoad(e);
         }
 

@@ -26,21 +26,21 @@ namespace AGE
         public static PARALLELISM_RET _parallelismRet = new PARALLELISM_RET();
         public static TOOCLOSE_RET _toocloseRet = new TOOCLOSE_RET();
         public static TRIM_RET _trimRet = new TRIM_RET();
-        static readonly GeometryFactory B3GF = new GeometryFactory();
+        static readonly GeometryFactory TopologyFactory = new GeometryFactory();
 
         // A line (two points or more, 2D) as an NTS line string; a single point is doubled so that it still measures.
-        static LineString B3Line(List<Coordinate> line) =>
-            B3GF.CreateLineString((line.Count == 1 ? new[] { line[0], line[0] } : line.ToArray()).Select(c => new Coordinate(c.X, c.Y)).ToArray());
+        static LineString ToLineString(List<Coordinate> line) =>
+            TopologyFactory.CreateLineString((line.Count == 1 ? new[] { line[0], line[0] } : line.ToArray()).Select(c => new Coordinate(c.X, c.Y)).ToArray());
 
         // Union of the lines (empty geometry when none).
-        static Geometry B3Union(IEnumerable<List<Coordinate>> lines)
+        static Geometry UnionOfLines(IEnumerable<List<Coordinate>> lines)
         {
-            var l = lines.Where(x => x.Count > 0).Select(x => (Geometry)B3Line(x)).ToList();
-            return l.Count == 0 ? B3GF.CreateGeometryCollection() : NetTopologySuite.Operation.Union.UnaryUnionOp.Union(l);
+            var l = lines.Where(x => x.Count > 0).Select(x => (Geometry)ToLineString(x)).ToList();
+            return l.Count == 0 ? TopologyFactory.CreateGeometryCollection() : NetTopologySuite.Operation.Union.UnaryUnionOp.Union(l);
         }
 
         // The linear pieces of a geometry longer than zero.
-        static List<List<Coordinate>> B3Pieces(Geometry g) => B2Parts(g).Where(p => B3Line(p).Length > 0).ToList();
+        static List<List<Coordinate>> LinearPieces(Geometry g) => LinearParts(g).Where(p => ToLineString(p).Length > 0).ToList();
 
         /// <summary>
         /// Adherence of the applied lines to the planned ones: the stretches of the planned lines that have an applied
@@ -48,9 +48,9 @@ namespace AGE
         /// </summary>
         public static (List<List<Coordinate>> hit, List<List<Coordinate>> miss, double hitLen, double missLen) AGE_ADHERE(List<List<Coordinate>> planned, List<List<Coordinate>> applied, double dmax)
         {
-            Geometry plan = B3Union(planned), zone = B3Union(applied).Buffer(dmax);
+            Geometry plan = UnionOfLines(planned), zone = UnionOfLines(applied).Buffer(dmax);
             Geometry hit = plan.Intersection(zone), miss = plan.Difference(zone);
-            return (B3Pieces(hit), B3Pieces(miss), hit.Length, miss.Length);
+            return (LinearPieces(hit), LinearPieces(miss), hit.Length, miss.Length);
         }
 
         /// <summary>
@@ -59,7 +59,7 @@ namespace AGE
         /// </summary>
         public static List<List<Coordinate>> AGE_BREAK_BYDIST(List<Coordinate> line, double d, string round)
         {
-            var ls = B3Line(line);
+            var ls = ToLineString(line);
             if (d <= 0 || d >= ls.Length) return new List<List<Coordinate>> { line };
             if (round == "S") d = ls.Length / Math.Max(1, Math.Round(ls.Length / d));
             var li = new NetTopologySuite.LinearReferencing.LengthIndexedLine(ls);
@@ -81,7 +81,7 @@ namespace AGE
         /// <summary>The point of the line nearest p.</summary>
         public static Coordinate AGE_CLOSEST_POINT(List<Coordinate> line, Coordinate p)
         {
-            var li = new NetTopologySuite.LinearReferencing.LengthIndexedLine(B3Line(line));
+            var li = new NetTopologySuite.LinearReferencing.LengthIndexedLine(ToLineString(line));
             return li.ExtractPoint(li.Project(p));
         }
 
@@ -138,16 +138,16 @@ namespace AGE
 
         // For each line, its stretches closer than dist to another line: to the lines before it (as they were kept)
         // or, with all, to every other line. Item1 is what stays of each line, Item2 the stretches cut out.
-        static (List<List<List<Coordinate>>> kept, List<List<List<Coordinate>>> cut) B3Close(List<List<Coordinate>> lines, double dist, bool all)
+        static (List<List<List<Coordinate>>> kept, List<List<List<Coordinate>>> cut) SplitTooClose(List<List<Coordinate>> lines, double dist, bool all)
         {
             var kept = new List<List<List<Coordinate>>>();
             var cut = new List<List<List<Coordinate>>>();
             for (int i = 0; i < lines.Count; i++)
             {
                 var others = all ? lines.Where((l, j) => j != i) : kept.SelectMany(k => k);
-                Geometry line = B3Line(lines[i]), zone = B3Union(others).Buffer(dist);
-                kept.Add(zone.IsEmpty ? new List<List<Coordinate>> { lines[i] } : B3Pieces(line.Difference(zone)));
-                cut.Add(zone.IsEmpty ? new List<List<Coordinate>>() : B3Pieces(line.Intersection(zone)));
+                Geometry line = ToLineString(lines[i]), zone = UnionOfLines(others).Buffer(dist);
+                kept.Add(zone.IsEmpty ? new List<List<Coordinate>> { lines[i] } : LinearPieces(line.Difference(zone)));
+                cut.Add(zone.IsEmpty ? new List<List<Coordinate>>() : LinearPieces(line.Intersection(zone)));
             }
             return (kept, cut);
         }
@@ -156,7 +156,7 @@ namespace AGE
         /// Per input line, the pieces left after cutting out its stretches that come closer than dist to the lines
         /// before it (as they were left), or with all to any other line; the first line stays whole.
         /// </summary>
-        public static List<List<List<Coordinate>>> AGE_CUT_TOO_CLOSE(List<List<Coordinate>> lines, double dist, bool all) => B3Close(lines, dist, all).kept;
+        public static List<List<List<Coordinate>>> AGE_CUT_TOO_CLOSE(List<List<Coordinate>> lines, double dist, bool all) => SplitTooClose(lines, dist, all).kept;
 
         /// <summary>
         /// The extended line: the end nearest near moved by maxDist along its end segment (a negative distance moves it
@@ -164,7 +164,7 @@ namespace AGE
         /// </summary>
         public static List<Coordinate> AGE_EXTEND_CURVE(List<Coordinate> line, double maxDist, Coordinate near)
         {
-            if (near.X == 0 && near.Y == 0) return B2Extend(line, maxDist);
+            if (near.X == 0 && near.Y == 0) return ExtendEnds(line, maxDist);
             var res = line.Select(c => new Coordinate(c.X, c.Y)).ToList();
             int n = res.Count - 1;
             if (res[0].Distance(near) <= res[n].Distance(near)) res[0] = PolarPoint(res[0], angpts(res[1], res[0]), maxDist);
@@ -179,8 +179,8 @@ namespace AGE
         /// </summary>
         public static List<Coordinate> AGE_FIXGAPS(List<Coordinate> polygon, List<List<Coordinate>> lines)
         {
-            var area = polygon.Count > 3 ? B2Ring(polygon) : null;
-            var inside = lines.Where(l => l.Count > 1 && (area == null || area.Intersects(B3Line(l)))).ToList();
+            var area = polygon.Count > 3 ? ClosedPolygon(polygon) : null;
+            var inside = lines.Where(l => l.Count > 1 && (area == null || area.Intersects(ToLineString(l)))).ToList();
             var ends = inside.SelectMany(l => new[] { l[0], l[l.Count - 1] }).ToList();
             if (ends.Count == 0) return new List<Coordinate>();
             var from = ends.SelectMany(a => ends.Select(b => (a, b))).OrderByDescending(p => p.a.Distance(p.b)).First();
@@ -194,7 +194,7 @@ namespace AGE
         }
 
         /// <summary>True when the line is shorter than max.</summary>
-        public static bool AGE_IS_LINE_SHORT(List<Coordinate> line, double max) => B3Line(line).Length < max;
+        public static bool AGE_IS_LINE_SHORT(List<Coordinate> line, double max) => ToLineString(line).Length < max;
 
         /// <summary>
         /// The line midway between a and b: from each point of a (every tol/4 along it at most) to the nearest point
@@ -202,12 +202,12 @@ namespace AGE
         /// </summary>
         public static List<Coordinate> AGE_MIDLIN(List<Coordinate> a, List<Coordinate> b, double tol)
         {
-            var other = B3Line(b);
+            var other = ToLineString(b);
             var res = new List<Coordinate>();
-            var dense = tol > 0 ? NetTopologySuite.Densify.Densifier.Densify(B3Line(a), tol / 4) : B3Line(a);
+            var dense = tol > 0 ? NetTopologySuite.Densify.Densifier.Densify(ToLineString(a), tol / 4) : ToLineString(a);
             foreach (var p in dense.Coordinates)
             {
-                var q = NetTopologySuite.Operation.Distance.DistanceOp.NearestPoints(B3GF.CreatePoint(p), other)[1];
+                var q = NetTopologySuite.Operation.Distance.DistanceOp.NearestPoints(TopologyFactory.CreatePoint(p), other)[1];
                 if (p.Distance(q) <= tol) res.Add(new Coordinate((p.X + q.X) / 2, (p.Y + q.Y) / 2));
             }
             return res;
@@ -225,8 +225,8 @@ namespace AGE
             double total = 0, near = 0, far = 0;
             for (int i = 0; i < lines.Count; i++)
             {
-                var ls = B3Line(lines[i]);
-                var others = B3Union(lines.Where((l, j) => j != i));
+                var ls = ToLineString(lines[i]);
+                var others = UnionOfLines(lines.Where((l, j) => j != i));
                 var index = others.IsEmpty ? null : new NetTopologySuite.Operation.Distance.IndexedFacetDistance(others);
                 var li = new NetTopologySuite.LinearReferencing.LengthIndexedLine(ls);
                 total += ls.Length;
@@ -237,7 +237,7 @@ namespace AGE
                     int c = 0;
                     if (k < n)
                     {
-                        double d = index == null ? double.MaxValue : index.Distance(B3GF.CreatePoint(li.ExtractPoint(ls.Length * (k + 0.5) / n)));
+                        double d = index == null ? double.MaxValue : index.Distance(TopologyFactory.CreatePoint(li.ExtractPoint(ls.Length * (k + 0.5) / n)));
                         c = d > max ? 1 : d < min ? -1 : 0;
                     }
                     if (c == cls && k < n) continue;
@@ -262,9 +262,9 @@ namespace AGE
             var back = b[0].Distance(a[0]) + b[b.Count - 1].Distance(a[a.Count - 1]) <= b[0].Distance(a[a.Count - 1]) + b[b.Count - 1].Distance(a[0]) ? Enumerable.Reverse(b) : b;
             var ring = a.Concat(back).Select(c => new Coordinate(c.X, c.Y)).ToList();
             ring.Add(ring[0].Copy());
-            var poly = B3GF.CreatePolygon(ring.ToArray());
+            var poly = TopologyFactory.CreatePolygon(ring.ToArray());
             Geometry fixedPoly = poly.IsValid ? (Geometry)poly : NetTopologySuite.Geometries.Utilities.GeometryFixer.Fix(poly);
-            double width = fixedPoly.Area / ((B3Line(a).Length + B3Line(b).Length) / 2);
+            double width = fixedPoly.Area / ((ToLineString(a).Length + ToLineString(b).Length) / 2);
             var inner = fixedPoly.Buffer(-width / 20);
             var edges = inner is Polygon p && !p.IsEmpty ? p.ExteriorRing.Coordinates.ToList() : ring;
             return (ring, edges);
@@ -277,8 +277,8 @@ namespace AGE
         public static List<List<List<Coordinate>>> AGE_PROCESSA(List<List<Coordinate>> lines, double dist)
         {
             var res = new List<List<List<Coordinate>>>();
-            var ls = lines.Select(B3Line).ToList();
-            var mids = ls.Select(l => B3GF.CreatePoint(new NetTopologySuite.LinearReferencing.LengthIndexedLine(l).ExtractPoint(l.Length / 2))).ToList();
+            var ls = lines.Select(ToLineString).ToList();
+            var mids = ls.Select(l => TopologyFactory.CreatePoint(new NetTopologySuite.LinearReferencing.LengthIndexedLine(l).ExtractPoint(l.Length / 2))).ToList();
             for (int i = 0; i < lines.Count; i++)
                 for (int j = i + 1; j < lines.Count; j++)
                     if (mids[i].Distance(ls[j]) <= dist || mids[j].Distance(ls[i]) <= dist)
@@ -303,18 +303,18 @@ namespace AGE
             var lineDup = new List<bool>();
             for (int i = 0; i < l1.Count; i++)
             {
-                var zone = B3Union(l1.Where((l, j) => j < i && !lineDup[j])).Buffer(tolLin);
-                var line = B3Line(l1[i]);
+                var zone = UnionOfLines(l1.Where((l, j) => j < i && !lineDup[j])).Buffer(tolLin);
+                var line = ToLineString(l1[i]);
                 lineDup.Add(!zone.IsEmpty && zone.Covers(line));
-                if (mode != 1 && !zone.IsEmpty) dupli.AddRange(B3Pieces(line.Intersection(zone)).Where(p => B3Line(p).Length >= minLen));
+                if (mode != 1 && !zone.IsEmpty) dupli.AddRange(LinearPieces(line.Intersection(zone)).Where(p => ToLineString(p).Length >= minLen));
             }
             var polyDup = new List<bool>();
-            var rings = l2.Select(r => B3Line(r.Concat(new[] { r[0] }).ToList())).ToList();
+            var rings = l2.Select(r => ToLineString(r.Concat(new[] { r[0] }).ToList())).ToList();
             for (int i = 0; i < l2.Count; i++)
             {
                 polyDup.Add(Enumerable.Range(0, i).Any(j => !polyDup[j] && NetTopologySuite.Algorithm.Distance.DiscreteHausdorffDistance.Distance(rings[i], rings[j], 0.1) <= tolPol));
-                var zone = B3Union(Enumerable.Range(0, i).Where(j => !polyDup[j]).Select(j => l2[j].Concat(new[] { l2[j][0] }).ToList())).Buffer(tolPol);
-                if (mode != 1 && !zone.IsEmpty) dupli2.AddRange(B3Pieces(rings[i].Intersection(zone)).Where(p => B3Line(p).Length >= minLen));
+                var zone = UnionOfLines(Enumerable.Range(0, i).Where(j => !polyDup[j]).Select(j => l2[j].Concat(new[] { l2[j][0] }).ToList())).Buffer(tolPol);
+                if (mode != 1 && !zone.IsEmpty) dupli2.AddRange(LinearPieces(rings[i].Intersection(zone)).Where(p => ToLineString(p).Length >= minLen));
             }
             return (pointDup, lineDup, polyDup, dupli, dupli2);
         }
@@ -322,7 +322,7 @@ namespace AGE
         /// <summary>The line split where the given points fall on it (their nearest points), in order along it; points at its ends split nothing.</summary>
         public static List<List<Coordinate>> AGE_SPLIT_LS_BYPOINTS(List<Coordinate> line, Coordinate[] pts)
         {
-            var ls = B3Line(line);
+            var ls = ToLineString(line);
             var li = new NetTopologySuite.LinearReferencing.LengthIndexedLine(ls);
             var cuts = pts.Select(p => li.Project(p)).Where(d => d > 1e-9 && d < ls.Length - 1e-9).Distinct().OrderBy(d => d).ToList();
             cuts.Insert(0, 0);
@@ -336,16 +336,16 @@ namespace AGE
         /// The stretches of each line closer than dist to the lines before it (or with all to any other): the marks of
         /// what AGE_CUT_TOO_CLOSE cuts out.
         /// </summary>
-        public static List<List<Coordinate>> AGE_TOO_CLOSE(List<List<Coordinate>> lines, double dist, bool all) => B3Close(lines, dist, all).cut.SelectMany(c => c).ToList();
+        public static List<List<Coordinate>> AGE_TOO_CLOSE(List<List<Coordinate>> lines, double dist, bool all) => SplitTooClose(lines, dist, all).cut.SelectMany(c => c).ToList();
 
         /// <summary>The lines (inside) cut by the closed outlines (outside): the pieces within them when keep, else those outside them.</summary>
         public static List<List<Coordinate>> AGE_TRIM(List<List<Coordinate>> outside, List<List<Coordinate>> inside, bool keep)
         {
-            var areas = outside.Where(r => r.Count > 2).Select(r => (Geometry)B2Ring(r)).ToList();
-            Geometry zone = areas.Count == 0 ? B3GF.CreateGeometryCollection() : NetTopologySuite.Operation.Union.UnaryUnionOp.Union(areas);
+            var areas = outside.Where(r => r.Count > 2).Select(r => (Geometry)ClosedPolygon(r)).ToList();
+            Geometry zone = areas.Count == 0 ? TopologyFactory.CreateGeometryCollection() : NetTopologySuite.Operation.Union.UnaryUnionOp.Union(areas);
             var res = new List<List<Coordinate>>();
             foreach (var l in inside.Where(l => l.Count > 1))
-                res.AddRange(B3Pieces(keep ? B3Line(l).Intersection(zone) : B3Line(l).Difference(zone)));
+                res.AddRange(LinearPieces(keep ? ToLineString(l).Intersection(zone) : ToLineString(l).Difference(zone)));
             return res;
         }
 
@@ -398,8 +398,8 @@ namespace AGE
 
         protected override void OnLoad(EventArgs e)
         {
-            var dmax = B4Dialog.Number(this, "nrDMax", "ADH_01", "1", 0.01m, 10000, 2);
-            B4Dialog.Buttons(this, code => AGENGINE._adhereRet = new ADHERE_RET { RETURN = code, DMAX = (double)dmax.Value }, "btnOK", "btnCancel");
+            var dmax = LabelledDialog.Number(this, "nrDMax", "ADH_01", "1", 0.01m, 10000, 2);
+            LabelledDialog.Buttons(this, code => AGENGINE._adhereRet = new ADHERE_RET { RETURN = code, DMAX = (double)dmax.Value }, "btnOK", "btnCancel");
             base.OnLoad(e);
         }
     }
@@ -415,14 +415,14 @@ namespace AGE
             string last = AGENGINE.AGE_GETKEY("BRK_00", "Distancia");
             foreach (var r in rb)
             {
-                B4Dialog.Row(this, r.Name, r);
+                LabelledDialog.Row(this, r.Name, r);
                 r.Checked = r.Name == "rb_" + last;
             }
-            var dist = B4Dialog.Number(this, "nrDistancia", "BRK_01", "100", 0.01m, 100000, 2);
-            var vert = B4Dialog.Number(this, "nrVertices", "BRK_02", "10", 2, 100000, 0);
-            var ang = B4Dialog.Number(this, "nrAngulo", "BRK_03", "30", 0, 180, 2);
-            var round = B4Dialog.Check(this, "chkRound", "BRK_04", false);
-            B4Dialog.Buttons(this, code =>
+            var dist = LabelledDialog.Number(this, "nrDistancia", "BRK_01", "100", 0.01m, 100000, 2);
+            var vert = LabelledDialog.Number(this, "nrVertices", "BRK_02", "10", 2, 100000, 0);
+            var ang = LabelledDialog.Number(this, "nrAngulo", "BRK_03", "30", 0, 180, 2);
+            var round = LabelledDialog.Check(this, "chkRound", "BRK_04", false);
+            LabelledDialog.Buttons(this, code =>
             {
                 string crit = rb.First(r => r.Checked).Name.Substring(3);
                 if (code == 1) AGENGINE.AGE_SETKEY("BRK_00", crit);
@@ -442,10 +442,10 @@ namespace AGE
 
         protected override void OnLoad(EventArgs e)
         {
-            var esp = B4Dialog.Number(this, "nrConnectEsp", "CON_01", "10", 0.01m, 100000, 2);
-            var ang = B4Dialog.Number(this, "nrConnectAng", "CON_02", "30", 0, 180, 2);
-            var del = B4Dialog.Check(this, "chkApagar", "CON_03", false);
-            B4Dialog.Buttons(this, code => AGENGINE._connectRet = new CONNECT_RET { RETURN = code, ConnectEsp = (double)esp.Value, ConnectAng = (double)ang.Value, Apagar = del.Checked },
+            var esp = LabelledDialog.Number(this, "nrConnectEsp", "CON_01", "10", 0.01m, 100000, 2);
+            var ang = LabelledDialog.Number(this, "nrConnectAng", "CON_02", "30", 0, 180, 2);
+            var del = LabelledDialog.Check(this, "chkApagar", "CON_03", false);
+            LabelledDialog.Buttons(this, code => AGENGINE._connectRet = new CONNECT_RET { RETURN = code, ConnectEsp = (double)esp.Value, ConnectAng = (double)ang.Value, Apagar = del.Checked },
                 "btnOK", "btnCancel");
             base.OnLoad(e);
         }
@@ -458,8 +458,8 @@ namespace AGE
 
         protected override void OnLoad(EventArgs e)
         {
-            var ang = B4Dialog.Number(this, "nrAngle", "FIX_01", "30", 0, 180, 2);
-            B4Dialog.Buttons(this, code => AGENGINE._fixlinesRet = new FIXLINES_RET { RETURN = code, ANGLE = (double)ang.Value }, "btnBreak", "btnGaps", "btnCancel");
+            var ang = LabelledDialog.Number(this, "nrAngle", "FIX_01", "30", 0, 180, 2);
+            LabelledDialog.Buttons(this, code => AGENGINE._fixlinesRet = new FIXLINES_RET { RETURN = code, ANGLE = (double)ang.Value }, "btnBreak", "btnGaps", "btnCancel");
             base.OnLoad(e);
         }
     }
@@ -471,8 +471,8 @@ namespace AGE
 
         protected override void OnLoad(EventArgs e)
         {
-            var dist = B4Dialog.Number(this, "nrDist", "MID_01", "10", 0.01m, 100000, 2);
-            B4Dialog.Buttons(this, code => AGENGINE._midlinesRet = new MIDLINES_RET { RETURN = code, DIST = (double)dist.Value }, "btnOK", "btnCancel");
+            var dist = LabelledDialog.Number(this, "nrDist", "MID_01", "10", 0.01m, 100000, 2);
+            LabelledDialog.Buttons(this, code => AGENGINE._midlinesRet = new MIDLINES_RET { RETURN = code, DIST = (double)dist.Value }, "btnOK", "btnCancel");
             base.OnLoad(e);
         }
     }
@@ -484,12 +484,12 @@ namespace AGE
 
         protected override void OnLoad(EventArgs e)
         {
-            var pts = B4Dialog.Number(this, "nrTolPts", "OVL_01", "0.1", 0, 10000, 2);
-            var lin = B4Dialog.Number(this, "nrTolLin", "OVL_02", "0.5", 0, 10000, 2);
-            var pol = B4Dialog.Number(this, "nrTolPol", "OVL_03", "0.5", 0, 10000, 2);
-            var len = B4Dialog.Number(this, "nrMinLen", "OVL_04", "1", 0, 100000, 2);
-            var hi = B4Dialog.Number(this, "nrHiGrad", "OVL_05", "3", 0, 1000, 2);
-            B4Dialog.Buttons(this, code => AGENGINE._overlapRet = new OVERLAP_RET
+            var pts = LabelledDialog.Number(this, "nrTolPts", "OVL_01", "0.1", 0, 10000, 2);
+            var lin = LabelledDialog.Number(this, "nrTolLin", "OVL_02", "0.5", 0, 10000, 2);
+            var pol = LabelledDialog.Number(this, "nrTolPol", "OVL_03", "0.5", 0, 10000, 2);
+            var len = LabelledDialog.Number(this, "nrMinLen", "OVL_04", "1", 0, 100000, 2);
+            var hi = LabelledDialog.Number(this, "nrHiGrad", "OVL_05", "3", 0, 1000, 2);
+            LabelledDialog.Buttons(this, code => AGENGINE._overlapRet = new OVERLAP_RET
             {
                 RETURN = code, TOLPTS = (double)pts.Value, TOLLIN = (double)lin.Value, TOLPOL = (double)pol.Value, MINLEN = (double)len.Value, HIGRAD = (double)hi.Value
             }, "btnErase", "btnMark", "btnCancel");
@@ -504,9 +504,9 @@ namespace AGE
 
         protected override void OnLoad(EventArgs e)
         {
-            var min = B4Dialog.Number(this, "nrMin", "PLL_01", "9", 0, 100000, 2);
-            var max = B4Dialog.Number(this, "nrMax", "PLL_02", "11", 0, 100000, 2);
-            B4Dialog.Buttons(this, code => AGENGINE._parallelismRet = new PARALLELISM_RET { RETURN = code, MIN = (double)min.Value, MAX = (double)max.Value }, "btnOK", "btnCancel");
+            var min = LabelledDialog.Number(this, "nrMin", "PLL_01", "9", 0, 100000, 2);
+            var max = LabelledDialog.Number(this, "nrMax", "PLL_02", "11", 0, 100000, 2);
+            LabelledDialog.Buttons(this, code => AGENGINE._parallelismRet = new PARALLELISM_RET { RETURN = code, MIN = (double)min.Value, MAX = (double)max.Value }, "btnOK", "btnCancel");
             base.OnLoad(e);
         }
     }
@@ -518,9 +518,9 @@ namespace AGE
 
         protected override void OnLoad(EventArgs e)
         {
-            var dist = B4Dialog.Number(this, "nrDistance", "TOC_01", "1.5", 0.01m, 100000, 2);
-            var cut = B4Dialog.Check(this, "chkCutSegments", "TOC_02", false);
-            B4Dialog.Buttons(this, code => AGENGINE._toocloseRet = new TOOCLOSE_RET { RETURN = code, DISTANCE = (double)dist.Value, CUTSEGMENTS = cut.Checked }, "btnOK", "btnCancel");
+            var dist = LabelledDialog.Number(this, "nrDistance", "TOC_01", "1.5", 0.01m, 100000, 2);
+            var cut = LabelledDialog.Check(this, "chkCutSegments", "TOC_02", false);
+            LabelledDialog.Buttons(this, code => AGENGINE._toocloseRet = new TOOCLOSE_RET { RETURN = code, DISTANCE = (double)dist.Value, CUTSEGMENTS = cut.Checked }, "btnOK", "btnCancel");
             base.OnLoad(e);
         }
     }
@@ -532,7 +532,7 @@ namespace AGE
 
         protected override void OnLoad(EventArgs e)
         {
-            B4Dialog.Buttons(this, code => AGENGINE._trimRet = new TRIM_RET { RETURN = code, TIPO = code }, "btnOutside", "btnInside", "btnCancel");
+            LabelledDialog.Buttons(this, code => AGENGINE._trimRet = new TRIM_RET { RETURN = code, TIPO = code }, "btnOutside", "btnInside", "btnCancel");
             base.OnLoad(e);
         }
     }

@@ -509,10 +509,10 @@ namespace AGE
         {
             var p = AGE_DTM_PARAMETERS ?? new List<string>();
             string Saved(int i) => i < p.Count ? p[i] ?? "" : "";
-            CheckBox Check(string name, int i, bool dflt) => B4Dialog.Check(this, name, null, Saved(i) == "" ? dflt : Saved(i) == "1");
+            CheckBox Check(string name, int i, bool dflt) => LabelledDialog.Check(this, name, null, Saved(i) == "" ? dflt : Saved(i) == "1");
             NumericUpDown Number(string name, int i, string dflt, decimal min, decimal max, int decimals)
             {
-                var n = B4Dialog.Number(this, name, "DTM_" + (i + 1).ToString("00"), dflt, min, max, decimals);
+                var n = LabelledDialog.Number(this, name, "DTM_" + (i + 1).ToString("00"), dflt, min, max, decimals);
                 // the drawing keeps its numbers in the machine's culture (GODTM writes them with ToString("0.00"))
                 if (decimal.TryParse(Saved(i), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.CurrentCulture, out decimal v))
                     n.Value = Math.Min(max, Math.Max(min, v));
@@ -538,7 +538,7 @@ namespace AGE
                 Name = "lblInfo", AutoSize = true, Location = new System.Drawing.Point(12, y + 3),
                 Text = AGK_Translation_Loader.I18n.TXT("@DTM_lblInfo") + " " + (AGENGINE.AGE_TERRAIN_POINTS?.Count ?? 0) + " / " + (AGENGINE.AGE_TERRAIN_TRIANGLES?.Count ?? 0),
             });
-            B4Dialog.Buttons(this, code => AGENGINE._dtmRet = new DTM_RET
+            LabelledDialog.Buttons(this, code => AGENGINE._dtmRet = new DTM_RET
             {
                 RETURN = code, SHOW_LIM = lim.Checked, SHOW_PTS = pts.Checked, SHOW_TRI = tri.Checked, SHOW_CUR = cur.Checked, SHOW_ELE = ele.Checked,
                 SHOW_DEC = dec.Checked, SHOW_SET = set.Checked, LIMTRI = limTri.Checked, MAXTRI = (double)maxTri.Value, SELLIM = selLim.Checked,
@@ -565,12 +565,12 @@ namespace AGE
                 Name = "lblCsys", AutoSize = true, Location = new System.Drawing.Point(12, 15),
                 Text = AGK_Translation_Loader.I18n.TXT("@IMAGEORREF_lblCsys") + " EPSG " + info[2] + " (" + info[3] + ") / EPSG " + COORDINATES.AE_EPSG_CODE,
             });
-            var csv = B4Dialog.Check(this, "chkCSV", "IMG_01", false);
-            var shp = B4Dialog.Check(this, "chkSHP", "IMG_02", false);
-            var img = B4Dialog.Check(this, "chkIMG", "IMG_03", true);
-            var pts = B4Dialog.Check(this, "chkPTS", "IMG_04", false);
-            var sampling = B4Dialog.Number(this, "nrSampling", "IMG_05", "1", 1, 100000, 0);
-            var scaling = B4Dialog.Number(this, "nrScaling", "IMG_06", "1", 0.01m, 10, 2);
+            var csv = LabelledDialog.Check(this, "chkCSV", "IMG_01", false);
+            var shp = LabelledDialog.Check(this, "chkSHP", "IMG_02", false);
+            var img = LabelledDialog.Check(this, "chkIMG", "IMG_03", true);
+            var pts = LabelledDialog.Check(this, "chkPTS", "IMG_04", false);
+            var sampling = LabelledDialog.Number(this, "nrSampling", "IMG_05", "1", 1, 100000, 0);
+            var scaling = LabelledDialog.Number(this, "nrScaling", "IMG_06", "1", 0.01m, 10, 2);
             int y = 12 + 32 * Controls.OfType<Label>().Count();
             var type = new ComboBox { Name = "cmbType", DropDownStyle = ComboBoxStyle.DropDownList, Location = new System.Drawing.Point(250, y), Width = 100 };
             type.Items.AddRange(new object[] { "BMP", "PNG", "JPG" });
@@ -579,7 +579,7 @@ namespace AGE
             type.SelectedIndexChanged += (s, a) => AGENGINE.AGE_SETKEY("IMG_07", (string)type.SelectedItem);
             Controls.Add(new Label { Text = AGK_Translation_Loader.I18n.TXT("@IMAGEORREF_cmbType"), Location = new System.Drawing.Point(12, y + 3), Width = 230 });
             Controls.Add(type);
-            B4Dialog.Buttons(this, code => AGENGINE._imageorrefRet = new IMAGEORREF_RET
+            LabelledDialog.Buttons(this, code => AGENGINE._imageorrefRet = new IMAGEORREF_RET
             {
                 RETURN = code, GCSV = csv.Checked, GSHP = shp.Checked, GIMG = img.Checked, GPTS = pts.Checked,
                 SAMPLING = (int)sampling.Value, SCALING = (double)scaling.Value, IMGTYPE = (string)type.SelectedItem,
@@ -598,9 +598,9 @@ namespace AGE
 
         protected override void OnLoad(EventArgs e)
         {
-            var dv = B4Dialog.Number(this, "nrDV", "SUR_01", "1", 0.01m, 10000, 2);
-            var max = B4Dialog.Number(this, "nrMaxSz", "SUR_02", "0", 0, 1000000, 2);
-            B4Dialog.Buttons(this, code => AGENGINE._surfaceRet = new SURFACE_RET { RETURN = code, DV = (double)dv.Value, MAXSZ = (double)max.Value },
+            var dv = LabelledDialog.Number(this, "nrDV", "SUR_01", "1", 0.01m, 10000, 2);
+            var max = LabelledDialog.Number(this, "nrMaxSz", "SUR_02", "0", 0, 1000000, 2);
+            LabelledDialog.Buttons(this, code => AGENGINE._surfaceRet = new SURFACE_RET { RETURN = code, DV = (double)dv.Value, MAXSZ = (double)max.Value },
                 "btnPoints", "btnMaps", "btnCancel");
             base.OnLoad(e);
         }
