@@ -1,6 +1,0 @@
-namespace AGE
-{
-    public static partial class AGENGINE
-    {
-    }
-}

@@ -1,8 +1,0 @@
-namespace AGE
-{
-    using static AGE.AGENGINE;
-
-    public static partial class AGENGINE
-    {
-    }
-}
