@@ -308,7 +308,7 @@ namespace AGE
             if (sites.Count < 3) return tris;
             var builder = new DelaunayTriangulationBuilder();
             builder.SetSites(sites);
-            foreach (Geometry g in ((GeometryCollection)builder.GetTriangles(new GeometryFactory())).Geometries)
+            foreach (Geometry g in builder.GetTriangles(new GeometryFactory()).Geometries)
             {
                 var c = g.Coordinates;
                 if (g.Area <= 0 || maxEdge > 0 && (c[0].Distance(c[1]) > maxEdge || c[1].Distance(c[2]) > maxEdge || c[2].Distance(c[0]) > maxEdge)) continue;

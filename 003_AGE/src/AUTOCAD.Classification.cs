@@ -190,7 +190,7 @@ namespace AGE
                             for (int i = 0; i < objs.Length; i++)
                             {
                                 ObjectId id = objs[i];
-                                DBObject dbo = (DBObject)trans.GetObject(id, OpenMode.ForRead);
+                                DBObject dbo = trans.GetObject(id, OpenMode.ForRead);
                                 Autodesk.AutoCAD.DatabaseServices.Entity ent = dbo as Autodesk.AutoCAD.DatabaseServices.Entity;
                                 LayerTableRecord ltr = (LayerTableRecord)trans.GetObject(ent.LayerId, OpenMode.ForRead);
                                 // Objects on frozen or off layers are left out of the rebuilt
@@ -574,7 +574,7 @@ namespace AGE
                             for (int i = 0; i < objs.Count(); i++)
                             {
                                 ObjectId id = objs[i];
-                                DBObject dbo = (DBObject)trans.GetObject(id, OpenMode.ForRead);
+                                DBObject dbo = trans.GetObject(id, OpenMode.ForRead);
                                 if ((dbo.GetType()).ToString() == "Autodesk.AutoCAD.DatabaseServices.Polyline")
                                 {
                                     Autodesk.AutoCAD.DatabaseServices.Polyline line = dbo as Autodesk.AutoCAD.DatabaseServices.Polyline;
@@ -605,7 +605,7 @@ namespace AGE
                         for (int i = 0; i < objs.Length; i++)
                         {
                             ObjectId id = objs[i];
-                            DBObject dbo = (DBObject)trans.GetObject(id, OpenMode.ForWrite);
+                            DBObject dbo = trans.GetObject(id, OpenMode.ForWrite);
                             string dbo_Handle = dbo.Handle.ToString();
 
                             if ((dbo.GetType()).ToString() == "Autodesk.AutoCAD.DatabaseServices.Polyline")

@@ -133,7 +133,7 @@ namespace AGE
                             {
                                 ObjectId OID = selSet.GetObjectIds()[i];
                                 //Abre o poligono/polilinha selecionada
-                                DBObject dbObj = trans.GetObject(OID, OpenMode.ForWrite) as DBObject;
+                                DBObject dbObj = trans.GetObject(OID, OpenMode.ForWrite);
                                 // Only entities whose runtime type is exactly Polyline take this
                                 // branch. Anything else is tried as a DBPoint, and other types are
                                 // skipped.

@@ -332,8 +332,8 @@ namespace AGE
                                 List<double> Y = new List<double>();
                                 for (int j = 0; j < obj.NumberOfVertices; j++)
                                 {
-                                    X.Add(obj.GetPoint2dAt((int)j).X);
-                                    Y.Add(obj.GetPoint2dAt((int)j).Y);
+                                    X.Add(obj.GetPoint2dAt(j).X);
+                                    Y.Add(obj.GetPoint2dAt(j).Y);
                                 }
                                 // Polylines with fewer than two vertices are skipped, as there is
                                 // nothing to interpolate.
@@ -431,7 +431,7 @@ namespace AGE
                                         List<NetTopologySuite.Geometries.Coordinate> PLPLS = new List<NetTopologySuite.Geometries.Coordinate>();
                                         for (int j = 0; j < obj.NumberOfVertices; j++)
                                         {
-                                            PLPLS.Add(new NetTopologySuite.Geometries.Coordinate(obj.GetPoint2dAt((int)j).X, obj.GetPoint2dAt((int)j).Y));
+                                            PLPLS.Add(new NetTopologySuite.Geometries.Coordinate(obj.GetPoint2dAt(j).X, obj.GetPoint2dAt(j).Y));
                                         }
                                         // The first vertex is repeated at the end so each picked
                                         // outline is passed to the smoothing as a closed ring.

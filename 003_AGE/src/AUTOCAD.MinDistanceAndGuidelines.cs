@@ -301,9 +301,9 @@ namespace AGE
             if (!Teltano.LicenseSystem.CheckLogin())
                 return;
 
-            Document doc = (Document)(Application.DocumentManager.MdiActiveDocument);
-            Database db = (Database)doc.Database;
-            Editor ed = (Editor)doc.Editor;
+            Document doc = Application.DocumentManager.MdiActiveDocument;
+            Database db = doc.Database;
+            Editor ed = doc.Editor;
 
             // GetLispSymbol gives null when the symbol is not defined, so ToString throws. The
             // catch then defines the symbol with the default value.

@@ -270,7 +270,7 @@ namespace AGE {
             @typeFilter[1] = new TypedValue(0, "LWPOLYLINE");
             @typeFilter[2] = new TypedValue(-4, "or>");
             @typeFilter[3] = new TypedValue(1001, "AGKEXPORT");
-            SelectionFilter sf = new SelectionFilter((TypedValue[])@typeFilter);
+            SelectionFilter sf = new SelectionFilter(@typeFilter);
 
             PromptSelectionResult pSelRes = ed.GetSelection(sf); // Solicita a selecao ao Usuário
 
