@@ -531,7 +531,7 @@ namespace ExportaDados
                 factory = CommandCenterModelFactory.Create(path, _hostID, appendStandardPath: true); ;
             }
             ISetupStream setupStream = null;
-            setupStream = CarregaSetup(factory, (string)cbxSetup.SelectedItem.ToString());
+            setupStream = CarregaSetup(factory, cbxSetup.SelectedItem.ToString());
             // The client list is reloaded from the card on every open, so entries added elsewhere
             // appear.
             for (int i = 0; i < setupStream.Setup.Clients.Count; i++)
@@ -578,7 +578,7 @@ namespace ExportaDados
                 factory = CommandCenterModelFactory.Create(path, _hostID, appendStandardPath: true); ;
             }
             ISetupStream setupStream = null;
-            setupStream = CarregaSetup(factory, (string)cbxSetup.SelectedItem.ToString());
+            setupStream = CarregaSetup(factory, cbxSetup.SelectedItem.ToString());
             for (int i = 0; i < setupStream.Setup.Farms.Count; i++)
             {
                 // Farms are filtered by their client's name, so farms of other clients never
@@ -626,7 +626,7 @@ namespace ExportaDados
                 factory = CommandCenterModelFactory.Create(path, _hostID, appendStandardPath: true); ;
             }
             ISetupStream setupStream = null;
-            setupStream = CarregaSetup(factory, (string)cbxSetup.SelectedItem.ToString());
+            setupStream = CarregaSetup(factory, cbxSetup.SelectedItem.ToString());
             for (int i = 0; i < setupStream.Setup.Fields.Count; i++)
             {
                 // Fields are filtered only by farm name.
@@ -683,7 +683,7 @@ namespace ExportaDados
                     factory = CommandCenterModelFactory.Create(path, _hostID, appendStandardPath: true);
                 }
 
-                CarregaSetup(factory, (string)cbxSetup.SelectedItem.ToString());
+                CarregaSetup(factory, cbxSetup.SelectedItem.ToString());
                
                 // The client controls unlock only after a setup has loaded without throwing.
                 if (cbxSetup.SelectedIndex != -1)
@@ -717,7 +717,7 @@ namespace ExportaDados
                 factory = CommandCenterModelFactory.Create(path, _hostID, appendStandardPath: true); ;
             }
             ISetupStream setupStream = null;
-            setupStream = CarregaSetup(factory, (string)cbxSetup.SelectedItem.ToString());
+            setupStream = CarregaSetup(factory, cbxSetup.SelectedItem.ToString());
             AddCliente AddCliente = new AddCliente();
             if(AddCliente.ShowDialog(this) == DialogResult.OK)
             {
@@ -733,7 +733,7 @@ namespace ExportaDados
                 }
                 if (Cliente == null)
                 {
-                    setupStream.Setup.Clients = new List<IClient>(setupStream.Setup.Clients) { factory.CreateClient((string)AddCliente.nomeEscolhido.ToString()) };
+                    setupStream.Setup.Clients = new List<IClient>(setupStream.Setup.Clients) { factory.CreateClient(AddCliente.nomeEscolhido.ToString()) };
                     // The stream is exported and the setup saved before the list is reloaded, so
                     // the new client is read back from the card.
                     setupStream.Export();
@@ -774,7 +774,7 @@ namespace ExportaDados
                 factory = CommandCenterModelFactory.Create(path, _hostID, appendStandardPath: true); ;
             }
             ISetupStream setupStream = null;
-            setupStream = CarregaSetup(factory, (string)cbxSetup.SelectedItem.ToString());
+            setupStream = CarregaSetup(factory, cbxSetup.SelectedItem.ToString());
             IClient auxCliente = null;
             for (int i = 0; i < setupStream.Setup.Clients.Count; i++)
             {
@@ -837,7 +837,7 @@ namespace ExportaDados
                 factory = CommandCenterModelFactory.Create(path, _hostID, appendStandardPath: true); 
             }
             ISetupStream setupStream = null;
-            setupStream = CarregaSetup(factory, (string)cbxSetup.SelectedItem.ToString());
+            setupStream = CarregaSetup(factory, cbxSetup.SelectedItem.ToString());
             IFarm auxFazenda = null;
             for (int i = 0; i < setupStream.Setup.Farms.Count; i++)
             {

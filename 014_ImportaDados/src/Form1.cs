@@ -363,7 +363,7 @@ namespace ImportaDados
                         break;
                     }
 
-                    int num = (int)logSection.ID;
+                    int num = logSection.ID;
                     var tipoValor = (logSection.RecordingStateElement.SpatialColumn.Value as ISpatialValueType)?.ValueType;
                     var larguraSecao = logSection.Width.SourceValue;
 
@@ -758,14 +758,14 @@ namespace ImportaDados
                             // The curve's slope is stored as each point's Z value.
                             double Slope = curve.Slope.Value;
 
-                            Curvas.Add(new Coordinate(((double)(dblPointX) + northing), ((double)(dblPointY)) + easting, Slope));
+                            Curvas.Add(new Coordinate(dblPointX + northing, dblPointY + easting, Slope));
 
                             // Points whose slope rounds to 1 are also kept as obstacles; only
                             // these are written when point output is chosen, while line output
                             // writes all curve points.
                             if (Slope == 1 || Math.Round(Slope) == 1)
                             {
-                                Obstaculos.Add(new Coordinate(((double)(dblPointX) + northing), ((double)(dblPointY)) + easting, Slope));
+                                Obstaculos.Add(new Coordinate(dblPointX + northing, dblPointY + easting, Slope));
                             }
                         }
 
@@ -877,11 +877,11 @@ namespace ImportaDados
                             double dblPointY = eMontante.CurrentPoint.Y.SourceValue;
                             double Slope = curve.Slope.Value;
 
-                            curvas.Add(new Coordinate(((double)(dblPointX) + northing), ((double)(dblPointY)) + easting, Slope));
+                            curvas.Add(new Coordinate(dblPointX + northing, dblPointY + easting, Slope));
 
                             if (Slope == 1 || Math.Round(Slope) == 1)
                             {
-                                Obstaculos.Add(new Coordinate(((double)(dblPointX) + northing), ((double)(dblPointY)) + easting, Slope));
+                                Obstaculos.Add(new Coordinate(dblPointX + northing, dblPointY + easting, Slope));
                             }
                         }
 
