@@ -428,8 +428,7 @@ namespace Teltano.GeoJson
         /// </summary>
         public string GeoJson_Serialize(FeatureCollection obj, Newtonsoft.Json.Formatting format = Newtonsoft.Json.Formatting.None)
         {
-            string serializedObject = JsonConvert.SerializeObject(obj, format);
-            return serializedObject;
+            return JsonConvert.SerializeObject(obj, format);
         }
 
         #endregion
