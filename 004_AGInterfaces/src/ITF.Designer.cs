@@ -773,13 +773,13 @@ namespace AGInterfaces
                     List<Teltano.GeoAPI.Attribute> attributes = new List<Teltano.GeoAPI.Attribute>();
                     if (cbAtt.Checked)
                     {                        
-                        int countbois = 1;
+                        int unnamedIndex = 1;
                         for (int att = 0; att < qtAtts; att++)
                         {
                             string attName = colunas[att];
                             if (string.IsNullOrEmpty(attName))
                             {
-                                attName = (countbois++).ToString();
+                                attName = (unnamedIndex++).ToString();
                             }
                             Teltano.GeoAPI.Attribute attribute = new Teltano.GeoAPI.Attribute(attName, atributosTXT[att + (row * qtAtts)]);
                             attributes.Add(attribute);
@@ -808,16 +808,16 @@ namespace AGInterfaces
                 return;
             }
             
-            string srf =  System.IO.Path.Combine(Utils._DataFolder,$"CSV.shp");
+            string shpFile =  System.IO.Path.Combine(Utils._DataFolder,$"CSV.shp");
             
             try
             {
-                if (!Teltano.Shapefile.Writer.SaveAsSHP(feat, srf, EPSG_OUT))
+                if (!Teltano.Shapefile.Writer.SaveAsSHP(feat, shpFile, EPSG_OUT))
                     throw new Exception(Teltano.Shapefile.Writer.Error_Message);
             }
             catch(Exception ex)
             {
-                MessageBox.Show(I18n.TXT("@ITF_Erro_4") + ":\n" + srf + "\n\n" + ex.Message, I18n.TXT("@ITF_APPNAME"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(I18n.TXT("@ITF_Erro_4") + ":\n" + shpFile + "\n\n" + ex.Message, I18n.TXT("@ITF_APPNAME"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 e.Cancel = true;
             }
         }

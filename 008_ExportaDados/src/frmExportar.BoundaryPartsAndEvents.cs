@@ -246,10 +246,10 @@ namespace ExportaDados
                             List<Coordinate> myCoords = new List<Coordinate>() { c1, c2 };
 
 
-                            var myFoo1 = new Feature(new LineString(myCoords));
+                            var connectorLine = new Feature(new LineString(myCoords));
                             // Only the first feature of the union is tested, so this relies on the
                             // union collapsing into a single feature.
-                            bool add = myFoo1.Intersects(fsBound.Features[0]);
+                            bool add = connectorLine.Intersects(fsBound.Features[0]);
 
                             // Features whose connector stays clear of the union are preferred
                             // (ZWAuxLB). Crossing ones go to ZWAuxLB2.

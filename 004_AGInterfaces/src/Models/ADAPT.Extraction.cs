@@ -165,19 +165,19 @@ namespace AGInterfaces.Models
             // because a placeholder farm is looked up and created under that grower's id.
             foreach (AgGateway.ADAPT.ApplicationDataModel.Logistics.Field field in _dataModel?.Catalog?.Fields?.Where(x => (!x.FarmId.HasValue || !x.GrowerId.HasValue)))
             {
-                bool gowerCreated = false;
+                bool growerCreated = false;
                 AgGateway.ADAPT.ApplicationDataModel.Logistics.Grower grower = null;
                 if (field.GrowerId.HasValue)
                 {
                     grower = _catalog?.Growers?.Find(x => (x.Id.ReferenceId == field.GrowerId));
                     if (grower != null)
-                        gowerCreated = true;
+                        growerCreated = true;
                     else
-                        gowerCreated = false;
+                        growerCreated = false;
                 }
                 // A grower id that points to no grower in the catalog is treated like a missing
                 // one, and the field is moved to the shared "NoName" grower.
-                if (!gowerCreated)
+                if (!growerCreated)
                 {
                     grower = _catalog?.Growers?.Find(x => x.Name == "NoName");
                     if (grower == null)

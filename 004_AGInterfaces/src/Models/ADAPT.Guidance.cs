@@ -29,7 +29,7 @@ namespace AGInterfaces.Models
         {
             Teltano.GeoAPI.Featureset Fset = new Teltano.GeoAPI.Featureset(Teltano.GeoAPI.GeometryType.Line);
             bool ok = false;
-            var dButins = new System.Collections.Generic.List<LINHAS>();
+            var guidanceLines = new System.Collections.Generic.List<LINHAS>();
             List<Teltano.FieldData.SpatialValue> Pontos = new List<Teltano.FieldData.SpatialValue>();
 
             foreach (var gpId in guidances.GuidancePatternIds)
@@ -50,7 +50,7 @@ namespace AGInterfaces.Models
                         if (gpAbline.A.Y == 0)
                             break;
                         var Coords = new List<Point> { gpAbline.A, gpAbline.B };
-                        dButins.Add(new LINHAS(Coords, "LAB", guidances.NOME));
+                        guidanceLines.Add(new LINHAS(Coords, "LAB", guidances.NOME));
                     }
                     else
                     {
@@ -77,7 +77,7 @@ namespace AGInterfaces.Models
                             break;
                         if (all)
                         {
-                            dButins.Add(new LINHAS(gpAbline.Shape[id].Points, "CAB", guidances.NOME));
+                            guidanceLines.Add(new LINHAS(gpAbline.Shape[id].Points, "CAB", guidances.NOME));
                         }
                     }
                     else if (all)
@@ -99,7 +99,7 @@ namespace AGInterfaces.Models
                             {
                                 if (ls.Points?[0].Y != 0)
                                 {
-                                    dButins.Add(new LINHAS(ls.Points, "ADA", guidances.NOME));
+                                    guidanceLines.Add(new LINHAS(ls.Points, "ADA", guidances.NOME));
                                 }
                             }
                         }
@@ -134,19 +134,19 @@ namespace AGInterfaces.Models
                         Pontos.Add(ponto);
                 }
             }
-            if (dButins.Count > 0)
+            if (guidanceLines.Count > 0)
             {
                 // CS_CHECK takes latitude first, so Y goes before X. Only the first point of the
                 // first line is checked, and the code system it returns replaces EPSG_OUT for
                 // every later call.
-                var (outok, outepsg) = IMPORT.CS_CHECK(dButins[0].PONTOS[0].Y, dButins[0].PONTOS[0].X, EPSG_OUT);
+                var (outok, outepsg) = IMPORT.CS_CHECK(guidanceLines[0].PONTOS[0].Y, guidanceLines[0].PONTOS[0].X, EPSG_OUT);
                 EPSG_OUT = outepsg;
                 if (!outok)
                     return (false, Fset);
                 Fset.EPSG = EPSG_OUT;
                 // When both lines and pivot points exist, the points block below replaces this
                 // Fset, so only the points are returned.
-                Fset = ToFeatureset(dButins, CLIENTE, FAZENDA, TALHAO, null, Fset.GeometryType, null, EPSG_OUT);
+                Fset = ToFeatureset(guidanceLines, CLIENTE, FAZENDA, TALHAO, null, Fset.GeometryType, null, EPSG_OUT);
                 ok = true;
             }
             if (Pontos.Count > 0)
@@ -170,7 +170,7 @@ namespace AGInterfaces.Models
         {
             Teltano.GeoAPI.Featureset Fset = new Teltano.GeoAPI.Featureset(Teltano.GeoAPI.GeometryType.Point);
             bool ok = false;
-            var dButins = new List<LINHAS>();
+            var flagLines = new List<LINHAS>();
             List<Teltano.FieldData.SpatialValue> Pontos = new List<Teltano.FieldData.SpatialValue>();
 
             foreach (var gpId in guidances.GuidancePatternIds)
@@ -195,11 +195,11 @@ namespace AGInterfaces.Models
                             // empty one falls back to the group name NOME.
                             if (!string.IsNullOrEmpty(gp.Description))
                             {
-                                dButins.Add(new LINHAS(gpAbline.Shape[gpAbline.Shape.Count - 1].Points, "FLG", gp.Description));
+                                flagLines.Add(new LINHAS(gpAbline.Shape[gpAbline.Shape.Count - 1].Points, "FLG", gp.Description));
                             }
                             else
                             {
-                                dButins.Add(new LINHAS(gpAbline.Shape[gpAbline.Shape.Count - 1].Points, "FLG", guidances.NOME));
+                                flagLines.Add(new LINHAS(gpAbline.Shape[gpAbline.Shape.Count - 1].Points, "FLG", guidances.NOME));
                             }
                         }
                     }
@@ -209,14 +209,14 @@ namespace AGInterfaces.Models
                     }
                 }
             }
-            if (dButins.Count > 0)
+            if (flagLines.Count > 0)
             {
-                var (outok, outepsg) = IMPORT.CS_CHECK(dButins[0].PONTOS[0].Y, dButins[0].PONTOS[0].X, EPSG_OUT);
+                var (outok, outepsg) = IMPORT.CS_CHECK(flagLines[0].PONTOS[0].Y, flagLines[0].PONTOS[0].X, EPSG_OUT);
                 EPSG_OUT = outepsg;
                 if (!outok)
                     return (false, Fset);
                 Fset.EPSG = EPSG_OUT;
-                Fset = ToFeatureset(dButins, CLIENTE, FAZENDA, TALHAO, null, Fset.GeometryType, null, EPSG_OUT);
+                Fset = ToFeatureset(flagLines, CLIENTE, FAZENDA, TALHAO, null, Fset.GeometryType, null, EPSG_OUT);
                 ok = true;
             }
             return (ok, Fset);
@@ -232,9 +232,9 @@ namespace AGInterfaces.Models
         {
             Teltano.GeoAPI.Featureset Fset = new Teltano.GeoAPI.Featureset(Teltano.GeoAPI.GeometryType.Area);
             bool ok = false;
-            var dButins = new List<LINHAS>();
+            var flagLines = new List<LINHAS>();
 
-            var dButinsBIN = new List<LINHAS>();
+            var flagPolygons = new List<LINHAS>();
 
             List<Teltano.FieldData.SpatialValue> Pontos = new List<Teltano.FieldData.SpatialValue>();
 
@@ -288,7 +288,7 @@ namespace AGInterfaces.Models
                                 {
                                     // Interior rings are not carried over, so holes in a flag
                                     // polygon are lost.
-                                    dButinsBIN.Add(new LINHAS(pontos.ExteriorRing.Points, "BIN", NomeAmigavel(LFlags.NOME)));
+                                    flagPolygons.Add(new LINHAS(pontos.ExteriorRing.Points, "BIN", NomeAmigavel(LFlags.NOME)));
                                 }
 
                                 // Only the time of the last multipolygon layer is kept; all
@@ -299,7 +299,7 @@ namespace AGInterfaces.Models
                         case AgGateway.ADAPT.ApplicationDataModel.Shapes.ShapeTypeEnum.Line:
                             {
                                 var gpPontos = (AgGateway.ADAPT.ApplicationDataModel.Shapes.LineString)shl.Shape;
-                                dButins.Add(new LINHAS(gpPontos.Points, "ADA", NomeAmigavel(LFlags.NOME)));
+                                flagLines.Add(new LINHAS(gpPontos.Points, "ADA", NomeAmigavel(LFlags.NOME)));
                                 // As with polygons, all lines share the time of the last line
                                 // layer read.
                                 horaAda = gpId.TimeScopes[0].TimeStamp1 == null ? new DateTime() : gpId.TimeScopes[0].TimeStamp1.Value.ToLocalTime();
@@ -324,24 +324,24 @@ namespace AGInterfaces.Models
                 Fset = ToFeatureset(Pontos, CLIENTE, FAZENDA, TALHAO, null, EPSG_OUT);
                 ok = true;
             }
-            if (dButinsBIN.Count > 0)
+            if (flagPolygons.Count > 0)
             {
-                var (outok, outepsg) = IMPORT.CS_CHECK(dButinsBIN[0].PONTOS[0].Y, dButinsBIN[0].PONTOS[0].X, EPSG_OUT);
+                var (outok, outepsg) = IMPORT.CS_CHECK(flagPolygons[0].PONTOS[0].Y, flagPolygons[0].PONTOS[0].X, EPSG_OUT);
                 EPSG_OUT = outepsg;
                 if (!outok)
                     return (false, Fset);
                 Fset.EPSG = EPSG_OUT;
-                Fset = ToFeatureset(dButinsBIN, CLIENTE, FAZENDA, TALHAO, AGK_Translation_Loader.I18n.TXT("@Adapt_obj_Flags"), Teltano.GeoAPI.GeometryType.Polygon, horaBin, EPSG_OUT);
+                Fset = ToFeatureset(flagPolygons, CLIENTE, FAZENDA, TALHAO, AGK_Translation_Loader.I18n.TXT("@Adapt_obj_Flags"), Teltano.GeoAPI.GeometryType.Polygon, horaBin, EPSG_OUT);
                 ok = true;
             }
-            if (dButins.Count > 0)
+            if (flagLines.Count > 0)
             {
-                var (outok, outepsg) = IMPORT.CS_CHECK(dButins[0].PONTOS[0].Y, dButins[0].PONTOS[0].X, EPSG_OUT);
+                var (outok, outepsg) = IMPORT.CS_CHECK(flagLines[0].PONTOS[0].Y, flagLines[0].PONTOS[0].X, EPSG_OUT);
                 EPSG_OUT = outepsg;
                 if (!outok)
                     return (false, Fset);
                 Fset.EPSG = EPSG_OUT;
-                Fset = ToFeatureset(dButins, CLIENTE, FAZENDA, TALHAO, AGK_Translation_Loader.I18n.TXT("@Adapt_obj_Flags"), Teltano.GeoAPI.GeometryType.Line, horaAda, EPSG_OUT);
+                Fset = ToFeatureset(flagLines, CLIENTE, FAZENDA, TALHAO, AGK_Translation_Loader.I18n.TXT("@Adapt_obj_Flags"), Teltano.GeoAPI.GeometryType.Line, horaAda, EPSG_OUT);
                 ok = true;
             }
             return (ok, Fset);

@@ -150,19 +150,19 @@ namespace AGInterfaces.Models
                         // This is a direct cast, so it throws when the configuration is not an
                         // ImplementConfiguration. It runs outside any try, so the exception leaves
                         // the method.
-                        var iplementConfig = (ImplementConfiguration)element_configs[0];
-                        if (iplementConfig?.Width != null)
+                        var implementConfig = (ImplementConfiguration)element_configs[0];
+                        if (implementConfig?.Width != null)
                         {
                             // A width given as vrRowWidth is not the full working width, so the
                             // physical width is used instead. That fallback is only reached when
                             // Width itself is present.
-                            if (iplementConfig.Width.Representation.Code != "vrRowWidth")
+                            if (implementConfig.Width.Representation.Code != "vrRowWidth")
                             {
-                                impWidth = iplementConfig.Width.Value.ConvertToUnit(meterUnit.ToInternalUom());
+                                impWidth = implementConfig.Width.Value.ConvertToUnit(meterUnit.ToInternalUom());
                             }
-                            else if (iplementConfig?.PhysicalWidth != null)
+                            else if (implementConfig?.PhysicalWidth != null)
                             {
-                                impWidth = iplementConfig.PhysicalWidth.Value.ConvertToUnit(meterUnit.ToInternalUom());
+                                impWidth = implementConfig.PhysicalWidth.Value.ConvertToUnit(meterUnit.ToInternalUom());
                             }
                         }
 
@@ -383,56 +383,56 @@ namespace AGInterfaces.Models
                         {
                             // meterValues is new for each point, so these lookups find nothing and
                             // each base attribute is added once.
-                            var x0 = meterValues.Find(x => x.key == IMPORT.MACHINE_ATT);
-                            if (x0 == null)
+                            var machineValue = meterValues.Find(x => x.key == IMPORT.MACHINE_ATT);
+                            if (machineValue == null)
                             {
-                                x0 = new MeterValue
+                                machineValue = new MeterValue
                                 {
                                     key = IMPORT.MACHINE_ATT,
                                     value = e_machine
                                 };
-                                meterValues.Add(x0);
+                                meterValues.Add(machineValue);
                             }
-                            var x0x = meterValues.Find(x => x.key == IMPORT.SIGNAL_ATT);
-                            if (x0x == null)
+                            var signalValue = meterValues.Find(x => x.key == IMPORT.SIGNAL_ATT);
+                            if (signalValue == null)
                             {
-                                x0x = new MeterValue
+                                signalValue = new MeterValue
                                 {
                                     key = IMPORT.SIGNAL_ATT,
                                     value = signalType
                                 };
-                                meterValues.Add(x0x);
+                                meterValues.Add(signalValue);
                             }
 
-                            var x0a = meterValues.Find(x => x.key == "Latitude");
-                            if (x0a == null)
+                            var latitudeValue = meterValues.Find(x => x.key == "Latitude");
+                            if (latitudeValue == null)
                             {
-                                x0a = new MeterValue
+                                latitudeValue = new MeterValue
                                 {
                                     key = "Latitude",
                                     value = latitude.ToString(_invariantCulture)
                                 };
-                                meterValues.Add(x0a);
+                                meterValues.Add(latitudeValue);
                             }
-                            var x0o = meterValues.Find(x => x.key == "Longitude");
-                            if (x0o == null)
+                            var longitudeValue = meterValues.Find(x => x.key == "Longitude");
+                            if (longitudeValue == null)
                             {
-                                x0o = new MeterValue
+                                longitudeValue = new MeterValue
                                 {
                                     key = "Longitude",
                                     value = longitude.ToString(_invariantCulture)
                                 };
-                                meterValues.Add(x0o);
+                                meterValues.Add(longitudeValue);
                             }
-                            var x0z = meterValues.Find(x => x.key == IMPORT.ELEVATION_ATT);
-                            if (x0z == null)
+                            var elevationValue = meterValues.Find(x => x.key == IMPORT.ELEVATION_ATT);
+                            if (elevationValue == null)
                             {
-                                x0z = new MeterValue
+                                elevationValue = new MeterValue
                                 {
                                     key = IMPORT.ELEVATION_ATT,
                                     value = Z.Value.ToString(_invariantCulture)
                                 };
-                                meterValues.Add(x0z);
+                                meterValues.Add(elevationValue);
                             }
 
                             foreach (var key in metersSec.Keys)
@@ -441,8 +441,8 @@ namespace AGInterfaces.Models
 
                                 foreach (var workingData in listaRates)
                                 {
-                                    var despeed = jdPoint.GetMeterValue(workingData);
-                                    if (despeed != null)
+                                    var meterReading = jdPoint.GetMeterValue(workingData);
+                                    if (meterReading != null)
                                     {
                                         var objMeterValue = new MeterValue();
 
@@ -458,7 +458,7 @@ namespace AGInterfaces.Models
                                         {
                                             if (workingData is EnumeratedWorkingData)
                                             {
-                                                var eValue = despeed as EnumeratedValue;
+                                                var eValue = meterReading as EnumeratedValue;
                                                 objMeterValue.value = eValue != null ? eValue.Value.Value.ToString(_invariantCulture) : "";
                                                 objMeterValue.unit = eValue != null ? eValue.Value.Code.ToString(_invariantCulture) : "";
                                                 var dm = eValue?.Representation.ToInternalRepresentation();
@@ -491,7 +491,7 @@ namespace AGInterfaces.Models
                                             }
                                             else
                                             {
-                                                var nValue = despeed as NumericRepresentationValue;
+                                                var nValue = meterReading as NumericRepresentationValue;
                                                 objMeterValue.value = nValue != null ? nValue.Value?.Value.ToString(_invariantCulture) : "";
                                                 objMeterValue.unit = nValue != null ? nValue.Value?.UnitOfMeasure.Code?.ToString(_invariantCulture) : "";
 
@@ -646,28 +646,28 @@ namespace AGInterfaces.Models
                             // wider reading carry the smaller value.
                             if (impWidth > 0)
                             {
-                                var x0y = meterValues.Find(x => x.key == "vrWidth");
-                                if (x0y == null)
+                                var widthValue = meterValues.Find(x => x.key == "vrWidth");
+                                if (widthValue == null)
                                 {
-                                    x0y = new MeterValue
+                                    widthValue = new MeterValue
                                     {
                                         key = "vrWidth",
                                         value = impWidth.ToString(_invariantCulture),
                                         unit = "m"
                                     };
-                                    meterValues.Add(x0y);
+                                    meterValues.Add(widthValue);
                                 }
                             }
 
                             // A point that logged no status is treated as working.
-                            var x0xx = meterValues.Find(x => x.key == "dtRecordingStatus");
-                            if (x0xx == null)
+                            var recordingStatus = meterValues.Find(x => x.key == "dtRecordingStatus");
+                            if (recordingStatus == null)
                             {
-                                x0xx = new MeterValue();
-                                x0xx.key = "dtRecordingStatus";
-                                x0xx.unit = "5003";
-                                x0xx.value = "On";
-                                meterValues.Add(x0xx);
+                                recordingStatus = new MeterValue();
+                                recordingStatus.key = "dtRecordingStatus";
+                                recordingStatus.unit = "5003";
+                                recordingStatus.value = "On";
+                                meterValues.Add(recordingStatus);
                             }
 
                             string prod = "";
@@ -682,8 +682,8 @@ namespace AGInterfaces.Models
                             // to ignored and go to the idle list.
                             if (!WORKSTATUS)
                             {
-                                var x0xxs = meterValues.Find(x => x.key == "dtRecordingStatus");
-                                if ((x0xxs != null) && (x0xxs.unit == "5004"))
+                                var statusValue = meterValues.Find(x => x.key == "dtRecordingStatus");
+                                if ((statusValue != null) && (statusValue.unit == "5004"))
                                 {
                                     _qtPontosImportados--;
                                     _qtPontosIgnorados++;

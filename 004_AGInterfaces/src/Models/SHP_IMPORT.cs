@@ -19,7 +19,7 @@ namespace AGInterfaces.Models {
             string cltx = fs.Features[0].GetAttribute("CLIENT")?.Value?.ToString();
             string frmx = fs.Features[0].GetAttribute("FARM")?.Value?.ToString();
             string fldx = fs.Features[0].GetAttribute("FIELD")?.Value?.ToString();
-            string KIDsuco = "00";
+            string KIDGroup = "00";
             try {
                 // The file name is parsed only when the first feature carries none of CLIENT, FARM
                 // or FIELD; one present attribute keeps the others as read, even if null.
@@ -39,7 +39,7 @@ namespace AGInterfaces.Models {
                         cltx = vs[0];
                         frmx = vs[1];
                         fldx = vs[2];
-                        KIDsuco = vs[3];
+                        KIDGroup = vs[3];
                         KIDObjectType = vs[vs.Length - 1];
                     }
                 }
@@ -88,7 +88,7 @@ namespace AGInterfaces.Models {
                         // For guidance lines the group code is recomputed per feature from client,
                         // farm, field and name, replacing any code taken from the file name, so
                         // later features also see the last value set.
-                        KIDsuco = new List<Teltano.FieldData.Field>().ExtractAdaptiveGroupNumber(cltx, frmx, fldx, prcname).Item2;
+                        KIDGroup = new List<Teltano.FieldData.Field>().ExtractAdaptiveGroupNumber(cltx, frmx, fldx, prcname).Item2;
                         break;
                     case "BIN":
                         prcname = feature.GetAttribute("NAME")?.Value?.ToString() ?? I18n.TXT("@Adapt_obj_BoundaryInt").ToUpper();
@@ -136,7 +136,7 @@ namespace AGInterfaces.Models {
                         }
                         break;
                 }
-                string eKID = Database.CreateAGKID(cltx, frmx, fldx, KIDsuco, KIDObjectType, prcname, order);
+                string eKID = Database.CreateAGKID(cltx, frmx, fldx, KIDGroup, KIDObjectType, prcname, order);
                 // An empty identifier leaves the feature's attributes untouched.
                 if (!string.IsNullOrEmpty(eKID)) {
                     // An existing AGKID is removed before adding, so the feature ends with one
