@@ -57,8 +57,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin
         public virtual IEnumerable<ILogFile> CreateLogFile(byte[] sessionContext, IEnumerable<byte[]> dataChunks)
         {
             var logFile = new LogFile(sessionContext, dataChunks);
-            var logFiles = new List<ILogFile>{logFile};
-            return logFiles;
+            return new List<ILogFile>{logFile};
         }
 
 

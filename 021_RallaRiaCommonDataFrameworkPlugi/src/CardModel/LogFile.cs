@@ -98,8 +98,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardMode
 
         private ProtoSessionContext ReadSessionContextFromBlob()
         {
-            var context = ProtobufSerializer.Deserialize<ProtoSessionContext>(_blobSessionContext);
-            return context;
+            return ProtobufSerializer.Deserialize<ProtoSessionContext>(_blobSessionContext);
         }
 
         private ProtoSessionContext ReadSessionContextFromFile()

@@ -60,8 +60,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Utilitie
         {
             // Any missing level of the equipment model, or a null session context, gives an
             // empty list.
-            var deviceIds = protoSessionContext?.equipment_model?.device_information_view?.SelectMany(di => di?.device?.Select(d => d?.device_id) ?? new List<uint?>())?.ToList() ?? new List<uint?>();
-            return deviceIds;
+            return protoSessionContext?.equipment_model?.device_information_view?.SelectMany(di => di?.device?.Select(d => d?.device_id) ?? new List<uint?>())?.ToList() ?? new List<uint?>();
         }
 
         #endregion

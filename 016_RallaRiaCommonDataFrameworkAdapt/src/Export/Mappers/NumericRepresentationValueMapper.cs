@@ -46,8 +46,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
             var numericValue = new NumericValue(unitOfMeasure, varNumber.SourceValue);
             // The same unit is set as both the value's unit and the user-provided unit, so no
             // conversion is implied.
-            var numericRepresentationValue = new NumericRepresentationValue(representation, numericValue) { UserProvidedUnitOfMeasure = unitOfMeasure };
-            return numericRepresentationValue;
+            return new NumericRepresentationValue(representation, numericValue) { UserProvidedUnitOfMeasure = unitOfMeasure };
         }
     }
 }

@@ -413,8 +413,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
                 return deviceElementUsesByDepth.SelectMany(x => x.Value);
             }
 
-            IEnumerable<DeviceElementUse> toReturn = new List<DeviceElementUse>();
-            return toReturn;
+            return new List<DeviceElementUse>();
         }
     }
 }

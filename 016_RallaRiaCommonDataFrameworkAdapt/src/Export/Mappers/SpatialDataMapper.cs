@@ -43,8 +43,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
             var isSimplePolygon = filteredBoundaryPolygon.Exteriors?.Count() == 1;
             if (isSimplePolygon) return MapMultiPolygon(filteredBoundaryPolygon);
 
-            var multiExteriorPolygon = _polygonMapper.Map(filteredBoundaryPolygon);
-            return multiExteriorPolygon;
+            return _polygonMapper.Map(filteredBoundaryPolygon);
         }
 
         private AgGateway.ADAPT.ApplicationDataModel.Shapes.MultiPolygon MapMultiPolygon(Polygon boundaryPolygon)

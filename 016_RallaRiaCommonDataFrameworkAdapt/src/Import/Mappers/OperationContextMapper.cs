@@ -33,8 +33,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
                 timeStamp = timeSpanScopes.Select(x => x.TimeStamp1.GetValueOrDefault()).Min();
             }
             var productAllocations = _productAllocationMapper.Map(catalog, documents, loggedData.OperationData, timeStamp, loggedData);
-            var operationsContext = new OperationsContext { ProductAllocations = productAllocations };
-            return operationsContext;
+            return new OperationsContext { ProductAllocations = productAllocations };
         }
     }
 }

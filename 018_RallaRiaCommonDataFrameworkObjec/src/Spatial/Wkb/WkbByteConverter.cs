@@ -55,8 +55,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Utilities.Spatial.Wkb
 
         public static WkbGeometryType GetGeometryType(IEnumerable<byte> bytes, int start, WkbByteOrder byteOrder)
         {
-            var result = (WkbGeometryType)GetInt(bytes, start, byteOrder);
-            return result;
+            return (WkbGeometryType)GetInt(bytes, start, byteOrder);
         }
 
         private static bool ShouldReverse(WkbByteOrder byteOrder)

@@ -48,8 +48,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
         return logFiles.Select(x => Map(x, setupModel, importSettings, Gen4DisplayName)).Where(d => d != null);
       }
       // A null log collection gives an empty result, never null.
-      IEnumerable<IDocumentation> documentationCollection = new List<IDocumentation>();
-      return documentationCollection;
+      return new List<IDocumentation>();
     }
 
     public System.Collections.Generic.IEnumerable<RallaRia.CommonDataFramework.ObjectModel.Log.IDocumentation> MapManualDoc(System.Collections.Generic.IEnumerable<RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.CardModel.ILogFile> logFiles, RallaRia.CommonDataFramework.ObjectModel.Setup.ISetupModel setupModel, RallaRia.CommonDataFramework.ObjectModel.ImportSettings importSettings)
@@ -60,8 +59,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
         // ManualDoc for every other source type.
         return logFiles.Select(logFile => Map(logFile, setupModel, importSettings, logFile != null && logFile.SessionContext.source_type == ESourceType.ST_MTG2Doc ? MTG2DocDisplayName : ManualDocDisplayName)).Where(d => d != null);
       }
-      IEnumerable<IDocumentation> documentationCollection = new List<IDocumentation>();
-      return documentationCollection;
+      return new List<IDocumentation>();
     }
 
     private IDocumentation Map(ILogFile logFile, ISetupModel setupModel, ImportSettings importSettings, string displayName)

@@ -132,8 +132,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
             {
                 return null;
             }
-            var task = setupModel?.FindTask(Guid.Parse(erid)) ?? new Task { StringGuid = erid };
-            return task;
+            return setupModel?.FindTask(Guid.Parse(erid)) ?? new Task { StringGuid = erid };
         }
 
         /// <summary>
@@ -145,8 +144,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
             var erid = sessionContext.my_jd_context?.planned_workdefinition_guid;
             if (erid == null)
                 return null;
-            var job = setupModel?.FindJob(Guid.Parse(erid)) ?? new Job { StringGuid = erid };
-            return job;
+            return setupModel?.FindJob(Guid.Parse(erid)) ?? new Job { StringGuid = erid };
         }
 
         private List<WorkingFunction> GetWorkingFunctions(SessionContext sessionContext)

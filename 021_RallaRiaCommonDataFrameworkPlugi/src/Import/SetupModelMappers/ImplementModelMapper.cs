@@ -32,8 +32,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.S
         public List<sdk.ImplementModel> Map(template.SetupModel gen4SetupModel, ISetupModel comSetupModel)
         {
             var gen4ImplementModels = gen4SetupModel.ImplementModel;
-            List<sdk.ImplementModel> comImplementModels = gen4ImplementModels?.Where(x => x != null).Select(implementModel => Map(implementModel, gen4SetupModel, comSetupModel)).ToList() ?? new List<sdk.ImplementModel>();
-            return comImplementModels;
+            return gen4ImplementModels?.Where(x => x != null).Select(implementModel => Map(implementModel, gen4SetupModel, comSetupModel)).ToList() ?? new List<sdk.ImplementModel>();
         }
 
         public sdk.ImplementModel Map(template.ImplementModel gen4ImplementModel, template.SetupModel gen4SetupModel, ISetupModel comSetupModel)
@@ -45,8 +44,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.S
 
             // Models already in the setup are reused by GUID, so repeated stored entries share one
             // instance. A non-empty string that is not a valid GUID makes Guid.Parse throw.
-            sdk.ImplementModel comImplementModel = comSetupModel.FindImplementModel(Guid.Parse(gen4ImplementModel.StringGuid)) ?? CreateAndAddImplementModel(gen4ImplementModel, comSetupModel, gen4SetupModel);
-            return comImplementModel;
+            return comSetupModel.FindImplementModel(Guid.Parse(gen4ImplementModel.StringGuid)) ?? CreateAndAddImplementModel(gen4ImplementModel, comSetupModel, gen4SetupModel);
         }
 
         /// <summary>
