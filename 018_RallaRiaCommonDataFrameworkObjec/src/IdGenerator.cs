@@ -69,7 +69,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Utilities
             ulong a = ((ulong)firstId) << 48;
             long b = ((long)secondId) << 16;
             long c = ((long) thirdId);
-            long d = ((long) fourthId) << 32;
+            long d = fourthId << 32;
             return (long) (a | ((ulong) (b | c)) | ((ulong) d));
         }
 

@@ -143,7 +143,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Raw.Facto
             return new LatLonSample()
             {
                 ActualTime = actualTime,
-                TimeDelta = (int?)GetValueAt(i, stream.time_delta_ms),
+                TimeDelta = GetValueAt(i, stream.time_delta_ms),
                 SpeedDelta = GetValueAt(i, stream.speed_delta_m_per_sec_scale1E3),
                 DistanceDelta = GetValueAt(i, stream.delta_distance_delta_mm),
                 Accuracy = GetValueAt(i, stream.accuracy),
@@ -173,18 +173,18 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Raw.Facto
             return new LatLonSample()
             {
                 TimeDelta = chunk.delta_time_from_session_start,
-                SpeedDelta = (int?)stream.start_speed_m_per_sec_scale1E3,
-                DistanceDelta = (int?)stream.start_delta_distance_mm,
+                SpeedDelta = stream.start_speed_m_per_sec_scale1E3,
+                DistanceDelta = stream.start_delta_distance_mm,
                 Accuracy = stream.start_accuracy,
                 DifferentialType = stream.start_differential_type,
-                ElevationDelta = (int?)stream.start_elevation_mm,
-                HeadingDelta = (int?)stream.start_heading_arcdeg_scale10,
+                ElevationDelta = stream.start_elevation_mm,
+                HeadingDelta = stream.start_heading_arcdeg_scale10,
                 IsInreverse = stream.start_in_reverse,
-                LatitudeDelta = (long?)stream.start_latitude_arcdeg_scale1E9,
-                LongitudeDelta = (long?)stream.start_longitude_arcdeg_scale1E9,
+                LatitudeDelta = stream.start_latitude_arcdeg_scale1E9,
+                LongitudeDelta = stream.start_longitude_arcdeg_scale1E9,
                 Reason = stream.start_epoch_reason,
-                VerticalAccuracyDelta = (int?)stream.start_vertical_accuracy_mm,
-                YawRateDelta = (int?)stream.start_yaw_rate_arcdeg_per_sec_scale10,
+                VerticalAccuracyDelta = stream.start_vertical_accuracy_mm,
+                YawRateDelta = stream.start_yaw_rate_arcdeg_per_sec_scale10,
                 ActualTime = actualTime,
             };
         }

@@ -142,7 +142,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Raw.Facto
             {
                 ActualTime = actualTime,
                 TimeDelta = chunk.delta_time_from_session_start,
-                ValueDelta = (long?) valueStream.start_value
+                ValueDelta = valueStream.start_value
             };
         }
 

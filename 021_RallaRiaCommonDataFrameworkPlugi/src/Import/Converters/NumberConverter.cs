@@ -41,7 +41,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.C
 
         private static bool IsInUnitSystem(UnitOfMeasure unitofMeasure, UnitSystem unitSystem)
         {
-            var unitOfMeasureSystem = UnitSystemManager.Instance.UnitOfMeasureSystems[(UnitSystem)unitSystem];
+            var unitOfMeasureSystem = UnitSystemManager.Instance.UnitOfMeasureSystems[unitSystem];
 
             var containsUnitOfMeasureDomainId = unitOfMeasureSystem.UnitOfMeasureDomainIds.Contains(unitofMeasure.DomainID);
 

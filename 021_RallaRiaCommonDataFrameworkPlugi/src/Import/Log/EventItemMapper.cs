@@ -58,7 +58,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
         {
             // Event time deltas are relative to the previous event, starting from the chunk's
             // offset; a chunk at 5000 ms with deltas 100 and 250 yields 5100 and 5350.
-            var cumulativeTime = (long)(currentChunk.delta_time_from_session_start ?? 0);
+            var cumulativeTime = currentChunk.delta_time_from_session_start ?? 0;
             
             // Assumes event_data has at least as many entries as time_delta_ms, pairing them by
             // index.

@@ -288,14 +288,14 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.L
                         // Signal type, accuracy, vertical accuracy, in-reverse and epoch reason
                         // are taken as-is per epoch, not summed. A list shorter than the index
                         // yields the type default, not the previous value.
-                        signalTypeValue = latLonStream.differential_type.Count > latlonStreamIndex ? (EDifferentialType)latLonStream.differential_type[latlonStreamIndex] : default(EDifferentialType);
+                        signalTypeValue = latLonStream.differential_type.Count > latlonStreamIndex ? latLonStream.differential_type[latlonStreamIndex] : default(EDifferentialType);
                         cumulativeDistance += GetDeltaDistanceTraveled(deltaDistanceTraveled, latlonStreamIndex);
                         cumulativeDeltaDistance += cumulativeDistance;
                         accuracyValue = latLonStream.accuracy.Count > latlonStreamIndex ? latLonStream.accuracy[latlonStreamIndex] : 0;
                         verticalAccuracyValue = latLonStream.vertical_accuracy_delta_mm.Count > latlonStreamIndex ? latLonStream.vertical_accuracy_delta_mm[latlonStreamIndex] : 0;
                         cumulativeSpeedValue += latLonStream.speed_delta_m_per_sec_scale1E3.Count > latlonStreamIndex ? latLonStream.speed_delta_m_per_sec_scale1E3[latlonStreamIndex] : 0;
                         inReverse = latLonStream.in_reverse.Count > latlonStreamIndex && latLonStream.in_reverse[latlonStreamIndex];
-                        dataReason = latLonStream.epoch_reason.Count > latlonStreamIndex ? (EDataEpochReason)latLonStream.epoch_reason[latlonStreamIndex] : default(EDataEpochReason);
+                        dataReason = latLonStream.epoch_reason.Count > latlonStreamIndex ? latLonStream.epoch_reason[latlonStreamIndex] : default(EDataEpochReason);
 
                         latlonStreamIndex++;
                     }
