@@ -155,7 +155,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Export.S
 	    	return new ABCurveFeature
 	    	{
 	            type = "Feature",
-	            properties = GetCurveTye(shapeId),
+	            properties = GetCurveType(shapeId),
 	            geometry = MapGeometry(matchingGeometries)
 	    	};
 	    }
@@ -195,7 +195,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Export.S
 	    /// Maps shape id 0, 1 and 2 to left projections, right projections and the zero track; any
 	    /// other id gives a Property whose curvetype is left unset.
 	    /// </summary>
-	    private Property GetCurveTye(int? shapeId)
+	    private Property GetCurveType(int? shapeId)
 	    {
 	    	var properties = new Property();
 	    	if(shapeId == 2)
