@@ -38,8 +38,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Setup
                 throw new LicenseRequiredException(LicenseFeature.Prescriptions);
             }
 
-            var rcdProductDetails = detailsList.Select(x => Map(x, setup)).ToList();
-            return rcdProductDetails;
+            return detailsList.Select(x => Map(x, setup)).ToList();
         }
 
         public IProductDetail Map(ObjectModel.Setup.ProductDetails productDetails, ISetup setup)

@@ -241,8 +241,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Setup
         {
             // A plain average of degrees, not a geodesic midpoint.
             var latitude = (right.Latitude + left.Latitude) / 2;
-            var point = new RallaRia.CommonDataFramework.ObjectModel.Setup.Point((right.Longitude + left.Longitude) / 2, latitude);
-            return point;
+            return new RallaRia.CommonDataFramework.ObjectModel.Setup.Point((right.Longitude + left.Longitude) / 2, latitude);
         }
     }
 }

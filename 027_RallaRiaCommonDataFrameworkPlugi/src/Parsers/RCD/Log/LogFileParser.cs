@@ -35,8 +35,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Parsers.RCD.Log
                 long streamLength;
                 stream = CreateStream(out streamLength);
                 // The iterator gets the CreateStream factory as well as the open stream.
-                var logBlocks = new LogBlockIterator(CreateStream, stream, streamLength - 1, cacheLogBlocks);
-                return logBlocks;
+                return new LogBlockIterator(CreateStream, stream, streamLength - 1, cacheLogBlocks);
             }
             catch (Exception)
             {

@@ -81,8 +81,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ImportMappers.Spatial.B
             var eicBoundaryType = eicBoundary.SpatialColumns[BoundaryColumnType.BoundaryType].Value;
             if (eicBoundaryType == (int)RCD.Models.RCD.Enums.BoundaryType.NonDriven)
             {
-                int eicHeadlandId = eicBoundary.SpatialColumns[BoundaryColumnType.HeadlandId].Value;
-                return eicHeadlandId;
+                return eicBoundary.SpatialColumns[BoundaryColumnType.HeadlandId].Value;
             }
 
             return null;
