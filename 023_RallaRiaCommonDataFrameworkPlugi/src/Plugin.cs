@@ -153,7 +153,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.GS2_2600Plugin
         {
             // The factory is built from the item's own path, so each item can be detailed on its
             // own.
-            return Task.Run(() => (Object) _rawDataConverter.GetDetails(cardModelItem, GetModelFactory(cardModelItem.Path)));
+            return Task.Run(() => _rawDataConverter.GetDetails(cardModelItem, GetModelFactory(cardModelItem.Path)));
         }
     }
 }

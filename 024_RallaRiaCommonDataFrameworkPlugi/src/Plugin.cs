@@ -165,7 +165,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.GS3_2630Plugin
 
         public Task<object> GetDetails(CardModelItem cardModelItem)
         {
-            return Task.Run( () => (object)_rawDataConverter.GetDetails(cardModelItem, GetModelFactory(cardModelItem.Path)));
+            return Task.Run( () => _rawDataConverter.GetDetails(cardModelItem, GetModelFactory(cardModelItem.Path)));
         }
     }
 }

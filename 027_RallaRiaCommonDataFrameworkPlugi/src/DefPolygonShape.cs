@@ -100,7 +100,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools
       bw.Write(_polygons.Count);
       foreach(DefPolygon polygon in _polygons)
       {
-        bw.Write((int)polygon.Count);
+        bw.Write(polygon.Count);
       
         polygon.ResetPointCursor();
         while(polygon.MoveToNextPoint())

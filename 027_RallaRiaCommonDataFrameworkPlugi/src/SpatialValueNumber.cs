@@ -51,7 +51,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools
             {
                 // Uses "as", so a missing value (DBNull) or a non-BaseNumber cell comes back as
                 // null instead of throwing.
-                return (BaseNumber)(_spatialLayer.CurrentRow[_dataColumn.Ordinal] as BaseNumber);
+                return _spatialLayer.CurrentRow[_dataColumn.Ordinal] as BaseNumber;
             }
             set
             {
@@ -171,7 +171,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools
         {
             // Reads any row without moving the current row; a missing or non-BaseNumber cell gives
             // null.
-            return (BaseNumber)(_spatialLayer.GetValueAt(row, _dataColumn.Ordinal) as BaseNumber);
+            return _spatialLayer.GetValueAt(row, _dataColumn.Ordinal) as BaseNumber;
         }
 
     }

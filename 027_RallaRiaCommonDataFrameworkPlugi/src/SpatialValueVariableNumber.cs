@@ -58,7 +58,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools
 		{
 			get
 			{
-				return (VariableNumber)( _spatialLayer.CurrentRow [_dataColumn.Ordinal] as VariableNumber );
+				return _spatialLayer.CurrentRow [_dataColumn.Ordinal] as VariableNumber;
 			}
 			set
 			{
@@ -161,7 +161,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools
 		public VariableNumber GetValueAt (int row)
 		{
 			// Reads any row without changing the current row; a missing cell gives null.
-			return (VariableNumber)( _spatialLayer.GetValueAt (row, _dataColumn.Ordinal) as VariableNumber );
+			return _spatialLayer.GetValueAt (row, _dataColumn.Ordinal) as VariableNumber;
 		}
 
 	}

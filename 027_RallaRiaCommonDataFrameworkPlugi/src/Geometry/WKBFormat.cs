@@ -68,7 +68,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Geometry
 
         private void WriteLineString(MyLineString myLineString)
         {
-            _writer.Write((int)2);
+            _writer.Write(2);
             _writer.Write(myLineString.Vertices.Count);
             foreach (MyPoint child in myLineString.Vertices)
             {
@@ -81,7 +81,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Geometry
         {
             // A ring on its own is written as a line string (type code 2), followed directly by
             // a count of points.
-            _writer.Write((int)2);
+            _writer.Write(2);
             _writer.Write(myRing.Vertices.Count);
             foreach (MyPoint child in myRing.Vertices)
             {
@@ -94,7 +94,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Geometry
         {
             // Exterior rings are written before interior rings, under a single combined ring
             // count. Their order decides which ring a reader takes as the shell.
-            _writer.Write((int)3);
+            _writer.Write(3);
             int numRings = myPolygon.Exteriors.Count + myPolygon.Interiors.Count;
             _writer.Write(numRings);
             for (int ringIndex = 0; ringIndex < myPolygon.Exteriors.Count; ringIndex++)
@@ -123,12 +123,12 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Geometry
         {
             // Type code 5 is written here. Each child line string gets its own byte-order and
             // type header, followed by its count of points.
-            _writer.Write((int)5);
+            _writer.Write(5);
             _writer.Write(myPolyLine.Lines.Count);
             foreach (MyLineString child in myPolyLine.Lines)
             {
                 _writer.Write((byte)1);
-                _writer.Write((int)2);
+                _writer.Write(2);
                 _writer.Write(child.Vertices.Count);
                 foreach (MyPoint grandChild in child.Vertices)
                 {
@@ -141,7 +141,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Geometry
         private void WriteMultiPoint(MyMultiPoint myMultiPoint)
         {
             // Each point follows as raw X and Y values, with no header for each point.
-            _writer.Write((int)4);
+            _writer.Write(4);
             _writer.Write(myMultiPoint.Points.Count);
             foreach (MyPoint child in myMultiPoint.Points)
             {
@@ -152,7 +152,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Geometry
 
         private void WriteMultiPointZ(MyMultiPointZ myMultiPoint)
         {
-            _writer.Write((int)11);
+            _writer.Write(11);
             _writer.Write(myMultiPoint.Points.Count);
             // Every item must be a MyPointZ, or the foreach cast throws.
             foreach (MyPointZ child in myMultiPoint.Points)
@@ -165,14 +165,14 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Geometry
 
         private void WritePoint(MyPoint point)
         {
-            _writer.Write((Int32)1);
+            _writer.Write(1);
             _writer.Write(point.X);
             _writer.Write(point.Y);
         }
 
         private void WritePointZ(MyPointZ point)
         {
-            _writer.Write((Int32)10);
+            _writer.Write(10);
             _writer.Write(point.X);
             _writer.Write(point.Y);
             _writer.Write(point.Z);

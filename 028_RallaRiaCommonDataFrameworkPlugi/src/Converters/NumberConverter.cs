@@ -32,7 +32,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.Converters
 
             // When the representation has no default unit for the requested system, the number is
             // returned unconverted.
-            var unitOfMeasure = sourceVariableNumber.Representation.GetDefaultUnitOfMeasure((UnitSystem) unitSystem.Value);
+            var unitOfMeasure = sourceVariableNumber.Representation.GetDefaultUnitOfMeasure(unitSystem.Value);
             if (unitOfMeasure == null)
             {
                 return sourceVariableNumber;
