@@ -86,8 +86,8 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Parsers.RCD.Log
                             {
                                 var col2 = new LogBlockChoiceRedefCol(redefType, reader, encoding);
                                 _columns.Add(col2);
-                                // BaseChoice is a double, and the cast truncates it to an index
-                                // into the definition's choices, so it must fall in range.
+                                // BaseChoice is an Int16 index into the definition's choices,
+                                // so it must fall in range.
                                 row[i] = ((LogBlockChoiceDefCol)col).Choices[(int)col2.BaseChoice];
                                 break;
                             }
