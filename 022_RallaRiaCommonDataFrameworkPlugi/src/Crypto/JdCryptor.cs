@@ -68,17 +68,17 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.Core.Crypto
         {
             var buffer = new byte[BufferSize];
             var outputStream = new MemoryStream();
-            using(var instreama = new MemoryStream(input))
+            using(var inputStream = new MemoryStream(input))
             {
-                using (var encrypt = new CryptoStream(instreama, cryptoTransform, CryptoStreamMode.Read))
+                using (var cryptoStream = new CryptoStream(inputStream, cryptoTransform, CryptoStreamMode.Read))
                 {
-                    var read = encrypt.Read(buffer, 0, BufferSize);
+                    var read = cryptoStream.Read(buffer, 0, BufferSize);
                     // Reading continues until the stream returns no more bytes, since a read may
                     // be shorter than the buffer before the end is reached.
                     while (read > 0)
                     {
                         outputStream.Write(buffer, 0, read);
-                        read = encrypt.Read(buffer, 0, BufferSize);
+                        read = cryptoStream.Read(buffer, 0, BufferSize);
                     }
                 }
             }

@@ -276,7 +276,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.GIS
   private string _projectionAndCSName;
   private string _projectionName;
   private Unit _unit;
-  private GeoCS _geograpicCS;
+  private GeoCS _geographicCS;
   private StringDictionary _projectionParameters;
 
   public string ProjectionAndCSName
@@ -299,8 +299,8 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.GIS
 
   public GeoCS GeographicCS
   {
-   get { return _geograpicCS; }
-   set { _geograpicCS = value; }
+   get { return _geographicCS; }
+   set { _geographicCS = value; }
   }
 
   public StringDictionary Parameters

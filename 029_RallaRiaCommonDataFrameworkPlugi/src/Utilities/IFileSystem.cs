@@ -33,6 +33,6 @@ namespace RallaRia.CommonDataFramework.Plugins.ShapefileIO.Utilities
         /// Expected to produce a name usable as a directory.
         /// </summary>
         string GetValidDirectoryName(string directoryName);
-        string GetFileName(string pathPath);
+        string GetFileName(string filePath);
     }
 }

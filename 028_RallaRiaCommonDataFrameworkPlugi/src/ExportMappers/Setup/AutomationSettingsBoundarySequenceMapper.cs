@@ -39,13 +39,13 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Setup
 
         private IImplementBoundarySequences CreateEicBoundarySequences(AutomationSettingsBoundarySequence automationBoundarySequence, ISetup setup)
         {
-            var boudarySequences = _factory.CreateImplementBoundarySequences();
+            var boundarySequences = _factory.CreateImplementBoundarySequences();
 
             // Either sequence is null when its source part is null.
-            boudarySequences.HeadlandSequence = _boundarySequenceMapper.Map(automationBoundarySequence.Headland, setup);
-            boudarySequences.PassableSequence = _boundarySequenceMapper.Map(automationBoundarySequence.Passable, setup);
+            boundarySequences.HeadlandSequence = _boundarySequenceMapper.Map(automationBoundarySequence.Headland, setup);
+            boundarySequences.PassableSequence = _boundarySequenceMapper.Map(automationBoundarySequence.Passable, setup);
 
-            return boudarySequences;
+            return boundarySequences;
         }
     }
 }

@@ -72,16 +72,16 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Setup
             return cropModel;
         }
 
-        private IList<ICropVariety> MapCropVarieties(Crop crop, IEnumerable<CropVariety> cropVarities, ISetup setup)
+        private IList<ICropVariety> MapCropVarieties(Crop crop, IEnumerable<CropVariety> cropVarieties, ISetup setup)
         {
-            if (cropVarities == null)
+            if (cropVarieties == null)
             {
                 return new List<ICropVariety>();
             }
 
             // Varieties without a crop are skipped here, which keeps the Id comparison from
             // throwing.
-            var varieties = cropVarities.Where(c => c.Crop != null).Where(c => c.Crop.Id == crop.Id).ToList();
+            var varieties = cropVarieties.Where(c => c.Crop != null).Where(c => c.Crop.Id == crop.Id).ToList();
 
             return _cropVarietyMapper.Map(varieties, setup);
         }

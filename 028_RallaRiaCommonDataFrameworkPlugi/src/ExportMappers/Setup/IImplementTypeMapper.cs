@@ -11,6 +11,6 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Setup
     {
         IList<IImplementType> Map(IList<ImplementType> implementTypes, ISetup setup);
 
-        IImplementType Map(ImplementType implemenType, ISetup setup);
+        IImplementType Map(ImplementType implementType, ISetup setup);
     }
 }

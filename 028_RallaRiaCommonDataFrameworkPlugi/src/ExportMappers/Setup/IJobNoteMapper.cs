@@ -9,6 +9,6 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Setup
     /// </summary>
     public interface IJobNoteMapper
     {
-        IList<IJobNote> Map(IList<JobInstruction> jonJobInstructions, ISetup setup);
+        IList<IJobNote> Map(IList<JobInstruction> jobInstructions, ISetup setup);
     }
 }

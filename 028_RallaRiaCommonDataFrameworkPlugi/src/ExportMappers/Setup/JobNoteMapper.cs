@@ -36,9 +36,9 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Setup
         /// Returns an empty list for null input; otherwise one note per instruction, in the same
         /// order.
         /// </summary>
-        public IList<IJobNote> Map(IList<JobInstruction> jonJobInstructions, ISetup setup)
+        public IList<IJobNote> Map(IList<JobInstruction> jobInstructions, ISetup setup)
         {
-            if (jonJobInstructions == null)
+            if (jobInstructions == null)
             {
                 return new List<IJobNote>();
             }
@@ -51,18 +51,18 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Setup
             }
 
             // A null instruction inside the list throws when its content is read.
-            return jonJobInstructions.Select(j => CreateJobNote(j, setup)).ToList();
+            return jobInstructions.Select(j => CreateJobNote(j, setup)).ToList();
         }
 
-        private IJobNote CreateJobNote(JobInstruction jonJobInstruction, ISetup setup)
+        private IJobNote CreateJobNote(JobInstruction jobInstruction, ISetup setup)
         {
             // Each note gets a fresh GUID on every export, so the same instruction has a different
             // id each time.
-            var jobNote = _factory.CreateJobNote(Guid.NewGuid(), jonJobInstruction.Content);
-            jobNote.Content = jonJobInstruction.Content;
-            _entityMapper.Map(jonJobInstruction, jobNote);
+            var jobNote = _factory.CreateJobNote(Guid.NewGuid(), jobInstruction.Content);
+            jobNote.Content = jobInstruction.Content;
+            _entityMapper.Map(jobInstruction, jobNote);
 
-            jobNote.Operator = _operatorMapper.Map(jonJobInstruction.Operator, setup);
+            jobNote.Operator = _operatorMapper.Map(jobInstruction.Operator, setup);
             return jobNote;
         }
     }

@@ -17,7 +17,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Setup
         private readonly IClientFarmFieldMapper _clientFarmFieldMapper;
         private readonly IRcdModelFactory _rcdModelFactory;
         private readonly IConsolidatedProductsMapper _consolidatedProductsMapper;
-        private readonly IConsolidatedEquipmentmentMapper _consolidatedEquipmentmentMapper;
+        private readonly IConsolidatedEquipmentmentMapper _consolidatedEquipmentMapper;
         private readonly IUserDefinedTypeMapper _userDefinedTypeMapper;
         private readonly IFlagMapper _flagMapper;
         private readonly IProductDetailsMapper _productDetailsMapper;
@@ -37,14 +37,14 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Setup
 
         public SetupMapper(IClientFarmFieldMapper clientFarmFieldMapper,
             IConsolidatedProductsMapper consolidatedProductsMapper,
-            IConsolidatedEquipmentmentMapper consolidatedEquipmentmentMapper,
+            IConsolidatedEquipmentmentMapper consolidatedEquipmentMapper,
             IConsolidatedActivityMapper consolidatedActivityMapper, IUserDefinedTypeMapper userDefinedTypeMapper,
             IFlagMapper flagMapper, IProductDetailsMapper productDetailsMapper,
             IRcdModelFactory rcdModelFactory)
         {
             _clientFarmFieldMapper = clientFarmFieldMapper;
             _consolidatedProductsMapper = consolidatedProductsMapper;
-            _consolidatedEquipmentmentMapper = consolidatedEquipmentmentMapper;
+            _consolidatedEquipmentMapper = consolidatedEquipmentMapper;
             _consolidatedActivityMapper = consolidatedActivityMapper;
             _userDefinedTypeMapper = userDefinedTypeMapper;
             _flagMapper = flagMapper;
@@ -134,37 +134,37 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Setup
             {
                 // Sequences come first in the equipment section, followed by types, then models,
                 // then the implements and machines themselves.
-                eicSetup.Sequences = _consolidatedEquipmentmentMapper.MapSequences(cdfSetup.SequenceDefinitions, eicSetup);
+                eicSetup.Sequences = _consolidatedEquipmentMapper.MapSequences(cdfSetup.SequenceDefinitions, eicSetup);
             }
 
             if (cdfSetup.ImplementTypes != null)
             {
-                eicSetup.ImplementTypes = _consolidatedEquipmentmentMapper.MapImplementTypes(cdfSetup.ImplementTypes, eicSetup);
+                eicSetup.ImplementTypes = _consolidatedEquipmentMapper.MapImplementTypes(cdfSetup.ImplementTypes, eicSetup);
             }
 
             if (cdfSetup.ImplementModels != null)
             {
-                eicSetup.ImplementModels = _consolidatedEquipmentmentMapper.MapImplementModels(cdfSetup.ImplementModels, eicSetup);
+                eicSetup.ImplementModels = _consolidatedEquipmentMapper.MapImplementModels(cdfSetup.ImplementModels, eicSetup);
             }
 
             if (cdfSetup.Implements != null)
             {
-                eicSetup.Implements = _consolidatedEquipmentmentMapper.MapImplements(cdfSetup.Implements, eicSetup);
+                eicSetup.Implements = _consolidatedEquipmentMapper.MapImplements(cdfSetup.Implements, eicSetup);
             }
 
             if (cdfSetup.MachineTypes != null)
             {
-                eicSetup.MachineTypes = _consolidatedEquipmentmentMapper.MapMachineTypes(cdfSetup.MachineTypes, eicSetup);
+                eicSetup.MachineTypes = _consolidatedEquipmentMapper.MapMachineTypes(cdfSetup.MachineTypes, eicSetup);
             }
 
             if (cdfSetup.MachineModels != null)
             {
-                eicSetup.MachineModels = _consolidatedEquipmentmentMapper.MapMachineModels(cdfSetup.MachineModels, eicSetup);
+                eicSetup.MachineModels = _consolidatedEquipmentMapper.MapMachineModels(cdfSetup.MachineModels, eicSetup);
             }
 
             if (cdfSetup.Machines != null)
             {
-                eicSetup.Machines = _consolidatedEquipmentmentMapper.MapMachines(cdfSetup.Machines, eicSetup);
+                eicSetup.Machines = _consolidatedEquipmentMapper.MapMachines(cdfSetup.Machines, eicSetup);
             }
         }
 

@@ -29,10 +29,10 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ImportMappers.Log
         {
             // Navigation references from every equipment configuration are pooled, so the first
             // matching implement or vehicle GPS is picked across all of them.
-            var navigationreferences = logConfigurationBlock.EquipmentConfigurations.SelectMany(e => e.NavigationReferences).ToList();
+            var navigationReferences = logConfigurationBlock.EquipmentConfigurations.SelectMany(e => e.NavigationReferences).ToList();
 
-            var implementGPS = GetImplementGPSNavigationReference(navigationreferences);
-            var vehicleGPS = GetVehicleGPSNavigationReference(navigationreferences);
+            var implementGPS = GetImplementGPSNavigationReference(navigationReferences);
+            var vehicleGPS = GetVehicleGPSNavigationReference(navigationReferences);
 
             IEnumerable<Frame> frames = new List<Frame>();
 

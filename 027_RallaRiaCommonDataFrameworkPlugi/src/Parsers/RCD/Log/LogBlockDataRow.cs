@@ -98,9 +98,9 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Parsers.RCD.Log
 
             int numBytes = 0;
 
-            for (int akey = 0; akey < defRow.Columns.Count; akey++)
+            for (int columnIndex = 0; columnIndex < defRow.Columns.Count; columnIndex++)
             {
-                LogBlockDefCol column = defRow.Columns[akey];
+                LogBlockDefCol column = defRow.Columns[columnIndex];
                 // This points the shared column objects at the skipped row's masks.
                 column.SetMaskMaps(nullMap, duplicateMap, redefinitionMap);
                 if (column.IsNullBitSet 
@@ -154,23 +154,23 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Parsers.RCD.Log
             InitializeMaskMaps(previousRow);
 
             // account for delta base values and deltas
-            for (int akey = 0; akey < columns.Count; akey++)
+            for (int columnIndex = 0; columnIndex < columns.Count; columnIndex++)
             {
-                LogBlockDefCol column = columns[akey];
+                LogBlockDefCol column = columns[columnIndex];
                 column.SetMaskMaps(_nullMaskMap, _duplicateMaskMap, _redefinitionMaskMap);
 
                 // The checks run null, then redefined, then duplicate. When several bits are set,
                 // the first match wins and nothing is read from the stream for that column.
                 if (column.IsNullBitSet)
                 {
-                    _dataArray[akey] = null;
+                    _dataArray[columnIndex] = null;
                     continue;
                 }
                 else if (column.IsRedefinedBitSet)
                 {
                     // The ones provided in the redef rows need to
                     // override these when the def rows are parsed
-                    _dataArray[akey] = null;
+                    _dataArray[columnIndex] = null;
                     continue;
                 }
                 else if (column.IsDuplicateBitSet)
@@ -179,7 +179,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Parsers.RCD.Log
                     // itself be null. With no previous row it is an error.
                     if (previousRow != null)
                     {
-                        _dataArray[akey] = previousRow[akey];
+                        _dataArray[columnIndex] = previousRow[columnIndex];
                         continue;
                     }
                     else
@@ -198,36 +198,36 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Parsers.RCD.Log
                     // from BaseValue. Example: base 100, precision 0.01, Delta16 raw −250 gives
                     // 97.5. If the previous cell is null, GetDouble gives 0 and the delta builds
                     // on 0.
-                    previousDouble = previousRow != null ? previousRow.GetDouble(akey) : deltaColumn.BaseValue;
+                    previousDouble = previousRow != null ? previousRow.GetDouble(columnIndex) : deltaColumn.BaseValue;
                 }
                 switch (column.ColumnType)
                 {
                     case LogBlockColType.Delta8:
                         previousDouble = (reader.ReadSByte() * precision) + previousDouble;
-                        _dataArray[akey] = previousDouble;
+                        _dataArray[columnIndex] = previousDouble;
                         break;
                     case LogBlockColType.Delta16:
                         previousDouble = (reader.ReadInt16() * precision) + previousDouble;
-                        _dataArray[akey] = previousDouble;
+                        _dataArray[columnIndex] = previousDouble;
                         break;
                     case LogBlockColType.Delta32:
                         previousDouble = (reader.ReadInt32() * precision) + previousDouble;
-                        _dataArray[akey] = previousDouble;
+                        _dataArray[columnIndex] = previousDouble;
                         break;
                     case LogBlockColType.Double:
-                        _dataArray[akey] = reader.ReadDouble();
+                        _dataArray[columnIndex] = reader.ReadDouble();
                         break;
                     case LogBlockColType.Choice:
                         // The column must be a LogBlockChoiceDefCol, or the casts below throw.
                         int choiceIndex = reader.ReadInt16();
                         if (choiceIndex >= 0 && choiceIndex < ((LogBlockChoiceDefCol)column).Choices.Count)
                         {
-                            _dataArray[akey] = ((LogBlockChoiceDefCol)column).Choices[choiceIndex];
+                            _dataArray[columnIndex] = ((LogBlockChoiceDefCol)column).Choices[choiceIndex];
                         }
                         else
                         {
                             // MachineSync is  writing out -1 instead of empty strings from Operatorname 
-                            _dataArray[akey] = "";
+                            _dataArray[columnIndex] = "";
                         }
                         break;
                     default:
@@ -271,11 +271,11 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Parsers.RCD.Log
             else
             {
                 maskMap = new Dictionary<int, bool>();
-                for (int abyte = 0; abyte < mask.Length; abyte++)
+                for (int byteIndex = 0; byteIndex < mask.Length; byteIndex++)
                 {
-                    for (int abit = 0; abit < 8; abit++)
+                    for (int bitIndex = 0; bitIndex < 8; bitIndex++)
                     {
-                        maskMap[(8 * abyte) + abit] = ((mask[abyte] >> abit) & 0x1) != 0;
+                        maskMap[(8 * byteIndex) + bitIndex] = ((mask[byteIndex] >> bitIndex) & 0x1) != 0;
                     }
                 }
             }

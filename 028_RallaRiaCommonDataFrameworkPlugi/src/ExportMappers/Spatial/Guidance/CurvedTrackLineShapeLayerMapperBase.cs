@@ -63,9 +63,9 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Spatial.G
             curvedTrackLine.Slope.Value = StartSlope;
         }
 
-        private static bool IsLastSegment(Geometry geometry, IList<Geometry> geomitries)
+        private static bool IsLastSegment(Geometry geometry, IList<Geometry> geometries)
         {
-            return geomitries.Last() == geometry;
+            return geometries.Last() == geometry;
         }
 
         private void AddPoint(Point cdfPoint, ISpatialShapeLayer shapeLayer, ICurvedTrackLine curvedTrackLine)

@@ -1204,8 +1204,8 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels
 			bindingFlags |= BindingFlags.IgnoreCase;
 			bindingFlags |= BindingFlags.Instance; // don't want to copy static
 
-			var propertys = destinationType.GetProperties(bindingFlags);
-			foreach (var destinationProperty in propertys)
+			var properties = destinationType.GetProperties(bindingFlags);
+			foreach (var destinationProperty in properties)
 			{
 				if (!destinationProperty.CanWrite)
 				{

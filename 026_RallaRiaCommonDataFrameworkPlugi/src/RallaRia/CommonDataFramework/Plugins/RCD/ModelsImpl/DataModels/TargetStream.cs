@@ -843,12 +843,12 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.DataModels
             // "E:\A\B\f" copied to "F:\" ends up as "F:\A\B\f".
             if (rootDirForThisModel.Length > cardPathOfThisModel.Length)
             {                
-                String thisObjctDir =
+                String thisObjectDir =
                     rootDirForThisModel.Substring(cardPathOfThisModel.Length,
                                                   rootDirForThisModel.Length - cardPathOfThisModel.Length);
                 // there is a possibility that this Obj dir has a separator char make sure we clear it out
-                thisObjctDir = thisObjctDir.TrimStart(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
-                destinationFolder = Path.Combine(newCardPath, thisObjctDir);
+                thisObjectDir = thisObjectDir.TrimStart(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
+                destinationFolder = Path.Combine(newCardPath, thisObjectDir);
             }
 
             if (!FileSystem.Current.DirectoryExists(destinationFolder))
