@@ -232,9 +232,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools
                 // row 1 gives 10 + 20 + 10 = 40.
                 VariableNumber y = (VariableNumber)CellHeight.Multiply(rowIndex).Add(Extent.South).Add(CellHeight.Divide(2.0));
 
-                DefPointStandAlone point = new DefPointStandAlone(x, y);
-
-                return point;
+                return new DefPointStandAlone(x, y);
             }
         }
         
