@@ -30,12 +30,12 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Spatial.G
         {
             // When the projection or its elevation reference point is null, zero metres of
             // elevation is used, so the factory always gets a reference point.
-            var placeholder = spatialProjection?.ElevationReferencePoint ?? new VariableNumber(RepresentationInstanceList.vrElevation.DomainTag, "m", 0d);
+            var elevationReferencePoint = spatialProjection?.ElevationReferencePoint ?? new VariableNumber(RepresentationInstanceList.vrElevation.DomainTag, "m", 0d);
 
             // A missing projection hands a null projection type to the converter.
             var projectionType = ProjectionTypeConverter.Convert(spatialProjection?.ProjectionType);
 
-            return Factory.CreateABLineSpatialProjection(placeholder, projectionType);
+            return Factory.CreateABLineSpatialProjection(elevationReferencePoint, projectionType);
         }
     }
 }
