@@ -70,11 +70,11 @@ namespace Teltano.FieldData
                                             + (15 * eccSquared * eccSquared / 256 + 45 * eccSquared * eccSquared * eccSquared / 1024) * Math.Sin(4 * lat)
                                             - (35 * eccSquared * eccSquared * eccSquared / 3072) * Math.Sin(6 * lat)));
 
-            double UTMEasting = (double)(k0 * N * (A + (1 - T + C) * A * A * A / 6
+            double UTMEasting = k0 * N * (A + (1 - T + C) * A * A * A / 6
                                      + (5 - 18 * T + T * T + 72 * C - 58 * eccPrimeSquared) * A * A * A * A * A / 120)
-                                     + 500000.0);
-            double UTMNorthing = (double)(k0 * (M + N * Math.Tan(lat) * (A * A / 2 + (5 - T + 9 * C + 4 * C * C) * A * A * A * A / 24
-                                         + (61 - 58 * T + T * T + 600 * C - 330 * eccPrimeSquared) * A * A * A * A * A * A / 720)));
+                                     + 500000.0;
+            double UTMNorthing = k0 * (M + N * Math.Tan(lat) * (A * A / 2 + (5 - T + 9 * C + 4 * C * C) * A * A * A * A / 24
+                                         + (61 - 58 * T + T * T + 600 * C - 330 * eccPrimeSquared) * A * A * A * A * A * A / 720));
             // A southern latitude gets a false northing of 10,000,000 m so that northing stays
             // positive.
             if (latitute < 0)
