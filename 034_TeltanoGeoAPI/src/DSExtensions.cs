@@ -607,9 +607,7 @@ namespace Teltano.GeoAPI
                     }
                     else
                     {
-                        var featureTeltano = featureSpatial.To_Teltano_Feature();
-
-                        fs_Teltano.AddFeature(featureTeltano);
+                        fs_Teltano.AddFeature(featureSpatial.To_Teltano_Feature());
                     }
                 }
                 catch 
@@ -1421,10 +1419,7 @@ namespace Teltano.GeoAPI
          
             }
 
-            List<Coordinate> LL = new List<Coordinate>() { ccG1, ccG2 };
-
-
-            return LL;
+            return new List<Coordinate>() { ccG1, ccG2 };
 
         }
 

@@ -301,8 +301,7 @@ namespace Teltano.GeoAPI
             {
                 try
                 {
-                    var teste = feat.To_Teltano_Feature();
-                    fs.AddFeature(teste);
+                    fs.AddFeature(feat.To_Teltano_Feature());
                 }
                 catch
                 {

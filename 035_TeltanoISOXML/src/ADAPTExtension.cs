@@ -16,9 +16,7 @@ namespace Teltano.ISOXML
         /// </summary>
         internal static Teltano.FieldData.Point ToTcgPoint (this AgGateway.ADAPT.ApplicationDataModel.Shapes.Point POINT, int EPSG_IN = 4326, int EPSG_OUT = 4326)
         {
-            Teltano.FieldData.Point p = new Teltano.FieldData.Point(POINT.X, POINT.Y, POINT.Z);
-            
-            return p;
+            return new Teltano.FieldData.Point(POINT.X, POINT.Y, POINT.Z);
         }
 
         /// <summary>
