@@ -1236,12 +1236,12 @@ namespace Teltano.IXRAREX
                                 // loop count comes from the attribute collection.
                                 ICNHV2SpatialPointColl CNSpatialPointCollectionPrescription = prescription.SpatialPolygonCollection.Entry(s).SpatialPointCollection;
 
-                                ICNHV2SpatialPointColl beueauza = sprescription.NewPolygon(Convert.ToDouble(prescription.AttributeCollection.Entry(s).Value)).SpatialPointCollection;
+                                ICNHV2SpatialPointColl newPolygonPoints = sprescription.NewPolygon(Convert.ToDouble(prescription.AttributeCollection.Entry(s).Value)).SpatialPointCollection;
                                 for (int k = 0; k < CNSpatialPointCollectionPrescription.Count; k++)
                                 {
                                     ICNHV2SpatialPoint CNPrescriptionPoint = CNSpatialPointCollectionPrescription.Entry(k);
                                     ICNHV2SpatialPoint NewPoint;
-                                    beueauza.NewPoint(CNPrescriptionPoint.Latitude, CNPrescriptionPoint.Longitude, out NewPoint);
+                                    newPolygonPoints.NewPoint(CNPrescriptionPoint.Latitude, CNPrescriptionPoint.Longitude, out NewPoint);
                                 }
                             }
                         }

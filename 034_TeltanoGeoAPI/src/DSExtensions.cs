@@ -1460,9 +1460,9 @@ namespace Teltano.GeoAPI
         /// </summary>
         private static double CalculaAngulo(DotSpatial.Topology.Coordinate P1, DotSpatial.Topology.Coordinate P2)
         {
-            var dim = P2.Y - P1.Y;
-            var hip = P2.X - P1.X;
-            double radianos = Math.Atan2(dim, hip);
+            var dy = P2.Y - P1.Y;
+            var dx = P2.X - P1.X;
+            double radianos = Math.Atan2(dy, dx);
 
             double graus = radianos.rad2deg();
             if (graus < 0)
