@@ -1289,16 +1289,16 @@ namespace Teltano.FieldData
             Point botLeft = null;
             Point botRight = null;
             double dist = 0;
-            List<double> ll = new List<double>();
-            List<List<double>> llAng = new List<List<double>>();
+            List<double> runHeadings = new List<double>();
+            List<List<double>> runsHeadings = new List<List<double>>();
             bool isSameVec = false;
             bool isBreak = false;
 
-            List<List<Point>> jj = new List<List<Point>>();
-            List<Point> kk = new List<Point>();
+            List<List<Point>> runs = new List<List<Point>>();
+            List<Point> runPoints = new List<Point>();
 
-            List<List<double>> jjdist = new List<List<double>>();
-            List<double> kkdist = new List<double>();
+            List<List<double>> runsLengths = new List<List<double>>();
+            List<double> runLengths = new List<double>();
 
             double traveledDist = 0;
 
@@ -1335,13 +1335,13 @@ namespace Teltano.FieldData
                         traveledDist += dist;
 
                         var deg = TeltanoMath.rad2deg(ang);
-                        if (ll.Count > 0)
+                        if (runHeadings.Count > 0)
                         {
-                            var vecAnt = ll.Last();
+                            var vecAnt = runHeadings.Last();
                             // The turn is measured against the run's first heading, not the
                             // previous segment. It is wrapped to [0,180]. For example, 350°
                             // against 10° gives 340, which becomes 20.
-                            var diffAng = Math.Abs(ll.First() - deg);
+                            var diffAng = Math.Abs(runHeadings.First() - deg);
                             if (diffAng > 180)
                             {
                                 diffAng = 360 - diffAng;
@@ -1352,17 +1352,17 @@ namespace Teltano.FieldData
                             if (diffAng >= MINANGLE || traveledDist >= MAXDIST)
                             {
                                 // A run is recorded as its first and last heading, its points and
-                                // their following segment lengths. The jj, llAng and jjdist lists
+                                // their following segment lengths. The runs, runsHeadings and runsLengths lists
                                 // grow in step and are read back with Last().
-                                llAng.Add(new List<double>() { ll.First(), ll.Last() });
-                                jj.Add(kk);
-                                kk = new List<Point>();
+                                runsHeadings.Add(new List<double>() { runHeadings.First(), runHeadings.Last() });
+                                runs.Add(runPoints);
+                                runPoints = new List<Point>();
 
-                                jjdist.Add(kkdist);
-                                kkdist = new List<double>();
+                                runsLengths.Add(runLengths);
+                                runLengths = new List<double>();
 
-                                ll.Clear();
-                                ll.Add(vecAnt);
+                                runHeadings.Clear();
+                                runHeadings.Add(vecAnt);
 
                                 isSameVec = true;
 
@@ -1372,19 +1372,19 @@ namespace Teltano.FieldData
                             {
                                 isSameVec = false;
                             }
-                            ll.Add(deg);
+                            runHeadings.Add(deg);
 
-                            kk.Add(newObj);
+                            runPoints.Add(newObj);
 
-                            kkdist.Add(dist);
+                            runLengths.Add(dist);
                         }
                         else
                         {
-                            ll.Add(deg);
+                            runHeadings.Add(deg);
 
-                            kk.Add(newObj);
+                            runPoints.Add(newObj);
 
-                            kkdist.Add(dist);
+                            runLengths.Add(dist);
 
                             traveledDist = 0;
                         }
@@ -1393,25 +1393,25 @@ namespace Teltano.FieldData
                     {
                         // An isolated point with no heading history gets heading 0 and length 0.
                         // It yields a zero-length quad that is only width wide.
-                        if (ll.Count == 0)
+                        if (runHeadings.Count == 0)
                         {
-                            ll.Add(0);
+                            runHeadings.Add(0);
                             dist = 0;
                         }
 
-                        llAng.Add(new List<double>() { ll.First(), ll.Last() });
+                        runsHeadings.Add(new List<double>() { runHeadings.First(), runHeadings.Last() });
 
-                        kk.Add(newObj);
+                        runPoints.Add(newObj);
 
-                        jj.Add(kk);
+                        runs.Add(runPoints);
 
-                        kk = new List<Point>();
+                        runPoints = new List<Point>();
 
-                        kkdist.Add(dist);
+                        runLengths.Add(dist);
 
-                        jjdist.Add(kkdist);
+                        runsLengths.Add(runLengths);
 
-                        kkdist = new List<double>();
+                        runLengths = new List<double>();
 
                         isBreak = true;
  
@@ -1424,25 +1424,25 @@ namespace Teltano.FieldData
                 {
                     // The last point always closes the current run, reusing the last measured dist
                     // as its length.
-                    if (ll.Count == 0)
+                    if (runHeadings.Count == 0)
                     {
-                        ll.Add(0);
+                        runHeadings.Add(0);
                         dist = 0;
                     }
 
-                    llAng.Add(new List<double>() { ll.First(), ll.Last() });
+                    runsHeadings.Add(new List<double>() { runHeadings.First(), runHeadings.Last() });
 
-                    kk.Add(newObj);
+                    runPoints.Add(newObj);
 
-                    jj.Add(kk);
+                    runs.Add(runPoints);
 
-                    kk = new List<Point>();
+                    runPoints = new List<Point>();
 
-                    kkdist.Add(dist);
+                    runLengths.Add(dist);
 
-                    jjdist.Add(kkdist);
+                    runsLengths.Add(runLengths);
 
-                    kkdist = new List<double>();
+                    runLengths = new List<double>();
 
                     isSameVec = true;
 
@@ -1453,9 +1453,9 @@ namespace Teltano.FieldData
                 // split, a break or the end of input.
                 if (isSameVec || isBreak)
                 {
-                    var pts = jj.Last();
+                    var pts = runs.Last();
 
-                    var argsAng = llAng.Last();
+                    var argsAng = runsHeadings.Last();
                     var firstAng = argsAng[0];
                     var lastAng = argsAng[1];
                     var diff = firstAng - lastAng;
@@ -1475,7 +1475,7 @@ namespace Teltano.FieldData
                     // the run. Subtracting it each step turns the cross-section gradually from
                     // firstAng toward lastAng.
                     var degree = diff / pts.Count;
-                    var ptDist = jjdist.Last();
+                    var ptDist = runsLengths.Last();
                     double angRad = TeltanoMath.deg2rad(firstAng);
                     for (int j = 0; j < pts.Count; j++)
                     {
@@ -1558,7 +1558,7 @@ namespace Teltano.FieldData
                         topRight = null;
                         topLeft = null;
                         startCenter = null;
-                        ll.Clear();
+                        runHeadings.Clear();
                     }
 
                     isBreak = false;
@@ -1613,15 +1613,15 @@ namespace Teltano.FieldData
             Point botLeft = null;
             Point botRight = null;
             double dist = 0;
-            List<double> ll = new List<double>();
-            List<List<double>> llAng = new List<List<double>>();
+            List<double> runHeadings = new List<double>();
+            List<List<double>> runsHeadings = new List<List<double>>();
             bool isSameVec = false;
             bool isBreak = false;
 
-            List<List<Point>> jj = new List<List<Point>>();
-            List<Point> kk = new List<Point>();
-            List<List<double>> jjdist = new List<List<double>>();
-            List<double> kkdist = new List<double>();
+            List<List<Point>> runs = new List<List<Point>>();
+            List<Point> runPoints = new List<Point>();
+            List<List<double>> runsLengths = new List<List<double>>();
+            List<double> runLengths = new List<double>();
 
             double traveledDist = 0;
 
@@ -1660,25 +1660,25 @@ namespace Teltano.FieldData
                         traveledDist += dist;
 
                         var deg = TeltanoMath.rad2deg(ang);
-                        if (ll.Count > 0)
+                        if (runHeadings.Count > 0)
                         {
-                            var vecAnt = ll.Last();
-                            var diffAng = Math.Abs(ll.First() - deg);
+                            var vecAnt = runHeadings.Last();
+                            var diffAng = Math.Abs(runHeadings.First() - deg);
                             if (diffAng > 180)
                             {
                                 diffAng = 360 - diffAng;
                             }
                             if (diffAng >= MINANGLE || traveledDist >= MAXDIST)
                             {
-                                llAng.Add(new List<double>() { ll.First(), ll.Last() });
-                                jj.Add(kk);
-                                kk = new List<Point>();
+                                runsHeadings.Add(new List<double>() { runHeadings.First(), runHeadings.Last() });
+                                runs.Add(runPoints);
+                                runPoints = new List<Point>();
 
-                                jjdist.Add(kkdist);
-                                kkdist = new List<double>();
+                                runsLengths.Add(runLengths);
+                                runLengths = new List<double>();
 
-                                ll.Clear();
-                                ll.Add(vecAnt);
+                                runHeadings.Clear();
+                                runHeadings.Add(vecAnt);
 
                                 isSameVec = true;
 
@@ -1688,44 +1688,44 @@ namespace Teltano.FieldData
                             {
                                 isSameVec = false;
                             }
-                            ll.Add(deg);
+                            runHeadings.Add(deg);
 
-                            kk.Add(newObj);
+                            runPoints.Add(newObj);
 
-                            kkdist.Add(dist);
+                            runLengths.Add(dist);
                         }
                         else
                         {
-                            ll.Add(deg);
+                            runHeadings.Add(deg);
 
-                            kk.Add(newObj);
+                            runPoints.Add(newObj);
 
-                            kkdist.Add(dist);
+                            runLengths.Add(dist);
 
                             traveledDist = 0;
                         }
                     }
                     else
                     {
-                        if (ll.Count == 0)
+                        if (runHeadings.Count == 0)
                         {
-                            ll.Add(0);
+                            runHeadings.Add(0);
                             dist = 0;
                         }
 
-                        llAng.Add(new List<double>() { ll.First(), ll.Last() });
+                        runsHeadings.Add(new List<double>() { runHeadings.First(), runHeadings.Last() });
 
-                        kk.Add(newObj);
+                        runPoints.Add(newObj);
 
-                        jj.Add(kk);
+                        runs.Add(runPoints);
 
-                        kk = new List<Point>();
+                        runPoints = new List<Point>();
 
-                        kkdist.Add(dist);
+                        runLengths.Add(dist);
 
-                        jjdist.Add(kkdist);
+                        runsLengths.Add(runLengths);
 
-                        kkdist = new List<double>();
+                        runLengths = new List<double>();
 
                         isBreak = true;
 
@@ -1736,25 +1736,25 @@ namespace Teltano.FieldData
                 }
                 else
                 {
-                    if (ll.Count == 0)
+                    if (runHeadings.Count == 0)
                     {
-                        ll.Add(0);
+                        runHeadings.Add(0);
                         dist = 0;
                     }
 
-                    llAng.Add(new List<double>() { ll.First(), ll.Last() });
+                    runsHeadings.Add(new List<double>() { runHeadings.First(), runHeadings.Last() });
 
-                    kk.Add(newObj);
+                    runPoints.Add(newObj);
 
-                    jj.Add(kk);
+                    runs.Add(runPoints);
 
-                    kk = new List<Point>();
+                    runPoints = new List<Point>();
 
-                    kkdist.Add(dist);
+                    runLengths.Add(dist);
 
-                    jjdist.Add(kkdist);
+                    runsLengths.Add(runLengths);
 
-                    kkdist = new List<double>();
+                    runLengths = new List<double>();
 
                     isSameVec = true;
 
@@ -1763,9 +1763,9 @@ namespace Teltano.FieldData
 
                 if (isSameVec || isBreak)
                 {
-                    var pts = jj.Last();
+                    var pts = runs.Last();
 
-                    var argsAng = llAng.Last();
+                    var argsAng = runsHeadings.Last();
                     var firstAng = argsAng[0];
                     var lastAng = argsAng[1];
                     var diff = firstAng - lastAng;
@@ -1779,7 +1779,7 @@ namespace Teltano.FieldData
                     }
 
                     var degree = diff / pts.Count;
-                    var ptDist = jjdist.Last();
+                    var ptDist = runsLengths.Last();
                     double angRad = TeltanoMath.deg2rad(firstAng);
                     for (int j = 0; j < pts.Count; j++)
                     {
@@ -1850,7 +1850,7 @@ namespace Teltano.FieldData
                         topRight = null;
                         topLeft = null;
                         startCenter = null;
-                        ll.Clear();
+                        runHeadings.Clear();
                     }
 
                     isBreak = false;
