@@ -1000,7 +1000,7 @@ namespace Teltano.GeoAPI
 
                 for (int head_ext_est = 0; head_ext_est < ExtHeadlands.Count; head_ext_est++)
                 {
-                    var headland_est = ExtHeadlands[head_ext_est] as Teltano.FieldData.Headland;
+                    var headland_est = ExtHeadlands[head_ext_est];
 
                     Geometry geomPolyHeadEstagio = new Polygon() { OuterRing = headland_est.Points.ToUtm() }.To_NTS_Geometry();
 
@@ -1163,7 +1163,7 @@ namespace Teltano.GeoAPI
                         var Resultado = LMAiOri.Union(bufferInt).Union(bufferExt);
 
                         // Novo Poli_Area_Ori
-                        LMAiOri = Resultado as Geometry;
+                        LMAiOri = Resultado;
 
                         // Remove o mais proximo que já foi adicionado no original
                         LTAL.RemoveAt(ind_aresta_mais_perto);
@@ -1306,7 +1306,7 @@ namespace Teltano.GeoAPI
 
                         var Resultado = LMAiOri.Union(bufferInt).Union(bufferExt);
 
-                        LMAiOri = Resultado as Geometry;
+                        LMAiOri = Resultado;
 
                         LTAL.RemoveAt(ind_aresta_mais_perto);
                     }
