@@ -626,8 +626,7 @@ namespace Teltano.GeoAPI
             try
             {
                 DotSpatial.Topology.Geometry result = null;
-                var tipoFeat = feature_Teltano.GeometryType;
-                switch (tipoFeat)
+                switch (feature_Teltano.GeometryType)
                 {
                     case GeometryType.Point:
                         {
@@ -1025,8 +1024,7 @@ namespace Teltano.GeoAPI
             try
             {
                 List<DotSpatial.Topology.Geometry> result = new List<DotSpatial.Topology.Geometry>();
-                var tipoFeat = feature_Teltano.GeometryType;
-                switch (tipoFeat)
+                switch (feature_Teltano.GeometryType)
                 {
                     case GeometryType.Polygon:
                         {

@@ -88,8 +88,7 @@ namespace Teltano.Shapefile
                         // rows, shapes 8 and 9 are rebuilt without a row at the same index.
                         int i = dfs.ShapeIndices.Count;
 
-                        var ft = dfs.FeatureType;
-                        switch (ft)
+                        switch (dfs.FeatureType)
                         {
                             case FeatureType.Polygon:
                                 for (int id = 0; id < i; id++)
