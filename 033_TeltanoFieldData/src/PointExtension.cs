@@ -1266,13 +1266,13 @@ namespace Teltano.FieldData
                 return result;
             }
 
-            // Despite its name, utmCoordinates is true when the input is lat/long, meaning it
-            // needs projecting.
-            bool utmCoordinates = LPoints[0].IsLatLong();
+            // Lat/long input is projected to UTM for the work, and its quads are turned back into
+            // lat/long.
+            bool latLongInput = LPoints[0].IsLatLong();
             int zoneNumber = 0;
             string hemisphere = "S";
 
-            if (utmCoordinates)
+            if (latLongInput)
             {
                 // Zone and hemisphere come from the first point only. The hemisphere stays "S"
                 // unless FindUTMZone sets it.
@@ -1304,7 +1304,7 @@ namespace Teltano.FieldData
 
             for (int i = 0; i < LPoints.Count; i++)
             {
-                if (utmCoordinates)
+                if (latLongInput)
                 {
                     newObj = LPoints[i].ToUtm();
                 }
@@ -1315,7 +1315,7 @@ namespace Teltano.FieldData
 
                 if (i < LPoints.Count - 1)
                 {
-                    if (utmCoordinates)
+                    if (latLongInput)
                     {
                         nextObj = LPoints[i + 1].ToUtm();
                     }
@@ -1534,7 +1534,7 @@ namespace Teltano.FieldData
                         botRight = CalculateCoordinate(angRad + Math.PI / 2, width / 2, endCenter);
                         botLeft = CalculateCoordinate(angRad - Math.PI / 2, width / 2, endCenter);
 
-                        if (utmCoordinates)
+                        if (latLongInput)
                         {
                             result.Add(new List<Point>
                             {
@@ -1594,11 +1594,11 @@ namespace Teltano.FieldData
                 return result;
             }
 
-            bool utmCoordinates = LPoints[0].IsLatLong();
+            bool latLongInput = LPoints[0].IsLatLong();
             int zoneNumber = 0;
             string hemisphere = "S";
 
-            if (utmCoordinates)
+            if (latLongInput)
             {
                 LPoints[0].FindUTMZone(out zoneNumber, out hemisphere);
             }
@@ -1631,7 +1631,7 @@ namespace Teltano.FieldData
                 // that closed the run. It is applied to every quad in the run, not to each quad's
                 // own point.
                 var width = LWidth[i];
-                if (utmCoordinates)
+                if (latLongInput)
                 {
                     newObj = LPoints[i].ToUtm();
                 }
@@ -1642,7 +1642,7 @@ namespace Teltano.FieldData
 
                 if (i < LPoints.Count - 1)
                 {
-                    if (utmCoordinates)
+                    if (latLongInput)
                     {
                         nextObj = LPoints[i + 1].ToUtm();
                     }
@@ -1829,7 +1829,7 @@ namespace Teltano.FieldData
                         botRight = CalculateCoordinate(angRad + Math.PI / 2, width / 2, endCenter);
                         botLeft = CalculateCoordinate(angRad - Math.PI / 2, width / 2, endCenter);
 
-                        if (utmCoordinates)
+                        if (latLongInput)
                         {
                             result.Add(new List<Point>
                             {
@@ -1884,11 +1884,11 @@ namespace Teltano.FieldData
                 return result;
             }
 
-            bool utmCoordinates = LPoints[0].IsLatLong();
+            bool latLongInput = LPoints[0].IsLatLong();
             int zoneNumber = 0;
             string hemisphere = "S";
 
-            if (utmCoordinates)
+            if (latLongInput)
             {
                 LPoints[0].FindUTMZone(out zoneNumber, out hemisphere);
             }
@@ -1906,7 +1906,7 @@ namespace Teltano.FieldData
             double angle = 0;
             for (int i = 0; i < LPoints.Count; i++)
             {
-                if (utmCoordinates)
+                if (latLongInput)
                 {
                     newObj = LPoints[i].ToUtm();
                 }
@@ -1917,7 +1917,7 @@ namespace Teltano.FieldData
 
                 if (i < LPoints.Count - 1)
                 {
-                    if (utmCoordinates)
+                    if (latLongInput)
                     {
                         nextObj = LPoints[i + 1].ToUtm();
                     }
@@ -1976,7 +1976,7 @@ namespace Teltano.FieldData
                 botRight = CalculateCoordinate(angle + Math.PI / 2, width / 2, endCenter);
                 botLeft = CalculateCoordinate(angle - Math.PI / 2, width / 2, endCenter);
 
-                if (utmCoordinates)
+                if (latLongInput)
                 {
                     result.Add(new List<Point>
                     {
