@@ -113,8 +113,8 @@ namespace Teltano.ISOXML
                     AgGateway.ADAPT.ApplicationDataModel.Logistics.Field CFF_field = CFFSetup(clientName, farmName, fieldName);
 
                     bool adp = false;
-                    bool rcdBnd = false;
-                    bool icdBnd = false;
+                    bool hasExtBnd = false;
+                    bool hasIntBnd = false;
                     bool abl = false;
                     bool abc = false;
                     bool flg = false;
@@ -147,7 +147,7 @@ namespace Teltano.ISOXML
                     ext_bnd = field.Boundaries?.Where(x => x.Type == Boundary.BoundaryType.Circuit).ToList();
                     if (ext_bnd.Count > 0)
                     {
-                        rcdBnd = true;
+                        hasExtBnd = true;
 
                         ext_head = field.Headlands?.Where(x => x.Type == Boundary.BoundaryType.Circuit).ToList();
                         if (ext_head.Count > 0)
@@ -159,7 +159,7 @@ namespace Teltano.ISOXML
                     int_bnd = field.Boundaries?.Where(x => x.Type == Boundary.BoundaryType.Irregular).ToList();
                     if (int_bnd.Count > 0)
                     {
-                        icdBnd = true;
+                        hasIntBnd = true;
 
                         int_head = field.Headlands?.Where(x => x.Type == Boundary.BoundaryType.Irregular).ToList();
                         if (int_head.Count > 0)
@@ -168,7 +168,7 @@ namespace Teltano.ISOXML
                         }
                     }
 
-                    if (rcdBnd | icdBnd)
+                    if (hasExtBnd | hasIntBnd)
                     {
                         AddBoundary(CFF_field, _catalog, ext_bnd, int_bnd, ext_head, int_head);
                     }
