@@ -1,4 +1,4 @@
-// Stand-in for the AutoCAD API (Autodesk.AutoCAD.DatabaseServices), for 040 (MELROVAN) batch B1: an open polyline
+// Stand-in for the AutoCAD API (Autodesk.AutoCAD.DatabaseServices), for 040 (MELROVAN): an open polyline
 // extended for an intersection (Intersect.ExtendThis/ExtendArgument/ExtendBoth) goes on straight past its two ends,
 // along its first and last straight pieces, as the stakes and offset rows of the planting commands expect.
 using System.Collections.Generic;
