@@ -150,8 +150,8 @@ namespace Comandos
 											// quarter turn either side of the segment direction,
 											// each at half the width. Both ends of a strip use the
 											// width read for point i, not for point i-1.
-											p1 = (Autodesk.AutoCAD.Geometry.Point2d)(DRENAGEM.PolarPoints(new Autodesk.AutoCAD.Geometry.Point2d(Dbpoint1.Position.X, Dbpoint1.Position.Y), pline_ang + (System.Math.Atan(1) * 4 / 2), withid / 2) ?? new Autodesk.AutoCAD.Geometry.Point2d());
-											p2 = (Autodesk.AutoCAD.Geometry.Point2d)(DRENAGEM.PolarPoints(new Autodesk.AutoCAD.Geometry.Point2d(Dbpoint1.Position.X, Dbpoint1.Position.Y), pline_ang - (System.Math.Atan(1) * 4 / 2), withid / 2) ?? new Autodesk.AutoCAD.Geometry.Point2d());
+											p1 = DRENAGEM.PolarPoints(new Autodesk.AutoCAD.Geometry.Point2d(Dbpoint1.Position.X, Dbpoint1.Position.Y), pline_ang + (System.Math.Atan(1) * 4 / 2), withid / 2) ?? new Autodesk.AutoCAD.Geometry.Point2d();
+											p2 = DRENAGEM.PolarPoints(new Autodesk.AutoCAD.Geometry.Point2d(Dbpoint1.Position.X, Dbpoint1.Position.Y), pline_ang - (System.Math.Atan(1) * 4 / 2), withid / 2) ?? new Autodesk.AutoCAD.Geometry.Point2d();
 											primeiro = false;
 										}
 										else
@@ -166,8 +166,8 @@ namespace Comandos
 										}
 
 
-										pInt1 = (Autodesk.AutoCAD.Geometry.Point2d)(DRENAGEM.PolarPoints(new Autodesk.AutoCAD.Geometry.Point2d(Dbpoint2.Position.X, Dbpoint2.Position.Y), pline_ang + (System.Math.Atan(1) * 4 / 2), withid / 2) ?? new Autodesk.AutoCAD.Geometry.Point2d());
-										pInt2 = (Autodesk.AutoCAD.Geometry.Point2d)(DRENAGEM.PolarPoints(new Autodesk.AutoCAD.Geometry.Point2d(Dbpoint2.Position.X, Dbpoint2.Position.Y), pline_ang - (System.Math.Atan(1) * 4 / 2), withid / 2) ?? new Autodesk.AutoCAD.Geometry.Point2d());
+										pInt1 = DRENAGEM.PolarPoints(new Autodesk.AutoCAD.Geometry.Point2d(Dbpoint2.Position.X, Dbpoint2.Position.Y), pline_ang + (System.Math.Atan(1) * 4 / 2), withid / 2) ?? new Autodesk.AutoCAD.Geometry.Point2d();
+										pInt2 = DRENAGEM.PolarPoints(new Autodesk.AutoCAD.Geometry.Point2d(Dbpoint2.Position.X, Dbpoint2.Position.Y), pline_ang - (System.Math.Atan(1) * 4 / 2), withid / 2) ?? new Autodesk.AutoCAD.Geometry.Point2d();
 
 
 										coords.Add(new Point3d(p1.X, p1.Y, 0));
@@ -450,8 +450,8 @@ namespace Comandos
 												// Define 4 pontos para criar um poligono
 												if (i == 1 | primeiro == true)
 												{
-													p1 = (Autodesk.AutoCAD.Geometry.Point2d)(DRENAGEM.PolarPoints(new Autodesk.AutoCAD.Geometry.Point2d(Dbpoint1.X, Dbpoint1.Y), pline_ang + (System.Math.Atan(1) * 4 / 2), width / 2) ?? new Autodesk.AutoCAD.Geometry.Point2d());
-													p2 = (Autodesk.AutoCAD.Geometry.Point2d)(DRENAGEM.PolarPoints(new Autodesk.AutoCAD.Geometry.Point2d(Dbpoint1.X, Dbpoint1.Y), pline_ang - (System.Math.Atan(1) * 4 / 2), width / 2) ?? new Autodesk.AutoCAD.Geometry.Point2d());
+													p1 = DRENAGEM.PolarPoints(new Autodesk.AutoCAD.Geometry.Point2d(Dbpoint1.X, Dbpoint1.Y), pline_ang + (System.Math.Atan(1) * 4 / 2), width / 2) ?? new Autodesk.AutoCAD.Geometry.Point2d();
+													p2 = DRENAGEM.PolarPoints(new Autodesk.AutoCAD.Geometry.Point2d(Dbpoint1.X, Dbpoint1.Y), pline_ang - (System.Math.Atan(1) * 4 / 2), width / 2) ?? new Autodesk.AutoCAD.Geometry.Point2d();
 													primeiro = false;
 												}
 												else
@@ -464,8 +464,8 @@ namespace Comandos
 												}
 
 
-												pInt1 = (Autodesk.AutoCAD.Geometry.Point2d)(DRENAGEM.PolarPoints(new Autodesk.AutoCAD.Geometry.Point2d(Dbpoint2.X, Dbpoint2.Y), pline_ang + (System.Math.Atan(1) * 4 / 2), width / 2) ?? new Autodesk.AutoCAD.Geometry.Point2d());
-												pInt2 = (Autodesk.AutoCAD.Geometry.Point2d)(DRENAGEM.PolarPoints(new Autodesk.AutoCAD.Geometry.Point2d(Dbpoint2.X, Dbpoint2.Y), pline_ang - (System.Math.Atan(1) * 4 / 2), width / 2) ?? new Autodesk.AutoCAD.Geometry.Point2d());
+												pInt1 = DRENAGEM.PolarPoints(new Autodesk.AutoCAD.Geometry.Point2d(Dbpoint2.X, Dbpoint2.Y), pline_ang + (System.Math.Atan(1) * 4 / 2), width / 2) ?? new Autodesk.AutoCAD.Geometry.Point2d();
+												pInt2 = DRENAGEM.PolarPoints(new Autodesk.AutoCAD.Geometry.Point2d(Dbpoint2.X, Dbpoint2.Y), pline_ang - (System.Math.Atan(1) * 4 / 2), width / 2) ?? new Autodesk.AutoCAD.Geometry.Point2d();
 
 
 												coords.Add(new Point3d(p1.X, p1.Y, 0));
