@@ -45,8 +45,7 @@ namespace Comandos
 				catch (Autodesk.AutoCAD.Runtime.Exception ex)
 				{
 					ProjectData.SetProjectError(ex);
-					Autodesk.AutoCAD.Runtime.Exception exception = ex;
-					AcadEditor.WriteMessage(exception.Message);
+					AcadEditor.WriteMessage(ex.Message);
 					ProjectData.ClearProjectError();
 				}
 			}
@@ -212,8 +211,7 @@ namespace Comandos
 					catch (Autodesk.AutoCAD.Runtime.Exception ex)
 					{
 						ProjectData.SetProjectError(ex);
-						Autodesk.AutoCAD.Runtime.Exception exception = ex;
-						ed.WriteMessage((exception).ToString());
+						ed.WriteMessage(ex.ToString());
 						Transaction.Abort();
 						ProjectData.ClearProjectError();
 					}
@@ -250,8 +248,7 @@ namespace Comandos
 					catch (Autodesk.AutoCAD.Runtime.Exception ex)
 					{
 						ProjectData.SetProjectError(ex);
-						Autodesk.AutoCAD.Runtime.Exception exception = ex;
-						ed.WriteMessage((exception).ToString());
+						ed.WriteMessage(ex.ToString());
 						Transaction.Abort();
 						ProjectData.ClearProjectError();
 						return;
@@ -313,8 +310,7 @@ namespace Comandos
 							catch (Autodesk.AutoCAD.Runtime.Exception ex)
 							{
 								ProjectData.SetProjectError(ex);
-								Autodesk.AutoCAD.Runtime.Exception exception = ex;
-								Interaction.MsgBox((exception).ToString(), MsgBoxStyle.OkOnly, null);
+								Interaction.MsgBox(ex.ToString(), MsgBoxStyle.OkOnly, null);
 								Transaction.Abort();
 								ProjectData.ClearProjectError();
 							}
@@ -325,8 +321,7 @@ namespace Comandos
 					catch (Autodesk.AutoCAD.Runtime.Exception ex)
 					{
 						ProjectData.SetProjectError(ex);
-						Autodesk.AutoCAD.Runtime.Exception exception = ex;
-						Interaction.MsgBox((exception).ToString(), MsgBoxStyle.OkOnly, null);
+						Interaction.MsgBox(ex.ToString(), MsgBoxStyle.OkOnly, null);
 						Transaction.Abort();
 						ProjectData.ClearProjectError();
 					}
@@ -493,8 +488,7 @@ namespace Comandos
 					catch (Autodesk.AutoCAD.Runtime.Exception ex)
 					{
 						ProjectData.SetProjectError(ex);
-						Autodesk.AutoCAD.Runtime.Exception exception = ex;
-						ed.WriteMessage((exception).ToString());
+						ed.WriteMessage(ex.ToString());
 						Transaction.Abort();
 						ProjectData.ClearProjectError();
 						return;
@@ -599,8 +593,7 @@ namespace Comandos
 							catch (Autodesk.AutoCAD.Runtime.Exception ex)
 							{
 								ProjectData.SetProjectError(ex);
-								Autodesk.AutoCAD.Runtime.Exception exception = ex;
-								Interaction.MsgBox((exception).ToString(), MsgBoxStyle.OkOnly, null);
+								Interaction.MsgBox(ex.ToString(), MsgBoxStyle.OkOnly, null);
 								Transaction.Abort();
 								ProjectData.ClearProjectError();
 							}
@@ -611,8 +604,7 @@ namespace Comandos
 					catch (Autodesk.AutoCAD.Runtime.Exception ex)
 					{
 						ProjectData.SetProjectError(ex);
-						Autodesk.AutoCAD.Runtime.Exception exception = ex;
-						Interaction.MsgBox((exception).ToString(), MsgBoxStyle.OkOnly, null);
+						Interaction.MsgBox(ex.ToString(), MsgBoxStyle.OkOnly, null);
 						Transaction.Abort();
 						ProjectData.ClearProjectError();
 						return;
