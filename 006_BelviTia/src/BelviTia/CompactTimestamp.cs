@@ -101,8 +101,7 @@ namespace BelviTia
 		/// </summary>
 		public byte[] ToBytes()
 		{
-			byte[] bytes = new byte[6] { YearOffset, Month, Day, Hour, Minute, Second };
-			return bytes;
+			return new byte[6] { YearOffset, Month, Day, Hour, Minute, Second };
 		}
 
 		public override bool Equals(object obj)
