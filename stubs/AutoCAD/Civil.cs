@@ -517,8 +517,7 @@ namespace Autodesk.Civil.DatabaseServices
             var db = Database ?? HostApplicationServices.WorkingDatabase;
             var space = (BlockTableRecord)db.CurrentSpaceId.obj;
             e.SetDatabaseDefaults(db);
-            var id = space.AppendEntity(e);
-            return id;
+            return space.AppendEntity(e);
         }
         internal static ObjectId Create(Surface s, string name, ObjectId styleId)
         {
