@@ -7,7 +7,7 @@ namespace vdxFcnv.Resources
 
     internal static class ResourcesEx
     {
-        private const string ResorcePath = "vdxFcnv.Resources";
+        private const string ResourcePath = "vdxFcnv.Resources";
         /// <summary>
         /// Loaded once when the class is first used; every caller shares this same array.
         /// </summary>
