@@ -11,6 +11,6 @@ namespace vdxFcnv.Resources
         /// <summary>
         /// Loaded once when the class is first used; every caller shares this same array.
         /// </summary>
-        public static byte[] acad_ctb = vdResourceManager.GetResourceBytes(typeof(ResourcesEx), "acad.ctb", "vdxFcnv.Resources", "", false);
+        public static byte[] acad_ctb = vdResourceManager.GetResourceBytes(typeof(ResourcesEx), "acad.ctb", ResourcePath, "", false);
     }
 }
