@@ -14,21 +14,21 @@ namespace IntCAD
 
         static string GetAcadCurVerKey()
         {
-            RegistryKey hklm = Registry.CurrentUser;
+            RegistryKey hkcu = Registry.CurrentUser;
             var strKey = @"Software\Autodesk\AutoCAD\";
 
-            using (RegistryKey OurKey = hklm.OpenSubKey(strKey))
+            using (RegistryKey OurKey = hkcu.OpenSubKey(strKey))
             {
                 string strCurVer = OurKey.GetValue("CurVer")?.ToString();
                 strKey = strKey + strCurVer;
-                using (RegistryKey OurKey2 = hklm.OpenSubKey(strKey))
+                using (RegistryKey OurKey2 = hkcu.OpenSubKey(strKey))
                 {
                     string strCurVer2 = OurKey2.GetValue("CurVer")?.ToString();
                     strKey = strKey + "\\" + strCurVer2;
                 }
                 try
                 {
-                    RegistryKey OurKeyProfile = hklm.OpenSubKey(strKey + "\\Profiles\\<<C3D_Metric>>\\Variables", true);
+                    RegistryKey OurKeyProfile = hkcu.OpenSubKey(strKey + "\\Profiles\\<<C3D_Metric>>\\Variables", true);
                     OurKeyProfile.SetValue("SECURELOAD", "0");
                     OurKeyProfile.SetValue("LISPSYS", "1");
                 }
@@ -37,7 +37,7 @@ namespace IntCAD
                     ex.ToString();
                 }
 
-                using (RegistryKey OurKey2 = hklm.OpenSubKey(strKey))
+                using (RegistryKey OurKey2 = hkcu.OpenSubKey(strKey))
                 {
                     appData = OurKey2.GetValue("RoamableRootFolder").ToString();
                     localAppData = OurKey2.GetValue("LocalRootFolder").ToString();
