@@ -103,12 +103,12 @@ namespace Limpeza_Perfil_AutoCAD
                         {
                             // RegistryView.Default follows the bitness of the process, so a 32-bit
                             // build sees the redirected 32-bit view of HKLM.
-                            var localMachineX64View = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Default);
+                            var localMachineView = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Default);
                             try
                             {
-                                if (localMachineX64View.OpenSubKey(_REG[i]) != null)
+                                if (localMachineView.OpenSubKey(_REG[i]) != null)
                                 {
-                                    localMachineX64View.DeleteSubKeyTree(_REG[i], true);
+                                    localMachineView.DeleteSubKeyTree(_REG[i], true);
                                     _LApagados.Add(Registry.LocalMachine.ToString() + @"\" + _REG[i]);
                                 }
                             }
