@@ -145,19 +145,19 @@ namespace Limpeza_Perfil_AutoCAD
                                 continue;
                             }
 
-                            string[] _X = System.IO.Directory.GetDirectories(p);
+                            string[] _Subpastas = System.IO.Directory.GetDirectories(p);
 
-                            if (_X.Length > 0)
+                            if (_Subpastas.Length > 0)
                             {
-                                DirectoryInfo _Dir = new DirectoryInfo(_X[0]);
-                                // All entries in _X share one parent folder, so this offset cuts
+                                DirectoryInfo _Dir = new DirectoryInfo(_Subpastas[0]);
+                                // All entries in _Subpastas share one parent folder, so this offset cuts
                                 // each full path down to its folder name; a folder named "AutoCAD
                                 // 2024" then matches the prefix "AutoCAD" with case ignored.
-                                int index = _X[0].IndexOf(_Dir.Name);
+                                int index = _Subpastas[0].IndexOf(_Dir.Name);
 
                                 foreach (string pasta in _GERAL)
                                 {
-                                    string[] _retorno = Array.FindAll(_X, x => x.Substring(index).ToUpper().StartsWith(pasta.ToUpper()));
+                                    string[] _retorno = Array.FindAll(_Subpastas, x => x.Substring(index).ToUpper().StartsWith(pasta.ToUpper()));
 
                                     foreach (string item in _retorno)
                                     {
@@ -195,12 +195,12 @@ namespace Limpeza_Perfil_AutoCAD
                                 continue;
                             }
 
-                            string[] _X = System.IO.Directory.GetDirectories(p);
+                            string[] _Subpastas = System.IO.Directory.GetDirectories(p);
 
-                            if (_X.Length > 0)
+                            if (_Subpastas.Length > 0)
                             {
-                                DirectoryInfo _Dir = new DirectoryInfo(_X[0]);
-                                int index = _X[0].IndexOf(_Dir.Name);
+                                DirectoryInfo _Dir = new DirectoryInfo(_Subpastas[0]);
+                                int index = _Subpastas[0].IndexOf(_Dir.Name);
 
                                 foreach (string pasta in _GERAL)
                                 {
@@ -209,7 +209,7 @@ namespace Limpeza_Perfil_AutoCAD
                                     // machine-wide data folder; deleting here usually needs
                                     // administrator rights, and failures are listed with their
                                     // message.
-                                    string[] _retorno = Array.FindAll(_X, x => x.Substring(index).ToUpper().StartsWith(pasta.ToUpper()));
+                                    string[] _retorno = Array.FindAll(_Subpastas, x => x.Substring(index).ToUpper().StartsWith(pasta.ToUpper()));
 
                                     foreach (string item in _retorno)
                                     {
