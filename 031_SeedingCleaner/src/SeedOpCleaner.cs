@@ -238,8 +238,8 @@ namespace Seeding_Cleaner {
             pbr.Maximum = _fs_ori.ShapeIndices.Count;
             pbr.Value = 0;
             Pto pt;
-            int min = -99;
-            int max = 99;
+            int max = -99;
+            int min = 99;
             List<List<List<Pto>>> _linhas_pontos = new List<List<List<Pto>>>();
             List<List<Pto>> linha = new List<List<Pto>>();
             List<Pto> _pontos_tempo = new List<Pto>();
@@ -275,8 +275,8 @@ namespace Seeding_Cleaner {
                     // Sizes are recorded only when a group closes inside the loop, so the last
                     // group never counts. If every row shares one time, -99 and 99 come back
                     // unchanged.
-                    if(_pontos_tempo.Count > min) min = _pontos_tempo.Count;
-                    if(_pontos_tempo.Count < max) max = _pontos_tempo.Count;
+                    if(_pontos_tempo.Count > max) max = _pontos_tempo.Count;
+                    if(_pontos_tempo.Count < min) min = _pontos_tempo.Count;
 
                     TimeSpan tt = pt.time.Subtract(lasttime);
                     // A jump of more than 1.5 s either way ends the current line: 1 s apart stays
@@ -300,7 +300,7 @@ namespace Seeding_Cleaner {
             linha.Add(_pontos_tempo);
             _linhas_pontos.Add(linha);
 
-            return (_linhas_pontos, max, min);
+            return (_linhas_pontos, min, max);
         }
 
         private List<double> ExtraiValoresDouble(string campo) {
