@@ -283,7 +283,6 @@ namespace Seeding_Cleaner {
                     // on it, 2 s apart starts a new one. The group being closed still belongs to
                     // the old line.
                     if(tt.TotalSeconds > 1.5 || tt.TotalSeconds < -1.5) {
-                        TimeSpan ff = pt.time.Subtract(lasttime);
                         linha.Add(_pontos_tempo);
                         _linhas_pontos.Add(linha);
                         linha = new List<List<Pto>>();
