@@ -85,8 +85,7 @@ namespace Comandos
                 catch (System.Exception ex)
                 {
                     ProjectData.SetProjectError(ex);
-                    System.Exception ex2 = ex;
-                    acDocEd.WriteMessage(AGK_Translation_Loader.I18n.TXT("@cmd_string29") + " {0}", ex2.Message);
+                    acDocEd.WriteMessage(AGK_Translation_Loader.I18n.TXT("@cmd_string29") + " {0}", ex.Message);
                     // Abort the operation gracefully
                     acTrans.Abort();
                     ProjectData.ClearProjectError();
@@ -184,8 +183,7 @@ namespace Comandos
                     catch (System.Exception ex)
                     {
                         ProjectData.SetProjectError(ex);
-                        System.Exception ex2 = ex;
-                        acDocEd.WriteMessage(AGK_Translation_Loader.I18n.TXT("@cmd_string29") + " {0}", ex2.Message);
+                        acDocEd.WriteMessage(AGK_Translation_Loader.I18n.TXT("@cmd_string29") + " {0}", ex.Message);
                         // Abort the operation gracefully
                         acTrans.Abort();
                         ProjectData.ClearProjectError();
@@ -310,8 +308,7 @@ namespace Comandos
                     catch (System.Exception ex)
                     {
                         ProjectData.SetProjectError(ex);
-                        System.Exception ex2 = ex;
-                        acDocEd.WriteMessage(AGK_Translation_Loader.I18n.TXT("@cmd_string29") + " {0}", ex2.Message);
+                        acDocEd.WriteMessage(AGK_Translation_Loader.I18n.TXT("@cmd_string29") + " {0}", ex.Message);
                         acTrans.Abort();
                         ProjectData.ClearProjectError();
                     }
@@ -501,8 +498,7 @@ namespace Comandos
                 catch (System.Exception ex)
                 {
                     ProjectData.SetProjectError(ex);
-                    System.Exception ex2 = ex;
-                    acDocEd.WriteMessage(ex2.Message);
+                    acDocEd.WriteMessage(ex.Message);
                     acTrans.Abort();
                     ProjectData.ClearProjectError();
                 }

@@ -73,8 +73,7 @@ namespace Comandos
                 catch (Autodesk.AutoCAD.Runtime.Exception ex)
                 {
                   ProjectData.SetProjectError(ex);
-                  Autodesk.AutoCAD.Runtime.Exception ex2 = ex;
-                  editor.WriteMessage(ex2.Message);
+                  editor.WriteMessage(ex.Message);
                   transaction.Abort();
                   ProjectData.ClearProjectError();
                 }
@@ -146,8 +145,7 @@ namespace Comandos
             // SetProjectError and ClearProjectError keep the Visual Basic Err state in step with
             // the caught exception for the length of the handler.
             ProjectData.SetProjectError(ex);
-            Exception ex2 = ex;
-            editor.WriteMessage(ex2.Message);
+            editor.WriteMessage(ex.Message);
             // Aborting rolls back any points added before the failure.
             transaction.Abort();
             ProjectData.ClearProjectError();
@@ -195,8 +193,7 @@ namespace Comandos
           catch (Exception ex)
             {
             ProjectData.SetProjectError(ex);
-            Exception ex2 = ex;
-            editor.WriteMessage(ex2.Message);
+            editor.WriteMessage(ex.Message);
             transaction.Abort();
             ProjectData.ClearProjectError();
             }
@@ -258,8 +255,7 @@ namespace Comandos
           catch (Exception ex)
             {
             ProjectData.SetProjectError(ex);
-            Exception ex2 = ex;
-            editor.WriteMessage(ex2.Message);
+            editor.WriteMessage(ex.Message);
             transaction.Abort();
             ProjectData.ClearProjectError();
             }
@@ -314,8 +310,7 @@ namespace Comandos
           catch (Exception ex)
             {
             ProjectData.SetProjectError(ex);
-            Exception ex2 = ex;
-            editor.WriteMessage(ex2.Message);
+            editor.WriteMessage(ex.Message);
             transaction.Abort();
             ProjectData.ClearProjectError();
             }
@@ -373,8 +368,7 @@ public void AgkSmEdg()
     catch (Exception ex)
       {
       ProjectData.SetProjectError(ex);
-      Exception ex2 = ex;
-      editor.WriteMessage(ex2.Message);
+      editor.WriteMessage(ex.Message);
       transaction.Abort();
       ProjectData.ClearProjectError();
       }
@@ -425,9 +419,8 @@ public void AgkSmEdg()
           catch (Exception ex)
             {
             ProjectData.SetProjectError(ex);
-            Exception ex2 = ex;
             // Only this command prefixes the error text with a translated message.
-            editor.WriteMessage(AGK_Translation_Loader.I18n.TXT("@cmd_string29") + ex2.Message);
+            editor.WriteMessage(AGK_Translation_Loader.I18n.TXT("@cmd_string29") + ex.Message);
             transaction.Abort();
             ProjectData.ClearProjectError();
             }

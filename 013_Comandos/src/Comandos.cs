@@ -461,8 +461,7 @@ namespace Comandos
                 catch (Autodesk.AutoCAD.Runtime.Exception ex)
                 {
                     ProjectData.SetProjectError(ex);
-                    Autodesk.AutoCAD.Runtime.Exception ex2 = ex;
-                    editor2.WriteMessage(ex2.ToString());
+                    editor2.WriteMessage(ex.ToString());
                     transaction2.Abort();
                     ProjectData.ClearProjectError();
                 }
@@ -522,8 +521,7 @@ namespace Comandos
                     catch (Autodesk.AutoCAD.Runtime.Exception ex)
                     {
                         ProjectData.SetProjectError(ex);
-                        Autodesk.AutoCAD.Runtime.Exception ex2 = ex;
-                        editor2.WriteMessage(ex2.ToString());
+                        editor2.WriteMessage(ex.ToString());
                         transaction.Abort();
                         ProjectData.ClearProjectError();
                     }

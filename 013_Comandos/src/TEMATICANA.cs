@@ -27,9 +27,8 @@ public partial class TEMATICANA : Form
         {
             // A missing or unreadable file only writes to the console; the form still opens.
             ProjectData.SetProjectError(ex);
-            Exception ex2 = ex;
             Console.WriteLine("Erro de leitura");
-            Console.WriteLine(ex2.Message);
+            Console.WriteLine(ex.Message);
             ProjectData.ClearProjectError();
         }
     }
