@@ -93,7 +93,7 @@ namespace Seeding_Cleaner {
 			fstmp_linhas.CoordinateType = _fs_ori.CoordinateType;
 
 			// cria tabela de atributos similar ao original
-			foreach(DataColumn dc in ((IAttributeSource)_fs_ori).GetColumns())
+			foreach(DataColumn dc in _fs_ori.GetColumns())
 				fstmp_pontos.DataTable.Columns.Add(dc.ColumnName, dc.DataType);
 
 			Coordinate prox = new Coordinate(0, 0);
