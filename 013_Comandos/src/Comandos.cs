@@ -224,7 +224,7 @@ namespace Comandos
                         Polyline debenture = (Polyline)tr.GetObject(peoEntityID.ObjectId, OpenMode.ForRead);
                         // These 2D points carry no elevation; the Point2d overload of AddVertices
                         // places them at elevations from the surface.
-                        Point2dCollection debVertexes = getAllVertices((Polyline)debenture);
+                        Point2dCollection debVertexes = getAllVertices(debenture);
                         ObjectIdCollection debParameters = new ObjectIdCollection();
                         debParameters.Add(debenture.ObjectId);
                         // If the polyline encloses no vertices, nothing is deleted, no breakline
