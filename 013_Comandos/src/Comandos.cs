@@ -130,18 +130,18 @@ namespace Comandos
                         {
                             // Opened for write because vertex elevations are changed in place.
                             TinSurface surf = (TinSurface)tr.GetObject(promptEntityResult2.ObjectId, OpenMode.ForWrite);
-                            Polyline playContour = (Polyline)tr.GetObject(promptEntityResult.ObjectId, OpenMode.ForRead);
+                            Polyline plateauContour = (Polyline)tr.GetObject(promptEntityResult.ObjectId, OpenMode.ForRead);
 
-                            ObjectIdCollection playContorIds = new ObjectIdCollection();
-                            playContorIds.Add(playContour.ObjectId);
+                            ObjectIdCollection plateauContourIds = new ObjectIdCollection();
+                            plateauContourIds.Add(plateauContour.ObjectId);
 
                             // Only vertices already in the TIN are affected; no vertices are added
                             // along the contour itself.
-                            TinSurfaceVertex[] verticesInside = surf.GetVerticesInsidePolylines(playContorIds);
+                            TinSurfaceVertex[] verticesInside = surf.GetVerticesInsidePolylines(plateauContourIds);
 
                             // Polyline.Elevation is the single Z of a 2D polyline, so the whole
                             // plateau ends up level.
-                            double plateauElevation = playContour.Elevation;
+                            double plateauElevation = plateauContour.Elevation;
 
                             surf.SetVerticesElevation(verticesInside, plateauElevation);
                             
@@ -273,15 +273,15 @@ namespace Comandos
                 peo = new PromptEntityOptions("Selecione a base do terraço: ");
                 peo.SetRejectMessage("Apenas Polilinhas!");
                 peo.AddAllowedClass(typeof(Polyline), true);
-                PromptEntityResult ProntEntityResue = ed.GetEntity(peo);
-                if (ProntEntityResue.Status == PromptStatus.OK)
+                PromptEntityResult baseResult = ed.GetEntity(peo);
+                if (baseResult.Status == PromptStatus.OK)
                 {
                     PromptEntityOptions peo2;
                     peo2 = new PromptEntityOptions("Selecione o topo do terraço: ");
                     peo2.SetRejectMessage("Apenas Polilinhas!");
                     peo2.AddAllowedClass(typeof(Polyline), true);
-                    PromptEntityResult ProntEntityResue2 = ed.GetEntity(peo2);
-                    if (ProntEntityResue2.Status == PromptStatus.OK)
+                    PromptEntityResult topResult = ed.GetEntity(peo2);
+                    if (topResult.Status == PromptStatus.OK)
                     {
 
                         using (Transaction tr = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Database.TransactionManager.StartTransaction())
@@ -320,7 +320,7 @@ namespace Comandos
                                     }
                                 }
                                 
-                                Polyline oP = (Polyline)tr.GetObject(ProntEntityResue.ObjectId, OpenMode.ForRead);
+                                Polyline oP = (Polyline)tr.GetObject(baseResult.ObjectId, OpenMode.ForRead);
                                 Point2dCollection p2Base = getAllVertices(oP);
                                 Point3dCollection p3Base = new Point3dCollection();
                                 // Keeps only base vertices that fall on the surface, each lifted
@@ -343,7 +343,7 @@ namespace Comandos
 
                                 }
                                     
-                                Polyline oP2 = (Polyline)tr.GetObject(ProntEntityResue2.ObjectId, OpenMode.ForRead);
+                                Polyline oP2 = (Polyline)tr.GetObject(topResult.ObjectId, OpenMode.ForRead);
                                 Point2dCollection p2Topo = getAllVertices(oP2);
                                 Point3dCollection p3Topo = new Point3dCollection();
                                 // Same filtering and elevation lookup as for the base line,
