@@ -554,11 +554,11 @@ namespace Comandos
                         {
                             Autodesk.AutoCAD.EditorInput.PromptDoubleOptions slcon = new Autodesk.AutoCAD.EditorInput.PromptDoubleOptions("\n" + I18n.TXT("@cmd_string15"));
                             slcon.AllowNone = true; slcon.AllowZero = false; slcon.AllowNegative = false;
-                            double slop = Convert.ToDouble(edit.GetDouble(slcon).Value.ToString());
+                            double exaggeration = Convert.ToDouble(edit.GetDouble(slcon).Value.ToString());
                             // An empty reply gives 0, which becomes a factor of 1, meaning no
                             // exaggeration.
-                            if (slop == 0)
-                                slop = 1;
+                            if (exaggeration == 0)
+                                exaggeration = 1;
 
 
                             ObjectId surfaceStyleId = civilDocument.Styles.SurfaceStyles["TERRENO"];//id of the TERRENO style
@@ -566,25 +566,25 @@ namespace Comandos
 
                             // Each component gets both the factor and the exaggerated display
                             // mode. Without the mode, the factor has no effect on display.
-                            surfaceStyle.TriangleStyle.ExaggerateElevationBy = slop;
+                            surfaceStyle.TriangleStyle.ExaggerateElevationBy = exaggeration;
                             surfaceStyle.TriangleStyle.DisplayMode = Autodesk.Civil.DatabaseServices.Styles.SurfaceDisplay3dType.ExaggerateElevation;
-                            surfaceStyle.BoundaryStyle.ExaggerateElevationBy = slop;
+                            surfaceStyle.BoundaryStyle.ExaggerateElevationBy = exaggeration;
                             surfaceStyle.BoundaryStyle.DisplayMode = Autodesk.Civil.DatabaseServices.Styles.SurfaceDisplay3dType.ExaggerateElevation;
-                            surfaceStyle.ContourStyle.ExaggerateElevationBy = slop;
+                            surfaceStyle.ContourStyle.ExaggerateElevationBy = exaggeration;
                             surfaceStyle.ContourStyle.DisplayMode = Autodesk.Civil.DatabaseServices.Styles.SurfaceDisplay3dType.ExaggerateElevation;
-                            surfaceStyle.PointStyle.ExaggerateElevationBy = slop;
+                            surfaceStyle.PointStyle.ExaggerateElevationBy = exaggeration;
                             surfaceStyle.PointStyle.DisplayMode = Autodesk.Civil.DatabaseServices.Styles.SurfaceDisplay3dType.ExaggerateElevation;
-                            surfaceStyle.DirectionStyle.ExaggerateElevationBy = slop;
+                            surfaceStyle.DirectionStyle.ExaggerateElevationBy = exaggeration;
                             surfaceStyle.DirectionStyle.DisplayMode = Autodesk.Civil.DatabaseServices.Styles.SurfaceDisplay3dType.ExaggerateElevation;
-                            surfaceStyle.WatershedStyle.ExaggerateElevationBy = slop;
+                            surfaceStyle.WatershedStyle.ExaggerateElevationBy = exaggeration;
                             surfaceStyle.WatershedStyle.DisplayMode = Autodesk.Civil.DatabaseServices.Styles.SurfaceDisplay3dType.ExaggerateElevation;
-                            surfaceStyle.GridStyle.ExaggerateElevationBy = slop;
+                            surfaceStyle.GridStyle.ExaggerateElevationBy = exaggeration;
                             surfaceStyle.GridStyle.DisplayMode = Autodesk.Civil.DatabaseServices.Styles.SurfaceDisplay3dType.ExaggerateElevation;
-                            surfaceStyle.ElevationStyle.ExaggerateElevationBy = slop;
+                            surfaceStyle.ElevationStyle.ExaggerateElevationBy = exaggeration;
                             surfaceStyle.ElevationStyle.DisplayMode = Autodesk.Civil.DatabaseServices.Styles.SurfaceDisplay3dType.ExaggerateElevation;
-                            surfaceStyle.SlopeArrowStyle.ExaggerateElevationBy = slop;
+                            surfaceStyle.SlopeArrowStyle.ExaggerateElevationBy = exaggeration;
                             surfaceStyle.SlopeArrowStyle.DisplayMode = Autodesk.Civil.DatabaseServices.Styles.SurfaceDisplay3dType.ExaggerateElevation;
-                            surfaceStyle.SlopeStyle.ExaggerateElevationBy = slop;
+                            surfaceStyle.SlopeStyle.ExaggerateElevationBy = exaggeration;
                             surfaceStyle.SlopeStyle.DisplayMode = Autodesk.Civil.DatabaseServices.Styles.SurfaceDisplay3dType.ExaggerateElevation;
 
                             // The style is shared, but only the first surface is rebuilt to show
