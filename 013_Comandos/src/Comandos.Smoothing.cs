@@ -12,7 +12,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using p = Autodesk.AutoCAD.ApplicationServices.Core.Application;
+using AutoCADApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 using AGK_Translation_Loader;
 using Teltano;
 using Autodesk.AutoCAD.ApplicationServices;
@@ -36,10 +36,10 @@ namespace Comandos
             // in this command.
             Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
             CivilDocument civilDocument = CivilApplication.ActiveDocument;
-            Editor editor = p.DocumentManager.MdiActiveDocument.Editor;
+            Editor editor = AutoCADApp.DocumentManager.MdiActiveDocument.Editor;
             if (civilDocument.GetSurfaceIds().Count > 0)
               {
-              using (Transaction transaction = p.DocumentManager.MdiActiveDocument.Database.TransactionManager.StartTransaction())
+              using (Transaction transaction = AutoCADApp.DocumentManager.MdiActiveDocument.Database.TransactionManager.StartTransaction())
               {
               try
                   {
