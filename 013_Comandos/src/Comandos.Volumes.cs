@@ -217,8 +217,6 @@ namespace Comandos {
             }
         }
         public ObjectId AgkSupBase() {
-            ObjectId objSupBase;
-
             CivilDocument civilDoc = CivilApplication.ActiveDocument;
             Editor ed = AutoCADApp.DocumentManager.MdiActiveDocument.Editor;
             // The filter limits the pick to POINT entities, so each id read below is a DBPoint.
@@ -259,7 +257,7 @@ namespace Comandos {
                         if (promptObj.Status != PromptStatus.OK) {
                             // A cancelled or failed pick returns ObjectId.Null, which
                             // CreateTinVolumeSurface treats as the signal to stop.
-                            return objSupBase = ObjectId.Null;
+                            return ObjectId.Null;
                         }
                         else {
                             //Criar uma nova superficie base
@@ -284,26 +282,24 @@ namespace Comandos {
                             trans.Commit();
                             // Committing before the return keeps the new surface; leaving the
                             // using block still disposes the transaction.
-                            return objSupBase = surfaceId;
+                            return surfaceId;
                         }
                     }
                     catch (Autodesk.AutoCAD.Runtime.Exception ex) {
                         editor.WriteMessage(ex.ToString());
                         trans.Abort();
-                        return objSupBase = ObjectId.Null;
+                        return ObjectId.Null;
                     }
                 }
             }
             else
-                return objSupBase = ObjectId.Null;
+                return ObjectId.Null;
         }
         /// <summary>
         /// Same steps as AgkSupBase, but the prompt and the surface name are for the comparison
         /// surface.
         /// </summary>
         public ObjectId AgkSupComparison() {
-            ObjectId objSupBase;
-
             CivilDocument civilDoc = CivilApplication.ActiveDocument;
             Editor ed = AutoCADApp.DocumentManager.MdiActiveDocument.Editor;
             TypedValue[] typedValue = { new TypedValue((int)DxfCode.Start, "POINT") };
@@ -337,7 +333,7 @@ namespace Comandos {
                 using (Transaction trans = db.TransactionManager.StartTransaction()) {
                     try {
                         if (promptObj.Status != PromptStatus.OK) {
-                            return objSupBase = ObjectId.Null;
+                            return ObjectId.Null;
                         }
                         else {
                             //Criar uma nova superficie de projecto
@@ -356,18 +352,18 @@ namespace Comandos {
 
                             surface.AddVertices(collPt);
                             trans.Commit();
-                            return objSupBase = surfaceId;
+                            return surfaceId;
                         }
                     }
                     catch (Autodesk.AutoCAD.Runtime.Exception ex) {
                         editor.WriteMessage(ex.ToString());
                         trans.Abort();
-                        return objSupBase = ObjectId.Null;
+                        return ObjectId.Null;
                     }
                 }
             }
             else
-                return objSupBase = ObjectId.Null;
+                return ObjectId.Null;
         }
         [CommandMethod("AgkVolBag")]
         public void CreateTinVolumeSurface() {
