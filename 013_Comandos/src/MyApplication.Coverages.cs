@@ -84,7 +84,7 @@ namespace Comandos
 
 						Autodesk.AutoCAD.EditorInput.PromptDistanceOptions P3 = new Autodesk.AutoCAD.EditorInput.PromptDistanceOptions("\nLargura das coverages: ");
 						double width = ed.GetDistance(P3).Value;
-						double withid = 0;
+						double stripWidth = 0;
 
 						Autodesk.AutoCAD.EditorInput.PromptDistanceOptions P4 = new Autodesk.AutoCAD.EditorInput.PromptDistanceOptions("\nDistância Máxima entre Pontos: ");
 						double d = ed.GetDistance(P4).Value;
@@ -111,11 +111,11 @@ namespace Comandos
 								// of each point's first object data record.
 								if (width == 0)
 								{
-									withid = LeOD2dbl(tables, acSSet[i].ObjectId, idx);
+									stripWidth = LeOD2dbl(tables, acSSet[i].ObjectId, idx);
 								}
 								else 
 								{
-									withid = width;
+									stripWidth = width;
 								}
 
 								List<Point3d> coords = new List<Point3d> {};
@@ -128,10 +128,10 @@ namespace Comandos
 								if (i > 0)
 								{
 
-									double diff_x;
+									double distance;
 									double pline_ang;
 
-									diff_x = System.Math.Sqrt(System.Math.Pow(System.Math.Abs(Dbpoint2.Position.X - Dbpoint1.Position.X), 2) + System.Math.Pow(System.Math.Abs(Dbpoint2.Position.Y - Dbpoint1.Position.Y), 2));
+									distance = System.Math.Sqrt(System.Math.Pow(System.Math.Abs(Dbpoint2.Position.X - Dbpoint1.Position.X), 2) + System.Math.Pow(System.Math.Abs(Dbpoint2.Position.Y - Dbpoint1.Position.Y), 2));
 									pline_ang = System.Math.Atan2((Dbpoint2.Position.Y - Dbpoint1.Position.Y), (Dbpoint2.Position.X - Dbpoint1.Position.X));
 
 
@@ -139,7 +139,7 @@ namespace Comandos
 									// Coincident points would give no direction, and a gap breaks
 									// the run. Setting primeiro in the else branch makes the next
 									// strip start with fresh corners.
-									if (diff_x <= d & diff_x > 0)
+									if (distance <= d & distance > 0)
 									{
 
 										// Define 4 pontos para criar um poligono
@@ -149,8 +149,8 @@ namespace Comandos
 											// quarter turn either side of the segment direction,
 											// each at half the width. Both ends of a strip use the
 											// width read for point i, not for point i-1.
-											p1 = DRENAGEM.PolarPoints(new Autodesk.AutoCAD.Geometry.Point2d(Dbpoint1.Position.X, Dbpoint1.Position.Y), pline_ang + (System.Math.Atan(1) * 4 / 2), withid / 2) ?? new Autodesk.AutoCAD.Geometry.Point2d();
-											p2 = DRENAGEM.PolarPoints(new Autodesk.AutoCAD.Geometry.Point2d(Dbpoint1.Position.X, Dbpoint1.Position.Y), pline_ang - (System.Math.Atan(1) * 4 / 2), withid / 2) ?? new Autodesk.AutoCAD.Geometry.Point2d();
+											p1 = DRENAGEM.PolarPoints(new Autodesk.AutoCAD.Geometry.Point2d(Dbpoint1.Position.X, Dbpoint1.Position.Y), pline_ang + (System.Math.Atan(1) * 4 / 2), stripWidth / 2) ?? new Autodesk.AutoCAD.Geometry.Point2d();
+											p2 = DRENAGEM.PolarPoints(new Autodesk.AutoCAD.Geometry.Point2d(Dbpoint1.Position.X, Dbpoint1.Position.Y), pline_ang - (System.Math.Atan(1) * 4 / 2), stripWidth / 2) ?? new Autodesk.AutoCAD.Geometry.Point2d();
 											primeiro = false;
 										}
 										else
@@ -165,8 +165,8 @@ namespace Comandos
 										}
 
 
-										pInt1 = DRENAGEM.PolarPoints(new Autodesk.AutoCAD.Geometry.Point2d(Dbpoint2.Position.X, Dbpoint2.Position.Y), pline_ang + (System.Math.Atan(1) * 4 / 2), withid / 2) ?? new Autodesk.AutoCAD.Geometry.Point2d();
-										pInt2 = DRENAGEM.PolarPoints(new Autodesk.AutoCAD.Geometry.Point2d(Dbpoint2.Position.X, Dbpoint2.Position.Y), pline_ang - (System.Math.Atan(1) * 4 / 2), withid / 2) ?? new Autodesk.AutoCAD.Geometry.Point2d();
+										pInt1 = DRENAGEM.PolarPoints(new Autodesk.AutoCAD.Geometry.Point2d(Dbpoint2.Position.X, Dbpoint2.Position.Y), pline_ang + (System.Math.Atan(1) * 4 / 2), stripWidth / 2) ?? new Autodesk.AutoCAD.Geometry.Point2d();
+										pInt2 = DRENAGEM.PolarPoints(new Autodesk.AutoCAD.Geometry.Point2d(Dbpoint2.Position.X, Dbpoint2.Position.Y), pline_ang - (System.Math.Atan(1) * 4 / 2), stripWidth / 2) ?? new Autodesk.AutoCAD.Geometry.Point2d();
 
 
 										coords.Add(new Point3d(p1.X, p1.Y, 0));
