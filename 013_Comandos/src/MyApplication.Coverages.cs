@@ -82,17 +82,17 @@ namespace Comandos
 						
 						Autodesk.AutoCAD.EditorInput.PromptSelectionResult PromptSelectionResultSSet = ed.GetSelection(SelectionFilter);
 
-						Autodesk.AutoCAD.EditorInput.PromptDistanceOptions P3 = new Autodesk.AutoCAD.EditorInput.PromptDistanceOptions("\nLargura das coverages: ");
-						double width = ed.GetDistance(P3).Value;
+						Autodesk.AutoCAD.EditorInput.PromptDistanceOptions widthPrompt = new Autodesk.AutoCAD.EditorInput.PromptDistanceOptions("\nLargura das coverages: ");
+						double width = ed.GetDistance(widthPrompt).Value;
 						double stripWidth = 0;
 
-						Autodesk.AutoCAD.EditorInput.PromptDistanceOptions P4 = new Autodesk.AutoCAD.EditorInput.PromptDistanceOptions("\nDistância Máxima entre Pontos: ");
-						double d = ed.GetDistance(P4).Value;
+						Autodesk.AutoCAD.EditorInput.PromptDistanceOptions distancePrompt = new Autodesk.AutoCAD.EditorInput.PromptDistanceOptions("\nDistância Máxima entre Pontos: ");
+						double d = ed.GetDistance(distancePrompt).Value;
 
-						Autodesk.AutoCAD.EditorInput.PromptIntegerOptions P5 = new Autodesk.AutoCAD.EditorInput.PromptIntegerOptions("\nIndex: ");
+						Autodesk.AutoCAD.EditorInput.PromptIntegerOptions indexPrompt = new Autodesk.AutoCAD.EditorInput.PromptIntegerOptions("\nIndex: ");
 						// Field position, counted from zero, within the first object data record
 						// on each point. It is used only when the width is 0.
-						int idx = ed.GetInteger(P5).Value;
+						int idx = ed.GetInteger(indexPrompt).Value;
 
 						// The distance, width and index prompts are all answered before the
 						// selection status is checked.
@@ -359,11 +359,11 @@ namespace Comandos
 		
 						Autodesk.AutoCAD.EditorInput.PromptSelectionResult PromptSelectionResult = ed.GetSelection(PromptSelectionResultOptions);
 
-						Autodesk.AutoCAD.EditorInput.PromptDistanceOptions P3 = new Autodesk.AutoCAD.EditorInput.PromptDistanceOptions("\nLargura das coverages: ");
-						double width = ed.GetDistance(P3).Value;
+						Autodesk.AutoCAD.EditorInput.PromptDistanceOptions widthPrompt = new Autodesk.AutoCAD.EditorInput.PromptDistanceOptions("\nLargura das coverages: ");
+						double width = ed.GetDistance(widthPrompt).Value;
 
-						Autodesk.AutoCAD.EditorInput.PromptDistanceOptions P4 = new Autodesk.AutoCAD.EditorInput.PromptDistanceOptions("\nDistância entre Pontos: ");
-						double d = ed.GetDistance(P4).Value;
+						Autodesk.AutoCAD.EditorInput.PromptDistanceOptions distancePrompt = new Autodesk.AutoCAD.EditorInput.PromptDistanceOptions("\nDistância entre Pontos: ");
+						double d = ed.GetDistance(distancePrompt).Value;
 
 						// Prompta para o usuario selecionar as pl
 						if (PromptSelectionResult.Status == Autodesk.AutoCAD.EditorInput.PromptStatus.OK)
