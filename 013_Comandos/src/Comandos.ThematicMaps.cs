@@ -355,8 +355,8 @@ namespace Comandos
                 shpImp.Init("SHP", "f:\\coverage.shp");
                 shpImp.ImportPolygonsAsClosedPolylines = true;
                 shpImp.AuditClassifiedAfterImport = false;
-                InputLayer myCurve = shpImp[0];
-                myCurve.ImportFromInputLayerOn = true;
+                InputLayer inputLayer = shpImp[0];
+                inputLayer.ImportFromInputLayerOn = true;
                 shpImp.Import(true);
             }
             catch (MapImportExportException ex)
