@@ -1,4 +1,4 @@
--- The ERP (Weltetra) tables that 040's SQL reads (PARALELISMO.24.cs, Paralelismo.25.cs, PARALELISMO.26.cs), in their
+-- The ERP (Weltetra) tables that 040's SQL reads (PARALELISMO.HarvestAndCutsTable.cs, PARALELISMO.WeltetraPlots.cs, PARALELISMO.WeltetraQueries.cs), in their
 -- plainest form: the columns the queries name, keyed as their joins are. The same schema serves the databases weltetra
 -- and quavalor. Load: psql -d weltetra -f weltetra.sql
 CREATE TABLE fi15t (

@@ -7,18 +7,18 @@ using Autodesk.AutoCAD.Geometry;
 
 namespace MELROVAN
 {
-    /// <summary>Save and restore of surface analyses (k349340, PARALELISMO.17.cs).</summary>
+    /// <summary>Save and restore of surface analyses (k349340, PARALELISMO.AdherenceAndAnalysisSave.cs).</summary>
     public partial class SAVERESTORE : Form
     {
     }
 
-    /// <summary>Surface sampling grid (gamo, PARALELISMO.36.cs).</summary>
+    /// <summary>Surface sampling grid (gamo, PARALELISMO.TerrainDataAndSampling.cs).</summary>
     public partial class SAMPLING : Form
     {
         public static double MINX, MAXX, MINY, MAXY;
     }
 
-    /// <summary>Variable whiskers (PARALELISMO.37.cs).</summary>
+    /// <summary>Variable whiskers (PARALELISMO.Whiskers.cs).</summary>
     public partial class BGDVAR : Form
     {
         public static double DV, M1, M2, M3, S1, S2, S3;

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace MELROVAN
 {
-    /// <summary>Re-supply times (TREA, PARALELISMO.38.cs): the tanker's speed (km/h), the turnaround time of each trip (h)
+    /// <summary>Re-supply times (TREA, PARALELISMO.StateAndResupply.cs): the tanker's speed (km/h), the turnaround time of each trip (h)
     /// and the start time; OK closes the window and times the selected REABAST blocks (reatime_do).</summary>
     public partial class TEMPOREA : Form
     {
@@ -47,7 +47,7 @@ namespace MELROVAN
         }
     }
 
-    /// <summary>Lanes between paired rows (VANTM, PARALELISMO.5.cs): the widest and narrowest gap between two rows that
+    /// <summary>Lanes between paired rows (VANTM, PARALELISMO.CentreLines.cs): the widest and narrowest gap between two rows that
     /// makes a pair, the lane on one side only, and whether the row's AGK data goes to its lane. OK keeps them and sets RET.</summary>
     public partial class VANTM : Form
     {
