@@ -26,15 +26,15 @@ namespace Tests
     /// then the drawing coloured by client-farm-field.</summary>
     public class ClassificationPublishingTestCommands
     {
-        [CommandMethod("TESTB7APPLY")]
+        [CommandMethod("TESTPUBLISHAPPLY")]
         public void Apply() => new AUTOCAD().aeApplyClass(new CLASSIFICATION_RET { RETURN = 1, Client = "C1", Farm = "F1", Field = "T1", Type = "", Group = "", b_CFT = true });
 
-        [CommandMethod("TESTB7THEME")]
+        [CommandMethod("TESTPUBLISHTHEME")]
         public void Theme() => new AUTOCAD().aeTemaClass("CFTS");
 
         /// <summary>The tags that the program's Lisp leaves on the objects (client#farm#field#group#type, AGKDATA's group
         /// and passable flag, AGKFXR's rate), on the drawing's objects in order.</summary>
-        [CommandMethod("TESTB7XDATA")]
+        [CommandMethod("TESTPUBLISHXDATA")]
         public void XData()
         {
             var db = HostApplicationServices.WorkingDatabase;
@@ -60,7 +60,7 @@ namespace Tests
         }
 
         /// <summary>k60EXP behind its check: the tag file rebuilt from the objects' tags, and the fields it exports.</summary>
-        [CommandMethod("TESTB7AGM")]
+        [CommandMethod("TESTPUBLISHAGM")]
         public void Agm()
         {
             new AUTOCAD().AGK2AGM();
@@ -131,7 +131,7 @@ namespace Tests
             Directory.CreateDirectory(palettes);
             File.Copy(Path.Combine(root, "003_AGE", "bin", "Debug", "arco-íris.txt"), Path.Combine(palettes, "arco-íris.txt"));
             var (code, output) = Child.Run(Child.Exe, "ClassificationLegend", home, input: "PLINE\n0,0\n10,0\n10,10\n0,10\nC\nPLINE\n-5,5\n15,5\n\nPLINE\n30,0\n40,0\n\n" +
-                "POINT\n3,3\nPOINT\n20,20\nNETLOAD " + Path.Combine(bin, "Tests.exe") + "\nTESTB7APPLY\n0,0\n\nTESTB7THEME\n50,50\nLIST\nQUIT\n");
+                "POINT\n3,3\nPOINT\n20,20\nNETLOAD " + Path.Combine(bin, "Tests.exe") + "\nTESTPUBLISHAPPLY\n0,0\n\nTESTPUBLISHTHEME\n50,50\nLIST\nQUIT\n");
             Assert.True(code == 0, output);
             string list = output.Substring(output.LastIndexOf("Command: LIST"));
             string[] entities = Regex.Split(list, @"(?=\b(?:LWPOLYLINE|POINT|ACAD_TABLE)  Layer)").Skip(1).ToArray();
@@ -147,7 +147,7 @@ namespace Tests
         public void ExportRebuildsTheTagFileFromTheObjectsTags()
         {
             string output = Host("PLINE\n0,0\n10,0\n10,10\n0,10\nC\nPLINE\n-5,5\n15,5\n\nPOINT\n3,3\nNETLOAD " + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tests.exe") +
-                "\nTESTB7XDATA\nTESTB7AGM\nQUIT\n");
+                "\nTESTPUBLISHXDATA\nTESTPUBLISHAGM\nQUIT\n");
             Assert.Contains("FIELD C1/F1/T1: inner True 120.5 Grupo A 100; AB 90 20; \n", output.Replace("\r", ""));
             Assert.Contains("FIELD C1/F1/T2: ; ; FLAG 3 3\n", output.Replace("\r", ""));
         }

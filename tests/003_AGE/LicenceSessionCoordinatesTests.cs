@@ -19,7 +19,7 @@ namespace Tests
     /// (as the menu and the template would give them), and a print of the panels and layers.</summary>
     public class LicenceSessionCoordinatesTestCommands
     {
-        [CommandMethod("TESTB8SETUP")]
+        [CommandMethod("TESTSESSIONSETUP")]
         public static void Setup()
         {
             var tab = new RibbonTab { Id = "EZK" };
@@ -33,7 +33,7 @@ namespace Tests
             }
         }
 
-        [CommandMethod("TESTB8STATE")]
+        [CommandMethod("TESTSESSIONSTATE")]
         public static void State()
         {
             foreach (var p in ComponentManager.Ribbon.Tabs.SelectMany(t => t.Panels))
@@ -77,8 +77,8 @@ namespace Tests
         {
             string output = AGETests.Host("kll63n53\n(setq X _AGKLICINFO#)\nGOPTO\n500000,7400000\n500010,7400010\nLIST\n" +
                 "PLINE\n0,0\n100,0\n100,100\n0,100\nC\nGOUNL\nALL\n\nGOREG\nSave2BI\n" +
-                "NETLOAD " + Child.Exe + "\nTESTB8SETUP\n(setvar \"CLAYER\" \"OUTRA\")\nPLINE\n200,0\n300,0\n\n(setvar \"CLAYER\" \"0\")\n" +
-                "aei\n250,0\n\nTESTB8STATE\naeu\nTESTB8STATE\n(setq #EZKLANG_ \"pt-br\")\nEZKUPDATEON\nTESTB8STATE\nEZKUPDATEOFF\nTESTB8STATE\nEZKUPDATEPND\nTESTB8STATE\nQUIT\n", "SessionHost");
+                "NETLOAD " + Child.Exe + "\nTESTSESSIONSETUP\n(setvar \"CLAYER\" \"OUTRA\")\nPLINE\n200,0\n300,0\n\n(setvar \"CLAYER\" \"0\")\n" +
+                "aei\n250,0\n\nTESTSESSIONSTATE\naeu\nTESTSESSIONSTATE\n(setq #EZKLANG_ \"pt-br\")\nEZKUPDATEON\nTESTSESSIONSTATE\nEZKUPDATEOFF\nTESTSESSIONSTATE\nEZKUPDATEPND\nTESTSESSIONSTATE\nQUIT\n", "SessionHost");
             Assert.DoesNotContain("5019", Section(output, "(setq X _AGKLICINFO#)"));
             string table = Section(output, "LIST");
             Assert.Contains("| 500000.00 , 7400000.00 |", table);
@@ -87,7 +87,7 @@ namespace Tests
             Assert.Contains("Alguns limites não foram autorizados", Section(output, "GOUNL"));
             Assert.Contains("BOX: CADASTRO DE ÁREAS", Section(output, "GOREG"));
             Assert.Contains("Not Logged In", Section(output, "Save2BI"));
-            string[] states = output.Split(new[] { "Command: TESTB8STATE" }, StringSplitOptions.None).Skip(1).Select(s => s.Substring(0, s.IndexOf("Command:"))).ToArray();
+            string[] states = output.Split(new[] { "Command: TESTSESSIONSTATE" }, StringSplitOptions.None).Skip(1).Select(s => s.Substring(0, s.IndexOf("Command:"))).ToArray();
             Assert.Contains("LAYER 0 True", states[0]);
             Assert.Contains("LAYER OUTRA False", states[0]);
             Assert.Contains("LAYER 0 False", states[1]);

@@ -158,7 +158,7 @@ namespace Tests
         // Fields: outlines on ORIG (1 ha, 0.5 ha) and their redrawn outlines on NOVO (1.21 ha, 0.77 ha); access lines
         // (two in the first field, one in the second); AREA_DE_TALHAO labels (code, area text, real area) in each field and
         // one outside; Object Data COTAS (COTA) on the redrawn outlines.
-        [CommandMethod("TESTB4FIELDS")]
+        [CommandMethod("TESTCLASSFIELDS")]
         public void Fields()
         {
             var db = HostApplicationServices.WorkingDatabase;
@@ -218,7 +218,7 @@ namespace Tests
         }
 
         // Tags the objects picked next with AGKEXPORT (the text asked first).
-        [CommandMethod("TESTB4TAG")]
+        [CommandMethod("TESTCLASSTAG")]
         public void Tag()
         {
             var ed = CoreApp.DocumentManager.MdiActiveDocument.Editor;
@@ -236,13 +236,13 @@ namespace Tests
         }
 
         // The objects picked next (or the pickfirst set), by handle.
-        [CommandMethod("TESTB4PICKED")]
+        [CommandMethod("TESTCLASSPICKED")]
         public void Picked() =>
             Console.WriteLine("PICKED " + string.Join(" ", CoreApp.DocumentManager.MdiActiveDocument.Editor.GetSelection().Value.GetObjectIds().Select(i => i.Handle)));
 
         // Each polyline (layer, elevation), label (position, scale, attributes and their heights), point and table (rows), and
         // the drawing's layer filters.
-        [CommandMethod("TESTB4LIST")]
+        [CommandMethod("TESTCLASSLIST")]
         public void List()
         {
             var db = HostApplicationServices.WorkingDatabase;
@@ -443,14 +443,14 @@ namespace Tests
         [Fact]
         public void LabelledFieldsReportsAndUpdates()
         {
-            string output = Host(new string[0], new[] { "out/tiros.csv", "out/saida.dwg" }, out string home, "TESTB4FIELDS",
+            string output = Host(new string[0], new[] { "out/tiros.csv", "out/saida.dwg" }, out string home, "TESTCLASSFIELDS",
                 "k3156", "ALL", "", "2", "1", "0",
                 "(setq LRG 4)", "k5034r14r6", "0,50", "200,25", "", "50,20", "50,80", "220,25", "", "400,0",
-                "TESTB4TAG", "C1#F1#T01#G#BEX", "0,50", "", "TESTB4TAG", "C1#F1#T01#G#ADA", "50,20", "50,80", "", "TESTB4TAG", "c1#F1#T02#G#ADA", "200,25", "220,25", "",
-                "(setq AGK_CLI \"\" AGK_FAZ \"f1\" AGK_TAL \"t01\")", "k711100", "TESTB4PICKED",
-                "RTM", "ALL", "", "XCFT", "TESTB4LIST",
+                "TESTCLASSTAG", "C1#F1#T01#G#BEX", "0,50", "", "TESTCLASSTAG", "C1#F1#T01#G#ADA", "50,20", "50,80", "", "TESTCLASSTAG", "c1#F1#T02#G#ADA", "200,25", "220,25", "",
+                "(setq AGK_CLI \"\" AGK_FAZ \"f1\" AGK_TAL \"t01\")", "k711100", "TESTCLASSPICKED",
+                "RTM", "ALL", "", "XCFT", "TESTCLASSLIST",
                 "(setq CAMPO \"cota\" TIPOBJ \"lwpolyline\")", "k4131", "ALL", "", "FILTROLAYERSAGROCAD", "FILTROLAYERSAGROCAD",
-                "UPF", "0,50", "-5,50", "TESTB4LIST");
+                "UPF", "0,50", "-5,50", "TESTCLASSLIST");
             string[] before = Regex.Matches(output.Substring(0, output.IndexOf("Command: k4131")), "ENT .*").Cast<Match>().Select(m => m.Value).ToArray(),
                 after = Regex.Matches(output.Substring(output.IndexOf("Command: UPF")), "ENT .*").Cast<Match>().Select(m => m.Value).ToArray();
             // Labels at their real area's height, a point at each; scaled 2 by k5034r14r6, attribute heights as they were.

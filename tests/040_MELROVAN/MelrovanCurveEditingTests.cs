@@ -59,7 +59,7 @@ namespace Tests
         }
 
         // A layer, as the Lisp side makes MELROVAN's temporary layer (-LAYER).
-        [CommandMethod("TESTB2LAYER")]
+        [CommandMethod("TESTEDITLAYER")]
         public void Layer()
         {
             var doc = CoreApp.DocumentManager.MdiActiveDocument;
@@ -77,7 +77,7 @@ namespace Tests
         static int tagged;
 
         // The last entity gets a field's tags (XData AGKEXPORT, AGKDATA) and an Object Data record (table B2T, NOME: L1, L2...).
-        [CommandMethod("TESTB2TAG")]
+        [CommandMethod("TESTEDITTAG")]
         public void Tag()
         {
             var db = CoreApp.DocumentManager.MdiActiveDocument.Database;
@@ -104,7 +104,7 @@ namespace Tests
         }
 
         // Each entity's XData strings and Object Data: "TAGS <kind> <xdata> | <table>:<values>".
-        [CommandMethod("TESTB2TAGS")]
+        [CommandMethod("TESTEDITTAGS")]
         public void Tags()
         {
             var db = CoreApp.DocumentManager.MdiActiveDocument.Database;
@@ -123,7 +123,7 @@ namespace Tests
 
         // SSC's smoothing behind its login (PARALELISMO.SmoothCurve, the three-point moving average) on the picked
         // polyline's vertices.
-        [CommandMethod("TESTB2SMOOTH")]
+        [CommandMethod("TESTEDITSMOOTH")]
         public void Smooth()
         {
             var doc = CoreApp.DocumentManager.MdiActiveDocument;
@@ -206,8 +206,8 @@ namespace Tests
                 "PLINE 0,700 10,700 20,705", "", "k9125", "5,700", "",
                 "TESTARCS", "(setq A_ANGMIN 10)", "K4R32R3", "10,600", "55,600", "130,600", "",
                 "PLINE 0,800 10,800", "", "PLINE 5,795 5,805", "", "beto", "2,800", "", "5,797", "",
-                "TESTB2LAYER", "TMP", "(setq NOM_LAY_TEMP \"TMP\")", "(setq OPCAO \"1\")", "PLINE 0,900 10,900 20,905 30,900", "", "TESTB2TAG", "k530911n3", "10,900", "",
-                "TESTB2TAGS", "PLINE 0,1000 10.5,1000", "", "PLINE 0,1100 10,1100", "", "k761", "5,1000", "5,1100", "", "2", "120", "s", "6",
+                "TESTEDITLAYER", "TMP", "(setq NOM_LAY_TEMP \"TMP\")", "(setq OPCAO \"1\")", "PLINE 0,900 10,900 20,905 30,900", "", "TESTEDITTAG", "k530911n3", "10,900", "",
+                "TESTEDITTAGS", "PLINE 0,1000 10.5,1000", "", "PLINE 0,1100 10,1100", "", "k761", "5,1000", "5,1100", "", "2", "120", "s", "6",
                 "PLINE 0,1200 2,1200 2,1202 0,1202 C", "dvpdnt", "1,1200", "", "LIST",
             }));
             string[] all = Listed(output);
@@ -283,12 +283,12 @@ namespace Tests
         {
             string output = Host(string.Join("\n", new[]
             {
-                "PLINE 0,0 10,0 20,5 30,0", "", "TESTB2TAG", "SSMTH", "10,0", "",
-                "PLINE 0,100 11,100", "", "TESTB2TAG", "PLINE 0,400 10,400 20,405", "", "k9125", "10,400", "", "k63516463", "5,100", "10,400", "", "2", "10", "x",
-                "PLINE 0,200 10.5,200", "", "TESTB2TAG", "krcu", "5,200", "", "2", "6", "c",
+                "PLINE 0,0 10,0 20,5 30,0", "", "TESTEDITTAG", "SSMTH", "10,0", "",
+                "PLINE 0,100 11,100", "", "TESTEDITTAG", "PLINE 0,400 10,400 20,405", "", "k9125", "10,400", "", "k63516463", "5,100", "10,400", "", "2", "10", "x",
+                "PLINE 0,200 10.5,200", "", "TESTEDITTAG", "krcu", "5,200", "", "2", "6", "c",
                 "PLINE 500,0 510,0 510,10 500,10 C", "PLINE 502,2 508,8", "", "PLINE 520,0 530,0", "", "SelectByPolyline", "505,0",
-                "PLINE 0,300 3,303 6,300 9,303", "", "SSC", "TESTB2SMOOTH", "0,300",
-                "TESTB2TAGS", "LIST",
+                "PLINE 0,300 3,303 6,300 9,303", "", "SSC", "TESTEDITSMOOTH", "0,300",
+                "TESTEDITTAGS", "LIST",
             }));
             string[] all = Listed(output);
             string[] Points(int i) => all[i].Split(' ').Skip(3).ToArray();

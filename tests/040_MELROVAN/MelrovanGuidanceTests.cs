@@ -43,7 +43,7 @@ namespace Tests
         }
 
         // The selected polylines get constant width 4 (wide passes).
-        [CommandMethod("TESTB1WIDTH")]
+        [CommandMethod("TESTGUIDEWIDTH")]
         public void Width()
         {
             var sel = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor.GetSelection();
@@ -55,7 +55,7 @@ namespace Tests
         }
 
         // Each polyline's first vertex, lineweight and extended data, a line each (the host's LIST shows neither).
-        [CommandMethod("TESTB1WEIGHTS")]
+        [CommandMethod("TESTGUIDEWEIGHTS")]
         public void Weights()
         {
             using (var tr = HostApplicationServices.WorkingDatabase.TransactionManager.StartTransaction())
@@ -330,7 +330,7 @@ namespace Tests
         public void GuardedCommandsStopAtTheLoginOrTheAccessCode()
         {
             string output = Host("SIM\nNAL\nk1061571c4\nnada\nNETLOAD TESTS.EXE\nPLINE\n0,0\n100,0\n\nPLINE\n0,10\n100,10\n\nPLINE\n0,20\n100,20\n\n" +
-                "ZLOC\nTESTWAIT\nZLOC\nTESTWAIT\n0,0\n0,10\n0,20\n\nTESTWAIT\nTESTB1WEIGHTS\n", "ZLOC:btnSel", "ZLOC:rbManual=1;nrStep=2;btnSel");
+                "ZLOC\nTESTWAIT\nZLOC\nTESTWAIT\n0,0\n0,10\n0,20\n\nTESTWAIT\nTESTGUIDEWEIGHTS\n", "ZLOC:btnSel", "ZLOC:rbManual=1;nrStep=2;btnSel");
             string sim = output.Substring(output.IndexOf("Command: SIM"), output.IndexOf("Command: NAL") - output.IndexOf("Command: SIM"));
             Assert.Contains("Login failed", sim);
             Assert.DoesNotContain("Simulador", output);
@@ -361,7 +361,7 @@ namespace Tests
                 "PLINE\n0,1000\n100,1000\n100,1100\n0,1100\nC\nPLINE\n-10,1050\n110,1050\n\nPLINE\n-10,1020\n110,1020\n\nk0513\n100,1030\n-10,1050\n-10,1020\n\n5\n" +
                 "PLINE\n1000,1000\n1100,1000\n1100,1100\n1000,1100\nC\nPLINE\n990,1050\n1110,1050\n\nk076037\n1100,1030\n\n990,1050\n\n" +
                 "PLINE\n-1000,1000\n-950,1000\n-950,1100\n-1000,1100\nC\nPLINE\n-990,1050\n-960,1050\n\nk076037\n-950,1030\n\n-990,1050\n\n" +
-                "PLINE\n2000,0\n2100,0\n2100,100\n2000,100\nC\nk6662\n2100,50\n\n4\n3\nTESTB1WEIGHTS\nLIST\n");
+                "PLINE\n2000,0\n2100,0\n2100,100\n2000,100\nC\nk6662\n2100,50\n\n4\n3\nTESTGUIDEWEIGHTS\nLIST\n");
             string[] lw = Listed(output), rows = lw.Where(p => p.Contains("Layer: \"plantio\"")).ToArray();
             Assert.DoesNotContain(lw, p => p.Contains("area   6000.0000"));
             Assert.Equal(new[] { 7, 17, 27, 54, 44, 34 }, rows.Where(p => X(p) <= 100).Select(p => (int)Math.Round(Y(p))));
@@ -393,7 +393,7 @@ namespace Tests
                 "PLINE\n0,1000\n100,1000\n\nPLINE\n0,1010\n100,1010\n\nPLINE\n0,1005\n40,1005\n\nPLINE\n60,1005\n100,1005\n\nTESTLAYER\nMEIO\n20,1005\n80,1005\n\nk9933\n0,1000\n0,1010\n\n" +
                 "PLINE\n1000,0\n1050,0\n1100,0\n\nPLINE\n1000,3\n1050,3\n1100,3\n\nk94635\n1050,0\n1050,3\n\n1\n5\n" +
                 "PLINE\n2000,0\n2100,0\n\nPLINE\n2100,10\n2000,10\n\nk60545a\n2000,0\n2100,10\n\n2000,0\n(setq ESP 0)\nk60545a\n2000,0\n2100,10\n\n2000,0\n(setq ESP 10)\n" +
-                "PLINE\n3000,0\n3010,0\n\nPLINE\n3000,50\n3010,50\n\nTESTLAYER\nAGROCAD PLL\n3005,0\n\nTESTB1WIDTH\n3005,0\n3005,50\n\nk1N59\n3005,0\n3005,50\n\nLIST\n", "MANOBRAS:btnDesenhar");
+                "PLINE\n3000,0\n3010,0\n\nPLINE\n3000,50\n3010,50\n\nTESTLAYER\nAGROCAD PLL\n3005,0\n\nTESTGUIDEWIDTH\n3005,0\n3005,50\n\nk1N59\n3005,0\n3005,50\n\nLIST\n", "MANOBRAS:btnDesenhar");
             string path = Listed(output, "POLYLINE  Layer").Single();
             Assert.Contains("length  210.0000", path);
             Assert.Equal(new[] { "0,0", "100,0", "100,10", "0,10" }, Points(path));

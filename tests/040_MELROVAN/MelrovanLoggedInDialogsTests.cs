@@ -21,7 +21,7 @@ namespace Tests
 
         /// <summary>NALOG behind its login: the traffic lines, the tipping line (one pick), their total length (less the
         /// tipping line's) handed to the TRANSBD dialog, which is shown.</summary>
-        [CommandMethod("TESTB6BNALOG")]
+        [CommandMethod("TESTLOGINNALOG")]
         public void Nalog()
         {
             var ed = CoreApp.DocumentManager.MdiActiveDocument.Editor;
@@ -39,14 +39,14 @@ namespace Tests
         }
 
         /// <summary>cxr behind its login: the CAIXAS dialog (disposed here: Mono's finalizer of an undisposed one can crash the host at exit).</summary>
-        [CommandMethod("TESTB6BCXR")]
+        [CommandMethod("TESTLOGINCXR")]
         public void Caixas()
         {
             using (var f = (Form)Activator.CreateInstance(Melrovan("CAIXAS"))) CoreApp.ShowModalDialog(f);
         }
 
         /// <summary>Each polyline (layer, colour, vertices, first vertex, second and twentieth, area, XData) and point.</summary>
-        [CommandMethod("TESTB6BLIST")]
+        [CommandMethod("TESTLOGINLIST")]
         public void List()
         {
             var db = HostApplicationServices.WorkingDatabase;
@@ -112,7 +112,7 @@ namespace Tests
         {
             string home = Child.NewFolder(), bin = AppDomain.CurrentDomain.BaseDirectory;
             Child.SetupHost(home, "003_AGE", "040_MELROVAN");
-            File.WriteAllText(Path.Combine(home, "input.txt"), "NETLOAD " + Path.Combine(bin, "Tests.exe") + "\n" + input + "\nTESTB6BLIST\nQUIT\n");
+            File.WriteAllText(Path.Combine(home, "input.txt"), "NETLOAD " + Path.Combine(bin, "Tests.exe") + "\n" + input + "\nTESTLOGINLIST\nQUIT\n");
             var (code, output) = Child.Run(Child.Exe, "MelrovanLoggedInDialogsHost input.txt \"" + dialogs + "\"", home);
             Assert.True(code == 0, output);
             Assert.False(output.Contains("Exception in command"), output);
@@ -128,7 +128,7 @@ namespace Tests
         [Fact]
         public void TransbdPlacesTippingPointsForEqualLoads()
         {
-            string output = Host("PLINE 300,10 300,410\n\nPLINE 100,810 100,10\n\nPLINE 50,10 50,410\n\nPLINE 0,0 400,0\n\nTESTB6BNALOG\nALL\n\n200,0\nTESTB6BNALOG\nALL\n\n200,0",
+            string output = Host("PLINE 300,10 300,410\n\nPLINE 100,810 100,10\n\nPLINE 50,10 50,410\n\nPLINE 0,0 400,0\n\nTESTLOGINNALOG\nALL\n\n200,0\nTESTLOGINNALOG\nALL\n\n200,0",
                 "nrTCH=100,nrCarga=15,btnCalcular;nrTCH=300,nrCarga=1,btnSair");
             // At 1 t a point the lines would need 73 points: the box shows its most, 30.
             Assert.Contains("DIALOG nrPontos: 30\n", output);
@@ -145,7 +145,7 @@ namespace Tests
         [Fact]
         public void CaixasDrawsBoxesAlongLinesAtPointsAndFlipsThem()
         {
-            string output = Host("PLINE 0,0 100,0 100,60 0,60 C\nPLINE -20,30 120,30\n\nTESTB6BCXR\n-10,30\n\n50,0\n\n\nTESTB6BCXR\n200,200\n200,250\n\nTESTB6BCXR\n200,200\n\n",
+            string output = Host("PLINE 0,0 100,0 100,60 0,60 C\nPLINE -20,30 120,30\n\nTESTLOGINCXR\n-10,30\n\n50,0\n\n\nTESTLOGINCXR\n200,200\n200,250\n\nTESTLOGINCXR\n200,200\n\n",
                 "nrLCaixas=4,nrECaixas=10,nrLCarr=2,nrLFaixa=3,chkCutTal,chkGCarr,btnOK;nrLCaixas=6,rbPontos,btnOK;chkInvert,btnOK");
             string[] lines = Listed(output, "PL");
             Assert.Equal(new[] { "PL 0 c256 n4 closed 0,0 a6000", "PL 0 c256 n2 -20,30 a0" }, lines.Take(2));

@@ -18,7 +18,7 @@ namespace Tests
     /// <summary>The command the terrain host tests load: a TIN surface ("TERRENO") of the drawing's points, which it erases.</summary>
     public class MelrovanTerrainTestCommands
     {
-        [CommandMethod("TESTB3TIN")]
+        [CommandMethod("TESTTERRAINTIN")]
         public void Tin()
         {
             var db = HostApplicationServices.WorkingDatabase;
@@ -38,7 +38,7 @@ namespace Tests
         static string Ask(string what) => CoreApp.DocumentManager.MdiActiveDocument.Editor.GetString(what).StringResult;
 
         /// <summary>k349340's dialog as a user works it: the analysis (E, S or A), the file, then Save or Restore (S/R).</summary>
-        [CommandMethod("TESTB3SAVERESTORE")]
+        [CommandMethod("TESTTERRAINSAVERESTORE")]
         public void SaveRestore()
         {
             var f = (Form)Activator.CreateInstance(Melrovan("SAVERESTORE"));
@@ -51,7 +51,7 @@ namespace Tests
         }
 
         /// <summary>gamo's modeless dialog, still open: spacing, contour interval, then Generate or Erase (G/E).</summary>
-        [CommandMethod("TESTB3SAMPLING")]
+        [CommandMethod("TESTTERRAINSAMPLING")]
         public void Sampling()
         {
             var f = Application.OpenForms.Cast<Form>().Last(o => o.GetType().Name == "SAMPLING");
@@ -65,7 +65,7 @@ namespace Tests
         }
 
         /// <summary>The whiskers' dialog: linear or by elevation (L/D), the step, then Polylines with splines kept.</summary>
-        [CommandMethod("TESTB3BGDVAR")]
+        [CommandMethod("TESTTERRAINBGDVAR")]
         public void BgdVar()
         {
             var f = (Form)Activator.CreateInstance(Melrovan("BGDVAR"));
@@ -77,11 +77,11 @@ namespace Tests
         }
 
         /// <summary>A surface style named as the user types it, made as in the style manager.</summary>
-        [CommandMethod("TESTB3STYLE")]
+        [CommandMethod("TESTTERRAINSTYLE")]
         public void Style() => CivilApplication.ActiveDocument.Styles.SurfaceStyles.Add(CoreApp.DocumentManager.MdiActiveDocument.Editor.GetString(new Autodesk.AutoCAD.EditorInput.PromptStringOptions("Style name") { AllowSpaces = true }).StringResult);
 
         /// <summary>A block (its name typed) inserted at a picked point, as a field's label would be.</summary>
-        [CommandMethod("TESTB3BLOCK")]
+        [CommandMethod("TESTTERRAINBLOCK")]
         public void Block()
         {
             var db = HostApplicationServices.WorkingDatabase;
@@ -100,7 +100,7 @@ namespace Tests
         }
 
         /// <summary>A layer (its name typed) made current, as the layer manager would.</summary>
-        [CommandMethod("TESTB3LAYER")]
+        [CommandMethod("TESTTERRAINLAYER")]
         public void Layer()
         {
             var db = HostApplicationServices.WorkingDatabase;
@@ -115,7 +115,7 @@ namespace Tests
         }
 
         /// <summary>A Lisp symbol's value as the Lisp side gets it (a list's items one after another).</summary>
-        [CommandMethod("TESTB3LISP")]
+        [CommandMethod("TESTTERRAINLISP")]
         public void Lisp()
         {
             object v = CoreApp.DocumentManager.MdiActiveDocument.GetLispSymbol(Ask("Symbol"));
@@ -123,7 +123,7 @@ namespace Tests
         }
 
         /// <summary>Each entity's extended data: its type and the values, '|' between them.</summary>
-        [CommandMethod("TESTB3XDATA")]
+        [CommandMethod("TESTTERRAINXDATA")]
         public void XData()
         {
             var db = HostApplicationServices.WorkingDatabase;
@@ -136,7 +136,7 @@ namespace Tests
         }
 
         /// <summary>xtr's modeless dialog, still open: the objects ticked (B border, M major, N minor contours), then Extract.</summary>
-        [CommandMethod("TESTB3XTR")]
+        [CommandMethod("TESTTERRAINXTR")]
         public void Xtr()
         {
             var f = Application.OpenForms.Cast<Form>().Last(o => o.GetType().Name == "XTRACTCONTOURS");
@@ -148,11 +148,11 @@ namespace Tests
         static object Hidden(Form f, string name) => f.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(f);
 
         /// <summary>k7137 behind its access code: the runoff lines of the polylines selected (earlier ones kept).</summary>
-        [CommandMethod("TESTB3RUNOFF")]
+        [CommandMethod("TESTTERRAINRUNOFF")]
         public void Runoff() => Melrovan("Form1").GetMethod("Classifica_Enxurrada").Invoke(null, new object[] { CoreApp.DocumentManager.MdiActiveDocument.Editor.GetSelection().Value, false });
 
         /// <summary>Each surface: name, vertices, lowest and highest elevation and its analysis ranges' count.</summary>
-        [CommandMethod("TESTB3SURFACES")]
+        [CommandMethod("TESTTERRAINSURFACES")]
         public void Surfaces()
         {
             using (HostApplicationServices.WorkingDatabase.TransactionManager.StartTransaction())
@@ -196,15 +196,15 @@ namespace Tests
         [Fact]
         public void GamoSamplesTheSurfaceOnAGridAndErasesIt()
         {
-            var (_, output) = Host(Bowl().Concat(new[] { "NETLOAD " + Path.Combine(Bin, "Tests.exe"), "TESTB3TIN", "gamo",
-                "TESTB3SAMPLING", "G", "20", "1", "TESTB3SURFACES", "TESTB3SAMPLING", "E", "TESTB3SURFACES" }));
+            var (_, output) = Host(Bowl().Concat(new[] { "NETLOAD " + Path.Combine(Bin, "Tests.exe"), "TESTTERRAINTIN", "gamo",
+                "TESTTERRAINSAMPLING", "G", "20", "1", "TESTTERRAINSURFACES", "TESTTERRAINSAMPLING", "E", "TESTTERRAINSURFACES" }));
             var surfaces = Regex.Matches(output, "SURFACE .*").Cast<Match>().Select(m => m.Value).ToList();
             Assert.Equal(new[] { "SURFACE TERRENO 121 0.00 50.00 E0 S0", "SURFACE SAMPLING 36 2.00 50.00 E0 S0", "SURFACE TERRENO 121 0.00 50.00 E0 S0" }, surfaces);
             Assert.DoesNotContain("Exception", output);
         }
 
         static string Data(string home, string file) => Path.Combine(home, "c:", "teltano", "agrocad", "data", file);
-        static IEnumerable<string> OnBowl(params string[] lines) => Bowl().Concat(new[] { "NETLOAD " + Path.Combine(Bin, "Tests.exe"), "TESTB3TIN" }).Concat(lines);
+        static IEnumerable<string> OnBowl(params string[] lines) => Bowl().Concat(new[] { "NETLOAD " + Path.Combine(Bin, "Tests.exe"), "TESTTERRAINTIN" }).Concat(lines);
 
         // k349340's dialog: elevation ranges restored from a legend file (.TXT: two header lines, "upper,R,G,B" rows, the last
         // row open-ended) and saved back as "min;max;R;G;B" lines; slopes restored from such a file and saved; saving with
@@ -212,10 +212,10 @@ namespace Tests
         [Fact]
         public void SaveRestoreDialogRestoresAndSavesTheSurfaceRanges()
         {
-            var (home, output) = Host(OnBowl("TESTB3SAVERESTORE", "A", @"c:\teltano\agrocad\data\setas.txt", "S",
-                "TESTB3SAVERESTORE", "E", @"c:\teltano\agrocad\data\legenda.TXT", "R",
-                "TESTB3SAVERESTORE", "S", @"c:\teltano\agrocad\data\decl.txt", "R", "TESTB3SURFACES",
-                "TESTB3SAVERESTORE", "E", @"c:\teltano\agrocad\data\ele.txt", "S", "TESTB3SAVERESTORE", "S", @"c:\teltano\agrocad\data\decl2.txt", "S"),
+            var (home, output) = Host(OnBowl("TESTTERRAINSAVERESTORE", "A", @"c:\teltano\agrocad\data\setas.txt", "S",
+                "TESTTERRAINSAVERESTORE", "E", @"c:\teltano\agrocad\data\legenda.TXT", "R",
+                "TESTTERRAINSAVERESTORE", "S", @"c:\teltano\agrocad\data\decl.txt", "R", "TESTTERRAINSURFACES",
+                "TESTTERRAINSAVERESTORE", "E", @"c:\teltano\agrocad\data\ele.txt", "S", "TESTTERRAINSAVERESTORE", "S", @"c:\teltano\agrocad\data\decl2.txt", "S"),
                 h =>
                 {
                     File.WriteAllLines(Data(h, "legenda.TXT"), new[] { "LEGENDA", "COTA,R,G,B", "10,255,0,0", "20,0,255,0", "x,0,0,255" });
@@ -240,7 +240,7 @@ namespace Tests
         {
             var crate = from x in Enumerable.Range(0, 23) from y in Enumerable.Range(0, 23)
                         select FormattableString.Invariant($"POINT {x * 20},{y * 20},{(x % 2 == 0 ? 1 : -1) + (y % 2 == 0 ? 1 : -1)}");
-            var (home, output) = Host(crate.Concat(new[] { "NETLOAD " + Path.Combine(Bin, "Tests.exe"), "TESTB3TIN", "lag", "LIST" }));
+            var (home, output) = Host(crate.Concat(new[] { "NETLOAD " + Path.Combine(Bin, "Tests.exe"), "TESTTERRAINTIN", "lag", "LIST" }));
             var sheds = File.ReadAllLines(Data(home, "watersheds.txt")).Select(l => l.Split(',')).ToList();
             Assert.Equal(Enumerable.Range(0, 121).Select(i => (i % 101 + 1).ToString()), sheds.Select(l => l[0]));
             Assert.Equal(193600, sheds.Sum(l => double.Parse(l[1], CultureInfo.InvariantCulture)), 6);
@@ -254,7 +254,7 @@ namespace Tests
         [Fact]
         public void K49194KrigesTheSurfaceInsideThePolyline()
         {
-            var (_, output) = Host(OnBowl("PLINE 20,20 80,20 80,80 20,80 C", "k49194", "50,50", "25,20", "TESTB3SURFACES"));
+            var (_, output) = Host(OnBowl("PLINE 20,20 80,20 80,80 20,80 C", "k49194", "50,50", "25,20", "TESTTERRAINSURFACES"));
             Assert.Contains("SURFACE TERRENO 1121 0.00 50.00 E0 S0", output);
         }
 
@@ -275,7 +275,7 @@ namespace Tests
         [Fact]
         public void BgdVarDrawsAWhiskerEveryStepAlongTheLine()
         {
-            var (_, output) = Host(OnBowl("PLINE 5,50 95,50", "", "TESTB3BGDVAR", "L", "20", "L", "", "LIST"));
+            var (_, output) = Host(OnBowl("PLINE 5,50 95,50", "", "TESTTERRAINBGDVAR", "L", "20", "L", "", "LIST"));
             Assert.Equal(3, Regex.Matches(output.Substring(output.LastIndexOf("Command: LIST")), "SPLINE").Count);
             Assert.DoesNotContain("Exception", output);
         }
@@ -296,9 +296,9 @@ namespace Tests
         public void KrigedMapsSmoothingAndDrainageOnTheSurface()
         {
             var stations = new[] { "10;10;1200", "90;10;1400", "50;50;1300", "10;90;1250", "90;90;1500" };
-            var (_, output) = Host(OnBowl("PLINE 15,15 85,15 85,85 15,85 C", "k912510", "42,15", "TESTB3SURFACES",
-                "TESTB3STYLE", "PLUVIO", "k912510", "42,15", "TESTB3STYLE", "TAXAS VARIÁVEIS", "k7424", "42,15",
-                "AgkSmKgg", "200", "dreno", "50,50", "42,15", "TESTB3SURFACES", "LIST"), h =>
+            var (_, output) = Host(OnBowl("PLINE 15,15 85,15 85,85 15,85 C", "k912510", "42,15", "TESTTERRAINSURFACES",
+                "TESTTERRAINSTYLE", "PLUVIO", "k912510", "42,15", "TESTTERRAINSTYLE", "TAXAS VARIÁVEIS", "k7424", "42,15",
+                "AgkSmKgg", "200", "dreno", "50,50", "42,15", "TESTTERRAINSURFACES", "LIST"), h =>
                 {
                     string data = Path.Combine(h, "C:", "teltano", "agrocad", "data"); // the name the commands write
                     Directory.CreateDirectory(data);
@@ -325,7 +325,7 @@ namespace Tests
             var (_, output) = Host(OnBowl("PLINE 20,30 80,30", "", "PLINE 60,60 90,60 90,90 60,90 C",
                 "k6355105", "W", "19,29", "81,31", "W", "59,59", "91,91", "", "10", "10", "20",
                 "PLINE 10,5 90,5", "", "PLINE 10,10 90,12", "", "k615742614", "W", "5,4", "95,13", "",
-                "bgd", "10", "30", "50,20", "*Cancel*", "vir2", "10", "30", "50,20", "TESTB3LISP", "DADOSVIRGULA",
+                "bgd", "10", "30", "50,20", "*Cancel*", "vir2", "10", "30", "50,20", "TESTTERRAINLISP", "DADOSVIRGULA",
                 "vir2", "10", "50", "50,20", "dira", "10", "40", "45,22", "*Cancel*", "LIST"));
             var lines = Listed(output).Where(e => e.type == "LWPOLYLINE").Skip(2).ToList();
             var along = lines.Take(24).ToList();
@@ -353,9 +353,9 @@ namespace Tests
         {
             var (_, output) = Host(OnBowl("K3135", "30,40", "(setq A TEMP)", "POINT 25,25,0", "POINT 200,200,0", "MPS", "ALL", "", "SWA",
                 "(setq DECMED_AREA 12.5)", "(setq DECMED_SLOPE 3)", "PLINE 20,20 80,20 80,80 20,80 C",
-                "TESTB3BLOCK", "AREA_DE_TALHAO", "50,50", "TESTB3BLOCK", "AREA_DE_TALHAO", "150,150", "kr39x6474", "ALL", "", "TESTB3XDATA",
-                "TESTB3LAYER", "TEMP", "PLINE 0,0 10,0", "", "PLINE 5,-5 5,5", "", "PLINE 20,0 30,0", "", "k6145535", "ALL", "",
-                "xtr", "TESTB3XTR", "BMN", "LIST"));
+                "TESTTERRAINBLOCK", "AREA_DE_TALHAO", "50,50", "TESTTERRAINBLOCK", "AREA_DE_TALHAO", "150,150", "kr39x6474", "ALL", "", "TESTTERRAINXDATA",
+                "TESTTERRAINLAYER", "TEMP", "PLINE 0,0 10,0", "", "PLINE 5,-5 5,5", "", "PLINE 20,0 30,0", "", "k6145535", "ALL", "",
+                "xtr", "TESTTERRAINXTR", "BMN", "LIST"));
             Assert.Contains("Command: (setq A TEMP)\n5\n", output);
             Assert.Contains("Number of watershed regions: 1\nData item AreaId: 1 \nDescription: LAGOA\nType: Depression", output);
             Assert.Equal(new[] { "XDATA BlockReference AGKTERRAIN|12.50#3.00" }, Regex.Matches(output, "XDATA .*").Cast<Match>().Select(m => m.Value));
@@ -381,7 +381,7 @@ namespace Tests
         {
             var (_, output) = Host(new[] { "PLINE 0,0 100,0", "", "k7137", "errado", "LIST",
                 "PLINE 40,0 50,0", "", "PLINE 40,0 50,0", "", "PLINE 46,0 50,0", "", "PLINE 0,5 10,5", "",
-                "NETLOAD " + Path.Combine(Bin, "Tests.exe"), "TESTB3LAYER", "TEMP", "TESTB3RUNOFF", "ALL", "", "LIST" });
+                "NETLOAD " + Path.Combine(Bin, "Tests.exe"), "TESTTERRAINLAYER", "TEMP", "TESTTERRAINRUNOFF", "ALL", "", "LIST" });
             Assert.DoesNotContain("Select objects", Run(output, "k7137"));
             Assert.Single(Regex.Matches(Run(output, "LIST"), "LWPOLYLINE"));
             var runoff = Regex.Matches(output.Substring(output.LastIndexOf("Command: LIST")), @"Layer: ""TEMP""[^L]*Color: (\d+)[^L]*length +(\S+)");

@@ -23,7 +23,7 @@ namespace Tests
     {
         // Form1 (what k732 opens past its access code): the shapefile chosen, its fields loaded, field VAL picked, 2 classes
         // by natural breaks, the map drawn (GERAR MTM).
-        [CommandMethod("TESTB5MAP")]
+        [CommandMethod("TESTTHEMEMAP")]
         public void Map()
         {
             var type = AppDomain.CurrentDomain.GetAssemblies().First(a => a.GetName().Name == "MELROVAN").GetType("MELROVAN.Form1");
@@ -41,7 +41,7 @@ namespace Tests
         }
 
         // The model space's polylines and hatches: kind, layer, colour, area.
-        [CommandMethod("TESTB5LIST")]
+        [CommandMethod("TESTTHEMELIST")]
         public void List()
         {
             var db = CoreApp.DocumentManager.MdiActiveDocument.Database;
@@ -64,7 +64,7 @@ namespace Tests
 
         // The Lisp side's part between kras/kpla and kpis: the strips' shapefiles drawn as closed polylines on layers of
         // their names.
-        [CommandMethod("TESTB5STRIPS")]
+        [CommandMethod("TESTTHEMESTRIPS")]
         public void Strips()
         {
             var db = CoreApp.DocumentManager.MdiActiveDocument.Database;
@@ -175,7 +175,7 @@ namespace Tests
                 "k051clip", "kpla", "kras",
                 "AGKCSYS", Data + "TALHOES.shp", "(setq A AGKCOORDS)",
                 "csyslist", "(setq EPSG 31983)", "GFEPSGWRITER", "(setq ARQ \"zona.kml\")", "ccpolygon",
-                "PLINE 100,0 110,0 110,10 100,10 C", "PLINE 105,0 115,0 115,10 105,10 C", "k589", "ALL", "", "NETLOAD " + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tests.exe"), "TESTB5STRIPS", "kpis", "TESTB5LIST",
+                "PLINE 100,0 110,0 110,10 100,10 C", "PLINE 105,0 115,0 115,10 105,10 C", "k589", "ALL", "", "NETLOAD " + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tests.exe"), "TESTTHEMESTRIPS", "kpis", "TESTTHEMELIST",
                 "k732", "000000");
             Assert.Contains("TRANSFER 1 172 30 0 100", output);
             Assert.Contains("AREA RES_OVL 30.000", output);
@@ -263,7 +263,7 @@ namespace Tests
             File.WriteAllLines(Path.Combine(home, "files.txt"), new[] { Path.Combine(input, "MOSAICO.shp"),
                 "\"" + Path.Combine(input, "a.kml") + "\" \"" + Path.Combine(input, "b.kmz") + "\"", Path.Combine(input, "CAR.zip") });
             string output = HostIn(home, "MelrovanThematicMapDialogs", "k1053497", "S", "k130315", "K6492",
-                "NETLOAD " + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tests.exe"), "TESTB5LIST");
+                "NETLOAD " + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tests.exe"), "TESTTHEMELIST");
             Assert.Matches("ENT Polyline 0001200003045 \\S+ 0\\.00 at -45\\.000000,-22\\.606857", output);
             Assert.Matches("ENT Polyline 0001200004045 \\S+ 0\\.00 at -44\\.990270,-22\\.606857", output);
             Assert.Equal("BOX: Browse For Folder ", Regex.Matches(output, "BOX: .*").Cast<Match>().Single().Value);
@@ -282,7 +282,7 @@ namespace Tests
         [Fact]
         public void ThematicMapDrawsThePolygonsInTheirClassColours()
         {
-            string output = Host("NETLOAD " + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tests.exe"), "TESTB5MAP", "TESTB5LIST");
+            string output = Host("NETLOAD " + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tests.exe"), "TESTTHEMEMAP", "TESTTHEMELIST");
             Assert.Equal(new[] { "CLASS 1.00 2.00", "CLASS 2.00 11.00" }, Regex.Matches(output, "CLASS .*").Cast<Match>().Select(m => m.Value.Replace(',', '.')));
             var drawn = Regex.Matches(output, "ENT (\\w+) MAPA (\\S+) (\\S+)").Cast<Match>().Select(m => (kind: m.Groups[1].Value, color: m.Groups[2].Value, area: m.Groups[3].Value)).ToList();
             Assert.Equal(4, drawn.Count(d => d.kind == "Polyline"));
