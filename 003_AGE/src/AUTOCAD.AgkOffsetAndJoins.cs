@@ -59,8 +59,8 @@ namespace AGE
             // Group 0 is the entity type and group 8 the layer name, so only LWPOLYLINEs on the
             // guide layer can be picked.
             TypedValue[] valletselecionados = new TypedValue[2] {
-                new TypedValue(0, "LWPOLYLINE"),
-                new TypedValue(8, AGENGINE.LAY_GUIDELINES)
+                new TypedValue((int)DxfCode.Start, "LWPOLYLINE"),
+                new TypedValue((int)DxfCode.LayerName, AGENGINE.LAY_GUIDELINES)
             };
             SelectionFilter fltletselecionados = new SelectionFilter(valletselecionados);
             // executa a selecao
@@ -68,8 +68,8 @@ namespace AGE
             // Seleciiona as linhas otimizadas prévias do layer atual
             PromptSelectionOptions optletsotimizadasorigem = new PromptSelectionOptions();
             TypedValue[] valletsotimizadasorigem = new TypedValue[2] {
-                new TypedValue(0, "LWPOLYLINE"),
-                new TypedValue(8, AGENGINE.LAY_OPTIMIZED_GUIDELINES)
+                new TypedValue((int)DxfCode.Start, "LWPOLYLINE"),
+                new TypedValue((int)DxfCode.LayerName, AGENGINE.LAY_OPTIMIZED_GUIDELINES)
             };
             SelectionFilter fltletsotimizadasorigem = new SelectionFilter(valletsotimizadasorigem);
             // executa a selecao
@@ -77,8 +77,8 @@ namespace AGE
             PromptSelectionOptions optcultivos = new PromptSelectionOptions();
             // All guide-layer polylines, used below to tell the selected ones from the rest.
             TypedValue[] valcultivos = new TypedValue[2] {
-                new TypedValue(0, "LWPOLYLINE"),
-                new TypedValue(8, AGENGINE.LAY_GUIDELINES)
+                new TypedValue((int)DxfCode.Start, "LWPOLYLINE"),
+                new TypedValue((int)DxfCode.LayerName, AGENGINE.LAY_GUIDELINES)
             };
             SelectionFilter fltcultivos = new SelectionFilter(valcultivos);
             // executa a selecao
@@ -465,7 +465,7 @@ namespace AGE
             ed.WriteMessage(AGK_Translation_Loader.I18n.TXT("@ROADS_string1"));
             // Top-level conditions are ANDed: LWPOLYLINE, flag 1 or 129 (closed, with or without
             // linetype generation), on the fields layer.
-            TypedValue[] valtalhao = new TypedValue[6] { new TypedValue((int)DxfCode.Start, "LWPOLYLINE") , new TypedValue((int)DxfCode.Operator, "<OR"),new TypedValue((int)DxfCode.Int16, 1),new TypedValue((int)DxfCode.Int16, 129),new TypedValue((int)DxfCode.Operator, "OR>"),new TypedValue(8, AGENGINE.LAY_FIELDS) };
+            TypedValue[] valtalhao = new TypedValue[6] { new TypedValue((int)DxfCode.Start, "LWPOLYLINE") , new TypedValue((int)DxfCode.Operator, "<OR"),new TypedValue((int)DxfCode.Int16, 1),new TypedValue((int)DxfCode.Int16, 129),new TypedValue((int)DxfCode.Operator, "OR>"),new TypedValue((int)DxfCode.LayerName, AGENGINE.LAY_FIELDS) };
 
             SelectionFilter flttalhao = new SelectionFilter(valtalhao);
             // executa a selecao

@@ -66,7 +66,7 @@ namespace AGE
             // 129 means closed plus linetype generation (128). Open lightweight polylines never
             // reach the centroid code.
             TypedValue[] filterlist = new TypedValue[5];
-            filterlist.SetValue(new TypedValue(0, "LWPOLYLINE"), 0);
+            filterlist.SetValue(new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), 0);
             filterlist.SetValue(new TypedValue(-4, "<OR"), 1);
             filterlist.SetValue(new TypedValue(70, 1), 2);
             filterlist.SetValue(new TypedValue(70, 129), 3);
@@ -149,8 +149,8 @@ namespace AGE
             // cast to Polyline without a type test.
             TypedValue[] typedValues = new TypedValue[4];
             typedValues.SetValue(new TypedValue(-4, "<OR"), 0);
-            typedValues.SetValue(new TypedValue(0, "LWPOLYLINE"), 1);
-            typedValues.SetValue(new TypedValue(0, "POINT"), 2);
+            typedValues.SetValue(new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), 1);
+            typedValues.SetValue(new TypedValue((int)DxfCode.Start, "POINT"), 2);
             typedValues.SetValue(new TypedValue(-4, "OR>"), 3);
             SelectionFilter selFt = new SelectionFilter(typedValues);
             PromptSelectionOptions pso = new PromptSelectionOptions
@@ -210,7 +210,7 @@ namespace AGE
             Database db = doc.Database;
             ed.WriteMessage(I18n.TXT("@GOFARM_string3"));
             TypedValue[] filterlist = new TypedValue[1];
-            filterlist.SetValue(new TypedValue(0, "LWPOLYLINE"), 0);
+            filterlist.SetValue(new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), 0);
 
             SelectionFilter filter = new SelectionFilter(filterlist);
             PromptSelectionResult acSSPrompt = ed.GetSelection(filter);
@@ -300,7 +300,7 @@ namespace AGE
             List<CoordinateZ> AMOSTRA = new List<CoordinateZ>();
 
             #region Select Objects
-            SelectionFilter filter = new SelectionFilter(new TypedValue[] { new TypedValue(0, "POINT") });
+            SelectionFilter filter = new SelectionFilter(new TypedValue[] { new TypedValue((int)DxfCode.Start, "POINT") });
             PromptSelectionOptions opts = new PromptSelectionOptions
             {
                 MessageForAdding = "Select Points:",
@@ -390,7 +390,7 @@ namespace AGE
             ed.WriteMessage(I18n.TXT("@GOFARM_string3"));
 
             TypedValue[] filterlist = new TypedValue[1];
-            filterlist.SetValue(new TypedValue(0, "LWPOLYLINE"), 0);
+            filterlist.SetValue(new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), 0);
 
             SelectionFilter filter = new SelectionFilter(filterlist);
             PromptSelectionResult acSSPrompt = ed.GetSelection(filter);
@@ -479,7 +479,7 @@ namespace AGE
 
             List<Coordinate> Amostra = new List<Coordinate>();
             #region Select Objects
-            SelectionFilter filter = new SelectionFilter(new TypedValue[] { new TypedValue(0, "POINT") });
+            SelectionFilter filter = new SelectionFilter(new TypedValue[] { new TypedValue((int)DxfCode.Start, "POINT") });
             PromptSelectionOptions opts = new PromptSelectionOptions
             {
                 MessageForAdding = "Select Points:",

@@ -188,7 +188,7 @@ namespace AGE
 
             TypedValue[] acTypValAr = new TypedValue[1];
             // DXF group code 8 is the layer name, so only entities on LAYER match.
-            acTypValAr.SetValue(new TypedValue(8, LAYER), 0);
+            acTypValAr.SetValue(new TypedValue((int)DxfCode.LayerName, LAYER), 0);
 
             PromptSelectionResult acSSPrompt;
             Autodesk.AutoCAD.EditorInput.SelectionFilter acSelFtr = new Autodesk.AutoCAD.EditorInput.SelectionFilter(acTypValAr);
@@ -610,7 +610,7 @@ namespace AGE
                     Xrecord acXrec = new Xrecord();
 
                     // Create an array of TypedValues
-                    acXrec.Data = new ResultBuffer(new TypedValue(70, 1234), new TypedValue(1, "EPSG1234"));
+                    acXrec.Data = new ResultBuffer(new TypedValue(70, 1234), new TypedValue((int)DxfCode.Text, "EPSG1234"));
 
                     // Add the new Xrecord to the NOD
                     acLyrDict.SetAt("AGENGINE", acXrec);

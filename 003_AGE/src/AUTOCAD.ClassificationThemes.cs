@@ -65,7 +65,7 @@ namespace AGE
                     TypedValue[] tvs = new TypedValue[7];
 
                     tvs.SetValue(new TypedValue(-4, "<AND"), 0);
-                    tvs.SetValue(new TypedValue(0, "LWPOLYLINE"), 1);
+                    tvs.SetValue(new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), 1);
                     tvs.SetValue(new TypedValue(-4, "<OR"), 2);
                     tvs.SetValue(new TypedValue(70, 129), 3);
                     tvs.SetValue(new TypedValue(70, 1), 4);
@@ -89,7 +89,7 @@ namespace AGE
                     TypedValue[] tvs = new TypedValue[7];
 
                     tvs.SetValue(new TypedValue(-4, "<AND"), 0);
-                    tvs.SetValue(new TypedValue(0, "LWPOLYLINE"), 1);
+                    tvs.SetValue(new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), 1);
                     tvs.SetValue(new TypedValue(-4, "<OR"), 2);
                     tvs.SetValue(new TypedValue(70, 128), 3);
                     tvs.SetValue(new TypedValue(70, 0), 4);
@@ -112,7 +112,7 @@ namespace AGE
                     // Any other chosen type tags points only.
                     TypedValue[] tvs = new TypedValue[1];
 
-                    tvs.SetValue(new TypedValue(0, "POINT"), 0);
+                    tvs.SetValue(new TypedValue((int)DxfCode.Start, "POINT"), 0);
 
                     SelectionFilter filter = new SelectionFilter(tvs);
                     Pick = ed.GetSelection(filter);
@@ -129,8 +129,8 @@ namespace AGE
                 TypedValue[] tvs = new TypedValue[4];
 
                 tvs.SetValue(new TypedValue(-4, "<OR"), 0);
-                tvs.SetValue(new TypedValue(0, "LWPOLYLINE"), 1);
-                tvs.SetValue(new TypedValue(0, "POINT"), 2);
+                tvs.SetValue(new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), 1);
+                tvs.SetValue(new TypedValue((int)DxfCode.Start, "POINT"), 2);
                 tvs.SetValue(new TypedValue(-4, "OR>"), 3);
 
                 SelectionFilter filter = new SelectionFilter(tvs);
@@ -371,8 +371,8 @@ namespace AGE
                         TypedValue[] tvs = new TypedValue[4];
 
                         tvs.SetValue(new TypedValue(-4, "<OR"), 0);
-                        tvs.SetValue(new TypedValue(0, "LWPOLYLINE"), 1);
-                        tvs.SetValue(new TypedValue(0, "POINT"), 2);
+                        tvs.SetValue(new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), 1);
+                        tvs.SetValue(new TypedValue((int)DxfCode.Start, "POINT"), 2);
                         tvs.SetValue(new TypedValue(-4, "OR>"), 3);
 
                         SelectionFilter filter = new SelectionFilter(tvs);
@@ -466,8 +466,8 @@ namespace AGE
             TypedValue[] tvs = new TypedValue[4];
 
             tvs.SetValue(new TypedValue(-4, "<OR"), 0);
-            tvs.SetValue(new TypedValue(0, "LWPOLYLINE"), 1);
-            tvs.SetValue(new TypedValue(0, "POINT"), 2);
+            tvs.SetValue(new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), 1);
+            tvs.SetValue(new TypedValue((int)DxfCode.Start, "POINT"), 2);
             tvs.SetValue(new TypedValue(-4, "OR>"), 3);
 
             SelectionFilter filter = new SelectionFilter(tvs);

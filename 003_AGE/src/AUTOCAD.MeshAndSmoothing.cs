@@ -84,7 +84,7 @@ namespace AGE
             List<NetTopologySuite.Geometries.CoordinateZ> CZ1 = new List<CoordinateZ>();
 
 
-            SelectionFilter filter = new SelectionFilter(new TypedValue[] { new TypedValue(0, "POINT") });
+            SelectionFilter filter = new SelectionFilter(new TypedValue[] { new TypedValue((int)DxfCode.Start, "POINT") });
             PromptSelectionOptions options = new PromptSelectionOptions
             {
                 MessageForAdding = "Select Points:",

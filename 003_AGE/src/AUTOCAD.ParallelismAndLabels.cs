@@ -36,7 +36,7 @@ namespace AGE
                 ed.WriteMessage(I18n.TXT("@AGENGINE_037"));
                 // In DXF group code 70, 0 or 128 passes this filter and 1 or 129 does not. Only
                 // open polylines are selected.
-                TypedValue[] filList = new TypedValue[7] { new TypedValue(-4, "<AND"), new TypedValue(0, "LWPOLYLINE"), new TypedValue(-4, "<OR"), new TypedValue(70, 128), new TypedValue(70, 0), new TypedValue(-4, "OR>"), new TypedValue(-4, "AND>") };
+                TypedValue[] filList = new TypedValue[7] { new TypedValue(-4, "<AND"), new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), new TypedValue(-4, "<OR"), new TypedValue(70, 128), new TypedValue(70, 0), new TypedValue(-4, "OR>"), new TypedValue(-4, "AND>") };
                 SelectionFilter filter = new SelectionFilter(filList);
                 PromptSelectionResult selRes = ed.GetSelection(filter);
                 // The command keeps asking for new selections until the user cancels. Each pass
@@ -122,7 +122,7 @@ namespace AGE
 
                 ed.WriteMessage(I18n.TXT("@AGENGINE_037"));
 
-                TypedValue[] filList = new TypedValue[3] { new TypedValue(-4, "<AND"), new TypedValue(0, "LWPOLYLINE"), new TypedValue(-4, "AND>") };
+                TypedValue[] filList = new TypedValue[3] { new TypedValue(-4, "<AND"), new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), new TypedValue(-4, "AND>") };
                 PromptSelectionOptions opt = new PromptSelectionOptions();
                 SelectionFilter filter = new SelectionFilter(filList);
                 PromptSelectionResult selRes = ed.GetSelection(opt, filter);
@@ -377,7 +377,7 @@ namespace AGE
             opt.SingleOnly = false;
             // In DXF group code 70, flag 1 marks a closed LWPOLYLINE and 128 adds linetype
             // generation. Only 1 or 129 passes this filter, so only closed outlines are selected.
-            TypedValue[] filList = new TypedValue[7] { new TypedValue(-4, "<AND"), new TypedValue(0, "LWPOLYLINE"), new TypedValue(-4, "<OR"), new TypedValue(70, 1), new TypedValue(70, 129), new TypedValue(-4, "OR>"), new TypedValue(-4, "AND>") };
+            TypedValue[] filList = new TypedValue[7] { new TypedValue(-4, "<AND"), new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), new TypedValue(-4, "<OR"), new TypedValue(70, 1), new TypedValue(70, 129), new TypedValue(-4, "OR>"), new TypedValue(-4, "AND>") };
             SelectionFilter filter = new SelectionFilter(filList);
             PromptSelectionResult selRes = ed.GetSelection(opt, filter);
 

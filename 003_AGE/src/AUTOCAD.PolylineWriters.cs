@@ -123,7 +123,7 @@ namespace AGE
                 // DXF group code 0 is the entity type, so only lightweight polylines can be
                 // picked.
                 TypedValue[] valTypPoly = new TypedValue[1];
-                valTypPoly.SetValue(new TypedValue(0, "LWPOLYLINE"), 0);
+                valTypPoly.SetValue(new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), 0);
                 SelectionFilter filtroPoly = new SelectionFilter(valTypPoly);
                 PromptSelectionResult psrPoly = acEd.GetSelection(filtroPoly);
                 List<string> ListaLayers = new List<string>();

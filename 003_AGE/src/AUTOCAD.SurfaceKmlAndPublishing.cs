@@ -267,9 +267,9 @@ namespace AGE {
             TypedValue[] @typeFilter = new TypedValue[4];
             // Selection is limited to lightweight polylines carrying AGKEXPORT extended data.
             @typeFilter[0] = new TypedValue(-4, "<or");
-            @typeFilter[1] = new TypedValue(0, "LWPOLYLINE");
+            @typeFilter[1] = new TypedValue((int)DxfCode.Start, "LWPOLYLINE");
             @typeFilter[2] = new TypedValue(-4, "or>");
-            @typeFilter[3] = new TypedValue(1001, "AGKEXPORT");
+            @typeFilter[3] = new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKEXPORT");
             SelectionFilter sf = new SelectionFilter(@typeFilter);
 
             PromptSelectionResult pSelRes = ed.GetSelection(sf); // Solicita a selecao ao Usuário

@@ -422,7 +422,7 @@ namespace AGE
             // 1 or 129 admits only closed polylines, with or without that flag.
             TypedValue[] flist1 = new TypedValue[7] {
                 new TypedValue((int)DxfCode.Operator, "<AND"),
-                    new TypedValue(0, "LWPOLYLINE"),
+                    new TypedValue((int)DxfCode.Start, "LWPOLYLINE"),
                         new TypedValue((int)DxfCode.Operator, "<OR"),
                             new TypedValue((int)DxfCode.Int16, 129), new TypedValue((int)DxfCode.Int16, 1),
                         new TypedValue((int)DxfCode.Operator, "OR>"),
@@ -471,7 +471,7 @@ namespace AGE
                     // here.
                     TypedValue[] flist2 = new TypedValue[7] {
                         new TypedValue((int)DxfCode.Operator, "<AND"),
-                            new TypedValue(0, "LWPOLYLINE"),
+                            new TypedValue((int)DxfCode.Start, "LWPOLYLINE"),
                                 new TypedValue((int)DxfCode.Operator, "<OR"),
                                     new TypedValue((int)DxfCode.Int16, 128), new TypedValue((int)DxfCode.Int16, 0),
                                 new TypedValue((int)DxfCode.Operator, "OR>"),

@@ -613,8 +613,8 @@ namespace AGE
                                             {
                                                 // chaveamento dos dados XDATA Trilha
                                                 ResultBuffer rb = new ResultBuffer(
-                                                    new TypedValue(1001, "AGKDATA"),
-                                                    new TypedValue(1000, "0#S#-501#TRACKS")
+                                                    new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKDATA"),
+                                                    new TypedValue((int)DxfCode.ExtendedDataAsciiString, "0#S#-501#TRACKS")
                                                     );
                                                 // Setting XData for a second application name
                                                 // replaces only that application's group, so AGKDATA
@@ -624,8 +624,8 @@ namespace AGE
 
                                                 // chaveamento dos dados XDATA Distancia Horizontal
                                                 rb = new ResultBuffer(
-                                                    new TypedValue(1001, "AGKFXR"),
-                                                    new TypedValue(1040, poly.Length)
+                                                    new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKFXR"),
+                                                    new TypedValue((int)DxfCode.ExtendedDataReal, poly.Length)
                                                     );
                                                 polynew1.XData = rb;
                                                 rb.Dispose();

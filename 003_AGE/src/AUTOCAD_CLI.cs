@@ -26,7 +26,7 @@ namespace AGE
             Database db = acDoc.Database;
 
             TypedValue[] filterList = new TypedValue[1];
-            filterList.SetValue(new TypedValue(0, "Polyline"), 0);
+            filterList.SetValue(new TypedValue((int)DxfCode.Start, "Polyline"), 0);
             PromptSelectionOptions selOpts = new PromptSelectionOptions();
             SelectionFilter filter = new SelectionFilter(filterList);
             PromptSelectionResult selRes = ed.GetSelection(selOpts, filter);
@@ -89,7 +89,7 @@ namespace AGE
 
             ed.WriteMessage("\nSelecione a linha: ");
             TypedValue[] filterList = new TypedValue[1];
-            filterList.SetValue(new TypedValue(0, "LWPOLYLINE"), 0);
+            filterList.SetValue(new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), 0);
             SelectionFilter filter = new SelectionFilter(filterList);
             PromptSelectionResult selRes = ed.GetSelection();
             if (selRes.Status == PromptStatus.OK)
@@ -323,7 +323,7 @@ namespace AGE
 
                 ed.WriteMessage(AGK_Translation_Loader.I18n.TXT("@GOCOB_string1"));
                 TypedValue[] filterList = new TypedValue[1];
-                filterList.SetValue(new TypedValue(0, "LWPOLYLINE"), 0);
+                filterList.SetValue(new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), 0);
                 SelectionFilter filter = new SelectionFilter(filterList);
                 PromptSelectionOptions selOpts = new PromptSelectionOptions();
                 // Each of the first two prompts takes one pick, and only the layer of that
@@ -335,7 +335,7 @@ namespace AGE
                     SelectionSet ss = selRes.Value;
                     ed.WriteMessage(AGK_Translation_Loader.I18n.TXT("@GOCOB_string2"));
                     TypedValue[] filterList1 = new TypedValue[1];
-                    filterList1.SetValue(new TypedValue(0, "LWPOLYLINE"), 0);
+                    filterList1.SetValue(new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), 0);
                     SelectionFilter filter1 = new SelectionFilter(filterList1);
                     PromptSelectionResult selRes1 = ed.GetSelection(selOpts, filter1);
                     //Primeira caixa de seleção. Pega o layer
@@ -367,7 +367,7 @@ namespace AGE
                     {
                         ed.WriteMessage(AGK_Translation_Loader.I18n.TXT("@GOCOB_string3"));
                         TypedValue[] filterList1 = new TypedValue[9];
-                        filterList1.SetValue(new TypedValue(0, "LWPOLYLINE"), 0);
+                        filterList1.SetValue(new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), 0);
                         filterList1.SetValue(new TypedValue((int)DxfCode.Operator, "<OR"), 1);
                         // Group 70 holds the polyline flags: 1 is closed, and 129 is closed plus
                         // linetype generation (128). Only closed polylines are accepted, in either

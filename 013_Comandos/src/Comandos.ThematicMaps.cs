@@ -390,7 +390,7 @@ namespace Comandos
                     {
                         // Seleciona os pontos da nuvem
                         TypedValue[] filterList = new TypedValue[1];
-                        filterList.SetValue(new TypedValue(0, "POINT"), 0);
+                        filterList.SetValue(new TypedValue((int)DxfCode.Start, "POINT"), 0);
 
                         // Cria uma superfície com o estilo TERRENO
                         string vNomeSup = "Temático";
@@ -550,7 +550,7 @@ namespace Comandos
             TypedValue[] filterlist = new TypedValue[1];
             // Group code 0 with "LWPOLYLINE" limits the selection to lightweight polylines, which
             // are taken as the contour lines.
-            filterlist.SetValue(new TypedValue(0, "LWPOLYLINE"), 0);
+            filterlist.SetValue(new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), 0);
             SelectionFilter filter = new SelectionFilter(filterlist);
             Document doc1 = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
             Database db = doc1.Database;

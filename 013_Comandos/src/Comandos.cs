@@ -483,7 +483,7 @@ namespace Comandos
                 Editor editor = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor;
                 TypedValue[] array = new TypedValue[1];
                 // DXF group 0 "POINT" limits the selection to point entities.
-                array.SetValue(new TypedValue(0, "POINT"), 0);
+                array.SetValue(new TypedValue((int)DxfCode.Start, "POINT"), 0);
                 SelectionFilter selectionFilter = new SelectionFilter(array);
                 Document document = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
                 Database database = document.Database;

@@ -197,7 +197,7 @@ namespace MELROVAN
         private static Dictionary<int, List<ObjectId>> ObjetosPorGrupo()
         {
             var r = new Dictionary<int, List<ObjectId>>();
-            var filter = new SelectionFilter(new[] { new TypedValue(-4, "<OR"), new TypedValue(0, "LWPOLYLINE"), new TypedValue(0, "POINT"), new TypedValue(-4, "OR>"), new TypedValue(1001, "AGKGROUP") });
+            var filter = new SelectionFilter(new[] { new TypedValue(-4, "<OR"), new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), new TypedValue((int)DxfCode.Start, "POINT"), new TypedValue(-4, "OR>"), new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKGROUP") });
             var sel = Acap.DocumentManager.MdiActiveDocument.Editor.SelectAll(filter);
             if (sel.Status != PromptStatus.OK) return r;
             foreach (ObjectId id in sel.Value.GetObjectIds())

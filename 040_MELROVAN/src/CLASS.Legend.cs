@@ -31,10 +31,10 @@ namespace MELROVAN
             var oPoints = new[]
             {
                 new TypedValue(-4, "<OR"),
-                new TypedValue(0, "LWPOLYLINE"),
-                new TypedValue(0, "POINT"),
+                new TypedValue((int)DxfCode.Start, "LWPOLYLINE"),
+                new TypedValue((int)DxfCode.Start, "POINT"),
                 new TypedValue(-4, "OR>"),
-                new TypedValue(1001, "AGKEXPORT"),
+                new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKEXPORT"),
             };
             var oPointsSelFil = new SelectionFilter(oPoints);
             PromptSelectionResult oACSSPrompt = ed.SelectAll(oPointsSelFil);
@@ -54,8 +54,8 @@ namespace MELROVAN
             // The clear mode selects polylines only, so points keep whatever colouring they have.
             var oPoints = new[]
             {
-                new TypedValue(0, "LWPOLYLINE"),
-                new TypedValue(1001, "AGKEXPORT"),
+                new TypedValue((int)DxfCode.Start, "LWPOLYLINE"),
+                new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKEXPORT"),
             };
             var oPointsSelFil = new SelectionFilter(oPoints);
             PromptSelectionResult oACSSPrompt = ed.SelectAll(oPointsSelFil);
@@ -75,10 +75,10 @@ namespace MELROVAN
             var oPoints = new[]
             {
                 new TypedValue(-4, "<OR"),
-                new TypedValue(0, "LWPOLYLINE"),
-                new TypedValue(0, "POINT"),
+                new TypedValue((int)DxfCode.Start, "LWPOLYLINE"),
+                new TypedValue((int)DxfCode.Start, "POINT"),
                 new TypedValue(-4, "OR>"),
-                new TypedValue(1001, "AGKEXPORT"),
+                new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKEXPORT"),
             };
             var oPointsSelFil = new SelectionFilter(oPoints);
             PromptSelectionResult oACSSPrompt = ed.SelectAll(oPointsSelFil);
@@ -310,7 +310,7 @@ namespace MELROVAN
 
                     var oPoints = new[]
                     {
-                        new TypedValue(1001, "AGKDATA"),
+                        new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKDATA"),
                     };
                     var oPointsSelFil = new SelectionFilter(oPoints);
                     PromptSelectionResult oACSSPrompt = ed.SelectAll(oPointsSelFil);
@@ -491,10 +491,10 @@ namespace MELROVAN
                 var oPoints = new[]
                 {
                     new TypedValue(-4, "<OR"),
-                    new TypedValue(0, "LWPOLYLINE"),
-                    new TypedValue(0, "POINT"),
+                    new TypedValue((int)DxfCode.Start, "LWPOLYLINE"),
+                    new TypedValue((int)DxfCode.Start, "POINT"),
                     new TypedValue(-4, "OR>"),
-                    new TypedValue(1001, "AGKEXPORT"),
+                    new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKEXPORT"),
                 };
                 var oPointsSelFil = new SelectionFilter(oPoints);
                 PromptSelectionResult oACSSPrompt = ed.SelectAll(oPointsSelFil);

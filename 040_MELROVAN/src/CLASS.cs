@@ -113,7 +113,7 @@ namespace MELROVAN
                                     AddRegAppTableRecord("AGKDATA");
                                     // Each selected entity gets its AGKDATA entry replaced
                                     // outright with the given string.
-                                    ResultBuffer rbList = new ResultBuffer(new TypedValue(1001, "AGKDATA"), new TypedValue(1000, STRDATA));
+                                    ResultBuffer rbList = new ResultBuffer(new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKDATA"), new TypedValue((int)DxfCode.ExtendedDataAsciiString, STRDATA));
                                     ent.XData = rbList;
                                     rbList.Dispose();
                                     //INCLUSÃO ÚLTIMO PARANÊSE COM SUFIXO
@@ -148,7 +148,7 @@ namespace MELROVAN
                                     AddRegAppTableRecord("AGKEXPORT");
                                     // When no text value was found the entry is rewritten with an
                                     // empty string.
-                                    ResultBuffer rbListex = new ResultBuffer(new TypedValue(1001, "AGKEXPORT"), new TypedValue(1000, strXAGKExport));
+                                    ResultBuffer rbListex = new ResultBuffer(new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKEXPORT"), new TypedValue((int)DxfCode.ExtendedDataAsciiString, strXAGKExport));
                                     ent.XData = rbListex;
                                     rbListex.Dispose();
                                 }
@@ -328,7 +328,7 @@ namespace MELROVAN
                                         // The application name must be registered in the RegApp
                                         // table before XData under it can be written.
                                         AddRegAppTableRecord("AGKEXPORT");
-                                        ResultBuffer rbList = new ResultBuffer(new TypedValue(1001, "AGKEXPORT"), new TypedValue(1000, strCLI + "#" + strFAZ + "#" + strTAL + "#" + strGLE + "#" + strX));
+                                        ResultBuffer rbList = new ResultBuffer(new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKEXPORT"), new TypedValue((int)DxfCode.ExtendedDataAsciiString, strCLI + "#" + strFAZ + "#" + strTAL + "#" + strGLE + "#" + strX));
                                         // Assigning XData replaces only this application's entry,
                                         // so the AGKEXPORT and AGKDATA entries set below stay side
                                         // by side on the entity.
@@ -340,14 +340,14 @@ namespace MELROVAN
                                             if (pol.Closed)
                                             {
                                                 AddRegAppTableRecord("AGKDATA");
-                                                ResultBuffer rbList_ = new ResultBuffer(new TypedValue(1001, "AGKDATA"), new TypedValue(1000, "0#0#0#LIMITE EXTERNO"));
+                                                ResultBuffer rbList_ = new ResultBuffer(new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKDATA"), new TypedValue((int)DxfCode.ExtendedDataAsciiString, "0#0#0#LIMITE EXTERNO"));
                                                 pol.XData = rbList_;
                                                 rbList_.Dispose();
                                             }
                                             else
                                             {
                                                 AddRegAppTableRecord("AGKDATA");
-                                                ResultBuffer rbList_ = new ResultBuffer(new TypedValue(1001, "AGKDATA"), new TypedValue(1000, "0#0#CURVA"));
+                                                ResultBuffer rbList_ = new ResultBuffer(new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKDATA"), new TypedValue((int)DxfCode.ExtendedDataAsciiString, "0#0#CURVA"));
                                                 pol.XData = rbList_;
                                                 rbList_.Dispose();
                                             }
@@ -355,7 +355,7 @@ namespace MELROVAN
                                         else
                                         {
                                             AddRegAppTableRecord("AGKDATA");
-                                            ResultBuffer rbList_ = new ResultBuffer(new TypedValue(1001, "AGKDATA"), new TypedValue(1000, "0#0#FLAG"));
+                                            ResultBuffer rbList_ = new ResultBuffer(new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKDATA"), new TypedValue((int)DxfCode.ExtendedDataAsciiString, "0#0#FLAG"));
                                             ent.XData = rbList_;
                                             rbList_.Dispose();
                                         }
@@ -381,7 +381,7 @@ namespace MELROVAN
                                             AddRegAppTableRecord("AGKGROUP");
                                             // Group i_ takes the i_-th free row; groups beyond the
                                             // number of free rows are left without a group row.
-                                            ResultBuffer rbList = new ResultBuffer(new TypedValue(1001, "AGKGROUP"), new TypedValue(1000, leftSelecteds[i_].ToString()));
+                                            ResultBuffer rbList = new ResultBuffer(new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKGROUP"), new TypedValue((int)DxfCode.ExtendedDataAsciiString, leftSelecteds[i_].ToString()));
                                             ent.XData = rbList;
                                             ent.Color = leftColors[i_];
                                             rbList.Dispose();

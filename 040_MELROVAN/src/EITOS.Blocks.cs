@@ -75,7 +75,7 @@ namespace MELROVAN
         static int PegaBloco(Editor ed, string mensagem)
         {
             ed.WriteMessage(mensagem);
-            SelectionFilter filtro = new SelectionFilter(new[] { new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), new TypedValue(1001, "AGKFRONTS") });
+            SelectionFilter filtro = new SelectionFilter(new[] { new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKFRONTS") });
             PromptSelectionResult psr = ed.GetSelection(new PromptSelectionOptions { SingleOnly = true }, filtro);
             if (psr.Status != PromptStatus.OK) return -1;
             using (Transaction tr = ed.Document.Database.TransactionManager.StartTransaction())
@@ -101,7 +101,7 @@ namespace MELROVAN
                 if (ppr.Status != PromptStatus.OK) return;
                 inicio = ppr.Value;
             }
-            PromptSelectionResult psr = ed.SelectAll(new SelectionFilter(new[] { new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), new TypedValue(1001, "AGKFRONTS") }));
+            PromptSelectionResult psr = ed.SelectAll(new SelectionFilter(new[] { new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKFRONTS") }));
             if (psr.Status != PromptStatus.OK) return;
             List<ObjectId> LINHAS = new List<ObjectId>();
             ObjectId MAISPROXIMA = ObjectId.Null;
@@ -139,7 +139,7 @@ namespace MELROVAN
             if (VAR == null || VAR.Length < 4) return;
             VAR[1] = num.ToString("0");
             VAR[3] = idStart == "1" ? "1" : "0";
-            linha.XData = new ResultBuffer(new TypedValue(1001, "AGKFRONTS"), new TypedValue(1000, string.Join(";", VAR)));
+            linha.XData = new ResultBuffer(new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKFRONTS"), new TypedValue((int)DxfCode.ExtendedDataAsciiString, string.Join(";", VAR)));
         }
 
         /// <summary>The block's rows in order from its start row, each followed by the remaining row nearest it; false

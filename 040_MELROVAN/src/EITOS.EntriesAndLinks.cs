@@ -58,7 +58,7 @@ namespace MELROVAN
                         acTypValAr.SetValue(new Autodesk.AutoCAD.DatabaseServices.TypedValue((int)Autodesk.AutoCAD.DatabaseServices.DxfCode.Start, "LWPOLYLINE"), 0);
                         // Group code 1001 with the application name limits the pick to polylines
                         // that carry AGKFRONTS xdata, which holds the block number.
-                        acTypValAr.SetValue(new Autodesk.AutoCAD.DatabaseServices.TypedValue(1001, "AGKFRONTS"), 1);
+                        acTypValAr.SetValue(new Autodesk.AutoCAD.DatabaseServices.TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKFRONTS"), 1);
                         acSelFtr = new SelectionFilter(acTypValAr);
 
                         ed.WriteMessage("\nSelecione uma linha de exemplo: ");

@@ -41,7 +41,7 @@ namespace MELROVAN
                     // Group code 0 filters on entity type and 1001 on the xdata application name,
                     // so only lightweight polylines carrying AGKFRONTS xdata can be picked.
                     TypedValue[] filter = new TypedValue[2];
-                    filter.SetValue(new TypedValue(0, "LWPOLYLINE"), 0);
+                    filter.SetValue(new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), 0);
                     filter.SetValue(new TypedValue(0x3e9, "AGKFRONTS"), 1);
                     SelectionFilter selectionFilter = new SelectionFilter(filter);
                     PromptSelectionResult selection = editor.GetSelection(options, selectionFilter);
@@ -164,7 +164,7 @@ namespace MELROVAN
                                         options = new PromptSelectionOptions();
                                         options.SingleOnly = true;
                                         TypedValue[] secondFilter = new TypedValue[2];
-                                        secondFilter.SetValue(new TypedValue(0, "LWPOLYLINE"), 0);
+                                        secondFilter.SetValue(new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), 0);
                                         secondFilter.SetValue(new TypedValue(0x3e9, "AGKFRONTS"), 1);
                                         selectionFilter = new SelectionFilter(secondFilter);
                                         selection = editor.GetSelection(options, selectionFilter);
@@ -440,7 +440,7 @@ namespace MELROVAN
             Point3d insertionPoint = Point3d.Origin;
             new PromptSelectionOptions().SingleOnly = true;
             TypedValue[] filter = new TypedValue[2];
-            filter.SetValue(new TypedValue(0, "ACAD_TABLE"), 0);
+            filter.SetValue(new TypedValue((int)DxfCode.Start, "ACAD_TABLE"), 0);
             filter.SetValue(new TypedValue(0x3e9, "AGKTABEITOS"), 1);
             SelectionFilter selectionFilter = new SelectionFilter(filter);
             // SelectAll searches the whole drawing with no user prompt. If nothing matches, no

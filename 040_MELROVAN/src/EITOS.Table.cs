@@ -112,7 +112,7 @@ namespace MELROVAN
                     ResultBuffer acRes;
                     // The 1000 string marks the table as the summary ("GERAL"). Group tables are
                     // tagged "BLOCO" instead.
-                    acRes = new ResultBuffer(new TypedValue(1001, "AGKTABEITOS"), new TypedValue(1000, "GERAL"));
+                    acRes = new ResultBuffer(new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKTABEITOS"), new TypedValue((int)DxfCode.ExtendedDataAsciiString, "GERAL"));
                     acTbl.XData = acRes;
                     acRes.Dispose();
                     AcTrans.Commit();
@@ -241,7 +241,7 @@ namespace MELROVAN
                         acBlkTblRec.AppendEntity(acTbl);
                         AcTrans.AddNewlyCreatedDBObject(acTbl, true);
                         ResultBuffer acRes;
-                        acRes = new ResultBuffer(new TypedValue(1001, "AGKTABEITOS"), new TypedValue(1000, "BLOCO"));
+                        acRes = new ResultBuffer(new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKTABEITOS"), new TypedValue((int)DxfCode.ExtendedDataAsciiString, "BLOCO"));
                         acTbl.XData = acRes;
                         acRes.Dispose();
                         AcTrans.Commit();
@@ -439,7 +439,7 @@ namespace MELROVAN
                                                                 DETALHE;
 
                                                         ResultBuffer acRes;
-                                                        acRes = new ResultBuffer(new TypedValue(1001, "AGKFRONTS"), new TypedValue(1000, TXTXDATA));
+                                                        acRes = new ResultBuffer(new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKFRONTS"), new TypedValue((int)DxfCode.ExtendedDataAsciiString, TXTXDATA));
                                                         // Assigning XData under AGKFRONTS replaces that
                                                         // application's earlier XData on the line, so it
                                                         // holds only the one rebuilt string.

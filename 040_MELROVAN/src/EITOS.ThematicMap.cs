@@ -81,8 +81,8 @@ namespace MELROVAN
                             // XData is attached after the polyline is added to the database,
                             // because the "AGKFRONTS" app name must already be registered there.
                             using (ResultBuffer rb = new ResultBuffer(
-                              new TypedValue(1001, "AGKFRONTS"),
-                              new TypedValue(1000, AGKFRONTSDATA)
+                              new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKFRONTS"),
+                              new TypedValue((int)DxfCode.ExtendedDataAsciiString, AGKFRONTSDATA)
                             ))
                             {
                                 acPoly.XData = rb;

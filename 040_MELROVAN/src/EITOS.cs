@@ -56,7 +56,7 @@ namespace MELROVAN
             selOpts.SingleOnly = true;
             // This only picks up lightweight polylines that already carry xdata under AGKFRONTS.
             // Untagged lines never reach the report.
-            TypedValue[] filList = new TypedValue[2] { new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), new TypedValue(1001, "AGKFRONTS") };
+            TypedValue[] filList = new TypedValue[2] { new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKFRONTS") };
             SelectionFilter filter = new SelectionFilter(filList);
             PromptSelectionResult selRes = ed.SelectAll(filter);
             if (selRes.Status == PromptStatus.OK)
@@ -517,7 +517,7 @@ namespace MELROVAN
                             string EXTENDVAR = BLOCON.ToString("0") + ";" + COLHEN.ToString("0") + ";" + STARTN.ToString("0") + ";" + AEITON.ToString("0") + COMPLE;
                             // Only the AGKFRONTS group is replaced. Xdata of other registered
                             // applications on the entity stays.
-                            ResultBuffer rbNew = new ResultBuffer(new TypedValue(1001, "AGKFRONTS"), new TypedValue(1000, EXTENDVAR));
+                            ResultBuffer rbNew = new ResultBuffer(new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKFRONTS"), new TypedValue((int)DxfCode.ExtendedDataAsciiString, EXTENDVAR));
                             acEnt.XData = rbNew;
                             rbNew.Dispose();                            
                         }

@@ -170,7 +170,7 @@ namespace MELROVAN
 			PromptSelectionOptions promptSelectionOptions = new PromptSelectionOptions();
 			promptSelectionOptions.SingleOnly = false;
 			promptSelectionOptions.SinglePickInSpace = true;
-			TypedValue[] filterlist = new TypedValue[1] { new TypedValue(0, "LWPOLYLINE") };
+			TypedValue[] filterlist = new TypedValue[1] { new TypedValue((int)DxfCode.Start, "LWPOLYLINE") };
 			SelectionFilter filter = new SelectionFilter(filterlist);
 			PromptSelectionResult selection = editor.GetSelection(promptSelectionOptions, filter);
 			List<Point2d> list2 = default(List<Point2d>);
@@ -261,7 +261,7 @@ namespace MELROVAN
 			PromptSelectionOptions promptSelectionOptions = new PromptSelectionOptions();
 			promptSelectionOptions.SingleOnly = false;
 			promptSelectionOptions.SinglePickInSpace = true;
-			TypedValue[] filterlist = new TypedValue[1] { new TypedValue(0, "LWPOLYLINE") };
+			TypedValue[] filterlist = new TypedValue[1] { new TypedValue((int)DxfCode.Start, "LWPOLYLINE") };
 			SelectionFilter filter = new SelectionFilter(filterlist);
 			PromptSelectionResult selection = editor.GetSelection(promptSelectionOptions, filter);
 			List<Point2d> list2 = default(List<Point2d>);

@@ -55,7 +55,7 @@ namespace MELROVAN
                     pso45.SingleOnly = false;
                     pso45.SinglePickInSpace = true;
                     TypedValue[] filterlist45 = new TypedValue[1];
-                    filterlist45[0] = new TypedValue(0, "LWPOLYLINE");
+                    filterlist45[0] = new TypedValue((int)DxfCode.Start, "LWPOLYLINE");
                     PromptSelectionResult psr45;
                     SelectionFilter filter45 = new SelectionFilter(filterlist45);
                     psr45 = editor45.GetSelection(pso45, filter45);
@@ -165,7 +165,7 @@ namespace MELROVAN
                     pso64.SinglePickInSpace = true;
 
                     TypedValue[] filterlist64 = new TypedValue[1];
-                    filterlist64[0] = new TypedValue(0, "LWPOLYLINE");
+                    filterlist64[0] = new TypedValue((int)DxfCode.Start, "LWPOLYLINE");
 
                     PromptSelectionResult psr64;
                     SelectionFilter filter64 = new SelectionFilter(filterlist64);
@@ -174,7 +174,7 @@ namespace MELROVAN
                     if (psr64.Status == PromptStatus.OK)
                     {
                         TypedValue[] filterlist65 = new TypedValue[1];
-                        filterlist65[0] = new TypedValue(0, "LWPOLYLINE");
+                        filterlist65[0] = new TypedValue((int)DxfCode.Start, "LWPOLYLINE");
 
                         PromptSelectionResult psr65;
                         SelectionFilter filter65 = new SelectionFilter(filterlist65);
@@ -313,7 +313,7 @@ namespace MELROVAN
                     pso4.SingleOnly = false;
                     pso4.SinglePickInSpace = true;
                     TypedValue[] filterlist8 = new TypedValue[1];
-                    filterlist8[0] = new TypedValue(0, "LWPOLYLINE");
+                    filterlist8[0] = new TypedValue((int)DxfCode.Start, "LWPOLYLINE");
                     PromptSelectionResult psr8;
                     SelectionFilter filter8 = new SelectionFilter(filterlist8);
                     psr8 = editor4.GetSelection(pso4, filter8);
@@ -368,7 +368,7 @@ namespace MELROVAN
 
 
                                     TypedValue[] filterlist77 = new TypedValue[5];
-                                    filterlist77[0] = new TypedValue(0, "LWPOLYLINE");
+                                    filterlist77[0] = new TypedValue((int)DxfCode.Start, "LWPOLYLINE");
                                     filterlist77[1] = new TypedValue((int)DxfCode.Operator, "<OR");
                                     // Flag 70 equal to 0 or 128 only matches open polylines, and
                                     // 128 is the linetype-generation bit. So only open lines

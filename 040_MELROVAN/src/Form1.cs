@@ -120,7 +120,7 @@ namespace MELROVAN
 
                         ed.WriteMessage("\nSelect: ");
                         //try click selection or window
-                        psr = ed.GetSelection(pmtSelOp, new SelectionFilter(new TypedValue[] { new TypedValue(0, "LWPOLYLINE") }));
+                        psr = ed.GetSelection(pmtSelOp, new SelectionFilter(new TypedValue[] { new TypedValue((int)DxfCode.Start, "LWPOLYLINE") }));
 
                         if (psr.Value != null)
                         {
@@ -196,7 +196,7 @@ namespace MELROVAN
             pmtSelOp.SingleOnly = false;
             pmtSelOp.SinglePickInSpace = true;
             ed.WriteMessage("\nSelecione as polilinhas vizinhas como referência para a correção: ");
-            SelectionFilter filtro = new SelectionFilter(new TypedValue[] { new TypedValue(0, "LWPOLYLINE") });
+            SelectionFilter filtro = new SelectionFilter(new TypedValue[] { new TypedValue((int)DxfCode.Start, "LWPOLYLINE") });
             PromptSelectionResult selRes = ed.GetSelection(pmtSelOp, filtro);
 
             //Check the result.

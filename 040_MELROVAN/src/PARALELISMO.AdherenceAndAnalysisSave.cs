@@ -37,9 +37,9 @@ namespace MELROVAN
       // polylines carrying thickness 0.1 are analysed.
       TypedValue[] typedValueArray = new TypedValue[3]
       {
-        new TypedValue(0, (object) "LWPOLYLINE"),
-        new TypedValue(8, (object) symbol1),
-        new TypedValue(39, (object) 0.1)
+        new TypedValue((int)DxfCode.Start, (object) "LWPOLYLINE"),
+        new TypedValue((int)DxfCode.LayerName, (object) symbol1),
+        new TypedValue((int)DxfCode.Thickness, (object) 0.1)
       };
       // The result is kept in a static field, so it stays after the command ends.
       PARALELISMO.acSSPrompt = editor.SelectAll(new Autodesk.AutoCAD.EditorInput.SelectionFilter(typedValueArray));
@@ -141,9 +141,9 @@ namespace MELROVAN
                     // separates the two sets.
                     TypedValue[] typedValueArray2 = new TypedValue[3]
                     {
-                      new TypedValue(0, (object) "LWPOLYLINE"),
-                      new TypedValue(8, (object) symbol2),
-                      new TypedValue(39, (object) 0.2)
+                      new TypedValue((int)DxfCode.Start, (object) "LWPOLYLINE"),
+                      new TypedValue((int)DxfCode.LayerName, (object) symbol2),
+                      new TypedValue((int)DxfCode.Thickness, (object) 0.2)
                     };
                     // If the fence crosses nothing, the status is not OK and the station is
                     // counted only as missing.
@@ -250,7 +250,7 @@ namespace MELROVAN
       double RAIO = Convert.ToDouble(mdiActiveDocument1.GetLispSymbol("R").ToString());
       TypedValue[] typedValueArray = new TypedValue[1]
       {
-        new TypedValue(0, (object) "LWPOLYLINE")
+        new TypedValue((int)DxfCode.Start, (object) "LWPOLYLINE")
       };
       PromptSelectionResult selection = editor.GetSelection(new Autodesk.AutoCAD.EditorInput.SelectionFilter(typedValueArray));
       if (selection.Status == PromptStatus.OK)

@@ -90,7 +90,7 @@ namespace MELROVAN
                             // AGKEXPORT holds the first five codes joined by '#', e.g.
                             // "C1#F2#T3#S#BIN"; the select, rename and table-copy commands read it
                             // back by these positions.
-                            ResultBuffer resBuf1 = new ResultBuffer(new TypedValue(1001, "AGKEXPORT"), new TypedValue(1000, agique[0] + "#" + agique[1] + "#" + agique[2] + "#" + agique[3] + "#" + agique[4]));
+                            ResultBuffer resBuf1 = new ResultBuffer(new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKEXPORT"), new TypedValue((int)DxfCode.ExtendedDataAsciiString, agique[0] + "#" + agique[1] + "#" + agique[2] + "#" + agique[3] + "#" + agique[4]));
                             pline.XData = resBuf1;
                             resBuf1.Dispose();
                             // AGKDATA carries a type-dependent prefix before the name; the
@@ -99,23 +99,23 @@ namespace MELROVAN
                             if (agique[4] == "BIN") {
                                 if (agique[6] == "P") {
                                     resBuf1 = new ResultBuffer(
-                                    new TypedValue(1001, "AGKDATA"),
-                                    new TypedValue(1000, "0.00000#S#-501#" + agique[5]));
+                                    new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKDATA"),
+                                    new TypedValue((int)DxfCode.ExtendedDataAsciiString, "0.00000#S#-501#" + agique[5]));
                                 } else {
                                     resBuf1 = new ResultBuffer(
-                                    new TypedValue(1001, "AGKDATA"),
-                                    new TypedValue(1000, "0.00000#N#-501#" + agique[5]));
+                                    new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKDATA"),
+                                    new TypedValue((int)DxfCode.ExtendedDataAsciiString, "0.00000#N#-501#" + agique[5]));
                                 }
                             }
                             else if (agique[4] == "BEX") {
                                 resBuf1 = new ResultBuffer(
-                                new TypedValue(1001, "AGKDATA"),
-                                new TypedValue(1000, "0.0000#S#0#" + agique[5]));
+                                new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKDATA"),
+                                new TypedValue((int)DxfCode.ExtendedDataAsciiString, "0.0000#S#0#" + agique[5]));
                             }
                             else {
                                 resBuf1 = new ResultBuffer(
-                                new TypedValue(1001, "AGKDATA"),
-                                new TypedValue(1000, "0.00000#1527#" + agique[5]));
+                                new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKDATA"),
+                                new TypedValue((int)DxfCode.ExtendedDataAsciiString, "0.00000#1527#" + agique[5]));
                             }
                             // Setting XData for a second app name keeps the AGKEXPORT entry set
                             // above, since each entry is stored under its own registered
@@ -438,7 +438,7 @@ namespace MELROVAN
                                             // every tagged polyline is rewritten with the same
                                             // five-part layout, keeping season and type. Extra
                                             // parts beyond the fifth are dropped.
-                                            ResultBuffer rb2 = new ResultBuffer(new TypedValue(1001, "AGKEXPORT"), new TypedValue(1000, cli + "#" + faz + "#" + tal + "#" + saf + "#" + tip));
+                                            ResultBuffer rb2 = new ResultBuffer(new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKEXPORT"), new TypedValue((int)DxfCode.ExtendedDataAsciiString, cli + "#" + faz + "#" + tal + "#" + saf + "#" + tip));
                                             pline.XData = rb2;
                                             rb2.Dispose();
                                             tr2.Commit();

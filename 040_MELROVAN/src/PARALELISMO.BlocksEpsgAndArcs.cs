@@ -261,9 +261,9 @@ namespace MELROVAN
 
             Adb.TypedValue[] filterlist = new Adb.TypedValue[5];
             filterlist.SetValue(new Adb.TypedValue(70, "<OR"), 0);
-            filterlist.SetValue(new Adb.TypedValue(0, "ARC"), 1);
-            filterlist.SetValue(new Adb.TypedValue(0, "CIRCLE"), 2);
-            filterlist.SetValue(new Adb.TypedValue(0, "LWPOLYLINE"), 3);
+            filterlist.SetValue(new Adb.TypedValue((int)Adb.DxfCode.Start, "ARC"), 1);
+            filterlist.SetValue(new Adb.TypedValue((int)Adb.DxfCode.Start, "CIRCLE"), 2);
+            filterlist.SetValue(new Adb.TypedValue((int)Adb.DxfCode.Start, "LWPOLYLINE"), 3);
             filterlist.SetValue(new Adb.TypedValue(70, "OR>"), 4);
             Aed.SelectionFilter acFilter;
 

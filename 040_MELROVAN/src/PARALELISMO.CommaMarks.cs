@@ -386,10 +386,10 @@ namespace MELROVAN
             Document doc2 = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
 
             TypedValue[] xx = new TypedValue[4];
-            xx.SetValue(new TypedValue(5016), 0);
-            xx.SetValue(new TypedValue(5002, P2d1), 1);
-            xx.SetValue(new TypedValue(5002, P2d2), 2);
-            xx.SetValue(new TypedValue(5017), 3);
+            xx.SetValue(new TypedValue((int)LispDataType.ListBegin), 0);
+            xx.SetValue(new TypedValue((int)LispDataType.Point2d, P2d1), 1);
+            xx.SetValue(new TypedValue((int)LispDataType.Point2d, P2d2), 2);
+            xx.SetValue(new TypedValue((int)LispDataType.ListEnd), 3);
             doc2.SetLispSymbol("DADOSVIRGULA", xx);
 
             System.IO.StreamWriter file = new System.IO.StreamWriter("c:\\teltano\\agrocad\\data" + "\\ltransfer.txt", true);
@@ -431,10 +431,10 @@ namespace MELROVAN
 
             }
             TypedValue[] xx = new TypedValue[4];
-            xx.SetValue(new TypedValue(5016), 0);
-            xx.SetValue(new TypedValue(5002, P2d1), 1);
-            xx.SetValue(new TypedValue(5002, P2d2), 2);
-            xx.SetValue(new TypedValue(5017), 3);
+            xx.SetValue(new TypedValue((int)LispDataType.ListBegin), 0);
+            xx.SetValue(new TypedValue((int)LispDataType.Point2d, P2d1), 1);
+            xx.SetValue(new TypedValue((int)LispDataType.Point2d, P2d2), 2);
+            xx.SetValue(new TypedValue((int)LispDataType.ListEnd), 3);
             Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.SetLispSymbol("DADOSVIRGULA", xx);
 
             System.IO.StreamWriter file = new System.IO.StreamWriter("c:\\teltano\\agrocad\\data" + "\\ltransfer.txt", true);

@@ -611,21 +611,21 @@ namespace MELROVAN
                                         // applications' data, so all three can coexist.
                                         if(STRING1 != "")
                                         {
-                                            using (ResultBuffer rbb = new ResultBuffer(new TypedValue(1001, "AGKEXPORT"), new TypedValue(1000, STRING1)))
+                                            using (ResultBuffer rbb = new ResultBuffer(new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKEXPORT"), new TypedValue((int)DxfCode.ExtendedDataAsciiString, STRING1)))
                                             {
                                                 pnw.XData = rbb;
                                             }
                                         }
                                         if (STRING2 != "")
                                         {
-                                            using (ResultBuffer rbb = new ResultBuffer(new TypedValue(1001, "AGKDATA"), new TypedValue(1000, STRING2)))
+                                            using (ResultBuffer rbb = new ResultBuffer(new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKDATA"), new TypedValue((int)DxfCode.ExtendedDataAsciiString, STRING2)))
                                             {
                                                 pnw.XData = rbb;
                                             }
                                         }
                                         if (STRING3 != "")
                                         {
-                                            using (ResultBuffer rbb = new ResultBuffer(new TypedValue(1001, "AGKGROUP"), new TypedValue(1000, STRING3)))
+                                            using (ResultBuffer rbb = new ResultBuffer(new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKGROUP"), new TypedValue((int)DxfCode.ExtendedDataAsciiString, STRING3)))
                                             {
                                                 pnw.XData = rbb;
                                             }

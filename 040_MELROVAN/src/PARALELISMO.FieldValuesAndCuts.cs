@@ -104,10 +104,10 @@ public partial class PARALELISMO : Form
 				{
 					// Two extra slots hold the list-begin and list-end markers around the values.
 					TypedValue[] carat = new TypedValue[lista.Count + 2];
-					carat.SetValue(new TypedValue(5016), 0);
+					carat.SetValue(new TypedValue((int)LispDataType.ListBegin), 0);
 					for (int i = 0; i < lista.Count; ++i)
-						carat.SetValue(new TypedValue(5005, lista[i]), i + 1);
-					carat.SetValue(new TypedValue(5017), lista.Count + 1);
+						carat.SetValue(new TypedValue((int)LispDataType.Text, lista[i]), i + 1);
+					carat.SetValue(new TypedValue((int)LispDataType.ListEnd), lista.Count + 1);
 					doc.SetLispSymbol("LVALVAL", carat);
 				}
 			}
@@ -122,13 +122,13 @@ public partial class PARALELISMO : Form
 		Document doc = Application.DocumentManager.MdiActiveDocument;
 		_    = doc.Database;
 		TypedValue[] carat = new TypedValue[7];
-		carat.SetValue(new TypedValue(5016),                0);
-		carat.SetValue(new TypedValue(5005, "Main List Item 1"),   1);
-		carat.SetValue(new TypedValue(5016),                2);
-		carat.SetValue(new TypedValue(5005, "Nested List Item 1"), 3);
-		carat.SetValue(new TypedValue(5005, "Nested List Item 2"), 4);
-		carat.SetValue(new TypedValue(5017), 5);
-		carat.SetValue(new TypedValue(5017), 6);
+		carat.SetValue(new TypedValue((int)LispDataType.ListBegin),                0);
+		carat.SetValue(new TypedValue((int)LispDataType.Text, "Main List Item 1"),   1);
+		carat.SetValue(new TypedValue((int)LispDataType.ListBegin),                2);
+		carat.SetValue(new TypedValue((int)LispDataType.Text, "Nested List Item 1"), 3);
+		carat.SetValue(new TypedValue((int)LispDataType.Text, "Nested List Item 2"), 4);
+		carat.SetValue(new TypedValue((int)LispDataType.ListEnd), 5);
+		carat.SetValue(new TypedValue((int)LispDataType.ListEnd), 6);
 		doc.SetLispSymbol("lst", carat);
 	}
 
@@ -474,10 +474,10 @@ public partial class PARALELISMO : Form
 				if (comp.Count > 0)
 				{
 					TypedValue[] carat = new TypedValue[comp.Count + 2];
-					carat.SetValue(new TypedValue(5016), 0);
+					carat.SetValue(new TypedValue((int)LispDataType.ListBegin), 0);
 					for (int i = 0; i < comp.Count; ++i)
-						carat.SetValue(new TypedValue(5001, comp[i]), i + 1);
-					carat.SetValue(new TypedValue(5017), comp.Count + 1);
+						carat.SetValue(new TypedValue((int)LispDataType.Double, comp[i]), i + 1);
+					carat.SetValue(new TypedValue((int)LispDataType.ListEnd), comp.Count + 1);
 					doc.SetLispSymbol("LMETRA", carat);
 					doc.SetLispSymbol("DISTOT", ctotal);
 				}

@@ -116,7 +116,7 @@ namespace MELROVAN
                         // A 1001 filter value selects every entity that carries xdata for the
                         // AGKPROPS application, which is how objects already coded in earlier runs
                         // are found.
-                        SelectionFilter filter = new SelectionFilter(new TypedValue[] { new TypedValue(1001, "AGKPROPS") });
+                        SelectionFilter filter = new SelectionFilter(new TypedValue[] { new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKPROPS") });
                         PromptSelectionResult ss2 = ed.SelectAll(filter);
 
                         double CODATUAL = 0;
@@ -180,8 +180,8 @@ namespace MELROVAN
                         TypedValue[] values2 = new TypedValue[6];
                         values2.SetValue(new TypedValue(-4, "<and"), 0);
                         values2.SetValue(new TypedValue(-4, "<or"), 1);
-                        values2.SetValue(new TypedValue(0, "POINT"), 2);
-                        values2.SetValue(new TypedValue(0, "LWPOLYLINE"), 3);
+                        values2.SetValue(new TypedValue((int)DxfCode.Start, "POINT"), 2);
+                        values2.SetValue(new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), 3);
                         values2.SetValue(new TypedValue(-4, "or>"), 4);
                         values2.SetValue(new TypedValue(-4, "and>"), 5);
 

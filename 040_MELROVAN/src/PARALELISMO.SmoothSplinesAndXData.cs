@@ -259,7 +259,7 @@ namespace MELROVAN
                                             if (XDADOS != "")
                                             {
                                                 ResultBuffer ESCREVE_XDATA2 = new ResultBuffer(
-                                                new TypedValue(1001, "AGKEXPORT"),
+                                                new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKEXPORT"),
                                                 new TypedValue((int)DxfCode.ExtendedDataAsciiString, XDADOS));
                                                 Pline2v2.XData = ESCREVE_XDATA2;
                                                 ESCREVE_XDATA2.Dispose();
@@ -267,7 +267,7 @@ namespace MELROVAN
                                             if (XDHECTARE != "")
                                             {
                                                 ResultBuffer ESCREVE_XDATA2 = new ResultBuffer(
-                                                new TypedValue(1001, "AGKDATA"),
+                                                new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKDATA"),
                                                 new TypedValue((int)DxfCode.ExtendedDataAsciiString, XDHECTARE));
                                                 Pline2v2.XData = ESCREVE_XDATA2;
                                                 ESCREVE_XDATA2.Dispose();
@@ -275,7 +275,7 @@ namespace MELROVAN
                                             if (XDVERIFICADO != "")
                                             {
                                                 ResultBuffer ESCREVE_XDATA2 = new ResultBuffer(
-                                                new TypedValue(1001, "AGKFXR"),
+                                                new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKFXR"),
                                                 new TypedValue((int)DxfCode.ExtendedDataAsciiString, XDVERIFICADO));
                                                 Pline2v2.XData = ESCREVE_XDATA2;
                                                 ESCREVE_XDATA2.Dispose();
@@ -283,7 +283,7 @@ namespace MELROVAN
                                             if (XDGRUPO != "")
                                             {
                                                 ResultBuffer ESCREVE_XDATA2 = new ResultBuffer(
-                                                new TypedValue(1001, "AGKGROUP"),
+                                                new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKGROUP"),
                                                 new TypedValue((int)DxfCode.ExtendedDataAsciiString, XDGRUPO));
                                                 Pline2v2.XData = ESCREVE_XDATA2;
                                                 ESCREVE_XDATA2.Dispose();
@@ -462,7 +462,7 @@ namespace MELROVAN
                             if (XDADOS != "")
                             {
                                 ResultBuffer ESCREVE_XDATA = new ResultBuffer(
-                                new TypedValue(1001, "AGKEXPORT"),
+                                new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKEXPORT"),
                                 new TypedValue((int)DxfCode.ExtendedDataAsciiString, XDADOS));
                                 acPlines.XData = ESCREVE_XDATA;
                                 ESCREVE_XDATA.Dispose();
@@ -470,7 +470,7 @@ namespace MELROVAN
                             if (XDHECTARE != "")
                             {
                                 ResultBuffer ESCREVE_XDATA = new ResultBuffer(
-                                new TypedValue(1001, "AGKDATA"),
+                                new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKDATA"),
                                 new TypedValue((int)DxfCode.ExtendedDataAsciiString, XDHECTARE));
                                 acPlines.XData = ESCREVE_XDATA;
                                 ESCREVE_XDATA.Dispose();
@@ -478,7 +478,7 @@ namespace MELROVAN
                             if (XDVERIFICADO != "")
                             {
                                 ResultBuffer ESCREVE_XDATA = new ResultBuffer(
-                                new TypedValue(1001, "AGKFXR"),
+                                new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKFXR"),
                                 new TypedValue((int)DxfCode.ExtendedDataAsciiString, XDVERIFICADO));
                                 acPlines.XData = ESCREVE_XDATA;
                                 ESCREVE_XDATA.Dispose();
@@ -486,7 +486,7 @@ namespace MELROVAN
                             if (XDGRUPO != "")
                             {
                                 ResultBuffer ESCREVE_XDATA = new ResultBuffer(
-                                new TypedValue(1001, "AGKGROUP"),
+                                new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKGROUP"),
                                 new TypedValue((int)DxfCode.ExtendedDataAsciiString, XDGRUPO));
                                 acPlines.XData = ESCREVE_XDATA;
                                 ESCREVE_XDATA.Dispose();

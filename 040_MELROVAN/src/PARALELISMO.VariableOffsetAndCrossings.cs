@@ -40,7 +40,7 @@ namespace MELROVAN
 
             TypedValue[] acTypValArr = new TypedValue[1];
 
-            acTypValArr.SetValue(new TypedValue(0, "LWPOLYLINE"), 0);
+            acTypValArr.SetValue(new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), 0);
             SelectionFilter acSelFtr = new SelectionFilter(acTypValArr);
             PromptSelectionResult acSSPrompt = docEditor.GetSelection(pso, acSelFtr);
             if (acSSPrompt.Status == PromptStatus.OK)
@@ -51,7 +51,7 @@ namespace MELROVAN
                 pso.SingleOnly = true;
                 TypedValue[] acTypValArr2 = new TypedValue[1];
 
-                acTypValArr2.SetValue(new TypedValue(0, "LWPOLYLINE"), 0);
+                acTypValArr2.SetValue(new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), 0);
                 SelectionFilter acSelFtr2 = new SelectionFilter(acTypValArr2);
                 PromptSelectionResult acSSPrompt2 = docEditor.GetSelection(pso, acSelFtr2);
                 if (acSSPrompt2.Status == PromptStatus.OK)
@@ -368,7 +368,7 @@ namespace MELROVAN
                     PromptSelectionOptions pso = new PromptSelectionOptions();
                     TypedValue[] acTypValArr = new TypedValue[1];
 
-                    acTypValArr.SetValue(new TypedValue(0, "LWPOLYLINE")  /* (DXF 0: type of entity) */, 0);
+                    acTypValArr.SetValue(new TypedValue((int)DxfCode.Start, "LWPOLYLINE")  /* (DXF 0: type of entity) */, 0);
                     SelectionFilter acSelFtr = new SelectionFilter(acTypValArr);
 
                     acSSPrompt = ed.GetSelection(pso, acSelFtr);

@@ -29,12 +29,12 @@ namespace MELROVAN
                 Cria_Layer(_layerName, _layerColor);
 
                 PromptSelectionOptions options1 = new PromptSelectionOptions();
-                TypedValue[] ArTipos1 = new TypedValue[] { new TypedValue(0, "LWPOLYLINE"), new TypedValue(8, _layerName) };
+                TypedValue[] ArTipos1 = new TypedValue[] { new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), new TypedValue((int)DxfCode.LayerName, _layerName) };
                 SelectionFilter ArFiltro1 = new SelectionFilter(ArTipos1);
                 PromptSelectionResult ArselecaoPLs_Anterior = ed.SelectAll(ArFiltro1);
 
                 PromptSelectionOptions options = new PromptSelectionOptions();
-                TypedValue[] ArTipos = new TypedValue[] { new TypedValue(0, "LWPOLYLINE"), new TypedValue(8, _layerName) };
+                TypedValue[] ArTipos = new TypedValue[] { new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), new TypedValue((int)DxfCode.LayerName, _layerName) };
                 SelectionFilter ArFiltro = new SelectionFilter(ArTipos);
                 PromptSelectionResult ArselecaoPLs = ed.SelectAll(ArFiltro);
 
@@ -414,7 +414,7 @@ namespace MELROVAN
             List<List<double>> XYs = new List<List<double>> { };
 
             PromptSelectionOptions acSelPrO = new PromptSelectionOptions();
-            SelectionFilter acSelFtr = new SelectionFilter(new TypedValue[] { new TypedValue(0, "POINT") });
+            SelectionFilter acSelFtr = new SelectionFilter(new TypedValue[] { new TypedValue((int)DxfCode.Start, "POINT") });
             acSelPrO.MessageForAdding = "Select Points:";
             // With duplicates disallowed, an object picked twice is counted once.
             acSelPrO.AllowDuplicates = false;

@@ -82,7 +82,7 @@ namespace MELROVAN
             // Get an XGraphics object for drawing
             XGraphics gfx;
 
-            TypedValue[] acTypValAr = new TypedValue[1] { new TypedValue(0, "LWPOLYLINE") };
+            TypedValue[] acTypValAr = new TypedValue[1] { new TypedValue((int)DxfCode.Start, "LWPOLYLINE") };
 
             SelectionFilter acSelFtr = new SelectionFilter(acTypValAr);
 
@@ -519,7 +519,7 @@ namespace MELROVAN
             Editor acEd = acDoc.Editor;
             Database acCurDb = acDoc.Database;
 
-            TypedValue[] acTypValAr = new TypedValue[1] { new TypedValue(0, "LWPOLYLINE") };
+            TypedValue[] acTypValAr = new TypedValue[1] { new TypedValue((int)DxfCode.Start, "LWPOLYLINE") };
 
             SelectionFilter acSelFtr = new SelectionFilter(acTypValAr);
 

@@ -51,8 +51,8 @@ namespace MELROVAN
                 {
                     TypedValue[] TVS = new TypedValue[4];
                     TVS.SetValue(new TypedValue(-4, "<AND"), 0);
-                    TVS.SetValue(new TypedValue(0, "LWPOLYLINE"), 1);
-                    TVS.SetValue(new TypedValue(8, AGENGINE.LAY_COVERED), 2);
+                    TVS.SetValue(new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), 1);
+                    TVS.SetValue(new TypedValue((int)DxfCode.LayerName, AGENGINE.LAY_COVERED), 2);
                     TVS.SetValue(new TypedValue(-4, "AND>"), 3);
                     SelectionFilter FILTRO = new SelectionFilter(TVS);
                     PromptSelectionResult RET = ED.SelectAll(FILTRO);
@@ -139,12 +139,12 @@ namespace MELROVAN
                                     // with both names upper-cased, so letter case does not matter.
                                     TypedValue[] TVS2 = new TypedValue[9];
                                     TVS2.SetValue(new TypedValue(-4, "<AND"), 0);
-                                    TVS2.SetValue(new TypedValue(0, "LWPOLYLINE"), 1);
+                                    TVS2.SetValue(new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), 1);
                                     TVS2.SetValue(new TypedValue(-4, "<OR"), 2);
-                                    TVS2.SetValue(new TypedValue(8, AGENGINE.LAY_GUIDELINES), 3);
-                                    TVS2.SetValue(new TypedValue(8, AGENGINE.LAY_CROPLINES), 4);
-                                    TVS2.SetValue(new TypedValue(8, AGENGINE.LAY_OPTIMIZED_GUIDELINES), 5);
-                                    TVS2.SetValue(new TypedValue(8, "SLOPES_CHECK"), 6);
+                                    TVS2.SetValue(new TypedValue((int)DxfCode.LayerName, AGENGINE.LAY_GUIDELINES), 3);
+                                    TVS2.SetValue(new TypedValue((int)DxfCode.LayerName, AGENGINE.LAY_CROPLINES), 4);
+                                    TVS2.SetValue(new TypedValue((int)DxfCode.LayerName, AGENGINE.LAY_OPTIMIZED_GUIDELINES), 5);
+                                    TVS2.SetValue(new TypedValue((int)DxfCode.LayerName, "SLOPES_CHECK"), 6);
                                     TVS2.SetValue(new TypedValue(-4, "OR>"), 7);
                                     TVS2.SetValue(new TypedValue(-4, "AND>"), 8);
                                     FILTRO = new SelectionFilter(TVS2);
@@ -242,7 +242,7 @@ namespace MELROVAN
                 // Every entity already on the target layer is erased first, so a replaced scenario
                 // holds only the clones made below.
                 TypedValue[] TVS = new TypedValue[1];
-                TVS.SetValue(new TypedValue(8, LAYERSET), 0);
+                TVS.SetValue(new TypedValue((int)DxfCode.LayerName, LAYERSET), 0);
                 SelectionFilter FILTRO = new SelectionFilter(TVS);
                 PromptSelectionResult RET = ED.SelectAll(FILTRO);
                 if (RET.Status == PromptStatus.OK)
@@ -352,7 +352,7 @@ namespace MELROVAN
                                     Entity Eclone = trans.GetObject(idClone, OpenMode.ForWrite) as Entity;
                                     if (Eclone != null)
                                     {
-                                        ResultBuffer rb = new ResultBuffer(new TypedValue(1001, APPNAME), new TypedValue(1000, VALUE));
+                                        ResultBuffer rb = new ResultBuffer(new TypedValue((int)DxfCode.ExtendedDataRegAppName, APPNAME), new TypedValue((int)DxfCode.ExtendedDataAsciiString, VALUE));
                                         Eclone.XData = rb;
                                         rb.Dispose();
                                         Eclone.Layer = LAYER;

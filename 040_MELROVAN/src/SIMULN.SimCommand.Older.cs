@@ -56,7 +56,7 @@ namespace MELROVAN
 				// (closed plus linetype generation).
 				TypedValue[] TVALS = new TypedValue[7];
 				TVALS.SetValue(new TypedValue(-4, "<AND"), 0);
-				TVALS.SetValue(new TypedValue(0, "LWPOLYLINE"), 1);
+				TVALS.SetValue(new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), 1);
 				TVALS.SetValue(new TypedValue(-4, "<OR"), 2);
 				TVALS.SetValue(new TypedValue(70, 1), 3);
 				TVALS.SetValue(new TypedValue(70, 129), 4);

@@ -77,7 +77,7 @@ namespace MELROVAN
         internal void Levanta()
         {
             var doc = Acap.DocumentManager.MdiActiveDocument;
-            var filter = new SelectionFilter(new[] { new TypedValue(-4, "<OR"), new TypedValue(0, "LWPOLYLINE"), new TypedValue(0, "POINT"), new TypedValue(-4, "OR>"), new TypedValue(1001, "AGKEXPORT") });
+            var filter = new SelectionFilter(new[] { new TypedValue(-4, "<OR"), new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), new TypedValue((int)DxfCode.Start, "POINT"), new TypedValue(-4, "OR>"), new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKEXPORT") });
             var sel = doc.Editor.SelectAll(filter);
             if (sel.Status != PromptStatus.OK) return;
             var porTipo = new List<SortedDictionary<string, (int qtd, double area)>>();

@@ -51,8 +51,8 @@ namespace Tests
                 int i = 0;
                 foreach (ObjectId id in (BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(db), OpenMode.ForRead))
                 {
-                    var values = new List<TypedValue> { new TypedValue(1001, "AGKEXPORT"), new TypedValue(1000, tags[i]) };
-                    if (i++ == 0) values.AddRange(new[] { new TypedValue(1001, "AGKDATA"), new TypedValue(1000, "G#S#Grupo A"), new TypedValue(1001, "AGKFXR"), new TypedValue(1040, 120.5) });
+                    var values = new List<TypedValue> { new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKEXPORT"), new TypedValue((int)DxfCode.ExtendedDataAsciiString, tags[i]) };
+                    if (i++ == 0) values.AddRange(new[] { new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKDATA"), new TypedValue((int)DxfCode.ExtendedDataAsciiString, "G#S#Grupo A"), new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKFXR"), new TypedValue((int)DxfCode.ExtendedDataReal, 120.5) });
                     ((Entity)tr.GetObject(id, OpenMode.ForWrite)).XData = new ResultBuffer(values.ToArray());
                 }
                 tr.Commit();

@@ -230,7 +230,7 @@ namespace Tests
                 var apps = (RegAppTable)tr.GetObject(db.RegAppTableId, OpenMode.ForWrite);
                 if (!apps.Has("AGKEXPORT")) { var app = new RegAppTableRecord { Name = "AGKEXPORT" }; apps.Add(app); tr.AddNewlyCreatedDBObject(app, true); }
                 foreach (var id in picked.Value.GetObjectIds())
-                    ((Entity)tr.GetObject(id, OpenMode.ForWrite)).XData = new ResultBuffer(new TypedValue(1001, "AGKEXPORT"), new TypedValue(1000, tag));
+                    ((Entity)tr.GetObject(id, OpenMode.ForWrite)).XData = new ResultBuffer(new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKEXPORT"), new TypedValue((int)DxfCode.ExtendedDataAsciiString, tag));
                 tr.Commit();
             }
         }

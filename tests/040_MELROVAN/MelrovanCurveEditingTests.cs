@@ -94,7 +94,7 @@ namespace Tests
                 foreach (var app in new[] { "AGKEXPORT", "AGKDATA" })
                     if (!apps.Has(app)) { var r = new RegAppTableRecord { Name = app }; apps.Add(r); tr.AddNewlyCreatedDBObject(r, true); }
                 var id = Autodesk.AutoCAD.Internal.Utils.EntLast();
-                tr.GetObject(id, OpenMode.ForWrite).XData = new ResultBuffer(new TypedValue(1001, "AGKEXPORT"), new TypedValue(1000, "C1#F1#T1"), new TypedValue(1001, "AGKDATA"), new TypedValue(1000, "D1"));
+                tr.GetObject(id, OpenMode.ForWrite).XData = new ResultBuffer(new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKEXPORT"), new TypedValue((int)DxfCode.ExtendedDataAsciiString, "C1#F1#T1"), new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKDATA"), new TypedValue((int)DxfCode.ExtendedDataAsciiString, "D1"));
                 var record = Autodesk.Gis.Map.ObjectData.Record.Create();
                 tables["B2T"].InitRecord(record);
                 record[0].Assign("L" + ++tagged);

@@ -76,7 +76,7 @@ namespace Tests
                     pl.AddVertexAt(1, new Point2d(r[2], r[3]), 0, 0, 0);
                     ms.AppendEntity(pl);
                     tr.AddNewlyCreatedDBObject(pl, true);
-                    pl.XData = new ResultBuffer(new TypedValue(1001, "AGKFRONTS"), new TypedValue(1000, "1;0;0;0;2;5;0;80"));
+                    pl.XData = new ResultBuffer(new TypedValue((int)DxfCode.ExtendedDataRegAppName, "AGKFRONTS"), new TypedValue((int)DxfCode.ExtendedDataAsciiString, "1;0;0;0;2;5;0;80"));
                 }
                 tr.Commit();
             }
