@@ -182,8 +182,8 @@ namespace ExportaDados
                     int posicao;
                     int posicao2;
 
-                    List<ZWLB> ZWAuxLB = new List<ZWLB>();
-                    List<ZWLB> ZWAuxLB2 = new List<ZWLB>();
+                    List<JoinCandidate> clearCandidates = new List<JoinCandidate>();
+                    List<JoinCandidate> crossingCandidates = new List<JoinCandidate>();
                     double distancia, AngAux, distAux;
                     Coordinate P2, P2Aux, P3 = null;
 
@@ -252,33 +252,33 @@ namespace ExportaDados
                             bool add = connectorLine.Intersects(fsBound.Features[0]);
 
                             // Features whose connector stays clear of the union are preferred
-                            // (ZWAuxLB). Crossing ones go to ZWAuxLB2.
+                            // (clearCandidates). Crossing ones go to crossingCandidates.
                             if (!add)
                             {
-                                ZWAuxLB.Add(new ZWLB(feat, distancia, posicao, posicao2));
+                                clearCandidates.Add(new JoinCandidate(feat, distancia, posicao, posicao2));
                             }
                             else
                             {
-                                ZWAuxLB2.Add(new ZWLB(feat, distancia, posicao, posicao2));
+                                crossingCandidates.Add(new JoinCandidate(feat, distancia, posicao, posicao2));
                             }
                         }
                     }
                     // Crossing candidates are used only when no clear connector exists.
-                    if (ZWAuxLB.Count == 0)
+                    if (clearCandidates.Count == 0)
                     {
-                        ZWAuxLB = ZWAuxLB2;
+                        clearCandidates = crossingCandidates;
                     }
-                    if (ZWAuxLB.Count > 1)
+                    if (clearCandidates.Count > 1)
                     {
                         // Among the allowed candidates, the nearest one is joined first.
-                        ZWAuxLB = ZWAuxLB.OrderBy(x => x.distancia).ToList();
+                        clearCandidates = clearCandidates.OrderBy(x => x.distancia).ToList();
                     }
-                    if (ZWAuxLB.Count > 0)
+                    if (clearCandidates.Count > 0)
                     {
-                        ZWLB ZWLBAuxM = ZWAuxLB[0];
-                        objFeature = ZWLBAuxM.objeto;
-                        posicao = ZWLBAuxM.posicao;
-                        posicao2 = ZWLBAuxM.posicao2;
+                        JoinCandidate nearest = clearCandidates[0];
+                        objFeature = nearest.objeto;
+                        posicao = nearest.posicao;
+                        posicao2 = nearest.posicao2;
 
                         // Splice: rotate the ring so it starts at ring vertex posicao, then append
                         // the feature rotated to start at vertex posicao2.

@@ -10,7 +10,7 @@ namespace ExportaDados
         /// Pairs a map feature with its distance and two list positions; the class has no logic of
         /// its own, so any meaning of the positions comes from the code that fills it.
         /// </summary>
-        private class ZWLB
+        private class JoinCandidate
         {
             public Feature objeto;
             public double distancia;
@@ -19,7 +19,7 @@ namespace ExportaDados
             public Coordinate P1;
             public Coordinate P2;
             // Constructor
-            public ZWLB(Feature feat, double distance, int pos, int pos2)
+            public JoinCandidate(Feature feat, double distance, int pos, int pos2)
             {
                 this.objeto = feat;
                 this.distancia = distance;
@@ -28,7 +28,7 @@ namespace ExportaDados
             }
 
             // Constructor
-            public ZWLB(Feature feat, double distance, int pos, int pos2, Coordinate p1, Coordinate p2)
+            public JoinCandidate(Feature feat, double distance, int pos, int pos2, Coordinate p1, Coordinate p2)
             {
                 this.objeto = feat;
                 this.distancia = distance;
