@@ -666,9 +666,9 @@ namespace AGInterfaces
             // btnOK_Click reads these flags to convert to shapefiles instead of returning data,
             // and sets the success flag itself. They are reset afterwards so a later OK behaves
             // normally.
-            _convert2shp = true; _convertSucess = false;
+            _convert2shp = true; _convertSuccess = false;
             btnOK_Click(sender, e);
-            if (_convertSucess)
+            if (_convertSuccess)
             {
                 if (MessageBox.Show(I18n.TXT("@Adapt_lbStatus_Convertidos"),
                     I18n.TXT("@Adapt_SUCESSO"),
@@ -679,7 +679,7 @@ namespace AGInterfaces
                     TeltanoIO.OpenFileOrFolder(Utils._DataFolder, "");
                 }
             }
-            _convert2shp = false; _convertSucess = false;
+            _convert2shp = false; _convertSuccess = false;
         }
         #endregion //AgInterfaces Form
     }

@@ -438,10 +438,10 @@ namespace AGInterfaces
             try
             {
                 if (!System.IO.Directory.Exists(path)) System.IO.Directory.CreateDirectory(path);
-                // Shapefiles are always written as EPSG 4326. A failed write leaves _convertSucess
+                // Shapefiles are always written as EPSG 4326. A failed write leaves _convertSuccess
                 // unchanged, so that flag means at least one file was saved.
                 var ret = Teltano.Shapefile.Writer.SaveAsSHP(fs, fName, 4326);
-                if (!_convertSucess) _convertSucess = true;
+                if (!_convertSuccess) _convertSuccess = true;
             }
             catch (Exception ex)
             {

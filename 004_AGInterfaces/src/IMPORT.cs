@@ -30,7 +30,7 @@ namespace AGInterfaces
         Brands.Name _selectedBrand;
         object _impInstance;
         bool _convert2shp;
-        bool _convertSucess;
+        bool _convertSuccess;
         bool _anyEmpty;
 
         string secret = "";
@@ -195,7 +195,7 @@ namespace AGInterfaces
             ResizeForm(false);
 
             EPSG_PROJ = EPSG;
-            PopolateBrands();
+            PopulateBrands();
             PopulateCS();
             LiberaControles();
 
@@ -312,7 +312,7 @@ namespace AGInterfaces
         }
         #endregion
 
-        private void PopolateBrands()
+        private void PopulateBrands()
         {
             string brand_ImagesPath = Path.Combine("C:\\Teltano\\AgEngine\\IMAGES\\IE");
             foreach (var item in Brands.LLogos)
