@@ -219,9 +219,6 @@ namespace MELROVAN
                                     vertices.Add(editedLine.GetPoint3dAt(il));
                                 }
 
-                                List<double> dsdh = new List<double>();
-                                List<List<double>> t44 = new List<List<double>>();
-
                                 // Adding vertices changes later parameters, but each point is
                                 // looked up again on the polyline as it now stands, so the order
                                 // of the crossings does not matter.

@@ -240,13 +240,13 @@ namespace MELROVAN
                             // Subtracting the first guide's outermost buffer from each ring of the
                             // second guide keeps lines from the two guides from overlapping where
                             // their offsets meet.
-                            FeatureSet ppp = new FeatureSet(FeatureType.Line);
+                            FeatureSet fsAreaBClear = new FeatureSet(FeatureType.Line);
                             for (int i = 0; i <fsAreaB.Features.Count; i++)
                             {
                                 // Only feature 0 of the last buffer is used as the cut shape; if
                                 // numEixos for the first guide was 0, that set is still empty and
                                 // this index throws.
-                                ppp.AddFeature(fsAreaB.Features[i].Difference(bufferEixos1.Features[0]));
+                                fsAreaBClear.AddFeature(fsAreaB.Features[i].Difference(bufferEixos1.Features[0]));
                             }
 
                             ObjectId AcObjID = accPoly.GetObjectIds()[0];
@@ -281,9 +281,9 @@ namespace MELROVAN
                                 }
                             }
 
-                            for (int i = 0; i < ppp.Features.Count; i++)
+                            for (int i = 0; i < fsAreaBClear.Features.Count; i++)
                             {
-                                IFeature PrParaleloInterSe = ppp.Features[i].Intersection(fsLadoA.Features[0]);
+                                IFeature PrParaleloInterSe = fsAreaBClear.Features[i].Intersection(fsLadoA.Features[0]);
                                 if (PrParaleloInterSe != null)
                                 {
                                     for (int j = 0; j< PrParaleloInterSe.NumGeometries; j++)
