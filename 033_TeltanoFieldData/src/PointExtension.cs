@@ -381,7 +381,7 @@ namespace Teltano.FieldData
             if (!Licensing.ValidateFeature("FIELDDATA")) return null;
             bool doubledZones = false;
             List<Point> nPOINTS = new List<Point>();
-            bool utmCoordinates = true;
+            bool latLongInput = true;
 
             // With fewer than 2 points the result is empty, not a copy of the input.
             if (COORDS.Count < 2)
@@ -395,7 +395,7 @@ namespace Teltano.FieldData
             // Only the first point decides the coordinate kind for the whole list.
             if (!COORDS[0].IsLatLong())
             {
-                utmCoordinates = false;
+                latLongInput = false;
             }
             else
             {
@@ -440,7 +440,7 @@ namespace Teltano.FieldData
             for (int i = 0; i < COORDS.Count; i++)
             {
 
-                if (!utmCoordinates)
+                if (!latLongInput)
                 {
                     New = COORDS[i];
                 }
@@ -461,7 +461,7 @@ namespace Teltano.FieldData
                     // throws OverflowException.
                     for (int j = 1; j < Convert.ToInt32(Math.Truncate(dist / DMAX)) + 1; j++)
                     {
-                        if (!utmCoordinates)
+                        if (!latLongInput)
                         {
                             var p = PolarPT(Old, ang, dist / (Convert.ToInt32(Math.Truncate(dist / DMAX)) + 1) * j);
                             if (nPOINTS.Count == 0 || p.X != nPOINTS.Last().X || p.Y != nPOINTS.Last().Y)
@@ -475,7 +475,7 @@ namespace Teltano.FieldData
                         }
                     }
                 }
-                if (!utmCoordinates)
+                if (!latLongInput)
                 {
                     var p = New;
                     if (nPOINTS.Count == 0 || p.X != nPOINTS.Last().X || p.Y != nPOINTS.Last().Y)
@@ -505,7 +505,7 @@ namespace Teltano.FieldData
         {
             if (!Licensing.ValidateFeature("FIELDDATA")) return null;
             bool doubledZones = false;
-            bool utmCoordinates = true;
+            bool latLongInput = true;
 
             if (COORDS.Count < 2)
             {
@@ -517,7 +517,7 @@ namespace Teltano.FieldData
 
             if (!COORDS[0].IsLatLong())
             {
-                utmCoordinates = false;
+                latLongInput = false;
             }
             else
             {
@@ -578,7 +578,7 @@ namespace Teltano.FieldData
                 {
                     isLast = true;
                 }
-                if (!utmCoordinates)
+                if (!latLongInput)
                 {
                     New = COORDS[i];
                     if (!isLast)
@@ -605,7 +605,7 @@ namespace Teltano.FieldData
                     // Exactly two input points get only a midpoint, whatever DMAX is.
                     if (COORDS.Count == 2)
                     {
-                        if (!utmCoordinates)
+                        if (!latLongInput)
                         {
                             var p = PolarPT(Old, direction, dist / 2);
                             if (nPOINTS.Count == 0 || p.X != nPOINTS.Last().X || p.Y != nPOINTS.Last().Y)
@@ -622,7 +622,7 @@ namespace Teltano.FieldData
                     {
                         for (int j = 1; j < Convert.ToInt32(Math.Truncate(dist / DMAX)) + 1; j++)
                         {
-                            if (!utmCoordinates)
+                            if (!latLongInput)
                             {
                                 var p = PolarPT(Old, direction, dist / (Convert.ToInt32(Math.Truncate(dist / DMAX)) + 1) * j);
                                 if (nPOINTS.Count == 0 || p.X != nPOINTS.Last().X || p.Y != nPOINTS.Last().Y)
@@ -637,7 +637,7 @@ namespace Teltano.FieldData
                         }
                     }
                 }
-                if (!utmCoordinates)
+                if (!latLongInput)
                 {
                     var p = New;
                     if (nPOINTS.Count == 0 || p.X != nPOINTS.Last().X || p.Y != nPOINTS.Last().Y)
@@ -672,7 +672,7 @@ namespace Teltano.FieldData
             if (!Licensing.ValidateFeature("FIELDDATA")) return null;
             bool doubledZones = false;
             List<Point> nPOINTS = new List<Point>();
-            bool utmCoordinates = true;
+            bool latLongInput = true;
 
             if (COORDS.Count < 2)
             {
@@ -684,7 +684,7 @@ namespace Teltano.FieldData
 
             if (!COORDS[0].IsLatLong())
             {
-                utmCoordinates = false;
+                latLongInput = false;
             }
             else
             {
@@ -722,7 +722,7 @@ namespace Teltano.FieldData
             for (int i = 0; i < COORDS.Count; i++)
             {
                 bool AddPt = false;
-                if (!utmCoordinates)
+                if (!latLongInput)
                 {
                     New = COORDS[i];
                 }
@@ -750,7 +750,7 @@ namespace Teltano.FieldData
 
                 if (AddPt)
                 {
-                    if (!utmCoordinates)
+                    if (!latLongInput)
                     {
                         var p = New;
                         if (nPOINTS.Count == 0 || p.X != nPOINTS.Last().X || p.Y != nPOINTS.Last().Y)
@@ -779,7 +779,7 @@ namespace Teltano.FieldData
             if (!Licensing.ValidateFeature("FIELDDATA")) return null;
             bool doubledZones = false;
             List<Point> nPOINTS = new List<Point>();
-            bool utmCoordinates = true;
+            bool latLongInput = true;
 
             if (COORDS.Count < 2)
             {
@@ -791,7 +791,7 @@ namespace Teltano.FieldData
 
             if (!COORDS[0].IsLatLong())
             {
-                utmCoordinates = false;
+                latLongInput = false;
             }
             else
             {
@@ -833,7 +833,7 @@ namespace Teltano.FieldData
             for (int i = 0; i < COORDS.Count; i++)
             {
                 bool AddPt = false;
-                if (!utmCoordinates)
+                if (!latLongInput)
                 {
                     New = COORDS[i];
                 }
@@ -855,7 +855,7 @@ namespace Teltano.FieldData
                         // points were skipped since Old was last kept.
                         if (!clearInterpolation)
                         {
-                            if (!utmCoordinates)
+                            if (!latLongInput)
                             {
                                 var p = Old;
                                 if (nPOINTS.Count == 0 || p.X != nPOINTS.Last().X || p.Y != nPOINTS.Last().Y)
@@ -884,7 +884,7 @@ namespace Teltano.FieldData
                     // Old moves only when a point is kept, so distances here are measured from the
                     // last kept point.
                     Old = New;
-                    if (!utmCoordinates)
+                    if (!latLongInput)
                     {
                         var p = New;
                         if (nPOINTS.Count == 0 || p.X != nPOINTS.Last().X || p.Y != nPOINTS.Last().Y)
@@ -912,7 +912,7 @@ namespace Teltano.FieldData
         {
             if (!Licensing.ValidateFeature("FIELDDATA")) return null;
             bool doubledZones = false;
-            bool utmCoordinates = true;
+            bool latLongInput = true;
 
             if (COORDS.Count < 2)
             {
@@ -924,7 +924,7 @@ namespace Teltano.FieldData
 
             if (!COORDS[0].IsLatLong())
             {
-                utmCoordinates = false;
+                latLongInput = false;
             }
             else
             {
@@ -984,7 +984,7 @@ namespace Teltano.FieldData
                 {
                     isLast = true;
                 }
-                if (!utmCoordinates)
+                if (!latLongInput)
                 {
                     New = COORDS[i];
                     if (!isLast)
@@ -1027,7 +1027,7 @@ namespace Teltano.FieldData
                     }
                     if (COORDS.Count == 2)
                     {
-                        if (!utmCoordinates)
+                        if (!latLongInput)
                         {
                             var p = PolarPT(Old, direction, dist / 2);
                             if (nPOINTS.Count == 0 || p.X != nPOINTS.Last().X || p.Y != nPOINTS.Last().Y)
@@ -1043,7 +1043,7 @@ namespace Teltano.FieldData
                     }
                     else if (COORDS.Count > 2 && dist > DMAX & Math.Round(direction, 3) != Math.Round(nextDir, 3))
                     {
-                        if (!utmCoordinates)
+                        if (!latLongInput)
                         {
                             // These inserts skip the duplicate check used elsewhere. The offsets
                             // are in grid units, so for lat/long input they are applied after
@@ -1065,7 +1065,7 @@ namespace Teltano.FieldData
                         }
                     }
                 }
-                if (!utmCoordinates)
+                if (!latLongInput)
                 {
                     var p = New;
                     if (nPOINTS.Count == 0 || p.X != nPOINTS.Last().X || p.Y != nPOINTS.Last().Y)
