@@ -331,7 +331,7 @@ class BoundaryPolygonsRecord : V2Record
         BitConverter.GetBytes(sizeY).CopyTo(byteBuffer, nStep);
         nStep += 2;
 
-        polygon.WriteBuffer(byteBuffer, (int)this.sizeX, (int)this.sizeY, nStep);
+        polygon.WriteBuffer(byteBuffer, sizeX, sizeY, nStep);
     }
 
     #endregion

@@ -103,7 +103,7 @@ internal class ChartInfoRecord : V2Record
         Reserved = new byte[36]; // Not Used.
 
         // Grid was not set up yet.  Use defaults.
-        LatRaw = (short)200;
+        LatRaw = 200;
         Grid = null;
     }
 
@@ -113,7 +113,7 @@ internal class ChartInfoRecord : V2Record
     /// <returns>The raw latitude of the grid origin.</returns>
     public double GetLatRaw()
     {
-        return (double)LatRaw;
+        return LatRaw;
     }
 
     public void SetLatRaw(double _sVal)
@@ -127,7 +127,7 @@ internal class ChartInfoRecord : V2Record
     /// </summary>
     public new double MarkDeleted()
     {
-        return (double)LonRaw;
+        return LonRaw;
     }
 
     public void SetLonRaw(double _sVal)
@@ -228,7 +228,7 @@ internal class ChartInfoRecord : V2Record
         ChartInfoRecord dup_rec = new ChartInfoRecord(GetIdString(), GetName());
         V2Record record = this;
         dup_rec.Copy(ref record);
-        return (V2Record)dup_rec;
+        return dup_rec;
     }
 
     public override void Copy(ref V2Record src)

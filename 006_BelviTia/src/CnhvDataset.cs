@@ -280,7 +280,7 @@ class CnhvDataset : ICNHV2Dataset
                     EngineSource v2ExtPositionRecord = v2PositionRecord.GetTrip(i);
                     if (v2ExtPositionRecord != null && this.pointList != null)
                     {
-                        uint referenceTime = ((V2Record)v2ExtPositionRecord).GetId();
+                        uint referenceTime = v2ExtPositionRecord.GetId();
                         GpsPositionRecord v2Position = this.pointList.FindNext(referenceTime, ref lastPointIndex);
 
                         if (v2Position != null && gpsRecord != null)

@@ -34,7 +34,7 @@ class CottonLoadLog : DataFile {
         int nCount = GetRecordCount();
         if (index < 0 || index >= nCount) return null;
         CottonSample rec = (CottonSample)this.Records[index];
-        if (!((V2Record)rec).IsDeleted()) {
+        if (!rec.IsDeleted()) {
             return rec;
         }
         return null;

@@ -253,7 +253,7 @@ internal abstract class DataFile
             V2Record existing = null;
             // An id type of 0 means the record is matched by its id string. Otherwise it is
             // matched by its numeric id.
-            if ((int)source.GetIdType() == 0)
+            if (source.GetIdType() == 0)
             {
                 string text = source.GetIdString();
                 existing = this.FindRecordByName(text);

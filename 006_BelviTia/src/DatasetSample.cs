@@ -137,7 +137,7 @@ internal class DatasetSample : BelviTia.ICNHV2DatasetSample
             {
                 // Ranges whose status byte is zero are left out of both sums, so they neither add
                 // rate nor widen the divisor.
-                if ((byte)this.rateData.GetStatus(this.sectionIndex, index) != 0)
+                if (this.rateData.GetStatus(this.sectionIndex, index) != 0)
                 {
                     width = this.sectionData.GetRangeStep(this.sectionIndex, index);
                     tdsum = tdsum + (this.rateData.GetStartTime(this.sectionIndex, index) * width);
@@ -1263,7 +1263,7 @@ internal class DatasetSample : BelviTia.ICNHV2DatasetSample
             }
             else if (this.transportData != null)
             {
-                return ((V2Record)this.transportData).GetTimestamp();
+                return transportData.GetTimestamp();
             }
             else
             {

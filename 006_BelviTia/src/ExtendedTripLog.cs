@@ -42,7 +42,7 @@ class ExtendedTripLog : DataFile {
         int nCount = GetRecordCount();
         if (index < 0 || index >= nCount) return null;
         EngineSource rec = (EngineSource)this.Records[index];
-        if (!((V2Record)rec).IsDeleted()) {
+        if (!rec.IsDeleted()) {
             return rec;
         }
         return null;

@@ -74,7 +74,7 @@ internal class FarmSetupFile : DataFile
         // before "/Farms" in the path. This assumes "/Farms" is present and at least 8 characters
         // in; otherwise Substring throws.
         if (base.GetRecordCount() != 1)
-            Records.Add((V2Record)new FarmSetupRecord(FilePath.Substring(FilePath.IndexOf("/Farms", System.StringComparison.CurrentCultureIgnoreCase) - 8, 8), V2_SUID.GenerateSUID()));
+            Records.Add(new FarmSetupRecord(FilePath.Substring(FilePath.IndexOf("/Farms", System.StringComparison.CurrentCultureIgnoreCase) - 8, 8), V2_SUID.GenerateSUID()));
 
         // Despite its name, this returns the first record not deleted; it does not write anything.
         FarmSetupRecord f = this.Save();

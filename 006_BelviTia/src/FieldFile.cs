@@ -149,7 +149,7 @@ internal class FieldFile : DataFile
         for (int i = 0; i < count; i++)
         {
             TaskFile item = other.GetReferenceFile(i);
-            if (FindReferenceFile(((V2Record)item.GetFileHeader()).GetIdString()) == null)
+            if (FindReferenceFile(item.GetFileHeader().GetIdString()) == null)
             {
                 TaskFile copy = (TaskFile)item.Duplicate(GetRecordType(), true);
                 ReferenceFiles.Add(copy);
@@ -267,7 +267,7 @@ internal class FieldFile : DataFile
         {
             taskFile = ReferenceFiles[i];
             FileHeader header = taskFile.GetFileHeader();
-            if (header != null && ((V2Record)header).GetIdString() == id)
+            if (header != null && header.GetIdString() == id)
             {
                 return taskFile;
             }
@@ -277,7 +277,7 @@ internal class FieldFile : DataFile
     public TaskFile AddReferenceFile(TaskFile file)
     {
         TaskFile result = null;
-        string id = ((V2Record)file.GetFileHeader()).GetIdString();
+        string id = file.GetFileHeader().GetIdString();
         if (this.FindReferenceFile(id) == null)
         {
             result = (TaskFile)file.Duplicate(this.GetRecordType(), true);
@@ -613,7 +613,7 @@ internal class FieldFile : DataFile
             TaskFile sourceTask = source.GetReferenceFile(i);
             if (sourceTask != null)
             {
-                TaskFile task = this.FindReferenceFile(((V2Record)sourceTask.GetFileHeader()).GetIdString());
+                TaskFile task = this.FindReferenceFile(sourceTask.GetFileHeader().GetIdString());
                 if (task != null)
                 {
                     task.MergeFrom(sourceTask);
@@ -642,7 +642,7 @@ internal class FieldFile : DataFile
         {
             if (ReferenceFiles[i] != null)
             {
-                ((DataFile)ReferenceFiles[i]).Save();
+                ReferenceFiles[i].Save();
             }
         }
         if (Polygons != null)

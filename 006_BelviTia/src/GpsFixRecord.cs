@@ -19,7 +19,7 @@ internal class GpsFixRecord : V2Record
   {
     this.header = header;
     this.idType = V2Record.V2IDTypes.IDAsUint32;
-    if (this.SupportsRecVersion((int) header.e))
+    if (this.SupportsRecVersion(header.e))
     {
       this.LatitudeRaw = reader.ReadInt32();
       this.LongitudeRaw = reader.ReadInt32();
@@ -36,21 +36,21 @@ internal class GpsFixRecord : V2Record
       this.Marker = reader.ReadChar();
     }
     else
-      reader.BaseStream.Seek((long) header.rl, System.IO.SeekOrigin.Current);
+      reader.BaseStream.Seek(header.rl, System.IO.SeekOrigin.Current);
   }
 
   protected GpsFixRecord()
   {
-    this.header = (RecordHeader) null;
+    this.header = null;
     this.idType = V2Record.V2IDTypes.IDAsUint32;
   }
 
   public override V2Record Duplicate()
   {
     GpsFixRecord copy = new GpsFixRecord();
-    V2Record self = (V2Record) this;
-    ((V2Record) copy).Copy(ref self);
-    return (V2Record) copy;
+    V2Record self = this;
+        copy.Copy(ref self);
+    return copy;
   }
 
   public override void Copy(ref V2Record source)
@@ -73,28 +73,28 @@ internal class GpsFixRecord : V2Record
   /// <summary>
   /// Latitude and longitude are stored in 1e-8 degrees, so 4512345678 would read as 45.12345678.
   /// </summary>
-  public new double Stamp() => System.Math.Round((double) this.LatitudeRaw * 1E-08, 8);
+  public new double Stamp() => System.Math.Round(LatitudeRaw * 1E-08, 8);
 
-  public new double MarkDeleted() => System.Math.Round((double) this.LongitudeRaw * 1E-08, 8);
+  public new double MarkDeleted() => System.Math.Round(LongitudeRaw * 1E-08, 8);
 
   /// <summary>
   /// Altitude is stored in millimetres, rounded to three decimals when read.
   /// </summary>
-  public new double IsDeleted() => System.Math.Round((double) this.AltitudeRaw * 0.001, 3);
+  public new double IsDeleted() => System.Math.Round(AltitudeRaw * 0.001, 3);
 
   /// <summary>
   /// The low nibble of the status byte holds one value and the high nibble holds the fix status.
   /// </summary>
-  public new int GetRecType() => (int) this.StatusByte & 15;
+  public new int GetRecType() => StatusByte & 15;
 
-  public new GpsPositionRecord.GPSFixStatus GetTimestamp() => (GpsPositionRecord.GPSFixStatus) ((int) this.StatusByte >> 4);
+  public new GpsPositionRecord.GPSFixStatus GetTimestamp() => (GpsPositionRecord.GPSFixStatus) (StatusByte >> 4);
 
   public new int GetIdType() => this.Age;
 
   /// <summary>
   /// Dilution is stored in tenths, so 15 reads as 1.5.
   /// </summary>
-  public new double GetId() => System.Math.Round((double) this.Dilution * 0.1, 1);
+  public new double GetId() => System.Math.Round(Dilution * 0.1, 1);
 
   public new string GetIdString() => this.Code;
 
@@ -109,22 +109,22 @@ internal class GpsFixRecord : V2Record
     if (buffer.Length < this.ByteBufferLength())
       return;
     int offset = 0;
-    System.BitConverter.GetBytes(this.LatitudeRaw).CopyTo((System.Array) buffer, offset);
+    System.BitConverter.GetBytes(this.LatitudeRaw).CopyTo(buffer, offset);
     offset += 4;
-    System.BitConverter.GetBytes(this.LongitudeRaw).CopyTo((System.Array) buffer, offset);
+    System.BitConverter.GetBytes(this.LongitudeRaw).CopyTo(buffer, offset);
     offset += 4;
-    System.BitConverter.GetBytes(this.AltitudeRaw).CopyTo((System.Array) buffer, offset);
+    System.BitConverter.GetBytes(this.AltitudeRaw).CopyTo(buffer, offset);
     offset += 4;
     buffer[offset] = this.StatusByte;
     offset++;
-    System.BitConverter.GetBytes(this.Age).CopyTo((System.Array) buffer, offset);
+    System.BitConverter.GetBytes(this.Age).CopyTo(buffer, offset);
     offset += 4;
-    System.BitConverter.GetBytes(this.Dilution).CopyTo((System.Array) buffer, offset);
+    System.BitConverter.GetBytes(this.Dilution).CopyTo(buffer, offset);
     offset += 2;
     // Code and station must already fit 8 and 18 bytes; longer text would spill past its field.
-    System.Text.Encoding.ASCII.GetBytes(this.Code).CopyTo((System.Array) buffer, offset);
+    System.Text.Encoding.ASCII.GetBytes(this.Code).CopyTo(buffer, offset);
     offset += 8;
-    TextEncodings.Default.GetBytes(this.Station).CopyTo((System.Array) buffer, offset);
+    TextEncodings.Default.GetBytes(this.Station).CopyTo(buffer, offset);
     offset += 18;
     buffer[offset] = System.Convert.ToByte(this.Marker);
   }

@@ -12,28 +12,28 @@ internal class HandshakeRecord : V2Record
   {
     this.header = header;
     this.idType = V2Record.V2IDTypes.IDAsstring;
-    if (this.SupportsRecVersion((int) header.e))
+    if (this.SupportsRecVersion(header.e))
     {
       this.Flags = reader.ReadByte();
       this.Label = System.Text.Encoding.ASCII.GetString(reader.ReadBytes(5)).TrimEnd(new char[1]);
     }
     else
-      reader.BaseStream.Seek((long) header.rl, System.IO.SeekOrigin.Current);
+      reader.BaseStream.Seek(header.rl, System.IO.SeekOrigin.Current);
   }
 
   public HandshakeRecord(string id)
   {
     this.InitFromString(id, StringResources.LookupString(11603), V2Record.V2RecTypes.UserHandshake);
-    this.Flags = (byte) 0;
+    this.Flags = 0;
     this.Label = StringResources.LookupString(11626);
   }
 
   public override V2Record Duplicate()
   {
     HandshakeRecord copy = new HandshakeRecord(this.GetIdString());
-    V2Record self = (V2Record) this;
-    ((V2Record) copy).Copy(ref self);
-    return (V2Record) copy;
+    V2Record self = this;
+        copy.Copy(ref self);
+    return copy;
   }
 
   public override void Copy(ref V2Record source)
@@ -47,18 +47,18 @@ internal class HandshakeRecord : V2Record
   /// <summary>
   /// Bit 0 of the flag byte is the archived marker.
   /// </summary>
-  public bool IsArchived() => System.Convert.ToBoolean((int) this.Flags & (int) IS_ARCHIVED);
+  public bool IsArchived() => System.Convert.ToBoolean(Flags & IS_ARCHIVED);
 
   public void SetArchived(bool archived)
   {
     if (archived)
     {
-      this.Flags = System.BitConverter.GetBytes((int) this.Flags | (int) IS_ARCHIVED)[0];
+      this.Flags = System.BitConverter.GetBytes(Flags | IS_ARCHIVED)[0];
     }
     else
     {
       // Clearing resets every flag bit, not only the archived bit.
-      this.Flags = (byte) 0;
+      this.Flags = 0;
     }
   }
 
@@ -67,7 +67,7 @@ internal class HandshakeRecord : V2Record
   public new void IsDeleted()
   {
     this.InitFromString(BelviTia.V2_SUID.GenerateSUID(), StringResources.LookupString(11622), V2Record.V2RecTypes.UserHandshake);
-    this.Flags = (byte) 0;
+    this.Flags = 0;
     this.Label = StringResources.LookupString(11645);
   }
 
@@ -86,6 +86,6 @@ internal class HandshakeRecord : V2Record
     offset++;
     // The label is cut to five characters so it fits the fixed field after the flag byte.
     byte[] bytes = System.Text.Encoding.ASCII.GetBytes(this.Label.Length < 5 ? this.Label : this.Label.Substring(0, 5));
-    bytes.CopyTo((System.Array) buffer, offset);
+    bytes.CopyTo(buffer, offset);
   }
 }

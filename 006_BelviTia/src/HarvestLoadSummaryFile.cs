@@ -45,10 +45,10 @@ internal class HarvestLoadSummaryFile : DataFile
         if (l == null)
             return false;
 
-        if (V2_SUID.IsSUIDValid(((V2Record)l).GetName()) == false)
+        if (V2_SUID.IsSUIDValid(l.GetName()) == false)
             return false;
 
-        System.DateTime dt = ((V2Record)l).GetTimestamp();
+        System.DateTime dt = l.GetTimestamp();
 
         // Timestamps outside the years 1999 to 2050 are treated as corrupt.
         if (dt.Year < 1999 || dt.Year > 2050)

@@ -14,7 +14,7 @@ internal class MarkerRecord : V2Record
   {
     this.header = header;
     this.idType = V2Record.V2IDTypes.IDAsstring;
-    if (this.SupportsRecVersion((int) header.e))
+    if (this.SupportsRecVersion(header.e))
     {
       byte[] bytes = reader.ReadBytes(18);
       this.Name = TextEncodings.Default.GetString(bytes).TrimEnd(new char[1]);
@@ -23,7 +23,7 @@ internal class MarkerRecord : V2Record
       this.Flags = reader.ReadByte();
     }
     else
-      reader.BaseStream.Seek((long) header.rl, System.IO.SeekOrigin.Current);
+      reader.BaseStream.Seek(header.rl, System.IO.SeekOrigin.Current);
   }
 
   public MarkerRecord(string id, string name)
@@ -32,8 +32,8 @@ internal class MarkerRecord : V2Record
     this.idType = V2Record.V2IDTypes.IDAsstring;
     // A new marker starts with kind 255, index 0 and no flags.
     this.Kind = byte.MaxValue;
-    this.Flags = (byte) 0;
-    this.Index = (byte) 0;
+    this.Flags = 0;
+    this.Index = 0;
   }
 
   protected MarkerRecord()
@@ -43,9 +43,9 @@ internal class MarkerRecord : V2Record
   public override V2Record Duplicate()
   {
     MarkerRecord copy = new MarkerRecord();
-    V2Record self = (V2Record) this;
-    ((V2Record) copy).Copy(ref self);
-    return (V2Record) copy;
+    V2Record self = this;
+        copy.Copy(ref self);
+    return copy;
   }
 
   public override void Copy(ref V2Record source)
@@ -68,14 +68,14 @@ internal class MarkerRecord : V2Record
   /// <summary>
   /// Bit 0 of the flag byte is the latched marker.
   /// </summary>
-  public new bool MarkDeleted() => ((int) this.Flags & (int) LATCHED_FLAG) > 0;
+  public new bool MarkDeleted() => (Flags & LATCHED_FLAG) > 0;
 
   public void SetLatched(bool latched)
   {
     if (latched)
       this.Flags |= LATCHED_FLAG;
     else
-      this.Flags &= (byte) ~(int) LATCHED_FLAG;
+      this.Flags &= (byte) ~LATCHED_FLAG;
   }
 
   public new byte GetRecType() => this.Index;
@@ -83,7 +83,7 @@ internal class MarkerRecord : V2Record
   public void SetIndex(byte index)
   {
     // Indexes above 12 are ignored and the previous index is kept.
-    if ((int) index > 12)
+    if (index > 12)
       return;
     this.Index = index;
   }
@@ -102,7 +102,7 @@ internal class MarkerRecord : V2Record
     // A null name is written as an empty, all-padding field.
     if (this.Name == null)
       this.Name = string.Empty;
-    TextEncodings.Default.GetBytes(this.Name).CopyTo((System.Array) buffer, offset);
+    TextEncodings.Default.GetBytes(this.Name).CopyTo(buffer, offset);
     offset += 18;
     buffer[offset] = this.Kind;
     offset++;

@@ -9,12 +9,12 @@ internal class MultiSwathSetupRecord : GuidanceNative
   {
     this.header = header;
     this.idType = V2Record.V2IDTypes.IDAsstring;
-    this.g = (PolygonSpatial) null;
-    this.ad = (byte[]) null;
+    this.g = null;
+    this.ad = null;
     this.ae = 0;
-    if (this.SupportsRecVersion((int) header.e))
+    if (this.SupportsRecVersion(header.e))
     {
-      if ((int) header.e == 1)
+      if (header.e == 1)
       {
         this.p = reader.ReadByte();
         this.q = System.Text.Encoding.ASCII.GetString(reader.ReadBytes(8), 0, 8).TrimEnd(new char[1]);
@@ -39,7 +39,7 @@ internal class MultiSwathSetupRecord : GuidanceNative
         // already be loaded before it.
         this.g = new PolygonSpatial(reader, this.ReferenceLatitude(), this.ReferenceLongitude());
       }
-      else if ((int) header.e == 2)
+      else if (header.e == 2)
       {
         this.e = reader.ReadInt16();
         this.f = reader.ReadInt16();
@@ -49,15 +49,15 @@ internal class MultiSwathSetupRecord : GuidanceNative
       }
     }
     else
-      reader.BaseStream.Seek((long) header.rl, System.IO.SeekOrigin.Current);
+      reader.BaseStream.Seek(header.rl, System.IO.SeekOrigin.Current);
   }
 
   public MultiSwathSetupRecord(SwathSetup setup)
   {
-    this.g = (PolygonSpatial) null;
-    this.ad = (byte[]) null;
+    this.g = null;
+    this.ad = null;
     this.ae = 0;
-    this.p = (byte) 0;
+    this.p = 0;
     this.InitFromString(setup.GetIdString(), setup.GetName(), V2Record.V2RecTypes.AutoGuidanceMultiSwathSetup);
     this.SwathName(setup.SwathName());
     this.SwathType(setup.SwathType());
@@ -84,43 +84,43 @@ internal class MultiSwathSetupRecord : GuidanceNative
   public MultiSwathSetupRecord(string id, string name)
   {
     this.InitFromString(id, name, V2Record.V2RecTypes.AutoGuidanceMultiSwathSetup);
-    this.tr = (byte) 9;
-    this.ts = (byte) 15;
+    this.tr = 9;
+    this.ts = 15;
     this.d = 0;
     // 200 marks the reference point as unset; SnapReferenceToFirstPoint replaces it with the first
     // polygon point.
-    this.e = (short) 200;
-    this.f = (short) 200;
-    this.h = (short) 2007;
+    this.e = 200;
+    this.f = 200;
+    this.h = 2007;
     // Each timestamp default holds five bytes of 1.
-    this.i = new byte[5]{ (byte) 1, (byte) 1, (byte) 1, (byte) 1, (byte) 1 };
-    this.j = (short) 2007;
-    this.k = new byte[5]{ (byte) 1, (byte) 1, (byte) 1, (byte) 1, (byte) 1 };
+    this.i = new byte[5]{ 1, 1, 1, 1, 1 };
+    this.j = 2007;
+    this.k = new byte[5]{ 1, 1, 1, 1, 1 };
     this.g = new PolygonSpatial(BelviTia.V2_PolygonDirection.V2_DirectionUndefined, BelviTia.V2_PolygonType.V2_External);
-    this.l = (byte) 1;
-    this.m = (byte) 0;
+    this.l = 1;
+    this.m = 0;
     this.n = new byte[32];
     this.o = new byte[46];
     this.ae = 0;
-    this.ad = (byte[]) null;
-    this.p = (byte) 0;
+    this.ad = null;
+    this.p = 0;
     this.r = 0U;
     this.s = 0U;
     this.t = 0U;
-    this.u = (ushort) 0;
-    this.v = (short) 0;
+    this.u = 0;
+    this.v = 0;
     this.w = new CompactTimestamp();
     this.x = new CompactTimestamp();
-    this.y = (byte) 0;
-    this.z = (byte) 0;
+    this.y = 0;
+    this.z = 0;
   }
 
   public override V2Record Duplicate()
   {
     MultiSwathSetupRecord copy = new MultiSwathSetupRecord(this.GetIdString(), this.GetName());
-    V2Record self = (V2Record) this;
-    ((V2Record) copy).Copy(ref self);
-    return (V2Record) copy;
+    V2Record self = this;
+        copy.Copy(ref self);
+    return copy;
   }
 
   public override void Copy(ref V2Record source)
@@ -136,12 +136,12 @@ internal class MultiSwathSetupRecord : GuidanceNative
     // The polygon is deep-copied; the fixed-size byte arrays are copied into this record's own
     // arrays, which must be at least as long as the source's.
     this.g = (PolygonSpatial) other.g.Duplicate();
-    other.n.CopyTo((System.Array) this.n, 0);
-    other.o.CopyTo((System.Array) this.o, 0);
+    other.n.CopyTo(n, 0);
+    other.o.CopyTo(o, 0);
     this.l = other.l;
     this.m = other.m;
-    other.k.CopyTo((System.Array) this.k, 0);
-    other.i.CopyTo((System.Array) this.i, 0);
+    other.k.CopyTo(k, 0);
+    other.i.CopyTo(i, 0);
     this.j = other.j;
     this.h = other.h;
     this.p = other.p;
@@ -161,12 +161,12 @@ internal class MultiSwathSetupRecord : GuidanceNative
     {
       this.ae = other.ae;
       this.ad = new byte[this.ae];
-      other.ad.CopyTo((System.Array) this.ad, 0);
+      other.ad.CopyTo(ad, 0);
     }
     else
     {
       this.ae = 0;
-      this.ad = (byte[]) null;
+      this.ad = null;
     }
   }
 
@@ -198,7 +198,7 @@ internal class MultiSwathSetupRecord : GuidanceNative
     base.Stamp();
   }
 
-  public override double RemarkDistance() => System.Math.Round((double) this.d * 0.001, 3);
+  public override double RemarkDistance() => System.Math.Round(d * 0.001, 3);
 
   public override void RemarkDistance(double value)
   {
@@ -210,7 +210,7 @@ internal class MultiSwathSetupRecord : GuidanceNative
   /// <summary>
   /// The reference point is held as whole degrees; fractions are dropped when set.
   /// </summary>
-  public override double ReferenceLatitude() => (double) this.e;
+  public override double ReferenceLatitude() => e;
 
   public override void ReferenceLatitude(double value)
   {
@@ -218,7 +218,7 @@ internal class MultiSwathSetupRecord : GuidanceNative
     base.Stamp();
   }
 
-  public override double ReferenceLongitude() => (double) this.f;
+  public override double ReferenceLongitude() => f;
 
   public override void ReferenceLongitude(double value)
   {
@@ -238,7 +238,7 @@ internal class MultiSwathSetupRecord : GuidanceNative
   /// A year offset of 0 means no time was set and returns DateTime's default; otherwise the year is
   /// 1970 plus the offset.
   /// </summary>
-  public override System.DateTime ModifedTime() => this.x.YearOffset != (byte) 0 ? new System.DateTime((int) this.x.YearOffset + 1970, (int) this.x.Month, (int) this.x.Day, (int) this.x.Hour, (int) this.x.Minute, (int) this.x.Second) : new System.DateTime();
+  public override System.DateTime ModifedTime() => this.x.YearOffset != 0 ? new System.DateTime(x.YearOffset + 1970, x.Month, x.Day, x.Hour, x.Minute, x.Second) : new System.DateTime();
 
   public override void ModifedTime(System.DateTime value)
   {
@@ -252,7 +252,7 @@ internal class MultiSwathSetupRecord : GuidanceNative
     base.Stamp();
   }
 
-  public override System.DateTime CreatedTime() => this.w.YearOffset != (byte) 0 ? new System.DateTime((int) this.w.YearOffset + 1970, (int) this.w.Month, (int) this.w.Day, (int) this.w.Hour, (int) this.w.Minute, (int) this.w.Second) : new System.DateTime();
+  public override System.DateTime CreatedTime() => this.w.YearOffset != 0 ? new System.DateTime(w.YearOffset + 1970, w.Month, w.Day, w.Hour, w.Minute, w.Second) : new System.DateTime();
 
   public override void CreatedTime(System.DateTime value)
   {
@@ -267,7 +267,7 @@ internal class MultiSwathSetupRecord : GuidanceNative
   /// <summary>
   /// Heading is stored in 1e-5 degrees; the all-ones value reads as 0.
   /// </summary>
-  public override double Heading() => (long) this.r != (long) uint.MaxValue ? System.Math.Round((double) this.r * 1E-05, 5) : 0.0;
+  public override double Heading() => r != (long) uint.MaxValue ? System.Math.Round(r * 1E-05, 5) : 0.0;
 
   public override void Heading(double value)
   {
@@ -279,7 +279,7 @@ internal class MultiSwathSetupRecord : GuidanceNative
     base.Stamp();
   }
 
-  public override double CircleRadius() => (long) this.s != (long) uint.MaxValue ? System.Math.Round((double) this.s * 0.001, 3) : 0.0;
+  public override double CircleRadius() => s != (long) uint.MaxValue ? System.Math.Round(s * 0.001, 3) : 0.0;
 
   public override void CircleRadius(double value)
   {
@@ -291,7 +291,7 @@ internal class MultiSwathSetupRecord : GuidanceNative
     base.Stamp();
   }
 
-  public override double SwathWidth() => (long) this.t != (long) uint.MaxValue ? System.Math.Round((double) this.t * 0.001, 3) : 0.0;
+  public override double SwathWidth() => t != (long) uint.MaxValue ? System.Math.Round(t * 0.001, 3) : 0.0;
 
   public override void SwathWidth(double value)
   {
@@ -306,18 +306,18 @@ internal class MultiSwathSetupRecord : GuidanceNative
   /// Minimum turning radius is stored in tenths in 16 bits, so 6.5 becomes 65; the all-ones value
   /// reads as 0.
   /// </summary>
-  public override double MinTurningRadius() => (int) this.u != (int) ushort.MaxValue ? System.Math.Round((double) this.u * 0.1, 1) : 0.0;
+  public override double MinTurningRadius() => u != ushort.MaxValue ? System.Math.Round(u * 0.1, 1) : 0.0;
 
   public override void MinTurningRadius(double value)
   {
     if (value < 0.0)
-      this.u = (ushort) 0;
+      this.u = 0;
     else
       this.u = (ushort) System.Math.Round(value / 0.1, 0);
     base.Stamp();
   }
 
-  public override int NumHeadlands() => (int) this.m;
+  public override int NumHeadlands() => m;
 
   public override void NumHeadlands(int value)
   {
@@ -325,7 +325,7 @@ internal class MultiSwathSetupRecord : GuidanceNative
     base.Stamp();
   }
 
-  public override int NumSkippedSwaths() => (int) this.y;
+  public override int NumSkippedSwaths() => y;
 
   public override void NumSkippedSwaths(int value)
   {
@@ -333,7 +333,7 @@ internal class MultiSwathSetupRecord : GuidanceNative
     base.Stamp();
   }
 
-  public override int LastSkippedSwathNum() => (int) this.v;
+  public override int LastSkippedSwathNum() => v;
 
   public override void LastSkippedSwathNum(int value)
   {
@@ -351,7 +351,7 @@ internal class MultiSwathSetupRecord : GuidanceNative
     base.Stamp();
   }
 
-  public override int SwathNumber() => (int) this.z;
+  public override int SwathNumber() => z;
 
   public override void SwathNumber(int value)
   {
@@ -366,7 +366,7 @@ internal class MultiSwathSetupRecord : GuidanceNative
   public void SnapReferenceToFirstPoint()
   {
     // The reference is moved only while one of its coordinates still holds the unset value 200.
-    if ((int) this.e != 200 && (int) this.f != 200)
+    if (e != 200 && f != 200)
       return;
     // Needs at least one polygon point.
     PointSpatial firstPoint = this.g.GetPoint(0);
@@ -404,61 +404,61 @@ internal class MultiSwathSetupRecord : GuidanceNative
   /// <summary>
   /// Version 1 bodies have 99 fixed bytes before the polygon and version 2 bodies 38.
   /// </summary>
-  protected override int ByteBufferLength() => (int) this.header.e == 1 ? 99 + this.g.ByteBufferLength() : 38 + this.g.ByteBufferLength();
+  protected override int ByteBufferLength() => header.e == 1 ? 99 + this.g.ByteBufferLength() : 38 + this.g.ByteBufferLength();
 
   protected override void BuildByteBuffer(ref byte[] buffer)
   {
     if (buffer.Length < this.ByteBufferLength())
       return;
     int offset = 0;
-    if ((int) this.header.e == 1)
+    if (header.e == 1)
     {
       buffer[offset] = this.p;
       offset++;
-      System.Text.Encoding.ASCII.GetBytes(this.q).CopyTo((System.Array) buffer, offset);
+      System.Text.Encoding.ASCII.GetBytes(this.q).CopyTo(buffer, offset);
       offset += 8;
-      TextEncodings.Default.GetBytes(this.tq).CopyTo((System.Array) buffer, offset);
+      TextEncodings.Default.GetBytes(this.tq).CopyTo(buffer, offset);
       offset += 18;
       buffer[offset] = this.tr;
       offset++;
-      this.w.ToBytes().CopyTo((System.Array) buffer, offset);
+      this.w.ToBytes().CopyTo(buffer, offset);
       offset += this.w.GetSize();
-      this.x.ToBytes().CopyTo((System.Array) buffer, offset);
+      this.x.ToBytes().CopyTo(buffer, offset);
       offset += this.x.GetSize();
       buffer[offset] = this.ts;
       offset++;
-      System.BitConverter.GetBytes(this.d).CopyTo((System.Array) buffer, offset);
+      System.BitConverter.GetBytes(this.d).CopyTo(buffer, offset);
       offset += 4;
-      System.BitConverter.GetBytes(this.r).CopyTo((System.Array) buffer, offset);
+      System.BitConverter.GetBytes(this.r).CopyTo(buffer, offset);
       offset += 4;
-      System.BitConverter.GetBytes(this.s).CopyTo((System.Array) buffer, offset);
+      System.BitConverter.GetBytes(this.s).CopyTo(buffer, offset);
       offset += 4;
-      System.BitConverter.GetBytes(this.t).CopyTo((System.Array) buffer, offset);
+      System.BitConverter.GetBytes(this.t).CopyTo(buffer, offset);
       offset += 4;
-      System.BitConverter.GetBytes(this.u).CopyTo((System.Array) buffer, offset);
+      System.BitConverter.GetBytes(this.u).CopyTo(buffer, offset);
       offset += 2;
       buffer[offset] = this.m;
       offset++;
       buffer[offset] = this.y;
       offset++;
-      System.BitConverter.GetBytes(this.v).CopyTo((System.Array) buffer, offset);
+      System.BitConverter.GetBytes(this.v).CopyTo(buffer, offset);
       offset += 2;
-      System.BitConverter.GetBytes(this.e).CopyTo((System.Array) buffer, offset);
+      System.BitConverter.GetBytes(this.e).CopyTo(buffer, offset);
       offset += 2;
-      System.BitConverter.GetBytes(this.f).CopyTo((System.Array) buffer, offset);
+      System.BitConverter.GetBytes(this.f).CopyTo(buffer, offset);
       offset += 2;
-      this.n.CopyTo((System.Array) buffer, offset);
+      this.n.CopyTo(buffer, offset);
       offset += 32;
     }
     else
     {
-      System.BitConverter.GetBytes(this.e).CopyTo((System.Array) buffer, offset);
+      System.BitConverter.GetBytes(this.e).CopyTo(buffer, offset);
       offset += 2;
-      System.BitConverter.GetBytes(this.f).CopyTo((System.Array) buffer, offset);
+      System.BitConverter.GetBytes(this.f).CopyTo(buffer, offset);
       offset += 2;
-      System.BitConverter.GetBytes(this.z).CopyTo((System.Array) buffer, offset);
+      System.BitConverter.GetBytes(this.z).CopyTo(buffer, offset);
       offset += 2;
-      this.n.CopyTo((System.Array) buffer, offset);
+      this.n.CopyTo(buffer, offset);
       offset += 32;
     }
     // The polygon is written last, relative to the reference point, at the offset reached by the

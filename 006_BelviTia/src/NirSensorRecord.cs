@@ -12,14 +12,14 @@ internal class NirSensorRecord : V2Record, BelviTia.ICNHV2NIRSensor
   {
     this.header = header;
     this.idType = V2Record.V2IDTypes.IDAsUint32;
-    if (this.SupportsRecVersion((int) header.e))
+    if (this.SupportsRecVersion(header.e))
     {
       this.Format = reader.ReadByte();
       this.ConstituentCount = reader.ReadByte();
       // A count of 255 means no entries follow, and the list stays empty.
-      if ((int) this.ConstituentCount == (int) byte.MaxValue)
+      if (ConstituentCount == byte.MaxValue)
         return;
-      for (int index = 0; index < (int) this.ConstituentCount; ++index)
+      for (int index = 0; index < ConstituentCount; ++index)
       {
         NirConstituentEntry entry = new NirConstituentEntry();
         entry.a(reader);
@@ -27,12 +27,12 @@ internal class NirSensorRecord : V2Record, BelviTia.ICNHV2NIRSensor
       }
     }
     else
-      reader.BaseStream.Seek((long) header.rl, System.IO.SeekOrigin.Current);
+      reader.BaseStream.Seek(header.rl, System.IO.SeekOrigin.Current);
   }
 
   protected NirSensorRecord()
   {
-    this.header = (RecordHeader) null;
+    this.header = null;
     this.idType = V2Record.V2IDTypes.IDAsUint32;
   }
 
@@ -49,16 +49,16 @@ internal class NirSensorRecord : V2Record, BelviTia.ICNHV2NIRSensor
         if (entry.e() != 0)
           constituentTypeList.Add(entry.e());
       }
-      return (System.Collections.Generic.IReadOnlyList<BelviTia.CNHV2NIRConstituentType>) constituentTypeList.AsReadOnly();
+      return constituentTypeList.AsReadOnly();
     }
   }
 
   public override V2Record Duplicate()
   {
     NirSensorRecord copy = new NirSensorRecord();
-    V2Record self = (V2Record) this;
-    ((V2Record) copy).Copy(ref self);
-    return (V2Record) copy;
+    V2Record self = this;
+        copy.Copy(ref self);
+    return copy;
   }
 
   public override void Copy(ref V2Record source)
@@ -68,23 +68,23 @@ internal class NirSensorRecord : V2Record, BelviTia.ICNHV2NIRSensor
     this.Format = other.Format;
     this.ConstituentCount = other.ConstituentCount;
     // The list is new but the entries are shared with the source record.
-    this.ConstituentRecords = new System.Collections.Generic.List<NirConstituentEntry>((System.Collections.Generic.IEnumerable<NirConstituentEntry>) other.ConstituentRecords);
+    this.ConstituentRecords = new System.Collections.Generic.List<NirConstituentEntry>(other.ConstituentRecords);
   }
 
   public int GetConstituentCount() => this.Constituents.Count;
 
-  public bool HasConstituent(BelviTia.CNHV2NIRConstituentType constituent) => this.ConstituentRecords.Find((System.Predicate<NirConstituentEntry>) (t => t.e() == constituent)) != null;
+  public bool HasConstituent(BelviTia.CNHV2NIRConstituentType constituent) => this.ConstituentRecords.Find(t => t.e() == constituent) != null;
 
   public double PercentDry(BelviTia.CNHV2NIRConstituentType constituent)
   {
-    NirConstituentEntry entry = this.ConstituentRecords.Find((System.Predicate<NirConstituentEntry>) (t => t.e() == constituent));
+    NirConstituentEntry entry = this.ConstituentRecords.Find(t => t.e() == constituent);
     // A constituent that is absent reads as 0 percent.
     if (entry == null)
       return 0.0;
     double percent = entry.f();
     // Version 1 files store values differently: RFV is scaled by 10, and dry moisture is taken
     // from the fresh field.
-    if ((int) this.header.e == 1)
+    if (header.e == 1)
     {
       if (constituent == BelviTia.CNHV2NIRConstituentType.RFV)
         percent *= 10.0;
@@ -96,11 +96,11 @@ internal class NirSensorRecord : V2Record, BelviTia.ICNHV2NIRSensor
 
   public double PercentFresh(BelviTia.CNHV2NIRConstituentType constituent)
   {
-    NirConstituentEntry entry = this.ConstituentRecords.Find((System.Predicate<NirConstituentEntry>) (t => t.e() == constituent));
+    NirConstituentEntry entry = this.ConstituentRecords.Find(t => t.e() == constituent);
     if (entry == null)
       return 0.0;
     double percent = entry.g();
-    if ((int) this.header.e == 1)
+    if (header.e == 1)
     {
       if (constituent == BelviTia.CNHV2NIRConstituentType.RFV)
         percent *= 10.0;
@@ -115,7 +115,7 @@ internal class NirSensorRecord : V2Record, BelviTia.ICNHV2NIRSensor
   /// <summary>
   /// Every version up to 2 is accepted, including 0.
   /// </summary>
-  protected override bool SupportsRecVersion(int version) => version <= (int) this.GetDefaultRecVersion();
+  protected override bool SupportsRecVersion(int version) => version <= this.GetDefaultRecVersion();
 
   protected override int ByteBufferLength()
   {

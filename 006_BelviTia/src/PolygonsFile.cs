@@ -69,7 +69,7 @@ internal class PolygonsFile : DataFile
                 polygons.InitSizeFromFirstPoint();
             }
             // This dereferences the record even when GetPolygonsRecord returned null.
-            V2Record record = (V2Record)polygons;
+            V2Record record = polygons;
             if (recordName != record.GetName())
             {
                 recordName = record.GetName();

@@ -18,7 +18,7 @@ internal class PositionRecord : V2Record
   {
     this.header = header;
     this.idType = V2Record.V2IDTypes.IDAsUint32;
-    if (this.SupportsRecVersion((int) header.e))
+    if (this.SupportsRecVersion(header.e))
     {
       this.Quality = reader.ReadByte();
       byte[] bytes = reader.ReadBytes(18);
@@ -33,21 +33,21 @@ internal class PositionRecord : V2Record
       this.LongitudeRaw = reader.ReadUInt32();
     }
     else
-      reader.BaseStream.Seek((long) header.rl, System.IO.SeekOrigin.Current);
+      reader.BaseStream.Seek(header.rl, System.IO.SeekOrigin.Current);
   }
 
   protected PositionRecord()
   {
-    this.header = (RecordHeader) null;
+    this.header = null;
     this.idType = V2Record.V2IDTypes.IDAsUint32;
   }
 
   public override V2Record Duplicate()
   {
     PositionRecord copy = new PositionRecord();
-    V2Record self = (V2Record) this;
-    ((V2Record) copy).Copy(ref self);
-    return (V2Record) copy;
+    V2Record self = this;
+        copy.Copy(ref self);
+    return copy;
   }
 
   public override void Copy(ref V2Record source)
@@ -64,11 +64,11 @@ internal class PositionRecord : V2Record
     this.LongitudeRaw = other.LongitudeRaw;
   }
 
-  public int GetQuality() => (int) this.Quality;
+  public int GetQuality() => Quality;
 
   public new string Stamp() => this.Identifier;
 
-  public new int MarkDeleted() => (int) this.Mode;
+  public new int MarkDeleted() => Mode;
 
   /// <summary>
   /// A raw value of all ones (uint.MaxValue) means "no value" and is returned as -1.
@@ -80,17 +80,17 @@ internal class PositionRecord : V2Record
   /// <summary>
   /// Speed is stored in thousandths, so 12500 reads as 12.5; the all-ones value reads as 0.
   /// </summary>
-  public new double GetTimestamp() => (int) this.SpeedRaw != -1 ? (double) this.SpeedRaw * 0.001 : 0.0;
+  public new double GetTimestamp() => (int) this.SpeedRaw != -1 ? SpeedRaw * 0.001 : 0.0;
 
   /// <summary>
   /// Latitude is stored as an unsigned offset in 1e-7 degrees from -90, so 900000000 reads as 0.0.
   /// </summary>
-  public new double GetIdType() => (int) this.LatitudeRaw != -1 ? (double) this.LatitudeRaw * 1E-07 - 90.0 : 0.0;
+  public new double GetIdType() => (int) this.LatitudeRaw != -1 ? LatitudeRaw * 1E-07 - 90.0 : 0.0;
 
   /// <summary>
   /// Longitude uses the same scale offset from -180, so 1800000000 reads as 0.0.
   /// </summary>
-  public new double GetId() => (int) this.LongitudeRaw != -1 ? (double) this.LongitudeRaw * 1E-07 - 180.0 : 0.0;
+  public new double GetId() => (int) this.LongitudeRaw != -1 ? LongitudeRaw * 1E-07 - 180.0 : 0.0;
 
   protected override byte GetDefaultRecVersion() => 2;
 
@@ -109,8 +109,8 @@ internal class PositionRecord : V2Record
     byte[] array = new byte[18];
     // Only the first 18 bytes are ever written; a shorter identifier leaves the rest as zero
     // padding.
-    TextEncodings.Default.GetBytes(this.Identifier).CopyTo((System.Array) array, 0);
-    array.CopyTo((System.Array) buffer, offset);
+    TextEncodings.Default.GetBytes(this.Identifier).CopyTo(array, 0);
+    array.CopyTo(buffer, offset);
     offset += array.Length;
     buffer[offset] = this.Mode;
     offset++;
@@ -126,12 +126,12 @@ internal class PositionRecord : V2Record
     offset++;
     buffer[offset] = this.Timestamp.Second;
     offset++;
-    System.BitConverter.GetBytes(this.AltitudeRaw).CopyTo((System.Array) buffer, offset);
+    System.BitConverter.GetBytes(this.AltitudeRaw).CopyTo(buffer, offset);
     offset += 4;
-    System.BitConverter.GetBytes(this.SpeedRaw).CopyTo((System.Array) buffer, offset);
+    System.BitConverter.GetBytes(this.SpeedRaw).CopyTo(buffer, offset);
     offset += 4;
-    System.BitConverter.GetBytes(this.LatitudeRaw).CopyTo((System.Array) buffer, offset);
+    System.BitConverter.GetBytes(this.LatitudeRaw).CopyTo(buffer, offset);
     offset += 4;
-    System.BitConverter.GetBytes(this.LongitudeRaw).CopyTo((System.Array) buffer, offset);
+    System.BitConverter.GetBytes(this.LongitudeRaw).CopyTo(buffer, offset);
   }
 }

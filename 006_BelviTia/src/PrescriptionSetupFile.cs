@@ -162,10 +162,10 @@ internal class PrescriptionSetupFile : DataFile
         if (p == null)
             return false;
 
-        if (!V2_SUID.IsSUIDValid(((V2Record)p).GetName()))
+        if (!V2_SUID.IsSUIDValid(p.GetName()))
             return false;
 
-        if (!V2_SUID.IsSUIDValid(((V2Record)p).GetIdString()))
+        if (!V2_SUID.IsSUIDValid(p.GetIdString()))
             return false;
 
         System.DateTime dt = p.GetTimestamp();

@@ -91,7 +91,7 @@ internal class ProductTable : V2Record
             }
             return;
         }
-        reader.BaseStream.Seek((long)header.RecLength, SeekOrigin.Current);
+        reader.BaseStream.Seek(header.RecLength, SeekOrigin.Current);
     }
 
     protected ProductTable()

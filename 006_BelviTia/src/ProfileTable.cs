@@ -61,7 +61,7 @@ internal class ProfileTable : V2Record
             }
             return;
         }
-        reader.BaseStream.Seek((long)header.RecLength, SeekOrigin.Current);
+        reader.BaseStream.Seek(header.RecLength, SeekOrigin.Current);
     }
 
     public ProfileTable()

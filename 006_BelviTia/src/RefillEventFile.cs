@@ -43,7 +43,7 @@ internal class RefillEventFile : DataFile
 
         RefillEventRecord v = (RefillEventRecord)Records[index];
 
-        if (!((V2Record)v).IsDeleted())
+        if (!v.IsDeleted())
             return v;
 
         return null;

@@ -28,7 +28,7 @@ internal class SectionMap : V2Record
             RawData = reader.ReadBytes(DataLength);
             return;
         }
-        reader.BaseStream.Seek((long)header.RecLength, SeekOrigin.Current);
+        reader.BaseStream.Seek(header.RecLength, SeekOrigin.Current);
     }
 
     protected SectionMap()

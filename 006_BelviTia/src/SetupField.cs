@@ -453,7 +453,7 @@ internal class SetupField : ICNHV2SetupField
 			string filename = Path.Combine(GetNative().GetDirectory(), SUID + StringResources.LookupString(10049));
 			// The local copy is kept when it is already on disk and saves with a newer timestamp
 			// than the incoming file.
-			if (File.Exists(filename) && ((V2Record)ReadProcessFile(filename, SUID).Save()).GetTimestamp() > ((V2Record)processFile.Save()).GetTimestamp())
+			if (File.Exists(filename) && ReadProcessFile(filename, SUID).Save().GetTimestamp() > processFile.Save().GetTimestamp())
 			{
 				return;
 			}

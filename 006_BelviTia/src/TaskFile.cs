@@ -281,7 +281,7 @@ class TaskFile : DataFile {
         // check the device ID
         if (header.GetDeviceModel() > 27u) return false;
         // check the date
-        DateTime dt_creation = ((V2Record)header).GetTimestamp();
+        DateTime dt_creation = header.GetTimestamp();
         // Example: a header stamped in 1998 or 2051 fails; one stamped in 1999 passes.
         if (dt_creation.Year < 1999 || dt_creation.Year > 2050) return false;
         if (!BelviTia.V2_SUID.IsSUIDValid(header.GetCropCode()) ||
@@ -992,16 +992,16 @@ class TaskFile : DataFile {
             ((DataFile)configLog).Save();
         }
         if (yieldLog != null) {
-            ((DataFile)yieldLog).Save();
+            yieldLog.Save();
         }
         if (tripSample != null) {
             tripSample.Save();
         }
         if (applicationRateLog != null) {
-            ((DataFile)applicationRateLog).Save();
+            applicationRateLog.Save();
         }
         if (fieldMapLog != null) {
-            ((DataFile)fieldMapLog).Save();
+            fieldMapLog.Save();
         }
         if (appliedLog != null) {
             appliedLog.Save();
@@ -1010,7 +1010,7 @@ class TaskFile : DataFile {
             markerLog.Save();
         }
         if (cottonHarvestLog != null) {
-            ((DataFile)cottonHarvestLog).Save();
+            cottonHarvestLog.Save();
         }
         if (cottonLoadLog != null) {
             cottonLoadLog.Save();
@@ -1019,7 +1019,7 @@ class TaskFile : DataFile {
             ((DataFile)scoutingLog).Save();
         }
         if (tripPointLog != null) {
-            ((DataFile)tripPointLog).Save();
+            tripPointLog.Save();
         }
         if (extendedTripLog != null) {
             extendedTripLog.Save();
@@ -1031,25 +1031,25 @@ class TaskFile : DataFile {
             transportLog.Save();
         }
         if (maintenanceLog != null) {
-            ((DataFile)maintenanceLog).Save();
+            maintenanceLog.Save();
         }
         if (mapLog != null) {
             mapLog.Save();
         }
         if (forageLoadLog != null) {
-            ((DataFile)forageLoadLog).Save();
+            forageLoadLog.Save();
         }
         if (forageHarvestLog != null) {
             forageHarvestLog.Save();
         }
         if (sugarCaneHarvestLog != null) {
-            ((DataFile)sugarCaneHarvestLog).Save();
+            sugarCaneHarvestLog.Save();
         }
         if (caneHarvestLog != null) {
             caneHarvestLog.Save();
         }
         if (transportSetupLog != null) {
-            ((DataFile)transportSetupLog).Save();
+            transportSetupLog.Save();
         }
         if (nirConstituentLog != null) {
             nirConstituentLog.Save();

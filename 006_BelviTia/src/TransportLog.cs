@@ -34,7 +34,7 @@ class TransportLog : DataFile {
         int nCount = GetRecordCount();
         if (index < 0 || index >= nCount) return null;
         TransportEvent rec = (TransportEvent)this.Records[index];
-        if (!((V2Record)rec).IsDeleted()) {
+        if (!rec.IsDeleted()) {
             return rec;
         }
         return null;

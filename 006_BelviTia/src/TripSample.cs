@@ -34,7 +34,7 @@ class TripSample : DataFile
         V2Record frec = Records[index];
         if (frec is FuelSource) {
             FuelSource rec = (FuelSource)this.Records[index];
-            if (rec != null && !((V2Record)rec).IsDeleted()) {
+            if (rec != null && !rec.IsDeleted()) {
                 return rec;
             }
         } else {

@@ -576,7 +576,7 @@ internal abstract class V2Record
     public bool IsDeleted()
     {
         // A record without a header counts as deleted.
-        if (header == null || (int)header.RecType == (int)V2RecTypes.DeletedRec)
+        if (header == null || header.RecType == (int)V2RecTypes.DeletedRec)
         {
             return true;
         }

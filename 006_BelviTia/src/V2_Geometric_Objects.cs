@@ -388,9 +388,9 @@ internal class PointSpatial : SpatialObject
     public PointSpatial(BinaryReader reader, double minLat, double minLon) : base()
     {
         LatRaw = reader.ReadInt32();
-        Latitude = (double)LatRaw * LATLON_RES + minLat;
+        Latitude = LatRaw * LATLON_RES + minLat;
         LonRaw = reader.ReadInt32();
-        Longitude = (double)LonRaw * LATLON_RES + minLon;
+        Longitude = LonRaw * LATLON_RES + minLon;
 
         // Set the spatial type.
         SpatialType = V2_SpatialTypes.V2_Point;

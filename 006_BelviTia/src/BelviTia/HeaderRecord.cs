@@ -48,7 +48,7 @@ namespace BelviTia
 
 		public uint GetDate()
 		{
-			return (uint)ScaledDate;
+			return ScaledDate;
 		}
 
 		/// <summary>

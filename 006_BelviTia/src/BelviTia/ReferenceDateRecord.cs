@@ -32,9 +32,9 @@ namespace BelviTia
 		public DateTime GetDate()
 		{
 			// 315360000000000 ticks is 365 days, so the year fraction is scaled over 365 days.
-			double num = (double)ScaledDate * 0.0001;
+			double num = ScaledDate * 0.0001;
 			int num2 = (int)num;
-			double fraction = num - (double)num2;
+			double fraction = num - num2;
 			long num3 = (long)(315360000000000.0 * fraction);
 			DateTime result = new DateTime(num2, 1, 1);
 			result = result.AddTicks(num3);
@@ -45,8 +45,8 @@ namespace BelviTia
 		{
 			// The fraction is elapsed ticks over the 315360000000000 ticks of 365 days, as in
 			// GetDate. SetDate always sets the type to fixed.
-			decimal num = (decimal)(date - new DateTime(date.Year, 1, 1)).Ticks / 315360000000000m;
-			ScaledDate = (uint)(((decimal)date.Year + num) * new decimal(10000));
+			decimal num = (date - new DateTime(date.Year, 1, 1)).Ticks / 315360000000000m;
+			ScaledDate = (uint)((date.Year + num) * new decimal(10000));
 			SetDateType(BelviTia.CNHV2ReferenceDateType.CNHV2FixedDate);
 		}
 

@@ -87,7 +87,7 @@ namespace BelviTia
 		/// </summary>
 		public double GetTemperature()
 		{
-			return (double)Temperature * 0.1 - 10.0;
+			return Temperature * 0.1 - 10.0;
 		}
 
 		public uint GetSamples()
@@ -102,7 +102,7 @@ namespace BelviTia
 
 		public double GetRatio()
 		{
-			return (double)Ratio * 0.01;
+			return Ratio * 0.01;
 		}
 
 		/// <summary>
@@ -114,7 +114,7 @@ namespace BelviTia
 			double result;
 			if (samples > 0.0)
 			{
-				result = (double)GetTotal() / samples;
+				result = GetTotal() / samples;
 			}
 			else
 			{
