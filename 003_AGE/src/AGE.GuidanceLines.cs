@@ -239,7 +239,7 @@ namespace AGE
         public static List<List<Coordinate>> AGE_CROP_LINES(List<List<Coordinate>> guides, List<List<Coordinate>> cover, int n, double spc, bool round)
         {
             var res = new List<List<Coordinate>>();
-            Geometry area = cover.Count > 0 ? LineFactory.BuildGeometry(cover.Select(ClosedPolygon).Select(p => (Geometry)p.Buffer(0)).ToList()).Union() : null;
+            Geometry area = cover.Count > 0 ? LineFactory.BuildGeometry(cover.Select(ClosedPolygon).Select(p => p.Buffer(0)).ToList()).Union() : null;
             foreach (var g in guides.Where(g => g.Count > 1))
                 for (int k = 1; k <= n; k++)
                 {

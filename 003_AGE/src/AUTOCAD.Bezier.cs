@@ -74,7 +74,7 @@ namespace AGE
 
                                     Polyline plSelected = tr.GetObject(id, OpenMode.ForWrite) as Polyline;
 
-                                    string layer = (plSelected as Entity).Layer;
+                                    string layer = plSelected.Layer;
 
                                     var Knots = new System.Collections.Generic.List<NetTopologySuite.Geometries.Coordinate>();
 

@@ -93,7 +93,7 @@ namespace AGE
                                 // replaced by the pieces.
                                 Polyline plSelected = acTrans.GetObject(id, OpenMode.ForWrite) as Polyline;
 
-                                string layer = (plSelected as Entity).Layer;
+                                string layer = plSelected.Layer;
 
                                 if (plSelected != null)
                                 {

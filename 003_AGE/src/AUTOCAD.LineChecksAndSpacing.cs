@@ -32,7 +32,7 @@ namespace AGE
                 {
                     LayerTableRecord ltr = (LayerTableRecord)tr.GetObject(layerId, OpenMode.ForWrite);
 
-                    sr = ltr as SymbolTableRecord;
+                    sr = ltr;
                     vLayer.Add(sr.Name);
                 }
             }

@@ -470,7 +470,7 @@ namespace AGE
                                                     // set and all others form the second. If both picks
                                                     // are on the same layer, everything lands in the
                                                     // first set and the second is empty.
-                                                    if (((Entity)poly).Layer == laykeyA)
+                                                    if (poly.Layer == laykeyA)
                                                     { selLAD1.Add(id); }
 
                                                     else { selLAD2.Add(id); }

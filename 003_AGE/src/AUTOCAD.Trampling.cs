@@ -202,7 +202,7 @@ namespace AGE
                         foreach (List<Coordinate> ii in PLAN2x)
                         {
                             // FAZ A PLINHA (LINHA)
-                            CriaPolyLayCor(ii, "0", AutocadColor.FromColorIndex(ColorMethod.ByAci, (short)8), 0);
+                            CriaPolyLayCor(ii, "0", AutocadColor.FromColorIndex(ColorMethod.ByAci, 8), 0);
                         }
 
                         //HACHURA AREA EFETIVA
@@ -215,7 +215,7 @@ namespace AGE
                                 // Any exception for one piece is discarded so the rest still get
                                 // drawn. The boundary from CriaPolyLayCor may already exist
                                 // without its hatch.
-                                ObjectId bound = CriaPolyLayCor(ii, "0", AutocadColor.FromColorIndex(ColorMethod.ByAci, (short)4), 0);
+                                ObjectId bound = CriaPolyLayCor(ii, "0", AutocadColor.FromColorIndex(ColorMethod.ByAci, 4), 0);
                                 using (Hatch acHatch = new Hatch())
                                 {
                                     // FAZ A HACHURA
@@ -226,7 +226,7 @@ namespace AGE
                                     // Associative must be set after the hatch object is appended to the
                                     // block table record and before AppendLoop
                                     acHatch.Associative = true;
-                                    acHatch.Color = AutocadColor.FromColorIndex(ColorMethod.ByAci, (short)4);
+                                    acHatch.Color = AutocadColor.FromColorIndex(ColorMethod.ByAci, 4);
                                     acHatch.SetHatchPattern(HatchPatternType.PreDefined, "SOLID");
                                     acHatch.AppendLoop(HatchLoopTypes.Outermost, new ObjectIdCollection(new ObjectId[] { bound }));
                                     acHatch.EvaluateHatch(true);
@@ -240,7 +240,7 @@ namespace AGE
                             // FAZ A PLINHA (LINHA)
                             try
                             {
-                                ObjectId bound = CriaPolyLayCor(ii, "0", AutocadColor.FromColorIndex(ColorMethod.ByAci, (short)2), 0);
+                                ObjectId bound = CriaPolyLayCor(ii, "0", AutocadColor.FromColorIndex(ColorMethod.ByAci, 2), 0);
                                 using (Hatch acHatch = new Hatch())
                                 {
                                     // FAZ A HACHURA
@@ -251,7 +251,7 @@ namespace AGE
                                     // Associative must be set after the hatch object is appended to the
                                     // block table record and before AppendLoop
                                     acHatch.Associative = true;
-                                    acHatch.Color = AutocadColor.FromColorIndex(ColorMethod.ByAci, (short)2);
+                                    acHatch.Color = AutocadColor.FromColorIndex(ColorMethod.ByAci, 2);
                                     acHatch.SetHatchPattern(HatchPatternType.PreDefined, "SOLID");
                                     acHatch.AppendLoop(HatchLoopTypes.Outermost, new ObjectIdCollection(new ObjectId[] { bound }));
                                     acHatch.EvaluateHatch(true);
@@ -265,7 +265,7 @@ namespace AGE
                             // FAZ A PLINHA (LINHA)
                             try
                             {
-                                ObjectId bound = CriaPolyLayCor(ii, "0", AutocadColor.FromColorIndex(ColorMethod.ByAci, (short)1), 0);
+                                ObjectId bound = CriaPolyLayCor(ii, "0", AutocadColor.FromColorIndex(ColorMethod.ByAci, 1), 0);
                                 using (Hatch acHatch = new Hatch())
                                 {
                                     // FAZ A HACHURA
@@ -276,7 +276,7 @@ namespace AGE
                                     // Associative must be set after the hatch object is appended to the
                                     // block table record and before AppendLoop
                                     acHatch.Associative = true;
-                                    acHatch.Color = AutocadColor.FromColorIndex(ColorMethod.ByAci, (short)1);
+                                    acHatch.Color = AutocadColor.FromColorIndex(ColorMethod.ByAci, 1);
                                     acHatch.SetHatchPattern(HatchPatternType.PreDefined, "SOLID");
                                     acHatch.AppendLoop(HatchLoopTypes.Outermost, new ObjectIdCollection(new ObjectId[] { bound }));
                                     acHatch.EvaluateHatch(true);

@@ -80,7 +80,7 @@ namespace AGE
                             }
 
                             // Layer da polyline
-                            string layer = (plSelected as Entity).Layer;
+                            string layer = plSelected.Layer;
 
                             // Zero and negative values are rejected, so the number is at least 1.
                             // Pressing Enter accepts the current count, which leaves the polyline

@@ -111,7 +111,7 @@ namespace AGInterfaces
                                 if (_percent != 100)
                                 {
                                     var featureset = new Featureset(feature.GeometryType) { CoordinateType = feature.CoordinateType, EPSG = feature.EPSG };
-                                    for (int f = 1; f <= ((List<dynamic>)feature.Features).Count; f++)
+                                    for (int f = 1; f <= feature.Features.Count; f++)
                                     {
                                         // Remainder 0 and remainders above 1 are both dropped, so
                                         // only remainder 1 reaches the Add below.
@@ -124,7 +124,7 @@ namespace AGInterfaces
                                         {
                                             continue;
                                         }
-                                        ((List<dynamic>)featureset.Features).Add(((List<dynamic>)feature.Features)[f - 1]);
+                                        featureset.Features.Add(feature.Features[f - 1]);
                                     }
                                     feature = featureset;
                                 }
@@ -154,7 +154,7 @@ namespace AGInterfaces
                                     // attributed set, so thinning also thins them.
                                     cvrgs = FeaturesetExtensions.Points2Coverage(feature, _coverageWidth, _distLiga);
                                 }
-                                if (cvrgs != null && ((List<dynamic>)cvrgs.Features).Count > 0)
+                                if (cvrgs != null && cvrgs.Features.Count > 0)
                                 {
                                     LFS.Add(cvrgs);
                                     if (ckbGenerateSHP.Checked || _convert2shp)
@@ -171,7 +171,7 @@ namespace AGInterfaces
                                 {
                                     lbLines = FeaturesetExtensions.Points2Line(feature, _distLiga);
                                 }
-                                if (lbLines != null && ((List<dynamic>)lbLines.Features).Count > 0)
+                                if (lbLines != null && lbLines.Features.Count > 0)
                                 {
                                     LFS.Add(lbLines);
                                     if (ckbGenerateSHP.Checked || _convert2shp)
@@ -239,7 +239,7 @@ namespace AGInterfaces
                             // Only the first featureset's first feature supplies the coordinate
                             // for the system check, so all featuresets from one file share its
                             // outcome.
-                            if (featureset != null && featureset.Count > 0 && ((List<dynamic>)featureset[0].Features).Count > 0)
+                            if (featureset != null && featureset.Count > 0 && featureset[0].Features.Count > 0)
                             {
                                 feature = featureset;
                                 var firstCoord = new List<double>();
@@ -298,7 +298,7 @@ namespace AGInterfaces
                                     // The node turns blue as soon as any featureset is added. A
                                     // file whose featuresets all come out empty stays green and is
                                     // not flagged as empty.
-                                    if (success && ((List<dynamic>)fs.Features).Count > 0)
+                                    if (success && fs.Features.Count > 0)
                                     {
                                         tree.Invoke((Action)delegate
                                         {
@@ -436,7 +436,7 @@ namespace AGInterfaces
                                     fs.EPSG = EPSG_PROJ;
                                     fs.CoordinateType = fset.CoordinateType;
                                     fs.GeometryType = fset.GeometryType;
-                                    if (success && ((List<dynamic>)fs.Features).Count > 0)
+                                    if (success && fs.Features.Count > 0)
                                     {
                                         // Unlike ReadSHP, attributes are added regardless of the
                                         // attributes checkbox, and other brands get no attributes
@@ -470,7 +470,7 @@ namespace AGInterfaces
                                         {
                                             cvrgs = FeaturesetExtensions.Points2Coverage(fs, _coverageWidth, _distLiga);
                                         }
-                                        if (cvrgs != null && ((List<dynamic>)cvrgs.Features).Count > 0)
+                                        if (cvrgs != null && cvrgs.Features.Count > 0)
                                         {
                                             LFS.Add(cvrgs);
                                             if (ckbGenerateSHP.Checked || _convert2shp)
@@ -484,7 +484,7 @@ namespace AGInterfaces
                                         {
                                             lbLines = FeaturesetExtensions.Points2Line(fs, _distLiga);
                                         }
-                                        if (lbLines != null && ((List<dynamic>)lbLines.Features).Count > 0)
+                                        if (lbLines != null && lbLines.Features.Count > 0)
                                         {
                                             LFS.Add(lbLines);
                                             if (ckbGenerateSHP.Checked || _convert2shp)

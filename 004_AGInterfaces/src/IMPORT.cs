@@ -257,7 +257,7 @@ namespace AGInterfaces
 
         #region Form Resize
         double form_dpi_scale = 1.0d;
-        double form_WidthOri = (double)1248;   // Required resolution in which MinWidht values are set
+        double form_WidthOri = 1248;   // Required resolution in which MinWidht values are set
         int form_SplitterDistance = 5000;
         int form_Panel2MinSize = 385;
         int form_Panel1MinSize = 300;

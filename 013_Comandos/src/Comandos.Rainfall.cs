@@ -356,7 +356,7 @@ namespace Comandos
 
                     Autodesk.Civil.DatabaseServices.TinSurface m = (Autodesk.Civil.DatabaseServices.TinSurface)SuperficieDesejada.GetObject(Autodesk.AutoCAD.DatabaseServices.OpenMode.ForWrite);
 
-                    Autodesk.Civil.DatabaseServices.GeneralSurfaceProperties gsp = (Autodesk.Civil.DatabaseServices.GeneralSurfaceProperties)m.GetGeneralProperties();
+                    Autodesk.Civil.DatabaseServices.GeneralSurfaceProperties gsp = m.GetGeneralProperties();
                     // Keeps only ASCII letters, digits, '-' and '_' so the name can be used as the
                     // shapefile field name. For example, "Terreno Natural (2)" becomes
                     // "TerrenoNatural2". A name with none of these characters becomes empty.
@@ -371,7 +371,7 @@ namespace Comandos
                     // Overwrites the profile on every run in the system ANSI code page. If the
                     // folder does not exist, the exception goes to the catch and the whole command
                     // is aborted.
-                    using (StreamWriter outfileExport = new StreamWriter((string)@"c:\teltano\agrocad\data\grid.epf", append: false, Encoding.Default))
+                    using (StreamWriter outfileExport = new StreamWriter(@"c:\teltano\agrocad\data\grid.epf", append: false, Encoding.Default))
                     {
                         outfileExport.Write(sConfigExportApp_xml);
                         outfileExport.Close();

@@ -196,7 +196,7 @@ namespace Comandos
             // The bands cover min up to twice the mean in equal widths. For example, with min
             // 0.01, mean 0.05 and 4 steps, step = (0.10 - 0.01) / 4 = 0.0225, giving 0.01–0.0325,
             // 0.0325–0.055, 0.055–0.0775 and 0.0775–0.10.
-            double step = ((mean * 2d) - min) / (double)steps;
+            double step = ((mean * 2d) - min) / steps;
             Autodesk.AutoCAD.Colors.Color color;
 
             // Holds steps + 1 entries: one per computed band, plus a last band that runs from 2 ×

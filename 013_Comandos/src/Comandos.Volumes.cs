@@ -271,7 +271,7 @@ namespace Comandos {
                             Point3dCollection collPt = new Point3dCollection();
                             ObjectId[] idArray = promptObj.Value.GetObjectIds();		// Get the entity ids from the selection set
                             foreach (ObjectId id in idArray) {
-                                DBObject dbObj = (DBObject)trans.GetObject(id, AutoCADOpenMode.ForRead);		// Open the selected entity for read
+                                DBObject dbObj = trans.GetObject(id, AutoCADOpenMode.ForRead);		// Open the selected entity for read
                                 DBPoint dbPt = trans.GetObject(id, AutoCADOpenMode.ForRead, true) as DBPoint;
                                 collPt.Add(new Point3d(dbPt.Position.X, dbPt.Position.Y, dbPt.Position.Z));
                             }
@@ -345,7 +345,7 @@ namespace Comandos {
                             Point3dCollection collPt = new Point3dCollection();
                             ObjectId[] idArray = promptObj.Value.GetObjectIds();		// Get the entity ids from the selection set
                             foreach (ObjectId id in idArray) {
-                                DBObject dbObj = (DBObject)trans.GetObject(id, AutoCADOpenMode.ForRead);		// Open the selected entity for read
+                                DBObject dbObj = trans.GetObject(id, AutoCADOpenMode.ForRead);		// Open the selected entity for read
                                 DBPoint dbPt = trans.GetObject(id, AutoCADOpenMode.ForRead, true) as DBPoint;
                                 collPt.Add(new Point3d(dbPt.Position.X, dbPt.Position.Y, dbPt.Position.Z));
                             }

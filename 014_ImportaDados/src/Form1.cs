@@ -687,7 +687,7 @@ namespace ImportaDados
 
             try
             {
-                var curvas = ((IGlobalStream)stream).CurvedTrackLines;
+                var curvas = stream.CurvedTrackLines;
 
                 // A stream with no curves is reported as failure but the loop still runs over the
                 // empty list.
@@ -818,7 +818,7 @@ namespace ImportaDados
 
             try
             {
-                foreach (IABCurve curve in ((IGlobalABCurveStream)stream).ABCurves)
+                foreach (IABCurve curve in stream.ABCurves)
                 {
                     if (worker.CancellationPending == true)
                     {

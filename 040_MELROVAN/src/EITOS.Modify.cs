@@ -360,7 +360,7 @@ namespace MELROVAN
                                                                     if (!sectionIds.Contains(sectionId))
                                                                     {
                                                                         sectionIds.Add(sectionId);
-                                                                        item.Add(new List<double> { (double) sectionId, lineTime, lineLength });
+                                                                        item.Add(new List<double> { sectionId, lineTime, lineLength });
                                                                     }
                                                                     else
                                                                     {

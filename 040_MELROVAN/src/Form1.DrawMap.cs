@@ -370,7 +370,7 @@ namespace MELROVAN
 
                         // In method 2, VALORESLAYER stays "0", so the polygons are passed "0"
                         // instead of a name returned by CriaLayer.
-                        VALORESLAYER = CriaLayer(Globais.txtNomeMapa, dados, Autodesk.AutoCAD.Colors.Color.FromColorIndex(Autodesk.AutoCAD.Colors.ColorMethod.ByAci, (short)7));
+                        VALORESLAYER = CriaLayer(Globais.txtNomeMapa, dados, Autodesk.AutoCAD.Colors.Color.FromColorIndex(Autodesk.AutoCAD.Colors.ColorMethod.ByAci, 7));
                         }
 
                         barraCampos.Minimum = 0;

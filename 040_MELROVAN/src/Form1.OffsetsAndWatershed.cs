@@ -491,7 +491,7 @@ namespace MELROVAN
 
                                     foreach (Autodesk.AutoCAD.DatabaseServices.Entity e in offsetCurves)
                                     {
-                                        e.Color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(ColorMethod.ByAci, (short)178);
+                                        e.Color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(ColorMethod.ByAci, 178);
 
                                         Polyline pACir = e as Polyline;
 
@@ -514,7 +514,7 @@ namespace MELROVAN
 
                                     foreach (Autodesk.AutoCAD.DatabaseServices.Entity e in mPolyline3.GetOffsetCurves(Convert.ToDouble(spacing) * -1))
                                     {
-                                        e.Color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(ColorMethod.ByAci, (short)178);
+                                        e.Color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(ColorMethod.ByAci, 178);
 
                                         Polyline pACir = e as Polyline;
 

@@ -37,9 +37,9 @@ namespace MELROVAN
       // polylines carrying thickness 0.1 are analysed.
       TypedValue[] typedValueArray = new TypedValue[3]
       {
-        new TypedValue((int)DxfCode.Start, (object) "LWPOLYLINE"),
-        new TypedValue((int)DxfCode.LayerName, (object) symbol1),
-        new TypedValue((int)DxfCode.Thickness, (object) 0.1)
+        new TypedValue((int)DxfCode.Start,  "LWPOLYLINE"),
+        new TypedValue((int)DxfCode.LayerName,  symbol1),
+        new TypedValue((int)DxfCode.Thickness,  0.1)
       };
       // The result is kept in a static field, so it stays after the command ends.
       PARALELISMO.acSSPrompt = editor.SelectAll(new Autodesk.AutoCAD.EditorInput.SelectionFilter(typedValueArray));
@@ -77,7 +77,7 @@ namespace MELROVAN
                 // steps of 10.5. The guard above keeps the divisor at least 1.
                 double num9 = polyline1.Length / Math.Truncate(polyline1.Length / PASSO);
                 bool flag = false;
-                Autodesk.AutoCAD.DatabaseServices.Polyline polyline2 = (Autodesk.AutoCAD.DatabaseServices.Polyline) null;
+                Autodesk.AutoCAD.DatabaseServices.Polyline polyline2 = null;
                 // The direction at the first station uses the point half a step ahead. Later
                 // stations use the point half a step behind. Both give a short chord whose angle
                 // stands in for the local tangent.
@@ -93,7 +93,7 @@ namespace MELROVAN
                   // centred on the design line.
                   Autodesk.AutoCAD.Geometry.Point2d point2d1 = PARALELISMO.PolarPoints(new Autodesk.AutoCAD.Geometry.Point2d(pointAtDist2.X, pointAtDist2.Y), num13 + Math.PI / 2.0, ALCANCE_MAX);
                   Autodesk.AutoCAD.Geometry.Point2d point2d2 = PARALELISMO.PolarPoints(new Autodesk.AutoCAD.Geometry.Point2d(pointAtDist2.X, pointAtDist2.Y), num13 - Math.PI / 2.0, ALCANCE_MAX);
-                  ObjectId id2 = PARALELISMO.CriaEstaca(point2d1, point2d2, Autodesk.AutoCAD.Colors.Color.FromColorIndex(ColorMethod.ByAci, (short) 12), "0");
+                  ObjectId id2 = PARALELISMO.CriaEstaca(point2d1, point2d2, Autodesk.AutoCAD.Colors.Color.FromColorIndex(ColorMethod.ByAci, 12), "0");
                   Autodesk.AutoCAD.DatabaseServices.Polyline polyline3 = id2.GetObject(OpenMode.ForWrite) as Autodesk.AutoCAD.DatabaseServices.Polyline;
                   double num14 = 0.0;
                   // Once an as-built line has been matched, later stations test only that line.
@@ -101,7 +101,7 @@ namespace MELROVAN
                   if (polyline2 != null)
                   {
                     Autodesk.AutoCAD.Geometry.Point3dCollection points1 = new Autodesk.AutoCAD.Geometry.Point3dCollection();
-                    polyline3.IntersectWith((Autodesk.AutoCAD.DatabaseServices.Entity) polyline2, Intersect.OnBothOperands, points1, IntPtr.Zero, IntPtr.Zero);
+                    polyline3.IntersectWith(polyline2, Intersect.OnBothOperands, points1, IntPtr.Zero, IntPtr.Zero);
                     if (points1.Count > 0)
                     {
                       // The deviation is the distance from the design station to the first
@@ -112,14 +112,14 @@ namespace MELROVAN
                         // ACI 3 marks a transect within DESVIO_MAX. ACI 30 marks one outside it.
                         // Each classified station adds one step of length, one sample and its
                         // deviation to the matching totals.
-                        polyline3.Color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(ColorMethod.ByAci, (short) 3);
+                        polyline3.Color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(ColorMethod.ByAci, 3);
                         num1 += num9;
                         ++num5;
                         num6 += num14;
                       }
                       else
                       {
-                        polyline3.Color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(ColorMethod.ByAci, (short) 30);
+                        polyline3.Color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(ColorMethod.ByAci, 30);
                         num2 += num9;
                         ++num7;
                         num8 += num14;
@@ -141,9 +141,9 @@ namespace MELROVAN
                     // separates the two sets.
                     TypedValue[] typedValueArray2 = new TypedValue[3]
                     {
-                      new TypedValue((int)DxfCode.Start, (object) "LWPOLYLINE"),
-                      new TypedValue((int)DxfCode.LayerName, (object) symbol2),
-                      new TypedValue((int)DxfCode.Thickness, (object) 0.2)
+                      new TypedValue((int)DxfCode.Start,  "LWPOLYLINE"),
+                      new TypedValue((int)DxfCode.LayerName,  symbol2),
+                      new TypedValue((int)DxfCode.Thickness,  0.2)
                     };
                     // If the fence crosses nothing, the status is not OK and the station is
                     // counted only as missing.
@@ -162,7 +162,7 @@ namespace MELROVAN
                         transaction.GetObject(id3, OpenMode.ForRead);
                         Autodesk.AutoCAD.DatabaseServices.Polyline polyline4 = id3.GetObject(OpenMode.ForRead) as Autodesk.AutoCAD.DatabaseServices.Polyline;
                         Autodesk.AutoCAD.Geometry.Point3dCollection points2 = new Autodesk.AutoCAD.Geometry.Point3dCollection();
-                        polyline3.IntersectWith((Autodesk.AutoCAD.DatabaseServices.Entity) polyline4, Intersect.OnBothOperands, points2, IntPtr.Zero, IntPtr.Zero);
+                        polyline3.IntersectWith(polyline4, Intersect.OnBothOperands, points2, IntPtr.Zero, IntPtr.Zero);
                         if (points2.Count > 0)
                         {
                           num14 = pointAtDist2.DistanceTo(points2[0]);
@@ -178,14 +178,14 @@ namespace MELROVAN
                       }
                       if (num16 <= DESVIO_MAX)
                       {
-                        polyline3.Color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(ColorMethod.ByAci, (short) 3);
+                        polyline3.Color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(ColorMethod.ByAci, 3);
                         num1 += num9;
                         ++num5;
                         num6 += num16;
                       }
                       else
                       {
-                        polyline3.Color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(ColorMethod.ByAci, (short) 30);
+                        polyline3.Color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(ColorMethod.ByAci, 30);
                         num2 += num9;
                         ++num7;
                         num8 += num16;
@@ -201,28 +201,28 @@ namespace MELROVAN
               }
             }
             paralelismo.Close();
-            mdiActiveDocument1.SetLispSymbol("AMO_AC", (object) num5);
-            mdiActiveDocument1.SetLispSymbol("MED_AC", (object) num1);
+            mdiActiveDocument1.SetLispSymbol("AMO_AC", num5);
+            mdiActiveDocument1.SetLispSymbol("MED_AC", num1);
             // All the counters are doubles, so these divisions never throw. A zero count gives NaN
             // or infinity instead of an exception, and the percentages are not truncated to
             // integers.
-            mdiActiveDocument1.SetLispSymbol("DSV_AC", (object) (num6 / num5));
+            mdiActiveDocument1.SetLispSymbol("DSV_AC", num6 / num5);
             // The three percentages share the denominator within + outside + missing. For example,
             // 8, 1 and 1 give 80, 10 and 10.
-            mdiActiveDocument1.SetLispSymbol("PCT_AC", (object) (num5 / (num5 + num7 + num4) * 100.0));
-            mdiActiveDocument1.SetLispSymbol("AMO_IN", (object) num7);
-            mdiActiveDocument1.SetLispSymbol("MED_IN", (object) num2);
-            mdiActiveDocument1.SetLispSymbol("DSV_IN", (object) (num8 / num7));
-            mdiActiveDocument1.SetLispSymbol("PCT_IN", (object) (num7 / (num5 + num7 + num4) * 100.0));
-            mdiActiveDocument1.SetLispSymbol("AMO_FA", (object) num4);
-            mdiActiveDocument1.SetLispSymbol("MED_FA", (object) num3);
-            mdiActiveDocument1.SetLispSymbol("PCT_FA", (object) (num4 / (num5 + num7 + num4) * 100.0));
-            mdiActiveDocument1.SetLispSymbol("TOT_AMO", (object) (num5 + num7 + num4));
-            mdiActiveDocument1.SetLispSymbol("TOT_MED", (object) (num1 + num2 + num3));
+            mdiActiveDocument1.SetLispSymbol("PCT_AC", num5 / (num5 + num7 + num4) * 100.0);
+            mdiActiveDocument1.SetLispSymbol("AMO_IN", num7);
+            mdiActiveDocument1.SetLispSymbol("MED_IN", num2);
+            mdiActiveDocument1.SetLispSymbol("DSV_IN", num8 / num7);
+            mdiActiveDocument1.SetLispSymbol("PCT_IN", num7 / (num5 + num7 + num4) * 100.0);
+            mdiActiveDocument1.SetLispSymbol("AMO_FA", num4);
+            mdiActiveDocument1.SetLispSymbol("MED_FA", num3);
+            mdiActiveDocument1.SetLispSymbol("PCT_FA", num4 / (num5 + num7 + num4) * 100.0);
+            mdiActiveDocument1.SetLispSymbol("TOT_AMO", num5 + num7 + num4);
+            mdiActiveDocument1.SetLispSymbol("TOT_MED", num1 + num2 + num3);
             // Mean spacing is the total classified length divided by the total samples. For
             // example, 105 over 10 gives 10.5.
-            mdiActiveDocument1.SetLispSymbol("ESP_MED", (object) ((num1 + num2 + num3) / (num5 + num7 + num4)));
-            mdiActiveDocument1.SetLispSymbol("ALC_MAX", (object) ALCANCE_MAX);
+            mdiActiveDocument1.SetLispSymbol("ESP_MED", (num1 + num2 + num3) / (num5 + num7 + num4));
+            mdiActiveDocument1.SetLispSymbol("ALC_MAX", ALCANCE_MAX);
             transaction.Commit();
             // This runs after Commit, so the LISP legend routine sees the drawn transects and the
             // symbols set above.
@@ -250,7 +250,7 @@ namespace MELROVAN
       double RAIO = Convert.ToDouble(mdiActiveDocument1.GetLispSymbol("R").ToString());
       TypedValue[] typedValueArray = new TypedValue[1]
       {
-        new TypedValue((int)DxfCode.Start, (object) "LWPOLYLINE")
+        new TypedValue((int)DxfCode.Start,  "LWPOLYLINE")
       };
       PromptSelectionResult selection = editor.GetSelection(new Autodesk.AutoCAD.EditorInput.SelectionFilter(typedValueArray));
       if (selection.Status == PromptStatus.OK)
@@ -340,8 +340,8 @@ namespace MELROVAN
         entity.SetDatabaseDefaults();
         entity.Center = CENTRO;
         entity.Radius = RAIO;
-        blockTableRecord.AppendEntity((Autodesk.AutoCAD.DatabaseServices.Entity) entity);
-        transaction.AddNewlyCreatedDBObject((DBObject) entity, true);
+        blockTableRecord.AppendEntity(entity);
+        transaction.AddNewlyCreatedDBObject(entity, true);
         transaction.Commit();
       }
     }
@@ -352,7 +352,7 @@ namespace MELROVAN
       // The dialog is opened only when the drawing holds at least one surface.
       if (CivilApplication.ActiveDocument.GetSurfaceIds().Count > 0)
       {
-        Autodesk.AutoCAD.ApplicationServices.Application.ShowModalDialog((System.Windows.Forms.Form) new SAVERESTORE());
+        Autodesk.AutoCAD.ApplicationServices.Application.ShowModalDialog(new SAVERESTORE());
       }
       else
       {

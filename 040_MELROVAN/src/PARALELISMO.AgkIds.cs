@@ -68,7 +68,7 @@ namespace MELROVAN
                         if (agk != "") {
                             DBObject obj = tr.GetObject(oid, OpenMode.ForWrite);
                             if (obj.GetType().ToString() == "Autodesk.AutoCAD.DatabaseServices.Line") {
-                                Line line = (Line)obj as Line;
+                                Line line = (Line)obj;
                                 Point3d pt1 = line.StartPoint;
                                 Point3d pt2 = line.EndPoint;
                                 Point2dCollection pts = new Point2dCollection();
@@ -81,7 +81,7 @@ namespace MELROVAN
                                 obj.Erase();
                                 obj = tr.GetObject(oid, OpenMode.ForWrite);
                             }
-                            Polyline pline = (Polyline)obj as Polyline;
+                            Polyline pline = (Polyline)obj;
                             // The AGKID string is split on '#'; indexes 0-4 are client, farm,
                             // field, season and type, index 5 is the name and index 6 a flag read
                             // only for BIN. Fewer parts throw IndexOutOfRange, which the catch
@@ -153,7 +153,7 @@ namespace MELROVAN
                     for (int i = 0; i < record.Count; ++i) {
                         // Field definitions are matched to record values by position; this relies
                         // on the record having the same field order as its table.
-                        string fieldName = ((FieldDefinition)table.FieldDefinitions[i]).Name;
+                        string fieldName = table.FieldDefinitions[i].Name;
                         MapValue mapValue = record[i];
                         if (fieldName == "AGKID")
                         {
@@ -199,7 +199,7 @@ namespace MELROVAN
                 try {
                     for (int i = 0; i < sSet.Count; i++) {
                         ObjectId oid = sSet[i].ObjectId;
-                        ResultBuffer rb = ((DBObject)tr.GetObject(oid, OpenMode.ForWrite) as Polyline).GetXDataForApplication("AGKEXPORT");
+                        ResultBuffer rb = (tr.GetObject(oid, OpenMode.ForWrite) as Polyline).GetXDataForApplication("AGKEXPORT");
                         if (rb != null) {
                             foreach (TypedValue tvs in rb.AsArray()) {
                                 if (tvs.TypeCode == 1000) {
@@ -328,7 +328,7 @@ namespace MELROVAN
                 try {
                     for (int i = 0; i < sSet.Count; i++) {
                         ObjectId oid = sSet[i].ObjectId;
-                        ResultBuffer rb = ((DBObject)tr.GetObject(oid, OpenMode.ForWrite) as Polyline).GetXDataForApplication("AGKEXPORT");
+                        ResultBuffer rb = (tr.GetObject(oid, OpenMode.ForWrite) as Polyline).GetXDataForApplication("AGKEXPORT");
                         if (rb != null) {
                             foreach (TypedValue tvs in rb.AsArray()) {
                                 if (tvs.TypeCode == 1000) {

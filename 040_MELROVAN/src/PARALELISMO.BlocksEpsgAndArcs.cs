@@ -109,7 +109,7 @@ namespace MELROVAN
             {
                 // Every handle from the block table's handle up to Handseed is tried. Handles with
                 // no live object are skipped by TryGetObjectId.
-                for (long i = acCurDb.BlockTableId.Handle.Value; i < (long)acCurDb.Handseed.Value; i++)
+                for (long i = acCurDb.BlockTableId.Handle.Value; i < acCurDb.Handseed.Value; i++)
                 {
                     Adb.ObjectId acObjId = Adb.ObjectId.Null;
                     if (acCurDb.TryGetObjectId(new Adb.Handle(i), out acObjId))

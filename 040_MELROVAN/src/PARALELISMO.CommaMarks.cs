@@ -206,7 +206,7 @@ namespace MELROVAN
                 {
                     // Always uses the first surface in the drawing. An empty drawing throws here,
                     // and the outer catch swallows that silently.
-                    ObjectId SurfId = (ObjectId)civDoc.GetSurfaceIds()[0];
+                    ObjectId SurfId = civDoc.GetSurfaceIds()[0];
                     TinSurface tinSurface = tr.GetObject(SurfId, OpenMode.ForRead) as TinSurface;
 
                     List<Point2d> listPT = new List<Point2d>();
@@ -331,7 +331,7 @@ namespace MELROVAN
             {
                 try
                 {
-                    ObjectId SurfId = (ObjectId)civDoc.GetSurfaceIds()[0];
+                    ObjectId SurfId = civDoc.GetSurfaceIds()[0];
                     TinSurface tinSurface = tr.GetObject(SurfId, OpenMode.ForRead) as TinSurface;
 
                     List<Point2d> listPT = new List<Point2d>();

@@ -335,7 +335,7 @@ namespace MELROVAN
                 AcDb.BlockTableRecord OMS = (AcDb.BlockTableRecord)TR.GetObject(OBT[AcDb.BlockTableRecord.ModelSpace], AcDb.OpenMode.ForWrite);
                 // The new table must be registered with the transaction after it is appended;
                 // otherwise it is not committed together with the model-space change.
-                OMS.AppendEntity(OTAB); TR.AddNewlyCreatedDBObject((AcDb.DBObject)OTAB, true);
+                OMS.AppendEntity(OTAB); TR.AddNewlyCreatedDBObject(OTAB, true);
 
                 // Without this commit the transaction is rolled back when the using block is
                 // disposed, and the table is not kept in the drawing.

@@ -444,16 +444,16 @@ namespace MELROVAN
                     panel.HighlightPanelTitleBar = true;
                     panel.HighlightWhenCollapsed = true;
                     // Red (174,31,36) is the colour of the update-available panel.
-                    panel.CustomPanelBackground = new SolidColorBrush(Color.FromRgb((byte)(174), (byte)(31), (byte)(36)));
+                    panel.CustomPanelBackground = new SolidColorBrush(Color.FromRgb(174, 31, 36));
 
                     if (colortheme == 0)
                     {
-                        panel.CustomPanelTitleBarBackground = new SolidColorBrush(Color.FromRgb((byte)(174), (byte)(31), (byte)(36)));
+                        panel.CustomPanelTitleBarBackground = new SolidColorBrush(Color.FromRgb(174, 31, 36));
 
                     }
                     else
                     {
-                        panel.CustomPanelTitleBarBackground = new SolidColorBrush(Color.FromRgb((byte)(174), (byte)(31), (byte)(36)));
+                        panel.CustomPanelTitleBarBackground = new SolidColorBrush(Color.FromRgb(174, 31, 36));
                     }
 
                     if (panel != null)
@@ -611,16 +611,16 @@ namespace MELROVAN
                     panel.HighlightPanelTitleBar = true;
                     panel.HighlightWhenCollapsed = true;
                     // Green (0,160,0) is the colour of the up-to-date panel.
-                    panel.CustomPanelBackground = new SolidColorBrush(Color.FromRgb((byte)0, (byte)160, (byte)0));
+                    panel.CustomPanelBackground = new SolidColorBrush(Color.FromRgb(0, 160, 0));
 
                     if (colortheme == 0)
                     {
-                        panel.CustomPanelTitleBarBackground = new SolidColorBrush(Color.FromRgb((byte)0, (byte)160, (byte)0));
+                        panel.CustomPanelTitleBarBackground = new SolidColorBrush(Color.FromRgb(0, 160, 0));
 
                     }
                     else
                     {
-                        panel.CustomPanelTitleBarBackground = new SolidColorBrush(Color.FromRgb((byte)0, (byte)160, (byte)0));
+                        panel.CustomPanelTitleBarBackground = new SolidColorBrush(Color.FromRgb(0, 160, 0));
                     }
 
                     if (panel != null)
@@ -727,16 +727,16 @@ namespace MELROVAN
                     panel.HighlightPanelTitleBar = true;
                     panel.HighlightWhenCollapsed = true;
                     // Grey (200,200,200) is the colour of the pending panel.
-                    panel.CustomPanelBackground = new SolidColorBrush(Color.FromRgb((byte)200, (byte)200, (byte)200));
+                    panel.CustomPanelBackground = new SolidColorBrush(Color.FromRgb(200, 200, 200));
 
                     if (colortheme == 0)
                     {
-                        panel.CustomPanelTitleBarBackground = new SolidColorBrush(Color.FromRgb((byte)200, (byte)200, (byte)200));
+                        panel.CustomPanelTitleBarBackground = new SolidColorBrush(Color.FromRgb(200, 200, 200));
 
                     }
                     else
                     {
-                        panel.CustomPanelTitleBarBackground = new SolidColorBrush(Color.FromRgb((byte)200, (byte)200, (byte)200));
+                        panel.CustomPanelTitleBarBackground = new SolidColorBrush(Color.FromRgb(200, 200, 200));
                     }
 
                     if (panel != null)

@@ -235,7 +235,7 @@ namespace MELROVAN
 
                 // Only the first Object Data record attached to the entity is read. Records from
                 // any further tables are ignored.
-                using (Records records = tables.GetObjectRecords((uint)0, id, Autodesk.Gis.Map.Constants.OpenMode.OpenForRead, false))
+                using (Records records = tables.GetObjectRecords(0, id, Autodesk.Gis.Map.Constants.OpenMode.OpenForRead, false))
                 {
                     if (records.Count == 0)
                         return (new List<string>(), new List<string>());

@@ -87,7 +87,7 @@ namespace MELROVAN
                 Transaction tr = doc.TransactionManager.StartTransaction();
                 using (tr)
                 {
-                    BlockTable bt = (BlockTable)tr.GetObject(doc.Database.BlockTableId, OpenMode.ForRead) as BlockTable;
+                    BlockTable bt = (BlockTable)tr.GetObject(doc.Database.BlockTableId, OpenMode.ForRead);
                     BlockTableRecord btr = tr.GetObject(bt[BlockTableRecord.ModelSpace],
                                                      OpenMode.ForWrite) as BlockTableRecord;
                     btr.AppendEntity(acTable);
@@ -280,7 +280,7 @@ namespace MELROVAN
                 Transaction tr = doc.TransactionManager.StartTransaction();
                 using (tr)
                 {
-                    BlockTable bt = (BlockTable)tr.GetObject(doc.Database.BlockTableId, OpenMode.ForRead) as BlockTable;
+                    BlockTable bt = (BlockTable)tr.GetObject(doc.Database.BlockTableId, OpenMode.ForRead);
                     BlockTableRecord btr = tr.GetObject(bt[BlockTableRecord.ModelSpace],
                                                      OpenMode.ForWrite) as BlockTableRecord;
                     btr.AppendEntity(acTable);

@@ -369,7 +369,7 @@ namespace MELROVAN
             {
                 using (Application.DocumentManager.MdiActiveDocument.LockDocument()) //precisa desta instrucao pois esta aberta a tela do painel
                 {
-                    using (Autodesk.Gis.Map.ObjectData.Records recordsApontador = tableODApontadores.GetObjectTableRecords((int)0, objectID, Autodesk.Gis.Map.Constants.OpenMode.OpenForRead, false))
+                    using (Autodesk.Gis.Map.ObjectData.Records recordsApontador = tableODApontadores.GetObjectTableRecords(0, objectID, Autodesk.Gis.Map.Constants.OpenMode.OpenForRead, false))
                     {
                         numberOfRecords = recordsApontador.Count; // Retrieve number of records retrieved
                     }
@@ -383,7 +383,7 @@ namespace MELROVAN
                     }
 
                     // Records are fetched again so the newly attached record is included.
-                    using (Autodesk.Gis.Map.ObjectData.Records recordsApontador = tableODApontadores.GetObjectTableRecords((int)0, objectID, Autodesk.Gis.Map.Constants.OpenMode.OpenForWrite, false))
+                    using (Autodesk.Gis.Map.ObjectData.Records recordsApontador = tableODApontadores.GetObjectTableRecords(0, objectID, Autodesk.Gis.Map.Constants.OpenMode.OpenForWrite, false))
                     {
                         if (recordsApontador.Count == 0)
                         {

@@ -126,7 +126,7 @@ namespace MELROVAN
                             SelectionSet ss3 = ss2.Value;
                             // The highest code is taken over the whole drawing, not only over the
                             // coming selection.
-                            for (int zi = 0; zi < ((IEnumerable<ObjectId>)ss3.GetObjectIds()).Count<ObjectId>(); zi++)
+                            for (int zi = 0; zi < ss3.GetObjectIds().Count<ObjectId>(); zi++)
                             {
                                 ObjectId acObjId = ss3.GetObjectIds()[zi];
                                 Entity acEnt = tr.GetObject(acObjId, OpenMode.ForRead) as Entity;
@@ -192,7 +192,7 @@ namespace MELROVAN
                         {
                             SelectionSet acSSet = acSSPrompt.Value;
 
-                            for (int z = 0; z < ((IEnumerable<ObjectId>)acSSet.GetObjectIds()).Count<ObjectId>(); z++)
+                            for (int z = 0; z < acSSet.GetObjectIds().Count<ObjectId>(); z++)
                             {
 
                                 ObjectId acObjId = acSSet.GetObjectIds()[z];
@@ -400,7 +400,7 @@ namespace MELROVAN
                                             // Adiciona os dados no objeto
                                             AtachaTabOD(table, ValoresRegistros, acPoly.Id);
                                             // Cyan marks the object as processed in this command.
-                                            acPoly.Color = Autodesk.AutoCAD.Colors.Color.FromRgb((byte)0, (byte)255, (byte)255);
+                                            acPoly.Color = Autodesk.AutoCAD.Colors.Color.FromRgb(0, 255, 255);
                                         }
                                     }
                                 }
@@ -516,7 +516,7 @@ namespace MELROVAN
 
                                             // Adiciona os dados no objeto
                                             AtachaTabOD(table, ValoresRegistros, acPoly.Id);
-                                            acPoly.Color = Autodesk.AutoCAD.Colors.Color.FromRgb((byte)0, (byte)255, (byte)255);
+                                            acPoly.Color = Autodesk.AutoCAD.Colors.Color.FromRgb(0, 255, 255);
                                         }
                                     }
                                 }

@@ -258,7 +258,7 @@ namespace MELROVAN
                             for (int i = 0; i < ids.Count; i++)
                             {
                                 ObjectId id = ids[i];
-                                DBObject obj = (DBObject)acTrans.GetObject(id, OpenMode.ForWrite);
+                                DBObject obj = acTrans.GetObject(id, OpenMode.ForWrite);
                                 List<Coordinate> PL_PT = new List<Coordinate>();
                                 if (obj.GetType().ToString() == "Autodesk.AutoCAD.DatabaseServices.Polyline3d")
                                 {
@@ -341,7 +341,7 @@ namespace MELROVAN
                     for (int i = 0; i < ids.Count; i++)
                     {
                         ObjectId id = ids[i];
-                        DBObject obj = (DBObject)acTrans.GetObject(id, OpenMode.ForWrite);
+                        DBObject obj = acTrans.GetObject(id, OpenMode.ForWrite);
                         if (obj.GetType().ToString() == "Autodesk.AutoCAD.DatabaseServices.Polyline3d")
                         {
                             Polyline3d pline3 = obj as Polyline3d;

@@ -51,7 +51,7 @@ namespace MELROVAN
                             {
                                 // Old polylines on the layer are erased before new ones are drawn,
                                 // so rerunning the command does not stack duplicates.
-                                SelectionSet acSSet1 = (SelectionSet)ArselecaoPLs_Anterior.Value;
+                                SelectionSet acSSet1 = ArselecaoPLs_Anterior.Value;
                                 for (int i = 0; i < acSSet1.Count; i++)
                                 {
                                     ObjectId acObjId = acSSet1.GetObjectIds()[i];

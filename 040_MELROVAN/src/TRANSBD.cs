@@ -56,7 +56,7 @@ namespace MELROVAN
             // 500 and TCH 75, one point covers 44444.4 m, so a TOTLIN of 100000 gives trunc(2.25)
             // + 1 = 3.
             int EITOSN = Convert.ToInt32(Math.Truncate(TOTLIN / (Convert.ToDouble(nrCarga.Value) / Convert.ToDouble(nrTCH.Value) * 10000 / 1.5))) + 1;
-            nrPontos.Value = Math.Min((decimal)EITOSN, nrPontos.Maximum);
+            nrPontos.Value = Math.Min(EITOSN, nrPontos.Maximum);
 
             // TOTLIN of 100000 m over 3 points gives 33333.33 m, 5.00 ha and, at TCH 75, 375.00 t
             // per point.
@@ -74,7 +74,7 @@ namespace MELROVAN
         {
             // ControlBox is off, so Escape without modifier keys and the Sair button are the only
             // ways to close the dialog without placing points.
-            if (((int)ModifierKeys == 0) && (keyData == Keys.Escape))
+            if ((ModifierKeys == 0) && (keyData == Keys.Escape))
             {
                 this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
                 this.Close();
@@ -454,7 +454,7 @@ namespace MELROVAN
         {
             // Setting nrPontos fires nrPontos_ValueChanged, which refreshes the result labels.
             int EITOSN = Convert.ToInt32(Math.Truncate(TOTLIN / (Convert.ToDouble(nrCarga.Value) / Convert.ToDouble(nrTCH.Value) * 10000 / 1.5))) + 1;
-            nrPontos.Value = Math.Min((decimal)EITOSN, nrPontos.Maximum);
+            nrPontos.Value = Math.Min(EITOSN, nrPontos.Maximum);
         }
 
         protected override void Dispose(bool disposing)
