@@ -38,6 +38,7 @@ namespace AGE
             //Licensa
             if (!Teltano.LicenseSystem.CheckLogin()) return;
             // Verificar se o DesenhoTEM SRC (Sistema de Referência de Coordenadas) inserido na propriedades extensíveis
+            COORDINATES.AE_EPSG_DESCRIPTION = "NOT FOUND";
             try
             {
                 using (Transaction tr = db.TransactionManager.StartTransaction())
@@ -46,7 +47,6 @@ namespace AGE
                     ObjectId idEntry = nod.GetAt("AGE_CS");
                     Xrecord xRec = (Xrecord)tr.GetObject(idEntry, OpenMode.ForRead);
 
-                    COORDINATES.AE_EPSG_DESCRIPTION = "NOT FOUND";
                     // Each value overwrites the code, so the last entry in the xrecord wins. An
                     // xrecord with no entries leaves the description at "NOT FOUND".
                     foreach (TypedValue val in xRec.Data)
