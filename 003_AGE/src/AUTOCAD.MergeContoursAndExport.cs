@@ -434,17 +434,16 @@ namespace AGE
             {
                 // A fresh CLASSIFICATION_DATA is created on each export.
                 AGENGINE._CLA_DATA = new CLASSIFICATION_DATA();
+                // The description is used as a flag here. It becomes FOUND only when the
+                // xrecord holds at least one value, and the last value read becomes the EPSG
+                // code.
+                COORDINATES.AE_EPSG_DESCRIPTION = "NOT FOUND";
                 using (Transaction tr = db.TransactionManager.StartTransaction())
                 {
                     // GetAt throws when the drawing has no AGE_CS entry. The catch below swallows
-                    // that, and AE_EPSG_DESCRIPTION then keeps whatever value it held before this
-                    // command.
+                    // that, and AE_EPSG_DESCRIPTION then stays NOT FOUND.
                     ObjectId acDBdictRecId = (tr.GetObject(db.NamedObjectsDictionaryId, OpenMode.ForWrite) as DBDictionary).GetAt("AGE_CS");
                     Xrecord acXrecGrpObj = tr.GetObject(acDBdictRecId, OpenMode.ForRead) as Xrecord;
-                    // The description is used as a flag here. It becomes FOUND only when the
-                    // xrecord holds at least one value, and the last value read becomes the EPSG
-                    // code.
-                    COORDINATES.AE_EPSG_DESCRIPTION = "NOT FOUND";
                     ResultBufferEnumerator iter = acXrecGrpObj.Data.GetEnumerator();
                     while (iter.MoveNext())
                     {
