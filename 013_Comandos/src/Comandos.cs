@@ -325,7 +325,7 @@ namespace Comandos
                                 Point3dCollection p3Base = new Point3dCollection();
                                 // Keeps only base vertices that fall on the surface, each lifted
                                 // to the terrain elevation at that XY.
-                                foreach(Point2d P in p2Base)
+                                foreach(Point2d P in p2Base.Cast<Point2d>().ToArray())
                                 {
                                     // taDentro's result is converted with VB rules, so it may
                                     // return a bool, number or string.
@@ -336,8 +336,8 @@ namespace Comandos
                                     }
                                     else
                                     {
-                                        // Removing from p2Base while it is being enumerated
-                                        // changes the collection under the foreach.
+                                        // The loop runs over a copy, so removing from p2Base
+                                        // leaves the enumeration whole.
                                         p2Base.Remove(P);
                                     }
 
@@ -348,7 +348,7 @@ namespace Comandos
                                 Point3dCollection p3Topo = new Point3dCollection();
                                 // Same filtering and elevation lookup as for the base line,
                                 // applied to the top polyline.
-                                foreach (Point2d P in p2Topo)
+                                foreach (Point2d P in p2Topo.Cast<Point2d>().ToArray())
                                 {
                                     if (Conversions.ToBoolean(taDentro(surface, P)))
                                     {
