@@ -83,11 +83,10 @@ namespace Comandos
                                         style.GetDisplayStylePlan(SurfaceDisplayStyleType.Watersheds).Visible = false;
                                     }
 
-                                    trans.Commit();
-                                    // The rebuild runs after the commit, so a failure here is
-                                    // still reported by the catch below. Abort is then called on a
-                                    // transaction that has already been committed.
+                                    // The rebuild runs before the commit, so a failure here is
+                                    // reported by the catch below and the transaction is aborted.
                                     surface.Rebuild();
+                                    trans.Commit();
                                 }
                             }
                             else
