@@ -500,11 +500,11 @@ namespace Comandos
                                     styl.GetDisplayStylePlan(SurfaceDisplayStyleType.Watersheds).Visible = false;
                                 }
 
-                                // Efetua o commit das operações
-                                tr.Commit();
-
                                 // Reconstroi a superfície
                                 tinSurface.Rebuild();
+
+                                // Efetua o commit das operações
+                                tr.Commit();
                             }
                             // Caso a faixa de elevação seja maior que 50
                             else
