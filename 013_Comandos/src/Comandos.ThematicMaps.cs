@@ -654,14 +654,14 @@ namespace Comandos
                         // assignment keeps the style the surface was created with.
                         MySurf.StyleId = SurfStyleId;
 
-                        tr.Commit();
-
                         MySurf.Rebuild();
-                        ed.Regen();
 
                         // The border is taken in plan view after the rebuild, so it reflects the
                         // maximum triangle length set above.
                         MySurf.ExtractBorder(SurfaceExtractionSettingsType.Plan);
+
+                        tr.Commit();
+                        ed.Regen();
                     }
                 }
                 // Caso ocorra algum erro
