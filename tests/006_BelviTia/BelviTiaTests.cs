@@ -280,14 +280,15 @@ namespace Tests
             DatumEntry created = datums.e.c();
             created.EPSG = 4326;
             created.IsRecorded = true;
-            created.ReferenceDate = new DateTime(2024, 12, 30, 12, 0, 0);
+            created.ReferenceDate = new DateTime(2024, 12, 31, 12, 0, 0);
             Assert.Equal(2, record.b().Count);
             Datum read = new DatumList(record).e.Entry(1);
             Assert.Equal((4326.0, true), (read.EPSG, read.IsRecorded));
-            // The year's fraction is over 365 days: half of 2024 is 1 July at noon, and a date set
-            // reads back within the record's step (a ten-thousandth of a year, under an hour) before it.
-            Assert.Equal("2024-07-01 12:00", new DatumList(record).e.Entry(0).ReferenceDate.ToString("yyyy-MM-dd HH:mm"));
-            Assert.InRange(read.ReferenceDate, new DateTime(2024, 12, 30, 11, 0, 0), new DateTime(2024, 12, 30, 12, 0, 0));
+            // The year's fraction is over its days, 366 in 2024: half of 2024 is 2 July, and a date set,
+            // the leap year's last day too, reads back within the record's step (a ten-thousandth of a
+            // year, under an hour) before it.
+            Assert.Equal("2024-07-02 00:00", new DatumList(record).e.Entry(0).ReferenceDate.ToString("yyyy-MM-dd HH:mm"));
+            Assert.InRange(read.ReferenceDate, new DateTime(2024, 12, 31, 11, 0, 0), new DateTime(2024, 12, 31, 12, 0, 0));
 
             datums.e.d(read, out ICNHV2SetupDatum copy);
             Assert.Equal((4326.0, true, 3), (copy.EPSG, copy.IsRecorded, record.b().Count));

@@ -31,11 +31,11 @@ namespace BelviTia
 
 		public DateTime GetDate()
 		{
-			// 315360000000000 ticks is 365 days, so the year fraction is scaled over 365 days.
+			// The year fraction is scaled over the days of that year, 365 or 366.
 			double num = ScaledDate * 0.0001;
 			int num2 = (int)num;
 			double fraction = num - num2;
-			long num3 = (long)(315360000000000.0 * fraction);
+			long num3 = (long)(TimeSpan.TicksPerDay * (DateTime.IsLeapYear(num2) ? 366 : 365) * fraction);
 			DateTime result = new DateTime(num2, 1, 1);
 			result = result.AddTicks(num3);
 			return result;
@@ -43,9 +43,9 @@ namespace BelviTia
 
 		public void SetDate(DateTime date)
 		{
-			// The fraction is elapsed ticks over the 315360000000000 ticks of 365 days, as in
-			// GetDate. SetDate always sets the type to fixed.
-			decimal num = (date - new DateTime(date.Year, 1, 1)).Ticks / 315360000000000m;
+			// The fraction is elapsed ticks over the ticks of the year's days, as in GetDate, so it
+			// stays below one. SetDate always sets the type to fixed.
+			decimal num = (date - new DateTime(date.Year, 1, 1)).Ticks / (decimal)(TimeSpan.TicksPerDay * (DateTime.IsLeapYear(date.Year) ? 366 : 365));
 			ScaledDate = (uint)((date.Year + num) * new decimal(10000));
 			SetDateType(BelviTia.CNHV2ReferenceDateType.CNHV2FixedDate);
 		}
