@@ -48,6 +48,9 @@ internal class MarkerSetupFile : DataFile
         if (IsReadOnly)
             throw new CardException(4002);
 
+        if (!IsLoaded)
+            Load();
+
         // Returns null at 12 records. Deleted records still count toward the limit.
         if (Records.Count >= 12) // max of 12 markers
             return null;
@@ -55,9 +58,6 @@ internal class MarkerSetupFile : DataFile
         MarkerRecord r = record;
         if (!noCopy)
             r = (MarkerRecord)record.Duplicate();
-
-        if (!IsLoaded)
-            Load();
 
         Records.Add(r);
 
