@@ -9,9 +9,10 @@ internal class PrescriptionPolygonsFile : DataFile
 {
     protected string prescriptionName;
 
-    public PrescriptionPolygonsFile(string path, bool readOnly) : base(path, readOnly)
+    public PrescriptionPolygonsFile(string path, bool readOnly, string name) : base(path, readOnly)
     {
         RecordType = V2Record.V2RecTypes.PrescriptionPolygons;
+        prescriptionName = name;
     }
 
     /// <summary>
@@ -38,6 +39,7 @@ internal class PrescriptionPolygonsFile : DataFile
     {
         PrescriptionPolygonsFile d = new PrescriptionPolygonsFile(System.IO.Path.Combine(directory, this.GetFileName()));
         d.CopyRecordsFrom(this);
+        d.prescriptionName = prescriptionName;
 
         return d;
     }

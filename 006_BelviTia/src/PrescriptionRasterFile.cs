@@ -7,9 +7,10 @@ internal class PrescriptionRasterFile : DataFile
 {
     protected string rasterName;
 
-    public PrescriptionRasterFile(string path, bool readOnly) : base(path, readOnly)
+    public PrescriptionRasterFile(string path, bool readOnly, string name) : base(path, readOnly)
     {
         RecordType = V2Record.V2RecTypes.PrescriptionRaster;
+        rasterName = name;
     }
 
     /// <summary>
@@ -36,6 +37,7 @@ internal class PrescriptionRasterFile : DataFile
     {
         PrescriptionRasterFile d = new PrescriptionRasterFile(System.IO.Path.Combine(directory, this.GetFileName()));
         d.CopyRecordsFrom(this);
+        d.rasterName = rasterName;
 
         return d;
     }

@@ -126,7 +126,7 @@ internal class PrescriptionSetupFile : DataFile
         {
             string dir_name = this.GetRecordType();
             if (DataFile.HasContent(dir_name))
-                polygons = new PrescriptionPolygonsFile(dir_name, this.IsReadOnly);
+                polygons = new PrescriptionPolygonsFile(dir_name, this.IsReadOnly, this.Save()?.GetName());
         }
 
         return polygons;
@@ -142,7 +142,7 @@ internal class PrescriptionSetupFile : DataFile
         {
             string dir_name = this.GetRasterFilePath();
             if (DataFile.HasContent(dir_name))
-                raster = new PrescriptionRasterFile(dir_name, this.IsReadOnly);
+                raster = new PrescriptionRasterFile(dir_name, this.IsReadOnly, this.Save()?.GetName());
         }
 
         return raster;
