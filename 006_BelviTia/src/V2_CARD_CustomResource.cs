@@ -176,8 +176,7 @@ internal class LocalCard : DataCard
                             if (pFieldRec.GetTimestamp() < pInFieldRec.GetTimestamp())
                             {
                                 FarmSetupFile pOwner = FindRecord(pFieldRec.GetName());
-                                MergeFeature(pOwner, pFarm, pField);
-                                pField.MergeFrom(pInField);
+                                MergeFeature(pOwner, pFarm, pField).MergeFrom(pInField);
                             }
                         }
                         else
@@ -258,11 +257,13 @@ internal class LocalCard : DataCard
     /// <param name="_pSourceFarm"></param>
     /// <param name="_pTargetFarm"></param>
     /// <param name="_pField"></param>
-    public void MergeFeature(FarmSetupFile _pSourceFarm, FarmSetupFile _pTargetFarm, FieldFile _pField)
+    /// <returns>The field's copy in the target farm.</returns>
+    public FieldFile MergeFeature(FarmSetupFile _pSourceFarm, FarmSetupFile _pTargetFarm, FieldFile _pField)
     {
         // The copy is made before the delete so the field still exists if the copy fails.
         FieldFile pCopy = _pTargetFarm.CopyRecord(_pField);
         _pSourceFarm.DeleteRecord(_pField.GetFieldRecord().GetIdString());
         pCopy.Save();
+        return pCopy;
     }
 }
