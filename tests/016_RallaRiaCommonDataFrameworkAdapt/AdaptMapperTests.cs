@@ -278,5 +278,23 @@ namespace Tests
             var again = new Importer().Map(new Exporter().Export(new ObjectModel { SetupModel = setup, Documentation = new List<IDocumentation> { fieldless } }));
             Assert.Equal("Field C", again.Documentation.Single().GetSessions().Single().Field.Name);
         }
+
+        static LoggedDocumentation Planting(SetupModel setup)
+        {
+            var logged = Spraying(setup, 8.0);
+            var tractor = new Frame { Id = 1, FrameType = FrameType.Machine, EquipmentId = Guid.NewGuid(), EquipmentType = EquipmentType.Tractor };
+            var planter = new Frame { Id = 2, FrameType = FrameType.Implement, EquipmentId = Guid.NewGuid(), EquipmentType = EquipmentType.Planter, Model = "Planter 24" };
+            logged.Sessions[0].EquipmentModel = new EquipmentModel { Frames = { tractor, planter } };
+            return logged;
+        }
+
+        [Fact]
+        public void ALoggedPlanterComesBackAsAPlanter()
+        {
+            var setup = Setup();
+            var adapt = new Exporter().Export(new ObjectModel { SetupModel = setup, Documentation = new List<IDocumentation> { Planting(setup) } });
+            var session = new Importer().Map(adapt).Documentation.Single().GetSessions().Single();
+            Assert.Equal("Planter", session.Implements.Single().ImplementType?.Name);
+        }
     }
 }

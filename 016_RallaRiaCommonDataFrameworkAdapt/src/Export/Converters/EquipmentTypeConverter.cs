@@ -82,12 +82,12 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Converters
                     case EquipmentType.Implement:
                         return new EnumeratedValue
                         {
-                            Value = AgGateway.ADAPT.Representation.RepresentationSystem.DefinedTypeEnumerationInstanceList.dtiImpPlanter.ToModelEnumMember()
+                            Value = AgGateway.ADAPT.Representation.RepresentationSystem.DefinedTypeEnumerationInstanceList.dtiTillage.ToModelEnumMember()
                         };
                     case EquipmentType.Planter:
                         return new EnumeratedValue
                         {
-                            Value = AgGateway.ADAPT.Representation.RepresentationSystem.DefinedTypeEnumerationInstanceList.dtiTillage.ToModelEnumMember()
+                            Value = AgGateway.ADAPT.Representation.RepresentationSystem.DefinedTypeEnumerationInstanceList.dtiImpPlanter.ToModelEnumMember()
                         };
                     case EquipmentType.Combine:
                         return new EnumeratedValue
