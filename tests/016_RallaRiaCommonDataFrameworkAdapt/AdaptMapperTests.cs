@@ -296,5 +296,15 @@ namespace Tests
             var session = new Importer().Map(adapt).Documentation.Single().GetSessions().Single();
             Assert.Equal("Planter", session.Implements.Single().ImplementType?.Name);
         }
+
+        [Fact]
+        public void ALoggedFramesModelGoesOutOnce()
+        {
+            var setup = Setup();
+            var adapt = new Exporter().Export(new ObjectModel { SetupModel = setup, Documentation = new List<IDocumentation> { Planting(setup) } });
+            // The planter's frame is mapped twice: after the tractor it is hitched to, and on its own.
+            adapt.Documents.LoggedData.ToList();
+            Assert.Single(adapt.Catalog.DeviceModels, m => m.Description == "Planter 24");
+        }
     }
 }

@@ -33,12 +33,15 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
         }
 
         /// <summary>
-        /// No existing-model lookup is done here, so each call adds a new device model to the
-        /// catalog, even for the same frame id.
+        /// Models are deduplicated by frame id, so a frame mapped again returns the model it
+        /// already has.
         /// </summary>
         public DeviceModel Map(Frame frame, Guid uniqueFrameId, Catalog catalog)
         {
             if (frame == null) return null;
+            var existingAdaptDeviceModel = catalog.FindBy<DeviceModel>(models => models.FirstOrDefault(m => m.Id.FindRallaRiaId() == uniqueFrameId));
+            if (existingAdaptDeviceModel != null) return existingAdaptDeviceModel;
+
             var adaptDeviceModel = new DeviceModel { Description = frame.Model };
             adaptDeviceModel.Id.UniqueIds.Add(_uniqueIdMapper.Map(uniqueFrameId));
             catalog.AddToCollection(adaptDeviceModel);
