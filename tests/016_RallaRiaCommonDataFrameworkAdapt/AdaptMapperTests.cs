@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using AgGateway.ADAPT.ApplicationDataModel.Common;
+using AgGateway.ADAPT.ApplicationDataModel.Documents;
 using RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers;
 using RallaRia.CommonDataFramework.AdaptMapper.Extensions;
 using RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers;
@@ -166,6 +167,16 @@ namespace Tests
             var order = adapt.Documents.WorkOrders.Single();
             Assert.Equal(new[] { "Field D" }, order.FieldIds.Select(id => adapt.Catalog.Fields.Single(f => f.Id.ReferenceId == id).Description));
             Assert.Equal(JobStatus.Closed, new Importer().Map(adapt).SetupModel.Jobs.Single().JobStatus);
+        }
+
+        [Fact]
+        public void PlannedAndActiveJobsGoOutAsScheduledAndPaused()
+        {
+            var setup = Setup();
+            setup.Jobs.Add(new Job { Id = Guid.NewGuid(), Name = "Plant", JobStatus = JobStatus.PLANNED });
+            setup.Jobs.Add(new Job { Id = Guid.NewGuid(), Name = "Spray", JobStatus = JobStatus.ACTIVE });
+            var adapt = new Exporter().Export(new ObjectModel { SetupModel = setup });
+            Assert.Equal(new[] { WorkStatusEnum.Scheduled, WorkStatusEnum.Paused }, adapt.Documents.WorkOrders.Select(o => o.StatusUpdates.Single().Status).ToArray());
         }
 
         [Fact]

@@ -26,14 +26,14 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
                     return WorkStatusEnum.Cancelled;
                 case CdfJobStatus.COMPLETED:
                     return WorkStatusEnum.Completed;
-                // The status table maps PLANNED to Paused and ACTIVE to Scheduled; changing any
+                // The status table maps PLANNED to Scheduled and ACTIVE to Paused; changing any
                 // pair changes what importers see for existing jobs.
                 case CdfJobStatus.MIXED:
                     return WorkStatusEnum.InProgress;
                 case CdfJobStatus.PLANNED:
-                    return WorkStatusEnum.Paused;
-                case CdfJobStatus.ACTIVE:
                     return WorkStatusEnum.Scheduled;
+                case CdfJobStatus.ACTIVE:
+                    return WorkStatusEnum.Paused;
                 // Any status not listed, including future enum values, is exported as Cancelled
                 // rather than throwing.
                 default:
