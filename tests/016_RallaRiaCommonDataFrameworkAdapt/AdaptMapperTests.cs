@@ -317,5 +317,18 @@ namespace Tests
             adapt.Documents.LoggedData.ToList();
             Assert.Single(adapt.Catalog.DeviceModels, m => m.Description == "Planter 24");
         }
+
+        [Fact]
+        public void SessionsWithoutOwnIdsAreToldApartByTheirStart()
+        {
+            var adapt = new AgGateway.ADAPT.ApplicationDataModel.ADM.ApplicationDataModel { Catalog = new AgGateway.ADAPT.ApplicationDataModel.ADM.Catalog(), Documents = new AgGateway.ADAPT.ApplicationDataModel.ADM.Documents() };
+            adapt.Documents.LoggedData = new[] { 1, 2 }.Select(day => new AgGateway.ADAPT.ApplicationDataModel.LoggedData.LoggedData
+            {
+                TimeScopes = { new TimeScope { DateContext = DateContextEnum.Actual, TimeStamp1 = new DateTime(2026, 3, day, 8, 0, 0, DateTimeKind.Utc) } }
+            }).ToList();
+            var sessions = new Importer().Map(adapt).Documentation.Select(d => d.GetSessions().Single()).ToList();
+            Assert.Equal(new[] { 1, 2 }, sessions.Select(s => s.StartTime.Day));
+            Assert.NotEqual(sessions[0].Id, sessions[1].Id);
+        }
     }
 }

@@ -74,8 +74,9 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
             };
 
             cdfSessionContext.Task = task;
-            // The Id must be assigned before SetLoad runs, because the load is looked up by
-            // matching this Id.
+            // The Id is made from StartTime among others, so the times are set first. The Id must
+            // be assigned before SetLoad runs, because the load is looked up by matching this Id.
+            SetStartAndEndTimes(loggedData, cdfSessionContext);
             cdfSessionContext.Id = loggedData.Id.FindRallaRiaId(cdfSessionContext.Field,
                 cdfSessionContext.CropYear, cdfSessionContext.OperationsContext?.ProductAllocations?.Select(pa => pa.WorkingFunction.WorkingFunctionType)?.ToList(),
                 cdfSessionContext.StartTime);
@@ -84,7 +85,6 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
             // Machine and Implements from the initializer, so neither call can move above them.
             SetLoad(cdfSessionContext, documents);
             TieMachineTypeAndImplementTypes(cdfSessionContext);
-            SetStartAndEndTimes(loggedData, cdfSessionContext);
 
             return cdfSessionContext;
         }
