@@ -86,6 +86,20 @@ namespace Tests
             Assert.Equal("North", ((string)row["FARM"]).Trim());
             Assert.Equal("Field 7", ((string)row["FIELD"]).Trim());
         }
+
+        [Fact]
+        public void AFlagWrittenWithoutGeometryIsReadBackWithNone()
+        {
+            string card = Child.NewFolder();
+            var objectModel = CardObjectModel();
+            var setup = (OmSetupModel)objectModel.SetupModel;
+            setup.Flags.Add(new FlagInstance { Id = Guid.NewGuid(), TaggedEntity = setup.Fields[0] });
+            new SetupModelExporter().Export(objectModel, card);
+            var cardModel = new CardModelFactory().Create(card);
+            var flag = new ImportSetupModelMapper().Map(cardModel.GetSetupFile(), cardModel.SetupPath, null).Flags.Single();
+            Assert.Equal(setup.Flags[0].Id, flag.Id);
+            Assert.Empty(flag.GeometryCollection);
+        }
     
         [Fact]
         public void StreamsOfAChunkShareTheirTimesAndRankItemsTheirUnits()

@@ -84,7 +84,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.S
         {
             var geometries = new List<Geometry>();
             // Geometry is either a list of shapes or a single shape. Anything else casts to null,
-            // and MapGeometry would then throw on it.
+            // and a null shape gives no geometry.
             if (geoJsonFlag.geometry is List<FlagShape> flagShapes)
             {
                 geometries.AddRange(flagShapes.Where(x => x != null).Select(MapGeometry).Where(mapGeometry => mapGeometry != null));
@@ -92,7 +92,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.ProtobufMappers.Import.S
             else
             {
                 var flagShape = geoJsonFlag.geometry as FlagShape;
-                var mapGeometry = MapGeometry(flagShape);
+                var mapGeometry = flagShape == null ? null : MapGeometry(flagShape);
                 if (mapGeometry != null)
                 {
                     geometries.Add(mapGeometry);
