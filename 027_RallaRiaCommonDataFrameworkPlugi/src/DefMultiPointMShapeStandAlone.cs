@@ -66,11 +66,11 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools
         ISpatialExtent extent = new DefSpatialExtent();
         var extentOperator = new SpatialExtentOperator(extent);
 
-        ResetPartCursor();
+        ResetPointCursor();
 
-        while(MoveToNextPart())
+        while(MoveToNextPoint())
         {
-          extentOperator.Extend(CurrentPart.Extent);
+          extentOperator.Extend(CurrentPoint);
         }
 
         return extent;

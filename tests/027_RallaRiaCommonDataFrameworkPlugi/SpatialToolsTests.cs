@@ -68,6 +68,16 @@ namespace Tests
         }
 
         [Fact]
+        public void MultiPointExtentSpansItsPoints()
+        {
+            var shape = new DefMultiPointMShapeStandAlone(Uom("arcdeg"));
+            shape.NewPart().NewPoint().SetXY(-93.5, 41.75);
+            shape.NewPart().NewPoint().SetXY(-93.0, 41.5);
+            var extent = shape.Extent;
+            Assert.Equal((41.75, 41.5, -93.0, -93.5), (extent.North.SourceValue, extent.South.SourceValue, extent.East.SourceValue, extent.West.SourceValue));
+        }
+
+        [Fact]
         public void RasterLayerIsExportedAndImportedBackCellByCell()
         {
             var extent = new DefSpatialExtent
