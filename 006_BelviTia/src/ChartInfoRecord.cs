@@ -299,8 +299,11 @@ internal class ChartInfoRecord : V2Record
         nBufferIndex += 2;
         // The grid header sits between the origin and the product count, matching the read order
         // in the file constructor; a chart with no grid yet has none, as ByteBufferLength counts.
-        Grid?.WriteHeader(ref _abyBuffer, nBufferIndex, LatRaw, LonRaw);
-        nBufferIndex += (Grid == null) ? 0 : Grid.ByteBufferLength();
+        if (Grid != null)
+        {
+            Grid.WriteHeader(ref _abyBuffer, nBufferIndex, LatRaw, LonRaw);
+            nBufferIndex += Grid.ByteBufferLength();
+        }
 
         // Number of products followed by the fixed width product entries.
         _abyBuffer[nBufferIndex] = (byte)Products.Count;

@@ -35,7 +35,7 @@ namespace BelviTia
 			double num = ScaledDate * 0.0001;
 			int num2 = (int)num;
 			double fraction = num - num2;
-			long num3 = (long)(TimeSpan.TicksPerDay * (DateTime.IsLeapYear(num2) ? 366 : 365) * fraction);
+			long num3 = (long)(TicksInYear(num2) * fraction);
 			DateTime result = new DateTime(num2, 1, 1);
 			result = result.AddTicks(num3);
 			return result;
@@ -45,9 +45,14 @@ namespace BelviTia
 		{
 			// The fraction is elapsed ticks over the ticks of the year's days, as in GetDate, so it
 			// stays below one. SetDate always sets the type to fixed.
-			decimal num = (date - new DateTime(date.Year, 1, 1)).Ticks / (decimal)(TimeSpan.TicksPerDay * (DateTime.IsLeapYear(date.Year) ? 366 : 365));
+			decimal num = (date - new DateTime(date.Year, 1, 1)).Ticks / (decimal)TicksInYear(date.Year);
 			ScaledDate = (uint)((date.Year + num) * new decimal(10000));
 			SetDateType(BelviTia.CNHV2ReferenceDateType.CNHV2FixedDate);
+		}
+
+		private static long TicksInYear(int year)
+		{
+			return TimeSpan.TicksPerDay * (DateTime.IsLeapYear(year) ? 366 : 365);
 		}
 
 		public V2_ReferenceDateType GetDateType()
