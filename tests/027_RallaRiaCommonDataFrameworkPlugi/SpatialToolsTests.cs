@@ -6,6 +6,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools;
+using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Geometry;
 using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.ImportExport.RCD;
 using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Interfaces;
 using RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Parsers.RCD.Log;
@@ -75,6 +76,18 @@ namespace Tests
             shape.NewPart().NewPoint().SetXY(-93.0, 41.5);
             var extent = shape.Extent;
             Assert.Equal((41.75, 41.5, -93.0, -93.5), (extent.North.SourceValue, extent.South.SourceValue, extent.East.SourceValue, extent.West.SourceValue));
+        }
+
+        [Fact]
+        public void SlantedSegmentCrossesAVerticalOrHorizontalOneWithFractionalCoordinates()
+        {
+            var slanted = new MyLine(new MyPoint(-94, 41.1), new MyPoint(-92.9, 41.7));
+            var vertical = new MyLine(new MyPoint(-93.3, 41), new MyPoint(-93.3, 42));
+            var horizontal = new MyLine(new MyPoint(-94, 41.3), new MyPoint(-92, 41.3));
+            Assert.Equal(-93.3, MyLine.GetIntersection(vertical, slanted).X);
+            Assert.Equal(-93.3, MyLine.GetIntersection(slanted, vertical).X);
+            Assert.Equal(41.3, MyLine.GetIntersection(horizontal, slanted).Y);
+            Assert.True(double.IsNaN(MyLine.GetIntersection(vertical, new MyLine(new MyPoint(-93, 41), new MyPoint(-93, 42))).X));
         }
 
         [Fact]

@@ -93,6 +93,15 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.Geometry
                 // denominator is 0, which gives NaN or infinity; infinity then fails the box test.
                 xi = (B1 * C2 - B2 * C1) / (A1 * B2 - A2 * B1);
                 yi = (C1 * A2 - C2 * A1) / (A1 * B2 - A2 * B1);
+                // A vertical or horizontal segment of a crossing holds that coordinate exactly; the
+                // rounded quotient could fall just outside its zero-width box.
+                if (A1 * B2 - A2 * B1 != 0)
+                {
+                    if (B1 == 0) xi = x1;
+                    else if (B2 == 0) xi = x3;
+                    if (A1 == 0) yi = y1;
+                    else if (A2 == 0) yi = y3;
+                }
 
                 // Check if intersection is within bounding boxes             
                 if (Double.IsNaN(xi) || xi < minX1 || xi > maxX1 || xi < minX2 || xi > maxX2 || 
