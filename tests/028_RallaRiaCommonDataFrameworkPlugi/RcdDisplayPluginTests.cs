@@ -9,6 +9,8 @@ using RallaRia.CommonDataFramework.Plugins.RCD.ModelsImpl.Factories;
 using RallaRia.CommonDataFramework.Plugins.RCDMapper;
 using RallaRia.CommonDataFramework.Plugins.RCDMapper.Clean;
 using RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Factories;
+using RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Setup;
+using RallaRia.Representation.RepresentationSystem;
 using Xunit;
 
 namespace Tests
@@ -141,6 +143,16 @@ namespace Tests
             Assert.True(File.Exists(Path.Combine(card, "BadFiles", "task1.fdl")));
             Assert.False(File.Exists(Path.Combine(rcd, "task1.fdl")));
             Assert.True(File.Exists(Path.Combine(rcd, "setup.fds")));
+        }
+
+        // A left-side receiver point is exported with a negative lateral offset, with or without a vertical offset.
+        [Fact]
+        public void LeftReceiverPointWithoutAVerticalOffsetIsExportedNegative()
+        {
+            var factory = new RcdModelFactoryInstantiator(Guid.NewGuid()).CreateModelFactory(Child.NewFolder(), DisplayInfo.Current_GS2_2600);
+            var receiver = new ImplementOffsetReceiverPoint { InlineOffset = new VariableNumber(RepresentationInstanceList.vrInlineRearConnectionPointToConnectionPointOffset, "ft", 1),
+                LateralOffset = new VariableNumber(RepresentationInstanceList.vrLateralRearConnectionPointToConnectionPointOffset, "ft", 2.5), LateralOffsetType = new DefinedTypeValue(DefinedTypeEnumerationInstanceList.dtiLateralLeft) };
+            Assert.Equal(-2.5, new ImplementOffsetsMapper(factory).Map(new ImplementOffsets { ReceiverPoint = receiver }).ReceiverPoint.LateralOffset.SourceValue);
         }
 
         [Theory]

@@ -62,13 +62,13 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Setup
             var cdfLateral = cdfReceiverPoint.LateralOffset;
 
             if (cdfInline == null || cdfLateral == null) return null;
-            if (cdfReceiverPoint.VerticalReceiverToCuttingEdgeOffset == null) return _factory.CreateReceiverPoint(cdfInline, cdfLateral);
 
             // Left-side lateral offsets are stored as negative, so a source of 2.5 or -2.5 becomes
-            // -2.5. This changes the source VariableNumber in place. It happens only when a
-            // vertical offset is present; without one, the lateral value passes through unchanged.
+            // -2.5. This changes the source VariableNumber in place, with or without a vertical
+            // offset.
             if (cdfReceiverPoint.LateralOffsetType != null && cdfReceiverPoint.LateralOffsetType.EnumerationMember == DefinedTypeEnumerationInstanceList.dtiLateralLeft)
                 cdfLateral.SourceValue = Math.Abs(cdfReceiverPoint.LateralOffset.SourceValue) * -1.0;
+            if (cdfReceiverPoint.VerticalReceiverToCuttingEdgeOffset == null) return _factory.CreateReceiverPoint(cdfInline, cdfLateral);
 
             var cdfVerticalReceiver = cdfReceiverPoint.VerticalReceiverToCuttingEdgeOffset;
             return _factory.CreateReceiverPoint(cdfInline, cdfLateral, cdfVerticalReceiver);
