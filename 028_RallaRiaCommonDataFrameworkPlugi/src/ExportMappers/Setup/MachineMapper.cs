@@ -194,10 +194,11 @@ namespace RallaRia.CommonDataFramework.Plugins.RCDMapper.ExportMappers.Setup
             var nonSteeringAxleToConnectionOffset = connectionDistance.NonSteeringAxleToConnectionOffset;
 
             // Only front rigid three-point connections are sign-flipped, by plain negation rather
-            // than Abs: 1.2 becomes -1.2 and -1.2 becomes 1.2.
+            // than Abs: 1.2 becomes -1.2 and -1.2 becomes 1.2. The flip is made on a copy, so the
+            // source keeps its value.
             if (connectionType.EnumerationMember == Representation.RepresentationSystem.DefinedTypeEnumerationInstanceList.dtiFrontRigidThreePoint)
             {
-                nonSteeringAxleToConnectionOffset.SourceValue *= -1;
+                nonSteeringAxleToConnectionOffset = nonSteeringAxleToConnectionOffset.Multiply(-1);
             }
 
             return _factory.CreateConnectionDistance(connectionType, nonSteeringAxleToConnectionOffset);
