@@ -249,9 +249,8 @@ internal class ChartInfoRecord : V2Record
         if (rec.Grid != null)
             Grid = new GridSpatial(rec.Grid);
 
-        // The product list is shared by reference, so adding a product to either record changes
-        // both.
-        Products = rec.Products;
+        // The product list is copied, so adding a product to either record leaves the other as it was.
+        Products = new List<ProductEntry>(rec.Products);
     }
 
     /// <summary>
