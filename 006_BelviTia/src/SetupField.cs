@@ -396,8 +396,8 @@ internal class SetupField : ICNHV2SetupField
 
 	/// <summary>
 	/// Guidances are matched the same way as prescriptions. When the collection is first built
-	/// here, it has no parent field set. Each new guidance is added to the native field file a
-	/// second time, once through AddGuidance and again through AddSwathRecord.
+	/// here, it gets this field as its parent. Each new guidance is added to the native field file
+	/// a second time, once through AddGuidance and again through AddSwathRecord.
 	/// </summary>
 	public void MergeGuidance(ICNHV2GuidanceColl Guidances)
 	{
@@ -405,6 +405,7 @@ internal class SetupField : ICNHV2SetupField
 		{
 			Guidance = new SetupGuidanceCollection();
 			Guidance.BindNative(NativeField);
+			Guidance.SetParentField(this);
 		}
 		foreach (ICNHV2Guidance item in Guidances)
 		{

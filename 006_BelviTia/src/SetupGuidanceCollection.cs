@@ -4,8 +4,8 @@ using System.Linq;
 using BelviTia;
 
 /// <summary>
-/// Guidance collection bound to a field file. Guidances built by AddGuidance get no parent field
-/// from this collection. Only the NewSetupGuidance overloads set one.
+/// Guidance collection bound to a field file. AddGuidance and the NewSetupGuidance overloads give
+/// each guidance they build this collection's parent field.
 /// </summary>
 internal class SetupGuidanceCollection : DataCollectionBase<ICNHV2SetupGuidance>, ICNHV2SetupGuidanceColl, IEnumerable
 {
@@ -66,6 +66,7 @@ internal class SetupGuidanceCollection : DataCollectionBase<ICNHV2SetupGuidance>
 		// The wrapper binds to the record the field file returns, not to the source record.
 		GuidanceNative added = Native.AddSwathRecord(source);
 		setupGuidance.BindNative(added);
+		setupGuidance.SetParentField(ParentField);
 		ppSG = setupGuidance;
 		lo.Add(setupGuidance);
 	}
