@@ -350,6 +350,9 @@ namespace AGE
                     {
                         selSet = selectionResult2.Value;
                         selSet.GetObjectIds();
+                        // The masks cut the points just read; each keeps its part of them.
+                        AGE_TERRAIN_POINTS = POINTS;
+                        POINTS = new List<CoordinateZ>();
                         using (var tr = db.TransactionManager.StartTransaction())
                         {
                             for (int i = 0; i < selSet.Count; i++)
@@ -361,10 +364,7 @@ namespace AGE
                                     _boundary.Add(new Coordinate(acPt.GetPoint2dAt(j).X, acPt.GetPoint2dAt(j).Y));
                                 }
                                 if (acPt.Closed) { _boundary.Add(_boundary[0]); }
-                                // POINTS is replaced, not merged, on each mask. With several
-                                // masks, the list returned is the one produced by the last mask
-                                // processed.
-                                POINTS = AGE_DTM_CUT_SURFACE(_boundary);
+                                POINTS.AddRange(AGE_DTM_CUT_SURFACE(_boundary).Except(POINTS).ToList());
                             }
                             tr.Commit();
                         }

@@ -402,6 +402,51 @@ namespace Tests
             Assert.Equal(new[] { 3, 2 }, AGENGINE.AGK_JOIN_LINES(segs).Select(l => l.Count).OrderByDescending(n => n));
         }
 
+        // Child: GODTM's points with its masks (GetSurfacePoints with SELLIM) over the grid's surface: the points layer
+        // holds the grid and a point added since (55,45), the masks layer two squares, round (0,0) and round (50,50).
+        static int Drive_TerrainMaskedPoints(string[] args)
+        {
+            var doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.Add("");
+            AGENGINE.AGE_READ_OPTIONS();
+            AUTOCAD.Cria_Layer(AGENGINE.LAY_TERRAIN_POINTS, AGENGINE.RGB_TERRAIN_POINTS);
+            AUTOCAD.Cria_Layer(AGENGINE.LAY_TERRAIN_MASKS, AGENGINE.RGB_TERRAIN_MASKS);
+            AGENGINE.AGE_TERRAIN_POINTS = Grid().Take(9).ToList();
+            AGENGINE.AGE_TERRAIN_TRIANGLES = AGENGINE.AGE_DTM_CREATE(false);
+            using (var tr = doc.Database.TransactionManager.StartTransaction())
+            {
+                var ms = (BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(doc.Database), OpenMode.ForWrite);
+                foreach (var p in AGENGINE.AGE_TERRAIN_POINTS.Concat(new[] { new CoordinateZ(55, 45, 5.5) }))
+                {
+                    var pt = new DBPoint(new Autodesk.AutoCAD.Geometry.Point3d(p.X, p.Y, p.Z)) { Layer = AGENGINE.LAY_TERRAIN_POINTS };
+                    ms.AppendEntity(pt);
+                    tr.AddNewlyCreatedDBObject(pt, true);
+                }
+                foreach (double c in new[] { 0.0, 50 })
+                {
+                    var pl = new Polyline { Layer = AGENGINE.LAY_TERRAIN_MASKS, Closed = true };
+                    foreach (var v in Line(c - 10, c - 10, c + 10, c - 10, c + 10, c + 10, c - 10, c + 10))
+                        pl.AddVertexAt(pl.NumberOfVertices, new Autodesk.AutoCAD.Geometry.Point2d(v.X, v.Y), 0, 0, 0);
+                    ms.AppendEntity(pl);
+                    tr.AddNewlyCreatedDBObject(pl, true);
+                }
+                tr.Commit();
+            }
+            foreach (var p in AUTOCAD.GetSurfacePoints(true)) Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "POINT {0} {1} {2}", p.X, p.Y, p.Z));
+            return 0;
+        }
+
+        // GODTM's surface with two masks keeps what lies in either of them, the point added to the layer among it.
+        [Fact]
+        public void EveryMaskKeepsItsPartOfTheSurface()
+        {
+            var (code, output) = Child.Run(Child.Exe, "TerrainMaskedPoints", Child.NewFolder());
+            Assert.True(code == 0, output);
+            Assert.Contains("POINT 0 0 0\n", output);
+            Assert.Contains("POINT 50 50 5\n", output);
+            Assert.Contains("POINT 55 45 5.5\n", output);
+            Assert.DoesNotContain("POINT 100 ", output);
+        }
+
         // GODTM's masks (SELLIM): the surface cut to the mask keeps the points inside it and adds its outline's vertices
         // and its crossings with the triangles' edges, at the surface's elevation there.
         [Fact]
