@@ -330,5 +330,14 @@ namespace Tests
             Assert.Equal(new[] { 1, 2 }, sessions.Select(s => s.StartTime.Day));
             Assert.NotEqual(sessions[0].Id, sessions[1].Id);
         }
+
+        [Fact]
+        public void ASubclassGoesIntoItsBaseTypesCatalogCollection()
+        {
+            var catalog = new AgGateway.ADAPT.ApplicationDataModel.ADM.Catalog();
+            var curve = new AgGateway.ADAPT.ApplicationDataModel.Guidance.AbCurve();
+            catalog.AddToCollection(curve);
+            Assert.Same(curve, catalog.GuidancePatterns.Single());
+        }
     }
 }

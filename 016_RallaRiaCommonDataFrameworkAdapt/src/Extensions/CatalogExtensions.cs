@@ -2,6 +2,7 @@ using AgGateway.ADAPT.ApplicationDataModel.ADM;
 using AgGateway.ADAPT.ApplicationDataModel.Common;
 using AgGateway.ADAPT.ApplicationDataModel.Equipment;
 using System;
+using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,7 +20,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Extensions
 
         public static void AddToCollection<T>(this Catalog catalog, T objectToEvaulate)
         {
-            List<T> collectionFromCatalog = GetCollectionFromCatalog<T>(catalog);
+            IList collectionFromCatalog = GetCollectionFromCatalog<T>(catalog);
             // Locks on the list instance itself, so every caller reaching the same catalog
             // collection is serialized.
             lock (collectionFromCatalog)
@@ -30,21 +31,21 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Extensions
 
         public static T FindBy<T>(this Catalog catalog, Func<List<T>, T> filter)
         {
-            List<T> collectionFromCatalog = GetCollectionFromCatalog<T>(catalog);
+            IList collectionFromCatalog = GetCollectionFromCatalog<T>(catalog);
             lock (collectionFromCatalog)
             {
                 // The filter runs inside the lock and must not call back into the catalog for the
-                // same type while holding it.
-                return filter(collectionFromCatalog);
+                // same type while holding it. A base type's collection is filtered by its T items.
+                return filter(collectionFromCatalog as List<T> ?? collectionFromCatalog.OfType<T>().ToList());
             }
         }
 
         public static IEnumerable<T> FindBy<T>(this Catalog catalog, Func<List<T>, IEnumerable<T>> filter)
         {
-            List<T> collectionFromCatalog = GetCollectionFromCatalog<T>(catalog);
+            IList collectionFromCatalog = GetCollectionFromCatalog<T>(catalog);
             lock (collectionFromCatalog)
             {
-                return filter(collectionFromCatalog).ToList();
+                return filter(collectionFromCatalog as List<T> ?? collectionFromCatalog.OfType<T>().ToList()).ToList();
             }
         }
 
@@ -59,27 +60,27 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Extensions
             }
         }
 
-        private static List<T> GetCollectionFromCatalog<T>(Catalog catalog)
+        private static IList GetCollectionFromCatalog<T>(Catalog catalog)
         {
             Type index = typeof(T);
             PropertyInfo property;
             CatalogExtensions.CollectionPropertiesByType.TryGetValue(index, out property);
             // A cached property is used directly and the type search is skipped.
             if (property != null)
-                return property.GetValue(catalog) as List<T>;
-            List<T> collectionForObject = GetCollectionForObject<T>(catalog, index);
+                return property.GetValue(catalog) as IList;
+            IList collectionForObject = GetCollectionForObject(catalog, index);
             if (collectionForObject == null)
             {
                 // Falls back to the base type, so a derived object such as a subclass can still
                 // land in the collection of its parent type.
-                collectionForObject = GetCollectionForObject<T>(catalog, index.BaseType);
+                collectionForObject = GetCollectionForObject(catalog, index.BaseType);
                 if (collectionForObject == null)
                     throw new InvalidOperationException("could not find related collection in catalog");
             }
             return collectionForObject;
         }
 
-        private static List<T> GetCollectionForObject<T>(Catalog catalog, Type type)
+        private static IList GetCollectionForObject(Catalog catalog, Type type)
         {
             // Picks the single generic property whose first type argument has this full name. Two
             // such properties would make SingleOrDefault throw.
@@ -90,7 +91,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Extensions
             if (propertyInfo != null)
             {
                 CatalogExtensions.CollectionPropertiesByType.TryAdd(type, propertyInfo);
-                return propertyInfo.GetValue(catalog) as List<T>;
+                return propertyInfo.GetValue(catalog) as IList;
             }
             return null;
         }
