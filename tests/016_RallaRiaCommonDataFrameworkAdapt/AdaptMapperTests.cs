@@ -339,5 +339,13 @@ namespace Tests
             catalog.AddToCollection(curve);
             Assert.Same(curve, catalog.GuidancePatterns.Single());
         }
+
+        [Fact]
+        public void AnEpaProductKeepsItsRegistrationNumber()
+        {
+            var product = new AgGateway.ADAPT.ApplicationDataModel.Products.CropProtectionProduct { Description = "Herbicide X" };
+            product.ContextItems.Add(new ContextItem { Code = "EPARegistrationNumber", Value = "100-1234" });
+            Assert.Equal("100-1234", new EpaProductMapper().Map(new AgGateway.ADAPT.ApplicationDataModel.ADM.Catalog(), product).EpaRegistrationNumber);
+        }
     }
 }

@@ -37,9 +37,9 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
             // SingleOrDefault throws if two brands share this reference id; a missing brand yields
             // null, which is passed on to the brand mapper.
             var brand = catalog.Brands.SingleOrDefault(x => x.Id.ReferenceId == adaptProduct.BrandId);
-            // The registration number is read from the context item with code "1"; more than one
-            // such item throws.
-            var epaRegistrationNumber = adaptProduct.ContextItems.SingleOrDefault(x => x.Code == "1");
+            // The registration number is read from the context item with code
+            // "EPARegistrationNumber"; more than one such item throws.
+            var epaRegistrationNumber = adaptProduct.ContextItems.SingleOrDefault(x => x.Code == "EPARegistrationNumber");
 
             // Both Specified flags are set to true even when the mapped values are null or
             // default.
