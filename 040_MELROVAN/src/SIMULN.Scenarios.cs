@@ -191,16 +191,17 @@ namespace MELROVAN
                             if (CenMELROVAN != "")
                             {
 
-                                // The handle is stored as hexadecimal text. For example, "2A3"
-                                // gives 675.
-                                long ERT0 = Convert.ToInt64 (CenMELROVAN, 16);
-                                Handle HDL = new Handle(ERT0);
-                                // An unknown or erased handle throws here or in GetObject below.
-                                // The empty catch then leaves POLBDY_ORI null.
-                                BDID = col.GetObjectId(false, HDL, 0);
                                 POLBDY_ORI = null;
                                 try
                                 {
+                                    // The handle is stored as hexadecimal text. For example, "2A3"
+                                    // gives 675.
+                                    long ERT0 = Convert.ToInt64 (CenMELROVAN, 16);
+                                    Handle HDL = new Handle(ERT0);
+                                    // Invalid hex text, or an unknown or erased handle, throws here
+                                    // or in GetObject below. The empty catch then leaves
+                                    // POLBDY_ORI null.
+                                    BDID = col.GetObjectId(false, HDL, 0);
                                     Polyline dcline0 = tr.GetObject(BDID, OpenMode.ForWrite) as Polyline;
                                     if (dcline0 != null)
                                     {

@@ -289,6 +289,27 @@ namespace Tests
             t.Start();
             var sim = (Form)Activator.CreateInstance(simulador);
             sim.Show();
+            // With a second argument, one other step instead: a scenario (one guide) restored whose boundary is no longer in
+            // the drawing.
+            if (args.Length > 1 && args[1] == "restore")
+            {
+                using (var tr = db.TransactionManager.StartTransaction())
+                {
+                    ((LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForWrite)).Add(new LayerTableRecord { Name = "AGK-C1", Description = "ARBITRARIAS;1;10;0;50;50;FFFF" });
+                    ((RegAppTable)tr.GetObject(db.RegAppTableId, OpenMode.ForWrite)).Add(new RegAppTableRecord { Name = "AGKCENARIO" });
+                    var guide = new Polyline { Layer = "AGK-C1" };
+                    foreach (var (x, y) in new[] { (20, 40), (80, 40) }) guide.AddVertexAt(guide.NumberOfVertices, new Point2d(x, y), 0, 0, 0);
+                    guide.XData = new ResultBuffer(new TypedValue(1001, "AGKCENARIO"), new TypedValue(1000, "SVID1#0"));
+                    ((BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(db), OpenMode.ForWrite)).AppendEntity(guide);
+                    tr.AddNewlyCreatedDBObject(guide, true);
+                    tr.Commit();
+                }
+                simulador.GetMethod("RestauraCenario").Invoke(sim, new object[] { "AGK-C1" });
+                using (var tr = db.TransactionManager.StartTransaction())
+                    Console.WriteLine("RESTORED: " + ((BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(db), OpenMode.ForRead)).Count(id => ((Entity)tr.GetObject(id, OpenMode.ForRead)).Layer == "0"
+                        && ((Entity)tr.GetObject(id, OpenMode.ForRead)).ColorIndex == 8));
+                return 0;
+            }
             Control Find(Form f, string name) => f.Controls.Find(name, true)[0];
             Console.WriteLine("FIELD GROUP ENABLED: " + Find(sim, "grpParalelas").Enabled);
             ((TabControl)Find(sim, "tabSimulador")).SelectedIndex = 1;
@@ -322,6 +343,16 @@ namespace Tests
             Assert.Equal("1", saved[6]);
             // The guide drawn for a picked line that meets no edge of the field stays.
             Assert.Contains("GUIDES: 1", output);
+        }
+
+        // A scenario whose boundary is no longer in the drawing is restored without it: its guide comes back.
+        [Fact]
+        public void SimulatorRestoresAScenarioWithoutItsBoundary()
+        {
+            string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..")), home = Child.NewFolder();
+            var (code, output) = Child.Run(Child.Exe, "MelrovanSimulator \"" + Path.Combine(root, "040_MELROVAN", "bin", "Debug", "MELROVAN.dll") + "\" restore", home);
+            Assert.True(code == 0, output);
+            Assert.Contains("RESTORED: 1", output);
         }
 
         // SIM and NAL first ask for the login, which is refused: the simulator does not open, NAL selects nothing;
