@@ -244,7 +244,9 @@ namespace MELROVAN
                                         }
                                     }
                                 }
-                                if (encontrou)
+                                // A line already joined as an earlier line's partner is not
+                                // joined again, so its points go into one output line only.
+                                if (encontrou && !ids_to_erase.Contains(acObjId))
                                 {
                                     // Type 1 joins start to start: this line is reversed so its
                                     // start becomes the joint, then the other line follows in its

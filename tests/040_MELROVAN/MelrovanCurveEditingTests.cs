@@ -239,6 +239,17 @@ namespace Tests
             Assert.Equal("Polyline AGKEXPORT C1#F1#T1 AGKDATA D1 | ", tags.Last());
         }
 
+        // lpo joins three lines in a row pairwise: the first with the second, the third alone, the second drawn once.
+        [Fact]
+        public void JoinedLinesAreDrawnOnce()
+        {
+            string output = Host(string.Join("\n", new[]
+            {
+                "(setq NOM_LAY_MANOBRAS \"0\")", "PLINE 0,0 10,0", "", "PLINE 11,0 20,0", "", "PLINE 21,0 30,0", "", "lpo", "5,0", "15,0", "25,0", "", "30", "2", "LIST",
+            }));
+            Assert.Equal(new[] { P("0,0 10,0 11,0 20,0"), P("21,0 30,0") }, Listed(output));
+        }
+
         // Centre points: ctd halfway between the outline's crossings with a line through its vertex mean (Lisp $CEN),
         // k93646397 the vertex mean, k6370 a point and k600 Lisp TMPCEN at the middle of the crossings of the horizontal
         // through the mean. Selections: sfen (fence), ssp (vertex count of the picked polylines; a second pick drops one).
