@@ -547,13 +547,14 @@ namespace MELROVAN
                                         xBuffer.Dispose();
                                     }
 
-                                    if (GRUPO.Length > 0)
+                                    // A string shorter than four characters is not grouped,
+                                    // like an entity without one.
+                                    if (GRUPO.Length >= 4)
                                     {
                                         int INDEX_GRUPO = 0;
                                         // The last four characters are dropped, so entities that
                                         // differ only in that suffix share a group. For example,
-                                        // "abcd1234" becomes "abcd". The code assumes the string
-                                        // has at least four characters.
+                                        // "abcd1234" becomes "abcd".
                                         GRUPO = GRUPO.Substring(0, GRUPO.Length - 4);
                                         // Group indices are given in the order groups are first
                                         // met in this selection, starting at 0. The same group can

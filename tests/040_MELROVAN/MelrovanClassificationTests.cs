@@ -434,6 +434,15 @@ namespace Tests
             Assert.Equal(2, Regex.Matches(output, "BOX: Login failed").Count);
         }
 
+        // KLAUPDATE groups the tagged lines by their tag less its last four characters; one too short for that is left ungrouped.
+        [Fact]
+        public void GroupingLeavesATooShortTagOut()
+        {
+            string output = Host(new string[0], "PLINE 0,0 10,0", "", "PLINE 0,10 10,10", "", "TESTCLASSTAG", "C1#F1#T1#G1#BEX", "5,0", "",
+                "TESTCLASSTAG", "ABC", "5,10", "", "KLAUPDATE");
+            Assert.Equal(new[] { "TAGS 1A AGKEXPORT C1#F1#T1#G1#BEX AGKGROUP 0", "TAGS 1B AGKEXPORT ABC" }, Tags(output));
+        }
+
         // Labelled fields (AREA_DE_TALHAO blocks) and tagged lines: k3156 lifts each label to its real area (third
         // attribute) and marks it with a point; k5034r14r6 sums the access lines in each picked field under its label's code
         // into a table; k711100 picks the polylines of a farm and field; RTM reports the open tagged lines by client, farm
