@@ -939,11 +939,11 @@ namespace MELROVAN
                 // This builds a fit-point spline of degree 4 with fit tolerance 0, so it passes
                 // exactly through every vertex.
                 Spline s = new Spline(ptColl, v1, v2, 4, 0.0);
-                s.Layer = LAYER;
 
-                // Database defaults are applied after the layer is set, so they may overwrite the
-                // layer. The layer name must already exist in the drawing.
+                // Database defaults are applied before the layer is set, so they do not overwrite
+                // the layer. The layer name must already exist in the drawing.
                 s.SetDatabaseDefaults();
+                s.Layer = LAYER;
                 btr.AppendEntity(s);
                 myT.AddNewlyCreatedDBObject(s, true);
                 myT.Commit();

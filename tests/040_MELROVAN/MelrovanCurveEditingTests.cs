@@ -250,6 +250,17 @@ namespace Tests
             Assert.Equal(new[] { P("0,0 10,0 11,0 20,0"), P("21,0 30,0") }, Listed(output));
         }
 
+        // k9125 makes the spline of a polyline on a layer other than the current one on the polyline's layer.
+        [Fact]
+        public void SplineKeepsThePolylinesLayer()
+        {
+            string output = Host(string.Join("\n", new[]
+            {
+                "TESTEDITLAYER", "TMP", "(setvar \"CLAYER\" \"TMP\")", "PLINE 0,0 10,0 20,5", "", "(setvar \"CLAYER\" \"0\")", "k9125", "5,0", "", "LIST",
+            }));
+            Assert.Equal(new[] { "SPLINE Layer: \"TMP\"" }, Listed(output));
+        }
+
         // Centre points: ctd halfway between the outline's crossings with a line through its vertex mean (Lisp $CEN),
         // k93646397 the vertex mean, k6370 a point and k600 Lisp TMPCEN at the middle of the crossings of the horizontal
         // through the mean. Selections: sfen (fence), ssp (vertex count of the picked polylines; a second pick drops one).
