@@ -402,11 +402,13 @@ namespace MELROVAN
               
                 if (CHANGE)
                 {
-                    // A new pair of curves invalidates the stored SOMBRA geometry.
+                    // A new pair of curves invalidates the stored SOMBRA geometry and points.
                     SOMBRA = null;
+                    PTCURVAS = new Point3d[2];
                 }
                 // Two passes, one for each border contour. Cancelling either prompt switches the
-                // tool to single-curve mode and returns the curves gathered so far.
+                // tool to single-curve mode and returns the curves gathered so far. Without new
+                // picks, each pass takes the point stored for its curve, if any.
                 for (int I=0;I<2;I++)
                 {
                     if (CHANGE)
@@ -418,6 +420,7 @@ namespace MELROVAN
                         if (ppr.Status == PromptStatus.OK)
                         {
                             PTCURVA = ppr.Value;
+                            PTCURVAS[I] = PTCURVA;
                             SINGLEONLY = false;
                             btnTrocaPT.Enabled = true;
                         }
@@ -427,6 +430,10 @@ namespace MELROVAN
                             btnTrocaPT.Enabled = false;
                             return RET;
                         }
+                    }
+                    else if (PTCURVAS[I] != Point3d.Origin)
+                    {
+                        PTCURVA = PTCURVAS[I];
                     }
                     using (Transaction tr = Application.DocumentManager.MdiActiveDocument.Database.TransactionManager.StartTransaction())
                     {

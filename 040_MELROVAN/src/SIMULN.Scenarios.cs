@@ -79,6 +79,8 @@ namespace MELROVAN
                                     btnTrocaPT.Enabled = true;
                                 }
                                 PTCURVA = new Point3d(Convert.ToDouble(DTS[4]), Convert.ToDouble(DTS[5]), 0);
+                                // A scenario keeps only this point, not the picks of its curves.
+                                PTCURVAS = new Point3d[2];
                                 // An empty field [6] means the scenario has no boundary, and the
                                 // block below is skipped.
                                 CenMELROVAN = DTS[6];

@@ -31,6 +31,8 @@ namespace MELROVAN
         private static ObjectId CVID = ObjectId.Null, CVID1 = ObjectId.Null, CVID2 = ObjectId.Null;
         private static ObjectId IDREGION = ObjectId.Null;
         private static Autodesk.AutoCAD.Geometry.Point3d PTCURVA = Autodesk.AutoCAD.Geometry.Point3d.Origin;
+        // The points picked for the first and second border curves, for rebuilding them without new picks.
+        private static Autodesk.AutoCAD.Geometry.Point3d[] PTCURVAS = new Autodesk.AutoCAD.Geometry.Point3d[2];
         /// <summary>
         /// Each list is created once and shared through the static field.
         /// </summary>

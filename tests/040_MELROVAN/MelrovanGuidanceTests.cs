@@ -290,7 +290,8 @@ namespace Tests
             var sim = (Form)Activator.CreateInstance(simulador);
             sim.Show();
             // With a second argument, one other step instead: a scenario (one guide) restored whose boundary is no longer in
-            // the drawing.
+            // the drawing, or, once the field is picked, the border curves picked at x 30 and 70 (contours, sampled every 10),
+            // then rebuilt without new picks.
             if (args.Length > 1 && args[1] == "restore")
             {
                 using (var tr = db.TransactionManager.StartTransaction())
@@ -316,6 +317,18 @@ namespace Tests
             ((Button)Find(sim, "btnSelBnd")).PerformClick();
             Form sim2 = Application.OpenForms.Cast<Form>().Single(f => f.GetType() == simulador);
             Console.WriteLine("FIELD GROUP ENABLED: " + Find(sim2, "grpParalelas").Enabled);
+            if (args.Length > 1 && args[1] == "curves")
+            {
+                Console.SetIn(new StringReader("30,50\n70,50\n"));
+                simulador.GetField("ESPAMO", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 10.0); // the sampling step
+                foreach (bool change in new[] { true, false })
+                {
+                    var curves = (List<ObjectId>)simulador.GetMethod("SelectCurves").Invoke(sim2, new object[] { change });
+                    using (var tr = db.TransactionManager.StartTransaction())
+                        Console.WriteLine("CURVES " + string.Join(" ", curves.Select(id => ((Curve)tr.GetObject(id, OpenMode.ForRead)).StartPoint.X.ToString("0", CultureInfo.InvariantCulture))));
+                }
+                return 0;
+            }
             ((NumericUpDown)Find(sim2, "nrEntre")).Value = 10;
             ((CheckBox)Find(sim2, "chkLong")).Checked = true;
             ((Button)Find(sim2, "btnPadrao")).PerformClick();
@@ -343,6 +356,16 @@ namespace Tests
             Assert.Equal("1", saved[6]);
             // The guide drawn for a picked line that meets no edge of the field stays.
             Assert.Contains("GUIDES: 1", output);
+        }
+
+        // The simulator's border curves, picked and then rebuilt without new picks: each is rebuilt from its own pick.
+        [Fact]
+        public void SimulatorRebuildsEachBorderCurveFromItsPick()
+        {
+            string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..")), home = Child.NewFolder();
+            var (code, output) = Child.Run(Child.Exe, "MelrovanSimulator \"" + Path.Combine(root, "040_MELROVAN", "bin", "Debug", "MELROVAN.dll") + "\" curves", home);
+            Assert.True(code == 0, output);
+            Assert.Contains("CURVES 30 70\nCURVES 30 70\n", output);
         }
 
         // A scenario whose boundary is no longer in the drawing is restored without it: its guide comes back.
