@@ -127,7 +127,8 @@ namespace MELROVAN
         public static double angincpts(Point2d A, Point2d C, Point2d B)
         {
             double ang = Math.Abs(angpts(C, A) - angpts(C, B));
-            // Folds the difference so that a direction and its reverse count the same.
+            // angpts gives radians, so the difference (at most 2 pi) is always the smaller and is
+            // returned unfolded; DesenhaVirgula's point order rests on that.
             return Math.Min(ang, Math.Abs(180 - ang));
         }
         /// <summary>
