@@ -215,8 +215,9 @@ namespace ExportaDados
                 }
                 if (farm == null)
                 {
+                    // The new farm is the appended last entry: another client's farm may have the same name.
                     setupStream.Setup.Farms = new List<IFarm>(setupStream.Setup.Farms) { factory.CreateFarm(fazenda, client) };
-                    farm = setupStream.Setup.FindFarm(fazenda);
+                    farm = setupStream.Setup.Farms.Last();
                 }
                 #endregion
 

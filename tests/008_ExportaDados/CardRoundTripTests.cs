@@ -59,13 +59,14 @@ namespace Tests
         static Coordinate[] Anel(double x, double y, double lado) =>
             new[] { new Coordinate(x, y), new Coordinate(x + lado, y), new Coordinate(x + lado, y + lado), new Coordinate(x, y + lado), new Coordinate(x, y) };
 
-        // Child: a setup named S1 (an empty card's of the display args[2], as 026 writes it), two fields in the data folder
+        // Child: a setup named S1 (an empty card's of the display args[2], as 026 writes it), three fields in the data folder
         // (Agro Sul#Boa Vista#Talhao 01 with an interior boundary, a headland, flags Pedra and Cupim and a curve with its Z;
-        // Agro Sul#Santa Rita#T2 with its boundary), a card with its profile folder (GS3_2630\ or Command_Center\), and
-        // 008's window twice: the setup read, then the export.
+        // Agro Sul#Santa Rita#T2 with its boundary; Outro#Boa Vista#T3 with its boundary),
+        // a card with its profile folder (GS3_2630\ or Command_Center\), and 008's window twice: the setup read, then the export.
         static int Drive_ExportaCartao(string[] args)
         {
             string home = args[0], data = Path.Combine(home, "data"), campo = Path.Combine(data, "Agro Sul#Boa Vista#Talhao 01"), campo2 = Path.Combine(data, "Agro Sul#Santa Rita#T2");
+            string campo3 = Path.Combine(data, "Outro#Boa Vista#T3");
             Environment.SetEnvironmentVariable("PATH", args[1] + ":" + Environment.GetEnvironmentVariable("PATH"));
             string empty = Path.Combine(home, "empty");
             var factories = new Func<RcdModelFactory>[] {
@@ -90,6 +91,8 @@ namespace Tests
             bandeira.SaveAs(Path.Combine(campo, "BANDEIRA.shp"), true);
             Shape(FeatureType.Line, "Curva A", new Coordinate(-46.999, -21.999, 1), new Coordinate(-46.995, -21.997, 1), new Coordinate(-46.991, -21.991, 1)).SaveAs(Path.Combine(campo, "CURVA.shp"), true);
             Shape(FeatureType.Polygon, "", Anel(-47.02, -22, 0.01)).SaveAs(Path.Combine(campo2, "LIMITE.shp"), true);
+            Directory.CreateDirectory(campo3);
+            Shape(FeatureType.Polygon, "", Anel(-47.04, -22, 0.01)).SaveAs(Path.Combine(campo3, "LIMITE.shp"), true);
             Directory.CreateDirectory(args[2] == "RCD" ? Path.Combine(home, "card") : Path.Combine(home, "card", args[2], "Perfil1"));
 
             AGK_Translation_Loader.I18n.Load();
@@ -134,13 +137,14 @@ namespace Tests
             return 0;
         }
 
-        // 008 exports two fields twice into the same card of each display kind; 014 reads back the client, the boundary
-        // with its interior and headland, both flags by name and the curve, and no AB curve; 028 reads the card.
+        // 008 exports three fields (two clients with a farm of one name) twice into the same card of each display kind; 014 reads
+        // back the client, the boundary with its interior and headland, both flags by name and the curve, and no AB curve; 028
+        // reads the card, each field under its own client.
         [Theory]
         [InlineData("GS3_2630")]
         [InlineData("RCD")]
         [InlineData("Command_Center")]
-        public void Exports_two_fields_to_a_card_and_reads_them_back_into_shapefiles(string display)
+        public void Exports_three_fields_to_a_card_and_reads_them_back_into_shapefiles(string display)
         {
             string home = Child.NewFolder();
             string subst = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "stubs", "subst"));
@@ -159,7 +163,7 @@ namespace Tests
             Assert.True(code == 0, log);
             Assert.Contains("PROGRESS Lendo vértices - Curvas AB", log);
             Assert.DoesNotContain("AB Curves", log);
-            Assert.Contains("028 Agro Sul#Boa Vista#Talhao 01|Agro Sul#Santa Rita#T2", log);
+            Assert.Contains("028 Agro Sul#Boa Vista#Talhao 01|Agro Sul#Santa Rita#T2|Outro#Boa Vista#T3", log);
             var rows = Directory.GetFiles(shp, "*.shp").SelectMany(f => FeatureSet.Open(f).Features.Select(x => Path.GetFileName(f).Split('_')[0] + " " +
                 string.Join(",", x.DataRow.ItemArray) + " " + string.Join(" ", x.Coordinates.Select(c => Math.Round(c.X, 4) + "/" + Math.Round(c.Y, 4))))).ToList();
             Assert.Contains(rows, r => r.StartsWith("CONTORNO Agro Sul,Boa Vista,Talhao 01,Exterior,, "));
