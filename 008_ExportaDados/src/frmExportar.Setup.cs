@@ -163,8 +163,8 @@ namespace ExportaDados
 
         /// <summary>
         /// This finds or creates the client, farm and field in the setup, matching names without
-        /// regard to case. pos receives the index of the field in Setup.Fields, or -1 if an
-        /// exception stops the method first.
+        /// regard to case. pos receives the index of the field in Setup.Fields; an exception on the
+        /// way is passed on to the caller.
         /// </summary>
         private ISetupStream CriaCFT(RcdModelFactory factory, ISetupStream setupStream, string cliente, string fazenda, string talhao, out int pos)
         {
@@ -276,7 +276,7 @@ namespace ExportaDados
             }
             catch (Exception ex)
             {
-
+                throw;
             }
             return setupStream;
         }

@@ -283,7 +283,8 @@ namespace ExportaDados
         }
         /// <summary>
         /// This runs when the worker ends, whether it finished, was cancelled or failed, and puts
-        /// the controls back in their idle state.
+        /// the controls back in their idle state. A failure is written as "0" to RETORNO.TXT and
+        /// shown, as exportar does.
         /// </summary>
         private void bgw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
@@ -291,6 +292,13 @@ namespace ExportaDados
             btnStop.Enabled = false;
             btnExportar.Enabled = true;
             btnSair.Enabled = true;
+            if (e.Error != null)
+            {
+                StreamWriter sw = new StreamWriter(_pathExport + "\\RETORNO.TXT", false);
+                sw.WriteLine("0");
+                sw.Close();
+                MessageBox.Show("Erro durante a gravação do cartão! \n\n" + e.Error.ToString());
+            }
         }
 
         private void CancelaBackgroundSafe()

@@ -32,7 +32,10 @@ namespace Tests
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
                 {
-                    Console.WriteLine("BOX " + f.Text + " " + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
+                    Console.WriteLine("BOX " + f.Text + " " + f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f) + " " +
+                        string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
+                    // Unowned, so that its finalizer at exit does not lay out the form that owned it (Mono).
+                    f.Owner = null;
                     f.Close();
                 }
             };
@@ -61,12 +64,12 @@ namespace Tests
 
         // Child: a setup named S1 (an empty card's of the display args[2], as 026 writes it), three fields in the data folder
         // (Agro Sul#Boa Vista#Talhao 01 with an interior boundary, a headland, flags Pedra and Cupim and a curve with its Z;
-        // Agro Sul#Santa Rita#T2 with its boundary; Outro#Boa Vista#T3 with its boundary),
+        // Agro Sul#Santa Rita#T2 with its boundary; a third field with its boundary, Outro#Boa Vista#T3 or the one args[3] names),
         // a card with its profile folder (GS3_2630\ or Command_Center\), and 008's window twice: the setup read, then the export.
         static int Drive_ExportaCartao(string[] args)
         {
             string home = args[0], data = Path.Combine(home, "data"), campo = Path.Combine(data, "Agro Sul#Boa Vista#Talhao 01"), campo2 = Path.Combine(data, "Agro Sul#Santa Rita#T2");
-            string campo3 = Path.Combine(data, "Outro#Boa Vista#T3");
+            string campo3 = Path.Combine(data, args.Length > 3 ? args[3] : "Outro#Boa Vista#T3");
             Environment.SetEnvironmentVariable("PATH", args[1] + ":" + Environment.GetEnvironmentVariable("PATH"));
             string empty = Path.Combine(home, "empty");
             var factories = new Func<RcdModelFactory>[] {
@@ -172,6 +175,18 @@ namespace Tests
             Assert.Contains(rows, r => r.StartsWith("CONTORNO Agro Sul,Santa Rita,T2,Exterior,, "));
             Assert.Equal(new[] { "FLAGS Agro Sul,Boa Vista,Talhao 01,Pedra -46.998/-21.998", "FLAGS Agro Sul,Boa Vista,Talhao 01,Cupim -46.992/-21.992" }, rows.Where(r => r.StartsWith("FLAGS")));
             Assert.Equal(new[] { "CTL Agro Sul,Boa Vista,Talhao 01 -46.999/-21.999 -46.995/-21.997 -46.991/-21.991" }, rows.Where(r => r.StartsWith("CTL")));
+        }
+
+        // A field name the card refuses (over 20 characters) stops the export: the reason is shown and RETORNO.TXT says 0.
+        [Fact]
+        public void A_field_name_the_card_refuses_is_told_and_RETORNO_says_0()
+        {
+            string home = Child.NewFolder();
+            string subst = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "stubs", "subst"));
+            var (code, log) = Child.Run(Child.Exe, "ExportaCartao " + home + " " + subst + " GS3_2630 \"Outro#Boa Vista#Talhao da Varzea Grande\"", home, iomap: false);
+            Assert.True(code == 0, log);
+            Assert.Contains("BOX  Erro durante a gravação do cartão! \n\nSystem.ArgumentOutOfRangeException: 'Name' is longer than 20 characters.", log);
+            Assert.Contains("RETORNO 0", log);
         }
     }
 }
