@@ -221,8 +221,8 @@ namespace Teltano.GeoAPI
                 DotSpatial.Projections.Reproject.ReprojectPoints(inputCoordinates, null, from, to, 0, LCoords.Count);
 
                 // Success is judged only by the first X: if it is NaN or unchanged, the original
-                // list is returned as is, just as when DotSpatial throws below. Callers therefore
-                // get their own input back, not an error, whenever nothing usable came out.
+                // list is returned as is. When DotSpatial throws, the error is passed on to the
+                // caller.
                 if (!Double.IsNaN(inputCoordinates[0]) && inputCoordinates[0] != LCoords[0][0])
                 {
                     outlist = new List<List<double>>();
@@ -244,7 +244,7 @@ namespace Teltano.GeoAPI
                     }
                 }
             }
-            catch { }
+            catch { throw; }
 
             return outlist;
         }
