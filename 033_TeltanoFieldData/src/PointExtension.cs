@@ -738,14 +738,13 @@ namespace Teltano.FieldData
                 }
                 else if (i > 0)
                 {
-                    // Old is updated to New whether or not the point was kept, so the distance is
-                    // always measured to the immediate predecessor.
+                    // Old moves only when a point is kept, so the distance is measured from the
+                    // last kept point.
                     if (Math.Sqrt(Math.Pow(New.X - Old.X, 2) + Math.Pow(New.Y - Old.Y, 2)) > DMAX)
                     {
                         AddPt = true;
                         Old = New;
                     }
-                    Old = New;
                 }
 
                 if (AddPt)
