@@ -339,14 +339,21 @@ namespace Tests
             return 0;
         }
 
+        // Runs Drive_MelrovanSimulator in a child with the built MELROVAN.dll and, if given, its other step.
+        static (int, string) RunSimulator(string home, string step = "")
+        {
+            string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", ".."));
+            return Child.Run(Child.Exe, "MelrovanSimulator \"" + Path.Combine(root, "040_MELROVAN", "bin", "Debug", "MELROVAN.dll") + "\" " + step, home);
+        }
+
         // The simulator (SIM, behind its login): its groups wait for the field's boundary, which the scenarios tab picks;
         // the parameters typed are kept as the default parameter file, in the order its window reads them back.
         [Fact]
         public void SimulatorTakesTheFieldAndKeepsItsParameters()
         {
-            string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..")), home = Child.NewFolder();
+            string home = Child.NewFolder();
             string config = Directory.CreateDirectory(Path.Combine(home, "c:", "teltano", "agrocad", "config", "SIM")).FullName;
-            var (code, output) = Child.Run(Child.Exe, "MelrovanSimulator \"" + Path.Combine(root, "040_MELROVAN", "bin", "Debug", "MELROVAN.dll") + "\"", home);
+            var (code, output) = RunSimulator(home);
             Assert.True(code == 0, output);
             Assert.Contains("FIELD GROUP ENABLED: False", output);
             Assert.Contains("FIELD GROUP ENABLED: True", output);
@@ -362,8 +369,7 @@ namespace Tests
         [Fact]
         public void SimulatorRebuildsEachBorderCurveFromItsPick()
         {
-            string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..")), home = Child.NewFolder();
-            var (code, output) = Child.Run(Child.Exe, "MelrovanSimulator \"" + Path.Combine(root, "040_MELROVAN", "bin", "Debug", "MELROVAN.dll") + "\" curves", home);
+            var (code, output) = RunSimulator(Child.NewFolder(), "curves");
             Assert.True(code == 0, output);
             Assert.Contains("CURVES 30 70\nCURVES 30 70\n", output);
         }
@@ -372,8 +378,7 @@ namespace Tests
         [Fact]
         public void SimulatorRestoresAScenarioWithoutItsBoundary()
         {
-            string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..")), home = Child.NewFolder();
-            var (code, output) = Child.Run(Child.Exe, "MelrovanSimulator \"" + Path.Combine(root, "040_MELROVAN", "bin", "Debug", "MELROVAN.dll") + "\" restore", home);
+            var (code, output) = RunSimulator(Child.NewFolder(), "restore");
             Assert.True(code == 0, output);
             Assert.Contains("RESTORED: 1", output);
         }
