@@ -76,7 +76,7 @@ namespace Comandos
                         }
 
                         // Obtenha a superficie TIN
-                        TinSurface surfc = id.GetObject(OpenMode.ForRead) as TinSurface;
+                        TinSurface surfc = id.GetObject(OpenMode.ForWrite) as TinSurface;
 
                         // Muda o estilo do terreno para odem de aparencia
                         ObjectId Surfstyle = civdoc.Styles.SurfaceStyles["TERRENO"];
