@@ -361,9 +361,9 @@ namespace Comandos
                         // Each line must hold at least three fields, X,Y,Z. A shorter line throws
                         // and the catch block aborts the work.
                         var temp = objReader.ReadLine().Split(',');
-                        double X = Convert.ToDouble(temp[0]);
-                        double Y = Convert.ToDouble(temp[1]);
-                        double Z = Convert.ToDouble(temp[2]);
+                        double X = Convert.ToDouble(temp[0], System.Globalization.CultureInfo.InvariantCulture);
+                        double Y = Convert.ToDouble(temp[1], System.Globalization.CultureInfo.InvariantCulture);
+                        double Z = Convert.ToDouble(temp[2], System.Globalization.CultureInfo.InvariantCulture);
 
                         surfaceVertices.Add(new Point3d(X, Y, Z));
                     }
