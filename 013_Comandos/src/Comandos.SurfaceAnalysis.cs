@@ -296,8 +296,13 @@ namespace Comandos
 
                             // Pressing Enter yields 0 and selects the classes from the settings
                             // file. Any other positive value is a band count for evenly computed
-                            // classes.
-                            int steps = editor.GetInteger(pko).Value;
+                            // classes. Escape ends the command with nothing changed.
+                            PromptIntegerResult stepsResult = editor.GetInteger(pko);
+                            if (stepsResult.Status == PromptStatus.Cancel)
+                            {
+                                return;
+                            }
+                            int steps = stepsResult.Value;
                             if (steps == 0)
                             {
                                 ObjectId surfaceId = cdoc.GetSurfaceIds()[0];
