@@ -131,8 +131,13 @@ namespace Comandos
                         pko.AllowNegative = false;
 
                         // The limit is a whole percent. Pressing Enter gives 0, which falls back
-                        // to 12%.
-                        int limite = Conversions.ToInteger(editor.GetInteger(pko).Value.ToString());
+                        // to 12%. Escape ends the command with nothing changed.
+                        PromptIntegerResult limiteResult = editor.GetInteger(pko);
+                        if (limiteResult.Status == PromptStatus.Cancel)
+                        {
+                            return;
+                        }
+                        int limite = Conversions.ToInteger(limiteResult.Value.ToString());
                         if (limite == 0)
                         {
                             limite = 12;
