@@ -43,7 +43,12 @@ namespace Comandos
                             pko.AllowZero = false;
                             pko.AllowNegative = false;
 
-                            int steps = Conversions.ToInteger(editor.GetInteger(pko).Value.ToString());
+                            PromptIntegerResult stepsResult = editor.GetInteger(pko);
+                            if (stepsResult.Status == PromptStatus.Cancel)
+                            {
+                                return;
+                            }
+                            int steps = Conversions.ToInteger(stepsResult.Value.ToString());
                             // At most 50 elevation bands are allowed. A larger count only shows a
                             // message, and nothing is changed.
                             if (steps <= 50)
