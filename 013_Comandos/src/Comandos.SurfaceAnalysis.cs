@@ -435,7 +435,14 @@ namespace Comandos
                                 if (style.GetDisplayStylePlan(SurfaceDisplayStyleType.SlopeArrows).Visible == false)
                                 {
                                     PromptDistanceOptions pdo = new PromptDistanceOptions("\n" + I18n.TXT("@cmd_string80"));
-                                    double sca = editor.GetDistance(pdo).Value;
+                                    PromptDoubleResult scaResult = editor.GetDistance(pdo);
+                                    // Escape ends the command with nothing changed, the slope
+                                    // classes included.
+                                    if (scaResult.Status == PromptStatus.Cancel)
+                                    {
+                                        return;
+                                    }
+                                    double sca = scaResult.Value;
                                     // A zero distance leaves the arrows hidden, and the scale is
                                     // not changed.
                                     if (sca != 0) {
