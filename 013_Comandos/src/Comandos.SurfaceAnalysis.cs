@@ -9,6 +9,7 @@ using AGK_Translation_Loader;
 using Microsoft.VisualBasic;
 using OpenMode = Autodesk.AutoCAD.DatabaseServices.OpenMode;
 using Microsoft.VisualBasic.CompilerServices;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -246,14 +247,14 @@ namespace Comandos
 
                 // Breaks are extended so the ranges cover the whole surface. For example, "2,5,12"
                 // with min 0.01 and max 0.20 becomes "1,2,5,12,20", which gives 4 ranges.
-                if ((min * 100d) < System.Convert.ToDouble(default_array[0]))
+                if ((min * 100d) < System.Convert.ToDouble(default_array[0], CultureInfo.InvariantCulture))
                 {
-                    text = (min * 100d).ToString() + "," + text;
+                    text = (min * 100d).ToString(CultureInfo.InvariantCulture) + "," + text;
                 }
 
-                if ((max * 100d) > System.Convert.ToDouble(default_array.Last()))
+                if ((max * 100d) > System.Convert.ToDouble(default_array.Last(), CultureInfo.InvariantCulture))
                 {
-                    text = text + "," + (max * 100d).ToString();
+                    text = text + "," + (max * 100d).ToString(CultureInfo.InvariantCulture);
                 }
 
                 default_array = text.Split(',');
@@ -270,7 +271,7 @@ namespace Comandos
                     // color_array[i] colours range i of the extended list. When a break is
                     // prepended, the first colour goes to the new lowest range.
                     color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(Autodesk.AutoCAD.Colors.ColorMethod.ByAci, System.Convert.ToInt16(color_array[i]));
-                    arr[i] = new SurfaceAnalysisSlopeData(System.Convert.ToDouble(default_array[i]) / 100d, System.Convert.ToDouble(default_array[checked(i + 1)]) / 100d, color);
+                    arr[i] = new SurfaceAnalysisSlopeData(System.Convert.ToDouble(default_array[i], CultureInfo.InvariantCulture) / 100d, System.Convert.ToDouble(default_array[checked(i + 1)], CultureInfo.InvariantCulture) / 100d, color);
                     checked { i++; }
                 }
                 return arr;

@@ -159,7 +159,9 @@ namespace Tests
                         Console.WriteLine("VERTICES " + z.Count + " OFFPLANE " + Num(z.Max(p => Math.Abs(p.Z - (100 + 0.1 * p.X + 0.05 * p.Y)))));
                         break;
                     case "slopes": // AgkQSlo's classes: CustomSlopes (DEFAULT_SLOPES.TXT), CalculateSlopeRegions; AgkElv's bands
-                        Surface(db, (x, y) => 0.1 * x);
+                    case "slopes-pt": // the same on a machine whose decimals are commas, on slopes of 12.5%
+                        if (args[0] == "slopes-pt") CultureInfo.CurrentCulture = new CultureInfo("pt-BR");
+                        Surface(db, (x, y) => (args[0] == "slopes" ? 0.1 : 0.125) * x);
                         foreach (var d in ((SurfaceAnalysisSlopeData[])call("CustomSlopes", new object[] { First() })).Concat((SurfaceAnalysisSlopeData[])call("CalculateSlopeRegions", new object[] { First(), 2, (short)100 })))
                             Console.WriteLine("CLASS " + Num(d.MinimumSlope) + " " + Num(d.MaximumSlope) + " " + d.Scheme.ColorIndex);
                         foreach (var d in Comandos.Comandos.CalculateElevationRegions(First(), 2, 100))
@@ -247,6 +249,15 @@ namespace Tests
             Assert.Contains("CLASS 0.2 0.1 1", o);
             // AgkElv: min 0, mean 2 in 2 steps: bands 2 tall, colours 100 and 102, then 1 above them.
             Assert.Contains("BAND 0 2 100\nBAND 2 4 102\nBAND 4 6 1", o.Replace("\r", ""));
+        }
+
+        // The surface's 12.5% is added to the file's breaks, which are split on commas, so it is written with a dot.
+        [Fact]
+        public void SlopeClassesFromTheFileOnACommaDecimalMachine()
+        {
+            var o = Job("slopes-pt", "0,5\n3,2\n");
+            Assert.Contains("CLASS 0 0.05 3", o);
+            Assert.Contains("CLASS 0.05 0.125 2", o);
         }
 
         // The sinks are cyan points; on z = 0.5x every path runs down to the surface's edge at x = 0.
