@@ -35,8 +35,8 @@ namespace Comandos
         public static string AGKLANG_ = I18n.language;
         private static ResourceManager rm = new ResourceManager("Comandos.Idioma", typeof(global::Comandos.My.Resources.Idioma).Assembly);
         /// <summary>
-        /// The culture is fixed when the class is first touched, so reassigning AGKLANG_ in Main or
-        /// PedeIdioma does not change which resource culture TXT uses.
+        /// The culture of TXT, taken from AGKLANG_ when the class is first touched and again
+        /// whenever Main or PedeIdioma sets AGKLANG_.
         /// </summary>
         public static CultureInfo myCultureInfo = new CultureInfo(AGKLANG_, false);
         /// <summary>
@@ -51,6 +51,7 @@ namespace Comandos
             // Re-read after I18n.Load, since the field initialiser ran before the language was
             // loaded.
             AGKLANG_ = I18n.language;
+            myCultureInfo = new CultureInfo(AGKLANG_, false);
             LicenseProvider.Initialize(secret, "c:\\\\Teltano\\\\AgroCAD\\\\DLLs");
             return 0;
         }       
@@ -65,8 +66,8 @@ namespace Comandos
             return rm.GetString(ID, myCultureInfo);
         }
         /// <summary>
-        /// Stores the typed text as the language code. It only changes AGKLANG_, not myCultureInfo
-        /// or I18n.language.
+        /// Stores the typed text as the language code and the culture of TXT. It does not change
+        /// I18n.language.
         /// </summary>
         [CommandMethod("idioma")]
         public void PedeIdioma()
@@ -78,9 +79,13 @@ namespace Comandos
                 PromptStringOptions pKeyOpts = new PromptStringOptions("\nDefine Language: ");
                 // A space ends the input, so the code is a single token.
                 pKeyOpts.AllowSpaces = false;
-                // StringResult is taken without checking the prompt status, so a cancelled prompt
-                // still assigns whatever the result holds.
-                AGKLANG_ = doc.Editor.GetString(pKeyOpts).StringResult;
+                // A cancelled prompt leaves the language as it was.
+                PromptResult languageResult = doc.Editor.GetString(pKeyOpts);
+                if (languageResult.Status == PromptStatus.OK)
+                {
+                    myCultureInfo = new CultureInfo(languageResult.StringResult, false);
+                    AGKLANG_ = languageResult.StringResult;
+                }
             }
         }
         /// <summary>
