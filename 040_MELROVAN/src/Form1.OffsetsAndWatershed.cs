@@ -669,7 +669,7 @@ namespace MELROVAN
                 // call then throws. Nothing catches it, so the transaction is rolled back without
                 // committing.
                 TinSurface tinSurface1 =
-                  tinSurfaceId1.GetObject(OpenMode.ForRead) as TinSurface;
+                  tinSurfaceId1.GetObject(OpenMode.ForWrite) as TinSurface;
                 // Get the watershed data for this surface:
                 SurfaceAnalysisWatershedDataCollection watershedData =
                   tinSurface1.Analysis.GetWatershedData();
