@@ -271,15 +271,17 @@ namespace MELROVAN
                         {
 
                             ObjectId ATOCPRP = ENXU[i];
-                            // Opening an id that is already erased throws. The catch then aborts
-                            // every erase, and ENXU is left as it was.
+                            // A null id (a line that could not be made), a line already erased
+                            // and an id of another drawing have nothing to erase here: opening
+                            // one would throw, and the catch would abort every erase.
+                            if (ATOCPRP.IsNull || ATOCPRP.IsErased || ATOCPRP.Database != db) { continue; }
                             Polyline PL = trans.GetObject(ATOCPRP, OpenMode.ForWrite) as Polyline;
 
                             if (!PL.IsErased) { PL.Erase(); }
 
                         }
-                        // ENXU is reset only after every id has been opened, so it keeps matching
-                        // the drawing if the loop fails.
+                        // ENXU is reset only after the loop, so it keeps matching the drawing if
+                        // the loop fails.
                         ENXU = new ObjectIdCollection();
                         trans.Commit();
                     }

@@ -151,6 +151,10 @@ namespace Tests
         [CommandMethod("TESTTERRAINRUNOFF")]
         public void Runoff() => Melrovan("Form1").GetMethod("Classifica_Enxurrada").Invoke(null, new object[] { CoreApp.DocumentManager.MdiActiveDocument.Editor.GetSelection().Value, false });
 
+        /// <summary>The erase of the runoff lines recorded so far, as the runoff does before it draws again.</summary>
+        [CommandMethod("TESTTERRAINRUNOFFERASE")]
+        public void RunoffErase() => Melrovan("Form1").GetMethod("ApagaEnxurrada").Invoke(null, null);
+
         /// <summary>Each surface: name, vertices, lowest and highest elevation and its analysis ranges' count.</summary>
         [CommandMethod("TESTTERRAINSURFACES")]
         public void Surfaces()
@@ -386,6 +390,16 @@ namespace Tests
             Assert.Single(Regex.Matches(Run(output, "LIST"), "LWPOLYLINE"));
             var runoff = Regex.Matches(output.Substring(output.LastIndexOf("Command: LIST")), @"Layer: ""TEMP""[^L]*Color: (\d+)[^L]*length +(\S+)");
             Assert.Equal(new[] { "5 100.0000", "5 10.0000", "3 10.0000", "2 4.0000" }, runoff.Cast<Match>().Select(m => m.Groups[1].Value + " " + m.Groups[2].Value));
+        }
+
+        // The runoff first run with no layer TEMP draws nothing; run again once TEMP is made, its lines are erased with
+        // the earlier ones recorded, which were never drawn.
+        [Fact]
+        public void RunoffLinesAreErasedAfterARunThatDrewNone()
+        {
+            var (_, output) = Host(new[] { "PLINE 40,0 50,0", "", "PLINE 46,0 50,0", "", "NETLOAD " + Path.Combine(Bin, "Tests.exe"),
+                "TESTTERRAINRUNOFF", "ALL", "", "TESTTERRAINLAYER", "TEMP", "TESTTERRAINRUNOFF", "ALL", "", "TESTTERRAINRUNOFFERASE", "LIST" });
+            Assert.Equal(2, Regex.Matches(output.Substring(output.LastIndexOf("Command: LIST")), "LWPOLYLINE").Count);
         }
     }
 }
