@@ -330,7 +330,7 @@ namespace MELROVAN
 
 
                         ObjectId ATOCPRP = EIDS[i];
-                        Polyline PL = trans.GetObject(ATOCPRP, OpenMode.ForRead) as Polyline;
+                        Polyline PL = trans.GetObject(ATOCPRP, OpenMode.ForRead, true) as Polyline;
 
                         if (PL != null)
                             if (!PL.IsErased)
@@ -577,7 +577,7 @@ namespace MELROVAN
 
 
                         ObjectId ATOCPRP = acSSet.GetObjectIds()[i];
-                        Polyline PL = trans.GetObject(ATOCPRP, OpenMode.ForRead) as Polyline;
+                        Polyline PL = trans.GetObject(ATOCPRP, OpenMode.ForRead, true) as Polyline;
 
                         if (PL != null)
                             if (!PL.IsErased)

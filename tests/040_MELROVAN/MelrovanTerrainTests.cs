@@ -155,6 +155,10 @@ namespace Tests
         [CommandMethod("TESTTERRAINRUNOFFERASE")]
         public void RunoffErase() => Melrovan("Form1").GetMethod("ApagaEnxurrada").Invoke(null, null);
 
+        /// <summary>The runoff lines of the polylines selected, the earlier ones erased first.</summary>
+        [CommandMethod("TESTTERRAINRUNOFFAGAIN")]
+        public void RunoffAgain() => Melrovan("Form1").GetMethod("Classifica_Enxurrada").Invoke(null, new object[] { CoreApp.DocumentManager.MdiActiveDocument.Editor.GetSelection().Value, true });
+
         /// <summary>Each surface: name, vertices, lowest and highest elevation and its analysis ranges' count.</summary>
         [CommandMethod("TESTTERRAINSURFACES")]
         public void Surfaces()
@@ -400,6 +404,18 @@ namespace Tests
             var (_, output) = Host(new[] { "PLINE 40,0 50,0", "", "PLINE 46,0 50,0", "", "NETLOAD " + Path.Combine(Bin, "Tests.exe"),
                 "TESTTERRAINRUNOFF", "ALL", "", "TESTTERRAINLAYER", "TEMP", "TESTTERRAINRUNOFF", "ALL", "", "TESTTERRAINRUNOFFERASE", "LIST" });
             Assert.Equal(2, Regex.Matches(output.Substring(output.LastIndexOf("Command: LIST")), "LWPOLYLINE").Count);
+        }
+
+        // Run again over all the polylines, the runoff's earlier lines among them: those are erased first and not counted,
+        // and the runoff is drawn anew (10 long, weight 1, blue; 4 long, weight 2, green).
+        [Fact]
+        public void RunoffRunAgainErasesItsEarlierLinesAndLeavesThemOutOfTheCount()
+        {
+            var (_, output) = Host(new[] { "PLINE 40,0 50,0", "", "PLINE 46,0 50,0", "", "NETLOAD " + Path.Combine(Bin, "Tests.exe"),
+                "TESTTERRAINLAYER", "TEMP", "TESTTERRAINRUNOFF", "ALL", "", "TESTTERRAINRUNOFFAGAIN", "ALL", "", "LIST" });
+            var runoff = Regex.Matches(output.Substring(output.LastIndexOf("Command: LIST")), @"Layer: ""TEMP""[^L]*Color: (\d+)[^L]*length +(\S+)");
+            Assert.Equal(new[] { "5 10.0000", "3 4.0000" }, runoff.Cast<Match>().Select(m => m.Groups[1].Value + " " + m.Groups[2].Value));
+            Assert.DoesNotContain("Exception", output);
         }
     }
 }
