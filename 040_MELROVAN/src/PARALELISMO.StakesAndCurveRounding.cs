@@ -340,11 +340,12 @@ namespace MELROVAN
             }
             if (LPTS.Count >= 3)
             {
-                for (var ip = 2; ip < LPTS.Count; ip++)
+                // A closed line also tests the corner at its last point, whose next point is the first.
+                for (var ip = 2; ip < LPTS.Count + (fechada ? 1 : 0); ip++)
                 {
                     lpttemp[0] = LPTS[ip - 2];
                     lpttemp[1] = LPTS[ip - 1];
-                    lpttemp[2] = LPTS[ip];
+                    lpttemp[2] = LPTS[ip % LPTS.Count];
                     double angref = Form1.find_angle(lpttemp[0], lpttemp[2], lpttemp[1]);
                     if (angref < angmin)
                     {
@@ -372,10 +373,10 @@ namespace MELROVAN
                     }
                 }
                 // For a closed line the join corner at the first point is always smoothed, using
-                // the second-to-last point as its neighbour, with no angle test.
+                // the last point as its neighbour, with no angle test.
                 if (fechada)
                 {
-                    lpttemp[0] = LPTS[LPTS.Count - 2];
+                    lpttemp[0] = LPTS[LPTS.Count - 1];
                     lpttemp[1] = LPTS[0];
                     lpttemp[2] = LPTS[1];
                     ninter = Suaviza_Canto_RCU(lpttemp, angmin);

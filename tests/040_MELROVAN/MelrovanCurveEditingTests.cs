@@ -208,7 +208,8 @@ namespace Tests
                 "PLINE 0,800 10,800", "", "PLINE 5,795 5,805", "", "beto", "2,800", "", "5,797", "",
                 "TESTEDITLAYER", "TMP", "(setq NOM_LAY_TEMP \"TMP\")", "(setq OPCAO \"1\")", "PLINE 0,900 10,900 20,905 30,900", "", "TESTEDITTAG", "k530911n3", "10,900", "",
                 "TESTEDITTAGS", "PLINE 0,1000 10.5,1000", "", "PLINE 0,1100 10,1100", "", "k761", "5,1000", "5,1100", "", "2", "120", "s", "6",
-                "PLINE 0,1200 2,1200 2,1202 0,1202 C", "dvpdnt", "1,1200", "", "LIST",
+                "PLINE 0,1200 2,1200 2,1202 0,1202 C", "dvpdnt", "1,1200", "",
+                "PLINE 0,1300 10,1300 10,1310 0,1310 C", "k761", "5,1300", "", "20", "120", "s", "x", "LIST",
             }));
             string[] all = Listed(output);
             Assert.Equal(new[]
@@ -229,9 +230,11 @@ namespace Tests
             // The smoothed line passes through the vertices and is denser (precision 10 per span), back on the source's
             // layer from the temporary one with the source's XData; the clean-up's profile is missing, which the command says.
             Assert.Matches("^" + Regex.Escape(P("0,900 1.0027,899.9782")) + "( [^ ]+){8} 10.0000,900.0000( [^ ]+){9} 20.0000,905.0000( [^ ]+){9} 30.0000,900.0000$", all[14]);
-            // dvpdnt cuts a closed outline through its closing edge too.
+            // dvpdnt cuts a closed outline through its closing edge too; k761 cuts each corner of a closed square, the last
+            // one and the join at the first included (an octagon), and the join again at each later pass.
             Assert.Equal(new[] { P("0,1000 2.1,1000 4.2,1000 6.3,1000 8.4,1000 10.5,1000"), P("0,1100 2,1100 4,1100 6,1100 8,1100 10,1100"),
-                P("0,1200 2,1200 2,1202"), P("2,1202 0,1202 0,1200") }, all.Skip(15));
+                P("0,1200 2,1200 2,1202"), P("2,1202 0,1202 0,1200"), P("10,1305 8.75,1308.75 5,1310 1.25,1308.75 0,1305 1.25,1301.25 " +
+                "3.125,1300.625 5,1300.3125 6.875,1300.625 7.8125,1300.9375 8.6719,1301.6406 9.375,1303.125") }, all.Skip(15));
             Assert.Contains("BOX:  Arquivo não existe", output);
             Assert.Contains("Distância máxima entre vértices (>= 1.00) <1> 2", output);
             var tags = Regex.Matches(output, "TAGS (.*)").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
