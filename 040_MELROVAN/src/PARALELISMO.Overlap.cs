@@ -101,7 +101,9 @@ public partial class PARALELISMO : Form
             // stops a feature from matching itself.
             if (param88[p].CoveredBy(param85.Features[i]) && param88[p].Fid != param85.Features[i].Fid)
             {
-              if (!passagem.Contains(param88[p].Fid.ToString()))
+              // A neighbour already passed was reported at its own turn only if it covered feature i
+              // too (the two coincide); a smaller one stored before its container is reported here.
+              if (!passagem.Contains(param88[p].Fid.ToString()) || !param85.Features[i].CoveredBy(param88[p]))
               {
                 param_iou.AddFeature(param85.Features[i].BasicGeometry);
                 icount = icount + param85.Features[i].Area();

@@ -114,6 +114,11 @@ namespace Tests
             Square(fields, 0, 0, 10, 0);
             fields.AddFeature(new Polygon(new[] { new Coordinate(5, 0), new Coordinate(15, 0), new Coordinate(15, 10), new Coordinate(5, 10), new Coordinate(5, 7), new Coordinate(12, 7), new Coordinate(12, 3), new Coordinate(5, 3) }));
             fields.SaveAs(Data + "TALHOES.shp", true);
+            // A square inside a larger one stored after it.
+            var nested = new FeatureSet(FeatureType.Polygon);
+            Square(nested, 2, 2, 4, 0);
+            Square(nested, 0, 0, 10, 0);
+            nested.SaveAs(Data + "NESTED.shp", true);
             var mask = new FeatureSet(FeatureType.Polygon);
             Square(mask, 5, -5, 20, 0);
             mask.SaveAs(Data + "MASK.shp", true);
@@ -194,6 +199,14 @@ namespace Tests
             Assert.Contains("ENT Hatch 0 0,255,0 50.00", output);
             Assert.Contains("ENT Hatch 0 255,0,0 50.00", output);
             Assert.Single(Regex.Matches(output, "BOX:"));
+        }
+
+        // k051 reports a field inside another stored after it: the containing one (save code 2, its area 100 as the
+        // fourth line), the first field's area 16 as the fifth.
+        [Fact]
+        public void OverlapReportsAFieldInsideOneStoredAfterIt()
+        {
+            Assert.Contains("TRANSFER 2 116 0 100 16", Host("k051", Data + "NESTED.shp"));
         }
 
         [System.Runtime.InteropServices.DllImport("libc")]
