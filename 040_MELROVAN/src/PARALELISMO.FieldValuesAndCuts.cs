@@ -465,9 +465,13 @@ public partial class PARALELISMO : Form
 						// CriaPolilinhaEsp.
 						trans.Commit(); //FINALIZA TRANSACAO
 					}
-					catch
+					catch (System.Exception ex)
 					{
+						// Nothing was kept, so no totals are sent and no report is opened.
 						trans.Abort();
+						load.Close();
+						MessageBox.Show(ex.Message);
+						return;
 					}
 				}
 				//ATUALIZA VARIABLES
