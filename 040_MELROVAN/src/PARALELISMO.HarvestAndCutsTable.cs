@@ -476,6 +476,8 @@ namespace MELROVAN
                     // being spliced into the SQL. Unknown lets the server decide the column type.
                     cmd1.Parameters.Add(new NpgsqlParameter("cod" + i, NpgsqlDbType.Unknown) { Value = ids[i] });
                 }
+                cmd1.Parameters.Add(new NpgsqlParameter("coduni", NpgsqlDbType.Unknown) { Value = unidade });
+                cmd1.Parameters.Add(new NpgsqlParameter("codsaf", NpgsqlDbType.Unknown) { Value = safra });
                 string query1 = MontaSelect("sc10cod, sc10corte, sc10arepla from sc10t3", unidade, "", safra) + " and sc10cod in (" + string.Join(",", marcadores) + ")  ORDER BY sc10cod";
                 cmd1.CommandText = query1;
                 NpgsqlDataReader sqldr1 = cmd1.ExecuteReader();

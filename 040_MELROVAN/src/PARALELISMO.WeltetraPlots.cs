@@ -606,11 +606,14 @@ namespace MELROVAN {
             _sql = _sql + " and sc10t3.sc10cod = sc10t1.sc10cod ";
             _sql = _sql + " and sc10t3.sc10letra = sc10t1.sc10letra ";
             _sql = _sql + " AND sc10t3.cn02codemp = sc10t1.cn02codemp ";
+            // Unit, plot and harvest are the parameters @coduni, @codtal and @codsaf, which the caller binds; with no
+            // plot (CODTAL "") the plots are left to the caller.
             _sql = _sql + " where ";
-            _sql = _sql + " sc10t1.cn02codpro = 1168 ";
-            _sql = _sql + " AND sc10t1.cn02seqpro = 1 ";
-            _sql = _sql + " and sc10t1.sc10cod = 6609 ";
-            _sql = _sql + " and sc10t3.sc10safra = 2025 ";
+            _sql = _sql + " sc10t1.cn02codemp = @coduni ";
+            if (CODTAL != "") {
+                _sql = _sql + " and sc10t1.sc10cod = @codtal ";
+            }
+            _sql = _sql + " and sc10t3.sc10safra = @codsaf ";
             _sql = _sql + " AND sc10t1.sc10ativo = 'S' ";
 
             _sql = _sql + " GROUP BY sc10t3.cn02codpro, sc10t1.sc10km, sc10t1.sc07setor, sc10t3.cn02codemp, sc10t1.sc10cod, sc10t1.cn02codpro ";

@@ -1,4 +1,5 @@
 using System;
+using System.Data.Common;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -119,6 +120,30 @@ namespace Tests
                 ms.AppendEntity(pl);
                 tr.AddNewlyCreatedDBObject(pl, true);
                 tr.Commit();
+            }
+        }
+
+        /// <summary>MontaSelect's query (no fields, no plot) of unit 1 (company 1) and harvest 2025, its parameters bound as
+        /// numbers, on the ERP database the last ERP command opened; prints each row's plot key.</summary>
+        [CommandMethod("TESTMONTASELECT")]
+        public void MontaSelect()
+        {
+            Type p = Melrovan("PARALELISMO");
+            var npgsql = AppDomain.CurrentDomain.GetAssemblies().First(a => a.GetName().Name == "Npgsql");
+            using (var cn = (DbConnection)Activator.CreateInstance(npgsql.GetType("Npgsql.NpgsqlConnection"), p.GetField("STRCONEXAO_WELTETRA").GetValue(null)))
+            {
+                cn.Open();
+                var cmd = cn.CreateCommand();
+                cmd.CommandText = (string)p.GetMethod("MontaSelect").Invoke(null, new object[] { "", "1", "", "2025" });
+                foreach (var (name, value) in new[] { ("coduni", 1), ("codsaf", 2025) })
+                {
+                    var prm = cmd.CreateParameter();
+                    prm.ParameterName = name;
+                    prm.Value = value;
+                    cmd.Parameters.Add(prm);
+                }
+                using (var rd = cmd.ExecuteReader())
+                    while (rd.Read()) Console.WriteLine("PLOTKEY " + rd[0]);
             }
         }
 
@@ -301,7 +326,7 @@ namespace Tests
                 "INSERT INTO fi15t VALUES (100,1,'F','JOSE DA SILVA','PITANGUEIRAS','','',''), (9,1,'F','ESCRITORIO','RIBEIRAO PRETO','','','');",
                 "NETLOAD\nTESTPLOT\nT1234510\n0,0\n100,100\nTESTPLOT\nT1234511\n200,0\n300,120\n(setq CODPROP 12345)\n" +
                 "k57851r\n1\n2025\n\n400,0\nk57851r\n2\n2025\n\n1000,0\nk51951r\n1\n2025\n(setq A LEG_FU)\n(setq A LEG_FA)\n(setq A LEG_PR)\n(setq A LEG_TIP)\n(setq A LEG_ACAN)\n(setq A LEG_UTM)\n(setq A LEG_UNI)\n" +
-                "TCORTES\n1\n2025\nLIST\nQUIT\n");
+                "TCORTES\n1\n2025\nTESTMONTASELECT\nLIST\nQUIT\n");
             Assert.False(output.Replace("Exception in command TCORTES", "").Contains("Exception in command"), output);
             Assert.Contains("| TALHÃO | ÁREA | VARIEDADE | PL. | CORTE | DIST. | SOLO | DIVERGÊNCIA |\n" +
                 "    | 10 | 1.00 | CTC4\nRB867515 | 2023\n2021 | 1\n3 | 12 | B | -1.50 |\n" +
@@ -316,6 +341,8 @@ namespace Tests
             Assert.Equal(new[] { "\"12345\"", "\"FAZENDA BOA VISTA\"", "\"JOSE DA SILVA\"", "\"PRÓPRIA\"", "\"2.20\"", "\"200.00,0.00\"", "\"Pitangueiras\"" }, texts);
             Assert.Contains("Exception in command TCORTES: Npgsql.PostgresException (0x80004005): 42601: syntax error at or near \"case\"", Run(output, "TCORTES"));
             Assert.DoesNotContain("CICLO", output);
+            // MontaSelect filters by the unit's company and the harvest it is given: the property's two plots.
+            Assert.Equal(new[] { "1234510", "1234511" }, Regex.Matches(output, "PLOTKEY (.*)").Cast<Match>().Select(m => m.Groups[1].Value).OrderBy(k => k));
         }
 
         static string Erp(string rows, string input)
