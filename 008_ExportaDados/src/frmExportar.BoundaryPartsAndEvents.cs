@@ -530,6 +530,10 @@ namespace ExportaDados
             {
                 factory = CommandCenterModelFactory.Create(path, _hostID, appendStandardPath: true); ;
             }
+            else if (rdbGS21800.Checked)
+            {
+                factory = GS3BModelFactory.Create(path, _hostID, appendStandardPath: true);
+            }
             ISetupStream setupStream = null;
             setupStream = CarregaSetup(factory, cbxSetup.SelectedItem.ToString());
             // The client list is reloaded from the card on every open, so entries added elsewhere
@@ -576,6 +580,10 @@ namespace ExportaDados
             else if (rdbSDU.Checked)
             {
                 factory = CommandCenterModelFactory.Create(path, _hostID, appendStandardPath: true); ;
+            }
+            else if (rdbGS21800.Checked)
+            {
+                factory = GS3BModelFactory.Create(path, _hostID, appendStandardPath: true);
             }
             ISetupStream setupStream = null;
             setupStream = CarregaSetup(factory, cbxSetup.SelectedItem.ToString());
@@ -624,6 +632,10 @@ namespace ExportaDados
             else if (rdbSDU.Checked)
             {
                 factory = CommandCenterModelFactory.Create(path, _hostID, appendStandardPath: true); ;
+            }
+            else if (rdbGS21800.Checked)
+            {
+                factory = GS3BModelFactory.Create(path, _hostID, appendStandardPath: true);
             }
             ISetupStream setupStream = null;
             setupStream = CarregaSetup(factory, cbxSetup.SelectedItem.ToString());
@@ -682,6 +694,10 @@ namespace ExportaDados
                 {
                     factory = CommandCenterModelFactory.Create(path, _hostID, appendStandardPath: true);
                 }
+                else if (rdbGS21800.Checked)
+                {
+                    factory = GS3BModelFactory.Create(path, _hostID, appendStandardPath: true);
+                }
 
                 CarregaSetup(factory, cbxSetup.SelectedItem.ToString());
                
@@ -715,6 +731,10 @@ namespace ExportaDados
             else if (rdbSDU.Checked)
             {
                 factory = CommandCenterModelFactory.Create(path, _hostID, appendStandardPath: true); ;
+            }
+            else if (rdbGS21800.Checked)
+            {
+                factory = GS3BModelFactory.Create(path, _hostID, appendStandardPath: true);
             }
             ISetupStream setupStream = null;
             setupStream = CarregaSetup(factory, cbxSetup.SelectedItem.ToString());
@@ -772,6 +792,10 @@ namespace ExportaDados
             else if (rdbSDU.Checked)
             {
                 factory = CommandCenterModelFactory.Create(path, _hostID, appendStandardPath: true); ;
+            }
+            else if (rdbGS21800.Checked)
+            {
+                factory = GS3BModelFactory.Create(path, _hostID, appendStandardPath: true);
             }
             ISetupStream setupStream = null;
             setupStream = CarregaSetup(factory, cbxSetup.SelectedItem.ToString());
@@ -835,6 +859,10 @@ namespace ExportaDados
             else if (rdbSDU.Checked)
             {
                 factory = CommandCenterModelFactory.Create(path, _hostID, appendStandardPath: true); 
+            }
+            else if (rdbGS21800.Checked)
+            {
+                factory = GS3BModelFactory.Create(path, _hostID, appendStandardPath: true);
             }
             ISetupStream setupStream = null;
             setupStream = CarregaSetup(factory, cbxSetup.SelectedItem.ToString());

@@ -60,17 +60,18 @@ namespace ExportaDados
         {
             QtIntBoundErr = 0;
             string path = auxDrive + ":\\";
-            bool gs3 = false, gs2 = false, sdu = false;
+            bool gs3 = false, gs2 = false, sdu = false, gs21800 = false;
             var campos = new List<(string cliente, string fazenda, string talhao, string pasta)>();
             Invoke(new Action(() =>
             {
-                gs3 = rdbGreenStar.Checked; gs2 = rdbGS2.Checked; sdu = rdbSDU.Checked;
+                gs3 = rdbGreenStar.Checked; gs2 = rdbGS2.Checked; sdu = rdbSDU.Checked; gs21800 = rdbGS21800.Checked;
                 campos.Add((cbxCliente.Text, cbxFazenda.Text, cbxTalhão.Text, _pathExport));
             }));
             RcdModelFactory factory = null;
             if (gs3) factory = GS3ModelFactory.Create(path, _hostID, appendStandardPath: true);
             else if (gs2) factory = GS2ModelFactory.Create(path, _hostID, appendStandardPath: true);
             else if (sdu) factory = CommandCenterModelFactory.Create(path, _hostID, appendStandardPath: true);
+            else if (gs21800) factory = GS3BModelFactory.Create(path, _hostID, appendStandardPath: true);
             string subfolderJD = factory.CardPath.ToString().Substring(path.Length);
             ISetupStream setupStream = CarregaSetup(factory, DetectaSetupExistente(subfolderJD));
 
