@@ -36,5 +36,34 @@ namespace Tests
             Assert.Contains("NODE " + Path.DirectorySeparatorChar + "T1.geojson", log);
             Assert.Contains("GEOJSON stops in ReadGeoJson", log);
         }
+
+        // KML's reader behind its own check (granted here) on a polygon placemark with a hole, in lat/long as the drawing.
+        static int Drive_KmlHole(string[] args)
+        {
+            var kml = Activator.CreateInstance(typeof(AGInterfaces.EXPORT).Assembly.GetType("AGInterfaces.Models.KML"), "secret");
+            kml.GetType().GetProperty("authorized").SetValue(kml, true);
+            AGE.COORDINATES.AE_EPSG_CODE = "4326";
+            string file = Path.Combine(args[0], "T3.kml");
+            Directory.CreateDirectory(args[0]);
+            File.WriteAllText(file, "<?xml version=\"1.0\"?><kml xmlns=\"http://www.opengis.net/kml/2.2\"><Document><Placemark><name>T3</name><Polygon>" +
+                "<outerBoundaryIs><LinearRing><coordinates>-47,-22 -46.99,-22 -46.99,-21.99 -47,-21.99 -47,-22</coordinates></LinearRing></outerBoundaryIs>" +
+                "<innerBoundaryIs><LinearRing><coordinates>-46.996,-21.996 -46.994,-21.996 -46.994,-21.994 -46.996,-21.996</coordinates></LinearRing></innerBoundaryIs>" +
+                "</Polygon></Placemark></Document></kml>");
+            var layers = (System.Collections.Generic.List<Teltano.GeoAPI.Featureset>)kml.GetType().GetMethod("READ_KML").Invoke(kml, new object[] { file, 4326, true });
+            foreach (var layer in layers)
+                foreach (Teltano.GeoAPI.Polygon polygon in layer.Features)
+                    Console.WriteLine("POLYGON " + polygon.OuterRing.Count + " points, holes " + string.Join(",", polygon.InnerRings.ConvertAll(r => r.Points.Count)));
+            return 0;
+        }
+
+        [Fact]
+        public void Kml_reads_a_polygon_inner_ring_as_its_hole()
+        {
+            string home = Child.NewFolder();
+            var (code, log) = Child.Run(Child.Exe, "KmlHole " + Path.Combine(home, "files"), home, iomap: false);
+            Assert.True(code == 0, log);
+            Assert.Contains("POLYGON 5 points, holes 4", log);
+            Assert.Single(log.Split('\n'), l => l.StartsWith("POLYGON"));
+        }
     }
 }

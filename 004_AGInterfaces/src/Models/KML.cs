@@ -60,6 +60,8 @@ namespace AGInterfaces.Models
             List<List<CoordinateZ>> pontos = new List<List<CoordinateZ>>();
             List<List<CoordinateZ>> linhas = new List<List<CoordinateZ>>();
             List<List<CoordinateZ>> poligonos = new List<List<CoordinateZ>>();
+            // The inner rings (holes) of each polygon, by the polygon's index.
+            List<List<List<CoordinateZ>>> furos = new List<List<List<CoordinateZ>>>();
 
             List<List<AttGEO>> attPonto = new List<List<AttGEO>>();
             List<List<AttGEO>> attLinhas = new List<List<AttGEO>>();
@@ -134,6 +136,13 @@ namespace AGInterfaces.Models
                                             tipo = "POLYGON";
                                             break;
                                         }
+                                    case "INNERBOUNDARYIS":
+                                        {
+                                            // The rings inside innerBoundaryIs are holes of the
+                                            // polygon; its end tag gives the polygon type back.
+                                            tipo = subReader.NodeType == XmlNodeType.EndElement ? "POLYGON" : "INNERBOUNDARYIS";
+                                            break;
+                                        }
                                     case "COORDINATES":
                                         {
                                             List<string> coord = new List<string>();
@@ -185,7 +194,16 @@ namespace AGInterfaces.Models
                                                         {
                                                             poligonos.Add(pontosED);
                                                             attPoligonos.Add(atributosED);
+                                                            furos.Add(new List<List<CoordinateZ>>());
                                                         }
+                                                        break;
+                                                    }
+                                                case "INNERBOUNDARYIS":
+                                                    {
+                                                        // A hole goes to the last polygon read, when
+                                                        // that polygon is this placemark's.
+                                                        if (pontosED.Count >= 3 && attPoligonos.Count > 0 && attPoligonos[attPoligonos.Count - 1] == atributosED)
+                                                            furos[furos.Count - 1].Add(pontosED);
                                                         break;
                                                     }
                                             }
@@ -271,6 +289,8 @@ namespace AGInterfaces.Models
                 Fpoligonos.EPSG = EPSG_OUT;
 
                 var feature = poligono.To_4326(System.Convert.ToInt32(COORDINATES.AE_EPSG_CODE)).To_Teltano_Geometry(OgcGeometryType.Polygon);
+                foreach (List<CoordinateZ> furo in furos[i])
+                    ((Teltano.GeoAPI.Polygon)feature).InnerRings.Add(new Ring { Points = ((Teltano.GeoAPI.Polygon)furo.To_4326(System.Convert.ToInt32(COORDINATES.AE_EPSG_CODE)).To_Teltano_Geometry(OgcGeometryType.Polygon)).OuterRing });
                 if (attPoligonos.Count > 0)
                 {
                     feature.Attributes = attPoligonos[i];
