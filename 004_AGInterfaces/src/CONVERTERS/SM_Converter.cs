@@ -249,6 +249,7 @@ namespace AGInterfaces.CONVERTERS
                         // restore, the next profile's folder would nest under the previous one.
                         string oldFolder = _mappedFolder;
                         string newProfile = profileName + "_" + distLinha;
+                        SETUP = profileName;
 
                         // In mode, the profile folder is named by spacing alone, e.g. "3m".
                         // Otherwise it is named setup plus spacing, e.g. "COLHEITA_3m".
@@ -346,10 +347,10 @@ namespace AGInterfaces.CONVERTERS
         }
 
         /// <summary>
-        /// If the format's folder does not exist under _mappedFolder yet, the selected setup's
-        /// setup.fds is copied into the default folder and the default path is returned. Otherwise
-        /// the existing format folder is returned. For GS3_2630 the existence test includes
-        /// profileName, but the returned path stops at "GS3_2630".
+        /// If the format's folder does not exist under _mappedFolder yet, the setup.fds of the setup
+        /// being exported (SETUP) is copied into the default folder and the default path is
+        /// returned. Otherwise the existing format folder is returned. For GS3_2630 the existence
+        /// test includes profileName, but the returned path stops at "GS3_2630".
         /// </summary>
         private string pathSetup(JD_EXPORT.JDFormat format, string profileName)
         {
@@ -370,7 +371,7 @@ namespace AGInterfaces.CONVERTERS
             }
 
             if (!Directory.Exists(newFolder))
-                CopySetupFileToDefaultFolder(Path.Combine(_pathJDSetups, cbSetups.Text, "setup.fds"));
+                CopySetupFileToDefaultFolder(Path.Combine(_pathJDSetups, SETUP, "setup.fds"));
             else
                 if (format == JD_EXPORT.JDFormat.GS3_2630)
                     retval = Path.Combine(_mappedFolder, "GS3_2630");
@@ -1002,6 +1003,10 @@ namespace AGInterfaces.CONVERTERS
         private string TALHAO = string.Empty;
         private string CLIENTE = string.Empty;
         private string FAZENDA = string.Empty;
+        /// <summary>
+        /// The setup (profile) DoExport is exporting in its current pass; pathSetup copies its setup.fds.
+        /// </summary>
+        private string SETUP = string.Empty;
 
         /// <summary>
         /// Profiles exported when multi-setup is on and CAL/GES/FOS mode is off.
