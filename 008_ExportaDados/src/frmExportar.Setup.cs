@@ -609,7 +609,8 @@ namespace ExportaDados
                 // The group name comes from the translation table. The group is flagged as a turn
                 // predictor.
                 IHeadlandGroup headland = factory.CreateHeadland(I18n.TXT("@JD_EXP_CABECEIRA"), CreateExteriorHeadlandOffset(offsetEX));
-                headland.IsDrivenExterior = false;
+                // A boundary's first group must be a driven exterior one; CriaBoundary writes the headland parts of those alone.
+                headland.IsDrivenExterior = true;
                 headland.IsTurnPredictor = true;
 
                 headlandGroups.Add(headland);
