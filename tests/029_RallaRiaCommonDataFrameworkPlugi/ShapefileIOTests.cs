@@ -83,6 +83,25 @@ namespace Tests
             Assert.Equal(new object[] { null, null, 8L, false, new DateTime(2024, 10, 1), null }, rows[1].Values);
         }
 
+        [Fact]
+        public void NumbersOfAnyNumericTypeAreWrittenIntoNumberColumns()
+        {
+            string path = Path.Combine(Child.NewFolder(), "rates.shp");
+            var columns = new DbfColumnCollection();
+            columns.Add("COUNT", 'N', 10);
+            columns.Add("SEEDS", 'N', 12);
+            columns.Add("RATE", 'N', 10).DecimalCount = 2;
+            columns.Add("WIDTH", 'F', 10).DecimalCount = 1;
+            columns.Add("PASSES", '+', 4);
+            columns.Add("AREA", 'O', 8);
+            var writer = new ShapefileWriter(path, columns, ShapeType.Point);
+            writer.AppendShape(new ShapeModel { ShapeType = ShapeType.Point, Box = Box(3, 4, 3, 4), Parts = new List<PartModel> { Part(true, 3, 4) } },
+                new Dictionary<string, object> { { "COUNT", 7 }, { "SEEDS", 80000L }, { "RATE", 12.346m }, { "WIDTH", 2.5f }, { "PASSES", 3L }, { "AREA", 9 } });
+            writer.MarkComplete();
+
+            Assert.Equal(new object[] { 7.0, 80000.0, 12.35, 2.5f, 3L, 9.0 }, new ShapeLayer(path).Table.Rows.Single().Values);
+        }
+
         private static double[] Reversed(double[] lonLat) =>
             Enumerable.Range(0, lonLat.Length / 2).Reverse().SelectMany(i => new[] { lonLat[2 * i], lonLat[2 * i + 1] }).ToArray();
 

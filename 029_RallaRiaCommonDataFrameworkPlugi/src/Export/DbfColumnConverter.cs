@@ -107,12 +107,12 @@ namespace RallaRia.CommonDataFramework.Plugins.ShapefileIO.Export
 
         private byte[] ConvertInt(object currentValue)
         {
-            return _binaryConverter.GetBytes((int) currentValue, Endian.Little);
+            return _binaryConverter.GetBytes(Convert.ToInt32(currentValue), Endian.Little);
         }
 
         private byte[] ConvertDouble(object currentValue)
         {
-            return _binaryConverter.GetBytes((double)currentValue, Endian.Little);
+            return _binaryConverter.GetBytes(Convert.ToDouble(currentValue), Endian.Little);
         }
 
         private byte[] ConvertString(IColumn column, object currentValue, Encoding encoding)
@@ -135,13 +135,15 @@ namespace RallaRia.CommonDataFramework.Plugins.ShapefileIO.Export
 
         private string GetNumericString(IColumn column, object currentValue)
         {
-            // Any non-double value, including an int or null, is written as blanks.
-            if (!(currentValue is double))
+            // Any value that is not a number (the type codes SByte to Decimal), such as null, is
+            // written as blanks.
+            var typeCode = Convert.GetTypeCode(currentValue);
+            if (typeCode < TypeCode.SByte || typeCode > TypeCode.Decimal)
             {
                 return GetSpaces(column.Length);
             }
 
-            var value = (double)currentValue;
+            var value = Convert.ToDouble(currentValue, CultureInfo.InvariantCulture);
             // Rounding and the invariant culture give a '.' separator; 3.14159 with two decimals
             // in an 8-wide column becomes "    3.14".
             value = Math.Round(value, column.DecimalCount);
