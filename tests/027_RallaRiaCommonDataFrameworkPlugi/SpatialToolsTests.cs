@@ -161,6 +161,26 @@ namespace Tests
         }
 
         [Fact]
+        public void ShapeFileReadsAPlusSignInTextAndNumbersOfATableWithNoLanguage()
+        {
+            string path = Path.Combine(Child.NewFolder(), "rx.shp");
+            var columns = new ShapefileIO.Models.DbfColumnCollection();
+            columns.Add("NAME", 'C', 20);
+            columns.Add("SEEDS", 'N', 10);
+            var writer = new ShapefileIO.Export.ShapefileWriter(path, columns, ShapefileIO.Models.ShapeType.Point);
+            var point = new ShapefileIO.Models.PointModel { Longitude = -47.5, Latitude = -21.25 };
+            writer.AppendShape(new ShapefileIO.Models.ShapeModel { ShapeType = ShapefileIO.Models.ShapeType.Point, Parts = new List<ShapefileIO.Models.PartModel> { new ShapefileIO.Models.PartModel { Points = new List<ShapefileIO.Models.PointModel> { point } } },
+                Box = new ShapefileIO.Models.BoundingBox { MinPoint = point, MaxPoint = point } }, new Dictionary<string, object> { { "NAME", "N+P soja" }, { "SEEDS", 1e15 } });
+            writer.MarkComplete();
+
+            var file = new RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.GIS.ShapeFile(path, true);
+            var values = file.GetAllGeometries()[0].AttributeValues;
+            file.Close();
+            Assert.Equal("N+P soja", values["NAME"]);
+            Assert.Equal(1000000000000000L, values["SEEDS"]);
+        }
+
+        [Fact]
         public void ShapeFileKeepsShapesPartsAndPointsInEitherByteOrderAndRefusesATruncatedFile()
         {
             string path = Path.Combine(Child.NewFolder(), "lines.shp");

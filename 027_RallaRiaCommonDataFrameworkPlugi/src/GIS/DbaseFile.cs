@@ -79,7 +79,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.GIS
                     case "System.Double":
                         {
                             var buffer = _dbaseBinaryReader.ReadBytes(_dbaseColumns[j].Length);
-                            string valueString = Encoding.UTF7.GetString(buffer).Replace("\0", "").Trim();
+                            string valueString = Encoding.UTF8.GetString(buffer).Replace("\0", "").Trim();
                             Double valueDouble;
                             // Parsing uses the invariant culture, so values written with a '.'
                             // separator read the same under any machine culture.
@@ -92,7 +92,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.GIS
                     case "System.Int16":
                         {
                             var buffer = _dbaseBinaryReader.ReadBytes(_dbaseColumns[j].Length);
-                            string valueString = Encoding.UTF7.GetString(buffer).Replace("\0", "").Trim();
+                            string valueString = Encoding.UTF8.GetString(buffer).Replace("\0", "").Trim();
                             short valueAsShort;
                             if (Int16.TryParse(valueString, NumberStyles.Float, CultureInfo.InvariantCulture.NumberFormat, out valueAsShort))
                             {
@@ -103,7 +103,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.GIS
                     case "System.Int32":
                         {
                             var buffer = _dbaseBinaryReader.ReadBytes(_dbaseColumns[j].Length);
-                            string valueString = Encoding.UTF7.GetString(buffer).Replace("\0", "").Trim();
+                            string valueString = Encoding.UTF8.GetString(buffer).Replace("\0", "").Trim();
                             Int32 valueAsInt;
                             if (Int32.TryParse(valueString, NumberStyles.Float, CultureInfo.InvariantCulture.NumberFormat, out valueAsInt))
                             {
@@ -114,7 +114,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.GIS
                     case "System.Int64":
                         {
                             var buffer = _dbaseBinaryReader.ReadBytes(_dbaseColumns[j].Length);
-                            string valueString = Encoding.UTF7.GetString(buffer).Replace("\0", "").Trim();
+                            string valueString = Encoding.UTF8.GetString(buffer).Replace("\0", "").Trim();
                             Int64 valueAsInt;
                             if (Int64.TryParse(valueString, NumberStyles.Float, CultureInfo.InvariantCulture.NumberFormat, out valueAsInt))
                             {
@@ -257,7 +257,7 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.GIS
 
         /// <summary>
         /// Maps the dBase language driver byte to a code page. Zero and any unlisted value fall
-        /// back to UTF-7.
+        /// back to Latin-1, which reads each byte as the character of that code.
         /// </summary>
         private Encoding GetEncoding(byte dbaseLanguageID)
         {
@@ -427,11 +427,11 @@ namespace RallaRia.CommonDataFramework.Plugins.RCD.SpatialTools.GIS
                     }
                 case 0:
                     {
-                        return Encoding.UTF7;
+                        return Encoding.GetEncoding(28591);
                     }
                 default:
                     {
-                        return Encoding.UTF7;
+                        return Encoding.GetEncoding(28591);
                     }
             }
         }
