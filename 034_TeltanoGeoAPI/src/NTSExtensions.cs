@@ -336,13 +336,13 @@ namespace Teltano.GeoAPI
                             var feature_Teltano_Converted = feature_Teltano as Line;
 
                             // The 2D or 3D choice follows the first point only. A later point with
-                            // a null Z throws here and the catch returns null.
+                            // no Z is written as 2D.
                             bool is2D = feature_Teltano_Converted.Points[0].Z.is2D();
 
                             var convertedList = new CoordinateList();
                             foreach (var point in feature_Teltano_Converted.Points)
                             {
-                                if (is2D)
+                                if (is2D || point.Z == null)
                                 {
                                     convertedList.Add(new Coordinate(point.X, point.Y));
                                 }
@@ -362,7 +362,7 @@ namespace Teltano.GeoAPI
                             //montagem lista de coordenadas para o polygon externo do geoAPI
                             foreach (var p in feature_Teltano_Converted.OuterRing)
                             {
-                                if (is2D)
+                                if (is2D || p.Z == null)
                                 {
                                     convertedList.Add(new Coordinate(p.X, p.Y));
                                 }
@@ -409,14 +409,13 @@ namespace Teltano.GeoAPI
                                 }
 
                                 var bufferSimp = outerRing.Buffer(distanceSimplification, bufferParametersSimplification);
-                                if (bufferSimp != null)
+                                if (bufferSimp is NetTopologySuite.Geometries.Polygon bufferPolygon && bufferPolygon.NumInteriorRings > 0)
                                 {
                                     // The result's first hole is kept as the clip ring for the
                                     // inner rings. The exterior of the buffer result is not used.
-                                    // When the buffer yields no polygon with a hole, the cast or
-                                    // the index throws, and the outer catch makes the whole
-                                    // conversion return null.
-                                    simplificarOuterRing = (bufferSimp as NetTopologySuite.Geometries.Polygon).Holes[0];
+                                    // When the buffer yields no polygon with a hole, the outer
+                                    // ring itself stays the clip ring.
+                                    simplificarOuterRing = bufferPolygon.Holes[0];
                                 }
 
                                 for (int j = 0; j < innerRingsQuantity; j++)
@@ -541,9 +540,9 @@ namespace Teltano.GeoAPI
                                     }
 
                                     var buffer = outerRing.Buffer(distanceSimplification, bufferParametersSimplification);
-                                    if (buffer != null)
+                                    if (buffer is NetTopologySuite.Geometries.Polygon bufferPolygon && bufferPolygon.NumInteriorRings > 0)
                                     {
-                                        simplificarOuterRing = (buffer as NetTopologySuite.Geometries.Polygon).Holes[0];
+                                        simplificarOuterRing = bufferPolygon.Holes[0];
                                     }
 
                                     for (int j = 0; j < innerRingsQuantity; j++)

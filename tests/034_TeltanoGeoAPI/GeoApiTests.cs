@@ -65,6 +65,18 @@ namespace Tests
         }
 
         [Fact]
+        public void ShellWavingByCentimetresAndLineWithAPointWithoutZConvertToNts()
+        {
+            // Clockwise, its north edge waving by a few centimetres, with an anticlockwise hole.
+            var polygon = new Polygon { OuterRing = Ring(-47.496336, -21.1924192, -47.4963, -21.19241944, -47.49627, -21.1924195, -47.49624, -21.19241956, -47.4957, -21.2, -47.5, -21.2, -47.496336, -21.1924192) };
+            polygon.InnerRings.Add(new Teltano.GeoAPI.Ring { Points = Ring(-47.499, -21.199, -47.498, -21.199, -47.498, -21.198, -47.499, -21.198, -47.499, -21.199) });
+            Assert.Single(Assert.IsType<NetTopologySuite.Geometries.Polygon>(polygon.To_NTS_Geometry()).Holes);
+
+            var line = new Line { Points = { new FPoint(1, 2, 3), new FPoint(4, 5) } };
+            Assert.Equal(new[] { 1.0, 2, 4, 5 }, line.To_NTS_Geometry().Coordinates.SelectMany(c => new[] { c.X, c.Y }));
+        }
+
+        [Fact]
         public void FeaturesetThroughNtsKeepsGeometryZAndAttributes()
         {
             var lines = new Featureset(GeometryType.LineString);
