@@ -158,13 +158,10 @@ namespace Comandos
 
                     // execute the following only if the user selected
                     // a surface, otherwise report that no surface was selected
-                    if (id != ObjectId.Null)
+                    if (id != ObjectId.Null && id.GetObject(OpenMode.ForRead) is TinSurface surfc)
                     {
                         // Obtem o documento atual de civil 3D
                         CivilDocument civdoc = CivilApplication.ActiveDocument;
-
-                        // Obtenha a superficie TIN
-                        TinSurface surfc = id.GetObject(OpenMode.ForRead) as TinSurface;
 
                         // Resgata as informacoes da superfice
                         double NElevMed = surfc.GetGeneralProperties().MeanElevation;
