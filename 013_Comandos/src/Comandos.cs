@@ -504,8 +504,13 @@ namespace Comandos
                         // it without Commit rolls it back.
                         if (selection.Status != PromptStatus.OK) return;
                         string name = I18n.TXT("@cmd_string1");
-                        // This indexer needs the TERRENO style to exist already; unlike ModeloTX,
-                        // this command does not create it.
+                        // As in ModeloTX, the TERRENO style is created when the drawing lacks it.
+                        if (!civilDocument.Styles.SurfaceStyles.Contains("TERRENO"))
+                        {
+                            SurfaceStyle surfaceStyle = (SurfaceStyle)civilDocument.Styles.SurfaceStyles.Add("TERRENO").GetObject(OpenMode.ForWrite);
+                            surfaceStyle.GetDisplayStylePlan(SurfaceDisplayStyleType.MajorContour).Visible = true;
+                            surfaceStyle.GetDisplayStylePlan(SurfaceDisplayStyleType.MinorContour).Visible = true;
+                        }
                         ObjectId objectId = civilDocument.Styles.SurfaceStyles["TERRENO"];
                         ObjectId objectId2 = TinSurface.Create(name, objectId);
                         TinSurface tinSurface = (TinSurface)objectId2.GetObject(OpenMode.ForWrite);
