@@ -610,8 +610,13 @@ namespace Comandos
                         pdlop.AllowZero = false;
                         pdlop.AllowNegative = false;
 
-                        // Guarda o valor no wDist
-                        double wDist = Conversions.ToDouble(ed.GetDouble(pdlop).Value.ToString());
+                        // Guarda o valor no wDist. Escape ends the command with nothing created.
+                        PromptDoubleResult wDistResult = ed.GetDouble(pdlop);
+                        if (wDistResult.Status == PromptStatus.Cancel)
+                        {
+                            return;
+                        }
+                        double wDist = Conversions.ToDouble(wDistResult.Value.ToString());
 
                         // Caso seja pressionado enter
                         if (wDist == 0d)
