@@ -33,6 +33,7 @@ public partial class PARALELISMO : Form
     Autodesk.AutoCAD.EditorInput.PromptStringOptions param82 = new Autodesk.AutoCAD.EditorInput.PromptStringOptions("\nAccess Nr: ");
     param82.AllowSpaces = false;
     Autodesk.AutoCAD.EditorInput.PromptResult param83 = param81.Editor.GetString(param82);
+    if (param83.Status != PromptStatus.OK) return;
 
     Cursor.Current = Cursors.WaitCursor;
     IFeatureSet param85 = FeatureSet.Open(param83.StringResult);

@@ -209,6 +209,15 @@ namespace Tests
             Assert.Contains("TRANSFER 2 116 0 100 16", Host("k051", Data + "NESTED.shp"));
         }
 
+        // k051 cancelled at its path prompt stops there: nothing is opened or written.
+        [Fact]
+        public void OverlapCancelledAtItsPathStops()
+        {
+            string output = Host("k051", "*Cancel*");
+            Assert.Contains("Access Nr:  *Cancel*", output);
+            Assert.DoesNotContain("TRANSFER", output);
+        }
+
         [System.Runtime.InteropServices.DllImport("libc")]
         static extern int symlink(string target, string link);
 
