@@ -288,8 +288,7 @@ namespace MELROVAN
                                     }
 
                                     // The joined line goes to the layer named by the LISP variable
-                                    // NOM_LAY_MANOBRAS, upper-cased; that variable must be set or
-                                    // ToString fails.
+                                    // NOM_LAY_MANOBRAS, upper-cased.
                                     CriaPlineLayer(pline, acDoc.GetLispSymbol("NOM_LAY_MANOBRAS").ToString().ToUpper(), false, LineWeight.LineWeight000);
 
                                     // Both source ids are recorded so neither is joined again, and
@@ -320,10 +319,8 @@ namespace MELROVAN
 
                     }
 
-                    catch (Autodesk.AutoCAD.Runtime.Exception ex)
+                    catch (System.Exception ex)
                     {
-                        // Only AutoCAD runtime exceptions are caught; others leave the using block
-                        // and dispose the transaction without commit.
                         MessageBox.Show(ex.Message.ToString());
                         acTrans.Abort();
                     }

@@ -563,7 +563,7 @@ namespace MELROVAN
                         tran.Commit();
 
                     }
-                    catch (Autodesk.AutoCAD.Runtime.Exception ex)
+                    catch (System.Exception ex)
                     {
                         System.Windows.Forms.MessageBox.Show(ex.Message.ToString());
                         tran.Abort();

@@ -472,6 +472,15 @@ namespace Tests
             Assert.Contains(lw, p => p.Contains("Layer: \"0\"") && Points(p).SequenceEqual(new[] { "3000,50", "3010,50" }));
         }
 
+        // k70342 with no manoeuvre layer named (NOM_LAY_MANOBRAS unset) says so in a box and copies nothing.
+        [Fact]
+        public void ManoeuvreCopyWithoutItsLayerSaysSo()
+        {
+            string output = Host("PLINE\n0,700\n100,700\n\nk70342\n0,700\n\nLIST\n");
+            Assert.Contains("BOX:  Object reference not set", output);
+            Assert.Single(Listed(output));
+        }
+
         // agkespmin ties each stake (every 10) to the neighbour within reach (agkpllism.txt); xcarr draws the road axis
         // midway between two plots; k736 stakes a line every 25 from the clicked end; agkdesvp ties the samples where the
         // second line is 2 or more away; cflu colours segments by the lines sharing their vertices; k6512 draws the
