@@ -119,10 +119,9 @@ namespace MELROVAN
                         if (!Dic_MxOb.Keys.Contains(Dic_Key)) Dic_MxOb.Add(Dic_Key, new List<Adb.ObjectId>());
 
                         Dic_MxOb[Dic_Key].Add(acObjId);
-
-                        System.Windows.Forms.MessageBox.Show(Dic_Key);
                     }
                 }
+                System.Windows.Forms.MessageBox.Show(string.Join("\n", Dic_MxOb.Select(d => d.Key + " " + d.Value.Count)));
                 acTrans.Commit();
             }
         }
