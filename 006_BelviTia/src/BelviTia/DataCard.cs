@@ -472,8 +472,9 @@ namespace BelviTia
 		}
 
 		/// <summary>
-		/// Each call scans the whole card recursively and appends to Sections, so calling twice
-		/// lists every file twice. GetNotes and GetTraces behave the same way.
+		/// Each call scans the whole card recursively and refills Sections, so a second call lists
+		/// each file once, as the card holds it then. GetNotes and GetTraces still append to their
+		/// lists, so calling them twice lists every file twice.
 		/// </summary>
 		public List<TaskFile> GetSections()
 		{
@@ -483,6 +484,7 @@ namespace BelviTia
 			SearchOptions options = new SearchOptions();
 			options.Casing = MatchCasing.CaseInsensitive;
 			options.Recursive = true;
+			Sections.Clear();
 			foreach (FileInfo fileInfo in FileSearch.GetFiles(directoryInfo, searchPattern2, options))
 			{
 				TaskFile taskFile = new TaskFile(fileInfo.FullName, ReadOnly);
