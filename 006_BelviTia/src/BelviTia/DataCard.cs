@@ -473,8 +473,8 @@ namespace BelviTia
 
 		/// <summary>
 		/// Each call scans the whole card recursively and refills Sections, so a second call lists
-		/// each file once, as the card holds it then. GetNotes and GetTraces still append to their
-		/// lists, so calling them twice lists every file twice.
+		/// each file once, as the card holds it then. GetNotes does the same; GetTraces still appends
+		/// to its list, so calling it twice lists every file twice.
 		/// </summary>
 		public List<TaskFile> GetSections()
 		{
@@ -502,6 +502,7 @@ namespace BelviTia
 			SearchOptions options = new SearchOptions();
 			options.Casing = MatchCasing.CaseInsensitive;
 			options.Recursive = true;
+			Notes.Clear();
 			foreach (FileInfo fileInfo in FileSearch.GetFiles(directoryInfo, searchPattern2, options))
 			{
 				FieldFile fieldFile = new FieldFile(fileInfo.FullName, ReadOnly);
