@@ -473,8 +473,7 @@ namespace BelviTia
 
 		/// <summary>
 		/// Each call scans the whole card recursively and refills Sections, so a second call lists
-		/// each file once, as the card holds it then. GetNotes does the same; GetTraces still appends
-		/// to its list, so calling it twice lists every file twice.
+		/// each file once, as the card holds it then. GetNotes and GetTraces behave the same way.
 		/// </summary>
 		public List<TaskFile> GetSections()
 		{
@@ -519,6 +518,7 @@ namespace BelviTia
 			SearchOptions options = new SearchOptions();
 			options.Casing = MatchCasing.CaseInsensitive;
 			options.Recursive = true;
+			Traces.Clear();
 			foreach (FileInfo fileInfo in FileSearch.GetFiles(directoryInfo, searchPattern2, options))
 			{
 				PrescriptionSetupFile prescriptionFile = new PrescriptionSetupFile(fileInfo.FullName, ReadOnly);
