@@ -805,8 +805,6 @@ namespace Teltano.GeoAPI
                            {
                                DotSpatial.Topology.Geometry other = teltano_geometries[index2];
                                IIntersectionMatrix intersectionMatrix = geometry.Relate((IGeometry)other);
-                               // Features that overlap no other feature with area are placed in
-                               // neither list. A lone field therefore yields two empty lists.
                                if (intersectionMatrix.Get(LocationType.Interior, LocationType.Interior) == DimensionType.Surface)
                                {
                                    if (intersectionMatrix.Get(LocationType.Interior, LocationType.Exterior) == DimensionType.Surface && !listInt.Contains(index1))
@@ -831,6 +829,16 @@ namespace Teltano.GeoAPI
                                    }
                                }
                            }
+                       }
+                       // A feature that overlaps no other feature with area is a field of its own.
+                       if (!listInt.Contains(index1) && !listExt.Contains(index1))
+                       {
+                           for (int part = 0; part < geometry.NumGeometries; part++)
+                               external_boundaries.Add(new Teltano.GeoAPI.Polygon()
+                               {
+                                   Attributes = fs_Teltano.Features[index1].Attributes,
+                                   OuterRing = ((geometry.GetBasicGeometryN(part) as DotSpatial.Topology.Polygon).ExteriorRing.Coordinates).ToPoint()
+                               });
                        }
 
                    }
@@ -893,7 +901,7 @@ namespace Teltano.GeoAPI
                         multiPolygon_Teltano.Polygons.Add(external_polygon);
                     }
                     // No external boundary means the result has no polygons, which raises an
-                    // exception. This includes a set holding only one non-overlapping polygon.
+                    // exception.
                     if(multiPolygon_Teltano.Polygons.Count == 0)
                     {
                         throw new Exception();

@@ -159,10 +159,14 @@ namespace Tests
             Assert.Equal(XY(Square(20, 0, 10).OuterRing), XY(multi.Polygons[1].OuterRing));
             Assert.Equal(new[] { XY(Square(2, 2, 3).OuterRing), XY(Square(25, 5, 3).OuterRing) }, multi.Polygons.Select(p => XY(Assert.Single(p.InnerRings).Points)));
 
+            // A field overlapping no other is an external boundary of its own, alone or beside another.
             var lone = new Featureset(GeometryType.Polygon);
-            lone.AddFeature(Square(0, 0, 10));
-            Assert.Empty(lone.SeparateInternalAndExternalBoundaries().external);
-            Assert.ThrowsAny<Exception>(() => lone.CreateMultiPolygon());
+            lone.AddFeature(Square(0, 0, 10, rate: 30));
+            Assert.Equal(XY(Square(0, 0, 10).OuterRing), XY(Assert.Single(lone.SeparateInternalAndExternalBoundaries().external).OuterRing));
+            lone.AddFeature(Square(20, 0, 10));
+            Assert.Equal(new[] { XY(Square(0, 0, 10).OuterRing), XY(Square(20, 0, 10).OuterRing) }, lone.CreateMultiPolygon().Polygons.Select(p => XY(p.OuterRing)));
+            Assert.Equal(new double?[] { 30, null }, lone.CreateMultiPolygonField().Boundaries.Select(b => b.Rate));
+            Assert.ThrowsAny<Exception>(() => new Featureset(GeometryType.Polygon).CreateMultiPolygon());
             Assert.Null(new Featureset(GeometryType.Line).CreateMultiPolygon());
         }
 
